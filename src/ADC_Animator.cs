@@ -1,0 +1,319 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps Target's count in step with whether checkTarget's animation is still held as counted.
+/// Every reset and hook override first rederives isCounted from checkTarget.
+/// </summary>
+public class ADC_Animator : AutoDestructChecker
+{
+	public Animator checkTarget;
+
+	/// <summary>
+	/// This is true while this component's share is included in Target.count. The hooks set it only
+	/// from whether checkTarget is assigned, so it can be true even when Target is null and nothing
+	/// was added.
+	/// </summary>
+	private bool isCounted;
+
+	public override void ResetTargetStateOne()
+	{
+		// With no animator assigned, this stays false and the count is never touched. That
+		// includes Update, which also requires checkTarget.
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			// Each call adds another 1. Calling these hooks twice without Update running in
+			// between adds 2.
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateTwo()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void HookStep36()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			// This hook resets the flag the same way but leaves count unchanged.
+			Target.count += 0;
+		}
+	}
+
+	private void Update()
+	{
+		// normalizedTime reaches 1 once layer 0's current state has played through one full
+		// length. It stays at or above 1 on later frames unless the state changes, so this branch
+		// can run on every frame after that.
+		if (!(Target == null) && !(checkTarget == null) && checkTarget.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f)
+		{
+			// Each pass flips the flag and moves count the same way. Starting from isCounted true
+			// and count 1, one pass gives false and 0, and the next pass gives true and 1.
+			isCounted = !isCounted;
+			Target.count += (isCounted ? 1 : (-1));
+		}
+	}
+
+	public override void ResetTargetStateFour()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateFive()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void HookStep47()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateSeven()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count += 0;
+		}
+	}
+
+	public override void ResetTargetStateEight()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateNine()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count += 0;
+		}
+	}
+
+	public override void AdTargetInit()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void HookStep09()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count += 0;
+		}
+	}
+
+	public override void ResetTargetStateEleven()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateTwelve()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateThirteen()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateFourteen()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count += 0;
+		}
+	}
+
+	public override void HookStep34()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count += 0;
+		}
+	}
+
+	public override void HookStep24()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count += 0;
+		}
+	}
+
+	public override void HookStep25()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count += 0;
+		}
+	}
+
+	public override void ResetTargetStateEighteen()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count += 0;
+		}
+	}
+
+	public override void HookStep44()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count += 0;
+		}
+	}
+
+	public override void HookStep42()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count += 0;
+		}
+	}
+
+	public override void HookStep41()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateTwentyTwo()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count += 0;
+		}
+	}
+
+	public override void HookStep32()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateTwentyFour()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateTwentyFive()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public ADC_Animator()
+	{
+	}
+
+	public override void ResetTargetStateTwentySix()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateTwentySeven()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateTwentyEight()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateTwentyNine()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count++;
+		}
+	}
+
+	public override void ResetTargetStateThirty()
+	{
+		isCounted = (checkTarget != null);
+		if (Target != null && isCounted)
+		{
+			Target.count += 0;
+		}
+	}
+}

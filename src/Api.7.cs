@@ -1,0 +1,33 @@
+using System.Collections;
+using UnityEngine;
+
+public partial class Api : SingletonMonoBehaviour<Api>
+{
+    private IEnumerator OpenMarketUrlRoutine(SettingsReader args)
+    {
+        string url = args.ReadValue<string>("market_url");
+        ApplicationHelper.OpenUrl(url);
+        yield break;
+    }
+
+    private IEnumerator ErrorToTitleRoutine(object paramSource)
+    {
+        SettingsReader args = new SettingsReader(paramSource);
+        string title = args.ReadValue<string>("title");
+        string message = args.ReadValue<string>("message");
+        StartCoroutine(CreateRequest(title, message, delegate (int result)
+        {
+            UnitySceneManager.LoadScene(SceneName.Title, null, true);
+        }, "OK", string.Empty));
+        yield break;
+    }
+
+    private IEnumerator FadeWaitAndBootRoutine()
+    {
+        if (ScreenManager.GetFadeStateCurrent() != ScreenManager.FadeState2.FadeIn)
+        {
+            yield return ScreenManager.FadeOutMedium(null);
+        }
+        UnitySceneManager.BeginTestIphone5Transition(SceneName.Boot, null, true);
+    }
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using TALVORA.Sound;
+using TALVORA.Template;
+public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
+{
+	/// <summary>
+	/// Runs as a coroutine; action is called exactly once, either at once when the wave has no
+	/// rewards or after the banner closes.
+	/// </summary>
+	public IEnumerator NextWaveMove(System.Action action)
+	{
+		//エフェクト
+		if( m_battleData.KDNJELNAJHI()[m_NowWaveNum].KBFACIILKNN() != EO_BATTLE_EFFECT.NONE )
+		{
+			yield return StartCoroutine( NextMoveUIOutEnemy() );
+			yield return StartCoroutine( NextMoveUIInEnemy() );
+		}
+
+		if(m_battleData.KDNJELNAJHI()[m_NowWaveNum].PNBCPDGPLNP().Count != 0 )
+		{
+			List<GameDataRecord> rewards = m_battleData.KDNJELNAJHI()[m_NowWaveNum].PNBCPDGPLNP();
+			if( m_GetRewardData == null )
+			{
+				m_GetRewardData = new List<GameDataRecord>();
+			}
+			for( int i = 1; i < rewards.Count; i++ )
+			{
+				GameDataRecord reward = rewards[i];
+				// Entries count as the same kind when both reward type and type value match.
+				int index = m_GetRewardData.FindIndex( x => x.GetRewardType() == reward.GetRewardType() && x.GetRewardTypeValue() == reward.GetRewardTypeValue() );
+				if( index != -1 )
+				{
+					GameDataRecord data = m_GetRewardData[index];
+					data.SetRewardCount2( data.GetRewardCount2() + reward.GetRewardCount2() );
+				}else
+				{
+					// The added record is kept in the list, so later same-kind rewards add their
+					// counts onto it.
+					m_GetRewardData.Add( reward );
+				}
+			}
+			m_WaveEndObj.Disp( m_battleData.KDNJELNAJHI()[m_NowWaveNum].CIJJEOOOFMO(), () =>
+			{
+				// Hide runs before action, so the next step never starts with the banner still up.
+				m_WaveEndObj.Hide();
+				action();
+			});
+		}else
+		{
+			action();
+		}
+	}
+}

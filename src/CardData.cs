@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+
+public class CardData : SettingsReader
+{
+    public CardData(object source) : base(source)
+    {
+        this.FAJPLCNAFAE(source);
+    }
+
+    public CardData()
+    {
+    }
+
+    public string CardName { get; private set; }
+
+    public int Rarity { get; private set; }
+
+    public uint CardNumber { get; private set; }
+
+    public List<StoryCardData> CardStories { get; private set; }
+
+    public List<uint> SubCharaIds { get; private set; }
+
+    public uint CharaMasterId { get; private set; }
+
+    public string Nickname { get; private set; }
+
+    public override void FAJPLCNAFAE(object source)
+    {
+        base.FAJPLCNAFAE(source);
+        SettingsReader reader = new SettingsReader(base.ReadValue<object>("cardData", true));
+        this.CardMasterId = reader.ReadValue<uint>("mst_card_id", true);
+        this.CardNumber = reader.ReadValue<uint>("card_no", true);
+        this.Rarity = reader.ReadValue<int>("card_rare", true);
+        this.Nickname = reader.ReadValue<string>("card_nickname", true);
+        this.CardName = reader.ReadValue<string>("card_name", true);
+        this.CharaMasterId = reader.ReadValue<uint>("mst_chara_id", true);
+        this.PersonalValue = base.ReadValue<float>("personal", true);
+        this.SubCharaIds = this.ParseUIntsComma("subCharaList", false);
+        this.CardStories = base.ReadObjectList<StoryCardData>("cardStoryList", null, true);
+    }
+
+    public uint CardMasterId { get; private set; }
+
+    public float PersonalValue { get; private set; }
+}

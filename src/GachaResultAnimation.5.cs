@@ -1,0 +1,834 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class GachaResultAnimation : BaseMenu
+{
+	public AsyncUIImage m_BushoStandImge;
+
+	public AsyncUIImage m_BushoStandMaskImg;
+
+	public RawImage m_BushoStandBlurRawImg1;
+
+	public RawImage m_BushoStandBlurRawImg2;
+
+	public RawImage m_BushoStandBlurRawImg3;
+
+	public AsyncUIImage m_BushoNameImg;
+
+	public AsyncUIImage m_BushoCrestImg;
+
+	public AsyncUIImage m_BushoCrestBlurImg;
+
+	public UnityUIAtlas m_GachaCrestAtlas;
+
+	public GameObject[] m_RareIcons;
+
+	public Animator m_GachaResultAnimator;
+
+	public bool hideBack;
+
+	public AssetBank m_AssetBank;
+
+	public AudioClip m_AudioStart;
+
+	public Material m_ScreenBurrMaterial;
+
+	private List<CardMaster> resultCards;
+
+	private int lateUpdateCount;
+
+	private int playIndex = 0;
+
+	private EICMBDAPBPD playState;
+
+	private bool canClose;
+
+	private Material blurMaterial;
+
+	private float animationRoutine;
+
+	public static float AnimationSpeed;
+
+	private static readonly int TenRenTransitionHash;
+
+	private static readonly int MultiStartTrigger;
+
+	private static readonly int ResultHash;
+
+	private List<int> resultCharacterIds;
+
+	private int resultIndex;
+
+	private int currentStateHash;
+
+	private float waitSeconds;
+
+	public bool isReady;
+
+	private List<Texture2D> blurTextures;
+
+	private List<Sprite> standSprites;
+
+	private List<Sprite> kamonSprites;
+
+	private static readonly string KamonImageFormat;
+
+	private static readonly string ZeroSuffix;
+
+	private static readonly string KamonBlurImageFormat;
+
+	private static readonly string NextTrigger;
+
+	private static readonly string ResultEndBool;
+
+	private static readonly string PlayingFalseTrigger;
+
+	private static readonly string PlayingTrueTrigger;
+
+	private CardMaster voiceCard;
+
+	private List<int> voiceRareLevels;
+
+	private string voiceKey;
+
+	private bool voicePlayed;
+
+	public void Awake()
+	{
+		blurTextures = new List<Texture2D>();
+		standSprites = new List<Sprite>();
+		kamonSprites = new List<Sprite>();
+		BGNNHEFMIPI.ABJEKLFIKNK(DMHONKDEFKK.FFGKNIONGKF);
+	}
+
+	public IEnumerator Start()
+	{
+		lateUpdateCount = 0;
+		ScreenManager.MLHPBAJKFLH();
+		MenuManager.CGGBELEPIBI = true;
+		IECOGFOJPIL.PHLHGAIEBBI(null, "GachaResultAnimation.Start");
+		base.NPBEMPKEPMB();
+		JCCFLBBNAPH.CJLGIABIABD().IHEMNNJJKLP(true, false);
+		SoundManager.MLHPBAJKFLH();
+		SoundManager.PlayBGM(19u);
+		if (DNNDLDLHMCC.INCKNAMJOMC != null && DNNDLDLHMCC.INCKNAMJOMC.Count > 0)
+		{
+			CardMaster busho = DNNDLDLHMCC.INCKNAMJOMC[0];
+			ScreenManager.SetLoadingActive(false);
+			ScreenManager.SetFadeOutFlag(false);
+			ScreenManager.SetLoadingFlag(false);
+			// Drawing six or more cards copies this material's main texture, offset and scale into
+			// the shared screen blur material.
+			if (DNNDLDLHMCC.INCKNAMJOMC.Count >= 6)
+			{
+				Material screenBurrMaterial = ScreenManager.GetScreenBurrMaterial();
+				screenBurrMaterial.SetTexture("_MainTex", m_ScreenBurrMaterial.GetTexture("_MainTex"));
+				screenBurrMaterial.SetTextureOffset("_MainTex", m_ScreenBurrMaterial.GetTextureOffset("_MainTex"));
+				screenBurrMaterial.SetTextureScale("_MainTex", m_ScreenBurrMaterial.GetTextureScale("_MainTex"));
+			}
+			JOPDMJLANLK.CHFNFIAIBCI(delegate
+			{
+				ScreenManager.SetLoadingActive(true);
+				playState = EICMBDAPBPD.PLAYING;
+				canClose = true;
+				SoundManager.PlayJingle(0u);
+				animationRoutine = ShowResultWaitRoutine(busho.GetCardRare());
+				SoundManager.PlaySE(90u, true);
+			}, 0.8f);
+			JOPDMJLANLK.CHFNFIAIBCI(delegate
+			{
+				ScreenManager.SetLoadingEnabled(true);
+				playState = EICMBDAPBPD.PLAYING;
+				canClose = true;
+				SoundManager.PlayDebugBGM(0u);
+				animationRoutine = ShowResultRoutine(busho.CardRare);
+				SoundManager.PlayQuestSE(4294967198u, true);
+			}, 1f);
+			JOPDMJLANLK.CHFNFIAIBCI(delegate
+			{
+				ScreenManager.SetLoadingFlag(true);
+				playState = EICMBDAPBPD.PLAYING;
+				canClose = true;
+				SoundManager.PlayDebugBGM(1u);
+				animationRoutine = ShowResultWaitRoutine(busho.CardRare);
+				SoundManager.PlayQuestSE(89u, true);
+			}, 1.2f);
+			resultCards = DNNDLDLHMCC.INCKNAMJOMC;
+		}
+		else
+		{
+			// With no draw result, one placeholder card stands in so that resultCards is never
+			// empty.
+			CardMaster card = new CardMaster
+			{
+				LAJDBNJMEGK = 1,
+				APPFEANFANE = 2251204321u
+			};
+			resultCards = new List<CardMaster>();
+			resultCards.Add(card);
+		}
+		yield break;
+	}
+
+	public void Update()
+	{
+		switch (playState)
+		{
+		case EICMBDAPBPD.PLAYING:
+			if (base.JFEHAIOLFKJ != 0f)
+			{
+				base.JFEHAIOLFKJ -= Time.deltaTime;
+				break;
+			}
+			// Ids are sorted descending before the sequence starts, so the highest id is revealed
+			// first.
+			resultCharacterIds.Sort((int a, int b) => b - a);
+			playIndex = 0;
+			playState = EICMBDAPBPD.PLAYING_ANIM;
+			StartCoroutine(KHNBKBJOLKP());
+			break;
+		case EICMBDAPBPD.PLAYING_ANIM:
+			// The result state is only checked once the screen's animation has stopped playing.
+			if (ScreenManager.OHOIBLJAIEK != null && !ScreenManager.OHOIBLJAIEK.isPlaying)
+			{
+				currentStateHash = ResultHash;
+				waitSeconds = 0.5f;
+				isReady = false;
+				if (UserSession.IBIBJPEIHHO(m_GachaResultAnimator, currentStateHash, waitSeconds))
+				{
+					isReady = true;
+				}
+				if (isReady)
+				{
+					playState = EICMBDAPBPD.END;
+				}
+			}
+			break;
+		// Skipping stops every running coroutine, including the pending voice wait, then restarts
+		// the reveal.
+		case EICMBDAPBPD.NEXT_ANIM:
+			StopAllCoroutines();
+			playState = EICMBDAPBPD.PLAYING_ANIM;
+			StartCoroutine(KHNBKBJOLKP());
+			break;
+		}
+	}
+
+	public void OnMsgAnimEnded()
+	{
+		if (blurMaterial != null && ScreenManager.IANKBACLPBO() != null && ScreenManager.LCFJPLLFKKF() != null && ScreenManager.KBBMLFEFKCI() != null && ScreenManager.KIEPJEJFEFG() != null && ScreenManager.IEAEMCMBAGK() != null)
+		{
+			ScreenManager.IANKBACLPBO().GetComponent<Renderer>().material = blurMaterial;
+			ScreenManager.LCFJPLLFKKF().GetComponent<Renderer>().material = blurMaterial;
+			ScreenManager.KBBMLFEFKCI().GetComponent<Renderer>().material = blurMaterial;
+			ScreenManager.KIEPJEJFEFG().GetComponent<Renderer>().material = blurMaterial;
+			ScreenManager.IEAEMCMBAGK().GetComponent<Renderer>().material = blurMaterial;
+		}
+		// A value of 0 or less means no wait is pending, so a fresh one is taken from the first
+		// card.
+		if (animationRoutine <= 0f)
+		{
+			animationRoutine = ShowResultWaitRoutine(0);
+		}
+	}
+
+	public void PlaySe()
+	{
+		SoundManager.PlaySE(116u, false);
+	}
+
+	private void LateUpdate()
+	{
+		// The call made in Awake is repeated for the first 30 frames.
+		if (lateUpdateCount < 30)
+		{
+			BGNNHEFMIPI.ABJEKLFIKNK(DMHONKDEFKK.FFGKNIONGKF);
+			lateUpdateCount++;
+		}
+	}
+
+	public override void CDLNDDGHHPM()
+	{
+		if (ACCDFFIAFEE || (!PPPEIJKHOLF && base.NDJMBDJFHAG))
+		{
+			return;
+		}
+		// While a wait is pending, input only counts it down and never advances the sequence. Once
+		// it reaches about zero, it restarts from the first card.
+		if (animationRoutine > 0f && CJLGIABIABD.IIHKKPJOHOP != null)
+		{
+			if (CJLGIABIABD.IIHKKPJOHOP.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f || playState == EICMBDAPBPD.PLAYING)
+			{
+				animationRoutine -= Time.deltaTime;
+				if (animationRoutine <= 0.0001f)
+				{
+					animationRoutine = ShowResultWaitRoutine(0);
+				}
+				return;
+			}
+		}
+		if (playState == EICMBDAPBPD.PLAYING)
+		{
+			if (playState == EICMBDAPBPD.END)
+			{
+				PPPEIJKHOLF = false;
+				OnBackKeyPress(false, false);
+			}
+			else
+			{
+				playState = EICMBDAPBPD.NEXT_ANIM;
+				SoundManager.PlaySE(137u, false);
+			}
+		}
+	}
+
+	public override void MMPJCBGDDGN()
+	{
+		if (ScreenManager.AnyAnimationPlaying)
+		{
+			return;
+		}
+		// Nothing is released while any screen animation is still playing.
+		m_BushoStandMaskImg.FNIFDIFGICL();
+		m_BushoStandImge.FNIFDIFGICL();
+		if (blurTextures != null && blurTextures.Count > 0)
+		{
+			// The loaded blur textures are released before the raw images drop their references to
+			// them.
+			foreach (Texture2D item in blurTextures)
+			{
+				AsyncResourceLoader.HPDHLGCFCJG(item);
+			}
+		}
+		m_BushoStandBlurRawImg1.texture = null;
+		m_BushoStandBlurRawImg2.texture = null;
+		m_BushoStandBlurRawImg3.texture = null;
+		m_BushoNameImg.FNIFDIFGICL();
+		m_BushoCrestImg.FNIFDIFGICL();
+		m_BushoCrestBlurImg.FNIFDIFGICL();
+	}
+
+	/// <summary>
+	/// Fills resultIds with the distinct rarity values of resultCards and returns the same list. A
+	/// 3 card also adds 5 first, so any draw with a 3 gets 5 at the head before the 3 itself.
+	/// </summary>
+	private List<int> CollectResultIds(List<int> resultIds)
+	{
+		if (!resultIds.Contains(5) && resultCards.Exists((CardMaster c) => c.FIKGJECODJN == 3))
+		{
+			resultIds.Add(5);
+		}
+		// When 5 is present, the call below runs with false, unlike the true passed in Start and
+		// at index 0 of ShowRareEffectRoutine.
+		if (resultIds.Contains(5))
+		{
+			JCCFLBBNAPH.CJLGIABIABD().IHEMNNJJKLP(false, false);
+		}
+		// Each rarity value is added at most once. Cards whose value is outside 0 to 6 add
+		// nothing.
+		for (int i = 0; i < resultCards.Count; i++)
+		{
+			if (resultIds.Contains(resultCards[i].FIKGJECODJN))
+			{
+				continue;
+			}
+			if (!resultIds.Contains(3) && resultCards[i].FIKGJECODJN == 3)
+			{
+				resultIds.Add(3);
+				continue;
+			}
+			if (!resultIds.Contains(2) && resultCards[i].FIKGJECODJN == 2)
+			{
+				resultIds.Add(2);
+				continue;
+			}
+			if (!resultIds.Contains(1) && resultCards[i].FIKGJECODJN == 1)
+			{
+				resultIds.Add(1);
+				continue;
+			}
+			if (!resultIds.Contains(4) && resultCards[i].FIKGJECODJN == 4)
+			{
+				resultIds.Add(4);
+			}
+			else if (!resultIds.Contains(0) && resultCards[i].FIKGJECODJN == 0)
+			{
+				resultIds.Add(0);
+			}
+			else if (!resultIds.Contains(6) && resultCards[i].FIKGJECODJN == 6)
+			{
+				resultIds.Add(6);
+			}
+		}
+		BGAEGMJGEFP.CJLGIABIABD(null, "result_screen_outlist:");
+		foreach (int item in resultIds)
+		{
+			BGAEGMJGEFP.CJLGIABIABD(null, ECFMJEBJPKB.IAENAJCFEKH(StringBuilderPool.EICJEJJLMDI, item, "(", CBIOHJOGEMD.OIFJJKCPELP((byte)item).AKOFBMNPLMC.GLIGMJJDLEB, ")"));
+		}
+		return resultIds;
+	}
+
+	/// <summary>
+	/// Maps a rarity value to the Animator bool that picks the title effect. 5, 4 and 6 choose
+	/// title variants and 3, 2 and 1 choose result variants. Any other value, including 0, falls
+	/// back to "bool_title_white".
+	/// </summary>
+	private string GetRarityKey(int rareLevel)
+	{
+		switch (rareLevel)
+		{
+		case 5:
+			return "bool_title_gold";
+		case 3:
+			return "bool_result_gold";
+		case 2:
+			return "bool_result_silver";
+		case 1:
+			return "bool_result_brozen";
+		case 6:
+			return "bool_title_blue";
+		case 4:
+			return "bool_title_red";
+		default:
+			return "bool_title_white";
+		}
+	}
+
+	/// <summary>
+	/// For a card, builds one level per drawn card: 3 for rarity 3 cards, otherwise the master
+	/// level. It then gets index results and keeps the non -1 entries. Those become 1-based
+	/// positions in list2 and the distinct rarities in list, which build voiceKey.
+	/// </summary>
+	private void ApplyStandVoice(CardMaster card)
+	{
+		LINMCJHBDMI.NGOPKJFPJKL(FGLCMHAIAPK.JPCINFMOHEI_FadeBlack, false, false);
+		if (card != null)
+		{
+			int[] array = new int[resultCards.Count];
+			for (int i = 0; i < resultCards.Count; i++)
+			{
+				uint cardId = resultCards[i].HCGNEIFIBLA();
+				if (resultCards[i].FIKGJECODJN == 3)
+				{
+					array[i] = 3;
+				}
+				else
+				{
+					array[i] = (int)MasterTable<DLMGAIGLBNP>.PHLHGAIEBBI(cardId.ToString()).OFGJFLNJNPL.GPHLKEFKJNL.HID_KakuhouLevel;
+				}
+			}
+			int[] array2 = AIAODFBIGCA.HOLKFKIFPPM(array, card.APPFEANFANE, card.FIKGJECODJN);
+			// A null result ends the voice setup, so no voice plays for this draw.
+			if (array2 == null)
+			{
+				return;
+			}
+			int[] array3 = array2;
+			List<int> list = new List<int>();
+			List<int> list2 = new List<int>();
+			int[] array4 = array3;
+			foreach (int num in array4)
+			{
+				if (num != -1)
+				{
+					list2.Add(num + 1);
+					if (!list.Contains(resultCards[num].FIKGJECODJN))
+					{
+						list.Add(resultCards[num].FIKGJECODJN);
+					}
+				}
+			}
+			voiceKey = OBHAGOOFLMP.FMHJPJIJCGD(list, list2);
+			// If sound 5 is still playing, the voice is delayed until it stops, so the two never
+			// overlap.
+			if (!SoundManager.OCPEGAJDBMG(5u))
+			{
+				voiceCard = card;
+				voiceRareLevels = list;
+				voicePlayed = false;
+				StartCoroutine(WaitVoiceRoutine());
+			}
+			else
+			{
+				SoundManager.PlayQuestSE(5u, false);
+			}
+		}
+	}
+
+	private IEnumerator WaitVoiceRoutine()
+	{
+		while (SoundManager.OCPEGAJDBMG(5u))
+		{
+			yield return null;
+		}
+		SoundManager.PlayQuestSE(5u, false);
+		yield break;
+	}
+
+	private IEnumerator CreateRevealRoutine(int index)
+	{
+		BGAEGMJGEFP.CJLGIABIABD(null, ECFMJEBJPKB.IAENAJCFEKH(StringBuilderPool.EICJEJJLMDI, "Look index:", ValueTypePool.FJHIMCIKDKE.INIGPBLKJon(index)));
+		m_GachaResultAnimator.SetTrigger(PlayingTrueTrigger);
+		m_GachaResultAnimator.enabled = true;
+		yield return new WaitForSeconds(0.2f);
+		m_GachaResultAnimator.SetTrigger(NextTrigger);
+		float startTime = 0f;
+		while (m_GachaResultAnimator.OFHDLHHHIKD(startTime, 0.5f))
+		{
+			yield return null;
+		}
+		BGAEGMJGEFP.CJLGIABIABD(null, "Look end");
+		yield break;
+	}
+
+	public void StartEffett()
+	{
+		OnMsgAnimEnded();
+	}
+
+	private IEnumerator ShowRareEffectRoutine(int index)
+	{
+		if (index == 0)
+		{
+			JCCFLBBNAPH.CJLGIABIABD().IHEMNNJJKLP(true, false);
+		}
+		BGAEGMJGEFP.CJLGIABIABD(null, "GachaResultAnimation.ResultRequest");
+		LINMCJHBDMI.NGOPKJFPJKL(FGLCMHAIAPK.JPCINFMOHEI_FadeBlack, false, false);
+		yield return base.StartCoroutine(base.GHENJLCFGAN());
+		blurMaterial = ScreenManager.GetScreenBurrMaterialCopy(true);
+		blurTextures = new List<Texture2D>();
+		standSprites = new List<Sprite>();
+		kamonSprites = new List<Sprite>();
+		MasterDataManager masterDataManager = MasterDataManager.JABOFFEHBKI();
+		string standPath = masterDataManager.JFLIPBJBMAI.HLNMNKDKMJA;
+		string blurPath = masterDataManager.JFLIPBJBMAI.FCHOEALMFBH;
+		string kamonPath = masterDataManager.JFLIPBJBMAI.FPEPOJEEPHP;
+		string standMaskPath = masterDataManager.JFLIPBJBMAI.EJIFGFIHMNH;
+		for (int i = 0; i < resultCharacterIds.Count; i++)
+		{
+			CardMaster card = MasterTable<CardMaster>.PHLHGAIEBBI(resultCharacterIds[i].ToString());
+			// Ids of 100000 or more are looked up with 100000 taken off. Example: 100123 reads the
+			// entry for 123, but the blur path below still uses the full id.
+			PIHJDLOLMMF bushoData = ((card.FMKAENDFMIM >= 100000) ? MasterTable<PIHJDLOLMMF>.PHLHGAIEBBI((card.FMKAENDFMIM - 100000).ToString()) : MasterTable<PIHJDLOLMMF>.PHLHGAIEBBI(card.FMKAENDFMIM.ToString()));
+			standSprites.Add(AsyncResourceLoader.CBNJPCJGKOB(standPath));
+			// "D2" pads to at least two digits. Example: 7 becomes "07", while 123 stays "123".
+			Texture2D item = CABHIPPFLLI.CJLGIABIABD(blurPath + string.Format("{0}/{1}.png", card.FMKAENDFMIM.ToString(ZeroSuffix), bushoData.FCFFJCHBIKL.PJLGIFDLHKJ.ToString(ZeroSuffix)));
+			blurTextures.Add(item);
+			// This rarity array is rebuilt the same way for every character. If the lookup returns
+			// null, the loop stops early and later characters get no sprites.
+			int[] array = new int[resultCards.Count];
+			for (int j = 0; j < resultCards.Count; j++)
+			{
+				uint cardId = resultCards[j].HCGNEIFIBLA();
+				if (resultCards[j].FIKGJECODJN == 3)
+				{
+					array[j] = 3;
+				}
+				else
+				{
+					array[j] = (int)MasterTable<DLMGAIGLBNP>.PHLHGAIEBBI(cardId.ToString()).OFGJFLNJNPL.GPHLKEFKJNL.HID_KakuhouLevel;
+				}
+			}
+			int[] array2 = AIAODFBIGCA.HOLKFKIFPPM(array, card.APPFEANFANE, card.FIKGJECODJN);
+			if (array2 == null)
+			{
+				break;
+			}
+			int[] array3 = array2;
+			foreach (int num in array3)
+			{
+				// Mask and crest sprites are only added for the character whose index appears in
+				// the result. This means standSprites and kamonSprites can hold a different count
+				// than resultCharacterIds.
+				if (num == i)
+				{
+					standSprites.Add(AsyncResourceLoader.CBNJPCJGKOB(standMaskPath));
+					kamonSprites.Add(AsyncResourceLoader.CBNJPCJGKOB(kamonPath));
+				}
+			}
+		}
+		// All queued sprites are awaited before the reveal uses them, so LoadBushoImages does not
+		// read unloaded assets.
+		yield return CLKJKPCAKLD.CJLGIABIABD(standSprites);
+		yield return CLKJKPCAKLD.CJLGIABIABD(kamonSprites);
+		PCELOBCBGON.CJLGIABIABD(index, resultCharacterIds[index]);
+	}
+
+	private IEnumerator LoadBushoImages(int index, uint bushoId)
+	{
+		ImageExtensions.SetSprite(m_BushoStandMaskImg, standSprites[index], false);
+		ImageExtensions.SetSprite(m_BushoStandImge, standSprites[index], false);
+		m_BushoStandBlurRawImg1.texture = blurTextures[index];
+		m_BushoStandBlurRawImg2.texture = blurTextures[index];
+		m_BushoStandBlurRawImg3.texture = blurTextures[index];
+		ImageExtensions.SetSprite(m_BushoNameImg, kamonSprites[index], false);
+		ImageExtensions.SetSprite(m_BushoCrestImg, m_GachaCrestAtlas.GetSprite(string.Format(KamonImageFormat, bushoId.ToString(ZeroSuffix))), false);
+		ImageExtensions.SetSprite(m_BushoCrestBlurImg, m_GachaCrestAtlas.GetSprite(string.Format(KamonBlurImageFormat, bushoId.ToString(ZeroSuffix))), false);
+		yield break;
+	}
+
+	private IEnumerator PlayResultRoutine(int index)
+	{
+		bool hasFiveStar = false;
+		resultIndex = index;
+		currentStateHash = 0;
+		if (resultCharacterIds.Count == 0)
+		{
+			yield break;
+		}
+		CardMaster card = MasterTable<CardMaster>.PHLHGAIEBBI(resultCharacterIds[index].ToString());
+		if (card == null)
+		{
+			yield break;
+		}
+		if (index == 0)
+		{
+			List<int> rareLevels = new List<int>();
+			rareLevels = CollectResultIds(rareLevels);
+			// The sort is descending, so rareLevels[0] is the highest rarity drawn. Example: draws
+			// with values 1, 3 and 3 give [5, 3, 1], so the title key is "bool_title_gold". An
+			// empty resultCards would leave the list empty and the index would throw.
+			rareLevels.Sort((int a, int b) => b - a);
+			// The key is set as an Animator bool one frame after the yield below, so the voice
+			// setup runs before the title plays.
+			string animationKey = GetRarityKey(rareLevels[0]);
+			if (rareLevels[0] == 5)
+			{
+				ApplyStandVoice(card);
+				hasFiveStar = true;
+			}
+			yield return null;
+			m_GachaResultAnimator.SetBool(animationKey, true);
+		}
+		else
+		{
+			// Every reveal after the first waits until the TenRen transition state is active, then
+			// waits 0.5 s more before it triggers the next card.
+			bool isWaiting = false;
+			do
+			{
+				if (IsStateActive(TenRenTransitionHash))
+				{
+					isWaiting = true;
+				}
+				yield return null;
+			}
+			while (!isWaiting);
+			yield return new WaitForSeconds(0.5f);
+		}
+		if (index == 0)
+		{
+			yield return CreateRevealRoutine(index);
+		}
+		else
+		{
+			m_GachaResultAnimator.SetTrigger(MultiStartTrigger);
+			yield return ShowRareEffectRoutine(index);
+		}
+		for (int i = 0; i < m_RareIcons.Length; i++)
+		{
+			// Star i is lit when the rarity is at least i+1. Example: rarity 3 lights icons 0 to
+			// 2, and rarity 0 lights none.
+			m_RareIcons[i].SetActive(card.CardRare - 1 >= i);
+		}
+		if (index == 0)
+		{
+			m_GachaResultAnimator.enabled = true;
+			yield return ScreenManager.FadeIn(delegate
+			{
+				ShowResultNow(hasFiveStar);
+			});
+			currentStateHash = ResultHash;
+			waitSeconds = 0.5f;
+		}
+		else
+		{
+			StartSkipRoutine();
+		}
+		// Polls each frame until the animator reaches currentStateHash for waitSeconds. For index
+		// 0 the target is ResultHash. For later indices it stays 0 as set at the start.
+		isReady = false;
+		do
+		{
+			if (UserSession.IBIBJPEIHHO(m_GachaResultAnimator, currentStateHash, waitSeconds))
+			{
+				isReady = true;
+			}
+			yield return null;
+		}
+		while (!isReady);
+		playState = EICMBDAPBPD.END;
+	}
+
+	/// <summary>
+	/// Maps the rarity of resultCards[index] to a code. When canClose is true the code is 7 to 12,
+	/// otherwise 1 to 6. Out-of-range rarities give 0. Example: rarity 3 gives 10 once canClose is
+	/// set, or 4 before that.
+	/// </summary>
+	public int ShowResultWaitRoutine(int index)
+	{
+		int rare = resultCards[index].CardRare;
+		if (rare < 0 || rare > 5)
+		{
+			return 0;
+		}
+		if (canClose)
+		{
+			switch (rare)
+			{
+			case 0:
+				return 7;
+			case 1:
+				return 8;
+			case 2:
+				return 9;
+			case 3:
+				return 10;
+			case 4:
+				return 11;
+			case 5:
+				return 12;
+			}
+		}
+		switch (rare)
+		{
+		case 0:
+			return 1;
+		case 1:
+			return 2;
+		case 2:
+			return 3;
+		case 3:
+			return 4;
+		case 4:
+			return 5;
+		case 5:
+			return 6;
+		}
+		return 0;
+	}
+
+	private int ShowResultRoutine(int rare)
+	{
+		switch (rare)
+		{
+		case 189:
+		case 200:
+		case 211:
+		case 222:
+		case 232:
+		case 243:
+			return 0;
+		case 246:
+		case 251:
+		case 264:
+		case 273:
+		case 283:
+		case 292:
+		case 300:
+		case 308:
+		case 322:
+			return 1;
+		case 324:
+		case 329:
+		case 333:
+		case 341:
+		case 347:
+		case 353:
+		case 361:
+		case 369:
+		case 374:
+		case 382:
+		case 387:
+		case 397:
+		case 402:
+		case 407:
+		case 414:
+		case 419:
+		case 421:
+		case 424:
+		case 427:
+			return 2;
+		case 429:
+		case 434:
+		case 436:
+		case 437:
+		case 441:
+		case 445:
+		case 449:
+		case 458:
+		case 462:
+		case 466:
+		case 469:
+		case 471:
+		case 472:
+		case 473:
+		case 474:
+		case 477:
+		case 480:
+		case 482:
+		case 483:
+		case 484:
+		case 485:
+			return 3;
+		case 494:
+		case 500:
+		case 503:
+		case 506:
+		case 508:
+		case 511:
+		case 514:
+		case 515:
+		case 516:
+		case 517:
+		case 518:
+		case 519:
+		case 520:
+		case 534:
+		case 535:
+		case 536:
+		case 537:
+		case 91:
+		case 87:
+			return 4;
+		case 540:
+		case 541:
+		case 542:
+		case 543:
+		case 544:
+		case 545:
+		case 553:
+		case 554:
+		case 555:
+		case 556:
+		case 570:
+		case 573:
+		case 574:
+		case 75:
+		case 79:
+			return 5;
+		default:
+			return 0;
+		}
+	}
+
+	static GachaResultAnimation()
+	{
+		AnimationSpeed = 1f;
+		// Animator state hashes use full "Layer.State" paths, so renaming a state in the
+		// controller breaks these waits.
+		TenRenTransitionHash = Animator.StringToHash("Base Layer.grp_gachaResult_brozen_03");
+		MultiStartTrigger = Animator.StringToHash("Base Layer.Base Layer.Look");
+		ResultHash = Animator.StringToHash("Base Layer.grp_gachaResult_brozen_04");
+		KamonImageFormat = "ccBustup_{0}";
+		// A standard numeric format string, "D2", that pads ids to two digits.
+		ZeroSuffix = "D2";
+		KamonBlurImageFormat = "crs_{0}";
+		NextTrigger = "nextTrigger";
+		ResultEndBool = "bool_result_end";
+		PlayingFalseTrigger = "PlayingFalse";
+		PlayingTrueTrigger = "PlayingTrue";
+	}
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Timeline;
+using FlowviewPlayable;
+using USMPlayable;
+using UI.Common;
+using UI.Tutorial;
+using UI.Gacha;
+using System;
+
+using FullSerializer;
+
+public partial class GachaResultAnimation : BaseMenu
+{
+    private sealed partial class MenuNavigation
+    {
+        internal void OpenGachaResultMenu()
+        {
+            // Release the render texture before destroying its owner, so the texture is freed
+            // while the object that manages it still exists.
+            RenderTextureCreate.DeleteRenderTexture();
+            UnityEngine.Object.Destroy(SingletonMonoBehaviour<RenderTextureCreate>.Instance.gameObject);
+            // Opening the results screen comes last, after the reveal's rendering resources are
+            // gone.
+            UnitySceneManager.LoadMenu(SceneId.GachaResult, Arguments, true);
+        }
+    }
+
+    public enum PlayMode
+    {
+        None,
+        Single,
+        Multi,
+    }
+
+    private enum AnimationPhase
+    {
+        /// <summary>
+        /// Phases start at 1, so a default zero value matches neither.
+        /// </summary>
+        PLAYING = 1,
+        END = 2
+    }
+}

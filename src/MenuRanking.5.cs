@@ -1,0 +1,14 @@
+using UnityEngine;
+using SGNFW.Auth;
+using SGNFW.Server;
+using WebAPI.Response;
+using SGNFW.Menu.Background;
+
+public partial class MenuRanking : BaseMenu
+{
+/// <summary>
+/// Values follow declaration order (Coop 0, Support 1, Etc 2); reordering renumbers them.
+/// </summary>
+public enum MenuCategory : int { Coop, Support, Etc }
+
+}

@@ -1,0 +1,2 @@
+public class PopupBattleRetireConf : PopupBase {
+}

@@ -1,0 +1,2 @@
+public class PopupTwoSelect : PopupBase {
+}

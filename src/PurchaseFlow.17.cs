@@ -1,0 +1,42 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Prime31;
+using UnityEngine;
+
+public static partial class PurchaseFlow
+{
+    public static IEnumerator RestoreAsyncByCoroutine(int retryCount, Action onSuccess, Action onFailure)
+    {
+        BillingManager manager = SingletonMonoBehaviour<BillingManager>.Instance;
+        bool waiting = true;
+        bool failed = false;
+        string sku = LoadTempProductCode();
+        ulong userId = LoadTempUserId();
+        // A saved purchase from another player, or one with no product code, is rejected before
+        // the store is queried.
+        if (userId != UserSession.CurrentSession || string.IsNullOrEmpty(sku))
+        {
+            onFailure();
+            yield break;
+        }
+        List<GooglePurchase> purchases = null;
+        manager.QueryInventory(
+            new string[] { sku },
+            ((result) => { purchases = result as List<GooglePurchase>; waiting = false; }),
+            (error, flag) => { RetryOrFail(error, retryCount, onSuccess, onFailure); waiting = false; failed = true; });
+        // Polls once per frame until either store callback clears the flag.
+        while (waiting) { yield return null; }
+        // A result that isn't a List<GooglePurchase> leaves this null, so nothing is restored but
+        // success is still reported.
+        if (purchases != null && 0 < purchases.Count)
+        {
+            yield return manager.StartCoroutine(CreateRestoreItemsRoutine(purchases));
+        }
+        // After a store error, RetryOrFail alone decides the outcome.
+        if (!failed)
+        {
+            onSuccess();
+        }
+    }
+}

@@ -1,0 +1,198 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+
+public static partial class SpriteLoader
+{
+    private sealed partial class ResourceLoadIterator2
+    {
+        private sealed partial class SpriteCallbackHolder
+        {
+            internal void RaiseSpriteLoaded(ulong key, ResourceHandle handle, Sprite sprite)
+            {
+                // The callback fires only for a loaded sprite, so callers never receive null from
+                // this path.
+                if (sprite != null)
+                {
+                    onSpriteLoaded(key, handle, sprite);
+                }
+                // The sprite is stored even when null, so a failed load leaves loadedSprite null;
+                // the iterator reads that field to decide on a fallback load.
+                loadedSprite = sprite;
+            }
+
+            internal void NotifySpriteReady(ulong key, ResourceHandle handle, Sprite sprite)
+            {
+                if (sprite != null)
+                {
+                    onSpriteLoaded(key, handle, sprite);
+                }
+                loadedSprite = sprite;
+            }
+
+            internal void ForwardSpriteResult(ulong key, ResourceHandle handle, Sprite sprite)
+            {
+                if (sprite != null)
+                {
+                    onSpriteLoaded(key, handle, sprite);
+                }
+                loadedSprite = sprite;
+            }
+
+            internal void DispatchSpriteLoaded(ulong key, ResourceHandle handle, Sprite sprite)
+            {
+                if (sprite != null)
+                {
+                    onSpriteLoaded(key, handle, sprite);
+                }
+                loadedSprite = sprite;
+            }
+
+            internal void PublishSpriteLoaded(ulong key, ResourceHandle handle, Sprite sprite)
+            {
+                if (sprite != null)
+                {
+                    onSpriteLoaded(key, handle, sprite);
+                }
+                loadedSprite = sprite;
+            }
+        }
+    }
+
+
+    private sealed class AssetLoadEnumerator5 : IEnumerator, IDisposable, IEnumerator<object>
+    {
+        internal ulong assetHash;
+        internal uint itemId;
+        internal string assetPath;
+        internal Action<ulong, ResourceHandle, Sprite> onAssetLoaded;
+        internal object current;
+        internal bool isDisposed;
+        internal int state;
+
+        public AssetLoadEnumerator5()
+        {
+        }
+
+        object IEnumerator.Current
+        {
+            get { return current; }
+        }
+
+        object IEnumerator<object>.Current
+        {
+            get { return current; }
+        }
+
+        public bool MoveNext()
+        {
+            int previous = state;
+            // State is set to -1 first so that a re-entrant or repeated MoveNext after the first
+            // step returns false.
+            state = -1;
+            if (previous != 0)
+            {
+                return false;
+            }
+
+            // The packed key and the path are built from the same itemId, so both name the same
+            // asset.
+            assetHash = ResourceHandle.PackKeyLayoutD(24u, 5u, itemId, 6u, 3u);
+            // D7 zero-pads the id to seven digits, for example 42 becomes 0000042.
+            assetPath = "busho_status_card_flame/img_cardflame_" + itemId.ToString("D7");
+            current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(assetPath, assetHash, onAssetLoaded));
+            // After Dispose, state stays -1 and the next MoveNext ends the enumerator instead of
+            // resuming.
+            if (!isDisposed)
+            {
+                state = 1;
+            }
+            return true;
+        }
+
+        public void Dispose()
+        {
+            isDisposed = true;
+            state = -1;
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+    }
+
+
+    private sealed partial class AssetLoadEnumerator6 : IEnumerator, IDisposable, IEnumerator<object>
+    {
+        internal ulong AssetHash;
+        internal uint EntryIndex;
+        internal string AssetPath;
+        internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
+        internal object CoroutineHandle;
+        internal bool IsDisposed;
+        internal int State;
+        private IconCallbackHolder closure;
+
+        public AssetLoadEnumerator6()
+        {
+        }
+
+        object IEnumerator.Current
+        {
+            get { return CoroutineHandle; }
+        }
+
+        public bool MoveNext()
+        {
+            int previous = State;
+            State = -1;
+            switch (previous)
+            {
+                case 0:
+                    // The callback goes through the holder so that the loaded sprite can be
+                    // inspected in state 1 before the caller is told.
+                    closure = new IconCallbackHolder();
+                    closure.Owner = this;
+                    closure.OnLoaded = OnLoaded;
+                    AssetHash = ResourceHandle.PackKeyLayoutD(30u, 11u, EntryIndex, 6u, 3u);
+                    AssetPath = "item/item_thum_" + EntryIndex.ToString("D6");
+                    // Cleared before the load starts so that state 1 sees null unless this load
+                    // produced a sprite.
+                    closure.LoadedSprite = null;
+                    CoroutineHandle = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHash, new Action<ulong, ResourceHandle, Sprite>(closure.OnSpriteLoaded3)));
+                    if (!IsDisposed)
+                    {
+                        State = 1;
+                    }
+                    return true;
+                case 1:
+                    // Runs after the first load coroutine has been yielded; a null sprite means
+                    // the thumbnail was missing.
+                    if (closure.LoadedSprite == null)
+                    {
+                        // The placeholder thumbnail uses this index, giving the path
+                        // item/item_thum_999999.
+                        const uint fallbackIndex = 999999u;
+                        EntryIndex = fallbackIndex;
+                        AssetHash = ResourceHandle.PackKeyLayoutD(30u, 11u, EntryIndex, 6u, 3u);
+                        AssetPath = "item/item_thum_" + EntryIndex.ToString("D6");
+                        // The fallback load reports straight to the caller's callback, so a
+                        // missing placeholder is not retried.
+                        CoroutineHandle = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHash, closure.OnLoaded));
+                        if (!IsDisposed)
+                        {
+                            State = 2;
+                        }
+                        return true;
+                    }
+                    // A sprite was found, so no fallback is needed and the enumerator ends.
+                    return false;
+                default:
+                    return false;
+            }
+        }
+    }
+}

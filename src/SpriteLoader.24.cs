@@ -1,0 +1,130 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class SpriteLoader {
+    private sealed partial class AssetLoadIterator2 {
+        private sealed partial class CallbackHolder {
+            /// <summary>
+            /// Same filter-then-store rule as the forwarder: null is recorded but never passed on.
+            /// </summary>
+            internal void ForwardSprite(ulong key, ResourceHandle handle, Sprite sprite) {
+                if (sprite != null) {
+                    OnLoaded.Invoke(key, handle, sprite);
+                }
+                LoadedSprite = sprite;
+            }
+            internal void ForwardSpriteRetry(ulong key, ResourceHandle handle, Sprite sprite) {
+                if (sprite != null) {
+                    OnLoaded.Invoke(key, handle, sprite);
+                }
+                LoadedSprite = sprite;
+            }
+            internal void ForwardSpriteFallback(ulong key, ResourceHandle handle, Sprite sprite) {
+                if (sprite != null) {
+                    OnLoaded.Invoke(key, handle, sprite);
+                }
+                LoadedSprite = sprite;
+            }
+        }
+    }
+
+    private sealed partial class ContentLoadIterator : IEnumerator<object>, IEnumerator, IDisposable {
+        private sealed partial class SpriteCallbackForwarder {
+            internal Action<ulong, ResourceHandle, Sprite> Callback;
+            internal Sprite ForwardedSprite;
+
+            /// <summary>
+            /// Only non-null sprites reach the caller; the result is still stored so the iterator
+            /// can detect a failed load.
+            /// </summary>
+            internal void OnSpriteLoaded26(ulong key, ResourceHandle handle, Sprite sprite) {
+                if (sprite != null) {
+                    Callback.Invoke(key, handle, sprite);
+                }
+                ForwardedSprite = sprite;
+            }
+        }
+
+        internal ulong Key;
+        internal uint ParsedId;
+        internal string Suffix;
+        internal string Path;
+        internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
+        internal object CurrentValue;
+        internal bool IsDisposed;
+        internal int State;
+        private SpriteCallbackForwarder Forwarder;
+
+        public ContentLoadIterator() {
+        }
+
+        object IEnumerator.Current {
+            get {
+                return CurrentValue;
+            }
+        }
+
+        object IEnumerator<object>.Current {
+            get {
+                return CurrentValue;
+            }
+        }
+
+        public bool MoveNext() {
+            int step = State;
+            // Setting -1 first means a throw or an unknown state ends iteration instead of
+            // repeating a step.
+            State = -1;
+            switch (step) {
+            case 0:
+                Forwarder = new SpriteCallbackForwarder();
+                Forwarder.Callback = OnLoaded;
+                // Takes the text after the last underscore, or the whole suffix when there is
+                // none; uint.Parse throws on an empty or non-numeric tail, e.g. "gch_bg_12" gives
+                // 12.
+                ParsedId = uint.Parse(Suffix.Substring(Suffix.LastIndexOf("_") + 1));
+                Key = ResourceHandle.PackKeyLayoutD(29u, 10u, ParsedId, 6u, 3u);
+                Path = "gacha/" + Suffix;
+                Forwarder.ForwardedSprite = null;
+                CurrentValue = SpriteLoader.ResourceManagerInstance.StartCoroutine(
+                    SpriteLoader.LoadSpriteByHandleKey(Path, Key, new Action<ulong, ResourceHandle, Sprite>(Forwarder.OnSpriteLoaded26)));
+                // Dispose during StartCoroutine leaves State at -1 so the next MoveNext returns
+                // false.
+                if (!IsDisposed) {
+                    State = 1;
+                }
+                return true;
+            case 1:
+                // Runs after the banner coroutine was yielded; a null ForwardedSprite means the
+                // banner did not load, so the default background is tried.
+                if (Forwarder.ForwardedSprite == null) {
+                    Path = "gacha/gch_bg_1";
+                    // The fallback reuses the banner key, so the caller sees the same key
+                    // whichever picture loads.
+                    Key = ResourceHandle.PackKeyLayoutD(29u, 10u, ParsedId, 6u, 3u);
+                    CurrentValue = SpriteLoader.ResourceManagerInstance.StartCoroutine(
+                        SpriteLoader.LoadSpriteByHandleKey(Path, Key, Forwarder.Callback));
+                    if (!IsDisposed) {
+                        State = 2;
+                    }
+                    return true;
+                }
+                return false;
+            default:
+                return false;
+            }
+        }
+
+        public void Reset() {
+            // Single-pass iterator; restarting is unsupported.
+            throw new NotSupportedException();
+        }
+
+        public void Dispose() {
+            IsDisposed = true;
+            State = -1;
+        }
+    }
+}

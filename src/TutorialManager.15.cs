@@ -1,0 +1,763 @@
+using System.Collections.Generic;
+using UnityEngine;
+using RUI;
+
+public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
+{
+  private sealed partial class MenuNavigation
+  {
+    /// <summary>
+    /// LoadSceneDirect is called with the flag set to false. LoadMainMenu calls LoadScene for the
+    /// same scene with the flag set to true.
+    /// </summary>
+    internal void ReturnToMainMenu()
+    {
+      UnitySceneManager.LoadSceneDirect(SceneName.MainMenu, SceneArgs, false);
+    }
+
+    internal void GoToDownload()
+    {
+      UnitySceneManager.BeginBootSceneTransition(SceneName.Download, SceneArgs, false);
+    }
+
+    internal void LoadMainMenu()
+    {
+      UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, true);
+    }
+  }
+
+  /// <summary>
+  /// Every method here hides the common UI before calling UnitySceneManager with SceneArgs. The
+  /// methods differ in which hide call they use, which load method they use, the target scene and
+  /// the final flag.
+  /// </summary>
+  private sealed class BattleGeneratorContext
+  {
+    /// <summary>
+    /// This is passed straight into each load call and is not checked here.
+    /// </summary>
+    internal Dictionary<string, object> SceneArgs;
+
+    internal void ShowAndOpenDownload()
+    {
+      // The UI is hidden before the load call, so the hide happens even if the load is deferred.
+      CommonUI.HideAll();
+      UnitySceneManager.LoadSceneDirect(SceneName.Download, SceneArgs, true);
+    }
+
+    internal void ShowAndSwitchDownload()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.LoadSceneAndClearBackKey(SceneName.Download, SceneArgs, false);
+    }
+
+    internal void ShowAndReplaceDownload()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.LoadSceneDirect(SceneName.Download, SceneArgs, false);
+    }
+
+    internal void ShowAndStackMainMenu()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.LoadScene10(SceneName.MainMenu, SceneArgs, false);
+    }
+
+    internal void ShowAndLoadTestIphone5MainMenu()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, SceneArgs, true);
+    }
+
+    internal void ShowAndOpenSceneEight()
+    {
+      CommonUI.HideAll();
+      // The scene is given as the raw value 8, cast to SceneName. It stays tied to whichever
+      // member has value 8, so renumbering SceneName changes the target.
+      UnitySceneManager.LoadSceneWithInputUnlock((SceneName)8, SceneArgs, true);
+    }
+
+    internal void ShowAndReplaceSceneEight()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.BeginTestIphone5Transition((SceneName)8, SceneArgs, false);
+    }
+
+    internal void ShowAndLoadDownload()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.LoadScene(SceneName.Download, SceneArgs, false);
+    }
+
+    internal void HideAndOpenTitle()
+    {
+      // Here and in HideAndLoadBattle, Hide is called instead of HideAll.
+      CommonUI.Hide();
+      UnitySceneManager.LoadSceneAndClearBackKey(SceneName.Title, SceneArgs, true);
+    }
+
+    internal void ShowAndOpenBattle()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.LoadSceneWithInputUnlock(SceneName.Battle, SceneArgs, false);
+    }
+
+    internal void ShowAndOpenBoot()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.BeginStorySceneTransition(SceneName.Boot, SceneArgs, false);
+    }
+
+    internal void HideAndLoadBattle()
+    {
+      CommonUI.Hide();
+      UnitySceneManager.LoadScene(SceneName.Battle, SceneArgs, true);
+    }
+  }
+
+  /// <summary>
+  /// Every method here follows the same order. It hides the common UI, starts the scene change with
+  /// SceneArgs, shows the touch guard, and then changes the BGM. Manager must be assigned before
+  /// any call, or ShowTouchGuard throws a NullReferenceException after the scene change has already
+  /// started.
+  /// </summary>
+  private sealed class BattleResultContext
+  {
+    internal Dictionary<string, object> SceneArgs;
+    /// <summary>
+    /// Only ShowTouchGuard is called on this reference.
+    /// </summary>
+    internal TutorialManager Manager;
+
+    internal void ShowEightSceneStopBgm()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.BeginStorySceneTransition((SceneName)8, SceneArgs, true);
+      // The guard is shown after the scene call returns, within the same method, so no input is
+      // handled between the two calls.
+      Manager.ShowTouchGuard();
+      // StopBGM runs last. The music change therefore follows the scene request and the guard.
+      SoundManager.StopBGM(true);
+    }
+
+    internal void HideBattleSceneSoundOff()
+    {
+      CommonUI.Hide();
+      UnitySceneManager.BeginBootSceneTransition(SceneName.Battle, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      // PauseBGM gets false here, while other methods in this class pass true. That flag is the
+      // only difference between some otherwise matching pairs, so check it when copying a method.
+      SoundManager.PauseBGM(false);
+    }
+
+    internal void HideTestIphoneSceneStopBgm()
+    {
+      CommonUI.Hide();
+      UnitySceneManager.BeginMainMenuTransition(SceneName.TestIphone5MainMenu, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.StopBGM(true);
+    }
+
+    internal void HideDownloadSceneSoundOn()
+    {
+      CommonUI.Hide();
+      UnitySceneManager.LoadSceneAndClearBackKey(SceneName.Download, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      // ResumeBGM is called even though this method does not pause anything itself. It relies on
+      // an earlier pause, if there was one.
+      SoundManager.ResumeBGM(true);
+    }
+
+    internal void HideEightSceneSoundOn()
+    {
+      CommonUI.Hide();
+      UnitySceneManager.BeginTestIphone5Transition((SceneName)8, SceneArgs, true);
+      Manager.ShowTouchGuard();
+      SoundManager.ResumeBGM(true);
+    }
+
+    internal void HideTitleSceneSoundOff()
+    {
+      CommonUI.Hide();
+      UnitySceneManager.LoadSceneAndClearBackKey(SceneName.Title, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.PauseBGM(true);
+    }
+
+    internal void ShowTestIphoneSceneSoundOff()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.BeginStorySceneTransition(SceneName.TestIphone5MainMenu, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.PauseBGM(true);
+    }
+
+    internal void ShowEightSceneSoundOn()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.BeginTestIphone5Transition((SceneName)8, SceneArgs, true);
+      Manager.ShowTouchGuard();
+      SoundManager.ResumeBGM(true);
+    }
+
+    internal void ShowBattleSceneSoundOff()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.LoadScene(SceneName.Battle, SceneArgs, true);
+      Manager.ShowTouchGuard();
+      SoundManager.PauseBGM(false);
+    }
+
+    internal void ShowBootSceneSoundOff()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.LoadSceneWithInputUnlock(SceneName.Boot, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.ResumeBGM(false);
+    }
+
+    internal void HideLengthSceneSoundOff()
+    {
+      CommonUI.Hide();
+      // The target here is SceneName.Length, passed as a scene like any other member.
+      UnitySceneManager.BeginBootSceneTransition(SceneName.Length, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.PauseBGM(false);
+    }
+
+    internal void ShowStoryMainMenuSoundOff()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.BeginTestIphone5Transition(SceneName.Story, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.PauseBGM(false);
+    }
+
+    internal void ShowLengthSceneSoundOn()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.LoadScene10(SceneName.Length, SceneArgs, true);
+      Manager.ShowTouchGuard();
+      SoundManager.PauseBGM(true);
+    }
+
+    internal void HideLengthSceneStopBgm()
+    {
+      CommonUI.Hide();
+      UnitySceneManager.LoadScene10(SceneName.Length, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.StopBGM(true);
+    }
+
+    internal void ReplaceEightSceneSoundOn()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.BeginTestIphone5Transition((SceneName)8, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.PauseBGM(true);
+    }
+
+    internal void ShowLengthTransitionSoundOff()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.LoadSceneAndClearBackKey(SceneName.Length, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.ResumeBGM(false);
+    }
+
+    internal void HideBattleSceneMuteBgm()
+    {
+      CommonUI.Hide();
+      UnitySceneManager.LoadScene(SceneName.Battle, SceneArgs, true);
+      Manager.ShowTouchGuard();
+      SoundManager.StopBGM(false);
+    }
+
+    internal void ShowTitleSceneMuteBgm()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.BeginTestIphone5Transition(SceneName.Title, SceneArgs, true);
+      Manager.ShowTouchGuard();
+      SoundManager.StopBGM(false);
+    }
+
+    internal void HideLengthSceneSilence()
+    {
+      CommonUI.Hide();
+      UnitySceneManager.BeginTestIphone5Transition(SceneName.Length, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.StopBGM(true);
+    }
+
+    internal void ShowStorySceneSilence()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.BeginStorySceneTransition(SceneName.Story, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.StopBGM(true);
+    }
+
+    internal void ShowLengthSceneSoundOnLoad()
+    {
+      CommonUI.HideAll();
+      UnitySceneManager.LoadScene10(SceneName.Length, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.PauseBGM(true);
+    }
+
+    internal void HideTestIphoneSceneSoundOff()
+    {
+      CommonUI.Hide();
+      UnitySceneManager.BeginStorySceneTransition(SceneName.TestIphone5MainMenu, SceneArgs, false);
+      Manager.ShowTouchGuard();
+      SoundManager.StopBGM(false);
+    }
+  }
+
+  /// <summary>
+  /// Each method sends the player one of two ways. If downloadRequired is true,
+  /// VoiceFileUtility.LoadDownloadScene is given Context and the first scene. If it is false, the
+  /// second scene is loaded directly through UnitySceneManager and Context is not read.
+  /// </summary>
+  private sealed class StoryStartContext
+  {
+    /// <summary>
+    /// This field is read only on the downloadRequired path, so it may stay unset when every call
+    /// passes false.
+    /// </summary>
+    internal DownloadManifest Context;
+    internal Dictionary<string, object> SceneArgs;
+
+    /// <summary>
+    /// Context must be set before passing true. The false path calls
+    /// UnitySceneManager.BeginMainMenuTransition with the flag set to true.
+    /// </summary>
+    internal void TransitionToDownloadOrBattle(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        // The scene named here is handed to LoadDownloadScene along with Context and SceneArgs.
+        // Unlike the other path, no UnitySceneManager method is called directly.
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Download, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.BeginMainMenuTransition(SceneName.Battle, SceneArgs, true);
+      }
+    }
+
+    internal void TransitionToBootOrDownload(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Boot, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.BeginTestIphone5Transition(SceneName.Download, SceneArgs, true);
+      }
+    }
+
+    internal void TransitionToMainMenuOrLength2(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.MainMenu, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.LoadScene(SceneName.Length, SceneArgs, false);
+      }
+    }
+
+    internal void TransitionToStoryOrDownload(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Story, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.BeginBootSceneTransition(SceneName.Download, SceneArgs, true);
+      }
+    }
+
+    /// <summary>
+    /// Both branches lead to Boot. downloadRequired only decides whether Context goes through
+    /// LoadDownloadScene first.
+    /// </summary>
+    internal void TransitionToBoot(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Boot, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.LoadSceneAndClearBackKey(SceneName.Boot, SceneArgs, false);
+      }
+    }
+
+    internal void TransitionToDownloadOrEight(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Download, SceneArgs);
+      }
+      else
+      {
+        // The raw value 8 is cast to SceneName here as well.
+        UnitySceneManager.LoadScene10((SceneName)8, SceneArgs, false);
+      }
+    }
+
+    internal void TransitionToBattleOrTitle(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Battle, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.BeginStorySceneTransition(SceneName.Title, SceneArgs, true);
+      }
+    }
+
+    internal void TransitionToStoryOrTestScene(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Story, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.LoadSceneWithInputUnlock(SceneName.TestIphone5MainMenu, SceneArgs, false);
+      }
+    }
+
+    internal void TransitionToDownloadOrBootFade(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Download, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.LoadScene10(SceneName.Boot, SceneArgs, true);
+      }
+    }
+
+    internal void TransitionToStoryOrLayoutScene(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Story, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.BeginStorySceneTransition(SceneName.TestIphone5MainMenu, SceneArgs, false);
+      }
+    }
+
+    /// <summary>
+    /// Both branches lead to Download. downloadRequired only decides whether Context goes through
+    /// LoadDownloadScene first.
+    /// </summary>
+    internal void TransitionToDownloadOrReload(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Download, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.BeginBootSceneTransition(SceneName.Download, SceneArgs, false);
+      }
+    }
+
+    internal void TransitionToTitleOrBoot(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Title, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.BeginTestIphone5Transition(SceneName.Boot, SceneArgs, false);
+      }
+    }
+
+    internal void TransitionToMainMenuOrBattle(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.MainMenu, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.LoadSceneAndClearBackKey(SceneName.Battle, SceneArgs, false);
+      }
+    }
+
+    /// <summary>
+    /// This has the same body as TransitionToBattleOrTitle. If one of them changes, check whether
+    /// the other needs the same change.
+    /// </summary>
+    internal void TransitionToBattleOrTitleFallback(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Battle, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.BeginStorySceneTransition(SceneName.Title, SceneArgs, true);
+      }
+    }
+
+    internal void TransitionToDownloadOrBoot(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Download, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.LoadSceneWithInputUnlock(SceneName.Boot, SceneArgs, false);
+      }
+    }
+
+    internal void TransitionToTestIphoneOrEight(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.TestIphone5MainMenu, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.LoadScene10((SceneName)8, SceneArgs, false);
+      }
+    }
+
+    internal void TransitionToTestIphoneOrDownload(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.TestIphone5MainMenu, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.LoadSceneAndClearBackKey(SceneName.Download, SceneArgs, false);
+      }
+    }
+
+    internal void TransitionToEightOrMainMenu(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, (SceneName)8, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.BeginTestIphone5Transition(SceneName.MainMenu, SceneArgs, false);
+      }
+    }
+
+    internal void TransitionToTitleOrBattle(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Title, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.BeginMainMenuTransition(SceneName.MainMenu, SceneArgs, true);
+      }
+    }
+
+    /// <summary>
+    /// Both branches lead to Story. downloadRequired only decides whether Context goes through
+    /// LoadDownloadScene first.
+    /// </summary>
+    internal void TransitionToStoryOrLoad(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Story, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.LoadScene(SceneName.Story, SceneArgs, true);
+      }
+    }
+
+    internal void TransitionToTitleOrTestIphone(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Title, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.LoadSceneDirect(SceneName.TestIphone5MainMenu, SceneArgs, true);
+      }
+    }
+
+    internal void TransitionToTestIphoneOrTitle(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.TestIphone5MainMenu, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.BeginMainMenuTransition(SceneName.Title, SceneArgs, true);
+      }
+    }
+
+    internal void TransitionToTitleOrMainMenu(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.Title, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.BeginBootSceneTransition(SceneName.MainMenu, SceneArgs, false);
+      }
+    }
+
+    internal void TransitionToMainMenuOrLength(bool downloadRequired)
+    {
+      if (downloadRequired)
+      {
+        VoiceFileUtility.LoadDownloadScene(Context, SceneName.MainMenu, SceneArgs);
+      }
+      else
+      {
+        UnitySceneManager.LoadScene10(SceneName.Length, SceneArgs, true);
+      }
+    }
+  }
+
+  /// <summary>
+  /// Each value reads as a three-digit group followed by a three-digit counter. For example, 302006
+  /// is group 302, counter 6, and 403001 opens group 403 after 402002. Keep new steps inside that
+  /// pattern so that neighbouring steps stay next to each other numerically.
+  /// </summary>
+  public enum TutorialStep
+  {
+    PrologueADV = 101001,
+    PrologueADVEnd = 101002,
+    OPMovie = 102001,
+    OPMovieEnd = 102002,
+    DateDL = 103001,
+    DLEnd = 103002,
+    UnionSelectStart = 201001,
+    UnionSelectDesc = 201002,
+    UnionSelect = 201003,
+    GachaResult = 202001,
+    GachaResultMenu = 202002,
+    Story_0_1_Start = 203001,
+    Story_0_1_Run = 203002,
+    Story_0_1_End = 204001,
+    DateDL2 = 205001,
+    DLEnd2 = 205002,
+    SkinshipMenuStart = 301001,
+    SkinshipMenuStartDesc = 301002,
+    SkinshipCardSelectStart = 302001,
+    SkinshipCardSelect = 302002,
+    SkinshipCardSelectOK = 302003,
+    SkinshipCardMap = 302004,
+    SkinshipItemTransfer = 302005,
+    SkinshipItemTransferBef_1 = 302006,
+    /// <summary>
+    /// The jump from 302006 to 302013 leaves counters 7 to 12 of group 302 without names. Code can
+    /// still cast those numbers to TutorialStep, so they must not be reused for a different
+    /// meaning.
+    /// </summary>
+    SkinshipItemTransferAft_4 = 302013,
+    SkinshipItemTransferEnd = 302014,
+    SkinshipADVStart = 303001,
+    SkinshipADVRun = 303002,
+    SkinshipADVEnd = 304001,
+    SkinshipResult = 305001,
+    SkinshipResultMapDesc = 305002,
+    BattleTypeSelect = 402001,
+    BattleTypeSelectDesc = 402002,
+    BattleStageSelect = 403001,
+    BattleStageSelectDesc = 403002,
+    BattleStageSelectOK = 403003,
+    BattleSupportSelect = 403004,
+    BattleStartWait = 403005,
+    BattleStartOK = 403006,
+    BattleStart = 404001,
+    BattleRun = 404002,
+    BattleEnd = 405001,
+    BattleResultLevelUp = 405002,
+    BattleResultMission = 405003,
+    BattleResultEnd = 405004,
+    StoryTypeSelect = 502001,
+    StoryTypeSelectDesc = 502002,
+    StoryArmySelect = 503001,
+    StoryArmySelectDesc = 503002,
+    StoryChapterSelectDesc = 503003,
+    StoryChapterSelect = 503004,
+    StoryChapterOpen = 503005,
+    StoryChapterUnlock = 503006,
+    StoryChapterUnlockAft = 503007,
+    CreditStart = 601001,
+    CreditDesc = 601002,
+    CreditOptionBtActive = 601003,
+    CreditMenuDesc = 601004,
+    CreditEnd = 601005,
+    ReviewMenuStart = 701001,
+    ReviewMenuDesc = 701002,
+    /// <summary>
+    /// 999999 is larger than every other step, so it sorts after all of them.
+    /// </summary>
+    End = 999999,
+  }
+
+  /// <summary>
+  /// Members take the implicit values 0 to 10, in the order written.
+  /// </summary>
+  public enum GuardStep
+  {
+    SkinshipAwaking,
+    SkinshipSeparation,
+    BattleLoss,
+    BattleSpecialQuest,
+    BattlePvP,
+    StoryCorrelation,
+    GachaArmy,
+    EditUnit,
+    EventRaid,
+    Friend,
+    /// <summary>
+    /// Max is 10, which equals the number of members listed before it. It works as a count or upper
+    /// bound only if every new step goes above Max.
+    /// </summary>
+    Max,
+  }
+
+  /// <summary>
+  /// AreaReward is 0, so a default BattleCheckKind is AreaReward.
+  /// </summary>
+  public enum BattleCheckKind
+  {
+    AreaReward,
+    Recovery,
+  }
+
+  /// <summary>
+  /// Small is 0 and is the default. The values rise with size, so Small &lt; Middle &lt; Big holds
+  /// only while this declaration order is kept.
+  /// </summary>
+  enum ButtonSize
+  {
+    Small,
+    Middle,
+    Big
+  };
+}

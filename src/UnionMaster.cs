@@ -1,0 +1,143 @@
+using MiniJSON;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 勢力マスタ
+/// </summary>
+public class UnionMaster : MasterTable<UnionMaster>
+{
+	/// <summary>
+	/// 勢力ごとのリーダーのキャラID
+	/// </summary>
+	public uint LeaderCharaId
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// 勢力説明
+	/// </summary>
+	public string UnionDescription
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// メインカラー
+	/// </summary>
+	public Color MainColor
+	{
+		get;
+		private set;
+	}
+
+	public static List<UnionMaster> GetAllBySortField()
+	{
+		List<UnionMaster> list = new List<UnionMaster>(OENLOOLKOLA.GINDJFDGICB.Values);
+		// Ascending by Sort. List.Sort is unstable, so factions with equal Sort values can come
+		// back in any order.
+		list.Sort(CompareBySort);
+		return list;
+	}
+
+	protected override bool ParseRecords(string json)
+	{
+		// The JSON must be a top-level array of records.
+		List<object> list = Json.Deserialize(json) as List<object>;
+		for (int i = 0; i < list.Count; i++)
+		{
+			object dataArray = list[i];
+			UnionMaster entity = new UnionMaster(dataArray);
+			// Keyed by the id's decimal text, e.g. 3 becomes "3". Dictionary.Add throws if two
+			// records share an id.
+			GINDJFDGICB.Add(entity.UnionId.ToString(), entity);
+		}
+		return true;
+	}
+
+	private static int CompareBySort(UnionMaster left, UnionMaster right)
+	{
+		return left.Sort - right.Sort;
+	}
+
+	public UnionMaster(object data)
+	{
+		FAJPLCNAFAE(data);
+		UnionId = MasterTable<UnionMaster>.OHKLMINIGFA<uint>("mst_union_id");
+		UnionName = MasterTable<UnionMaster>.OHKLMINIGFA<string>("union_name");
+		UnionDescription = MasterTable<UnionMaster>.OHKLMINIGFA<string>("union_description");
+		Sort = MasterTable<UnionMaster>.OHKLMINIGFA<int>("sort");
+		LeaderCharaId = MasterTable<UnionMaster>.OHKLMINIGFA<uint>("union_leader_chara");
+		Color result = Color.white;
+		// MainColor and SubColor are set only when parsing succeeds, so a missing or malformed
+		// colour string leaves the property at its default Color (all zero), not white.
+		if (ColorUtility.TryParseHtmlString(MasterTable<UnionMaster>.OHKLMINIGFA<string>("main_color"), out result))
+		{
+			MainColor = result;
+		}
+		if (ColorUtility.TryParseHtmlString(MasterTable<UnionMaster>.OHKLMINIGFA<string>("sub_color"), out result))
+		{
+			SubColor = result;
+		}
+	}
+
+	public UnionMaster()
+	{
+	}
+
+	/// <summary>
+	/// Same result as GetAllBySortField.
+	/// </summary>
+	public static List<UnionMaster> GetAllBySortOrder()
+	{
+		List<UnionMaster> list = new List<UnionMaster>(OENLOOLKOLA.GINDJFDGICB.Values);
+		list.Sort(CompareBySort);
+		return list;
+	}
+
+	/// <summary>
+	/// 勢力id
+	/// </summary>
+	public uint UnionId
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// サブカラー
+	/// </summary>
+	public Color SubColor
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// 表示順
+	/// </summary>
+	public int Sort
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// 勢力名
+	/// </summary>
+	public string UnionName
+	{
+		get;
+		private set;
+	}
+
+	protected override string BuildCardKey(string key)
+	{
+		// For example, key "12" becomes "card/12".
+		return "card/" + key;
+	}
+}

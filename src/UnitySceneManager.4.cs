@@ -1,0 +1,34 @@
+using System.Collections;
+using System.Collections.Generic;
+using Debug = UnityEngine.Debug;
+using UnityEngine;
+using UnityEngine.UI;
+using MyCommon;
+
+public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
+{
+	public static IEnumerator GoToBaseScene(SceneName sceneName, Dictionary<string, object> options = null)
+	{
+		BaseScene scene = null;
+		UnitySceneManager manager = Access();
+		manager.s_BaseSceneCorou = manager.StartCoroutine(BaseScene.LoadSceneCoroutine(sceneName, delegate(BaseScene loadedScene)
+		{
+			scene = loadedScene;
+		}));
+		// Waits until the load callback supplies a scene; if it never arrives, this coroutine
+		// never finishes.
+		yield return new WaitWhile(delegate
+		{
+			return scene == null;
+		});
+		manager.s_BaseSceneCorou = null;
+		options = options ?? new Dictionary<string, object>();
+		// Add throws if the caller's dictionary already holds "scene_type", and it changes the
+		// caller's own dictionary when one is passed in.
+		options.Add("scene_type", sceneName);
+		scene.Init(options);
+		currentScene = scene;
+		currentSceneNo = sceneName;
+		manager.s_LoadSceneCorou = null;
+	}
+}

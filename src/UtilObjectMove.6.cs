@@ -1,0 +1,339 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using SDAPI;
+
+[RequireComponent(typeof(CanvasGroup))]
+public partial class UtilObjectMove : MonoBehaviour
+{
+    /// <summary>
+    /// Every started fade or slide is added here and never removed, so the list grows with each
+    /// call.
+    /// </summary>
+    IList<Coroutine> m_nowCol = new List<Coroutine>();
+    public IEnumerator EaseOutInCoroutine(float _time, Action _com)
+    {
+        if(m_CanvasGroup != null)
+        {
+            var _col = StartCoroutine(EaseOut(_time, ((pos) => { m_CanvasGroup.alpha = pos; })));
+            m_nowCol.Add(_col);
+            // The callback runs between the two fades, after the first has finished.
+            yield return _col;
+
+            if (_com != null)
+                _com();
+
+            _col = StartCoroutine(EaseIn(_time, ((pos) => { m_CanvasGroup.alpha = pos; })));
+            // The second fade is recorded but not awaited, so this coroutine ends while the fade
+            // is still running.
+            m_nowCol.Add(_col);
+        }
+    }
+
+    public IEnumerator EaseInOutCoroutine(float _time, Action _com)
+    {
+        if (m_CanvasGroup != null)
+        {
+            var _col = StartCoroutine(EaseIn(_time, ((pos) => { m_CanvasGroup.alpha = pos; })));
+            m_nowCol.Add(_col);
+            yield return _col;
+
+            if (_com != null)
+                _com();
+
+
+            _col = StartCoroutine(EaseOut(_time, ((pos) => { m_CanvasGroup.alpha = pos; })));
+            m_nowCol.Add(_col);
+        }
+    }
+
+    public IEnumerator OneEaseOutCoroutine(float _time, Action _com)
+    {
+        if (m_CanvasGroup != null)
+        {
+            var _col = StartCoroutine(EaseOut(_time, ((pos) => { m_CanvasGroup.alpha = pos; })));
+            m_nowCol.Add(_col);
+            yield return _col;
+
+            if (_com != null)
+                _com();
+        }
+    }
+
+    public IEnumerator OneEaseOutInverseCoroutine(float _time, Action _com)
+    {
+        if (m_CanvasGroup != null)
+        {
+            var _col = StartCoroutine(EaseOutInverse(_time, ((pos) => { m_CanvasGroup.alpha = pos; })));
+            m_nowCol.Add(_col);
+            yield return _col;
+
+            if (_com != null)
+                _com();
+        }
+    }
+
+    public IEnumerator EaseInCoroutine(float _time, Action _com)
+    {
+        if (m_CanvasGroup != null)
+        {
+            var _col = StartCoroutine(EaseIn(_time, ((pos) => { m_CanvasGroup.alpha = pos; })));
+            m_nowCol.Add(_col);
+            yield return _col;
+
+            if (_com != null)
+                _com();
+        }
+    }
+
+    public IEnumerator OneEaseInCoroutine(float _time, Action _com)
+    {
+        if (m_CanvasGroup != null)
+        {
+            var _col = StartCoroutine(EaseIn(_time, ((pos) => { m_CanvasGroup.alpha = pos; })));
+            m_nowCol.Add(_col);
+            yield return _col;
+
+            if (_com != null)
+                _com();
+        }
+    }
+
+
+    public IEnumerator EaseLeftOutCoroutine(float _time, Action _com)
+    {
+        if (m_RectTransform != null)
+        {
+            // The callback goes to the tween itself instead of being invoked here after the wait.
+            var _col = StartCoroutine(TweenCoroutines.LeftEaseOut(this.GetComponent<RectTransform>(), _time, _com));
+            m_nowCol.Add(_col);
+            yield return _col;
+        }
+    }
+
+    public IEnumerator EaseLeftInCoroutine(float _time, Action _com)
+    {
+        if (m_RectTransform != null)
+        {
+            // The method named Left uses RightEaseIn, and EaseRightInCoroutine uses LeftEaseIn;
+            // the pairing is kept as the tweens define it.
+            var _col = StartCoroutine(TweenCoroutines.RightEaseIn(this.GetComponent<RectTransform>(), _time, 0,_com));
+            m_nowCol.Add(_col);
+            yield return _col;
+        }
+    }
+
+    public IEnumerator EaseRightOutCoroutine(float _time, Action _com)
+    {
+        if (m_RectTransform != null)
+        {
+            var _col = StartCoroutine(TweenCoroutines.RightEaseOut(this.GetComponent<RectTransform>(), _time, _com));
+            m_nowCol.Add(_col);
+            yield return _col;
+        }
+    }
+
+    public IEnumerator EaseRightInCoroutine(float _time, Action _com)
+    {
+        if (m_RectTransform != null)
+        {
+            var _col = StartCoroutine(TweenCoroutines.LeftEaseIn(this.GetComponent<RectTransform>(), _time, 0, _com));
+            m_nowCol.Add(_col);
+            yield return _col;
+        }
+    }
+
+    public IEnumerator BlinkCoroutine(float _time, Action _com, bool _isReverse)
+    {
+        // m_isPlay is checked only when each half-cycle starts, so clearing it lets the current
+        // fade finish before blinking stops.
+        if (!m_isPlay)
+            yield break;
+
+        // Waits a frame at a time until a CanvasGroup is assigned instead of skipping the blink.
+        while (m_CanvasGroup == null)
+            yield return null;
+
+        // With _isReverse set, alpha runs from 1 toward 0 instead of 0 toward 1; each recursive
+        // call flips it so the panel fades back and forth.
+        var _col = StartCoroutine(TweenCoroutines.IAENOHHLJEI(_time, ((pos) => { m_CanvasGroup.alpha = _isReverse ? 1f - pos : pos; }), null));
+        m_nowCol.Add(_col);
+        yield return _col;
+
+        if (_com != null)
+            _com();
+
+        _isReverse = !_isReverse;
+        // The next half-cycle is started but not added to m_nowCol, so AllCoClear stops only
+        // coroutines already recorded.
+        StartCoroutine(BlinkCoroutine(_time, _com, _isReverse));
+    }
+
+
+    /// <summary>
+    /// 現在のコルーチン停止
+    /// </summary>
+    public void AllCoClear()
+    {
+        // Stops every recorded coroutine; the list is not emptied, so finished ones stay in it.
+        foreach(var _col in m_nowCol)
+        {
+            this.StopCoroutine(_col);
+        }
+    }
+
+    #region Ease
+    IEnumerator EaseOut(float _tt, Action<float> fbegin)
+    {
+        float _t = _tt;
+        float d = _t;
+
+        // The loop runs until _t drops below -1, so every fade lasts about _tt + 1 seconds; the
+        // elapsed value d - _t passed to the easing keeps growing past d for that extra second.
+        while (_t >-1)
+        {
+            _t -= Time.deltaTime;
+            var posY = TweenCoroutines.Easing.EaseOutCirc(d - _t, 1f, 0, d);
+            if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(posY);
+
+            yield return null;
+
+        }
+        // After the loop the callback always receives 1f, so every fade here ends with alpha at 1
+        // whatever value the easing reached last.
+        if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(1f);
+
+        yield break;
+    }
+
+    IEnumerator EaseOutInverse(float _tt, Action<float> fbegin)
+    {
+        float _t = _tt;
+        float d = _t;
+
+        while (_t > -1)
+        {
+            _t -= Time.deltaTime;
+            // The start and change arguments differ from EaseOut, so this direction comes only
+            // from the argument order; the same call appears in EaseIn.
+            var posY = TweenCoroutines.Easing.EaseOutCirc(d - _t, 1f, 1f, 0);
+            if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(posY);
+
+            yield return null;
+
+        }
+        if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(1f);
+
+        yield break;
+    }
+
+
+    IEnumerator EaseIn(float _tt, Action<float> fbegin)
+    {
+
+        float _t = _tt;
+        float d = _t;
+
+        while (_t > -1)
+        {
+            _t -= Time.deltaTime;
+            var posY = TweenCoroutines.Easing.EaseOutCirc(d - _t, 1f, 1f, 0);
+            if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(posY);
+            yield return null;
+
+        }
+        if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(1f);
+
+        yield break;
+    }
+    #endregion
+
+    #region Ease
+    public IEnumerator EaseUp(float _tt, Action<float> fbegin)
+    {
+
+        var _recTra = this.GetComponent<RectTransform>();
+        float _t = _tt;
+        float d = _t;
+
+        while (_t > -1)
+        {
+            _t -= Time.deltaTime;
+            // Unlike EaseDown, this passes the remaining time _t rather than the elapsed time, and
+            // reads the start value from localPosition.y each frame, so the start shifts as the
+            // panel moves.
+            var posY = TweenCoroutines.Easing.EaseOutCubic(_t, this.transform.localPosition.y, 300f, _tt);
+            _recTra.anchoredPosition = new Vector2(_recTra.anchoredPosition.x, posY);
+
+            if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(posY);
+
+            yield return null;
+
+        }
+        // The callback gets the constant 300f at the end, not the last position written to
+        // anchoredPosition.
+        if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(300f);
+
+        yield break;
+    }
+    public IEnumerator EaseDown(float _tt, Action<float> fbegin)
+    {
+
+        var _recTra = this.GetComponent<RectTransform>();
+        float _t = _tt;
+        float d = _t;
+
+        while (_t > -1)
+        {
+            _t -= Time.deltaTime;
+            var posY = TweenCoroutines.Easing.EaseOutCubic(d - _t, this.transform.localPosition.y, -300f, _tt);
+            _recTra.anchoredPosition = new Vector2(_recTra.anchoredPosition.x, posY);
+
+            if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(posY);
+
+            yield return null;
+
+        }
+        if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(-300f);
+
+        yield break;
+    }
+    #endregion
+
+    #region Back
+    public List<Coroutine> b_nowCol = new List<Coroutine>();
+    public IEnumerator BackCoroutine(float _time, Action _com)
+    {
+        if (m_CanvasGroup != null)
+        {
+            var _col = StartCoroutine(Back(_time, (() => { })));
+            m_nowCol.Add(_col);
+            yield return _col;
+
+            if (_com != null)
+                _com();
+        }
+    }
+
+
+    /// <summary>
+    /// 現在のコルーチン停止
+    /// </summary>
+    public void BackCoClear()
+    {
+        foreach (var _col in m_nowCol)
+        {
+            this.StopCoroutine(_col);
+        }
+    }
+
+    IEnumerator Back(float _time, Action _com)
+    {
+        yield break;
+    }
+
+    #endregion
+}
