@@ -1,0 +1,2 @@
+// Stand-ins for outside libraries: see README.
+namespace MiniJSON { }
