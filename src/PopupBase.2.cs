@@ -1,8 +1,7 @@
 /// <summary>
 /// Base of every tracked popup; OnForcedClose is what the manager calls when closing all.
 /// </summary>
-public abstract class PopupBase : UnityEngine.MonoBehaviour, System.IDisposable {
+public abstract partial class PopupBase : UnityEngine.MonoBehaviour, System.IDisposable {
 	public virtual void Dispose() { }
-	public virtual void OnForcedClose() { }
 	protected UnityEngine.GameObject Root { get; set; }
 }

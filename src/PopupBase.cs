@@ -18,7 +18,7 @@ using UnityEngine.UI;
 /// 戻るキー処理
 /// アニメーション処理終了後処理
 /// </summary>
-public abstract class PopupBase : MonoBehaviour
+public abstract partial class PopupBase : MonoBehaviour
 {
 	#region Defines
 

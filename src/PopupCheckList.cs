@@ -48,7 +48,7 @@ public class PopupCheckList : PopupBase
         base.Open(title, new Action(this.SelectYes));
     }
 
-    protected override void ReportChoiceOnDestroy()
+    protected virtual void ReportChoiceOnDestroy()
     {
         base.OnDestroy();
         if (this.m_OnClose != null)
@@ -150,7 +150,7 @@ public class PopupCheckList : PopupBase
     /// <summary>
     /// Follows the same store, play sound, close order as OnButtonPressed, but with different cues.
     /// </summary>
-    protected override void CompleteWithCueZero(int buttonIndex)
+    protected virtual void CompleteWithCueZero(int buttonIndex)
     {
         base.OnButtonPressed(buttonIndex);
         this.m_SelectedIndex = buttonIndex;
@@ -174,7 +174,7 @@ public class PopupCheckList : PopupBase
         base.Open(title, new Action(this.SelectNoOnPick));
     }
 
-    public override void HandleOpenEndSecond()
+    public virtual void HandleOpenEndSecond()
     {
         base.OpenEnd();
     }
@@ -183,7 +183,7 @@ public class PopupCheckList : PopupBase
     /// Unlike OnDestroy, this reports true when index 0 was chosen, which inverts the meaning of
     /// the callback argument.
     /// </summary>
-    protected override void ReportDeclineOnDestroy()
+    protected virtual void ReportDeclineOnDestroy()
     {
         base.OnDestroy();
         if (this.m_OnClose != null)
@@ -192,7 +192,7 @@ public class PopupCheckList : PopupBase
         }
     }
 
-    protected override void CompleteWithCueSeven(int buttonIndex)
+    protected virtual void CompleteWithCueSeven(int buttonIndex)
     {
         base.OnButtonPressed(buttonIndex);
         this.m_SelectedIndex = buttonIndex;
@@ -212,7 +212,7 @@ public class PopupCheckList : PopupBase
     {
     }
 
-    protected override void CompleteWithLoopCue(int buttonIndex)
+    protected virtual void CompleteWithLoopCue(int buttonIndex)
     {
         base.OnButtonPressed(buttonIndex);
         this.m_SelectedIndex = buttonIndex;
@@ -229,12 +229,12 @@ public class PopupCheckList : PopupBase
         this.Close();
     }
 
-    public override void HandleOpenEndThird()
+    public virtual void HandleOpenEndThird()
     {
         base.OpenEnd();
     }
 
-    protected override void CompleteWithLoopingAlert(int buttonIndex)
+    protected virtual void CompleteWithLoopingAlert(int buttonIndex)
     {
         base.OnButtonPressed(buttonIndex);
         this.m_SelectedIndex = buttonIndex;
@@ -249,12 +249,12 @@ public class PopupCheckList : PopupBase
         this.Close();
     }
 
-    public override void HandleOpenEndFourth()
+    public virtual void HandleOpenEndFourth()
     {
         base.OpenEnd();
     }
 
-    protected override void CompleteWithCueFive(int buttonIndex)
+    protected virtual void CompleteWithCueFive(int buttonIndex)
     {
         base.OnButtonPressed(buttonIndex);
         this.m_SelectedIndex = buttonIndex;
@@ -269,12 +269,12 @@ public class PopupCheckList : PopupBase
         this.Close();
     }
 
-    public override void HandleOpenEndFifth()
+    public virtual void HandleOpenEndFifth()
     {
         base.OpenEnd();
     }
 
-    protected override void CompleteWithCueThree(int buttonIndex)
+    protected virtual void CompleteWithCueThree(int buttonIndex)
     {
         base.OnButtonPressed(buttonIndex);
         this.m_SelectedIndex = buttonIndex;

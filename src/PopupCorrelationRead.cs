@@ -46,7 +46,7 @@ public class PopupCorrelationRead : PopupBase
 	/// handler, then Close. The handler has to be attached before Close for the callback to run
 	/// during this close.
 	/// </summary>
-	protected override void OnOpenSeZeroAndClose(int buttonIndex)
+	protected virtual void OnOpenSeZeroAndClose(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(0U, false);
@@ -54,7 +54,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeTwoLoopClose(int buttonIndex)
+	protected virtual void OnOpenSeTwoLoopClose(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedFlag(true);
 		SoundManager.PlayQuestSE(2U, true);
@@ -62,7 +62,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeSevenNoLoop(int buttonIndex)
+	protected virtual void OnOpenSeSevenNoLoop(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedState(true);
 		SoundManager.PlayQuestSE(7U, true);
@@ -70,7 +70,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeSevenClose(int buttonIndex)
+	protected virtual void OnOpenSeSevenClose(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedState(false);
 		SoundManager.PlaySE(7U, true);
@@ -78,7 +78,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeFiveClose(int buttonIndex)
+	protected virtual void OnOpenSeFiveClose(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedPending(true);
 		SoundManager.PlayQuestSE(5U, true);
@@ -110,7 +110,7 @@ public class PopupCorrelationRead : PopupBase
 		}
 	}
 
-	protected override void OnOpenSeTwoCoinOff(int buttonIndex)
+	protected virtual void OnOpenSeTwoCoinOff(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowed(false);
 		SoundManager.PlaySE(2U, true);
@@ -118,7 +118,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeEightScrollOff(int buttonIndex)
+	protected virtual void OnOpenSeEightScrollOff(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedQueued(true);
 		SoundManager.PlaySE(8U, false);
@@ -126,7 +126,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeFiveScrollPulse(int buttonIndex)
+	protected virtual void OnOpenSeFiveScrollPulse(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedState(true);
 		SoundManager.PlaySE(5U, true);
@@ -226,25 +226,25 @@ public class PopupCorrelationRead : PopupBase
 	/// Calls the base OpenEnd before changing scroll-sound state, as OpenEnd does, so the open
 	/// transition stays silent.
 	/// </summary>
-	public override void OnOpenEndCoinOnAlt()
+	public virtual void OnOpenEndCoinOnAlt()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedLast(true);
 	}
 
-	public override void OnOpenEndCoinOn()
+	public virtual void OnOpenEndCoinOn()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedLast(true);
 	}
 
-	public override void OnOpenEndScrollOffPulse()
+	public virtual void OnOpenEndScrollOffPulse()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedPending(false);
 	}
 
-	public override void OnOpenEndScrollOnDeferred()
+	public virtual void OnOpenEndScrollOnDeferred()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedDeferred(true);
@@ -299,7 +299,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeSixClose(int buttonIndex)
+	protected virtual void OnOpenSeSixClose(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedDeferred(true);
 		SoundManager.PlaySE(6U, true);
@@ -321,7 +321,7 @@ public class PopupCorrelationRead : PopupBase
 		this.Open(record.GetCaption(), new Action(this.CloseWithSeSevenCoin));
 	}
 
-	public override void OnOpenEndScrollOnLinked()
+	public virtual void OnOpenEndScrollOnLinked()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedQueued(true);
@@ -334,7 +334,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeFourClose(int buttonIndex)
+	protected virtual void OnOpenSeFourClose(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedDeferred(false);
 		SoundManager.PlaySE(4U, false);
@@ -470,7 +470,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	public override void OnOpenEndScrollOnArmed()
+	public virtual void OnOpenEndScrollOnArmed()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedQueued(true);
@@ -484,7 +484,7 @@ public class PopupCorrelationRead : PopupBase
 		}
 	}
 
-	protected override void OnOpenSeFiveScrollOff(int buttonIndex)
+	protected virtual void OnOpenSeFiveScrollOff(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedQueued(false);
 		SoundManager.PlaySE(5U, false);
@@ -492,7 +492,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeTwoScrollOn(int buttonIndex)
+	protected virtual void OnOpenSeTwoScrollOn(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(2U, false);
@@ -500,7 +500,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeTwoScrollPulse(int buttonIndex)
+	protected virtual void OnOpenSeTwoScrollPulse(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedFlag(false);
 		SoundManager.PlayQuestSE(2U, false);
@@ -508,7 +508,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeSevenCoin(int buttonIndex)
+	protected virtual void OnOpenSeSevenCoin(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedLast(false);
 		SoundManager.PlaySE(7U, true);
@@ -530,31 +530,31 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	public override void OnOpenEndScrollOffDeferred()
+	public virtual void OnOpenEndScrollOffDeferred()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedDeferred(false);
 	}
 
-	public override void OnOpenEndScrollOnHold()
+	public virtual void OnOpenEndScrollOnHold()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedQueued(true);
 	}
 
-	public override void OnOpenEndScrollOnCoin()
+	public virtual void OnOpenEndScrollOnCoin()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedDeferred(true);
 	}
 
-	public override void OnOpenEndScrollOffHold()
+	public virtual void OnOpenEndScrollOffHold()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedFlag(false);
 	}
 
-	protected override void OnOpenSeThreeScroll(int buttonIndex)
+	protected virtual void OnOpenSeThreeScroll(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedLast(true);
 		SoundManager.PlaySE(3U, false);
@@ -562,7 +562,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeSixNoLoop(int buttonIndex)
+	protected virtual void OnOpenSeSixNoLoop(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowed(false);
 		SoundManager.PlayQuestSE(6U, true);
@@ -570,7 +570,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeEightClose(int buttonIndex)
+	protected virtual void OnOpenSeEightClose(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedNow(true);
 		SoundManager.PlaySE(8U, true);
@@ -578,13 +578,13 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	public override void OnOpenEndScrollOn()
+	public virtual void OnOpenEndScrollOn()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedState(true);
 	}
 
-	protected override void OnOpenSeEightScrollOn(int buttonIndex)
+	protected virtual void OnOpenSeEightScrollOn(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedPending(true);
 		SoundManager.PlaySE(8U, false);
@@ -595,19 +595,19 @@ public class PopupCorrelationRead : PopupBase
 	/// <summary>
 	/// Scroll sounds stay disabled after opening on this path.
 	/// </summary>
-	public override void FinishOpenAndHideScroll()
+	public virtual void FinishOpenAndHideScroll()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedLatest(false);
 	}
 
-	public override void FinishOpenAndHideScrollAlt()
+	public virtual void FinishOpenAndHideScrollAlt()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedState(false);
 	}
 
-	protected override void OnOpenSeSevenScrollOff(int buttonIndex)
+	protected virtual void OnOpenSeSevenScrollOff(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedQueued(false);
 		SoundManager.PlayQuestSE(7U, false);
@@ -615,7 +615,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeSevenScroll(int buttonIndex)
+	protected virtual void OnOpenSeSevenScroll(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedLast(true);
 		SoundManager.PlayQuestSE(7U, true);
@@ -623,7 +623,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeFourScrollOn(int buttonIndex)
+	protected virtual void OnOpenSeFourScrollOn(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedPending(true);
 		SoundManager.PlayQuestSE(4U, false);
@@ -631,7 +631,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	protected override void OnOpenSeFiveScrollOn(int buttonIndex)
+	protected virtual void OnOpenSeFiveScrollOn(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedLatest(true);
 		SoundManager.PlaySE(5U, true);
@@ -639,7 +639,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	public override void OnOpenEndScrollOffLinked()
+	public virtual void OnOpenEndScrollOffLinked()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedFlag(false);
@@ -715,7 +715,7 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	public override void OnOpenEndScrollOffArmed()
+	public virtual void OnOpenEndScrollOffArmed()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedQueued(false);
@@ -769,7 +769,7 @@ public class PopupCorrelationRead : PopupBase
 		this.m_ScrollRectSe.SeAllowed = true;
 	}
 
-	protected override void OnOpenSeThreeClose(int buttonIndex)
+	protected virtual void OnOpenSeThreeClose(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedLatest(false);
 		SoundManager.PlaySE(3U, true);
@@ -777,31 +777,31 @@ public class PopupCorrelationRead : PopupBase
 		base.Close();
 	}
 
-	public override void OnOpenEndScrollOnSeven()
+	public virtual void OnOpenEndScrollOnSeven()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedQueued(true);
 	}
 
-	public override void OnOpenEndScrollOffAlt()
+	public virtual void OnOpenEndScrollOffAlt()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedLatest(false);
 	}
 
-	public override void OnOpenEndScrollOffCoin()
+	public virtual void OnOpenEndScrollOffCoin()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedLatest(false);
 	}
 
-	public override void OnOpenEndScrollOnPulse()
+	public virtual void OnOpenEndScrollOnPulse()
 	{
 		base.OpenEnd();
 		this.m_ScrollRectSe.SetSeAllowedFlag(true);
 	}
 
-	protected override void OnOpenSeTwoScroll(int buttonIndex)
+	protected virtual void OnOpenSeTwoScroll(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedNow(true);
 		SoundManager.PlayQuestSE(2U, false);

@@ -39,7 +39,7 @@ public partial class PopupGachaDisChargeList : PopupBase
         }
     }
 
-    public override void OnCloseStart()
+    public virtual void OnCloseStart()
     {
         base.OpenEnd();
         m_ScrollRectSe.SetSeAllowedLast(false);

@@ -28,39 +28,39 @@ public class PopupGachaUnionChange : PopupBase {
 	/// popup. The base call comes first so the base class handles the press before this popup
 	/// closes.
 	/// </summary>
-	protected override void OnUnionChangeRefreshed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(3U, true); Close(); }
-	protected override void OnUnionChangeSwapped(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(4U, true); Close(); }
-	protected override void OnUnionChangePrevious(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(4U, false); Close(); }
-	protected override void OnUnionChangeNext(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(0U, true); Close(); }
-	protected override void OnUnionChangeRejected(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(6U, true); Close(); }
-	protected override void OnUnionChangeCommitted(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(7U, true); Close(); }
-	protected override void OnUnionChangeUnlocked(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, true); Close(); }
-	protected override void OnUnionChangeLocked(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, true); Close(); }
-	protected override void OnUnionChangeTimedOut(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(8U, true); Close(); }
-	protected override void OnUnionChangeSelected(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, true); Close(); }
-	protected override void OnUnionChangePaused(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(4U, false); Close(); }
-	protected override void OnUnionChangeClosed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(3U, false); Close(); }
-	protected override void OnUnionChangeLoaded(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(0U, true); Close(); }
-	protected override void OnUnionChangeResumed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(8U, true); Close(); }
-	protected override void OnUnionChangeRevealed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(0U, true); Close(); }
-	protected override void OnUnionChangeDragged(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(1U, false); Close(); }
-	protected override void OnUnionChangeQueued(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(5U, true); Close(); }
-	protected override void OnUnionChangeDeclined(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(3U, false); Close(); }
-	protected override void OnUnionChangeFocused(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(1U, false); Close(); }
+	protected virtual void OnUnionChangeRefreshed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(3U, true); Close(); }
+	protected virtual void OnUnionChangeSwapped(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(4U, true); Close(); }
+	protected virtual void OnUnionChangePrevious(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(4U, false); Close(); }
+	protected virtual void OnUnionChangeNext(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(0U, true); Close(); }
+	protected virtual void OnUnionChangeRejected(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(6U, true); Close(); }
+	protected virtual void OnUnionChangeCommitted(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(7U, true); Close(); }
+	protected virtual void OnUnionChangeUnlocked(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, true); Close(); }
+	protected virtual void OnUnionChangeLocked(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, true); Close(); }
+	protected virtual void OnUnionChangeTimedOut(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(8U, true); Close(); }
+	protected virtual void OnUnionChangeSelected(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, true); Close(); }
+	protected virtual void OnUnionChangePaused(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(4U, false); Close(); }
+	protected virtual void OnUnionChangeClosed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(3U, false); Close(); }
+	protected virtual void OnUnionChangeLoaded(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(0U, true); Close(); }
+	protected virtual void OnUnionChangeResumed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(8U, true); Close(); }
+	protected virtual void OnUnionChangeRevealed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(0U, true); Close(); }
+	protected virtual void OnUnionChangeDragged(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(1U, false); Close(); }
+	protected virtual void OnUnionChangeQueued(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(5U, true); Close(); }
+	protected virtual void OnUnionChangeDeclined(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(3U, false); Close(); }
+	protected virtual void OnUnionChangeFocused(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(1U, false); Close(); }
 	/// <summary>
 	/// The plain button press also closes the popup after the base handler runs, so any button
 	/// press ends the popup.
 	/// </summary>
 	protected override void OnButtonPressed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(2U, false); Close(); }
-	protected override void OnUnionChangeAccepted(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(1U, true); Close(); }
-	protected override void OnUnionChangeSlotTapped(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(8U, true); Close(); }
-	protected override void OnUnionChangeMerged(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(4U, true); Close(); }
-	protected override void OnUnionChangeCleared(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(3U, false); Close(); }
-	protected override void OnUnionChangeOpened(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(1U, true); Close(); }
-	protected override void OnUnionChangeApplied(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, false); Close(); }
-	protected override void OnUnionChangeHighlighted(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(8U, false); Close(); }
-	protected override void OnUnionChangeReleased(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(8U, false); Close(); }
-	protected override void OnUnionChangeRestored(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(3U, true); Close(); }
+	protected virtual void OnUnionChangeAccepted(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(1U, true); Close(); }
+	protected virtual void OnUnionChangeSlotTapped(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(8U, true); Close(); }
+	protected virtual void OnUnionChangeMerged(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(4U, true); Close(); }
+	protected virtual void OnUnionChangeCleared(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(3U, false); Close(); }
+	protected virtual void OnUnionChangeOpened(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(1U, true); Close(); }
+	protected virtual void OnUnionChangeApplied(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, false); Close(); }
+	protected virtual void OnUnionChangeHighlighted(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(8U, false); Close(); }
+	protected virtual void OnUnionChangeReleased(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(8U, false); Close(); }
+	protected virtual void OnUnionChangeRestored(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(3U, true); Close(); }
 #endregion
 
 	/// <summary>

@@ -44,7 +44,7 @@ public class PopupHelpSelect : PopupBase
 		m_IsClicked = false;
 	}
 
-	protected override void HandleItemCancel(int num)
+	protected virtual void HandleItemCancel(int num)
 	{
 		// Once a selection has been made, later presses are ignored until OnEnable clears the
 		// flag.
@@ -70,7 +70,7 @@ public class PopupHelpSelect : PopupBase
 		gameObject.SetActive(true);
 	}
 
-	protected override void HandleItemConfirm(int num)
+	protected virtual void HandleItemConfirm(int num)
 	{
 		if (m_IsClicked)
 		{
@@ -114,7 +114,7 @@ public class PopupHelpSelect : PopupBase
 		gameObject.SetActive(false);
 	}
 
-	protected override void HandleItemTap(int num)
+	protected virtual void HandleItemTap(int num)
 	{
 		if (m_IsClicked)
 		{
@@ -134,7 +134,7 @@ public class PopupHelpSelect : PopupBase
 		gameObject.SetActive(false);
 	}
 
-	protected override void HandleItemRelease(int num)
+	protected virtual void HandleItemRelease(int num)
 	{
 		if (m_IsClicked)
 		{
@@ -558,42 +558,42 @@ public class PopupHelpSelect : PopupBase
 		base.Init();
 	}
 
-	public override void ShowWithScrollEnabled()
+	public virtual void ShowWithScrollEnabled()
 	{
 		m_ScrollSe.SetSeAllowedLatest(true);
 
 		base.Init();
 	}
 
-	public override void ShowWithScrollOn()
+	public virtual void ShowWithScrollOn()
 	{
 		m_ScrollSe.SetSeAllowedLatest(true);
 
 		base.Init();
 	}
 
-	public override void ShowWithScrollReady()
+	public virtual void ShowWithScrollReady()
 	{
 		m_ScrollSe.SetSeAllowedLast(true);
 
 		base.Init();
 	}
 
-	public override void ShowWithScrollFlagged()
+	public virtual void ShowWithScrollFlagged()
 	{
 		m_ScrollSe.SeAllowed = true;
 
 		base.Init();
 	}
 
-	public override void EnableScrollAndInit()
+	public virtual void EnableScrollAndInit()
 	{
 		m_ScrollSe.SetSeAllowedFlag(true);
 
 		base.Init();
 	}
 
-	public override void HideScrollAndInit()
+	public virtual void HideScrollAndInit()
 	{
 		m_ScrollSe.SetSeAllowedState(false);
 
@@ -622,7 +622,7 @@ public class PopupHelpSelect : PopupBase
 		}
 	}
 
-	public override void HandleTutorialEnabled()
+	public virtual void HandleTutorialEnabled()
 	{
 		//チュートリアル
 		if (TutorialManager.IsTutorialPending)
@@ -638,7 +638,7 @@ public class PopupHelpSelect : PopupBase
 		}
 	}
 
-	public override void HandleBackKeyPressed()
+	public virtual void HandleBackKeyPressed()
 	{
 		//チュートリアル
 		if (TutorialManager.IsTutorialPending2())
@@ -656,7 +656,7 @@ public class PopupHelpSelect : PopupBase
 		}
 	}
 
-	public override void HandleTutorialCancel()
+	public virtual void HandleTutorialCancel()
 	{
 		//チュートリアル
 		if (TutorialManager.IsTutorialPending2())
@@ -673,7 +673,7 @@ public class PopupHelpSelect : PopupBase
 		}
 	}
 
-	public override void HandleTutorialShowChild()
+	public virtual void HandleTutorialShowChild()
 	{
 		//チュートリアル
 		if (TutorialManager.IsTutorialPending)
@@ -689,7 +689,7 @@ public class PopupHelpSelect : PopupBase
 		}
 	}
 
-	public override void HandleTutorialReturn()
+	public virtual void HandleTutorialReturn()
 	{
 		//チュートリアル
 		if (TutorialManager.IsTutorialPending)

@@ -110,7 +110,7 @@ public class PopupLackCube : PopupBase
         Open(title, new Action(this.Decline));
     }
 
-    protected override void ChooseZeroFinish(int buttonIndex)
+    protected virtual void ChooseZeroFinish(int buttonIndex)
     {
         SoundManager.PlayQuestSE(3, false);
         base.OnButtonPressed(buttonIndex);
@@ -123,7 +123,7 @@ public class PopupLackCube : PopupBase
         this.CloseWithHighSound();
     }
 
-    protected override void ChooseOneCancel(int buttonIndex)
+    protected virtual void ChooseOneCancel(int buttonIndex)
     {
         SoundManager.PlaySE(3, false);
         base.OnButtonPressed(buttonIndex);
@@ -135,7 +135,7 @@ public class PopupLackCube : PopupBase
         this.CancelAndClose();
     }
 
-    protected override void ChooseOneCancelFade(int buttonIndex)
+    protected virtual void ChooseOneCancelFade(int buttonIndex)
     {
         SoundManager.PlayQuestSE(4, true);
         base.OnButtonPressed(buttonIndex);
@@ -162,7 +162,7 @@ public class PopupLackCube : PopupBase
         this.OnEnter();
     }
 
-    protected override void ChooseOneEnter(int buttonIndex)
+    protected virtual void ChooseOneEnter(int buttonIndex)
     {
         SoundManager.PlayQuestSE(3, false);
         base.OnButtonPressed(buttonIndex);
@@ -173,7 +173,7 @@ public class PopupLackCube : PopupBase
         this.OnEnter();
     }
 
-    protected override void ChooseZeroEnter(int buttonIndex)
+    protected virtual void ChooseZeroEnter(int buttonIndex)
     {
         SoundManager.PlaySE(5, true);
         base.OnButtonPressed(buttonIndex);
@@ -185,7 +185,7 @@ public class PopupLackCube : PopupBase
         this.OnEnter();
     }
 
-    protected override void ChooseZeroCancel(int buttonIndex)
+    protected virtual void ChooseZeroCancel(int buttonIndex)
     {
         SoundManager.PlaySE(0, false);
         base.OnButtonPressed(buttonIndex);

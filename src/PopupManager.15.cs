@@ -165,7 +165,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
  private sealed class RecoveryPopupScope
  {
   internal PopupRecovery RecoveryPopup;
-  internal RecoveryTypes.RecoveryKind Target;
+  internal GameConfig.BattlePointType Target;
   internal System.Action<int> OnSelected;
 
   internal void ShowCharaFacePopup( PopupManager manager )
@@ -245,7 +245,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
  private sealed class RecoveryRequest
  {
   internal PopupRecovery RecoveryPopup;
-  internal RecoveryTypes.RecoveryKind Target;
+  internal GameConfig.BattlePointType Target;
   internal System.Action<int> OnSelected;
 
   internal void ShowEvolutionDetailPopup( PopupManager manager )
@@ -353,7 +353,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
   /// The list is passed to the window by reference. Changes the caller makes after opening are
   /// visible to the window.
   /// </summary>
-  internal List<PopupEntry> Items;
+  internal List<RemoteDataRecord> Items;
   internal System.Action<int> OnSelected;
 
   /// <summary>

@@ -11,7 +11,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     private sealed class AutoUnitEditState
     {
         internal PopupAutoUnitEdit popup;
-        internal Action<List<CardItem>> onItemsChosen;
+        internal Action<List<CardData3>> onItemsChosen;
 
         /// <summary>
         /// 自動編成ポップアップを開く

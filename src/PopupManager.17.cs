@@ -323,8 +323,8 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		/// Handed to the popup by reference, so whatever the popup does to the list is visible to
 		/// anyone else holding it.
 		/// </summary>
-		internal System.Collections.Generic.List<CardItem> Cards;
-		internal System.Action<System.Collections.Generic.List<CardItem>> OnSorted;
+		internal System.Collections.Generic.List<CardData3> Cards;
+		internal System.Action<System.Collections.Generic.List<CardData3>> OnSorted;
 
 		internal void ApplyDefaultSort(PopupManager manager)
 		{

@@ -188,7 +188,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         /// This is overwritten by every helper call, so it refers only to the latest read popup.
         /// </summary>
         internal PopupCorrelationRead CurrentPopup;
-        internal CorrelationData Info;
+        internal DisplayRecord Info;
         internal System.Action Callback;
 
         internal void AddAdvCheckReadPopup(PopupManager manager)

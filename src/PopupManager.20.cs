@@ -102,7 +102,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal string text;
         internal List<ShopItem2> items;
         internal Action<uint, int, string> onSelected;
-        internal List<ShopTag> entries;
+        internal List<ShopBanner> entries;
         internal Action onClose;
 
         /// <summary>

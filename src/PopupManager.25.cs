@@ -333,7 +333,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     {
         internal PopupSelectPeriod SelectPeriod;
         internal string Label;
-        internal List<SelectPeriodItem> PeriodItems;
+        internal List<PageLoader> PeriodItems;
         /// <summary>
         /// This is stored and handed on without being invoked here. A null value reaches the popup
         /// as is.

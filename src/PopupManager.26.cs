@@ -277,7 +277,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         /// This is read on every Show call and passed unchanged to the open method, so it must be
         /// assigned first.
         /// </summary>
-        internal AreaDetailData AreaDetailData;
+        internal ScreenModel AreaDetailData;
         /// <summary>
         /// This is passed as the completion callback of whichever open method runs. If it is still
         /// null at that point, null is what gets passed.

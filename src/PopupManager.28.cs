@@ -16,7 +16,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		// Everything that needs the manager happens inside this delegate, because that is the only
 		// place a PopupManager instance is handed over. Code placed after this call cannot assume
 		// the popup exists.
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			// The prefab name is the only thing tying this method to a dialog asset. Renaming the
 			// asset without updating this string breaks only this popup.
 			popupBase = InstantiatePopup<PopupBattleMenu>("PopupBattleMenu", manager);
@@ -39,7 +39,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenBattleRetire(string message, Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			// The prefab name is used exactly as written. Some openers share a popup type but load
 			// different assets, so the name decides which layout appears.
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("option_news_date_format_close", manager);
@@ -57,7 +57,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         // Same pattern as the other confirm dialogs. Only the prefab name and the Open variant
         // differ.
         PopupBattleRetireConf popupBase = null;
-        RunWithInstance(delegate (PopupManager manager) {
+        Access(delegate (PopupManager manager) {
             // This call passes a third argument, true, which the two-argument calls do not. Keep
             // that argument as it is when copying this block into another opener.
             popupBase = InstantiatePopup<PopupBattleRetireConf>("tutorial/cardList", manager, true);
@@ -73,7 +73,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenMapChangeConfirm(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("skinship_personal_map_change_btn", manager);
 			popupBase.OpenWithRanking(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
@@ -85,7 +85,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenUserTransferPassword(string message, Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			// This prefab name is also used in OpenReTryConf and OpenPopupTakeOverPassword, each
 			// with a different setup call. Changing the asset affects all three dialogs.
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("userID", manager, true);
@@ -99,7 +99,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenExcutePurchaseError(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			// This string is passed as the prefab name, exactly like the shorter names elsewhere.
 			// InstantiatePopup receives it verbatim.
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("決済処理が完了できませんでした。\n時間をおいて再度、同額の「購入」ボタンをタップしてください。\n※決済処理再開による新たな課金は発生いたしません。", manager, true);
@@ -116,7 +116,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenPopupDescription(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("PopupDescription", manager);
 			popupBase.OpenWithRecovery(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
@@ -128,7 +128,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenUnitEdit(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("UnitEdit", manager);
 			popupBase.OpenWithReceipt(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
@@ -140,7 +140,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenPopupParamsDown(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("open_menu", manager);
 			popupBase.OpenWithRanking(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
@@ -155,7 +155,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenMainStorySelect(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("MainStorySelect", manager);
 			// Uses the plain Open overload with all three callbacks, unlike the OpenWith variants
 			// used by most sibling dialogs.
@@ -168,7 +168,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf DisplayOff(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			// Returns a PopupBattleRetireConf like the other confirm openers, so callers can treat
 			// all of these dialogs alike.
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("off", manager, true);
@@ -182,7 +182,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenBackHome(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("back", manager);
 			popupBase.OpenWithSilver(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
@@ -194,7 +194,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenBeforeMaxBp(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("beforeMaxBp", manager);
 			popupBase.OpenWithMenuEventStory(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
@@ -209,7 +209,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenReTryConf(string message, Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			// Loads the same prefab as OpenUserTransferPassword but calls OpenWithRanking instead
 			// of OpenWithMultiLabel. The two share an asset but not their setup.
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("userID", manager, true);
@@ -227,7 +227,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenTransferPlatformSelect(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("option_menu_button_datatakeover", manager);
 			popupBase.OpenWithMenuEventStory(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
@@ -239,7 +239,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenBoarding(string message, Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("param2_name", manager, true);
 			// The third argument, true, matches the other openers that pass it. Everything else
 			// follows the common confirm pattern.
@@ -252,7 +252,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenPopupRefuseBattle(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			// The prefab name matches the popup type's own name. The three callbacks go to the
 			// plain Open overload.
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("PopupBattleRetireConf", manager);
@@ -268,7 +268,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenConfirmThisCard(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("name", manager);
 			popupBase.OpenWithRanking(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
@@ -283,7 +283,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenNoStamina(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("0.00", manager);
 			popupBase.OpenWithRanking(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
@@ -295,7 +295,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupBattleRetireConf OpenPopupWithDrawalConfirm(Action onConfirm = null, Action onCancel = null, Action onClose = null)
 	{
 		PopupBattleRetireConf popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("area_no", manager);
 			popupBase.OpenWithRanking(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
@@ -311,7 +311,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenLackCube(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("Story", manager);
 			// Setup receives the message and quantity just as the caller passed them. Any range
 			// checking for quantity has to happen in the popup or in the caller.
@@ -325,7 +325,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenLackCubePresent(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("present_text", manager, true);
 			// Init is the setup used by the generic-style openers. The others pick a ShowCount
 			// variant, which decides how the dialog responds when it closes or is confirmed.
@@ -339,7 +339,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenLackCubeAlert(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("max_hp", manager, true);
 			popupBase.ShowCountWithConfirm(message, quantity);
 			openPopups.Add(popupBase);
@@ -354,7 +354,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenPopupDecisionNg(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("ElnotecMV_00.acb", manager, true);
 			// Two openers in this block call ShowCountWithDeclineOnClose on different prefabs. The
 			// close behaviour therefore comes from the setup call, not from the asset.
@@ -368,7 +368,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenLackCubeFriend(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("option/getOptionSetting", manager, true);
 			popupBase.ShowCountWithDeclineOnClose(message, quantity);
 			openPopups.Add(popupBase);
@@ -380,7 +380,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenSaleConfirm(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("https://dev-cdn.example", manager, true);
 			popupBase.Init(message, quantity);
 			openPopups.Add(popupBase);
@@ -395,7 +395,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenPopupConfirmThisCard(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("helpCardID", manager);
 			popupBase.ShowCountWithConfirm(message, quantity);
 			openPopups.Add(popupBase);
@@ -407,7 +407,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenConfirmCardHelp(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("option_menu_button_help", manager);
 			popupBase.ShowCountWithDeclineOnClose(message, quantity);
 			openPopups.Add(popupBase);
@@ -419,7 +419,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenSkinshipStory(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("skinship_cardstory_btn", manager, true);
 			popupBase.ShowCountWithAcceptNow(message, quantity);
 			openPopups.Add(popupBase);
@@ -431,7 +431,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenSkinshipAlert(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("id", manager);
 			popupBase.Init(message, quantity);
 			openPopups.Add(popupBase);
@@ -447,7 +447,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenCommonAlert(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			// The prefab name matches the type name, as with PopupEventRule and
 			// PopupBattleRetireConf. That makes this the most direct opener for the type.
 			popupBase = InstantiatePopup<PopupLackCube>("PopupLackCube", manager);
@@ -461,7 +461,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenPopupDeckMaxChara(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("Base Layer.Bushou", manager, true);
 			popupBase.ShowCountWithAccept(message, quantity);
 			openPopups.Add(popupBase);
@@ -473,7 +473,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenDecisionConfirmEvent(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("OptionGameOption", manager, true);
 			popupBase.ShowCountWithConfirm(message, quantity);
 			openPopups.Add(popupBase);
@@ -485,7 +485,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenTutorialConfirm(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("actorsTeamType", manager);
 			popupBase.ShowCountWithAcceptNow(message, quantity);
 			openPopups.Add(popupBase);
@@ -497,7 +497,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenDecisionConfirm(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("common/userRegist", manager, true);
 			popupBase.ShowCountWithConfirm(message, quantity);
 			openPopups.Add(popupBase);
@@ -509,7 +509,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenConfirmOpenLetter(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("read count", manager);
 			popupBase.ShowCountWithAccept(message, quantity);
 			openPopups.Add(popupBase);
@@ -521,7 +521,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenPopupDecisionNgEmission(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("decisionEmissions", manager, true);
 			popupBase.ShowCountWithAccept(message, quantity);
 			openPopups.Add(popupBase);
@@ -533,7 +533,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenNextTutorialConfirm(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("multi_next", manager);
 			popupBase.ShowCountWithDeclineOnClose(message, quantity);
 			openPopups.Add(popupBase);
@@ -545,7 +545,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenTakeOverCheck(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("battleComeBackID", manager, true);
 			popupBase.ShowCountWithAccept(message, quantity);
 			openPopups.Add(popupBase);
@@ -557,7 +557,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenPopupLackTotalStamina(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>(" MB", manager);
 			popupBase.ShowCountWithConfirm(message, quantity);
 			openPopups.Add(popupBase);
@@ -572,7 +572,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenSkinShip(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("chara_name", manager, true);
 			popupBase.ShowCountWithAcceptNow(message, quantity);
 			openPopups.Add(popupBase);
@@ -584,7 +584,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenCheerUpConfirm(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("common_symbol_cross", manager);
 			popupBase.ShowCountWithAccept(message, quantity);
 			openPopups.Add(popupBase);
@@ -596,7 +596,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenFriendPresentCommonConfirm(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupLackCube>("size", manager, true);
 			popupBase.ShowCountWithDeclineOnClose(message, quantity);
 			openPopups.Add(popupBase);
@@ -608,7 +608,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupLackCube OpenDecideCardToAlbumConfirm(string message, int quantity)
 	{
 		PopupLackCube popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			// This is the only opener here that passes false explicitly. The two-argument calls
 			// elsewhere rely on the parameter's default.
 			popupBase = InstantiatePopup<PopupLackCube>("card_status_takeout_album_title", manager, false);
@@ -626,7 +626,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupEventRule(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("coop_alert_gacha_message", manager);
 			// The variant number in the method name is chosen per dialog. Changing it here changes
 			// only this dialog's page handling.
@@ -640,7 +640,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenEventRewardHelp(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("trn_event_raid_ranking_id", manager);
 			popupBase.SetPagePaths3(keys);
 			openPopups.Add(popupBase);
@@ -652,7 +652,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupSlashN(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("/", manager);
 			// Init receives the full key list instead of a SetPagePaths variant. It shares that
 			// path with OpenNetworkErrorAlert and OpenPopupRecovery.
@@ -666,7 +666,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenStartTimePopup(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("start_time", manager);
 			popupBase.SetPagePaths7(keys);
 			openPopups.Add(popupBase);
@@ -678,7 +678,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenNetworkErrorAlert(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("PopupEventRule", manager);
 			popupBase.Init(keys);
 			openPopups.Add(popupBase);
@@ -690,7 +690,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupAskBuyPack(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("s", manager, true);
 			popupBase.SetPagePaths3(keys);
 			openPopups.Add(popupBase);
@@ -702,7 +702,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenAlertPrefab(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("option_menu_button_itemlist", manager);
 			popupBase.SetPagePaths3(keys);
 			openPopups.Add(popupBase);
@@ -714,7 +714,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupNN(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("{0}/{1}", manager, true);
 			popupBase.SetPagePaths4(keys);
 			openPopups.Add(popupBase);
@@ -726,7 +726,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupRegisterId(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("Server_", manager, true);
 			popupBase.SetPagePaths5(keys);
 			openPopups.Add(popupBase);
@@ -738,7 +738,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupDecisionGacha(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("gacha_discharge_popup_decision_rate", manager);
 			popupBase.SetPagePaths3(keys);
 			openPopups.Add(popupBase);
@@ -750,7 +750,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenAskUserHeaderImage(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("tutorial/userHeader", manager, true);
 			popupBase.SetPagePaths8(keys);
 			openPopups.Add(popupBase);
@@ -762,7 +762,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenSettlementError(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("TempBillingData_SettlementID", manager, true);
 			popupBase.SetPagePaths7(keys);
 			openPopups.Add(popupBase);
@@ -774,7 +774,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupGoalCount(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("cad_ribbon_{0}", manager, true);
 			popupBase.SetPagePaths4(keys);
 			openPopups.Add(popupBase);
@@ -786,7 +786,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupRecovery(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("PopupRecovery", manager);
 			popupBase.Init(keys);
 			openPopups.Add(popupBase);
@@ -798,7 +798,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenNoGetMoneyBreak(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("\t\t[null]", manager);
 			popupBase.SetPagePaths4(keys);
 			openPopups.Add(popupBase);
@@ -810,7 +810,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupUserRegister(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("userInfo", manager);
 			popupBase.SetPagePaths9(keys);
 			openPopups.Add(popupBase);
@@ -822,7 +822,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupTakeOverPassword(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			// Loads the same prefab name as the two confirm openers that use it, but sets it up as
 			// an event rule popup. The asset has to suit every type that loads it.
 			popupBase = InstantiatePopup<PopupEventRule>("userID", manager, true);
@@ -836,7 +836,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenGameSettingInfo(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("MCDAKIGMHKA", manager, true);
 			popupBase.SetPagePaths3(keys);
 			openPopups.Add(popupBase);
@@ -848,7 +848,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupRecoveryAp(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("use_ap", manager, true);
 			popupBase.SetPagePaths5(keys);
 			openPopups.Add(popupBase);
@@ -860,7 +860,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupUserLevel(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("mst_user_level", manager, true);
 			popupBase.SetPagePaths9(keys);
 			openPopups.Add(popupBase);
@@ -872,7 +872,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenGetItemAlert(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("getTime", manager);
 			popupBase.SetPagePaths8(keys);
 			openPopups.Add(popupBase);
@@ -884,7 +884,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupEventRule OpenPopupUpdate(List<string> keys)
 	{
 		PopupEventRule popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("sr", manager, true);
 			popupBase.SetPagePaths6(keys);
 			openPopups.Add(popupBase);
@@ -900,7 +900,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupUnionSelect OpenUnionAreaChoice(string firstLabel, string secondLabel, Action onSelected)
 	{
 		PopupUnionSelect popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			// The braces in this prefab name are passed as they stand. No formatting is applied
 			// before the load.
 			popupBase = InstantiatePopup<PopupUnionSelect>("btl_btn_area_choice_{0}", manager);
@@ -916,7 +916,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	public static PopupUnionSelect  OpenInformationStorePage(string firstLabel, string secondLabel, Action onSelected)
 	{
 		PopupUnionSelect popupBase = null;
-		RunWithInstance(delegate(PopupManager manager){
+		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupUnionSelect>("download_url", manager, true);
 			// Same shape as OpenUnionAreaChoice. Only the prefab, the third argument, and the Show
 			// variant differ.

@@ -115,7 +115,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         popup.Init();
         // Registers RemovePopup2 on the popup's end-close event, so it runs once the close
         // finishes.
-        popup.onEndCloseEvent += RemovePopup2;
+        popup.Closing += RemovePopup2;
         // The newest popup becomes the last child of its root, so it draws above earlier popups on
         // the same root.
         popup.transform.SetAsLastSibling();

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class PopupMultiSelect : PopupBase
+public partial class PopupMultiSelect : PopupBase
 {
 	private const float ButtonMargin = 50f;
 

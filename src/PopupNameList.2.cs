@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class PopupNameList : PopupBase
+public partial class PopupNameList : PopupBase
 {
     [Header("--説明文")]
     [SerializeField]

@@ -1,2 +1,2 @@
-public class PopupNameList : PopupBase {
+public partial class PopupNameList : PopupBase {
 }

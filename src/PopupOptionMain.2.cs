@@ -527,7 +527,7 @@ public class PopupOptionMain : PopupBase
     /// <summary>
     /// The on オープン.
     /// </summary>
-    public override void OnPopupOpenEnd()
+    public virtual void OnPopupOpenEnd()
     {
         // This calls base.OpenEnd rather than base.OnPopupOpenEnd, so the base open-end work runs
         // here too.
@@ -616,7 +616,7 @@ public class PopupOptionMain : PopupBase
     /// <summary>
     /// The チュートリアル オープン 終了.
     /// </summary>
-    public override void OnTutorialOpenEnd()
+    public virtual void OnTutorialOpenEnd()
     {
         base.OpenEnd();
 

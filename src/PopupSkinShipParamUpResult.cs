@@ -147,37 +147,37 @@ public class PopupSkinShipParamUpResult : PopupBase {
     /// stored callback if one is set. The kind of close, such as cancel, timeout or touch, does not
     /// change the result.
     /// </summary>
-    protected override void OnCancelClose() {
+    protected virtual void OnCancelClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnOutsideClose() {
+    protected virtual void OnOutsideClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnHideClose() {
+    protected virtual void OnHideClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnTimeoutClose() {
+    protected virtual void OnTimeoutClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnRetryClose() {
+    protected virtual void OnRetryClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnFadeOutClose() {
+    protected virtual void OnFadeOutClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnBackClose() {
+    protected virtual void OnBackClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
@@ -185,52 +185,52 @@ public class PopupSkinShipParamUpResult : PopupBase {
     /// <summary>
     /// This override reacts to a close request the same way as the other close kinds.
     /// </summary>
-    protected override void OnCloseRequested() {
+    protected virtual void OnCloseRequested() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnSubmitClose() {
+    protected virtual void OnSubmitClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnResetClose() {
+    protected virtual void OnResetClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnDeactivateClose() {
+    protected virtual void OnDeactivateClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnEscapeClose() {
+    protected virtual void OnEscapeClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnConfirmClose() {
+    protected virtual void OnConfirmClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnDismissClose() {
+    protected virtual void OnDismissClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnTouchClose() {
+    protected virtual void OnTouchClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnAnimEndClose() {
+    protected virtual void OnAnimEndClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         
     }
-    protected override void OnExitClose() {
+    protected virtual void OnExitClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
         

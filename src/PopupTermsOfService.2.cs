@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PopupTermsOfService : PopupBase
+public partial class PopupTermsOfService : PopupBase
 {
 	private enum PopupResult
 	{
@@ -190,7 +190,7 @@ public class PopupTermsOfService : PopupBase
 	/// Runs the handler only for a Close result, so a destroy after an accept does not trigger this
 	/// path.
 	/// </summary>
-	protected override void InvokeCloseCallbackA()
+	protected virtual void InvokeCloseCallbackA()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -244,7 +244,7 @@ public class PopupTermsOfService : PopupBase
 	/// Checks for Enter, mirroring the Close-result callbacks, so each result notifies the caller
 	/// through exactly one family of overrides.
 	/// </summary>
-	protected override void InvokeEnterCallbackA()
+	protected virtual void InvokeEnterCallbackA()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -253,7 +253,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeEnterCallbackB()
+	protected virtual void InvokeEnterCallbackB()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -262,7 +262,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeEnterCallbackC()
+	protected virtual void InvokeEnterCallbackC()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -271,7 +271,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeEnterCallbackD()
+	protected virtual void InvokeEnterCallbackD()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -284,7 +284,7 @@ public class PopupTermsOfService : PopupBase
 	/// Fires the handler on a dismissal only. The handler is the one stored by the most recent Show
 	/// call.
 	/// </summary>
-	protected override void InvokeCloseCallbackB()
+	protected virtual void InvokeCloseCallbackB()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -308,7 +308,7 @@ public class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = !m_YesButtonSwitchObject.IsOn;
 	}
 
-	protected override void InvokeCloseCallbackC()
+	protected virtual void InvokeCloseCallbackC()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -361,7 +361,7 @@ public class PopupTermsOfService : PopupBase
 		SingletonMonoBehaviour<WebviewManager>.Instance.LoadUrlBuiltInA(baseUrl + k_WebviewUrl, null);
 	}
 
-	protected override void InvokeEnterCallbackE()
+	protected virtual void InvokeEnterCallbackE()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -428,7 +428,7 @@ public class PopupTermsOfService : PopupBase
 		Close();
 	}
 
-	protected override void InvokeCloseCallbackD()
+	protected virtual void InvokeCloseCallbackD()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -519,7 +519,7 @@ public class PopupTermsOfService : PopupBase
 		Close();
 	}
 
-	protected override void InvokeEnterCallbackF()
+	protected virtual void InvokeEnterCallbackF()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -539,7 +539,7 @@ public class PopupTermsOfService : PopupBase
 		Close();
 	}
 
-	protected override void InvokeCloseCallbackE()
+	protected virtual void InvokeCloseCallbackE()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -556,7 +556,7 @@ public class PopupTermsOfService : PopupBase
 		Close();
 	}
 
-	protected override void InvokeEnterCallbackG()
+	protected virtual void InvokeEnterCallbackG()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -655,7 +655,7 @@ public class PopupTermsOfService : PopupBase
 		Close();
 	}
 
-	protected override void InvokeEnterCallbackH()
+	protected virtual void InvokeEnterCallbackH()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -715,7 +715,7 @@ public class PopupTermsOfService : PopupBase
 		SingletonMonoBehaviour<WebviewManager>.Instance.DirectLoadUrl(baseUrl + k_WebviewUrl, null);
 	}
 
-	protected override void InvokeCloseCallbackF()
+	protected virtual void InvokeCloseCallbackF()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -764,7 +764,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeCloseCallbackG()
+	protected virtual void InvokeCloseCallbackG()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -773,7 +773,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeCloseCallbackH()
+	protected virtual void InvokeCloseCallbackH()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -798,7 +798,7 @@ public class PopupTermsOfService : PopupBase
 		Close();
 	}
 
-	protected override void InvokeEnterCallbackI()
+	protected virtual void InvokeEnterCallbackI()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -863,7 +863,7 @@ public class PopupTermsOfService : PopupBase
 		Close();
 	}
 
-	protected override void InvokeCloseCallbackI()
+	protected virtual void InvokeCloseCallbackI()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -880,7 +880,7 @@ public class PopupTermsOfService : PopupBase
 		Close();
 	}
 
-	protected override void InvokeEnterCallbackJ()
+	protected virtual void InvokeEnterCallbackJ()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -889,7 +889,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeCloseCallbackJ()
+	protected virtual void InvokeCloseCallbackJ()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -898,7 +898,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeCloseCallbackK()
+	protected virtual void InvokeCloseCallbackK()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)

@@ -1,2 +1,2 @@
-public class PopupTermsOfService : PopupBase {
+public partial class PopupTermsOfService : PopupBase {
 }
