@@ -361,7 +361,7 @@ public class Music : MonoBehaviour
 	{
 		// Returns the cue length reported by the ACB, or 0 when the cue name is unknown.
 		CriAtomEx.CueInfo cueInfo = default(CriAtomEx.CueInfo);
-		if (acb.GetCueInfo(cueName, ref cueInfo))
+		if (acb.GetCueInfo(cueName, out cueInfo))
 		{
 			return cueInfo.length;
 		}

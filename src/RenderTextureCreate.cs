@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
+using UnityStandardAssets.ImageEffects;
 
 
 public class RenderTextureCreate : SingletonMonoBehaviour<RenderTextureCreate>

@@ -1,2 +1,0 @@
-// Stand-ins for outside libraries: see README.
-namespace MiniJSON { }
