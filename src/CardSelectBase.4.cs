@@ -1,18 +1,8 @@
 using UnityEngine;
-using Gsc.App;
-using Gsc.App.Utility;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Gsc.Network.ResponseData;
-using Gsc.Network.Encoding;
-using Gsc.Data.Entity.Master;
-using Gsc.Data.Master;
-using Gsc.Data;
-using Gsc.Network;
 using UnityEngine.UI;
-using Gsc.Network.RequestData;
-using Gsc.Network.MessagePack;
 
 public partial class CardSelectBase : CharaSelectBase
 {

@@ -1,15 +1,8 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using UnityEngine.Timeline;
-using FlowviewPlayable;
-using USMPlayable;
-using UI.Common;
-using UI.Tutorial;
-using UI.Gacha;
 using System;
 
-using FullSerializer;
 
 public partial class GachaResultAnimation : BaseMenu
 {

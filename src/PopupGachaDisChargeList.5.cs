@@ -2,9 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using MEC;
-using DisChargeDef;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public partial class PopupGachaDisChargeList : PopupBase
 {
