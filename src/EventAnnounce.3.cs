@@ -9,6 +9,20 @@ public partial class EventAnnounce : BaseMenu
 
 	private sealed partial class CardLoadEnumerator : IEnumerator, IDisposable, System.Collections.Generic.IEnumerator<object>
 	{
+		internal EventAnnounce Owner;
+		internal int State;
+		internal bool DisposeRequested;
+		internal object CurrentCoroutine;
+		internal CardInfo2 CurrentEntry;
+		internal CardMaster CachedEntry;
+		private LoopState LoopScope;
+		private CallbackCapture CallbackScope;
+		bool IEnumerator.MoveNext() { return !MoveNext21(); }
+		void IEnumerator.Reset() { Reset2(); }
+		void IDisposable.Dispose() { DisposeRequested = true; }
+		object IEnumerator.Current { get { return CurrentCoroutine; } }
+		object IEnumerator<object>.Current { get { return CurrentCoroutine; } }
+
 		private sealed class LoopState
 		{
 			internal int Index;

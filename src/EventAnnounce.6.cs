@@ -70,7 +70,7 @@ public partial class EventAnnounce : BaseMenu
 		}
 	}
 
-	private sealed partial class AnnounceSequence : IEnumerator, IDisposable, IEnumerator<object>
+	private sealed partial class AnimationFlowEnumerator : IEnumerator, IDisposable, IEnumerator<object>
 	{
 		internal int Index;
 
@@ -96,11 +96,8 @@ public partial class EventAnnounce : BaseMenu
 			return Owner.m_AnimEndFlg;
 		}
 
-		[DebuggerHidden]
-		public void Dispose()
-		{
-			IsDisposed = true;
-			State = -1;
-		}
+		object IEnumerator.Current { get { return Current; } }
+
+		void IEnumerator.Reset() { throw new NotSupportedException(); }
 	}
 }

@@ -62,11 +62,4 @@ public partial class EventAnnounce : BaseMenu
     }
     yield return (object) new WaitUntil((Func<bool>) (() => eventAnnounce.m_AnimEndFlg));
   }
-
-  private IEnumerator PlaySE(uint soundId, float delay) {
-    // A zero delay plays the sound in the same frame.
-    if (!Mathf.Approximately(delay, 0f))
-      yield return (object) new WaitForSeconds(delay);
-    SoundManager.PlaySE(soundId, false);
-  }
 }

@@ -17,6 +17,18 @@ public partial class EventAnnounce : BaseMenu
             }
         }
 
+        internal uint SoundId;
+        internal float Delay;
+        internal object CurrentValue;
+        internal bool IsDisposed;
+        internal int State;
+
+        object IEnumerator<object>.Current { get { return this.CurrentValue; } }
+
+        void IEnumerator.Reset() { throw new NotSupportedException(); }
+
+        void IDisposable.Dispose() { this.IsDisposed = true; this.State = -1; }
+
         [DebuggerHidden]
         public SoundDelaySequence()
         {

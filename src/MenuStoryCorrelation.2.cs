@@ -8,8 +8,21 @@ public partial class MenuStoryCorrelation : BaseMenu
 {
 	private sealed partial class ImageLoadIterator : IEnumerator, IDisposable, IEnumerator<object>
 	{
+		internal MenuStoryCorrelation Owner;
+		internal object Current;
+
+		bool IEnumerator.MoveNext() { return false; }
+		void IEnumerator.Reset() { throw new NotSupportedException(); }
+		void IDisposable.Dispose() { }
+		object IEnumerator.Current { get { return Current; } }
+		object IEnumerator<object>.Current { get { return Current; } }
+
 		private sealed partial class SpriteLoadClosure
 		{
+			internal ImageLoadIterator Owner;
+			internal uint CharaId;
+			internal Action<Sprite> OnLoaded;
+
 			/// <summary>
 			/// Runs when the portrait sprite for CharaId finishes loading; the key and sprite come
 			/// from the loader, and the handle is not used here.

@@ -75,6 +75,10 @@ public partial class StoryScenario : MonoBehaviour
 			}
 		}
 
+		object IEnumerator.Current { get { return Current; } }
+
+		public void Dispose() { IsDisposed = true; State = -1; }
+
 		[DebuggerHidden]
 		public void Reset()
 		{

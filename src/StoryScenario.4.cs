@@ -7,6 +7,23 @@ public partial class StoryScenario : MonoBehaviour
 {
     private sealed partial class ScenarioSequence : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal StoryScenario Owner;
+        internal int State;
+        internal object Current3;
+        internal bool Disposed;
+        private FlagState context;
+        private List<RequestParams> CharaEntries;
+        private List<RequestParams> CharaBackEntries;
+        private List<RequestParams> BackEntries;
+        private List<RequestParams> ItemEntries;
+        private List<RequestParams> CgEntries;
+        private List<RequestParams> EffectEntries;
+        bool IEnumerator.MoveNext() { return MoveNext52(); }
+        void IEnumerator.Reset() { Reset2(); }
+        void IDisposable.Dispose() { Dispose4(); }
+        object IEnumerator.Current { get { return ObjectCurrent(); } }
+        object IEnumerator<object>.Current { get { return ObjectCurrent(); } }
+
         public bool MoveNext52()
         {
             // Each call runs exactly one step. The saved state is read and then reset to -1, so if

@@ -389,40 +389,4 @@ public partial class StoryScenario : UnityEngine.MonoBehaviour {
             Owner.CommandEnd(CommandNumber);
         }
     }
-    private sealed partial class VibrationRoutine : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object> {
-        /// <summary>
-        /// These timers are read relative to one another: the phone vibrates whenever Elapsed
-        /// reaches NextVibrateTime, until EndTime is passed.
-        /// </summary>
-        internal float Elapsed;
-        internal float NextVibrateTime;
-        internal float EndTime;
-        internal object Current;
-        internal bool IsDisposed;
-        /// <summary>
-        /// This follows the same state scheme as the voice routine, and its value controls where
-        /// MoveNext resumes.
-        /// </summary>
-        internal int State;
-        [System.Diagnostics.DebuggerHiddenAttribute]
-        public void Reset() {
-            // The routine runs only once and cannot be rewound.
-            throw new System.NotSupportedException();
-        }
-        [System.Diagnostics.DebuggerHiddenAttribute]
-        public VibrationRoutine() {
-        }
-        object System.Collections.IEnumerator.Current {
-            [System.Diagnostics.DebuggerHiddenAttribute]
-            get {
-                return Current;
-            }
-        }
-        object System.Collections.Generic.IEnumerator<object>.Current {
-            [System.Diagnostics.DebuggerHiddenAttribute]
-            get {
-                return Current;
-            }
-        }
-    }
 }

@@ -79,6 +79,24 @@ public partial class StoryScenario : MonoBehaviour
 			}
 		}
 
+		internal StoryScenario Owner;
+		internal Color Tint;
+		internal float Duration;
+		internal float WaitLimit;
+		internal float ElapsedTime;
+		internal int SavedCommandIndex;
+		internal Coroutine RunningCoroutine;
+		internal object CurrentYield;
+		internal bool IsDisposed;
+		internal int State;
+		private ColorTweenContext callbacks;
+
+		object IEnumerator<object>.Current { get { return CurrentYield; } }
+
+		void IEnumerator.Reset() { throw new global::System.NotSupportedException(); }
+
+		public void Dispose() { IsDisposed = true; State = -1; }
+
 		[global::System.Diagnostics.DebuggerHidden]
 		public CommandRoutine2()
 		{

@@ -8,6 +8,7 @@ using UnityEngine.UI;
 
 public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 {
+	//１周目の進行フラグ
 	private bool[] StepFlags = new bool[2];
 
 	private int loginTableKey = 20;

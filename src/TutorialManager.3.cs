@@ -358,23 +358,11 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 				// The Button is newly added, so clearing listeners only guarantees the tutorial
 				// callback is the sole handler.
 				ButtonComponent.onClick.RemoveAllListeners();
-				ButtonComponent.onClick.AddListener(Closure.InvokeCallback12);
+				ButtonComponent.onClick.AddListener(Closure.InvokeCallback24);
 				State = -1;
 				break;
 			}
 			return false;
-		}
-
-		object IEnumerator<object>.Current {
-			get {
-				return CurrentValue;
-			}
-		}
-
-		object IEnumerator.Current {
-			get {
-				return CurrentValue;
-			}
 		}
 
 		public void Dispose()

@@ -23,8 +23,6 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 	//チュートリアル進行を整数型で保持
 	private int CurrentProgress;
 
-	//１周目の進行フラグ
-	private bool[] StepFlags = null;
 	//初心者ミッション確認済みか
 	private bool BeginnerMissionDone = false;
 	//アイテム受け渡し用オブジェクト
