@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Network;
 using UnityEngine;
 using UnityEngine.UI;
-using Debug;
 
 /// <summary>
 /// キャラクター相関演出メニュー.

@@ -1,5 +1,4 @@
 using System;
-using RalteTra.Common.Extensions;
 using UnityEngine;
 public partial class PopupManager : CommonBehaviour<PopupManager>
 {

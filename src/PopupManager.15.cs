@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Cute;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 

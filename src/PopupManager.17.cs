@@ -1,4 +1,3 @@
-using Initialization;
 using UnityEngine;
 
 public partial class PopupManager : CommonBehaviour<PopupManager>

@@ -1,4 +1,3 @@
-using SPFramework;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

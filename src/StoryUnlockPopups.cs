@@ -4,9 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using UnityEngine;
-using P31.Framework;
-using P31.RestKit;
-using P31.RestKit.Parser.Json;
 
 public static class StoryUnlockPopups 
 {

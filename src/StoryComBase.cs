@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public abstract class StoryComBase : MonoBehaviour
+{
+	public virtual void OnTouchTextEnd()
+	{
+	}
+}
