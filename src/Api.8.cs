@@ -265,7 +265,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			// Null or empty labels are skipped. With both set there are two options in order
 			// FirstLabel then SecondLabel; with one set there is one option; with neither the
 			// popup gets an empty option array.
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -323,7 +323,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -372,7 +372,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -437,8 +437,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			// This variant checks HasBlockingPopup instead of HasAnotherPopup.
-			if (!PopupMultiSelect.HasBlockingPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -511,7 +510,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -544,7 +543,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			if (!PopupMultiSelect.HasBlockingPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -583,7 +582,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 				return true;
 			}
 			// Gated on HasOverlayPopup instead of the other popup checks.
-			if (!PopupMultiSelect.HasOverlayPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -663,7 +662,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return true;
 			}
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);

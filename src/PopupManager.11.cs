@@ -368,7 +368,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "ID", manager, true ) ;
 			// OpenWithIdHidden is shared by ShowIdPopup and ShowCreditButtonPopup, which differ
 			// only in prefab name and flag.
-			Popup.OpenWithIdHidden( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -376,7 +376,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCreditButtonPopup( PopupManager manager )
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "option_menu_button_credit", manager, false ) ;
-			Popup.OpenWithIdHidden( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -386,7 +386,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "story/openMain", manager, false ) ;
 			// ShowStoryMainPopup and ShowUnionIdPopup both use this variant but pass different
 			// flags to InstantiatePopup.
-			Popup.OpenWithProgressHiddenAgain( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -394,7 +394,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCardThumbPopup( PopupManager manager )
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "card_thum/ca_thum_", manager, false ) ;
-			Popup.OpenWithChapterShown( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -404,7 +404,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The name contains a real line break, written as the escape sequence \n, plus a
 			// trailing space. Both are part of the exact string that is looked up.
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "カードデータがありません！\nMasterId : ", manager, true ) ;
-			Popup.OpenWithSubmitShown( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -412,7 +412,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUnionIdPopup( PopupManager manager )
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "mstUnionID", manager, true ) ;
-			Popup.OpenWithProgressHiddenAgain( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -430,7 +430,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "mst_union_id", manager, false ) ;
 			// OpenWithUnionShown is also used by ShowCardStoryPopup, which pairs it with the
 			// opposite InstantiatePopup flag.
-			Popup.OpenWithUnionShown( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -448,7 +448,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCardStoryPopup( PopupManager manager )
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "card_story_number", manager, true ) ;
-			Popup.OpenWithUnionShown( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -456,7 +456,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowOffRegistPopup( PopupManager manager )
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "off", manager, true ) ;
-			Popup.OpenWithChapterShown( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -466,7 +466,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// A single comma is used as the prefab name and is passed through as is, with the same
 			// start mode as ShowMissingCardPopup.
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( ",", manager, true ) ;
-			Popup.OpenWithSubmitShown( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 	}

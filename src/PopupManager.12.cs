@@ -17,7 +17,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Message and Callback are read at this moment, so they must be set on this object
 			// before the helper runs. Later changes to them do not reach a popup that is already
 			// open.
-			Popup.OpenWithUnionHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			// openPopups is reached through the type rather than through manager, so every popup
 			// from every manager goes into one shared collection.
 			PopupManager.openPopups.Add(Popup);
@@ -28,7 +28,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The only difference from the helper above is the open variant: this one shows the
 			// union part instead of hiding it.
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("userInfo", manager, true);
-			Popup.OpenWithUnionShown(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -37,14 +37,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Unlike the helpers around it, this one passes false as the third argument; the
 			// prefab name and that flag are the only inputs that vary.
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("VoiceManageMenu", manager, false);
-			Popup.OpenWithUnionHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateOptionMainPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("PopupOptionMain", manager, false);
-			Popup.OpenWithRewardHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -53,7 +53,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The prefab name is passed exactly as written, including names that look like numbers
 			// or format strings. Renaming a prefab means updating the literal here.
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("0", manager, false);
-			Popup.OpenWithSubmitShown(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -69,7 +69,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateMaxFollowPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("user_max_follow", manager, true);
-			Popup.OpenWithIdHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -78,21 +78,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The name is a single literal passed straight to InstantiatePopup, with no formatting
 			// applied.
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("#,0", manager, false);
-			Popup.OpenWithSubmitShown(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateTurnIdPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("turnID", manager, true);
-			Popup.OpenWithRewardHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateEventRaidPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("mstEventRaidID", manager, true);
-			Popup.OpenWithProgressHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -101,84 +101,84 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("unit/unitList", manager, true);
 			// OpenWithProgressHiddenAgain is a separate member from OpenWithProgressHidden, which
 			// the event raid helper calls; the two are not interchangeable by name.
-			Popup.OpenWithProgressHiddenAgain(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateCommonFilterPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("common_filter", manager, true);
-			Popup.OpenWithSubmitShown(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateCardIdPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("mstCardID5", manager, false);
-			Popup.OpenWithUnionHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateProfileWindowPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("profile_window_title", manager, false);
-			Popup.OpenWithChapterShown(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateMainStoryUnlockPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("mainstory_unlock_use", manager, true);
-			Popup.OpenWithRewardHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateGachaDisplayPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("gachaDisplayId", manager, true);
-			Popup.OpenWithUnionHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateSpecialSkillPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("specialSkillInfo", manager, true);
-			Popup.OpenWithProgressHiddenAgain(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateUserIdPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("userID", manager, false);
-			Popup.OpenWithUnionShown(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreatePathPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("path", manager, true);
-			Popup.OpenWithProgressHiddenAgain(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateBackMenuPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("back_menu", manager, true);
-			Popup.OpenWithChapterShown(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateMenuMoviePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("MenuMovie", manager, false);
-			Popup.OpenWithProgressHiddenAgain(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateOkPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("OK", manager, false);
-			Popup.OpenWithUnionHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -187,35 +187,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The leading space is part of the prefab name. Trimming it would change which asset
 			// is looked up.
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>(" Object", manager, false);
-			Popup.OpenWithRewardHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateCorrelationTextPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("mst_correlation_txt_id", manager, true);
-			Popup.OpenWithProgressHiddenAgain(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateBonusDataListPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("bonusDataList", manager, true);
-			Popup.OpenWithUnionShown(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateAttackEffectPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("atkEff", manager, true);
-			Popup.OpenWithChapterShown(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateCharaIdPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("mst_chara_id", manager, true);
-			Popup.OpenWithUnionHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -223,7 +223,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// The placeholder braces are passed on as they are; nothing here fills them in.
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("com_btn_l_{0}", manager, true);
-			Popup.OpenWithIdHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -237,42 +237,42 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateSkillEffectPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("skillEff", manager, false);
-			Popup.OpenWithUnionHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateCharaPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("mst_chara", manager, false);
-			Popup.OpenWithSubmitShown(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateBattleSelectPvpPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("battleselect_pvp", manager, false);
-			Popup.OpenWithRewardHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateNamePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("name", manager, false);
-			Popup.OpenWithRewardHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateWildcardPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("*", manager, false);
-			Popup.OpenWithProgressHiddenAgain(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateElementIdPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("element_id", manager, true);
-			Popup.OpenWithUnionHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -281,21 +281,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The full string goes to InstantiatePopup as the prefab name, exactly like the plain
 			// names.
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("https://dev-cdn.example", manager, true);
-			Popup.OpenWithProgressHiddenAgain(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateEndFlagPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("end_flag", manager, true);
-			Popup.OpenWithProgressHiddenAgain(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateEnemyDataListPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("enemyDataList", manager, true);
-			Popup.OpenWithUnionShown(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -311,7 +311,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>("user_id", manager, true);
 			// This is the only helper in this class that calls OpenWithChapterHidden.
-			Popup.OpenWithChapterHidden(Message, Callback);
+			Popup.Open(Message, Callback);
 			PopupManager.openPopups.Add(Popup);
 		}
 	}

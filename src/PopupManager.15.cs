@@ -19,21 +19,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
    News = PopupManager.InstantiatePopup<PopupNews>( "detailUrl", manager, false );
    News.OpenBattlePopup();
    // The handler runs CloseCallback. Subscribing twice to the same window would run it twice.
-   News.Closing += OnNewsClosed13;
+   News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
   internal void ShowPresentValueNews( PopupManager manager )
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "present_value", manager, true );
    News.OpenFriendTypePopup();
-   News.Closing += OnNewsClosed15;
+   News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
   internal void ShowMissionReceiveNews( PopupManager manager )
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "missionReceiveType", manager, false );
    News.OpenNumberFormatPopup();
-   News.Closing += OnNewsClosed27;
+   News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
   /// <summary>
@@ -53,28 +53,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "album/albumList", manager, false );
    News.OpenBattlePopup();
-   News.Closing += OnNewsClosed30;
+   News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
   internal void ShowSpeedNews( PopupManager manager )
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "speed", manager, false );
    News.OpenNumberFormatPopup();
-   News.Closing += OnNewsClosed21;
+   News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
   internal void ShowTotalPowerNews( PopupManager manager )
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "totalPower", manager, false );
    News.OpenNumberFormatPopup();
-   News.Closing += OnNewsClosed30;
+   News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
   internal void ShowOpenNews( PopupManager manager )
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "000000000", manager, true );
    News.Open();
-   News.Closing += OnNewsClosed08;
+   News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
   /// <summary>
@@ -92,7 +92,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "\n", manager, true );
    News.OpenDeckPopup();
-   News.Closing += OnNewsClosed10;
+   News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
   /// <summary>
@@ -110,7 +110,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "select_army_id", manager, false );
    News.OpenAppIdTokenPopup();
-   News.Closing += OnNewsClosed09;
+   News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
   /// <summary>

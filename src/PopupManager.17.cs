@@ -517,7 +517,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			NameList = PopupManager.InstantiatePopup<PopupNameList>("user_nickname", manager, false);
 			// The title is looked up separately from the message template; both use string.Empty
 			// as the second argument to GetText.
-			NameList.ShowNameListSetMain(TextLocalizer.GetText("charaList", string.Empty), message, DefaultText, OnResult, false);
+			NameList.Open(TextLocalizer.GetText("charaList", string.Empty), message, DefaultText, OnResult, false);
 			PopupManager.openPopups.Add(NameList);
 		}
 
@@ -528,7 +528,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// so its braces stay as written.
 			NameList = PopupManager.InstantiatePopup<PopupNameList>("{0}", manager, false);
 			// The final argument differs between methods and is forwarded as given.
-			NameList.ShowNameListToggleRetry(TextLocalizer.GetText("chapter_bg/", string.Empty), message, DefaultText, OnResult, true);
+			NameList.Open(TextLocalizer.GetText("chapter_bg/", string.Empty), message, DefaultText, OnResult, true);
 			PopupManager.openPopups.Add(NameList);
 		}
 
@@ -537,7 +537,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			var message = string.Format(TextLocalizer.GetText("voice_delete_ask", string.Empty), FormatArgument);
 			NameList = PopupManager.InstantiatePopup<PopupNameList>("result_reward_cammaformat", manager, false);
 			// The title key is a lone comma and must stay exactly that.
-			NameList.ShowNameListToggleLater(TextLocalizer.GetText(",", string.Empty), message, DefaultText, OnResult, false);
+			NameList.Open(TextLocalizer.GetText(",", string.Empty), message, DefaultText, OnResult, false);
 			PopupManager.openPopups.Add(NameList);
 		}
 
@@ -545,7 +545,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			var message = string.Format(TextLocalizer.GetText("criticalType", string.Empty), FormatArgument);
 			NameList = PopupManager.InstantiatePopup<PopupNameList>("userID", manager, true);
-			NameList.ShowNameListToggleReset(TextLocalizer.GetText("back_cardStatusFlg", string.Empty), message, DefaultText, OnResult, true);
+			NameList.Open(TextLocalizer.GetText("back_cardStatusFlg", string.Empty), message, DefaultText, OnResult, true);
 			PopupManager.openPopups.Add(NameList);
 		}
 
@@ -553,7 +553,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			var message = string.Format(TextLocalizer.GetText("common_symbol_cross", string.Empty), FormatArgument);
 			NameList = PopupManager.InstantiatePopup<PopupNameList>("common_receive_already", manager, true);
-			NameList.ShowNameListSetAlternate(TextLocalizer.GetText("event/raid/background_01", string.Empty), message, DefaultText, OnResult, true);
+			NameList.Open(TextLocalizer.GetText("event/raid/background_01", string.Empty), message, DefaultText, OnResult, true);
 			PopupManager.openPopups.Add(NameList);
 		}
 
@@ -570,7 +570,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			var message = string.Format(TextLocalizer.GetText("message_end_time", string.Empty), FormatArgument);
 			// A path-like key, passed unchanged like the others.
 			NameList = PopupManager.InstantiatePopup<PopupNameList>("MenuPrefabs/TroopItemMiniPvp", manager, true);
-			NameList.ShowNameListSetLater(TextLocalizer.GetText("rewardDataList", string.Empty), message, DefaultText, OnResult, false);
+			NameList.Open(TextLocalizer.GetText("rewardDataList", string.Empty), message, DefaultText, OnResult, false);
 			PopupManager.openPopups.Add(NameList);
 		}
 	}

@@ -18,7 +18,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             CurrentPopup = PopupManager.InstantiatePopup<PopupNameList>("user_sp", manager, false);
             // Message and Callback are read when this line runs, so they must be set before the
             // helper is called. They are passed on with no null check here.
-            CurrentPopup.ShowNameListToggleRetry(TextLocalizer.GetText("0", string.Empty), a, Message, Callback, false);
+            CurrentPopup.Open(TextLocalizer.GetText("0", string.Empty), a, Message, Callback, false);
             // The popup is recorded only after its show call returns. If showing throws, the
             // instance exists but is never added to openPopups.
             PopupManager.openPopups.Add(CurrentPopup);
@@ -32,7 +32,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             CurrentPopup = PopupManager.InstantiatePopup<PopupNameList>("evolution_state", manager, true);
             // The final flag given to the show call is separate from the instantiate flag. Here
             // both are true, but other helpers mix them.
-            CurrentPopup.ShowNameListSetLater(TextLocalizer.GetText("Debug_AdvCheck", string.Empty), a, Message, Callback, true);
+            CurrentPopup.Open(TextLocalizer.GetText("Debug_AdvCheck", string.Empty), a, Message, Callback, true);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -42,7 +42,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The layout name is passed exactly as written, braces included; nothing here formats
             // it.
             CurrentPopup = PopupManager.InstantiatePopup<PopupNameList>("{0}/{1}", manager, false);
-            CurrentPopup.ShowNameListToggleExtra(TextLocalizer.GetText("helpPoint", string.Empty), a, Message, Callback, false);
+            CurrentPopup.Open(TextLocalizer.GetText("helpPoint", string.Empty), a, Message, Callback, false);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -51,7 +51,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             string a = TextLocalizer.GetText("quest_title", string.Empty);
             // This layout name is also used verbatim, without substitution.
             CurrentPopup = PopupManager.InstantiatePopup<PopupNameList>("btl_icon_tipe_{0}", manager, false);
-            CurrentPopup.ShowNameListSetLater(TextLocalizer.GetText("storyID", string.Empty), a, Message, Callback, false);
+            CurrentPopup.Open(TextLocalizer.GetText("storyID", string.Empty), a, Message, Callback, false);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -61,7 +61,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             CurrentPopup = PopupManager.InstantiatePopup<PopupNameList>("TempBillingData_ProductCode", manager, false);
             // The instantiate flag is false while the show flag is true, so the two must not be
             // merged into one value.
-            CurrentPopup.ShowNameListToggleFinal(TextLocalizer.GetText("stillstory_non_text", string.Empty), a, Message, Callback, true);
+            CurrentPopup.Open(TextLocalizer.GetText("stillstory_non_text", string.Empty), a, Message, Callback, true);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -69,7 +69,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             string a = TextLocalizer.GetText("skinship/", string.Empty);
             CurrentPopup = PopupManager.InstantiatePopup<PopupNameList>("storage", manager, true);
-            CurrentPopup.ShowNameListToggleSkip(TextLocalizer.GetText("userCardData", string.Empty), a, Message, Callback, true);
+            CurrentPopup.Open(TextLocalizer.GetText("userCardData", string.Empty), a, Message, Callback, true);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -80,7 +80,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // generic type decides which component is requested, so the name alone does not
             // identify the popup.
             CurrentPopup = PopupManager.InstantiatePopup<PopupNameList>("id", manager, true);
-            CurrentPopup.ShowNameListSetFirstChoice(TextLocalizer.GetText(".png", string.Empty), a, Message, Callback, true);
+            CurrentPopup.Open(TextLocalizer.GetText(".png", string.Empty), a, Message, Callback, true);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -88,7 +88,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             string a = TextLocalizer.GetText("menu prefab notfound", string.Empty);
             CurrentPopup = PopupManager.InstantiatePopup<PopupNameList>("common_recieve_popup_title", manager, false);
-            CurrentPopup.ShowNameListToggleReset(TextLocalizer.GetText("mst_card_story_id", string.Empty), a, Message, Callback, false);
+            CurrentPopup.Open(TextLocalizer.GetText("mst_card_story_id", string.Empty), a, Message, Callback, false);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -97,7 +97,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             string a = TextLocalizer.GetText("]", string.Empty);
             CurrentPopup = PopupManager.InstantiatePopup<PopupNameList>("overlapping ", manager, true);
             // The instantiate flag is true but the show flag is false.
-            CurrentPopup.ShowNameListSetSecondChoice(TextLocalizer.GetText("PopupNews", string.Empty), a, Message, Callback, false);
+            CurrentPopup.Open(TextLocalizer.GetText("PopupNews", string.Empty), a, Message, Callback, false);
             PopupManager.openPopups.Add(CurrentPopup);
         }
     }

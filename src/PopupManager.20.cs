@@ -489,7 +489,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("back_menu", manager, false);
             // Title, Message and Caption are passed in this order. Mixing up Message and Caption
             // would compile, because both are strings.
-            Popup.ShowConfirmActiveFgkCallback(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
 
@@ -497,7 +497,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The name passed to InstantiatePopup is the URL-shaped string itself.
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("https://dev-server.example", manager, false);
-            Popup.ShowConfirmHiddenEnterCallback(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
 
@@ -505,7 +505,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("off", manager, false);
             // ShowOffConfirm matches ShowBackMenuConfirm except for the prefab name.
-            Popup.ShowConfirmActiveFgkCallback(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
 
@@ -513,7 +513,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("card/", manager, true);
             // This is the only confirm opener here that passes true and calls the Choice variant.
-            Popup.ShowChoiceActiveEnterMkenCallback(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
     }

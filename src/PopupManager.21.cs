@@ -16,7 +16,7 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
             // Popup is overwritten on every call, so this field only ever refers to the most
             // recently opened dialog. Earlier dialogs stay reachable only through openPopups.
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("getFilesDir", manager, true);
-            Popup.ShowChoiceActiveCenterNoneTwo(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             // openPopups is reached through the type, not the manager argument, so every manager
             // instance records into the same list.
             PopupManager.openPopups.Add(Popup);
@@ -27,7 +27,7 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowFormattedCountPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("#,0", manager, true);
-            Popup.ShowConfirmActiveFgkCallback(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -46,17 +46,17 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
             // The whole literal is the key. Reflowing or normalising these characters, for example
             // through an editor or a source-encoding change, changes the key.
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>(",)]｝、。）〕〉》」』】〙〗〟’”｠»ァィゥェォッャュョヮヵヶっぁぃぅぇぉっゃゅょゎ‐゠–〜ー?!！？‼⁇⁈⁉・:;。.", manager, false);
-            Popup.ShowConfirmActiveCloseCallback(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowCardNamePopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("card_frame_name/s_card/ca_name_s_", manager, false);
-            Popup.ShowChoiceHiddenCenterEnterCallback(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowCommonStartPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("common_start", manager, false);
-            Popup.ShowChoiceActiveEnterMkenCallback(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -65,17 +65,17 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowBattleComebackPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("pvp/battleComeback", manager, true);
-            Popup.ShowChoiceHiddenEnterDefault(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowTutorialProgressPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("tutorialProgress", manager, true);
-            Popup.ShowChoiceHiddenEnterDefault(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowGachaLimitResultPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("gacha_once_limit_result_popup_content", manager, true);
-            Popup.ShowChoiceActiveEnterCloseCallback(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -84,7 +84,7 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowResTypePopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>(" resType=", manager, false);
-            Popup.ShowChoiceHiddenGnifHgd(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -92,12 +92,12 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowEnemyIdPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("mst_enemy_id", manager, false);
-            Popup.ShowChoiceHiddenGnifHgd(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowAlphaSplitSpritePopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("Custom/AlphaSplit/Sprite", manager, false);
-            Popup.ShowChoiceHiddenEnterDefault(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
+            Popup.Open(Title, Message, Caption, Layout, OnConfirm, OnCancel, Priority);
             PopupManager.openPopups.Add(Popup);
         }
     }
@@ -120,48 +120,48 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("deckName", manager, true);
             // The cancel slot is always null in this class, so a dismissal other than confirm has
             // no callback from here.
-            Popup.ShowChoiceHiddenCenterLmkCallback(Title, Message, null, 1, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowLabelPopup(PopupManager manager) {
             // The whole literal, including the leading "- ", is the key.
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("- 敗北", manager, true);
-            Popup.ShowChoiceHiddenCenterEnterCallback(Title, Message, null, 1, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowOptionTextPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("option_text", manager, true);
-            Popup.ShowChoiceHiddenEnterDefault(Title, Message, null, 0, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowCardThumbPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("card_thum/ca_thum_", manager, true);
-            Popup.ShowChoiceActiveGnifCallback(Title, Message, null, 1, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowPvpIdPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("mstPvpID", manager, false);
-            Popup.ShowConfirmActiveFgkCallback(Title, Message, null, 1, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowBgmOptionPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("option_gameoption_section_bgm", manager, false);
-            Popup.ShowChoiceHiddenFirstEnterCallback(Title, Message, null, 1, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowWavySymbolPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("common_symbol_wavy_full", manager, false);
-            Popup.ShowChoiceActiveBothPlg(Title, Message, null, 1, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowMainStoryMenuPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("mainstory_menu_title", manager, false);
-            Popup.ShowChoiceHiddenEnterDefault(Title, Message, null, 0, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowHelpUserPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("helpUserID", manager, true);
-            Popup.ShowChoiceHiddenCenterLmkCallback(Title, Message, null, 1, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -171,12 +171,12 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowGachaNamePopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("gachaDisplayName", manager, false);
-            Popup.ShowChoiceHiddenCenterEnterCallback(Title, Message, null, 0, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowPresentListPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("presentList", manager, false);
-            Popup.ShowChoiceHiddenCenterEnterCallback(Title, Message, null, 0, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -184,27 +184,27 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowNumericCodePopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("1011001", manager, true);
-            Popup.ShowChoiceActiveCenterHgdNo(Title, Message, null, 1, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowCardSelectPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("cardSelectBase", manager, true);
-            Popup.ShowChoiceActiveCenterCkc(Title, Message, null, 0, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowShopSubNamePopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("shop_sub_name", manager, false);
-            Popup.ShowConfirmActiveFgkCallback(Title, Message, null, 1, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowCardStatusPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("back_cardStatusFlg", manager, false);
-            Popup.ShowChoiceActiveGnifCallback(Title, Message, null, 0, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowTextPathPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("text/", manager, false);
-            Popup.ShowChoiceActiveCenterHgdNo(Title, Message, null, 1, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -218,7 +218,7 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         }
         internal void ShowUserIdPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("userID", manager, true);
-            Popup.ShowChoiceActiveBothPlg(Title, Message, null, 0, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -226,17 +226,17 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowZeroPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("00", manager, false);
-            Popup.ShowChoiceHiddenCenterLmkCallback(Title, Message, null, 1, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowSkinTransferPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("SkinShipTransferPerfume", manager, true);
-            Popup.ShowChoiceActiveBothPlg(Title, Message, null, 0, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowOnPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("ON", manager, true);
-            Popup.ShowChoiceActiveCenterHgdNo(Title, Message, null, 0, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowScriptNamePopup(PopupManager manager) {
@@ -246,22 +246,22 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         }
         internal void ShowUserLevelPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("mst_user_level", manager, false);
-            Popup.ShowChoiceActiveCenterNoneTwo(Title, Message, null, 1, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowCharaStandPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("chara_stand/chara_stand_", manager, false);
-            Popup.ShowChoiceActiveBothCkcCallback(Title, Message, null, 1, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowRewardPackPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("mst_reward_pack_id", manager, false);
-            Popup.ShowChoiceActiveCenterNoneTwo(Title, Message, null, 1, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowUnionPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("mst_union", manager, false);
-            Popup.ShowChoiceActiveCenterHgdNo(Title, Message, null, 0, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -270,7 +270,7 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowFormatPairPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("{0}{1}", manager, true);
-            Popup.ShowChoiceActiveBothPlg(Title, Message, null, 1, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -278,32 +278,32 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowFourPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("4", manager, false);
-            Popup.ShowChoiceActiveHgdCallback(Title, Message, null, 0, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowCardStoryTitlePopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("cardstory_title", manager, false);
-            Popup.ShowChoiceHiddenCenterLmkCallback(Title, Message, null, 1, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowGachaDisplayNamePopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("gachaDisplayName", manager, true);
-            Popup.ShowConfirmActiveCloseCallback(Title, Message, null, 0, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowUserCardParamPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("userCardParamData", manager, true);
-            Popup.ShowChoiceActiveCenterHgdNo(Title, Message, null, 0, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowAppIdTokenPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("appIdToken", manager, false);
-            Popup.ShowChoiceActiveCenterHgdNo(Title, Message, null, 0, OnConfirm, null, 0);
+            Popup.Open(Title, Message, null, 0, OnConfirm, null, 0);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowSnsOptionPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("PopupOptionSnsRecieved", manager, false);
-            Popup.ShowChoiceActiveGnifCallback(Title, Message, null, 1, OnConfirm, null, 1);
+            Popup.Open(Title, Message, null, 1, OnConfirm, null, 1);
             PopupManager.openPopups.Add(Popup);
         }
     }
@@ -321,12 +321,12 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
             // The arguments go in the order Title, Message, Body, Layout, OnConfirm, OnCancel,
             // Layer, which matches the positional order used in the other classes: caption in
             // third place, layout in fourth, priority last.
-            Popup.ShowChoiceActiveCenterHgdNo(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
+            Popup.Open(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowMissionInfoPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("missionInfo", manager, true);
-            Popup.ShowConfirmHiddenEnterCallback(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
+            Popup.Open(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -334,17 +334,17 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowCommaPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>(",", manager, true);
-            Popup.ShowChoiceHiddenEnterDefault(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
+            Popup.Open(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowSoundOptionPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("option_gameoption_section_sound", manager, true);
-            Popup.ShowChoiceActiveEnterCloseCallback(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
+            Popup.Open(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowEventRankingPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("eventRaid/ranking", manager, false);
-            Popup.ShowChoiceActiveCenterHgdNo(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
+            Popup.Open(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -353,12 +353,12 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowNewlinePopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("\r\n", manager, false);
-            Popup.ShowChoiceActiveGnifCallback(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
+            Popup.Open(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
             PopupManager.openPopups.Add(Popup);
         }
         internal void ShowStoryIdPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("storyID", manager, false);
-            Popup.ShowChoiceHiddenCenterLmkCallback(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
+            Popup.Open(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -380,7 +380,7 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowWarningPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("- 戦刻石が不足しています。\nショップに移動して戦刻石を購入しますか？", manager, false);
-            Popup.ShowChoiceHiddenFirstEnterCallback(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
+            Popup.Open(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
             PopupManager.openPopups.Add(Popup);
         }
         /// <summary>
@@ -389,7 +389,7 @@ public partial class PopupManager: CommonBehaviour<PopupManager> {
         /// </summary>
         internal void ShowAreaIdPopup(PopupManager manager) {
             Popup = PopupManager.InstantiatePopup<PopupCommonConfirmMessage>("mst_area_id", manager, true);
-            Popup.ShowConfirmHiddenEnterCallback(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
+            Popup.Open(Title, Message, Body, Layout, OnConfirm, OnCancel, Layer);
             PopupManager.openPopups.Add(Popup);
         }
     }

@@ -11,6 +11,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	/// </summary>
 	private sealed partial class FriendSearchState
 	{
+		internal PopupFriendSearchResult Popup;
+		internal string Caption;
+		internal FriendListEntry Condition;
+		internal Sprite Icon;
+		internal Action<uint, string> OnResult;
+		internal Action OnClose;
+
 		/// <summary>
 		/// Every method in this class follows the same three steps: load a PopupFriendSearchResult
 		/// by name, fill it from this state's Caption, Condition, Icon, OnResult and OnClose, then
@@ -520,7 +527,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>("card_btl_thum/ca_btl_thum_", manager, false);
 			// This is the only method in the class that uses ShowHiddenWithCallbacks; the
 			// arguments match those of the other variants.
-			TakeOverPopup.ShowHiddenWithCallbacks(Caption, Message, OnConfirm, OnCancel2, OnCancel);
+			TakeOverPopup.Open(Caption, Message, OnConfirm, OnCancel2, OnCancel);
 			PopupManager.openPopups.Add(TakeOverPopup);
 		}
 
@@ -529,7 +536,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>("MenuBattle", manager, true);
 			// ShowWithCallbacksMid is also used by ShowConnectionErrorTakeOver and
 			// ShowDataLinkTakeOver.
-			TakeOverPopup.ShowWithCallbacksMid(Caption, Message, OnConfirm, OnCancel2, OnCancel);
+			TakeOverPopup.Open(Caption, Message, OnConfirm, OnCancel2, OnCancel);
 			PopupManager.openPopups.Add(TakeOverPopup);
 		}
 
@@ -544,7 +551,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>("mst_mission_requirement", manager, true);
 			// ShowWithCallbacksLower is shared with ShowOpenMenuTakeOver.
-			TakeOverPopup.ShowWithCallbacksLower(Caption, Message, OnConfirm, OnCancel2, OnCancel);
+			TakeOverPopup.Open(Caption, Message, OnConfirm, OnCancel2, OnCancel);
 			PopupManager.openPopups.Add(TakeOverPopup);
 		}
 
@@ -560,7 +567,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The message text here is the name argument, not Message; the Caption and Message
 			// fields are still passed separately to the open call.
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>("通信に失敗しました\nタイトルに戻ります。", manager, true);
-			TakeOverPopup.ShowWithCallbacksMid(Caption, Message, OnConfirm, OnCancel2, OnCancel);
+			TakeOverPopup.Open(Caption, Message, OnConfirm, OnCancel2, OnCancel);
 			PopupManager.openPopups.Add(TakeOverPopup);
 		}
 
@@ -576,14 +583,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>("Custom/ToonCharacter Transparent", manager, true);
 			// The name contains a slash and a space, and it is passed as-is. This is the only
 			// method here that uses ShowWithCallbacksAtTop.
-			TakeOverPopup.ShowWithCallbacksAtTop(Caption, Message, OnConfirm, OnCancel2, OnCancel);
+			TakeOverPopup.Open(Caption, Message, OnConfirm, OnCancel2, OnCancel);
 			PopupManager.openPopups.Add(TakeOverPopup);
 		}
 
 		internal void ShowOpenMenuTakeOver(PopupManager manager)
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>("open_menu", manager, true);
-			TakeOverPopup.ShowWithCallbacksLower(Caption, Message, OnConfirm, OnCancel2, OnCancel);
+			TakeOverPopup.Open(Caption, Message, OnConfirm, OnCancel2, OnCancel);
 			PopupManager.openPopups.Add(TakeOverPopup);
 		}
 
@@ -593,7 +600,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// That method passes false and uses OpenWithBuildVisibility, while this one passes
 			// false and uses ShowWithCallbacksMid.
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>("データの連携にはあらかじめ「データ登録」が必要です。\nデータを連携することによって登録していたデータを引き続き\nプレイすることが可能になります。\n\n「はい」を選択すると、MarvelousConnectの設定画面が表示されますので、\n「データ登録」を行ったSNSを選択後、画面の案内に従ってログインしてください。\n\nデータ連携を実行しますか？", manager, false);
-			TakeOverPopup.ShowWithCallbacksMid(Caption, Message, OnConfirm, OnCancel2, OnCancel);
+			TakeOverPopup.Open(Caption, Message, OnConfirm, OnCancel2, OnCancel);
 			PopupManager.openPopups.Add(TakeOverPopup);
 		}
 	}

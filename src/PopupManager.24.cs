@@ -21,7 +21,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The callbacks are passed as OnConfirm, OnCancel2, OnCancel, with OnCancel2 ahead of
 			// OnCancel. That order matches every other call in this class and should stay the same
 			// if the signature is touched.
-			TakeOverPopup.ShowWithCallbacksMid( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			// openPopups is reached through the type name PopupManager, not through the manager
 			// argument. All helpers therefore add to the same list no matter which manager
 			// instance is passed.
@@ -33,7 +33,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// A resource name may contain a folder path; "banner/banner_01" is used exactly as
 			// written.
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "banner/banner_01", manager, false );
-			TakeOverPopup.ShowWithCallbacksAtTop( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowBanner
 
@@ -47,7 +47,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// ShowWithCallbacksMid, ShowWithCallbacksAtTop, ShowWithCallbacksLower and
 			// ShowHiddenWithCallbacks. The variant is fixed per helper, and it is not tied to the
 			// third InstantiatePopup argument; both true and false appear with each variant.
-			TakeOverPopup.ShowHiddenWithCallbacks( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowPlus
 
@@ -63,7 +63,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowAttackEffect( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "atkEff", manager, true );
-			TakeOverPopup.ShowWithCallbacksMid( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowAttackEffect
 
@@ -79,7 +79,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The resource name starts with a space and is passed unchanged, so the space is part
 			// of the lookup key.
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( " Object", manager, true );
-			TakeOverPopup.ShowHiddenWithCallbacks( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowObjectLabel
 
@@ -88,7 +88,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Placeholders such as "{0}" in this name are never filled in here. The literal text,
 			// braces included, is passed as the resource name.
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "{0} / {1}", manager, false );
-			TakeOverPopup.ShowWithCallbacksLower( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowFormattedPair
 
@@ -97,84 +97,84 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// As with the pair helper above, "{0}" is not formatted. The name is passed with the
 			// braces as they are.
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "cad_icon_{0}", manager, true );
-			TakeOverPopup.ShowHiddenWithCallbacks( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowCadIcon
 
 		internal void ShowAlbumMenu( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "album_menu_title", manager, true );
-			TakeOverPopup.ShowWithCallbacksAtTop( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowAlbumMenu
 
 		internal void ShowVoiceDownload( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "voiceDownloadData", manager, true );
-			TakeOverPopup.ShowWithCallbacksMid( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowVoiceDownload
 
 		internal void ShowResultData( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "resultData", manager, false );
-			TakeOverPopup.ShowWithCallbacksLower( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowResultData
 
 		internal void ShowCharaFace( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "chara_face", manager, false );
-			TakeOverPopup.ShowWithCallbacksMid( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowCharaFace
 
 		internal void ShowStillStoryTitle( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "stillstory_title", manager, false );
-			TakeOverPopup.ShowWithCallbacksMid( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowStillStoryTitle
 
 		internal void ShowFour( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "4", manager, true );
-			TakeOverPopup.ShowWithCallbacksMid( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowFour
 
 		internal void ShowTotalPower( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "totalPower", manager, false );
-			TakeOverPopup.ShowWithCallbacksLower( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowTotalPower
 
 		internal void ShowGachaName( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "gachaDisplayName", manager, false );
-			TakeOverPopup.ShowWithCallbacksMid( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowGachaName
 
 		internal void ShowSlash( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "/", manager, false );
-			TakeOverPopup.ShowWithCallbacksAtTop( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowSlash
 
 		internal void ShowId( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "id", manager, true );
-			TakeOverPopup.ShowHiddenWithCallbacks( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowId
 
 		internal void ShowSkinshipTransfer( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "skinship_transfer_popup_title", manager, false );
-			TakeOverPopup.ShowHiddenWithCallbacks( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowSkinshipTransfer
 
@@ -188,14 +188,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUserItemList( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "userItemList", manager, true );
-			TakeOverPopup.ShowWithCallbacksMid( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowUserItemList
 
 		internal void ShowSoundOptions( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "option_gameoption_section_sound", manager, false );
-			TakeOverPopup.ShowWithCallbacksMid( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowSoundOptions
 
@@ -203,7 +203,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// "UseID={0}" is passed literally, with no string.Format applied to it.
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "UseID={0}", manager, true );
-			TakeOverPopup.ShowHiddenWithCallbacks( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowUseId
 
@@ -217,7 +217,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowMissionAchieveResult( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "result_mission_title_achive", manager, false );
-			TakeOverPopup.ShowWithCallbacksMid( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowMissionAchieveResult
 
@@ -234,14 +234,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// PopupOptionSns. The same name is used with two popup types and a different open path
 			// in each.
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "back_menu", manager, true );
-			TakeOverPopup.ShowWithCallbacksMid( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowBackMenu
 
 		internal void ShowSkillInfo( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "skill_info", manager, true );
-			TakeOverPopup.ShowWithCallbacksLower( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowSkillInfo
 
@@ -255,7 +255,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowRightButton( PopupManager manager )
 		{
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "rightBtnName", manager, true );
-			TakeOverPopup.ShowWithCallbacksLower( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowRightButton
 
@@ -264,7 +264,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// "areaID" is also used by OptionSnsOpener.ShowAreaOption, with the third argument set
 			// to true there and false here.
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "areaID", manager, false );
-			TakeOverPopup.ShowHiddenWithCallbacks( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowAreaId
 
@@ -273,7 +273,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// "%" is also used by OptionSnsOpener.ShowPercentOption, with the opposite value for
 			// the third argument.
 			TakeOverPopup = PopupManager.InstantiatePopup<PopupTakeOver>( "%", manager, true );
-			TakeOverPopup.ShowHiddenWithCallbacks( Caption, Message, OnConfirm, OnCancel2, OnCancel );
+			TakeOverPopup.Open( Caption, Message, OnConfirm, OnCancel2, OnCancel );
 			PopupManager.openPopups.Add( TakeOverPopup );
 		} // ShowPercent
 	} // PopupTakeOverContext

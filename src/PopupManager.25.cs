@@ -347,14 +347,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("name", manager, true);
             // The same three values go to every setup variant. Only the chosen method and the key
             // differ between openers.
-            SelectPeriod.PreparePeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenChapterBackground(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("chapter_background_image", manager, false);
-            SelectPeriod.BeginPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
@@ -362,7 +362,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The key is used exactly as written, colon included.
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("FPS:", manager, false);
-            SelectPeriod.MountPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
@@ -371,84 +371,84 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // This key is also used by OptionSnsReceivedOpener, but with a different popup type.
             // Both still pass the placeholder unformatted.
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("com_btn_m_off_{0}", manager, false);
-            SelectPeriod.ShowPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenPvpBattleData(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("pvpBattleData", manager, true);
-            SelectPeriod.PopulatePeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenUserId(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("userID", manager, false);
-            SelectPeriod.BuildPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenBgm(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("BGM", manager, true);
-            SelectPeriod.PreparePeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenMstUnionId(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("mst_union_id", manager, false);
-            SelectPeriod.BeginPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenEvolutionType(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("evolution_type", manager, true);
-            SelectPeriod.DisplayPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenCharaForm(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("chara_form", manager, true);
-            SelectPeriod.MountPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenDownloadOperator(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("DownloadOperator", manager, true);
-            SelectPeriod.RenderPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenMstInfoId(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("mstInfoID", manager, true);
-            SelectPeriod.SetupPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenDot(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>(".", manager, false);
-            SelectPeriod.LaunchPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenBattleMenuReward(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("battlemenu_ereainfo_reward", manager, false);
-            SelectPeriod.LaunchPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenCharaId(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("charaID", manager, false);
-            SelectPeriod.PopulatePeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
@@ -456,28 +456,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The key is the literal string "0000", not a number, and it is passed unchanged.
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("0000", manager, true);
-            SelectPeriod.ComposePeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenPvpGenerator(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("pvp/generator", manager, true);
-            SelectPeriod.PreparePeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenTermsPolicy(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("利用規約・プライバシーポリシー", manager, true);
-            SelectPeriod.LaunchPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
         internal void OpenRender(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("render", manager, false);
-            SelectPeriod.ComposePeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
 
@@ -492,7 +492,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenStartScenario(PopupManager manager)
         {
             SelectPeriod = PopupManager.InstantiatePopup<PopupSelectPeriod>("start_scenario_id", manager, true);
-            SelectPeriod.SetupPeriodPopup(Label, PeriodItems, CompleteCallback);
+            SelectPeriod.Open(Label, PeriodItems, CompleteCallback);
             PopupManager.openPopups.Add(SelectPeriod);
         }
     }

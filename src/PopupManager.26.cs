@@ -21,7 +21,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Description = InstantiatePopup<PopupDescription>("cad_ribbon_{0}", manager, true);
             // Message, CloseCallback and Arguments are read at the moment of the call, so they
             // must be assigned before any Show method runs.
-            Description.OpenSecondPageWithLink(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
@@ -30,21 +30,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // "helpUserID" is a different key from "userID" and "user_id" used elsewhere in this
             // class. Keep each key exactly as written.
             Description = InstantiatePopup<PopupDescription>("helpUserID", manager, true);
-            Description.OpenFirstPageWithTitle(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
         internal void ShowResultRewardPopup(PopupManager manager)
         {
             Description = InstantiatePopup<PopupDescription>("result_reward_title_reward", manager, false);
-            Description.OpenSecondPageWithImage(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
         internal void ShowMstCharaPopup(PopupManager manager)
         {
             Description = InstantiatePopup<PopupDescription>("mst_chara", manager, true);
-            Description.OpenFirstPageWithNext(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
@@ -53,14 +53,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The key is a Japanese literal and must match the prefab name character for
             // character.
             Description = InstantiatePopup<PopupDescription>("リトライ", manager, true);
-            Description.OpenFirstPageWithCloseHandler(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
         internal void ShowTypePopup(PopupManager manager)
         {
             Description = InstantiatePopup<PopupDescription>("type", manager, true);
-            Description.OpenFirstPageWithDetails(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
@@ -69,28 +69,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // Unlike most keys in this class, this one passes false as the third argument. Copying
             // a neighbouring method without checking that flag changes how the popup is created.
             Description = InstantiatePopup<PopupDescription>("backData", manager, false);
-            Description.OpenFirstPageWithTitle(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
         internal void ShowMstEventRaidPopup(PopupManager manager)
         {
             Description = InstantiatePopup<PopupDescription>("mstEventRaidID", manager, true);
-            Description.OpenFirstPageWithTitle(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
         internal void ShowEventStoryVoiceMenuPopup(PopupManager manager)
         {
             Description = InstantiatePopup<PopupDescription>("EventStoryVoiceMenu", manager, false);
-            Description.OpenFirstPageWithSkip(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
         internal void ShowLoginBonusPopup(PopupManager manager)
         {
             Description = InstantiatePopup<PopupDescription>("LoginBonus", manager, true);
-            Description.OpenFirstPageWithBackHandler(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
@@ -99,7 +99,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // "000" and "00" are separate keys. Each must stay as written, since the lookup is by
             // exact string.
             Description = InstantiatePopup<PopupDescription>("000", manager, true);
-            Description.OpenFirstPageWithSkip(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
@@ -108,28 +108,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Description = InstantiatePopup<PopupDescription>("userID", manager, true);
             // OpenFirstPage takes no extra mode, unlike the other OpenFirstPageWith variants used
             // above.
-            Description.OpenFirstPage(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
         internal void ShowCoopRankingRankPopup(PopupManager manager)
         {
             Description = InstantiatePopup<PopupDescription>("coop_main_ranking_rank", manager, false);
-            Description.OpenFirstPageWithHint(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
         internal void ShowInTimePopup(PopupManager manager)
         {
             Description = InstantiatePopup<PopupDescription>("in_time", manager, false);
-            Description.OpenFirstPageWithCloseHandler(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
         internal void ShowEventIdPopup(PopupManager manager)
         {
             Description = InstantiatePopup<PopupDescription>("event_id", manager, false);
-            Description.OpenFirstPageWithCloseHandler(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
@@ -138,14 +138,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The same "00" key is also used by ShowDoubleZeroAreaPopup, but there it is created
             // as PopupAreaDetail. Both types must therefore be available under that key.
             Description = InstantiatePopup<PopupDescription>("00", manager, true);
-            Description.OpenSecondPageWithImage(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 
         internal void ShowEmptyPreboxMenuPopup(PopupManager manager)
         {
             Description = InstantiatePopup<PopupDescription>("menu_prebox_recieved_empty", manager, true);
-            Description.OpenSecondPageWithLink(Message, CloseCallback, Arguments);
+            Description.Open(Message, CloseCallback, Arguments);
             openPopups.Add(Description);
         }
 

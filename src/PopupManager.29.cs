@@ -6,6 +6,11 @@ using UnityEngine;
 public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 	private sealed partial class UnionSelectState {
+		internal PopupUnionSelect Select;
+		internal string FirstLabel;
+		internal string SecondLabel;
+		internal System.Action OnSelected;
+
 
 		/// <summary>
 		/// Every opener in this class follows the same three steps: create the popup, show it with

@@ -5,6 +5,12 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 {
 	private sealed partial class MultiSelectState
 	{
+		internal PopupMultiSelect Popup;
+		internal string Title;
+		internal string Message;
+		internal System.Action<int, System.Action> OnSelect;
+		internal System.Action<bool, System.Action> ConfirmCallback;
+
 		/// <summary>
 		/// Holder for one yes/no or menu popup. An Open* method fills Popup and registers it in the
 		/// manager's openPopups list. A Relay* method turns the clicked index into the bool that
@@ -97,7 +103,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("charaDataList", manager, true);
 			// ShowYesNoProfile is used here instead of OpenYesNo. The Title, Message and OnSelect
 			// inputs are the same.
-			Popup.ShowYesNoProfile(Title, Message, OnSelect);
+			Popup.OpenYesNo(Title, Message, OnSelect);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -112,7 +118,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("text/", manager, false);
 			// ShowOpenMenu is used here instead of OpenYesNo, still with the single OnSelect
 			// handler.
-			Popup.ShowOpenMenu(Title, Message, OnSelect);
+			Popup.OpenYesNo(Title, Message, OnSelect);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -144,7 +150,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void OpenSrPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("SR", manager, true);
-			Popup.ShowOpenMenu(Title, Message, OnSelect);
+			Popup.OpenYesNo(Title, Message, OnSelect);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -169,21 +175,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void OpenBackgroundMissingPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("が背景配列に入っていません。", manager, true);
-			Popup.ShowOpenMenu(Title, Message, OnSelect);
+			Popup.OpenYesNo(Title, Message, OnSelect);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void OpenHelpUserIdPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("helpUserID", manager, true);
-			Popup.ShowOpenMenu(Title, Message, OnSelect);
+			Popup.OpenYesNo(Title, Message, OnSelect);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void OpenEndTimePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("end_time", manager, false);
-			Popup.ShowYesNoProfile(Title, Message, OnSelect);
+			Popup.OpenYesNo(Title, Message, OnSelect);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -208,14 +214,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void OpenArmyNamePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("common_army_name_5", manager, false);
-			Popup.ShowOpenMenu(Title, Message, OnSelect);
+			Popup.OpenYesNo(Title, Message, OnSelect);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void OpenPathTemplatePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("{0}/{1}/{2}/", manager, false);
-			Popup.ShowYesNoProfile(Title, Message, OnSelect);
+			Popup.OpenYesNo(Title, Message, OnSelect);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -235,7 +241,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			Popup = PopupManager.InstantiatePopup<PopupMultiSelect>("{0} / {1}", manager, false);
 			// ShowBillingMenu is used here, still with Title, Message and OnSelect.
-			Popup.ShowBillingMenu(Title, Message, OnSelect);
+			Popup.OpenYesNo(Title, Message, OnSelect);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -599,7 +605,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Layer and Order are passed in that order, followed by the confirm action and then
 			// the cancel action. Swapping the two actions would swap which outcome each button
 			// reports.
-			Popup.OpenEnemyDataList(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			// The popup is recorded in openPopups only after OpenEnemyDataList returns, the same
 			// as the choice and yes/no holders.
 			PopupManager.openPopups.Add(Popup);

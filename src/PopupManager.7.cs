@@ -18,7 +18,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("PopupCommonCustomeMessage", manager, false);
 			// The dialog is opened before it is added to openPopups. If opening throws, the new
 			// instance never reaches the list.
-			Popup.OpenZeroCode(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			// Nothing here checks for an existing entry, so each call appends a new one. Calling a
 			// method twice leaves two dialogs in openPopups.
 			PopupManager.openPopups.Add(Popup);
@@ -28,7 +28,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Popup is overwritten on every call, so it only ever holds the most recently shown
 			// dialog. Earlier dialogs stay reachable only through openPopups.
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("banner_image", manager, true);
-			Popup.OpenUnionId(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowToonCharacter(PopupManager manager)
@@ -40,31 +40,31 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowOpenMenu(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("open_menu", manager, true);
-			Popup.OpenBiteMarkFinish(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowCorrelationCharaId(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("correlation_chara_id", manager, true);
-			Popup.OpenMegabyteNotice(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowBattleRetry(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("battle_retry_title", manager, false);
-			Popup.OpenMaxHp(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowMstCardId(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("mstCardID", manager, true);
-			Popup.OpenPresentValue(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowSupport(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("Support", manager, false);
-			Popup.OpenMegabyteNotice(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowBlankTitle(PopupManager manager)
@@ -72,82 +72,82 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The name is a single space and is passed exactly as written. Trimming it would
 			// change which dialog is requested.
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>(" ", manager, true);
-			Popup.OpenRetreatConfirm(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowSilver(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("silver", manager, false);
-			Popup.OpenDownloadTextId(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowMstCardLevel(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("mst_card_level", manager, true);
-			Popup.OpenBiteMarkFinish(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowDownload(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("download/", manager, true);
-			Popup.OpenEnemyDataList(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowBracket(PopupManager manager)
 		{
 			// The bracket is passed verbatim as the name; nothing here escapes or formats it.
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("[", manager, true);
-			Popup.OpenHelpUserData(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowOptionMenu(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("option_menu_popuptitel", manager, true);
-			Popup.OpenTroopItem(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowNumberFormat(PopupManager manager)
 		{
 			// The comma and zero are part of the name and are not applied as a number format here.
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("#,0", manager, true);
-			Popup.OpenDateFormat(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowCommonSymbolSlash(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("common_symbol_slash", manager, false);
-			Popup.OpenBeginnerMission(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowServer(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("Server_", manager, false);
-			Popup.OpenTroopItem(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowToonTransparent(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("Custom/ToonCharacter Transparent", manager, false);
-			Popup.OpenUnionId(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowFps(PopupManager manager)
 		{
 			// The trailing colon belongs to the name and must be kept.
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("FPS:", manager, false);
-			Popup.OpenHelpUserData(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowEnemyName(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("enemy_name", manager, true);
-			Popup.OpenHelpUserData(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowSkinshipEvolutionConfirm(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("skinship_evolution_confirm_popup_title", manager, false);
-			Popup.OpenPersonalUnlock(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowUnlockStory2(PopupManager manager)
@@ -159,116 +159,116 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowWave(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("wave", manager, false);
-			Popup.OpenBeginnerMission(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowMstCorrelationText(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("mst_correlation_txt_id", manager, true);
-			Popup.OpenBoot(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowAsterisk(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("*", manager, false);
-			Popup.OpenFullWidthParen(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowNotificationManager(PopupManager manager)
 		{
 			// The dotted name is passed verbatim, like every other name in this class.
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("jp.clinks.lib.notification.NotificationManager", manager, true);
-			Popup.OpenDeckData(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowGachaResultList(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("gachaResultList", manager, true);
-			Popup.OpenMegabyteNotice(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowType(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("type", manager, false);
-			Popup.OpenDownloadTextId(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowGold(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("gold", manager, false);
-			Popup.OpenStartRank(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowCoopRanking(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("coop_ranking_title", manager, false);
-			Popup.OpenAreaDetail(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowSkinshipCardList(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("skinshipCardList", manager, true);
-			Popup.OpenDownloadTextId(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowName(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("name", manager, false);
-			Popup.OpenEnemyUserId(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowCharaMini(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("chara_mini/chara_mini_", manager, false);
-			Popup.OpenMegabyteWithPrice(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowIdToken(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("IDToken", manager, false);
-			Popup.OpenAreaDetail(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowTutorialBattleResult(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("tutorial/battleResult", manager, false);
-			Popup.OpenDeckData(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowCharaId(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("charaID", manager, true);
-			Popup.OpenBiteMarkFinish(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowCardStatusTitle(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("card_status_window_title", manager, false);
-			Popup.OpenTroopItem(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowEnemyCardDataList(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("enemyCardDataList", manager, true);
-			Popup.OpenBack(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowDecorView(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("getDecorView", manager, true);
-			Popup.OpenDownloadTextId(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowAppVersion(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("appVersion", manager, false);
-			Popup.OpenMasterCard(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowSkillEffect(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupUnlockStory>("skill_effect2", manager, false);
-			Popup.OpenEnemyDataList(Layer, Order, OnConfirm, OnCancel);
+			Popup.Open(Layer, Order, OnConfirm, OnCancel);
 			PopupManager.openPopups.Add(Popup);
 		}
 	}
