@@ -14,7 +14,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("password", manager, true);
       // Title, Description, Options and OnClose are read when this runs. Set them before calling,
       // because later changes to the fields do not reach a popup that is already filled.
-      AdvRewardPopup.DAILFJNMLOF(Title, Description, Options, OnClose);
+      AdvRewardPopup.Open(Title, Description, Options, OnClose);
       // This adds with no duplicate check. Each call appends a new entry, even when a popup with
       // the same key is already open.
       PopupManager.openPopups.Add(AdvRewardPopup);
@@ -22,13 +22,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
     internal void ShowCorrelationReadReward(PopupManager manager) {
       AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("PopupCorrelationRead", manager, true);
-      AdvRewardPopup.IMAHCJCFCPI(Title, Description, Options, OnClose);
+      AdvRewardPopup.Open(Title, Description, Options, OnClose);
       PopupManager.openPopups.Add(AdvRewardPopup);
     }
 
     internal void ShowUserIdReward(PopupManager manager) {
       AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("userID", manager, true);
-      AdvRewardPopup.CDGFGEJCINP(Title, Description, Options, OnClose);
+      AdvRewardPopup.Open(Title, Description, Options, OnClose);
       PopupManager.openPopups.Add(AdvRewardPopup);
     }
 
@@ -36,7 +36,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       // Unlike the password, correlation-read, user-ID and formatted variants, this passes false
       // as the third argument. Keep that flag as it is when copying the pattern.
       AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("bgm_play", manager, false);
-      AdvRewardPopup.GFHLNCKLHNO(Title, Description, Options, OnClose);
+      AdvRewardPopup.Open(Title, Description, Options, OnClose);
       PopupManager.openPopups.Add(AdvRewardPopup);
     }
 
@@ -44,13 +44,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       // The key contains format placeholders and a size tag, but it is passed literally here. No
       // string.Format is applied before instantiation.
       AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("{0}<size=20>{1}</size>", manager, true);
-      AdvRewardPopup.AJCBMBNBGEM(Title, Description, Options, OnClose);
+      AdvRewardPopup.Open(Title, Description, Options, OnClose);
       PopupManager.openPopups.Add(AdvRewardPopup);
     }
 
     internal void ShowSkinshipReward(PopupManager manager) {
       AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("skinshipPoint4", manager, false);
-      AdvRewardPopup.OKIMDHOPOEH(Title, Description, Options, OnClose);
+      AdvRewardPopup.Open(Title, Description, Options, OnClose);
       PopupManager.openPopups.Add(AdvRewardPopup);
     }
   }

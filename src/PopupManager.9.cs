@@ -402,14 +402,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowGachaListParam(PopupManager manager)
         {
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("gachaListParam", manager, false);
-            this.AdvRewardPopup.FPAGJBFEILL(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
         internal void ShowPvpBattlePlayerList(PopupManager manager)
         {
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("pvp/battlePlayerList", manager, false);
-            this.AdvRewardPopup.IGHINKNECMD(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
@@ -417,7 +417,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The key is a single space, not an empty string. Trimming it would change the lookup.
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>(" ", manager, true);
-            this.AdvRewardPopup.OJBBCENMLJH(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
@@ -426,42 +426,42 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // "Log Delete" is also the key for SkinShipBreakAwayListRequest.ShowLogDelete. There
             // it creates a different popup type, so the key is shared across types.
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("Log Delete", manager, false);
-            this.AdvRewardPopup.MNLJOLHOGIG(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
         internal void ShowSymbolSlash(PopupManager manager)
         {
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("common_symbol_slash", manager, true);
-            this.AdvRewardPopup.JGIGNNIAFBM(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
         internal void ShowMonthReward(PopupManager manager)
         {
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("月", manager, true);
-            this.AdvRewardPopup.KIKLOGLOKPG(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
         internal void ShowUniteditSellTitle(PopupManager manager)
         {
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("unitedit_sell_popup_title", manager, true);
-            this.AdvRewardPopup.CDGFGEJCINP(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
         internal void ShowRankingList(PopupManager manager)
         {
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("rankingList", manager, false);
-            this.AdvRewardPopup.EBPAIOLHMEP(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
         internal void ShowNextMenuReward(PopupManager manager)
         {
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("next_menu", manager, true);
-            this.AdvRewardPopup.DAILFJNMLOF(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
@@ -475,7 +475,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowPresentText(PopupManager manager)
         {
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("present_text", manager, false);
-            this.AdvRewardPopup.GFHLNCKLHNO(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
@@ -484,14 +484,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("gachaType", manager, false);
             // ShowGachaType and ShowNameReward call the same show method with different keys and
             // the same false argument.
-            this.AdvRewardPopup.NOLCCALOIMJ(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
         internal void ShowNameReward(PopupManager manager)
         {
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("name", manager, false);
-            this.AdvRewardPopup.NOLCCALOIMJ(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
@@ -500,7 +500,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("Base Layer.Bushou_Roop_B", manager, true);
             // This uses the same show method as ShowRankingList, but with true instead of false as
             // the third argument.
-            this.AdvRewardPopup.EBPAIOLHMEP(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
@@ -515,14 +515,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The key is given literally, including the leading "#".
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("#ffffffff", manager, false);
-            this.AdvRewardPopup.OKGPOONBMDP(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
         internal void ShowFileVersion(PopupManager manager)
         {
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("file_version", manager, true);
-            this.AdvRewardPopup.BHIEPBCHEAJ(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
@@ -537,14 +537,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowBillingConfirmation(PopupManager manager)
         {
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("billing_Confirmation", manager, true);
-            this.AdvRewardPopup.BICDFPBAGLP(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
         internal void ShowAreaReward(PopupManager manager)
         {
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("areaReward", manager, false);
-            this.AdvRewardPopup.EIAPCFIBDJL(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
 
@@ -553,7 +553,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             this.AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("skinship_magic_quartz_red", manager, false);
             // This uses the same show method as ShowLogDeleteReward, with a different key and the
             // same false argument.
-            this.AdvRewardPopup.MNLJOLHOGIG(this.Title, this.Description, this.Options, this.OnClose);
+            this.AdvRewardPopup.Open(this.Title, this.Description, this.Options, this.OnClose);
             PopupManager.openPopups.Add(this.AdvRewardPopup);
         }
     }
