@@ -115,6 +115,38 @@ public class PopupCommonConfirmMessage : PopupBase
     }
 
     /// <summary> 닫기 버튼을 누르면 </summary>
+    /// <summary>
+    /// Opens with a button list: no button shows the tap-to-close layout, one button the centre
+    /// button, two or more both buttons. A button's own action replaces onConfirm.
+    /// </summary>
+    public void Open(string titleKey, string message, System.Collections.Generic.List<DBHFGHGKLDC> buttons, System.Action onConfirm)
+    {
+        int count = 0;
+        System.Action yes = onConfirm;
+        for (int i = 0; buttons != null && i < buttons.Count; ++i)
+        {
+            if (buttons[i] == null || !buttons[i].NFJMCNBKELC)
+            {
+                continue;
+            }
+            ++count;
+            if (buttons[i].HIPDIJMJENA && buttons[i].KBLEOCNNKLH != null)
+            {
+                yes = buttons[i].KBLEOCNNKLH;
+            }
+        }
+        ButtonLayout layout = count == 0 ? ButtonLayout.NONE : (count == 1 ? ButtonLayout.CENTER : ButtonLayout.BOTH);
+        Open(titleKey, message, null, (int)layout, null, yes);
+    }
+
+    /// <summary>
+    /// Sets the action of the "no" button (null: none).
+    /// </summary>
+    public void SetNoAction(System.Action onNo)
+    {
+        m_NoAction = onNo;
+    }
+
     public void ClosePopup() { SoundManager.PlaySE(6, false);
         this.m_Result = PopupResult.Close;
         Close(); }

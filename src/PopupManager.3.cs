@@ -14,10 +14,10 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // Every dialog here opens with the same mode and the same two flags. Only the prefab
             // path and the type argument vary.
-            popup = manager.PopupWindowMetal<PopupCommonConfirmMessage>("AB_POPUP/POPUP_PREFAB_COMMON_CONFIRM_MESSAGE", BNOELLDFPFD.EJPLKDGHHFO, true, false);
+            popup = InstantiatePopup<PopupCommonConfirmMessage>("PopupCommonConfirmMessage", manager);
             // Passing null here gives this dialog no cancel action. Only the single OK button
             // below is set up.
-            popup.MINFFOONBEG(null);
+            popup.SetNoAction(null);
             // A single button entry, so the dialog has exactly one button and onConfirm goes to
             // the dialog as a whole rather than to the button.
             DBHFGHGKLDC list = new DBHFGHGKLDC
@@ -26,10 +26,10 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
                 NFJMCNBKELC = true,
                 HIPDIJMJENA = true,
             };
-            popup.FAOPIAHGCDN(title, message, new List<DBHFGHGKLDC> { list }, onConfirm);
-            // Runs after the fill call, so the dialog is brought to the front with its content
-            // already set.
-            manager.EHHHAHFLOEL(popup);
+            popup.Open(title, message, new List<DBHFGHGKLDC> { list }, onConfirm);
+            // Runs after the fill call, so the dialog is listed as open with its content already
+            // set.
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -39,9 +39,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupCardFilter popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupCardFilter>("AB_POPUP/POPUP_CARD_FILTER", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(ids, onSelected);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupCardFilter>("PopupCardFilter", manager);
+            popup.Open(ids, onSelected);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -74,9 +74,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupGachaDisChargeDetail popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupGachaDisChargeDetail>("AB_POPUP/POPUP_GACHA_DISCHARGE_DETAIL", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(title, id, message, caption);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupGachaDisChargeDetail>("PopupGachaDisChargeDetail", manager);
+            popup.Open(title, id, message, caption);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -86,9 +86,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupCharaFilter popup = null;
 		Access((PopupManager manager) =>
        {
-           popup = manager.PopupWindowMetal<PopupCharaFilter>("AB_POPUP/POPUP_CHARA_FILTER", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-           popup.FAOPIAHGCDN(onResult);
-           manager.EHHHAHFLOEL(popup);
+           popup = InstantiatePopup<PopupCharaFilter>("PopupCharaFilter", manager);
+           popup.Open(onResult);
+           openPopups.Add(popup);
        });
 		return popup;
 	}
@@ -98,9 +98,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupCorrelationRead popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupCorrelationRead>("AB_POPUP/POPUP_CORRELATION_READ", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(info, callback);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupCorrelationRead>("PopupCorrelationRead", manager);
+            popup.Open(info, callback);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -110,9 +110,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupRecovery popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupRecovery>("AB_POPUP/POPUP_RECOVERY", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(target, onSelected);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupRecovery>("PopupRecovery", manager);
+            popup.Open(target, onSelected);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -122,9 +122,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupOptionHelp popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupOptionHelp>("AB_POPUP/POPUP_OPTION_HELP", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN();
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupOptionHelp>("PopupOptionHelp", manager);
+            popup.Open();
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -138,12 +138,12 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupMultiSelect popup = null;
         Access(delegate(PopupManager manager)
         {
-            popup = manager.PopupWindowMetal<PopupMultiSelect>("AB_POPUP/POPUP_MULTI_SELECT", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            // Hooked before the fill call, so the closing dialog is passed to EHHHAHFLOEL again
-            // when it closes.
+            popup = InstantiatePopup<PopupMultiSelect>("PopupMultiSelect", manager);
+            // Hooked before the fill call, so the closing dialog leaves the open list when it
+            // closes.
             popup.Closing += delegate(PopupBase closed)
             {
-                manager.EHHHAHFLOEL(closed);
+                RemovePopup(closed);
             };
             // The confirm path always passes null as the continuation. A receiver must not invoke
             // the second argument when the first is true.
@@ -172,8 +172,8 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
                 FAIJAPAJIEN = onSelect,
                 JBCBAPJIBPO = confirmAction,
             };
-            popup.FAOPIAHGCDN(title, cb);
-            manager.EHHHAHFLOEL(popup);
+            popup.Open(title, cb);
+            openPopups.Add(popup);
         });
         return popup;
 	}
@@ -187,9 +187,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupDescription popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupDescription>("AB_POPUP/POPUP_DISCRIPTION", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(message, closeCallback, arguments);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupDescription>("PopupDescription", manager);
+            popup.Open(message, closeCallback, arguments);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -222,7 +222,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	{
         Access((PopupManager manager) =>
         {
-            manager.EHHHAHFLOEL(popup);
+            new ClosePopupState { Popup = popup }.AttachToFrontRoot(manager);
         });
     }
 
@@ -231,9 +231,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupNews popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupNews>("AB_POPUP/POPUP_NEWS", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(closeCallback);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupNews>("PopupNews", manager);
+            popup.Open(); popup.Closing += delegate(PopupBase closed) { if (closeCallback != null) closeCallback(); };
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -243,9 +243,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupSkinShipBreakAwayConfirm popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupSkinShipBreakAwayConfirm>("AB_POPUP/POPUP_SKINSHIP_BREAKAWAY", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(title, message, onClose);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupSkinShipBreakAwayConfirm>("PopupSkinShipBreakAwayConfirm", manager);
+            popup.Open(title, message, onClose);
+            openPopups.Add(popup);
         });
         return popup;
 	}
@@ -255,9 +255,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupOptionHelp popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupOptionHelp>("AB_POPUP/POPUP_OPTION_HELP", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN();
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupOptionHelp>("PopupOptionHelp", manager);
+            popup.Open();
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -296,9 +296,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupNameList popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupNameList>("AB_POPUP/POPUP_NAMELIST", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(message, callback);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupNameList>("PopupNameList", manager);
+            popup.Open(string.Empty, message, string.Empty, callback, false);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -308,9 +308,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupOptionSnsRecieved popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupOptionSnsRecieved>("AB_POPUP/POPUP_OPTION_SNS_RECEIVED", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN();
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupOptionSnsRecieved>("PopupOptionSnsRecieved", manager);
+            popup.Open();
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -320,9 +320,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupStillFilter popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupStillFilter>("AB_POPUP/POPUP_STILL_FILTER", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(filterItems, applyCallback);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupStillFilter>("PopupStillFilter", manager);
+            popup.Open(filterItems, applyCallback);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -332,9 +332,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupAutoUnitEdit popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupAutoUnitEdit>("AB_POPUP/POPUP_AUTO_UNIT_EDIT", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(onItemsChosen);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupAutoUnitEdit>("PopupAutoUnitEdit", manager);
+            popup.Open(onItemsChosen);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -353,9 +353,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupRaidHelpSelect popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupRaidHelpSelect>("AB_POPUP/POPUP_RAID_HELP_SELECT", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(helpers, icons, callback);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupRaidHelpSelect>("PopupRaidHelpSelect", manager);
+            popup.Open(helpers, icons, callback);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -368,28 +368,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupNameList popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupNameList>("AB_POPUP/POPUP_NAMELIST", BNOELLDFPFD.EJPLKDGHHFO, true, false);
+            popup = InstantiatePopup<PopupNameList>("PopupNameList", manager);
              if(formatArgument == 5)
             {
-             popup.FAOPIAHGCDN(defaultText, onResult);               
+             popup.Open(string.Empty, defaultText, string.Empty, onResult, false);               
             }
             else
             {
-             popup.FAOPIAHGCDN(defaultText, onResult);               
+             popup.Open(string.Empty, defaultText, string.Empty, onResult, false);               
             }
-            manager.EHHHAHFLOEL(popup);
+            openPopups.Add(popup);
         });
         return popup;
     }
 
 	/// <summary>
-	/// Closing goes through LFMJKEFGFDD on the manager instead of touching the dialog directly.
+	/// Closing runs through Access, like the show methods, and then closes the dialog itself.
 	/// </summary>
 	public static void ClosePopup2(PopupBase popup)
 	{
         Access((PopupManager manager) =>
         {
-            manager.LFMJKEFGFDD(popup);
+            popup.Close();
         });
     }
 
@@ -398,9 +398,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupRaidHelpSelect popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupRaidHelpSelect>("AB_POPUP/POPUP_RAID_HELP_SELECT", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(helpers, icons, callback);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupRaidHelpSelect>("PopupRaidHelpSelect", manager);
+            popup.Open(helpers, icons, callback);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -410,9 +410,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupGachaUnionChange popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupGachaUnionChange>("AB_POPUP/POPUP_GACHA_UNIONCHANGE", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(text, index, items, onSelected);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupGachaUnionChange>("PopupGachaUnionChange", manager);
+            popup.Open(text, index, items, onSelected);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -422,9 +422,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupTakeOver popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupTakeOver>("AB_POPUP/POPUP_TAKE_OVER", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(caption, message, onConfirm, onCancel2, onCancel);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupTakeOver>("PopupTakeOver", manager);
+            popup.Open(caption, message, onConfirm, onCancel2, onCancel);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -434,9 +434,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupGachaDisChargeList popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupGachaDisChargeList>("AB_POPUP/POPUP_GACHA_DISCHARGE_LIST", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(message, info,priority);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupGachaDisChargeList>("PopupGachaDisChargeList", manager);
+            popup.Open(message, info,priority);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -446,9 +446,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupDataConfirm popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupDataConfirm>("AB_POPUP/POPUP_DATA_CONFIRM_MESSAGE", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(title, message, firstCount, secondCount, onConfirm, onCancel);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupDataConfirm>("PopupDataConfirm", manager);
+            popup.Open(title, message, firstCount, secondCount, onConfirm, onCancel);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -458,9 +458,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupUnionSelect popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupUnionSelect>("AB_POPUP/POPUP_UNION_SELECT", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(firstLabel, secondLabel, onSelected);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupUnionSelect>("PopupUnionSelect", manager);
+            popup.Open(firstLabel, secondLabel, onSelected);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -470,9 +470,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupSelectPeriod popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupSelectPeriod>("AB_POPUP/POPUP_SELECT_PERIOD_MESSAGE", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(label, periodItems, completeCallback);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupSelectPeriod>("PopupSelectPeriod", manager);
+            popup.Open(label, periodItems, completeCallback);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -482,9 +482,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupBattleMissionDic popup = null;
         Access(delegate(PopupManager manager)
         {
-            popup = manager.PopupWindowMetal<PopupBattleMissionDic>("AB_POPUP/POPUP_BATTLE_MISSION_DIC", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(text, options);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupBattleMissionDic>("PopupBattleMissionDic", manager);
+            popup.Open(text, options);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -494,9 +494,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupOptionMain popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupOptionMain>("AB_POPUP/POPUP_OPTION_MAIN", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(onConfirm);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupOptionMain>("PopupOptionMain", manager);
+            popup.Open(onConfirm);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -506,9 +506,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupGachaUnionChange popup = null;
         Access(delegate(PopupManager manager)
         {
-            popup = manager.PopupWindowMetal<PopupGachaUnionChange>("AB_POPUP/POPUP_GACHA_UNIONCHANGE", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(text, index, items, onSelected);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupGachaUnionChange>("PopupGachaUnionChange", manager);
+            popup.Open(text, index, items, onSelected);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -518,9 +518,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupSkinShipParamUpResult popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupSkinShipParamUpResult>("AB_POPUP/POPUP_SKINSHIP_PARAM_UP_RESULT", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(title, message, onClose);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupSkinShipParamUpResult>("PopupSkinShipParamUpResult", manager);
+            popup.Open(title, message, onClose);
+            openPopups.Add(popup);
         });
         return popup;
 	}
@@ -530,9 +530,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupCardFilter popup = null;
 		Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupCardFilter>("AB_POPUP/POPUP_CARD_FILTER", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(ids, onSelected);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupCardFilter>("PopupCardFilter", manager);
+            popup.Open(ids, onSelected);
+            openPopups.Add(popup);
         });
 		return popup;
 	}
@@ -547,10 +547,10 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupCommonConfirmMessage popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupCommonConfirmMessage>("AB_POPUP/POPUP_PREFAB_COMMON_CONFIRM_MESSAGE", BNOELLDFPFD.EJPLKDGHHFO, true, false);
+            popup = InstantiatePopup<PopupCommonConfirmMessage>("PopupCommonConfirmMessage", manager);
             // Unlike the fixed OK variant, the cancel action here is whatever the caller passes
             // in, and that may be null.
-            popup.MINFFOONBEG(onCancel);
+            popup.SetNoAction(onCancel);
             // caption may be null by default, in which case the button label is left to the
             // dialog.
             DBHFGHGKLDC list = new DBHFGHGKLDC
@@ -566,12 +566,12 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
                 list.KBLEOCNNKLH = onConfirm;
                 // Null here keeps onConfirm from being invoked twice, once by the button and once
                 // by the dialog.
-                popup.FAOPIAHGCDN(title, message, new List<DBHFGHGKLDC> { list }, null);
+                popup.Open(title, message, new List<DBHFGHGKLDC> { list }, null);
             } else
             {
-                popup.FAOPIAHGCDN(title, message, new List<DBHFGHGKLDC> { list }, onConfirm);
+                popup.Open(title, message, new List<DBHFGHGKLDC> { list }, onConfirm);
             }
-            manager.EHHHAHFLOEL(popup);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -594,9 +594,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupHelpSelect popup = null;
         Access(delegate(PopupManager manager)
         {
-            popup = manager.PopupWindowMetal<PopupHelpSelect>("AB_POPUP/POPUP_FRIEND_SELECT", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(selectedIndex, onSelected, onCancel);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupHelpSelect>("PopupHelpSelect", manager);
+            popup.OpenPersonal(selectedIndex, onSelected, onCancel);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -606,9 +606,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupRecovery popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupRecovery>("AB_POPUP/POPUP_RECOVERY", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(target, onSelected);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupRecovery>("PopupRecovery", manager);
+            popup.Open(target, onSelected);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -618,9 +618,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupNews popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupNews>("AB_POPUP/POPUP_NEWS", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(closeCallback);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupNews>("PopupNews", manager);
+            popup.Open(); popup.Closing += delegate(PopupBase closed) { if (closeCallback != null) closeCallback(); };
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -630,9 +630,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupNameList popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupNameList>("AB_POPUP/POPUP_NAMELIST", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(message, callback);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupNameList>("PopupNameList", manager);
+            popup.Open(string.Empty, message, string.Empty, callback, false);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -642,9 +642,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupTakeOver popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupTakeOver>("AB_POPUP/POPUP_TAKE_OVER", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(caption, message, onConfirm, onCancel2, onCancel);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupTakeOver>("PopupTakeOver", manager);
+            popup.Open(caption, message, onConfirm, onCancel2, onCancel);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -654,9 +654,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupEventRule>("AB_POPUP/POPUP_EVENT_RULE", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(keys);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupEventRule>("PopupEventRule", manager);
+            popup.Init(keys);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -666,9 +666,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupTransferPerfumeSlider popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupTransferPerfumeSlider>("AB_POPUP/POPUP_TRANSFER_PERFUME_SLIDER", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(text, level, maxLevel, step, icons, onSelected);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupTransferPerfumeSlider>("PopupTransferPerfumeSlider", manager);
+            popup.Open(text, level, maxLevel, step, icons, onSelected);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -690,9 +690,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupRewardItem popup = null;
         Access(delegate(PopupManager manager)
         {
-            popup = manager.PopupWindowMetal<PopupRewardItem>("AB_POPUP/POPUP_REWARD_ITEM", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(title, subtitle, data);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupRewardItem>("PopupRewardItem", manager);
+            popup.Open(title, subtitle, data);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -711,9 +711,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupStillFilter popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupStillFilter>("AB_POPUP/POPUP_STILL_FILTER", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(filterItems, applyCallback);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupStillFilter>("PopupStillFilter", manager);
+            popup.Open(filterItems, applyCallback);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -727,9 +727,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupShopList popup = null;
         Access(delegate(PopupManager manager)
         {
-            popup = manager.PopupWindowMetal<PopupShopList>("AB_POPUP/POPUP_SHOP_LIST", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(text, items, onSelected, entries, onClose);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupShopList>("PopupShopList", manager);
+            popup.Open(text, items, onSelected, entries, onClose);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -739,9 +739,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupUnlockStory popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupUnlockStory>("AB_POPUP/POPUP_UNLOCK_STORY", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(layer, order, onConfirm, onCancel);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupUnlockStory>("PopupUnlockStory", manager);
+            popup.Open(layer, order, onConfirm, onCancel);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -751,9 +751,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupSkinShipParamUpResult popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupSkinShipParamUpResult>("AB_POPUP/POPUP_SKINSHIP_PARAM_UP_RESULT", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(title, message, onClose);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupSkinShipParamUpResult>("PopupSkinShipParamUpResult", manager);
+            popup.Open(title, message, onClose);
+            openPopups.Add(popup);
         });
         return popup;
     }
@@ -763,9 +763,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupShopAgeCheck popup = null;
         Access((PopupManager manager) =>
         {
-            popup = manager.PopupWindowMetal<PopupShopAgeCheck>("AB_POPUP/POPUP_SHOP_AGE_CHECK", BNOELLDFPFD.EJPLKDGHHFO, true, false);
-            popup.FAOPIAHGCDN(caption, intCallback, callback);
-            manager.EHHHAHFLOEL(popup);
+            popup = InstantiatePopup<PopupShopAgeCheck>("PopupShopAgeCheck", manager);
+            popup.Open(caption, intCallback, callback);
+            openPopups.Add(popup);
         });
         return popup;
     }

@@ -1,0 +1,12 @@
+/// <summary>
+/// One button of a confirm dialog built by PopupManager (ShowPopupCommonConfirmMessage,
+/// ShowPopupCommonCustomeMessage): its label, whether it is shown, whether it is the positive
+/// button, and the action the button itself carries (null: the dialog's confirm action is used).
+/// </summary>
+public class DBHFGHGKLDC
+{
+	public string CLAAEMFMFMN;
+	public bool NFJMCNBKELC;
+	public bool HIPDIJMJENA;
+	public System.Action KBLEOCNNKLH;
+}
