@@ -630,7 +630,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			popupBase = InstantiatePopup<PopupEventRule>("coop_alert_gacha_message", manager);
 			// The variant number in the method name is chosen per dialog. Changing it here changes
 			// only this dialog's page handling.
-			popupBase.SetPagePaths8(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -642,7 +642,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("trn_event_raid_ranking_id", manager);
-			popupBase.SetPagePaths3(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -668,7 +668,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("start_time", manager);
-			popupBase.SetPagePaths7(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -692,7 +692,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("s", manager, true);
-			popupBase.SetPagePaths3(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -704,7 +704,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("option_menu_button_itemlist", manager);
-			popupBase.SetPagePaths3(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -716,7 +716,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("{0}/{1}", manager, true);
-			popupBase.SetPagePaths4(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -728,7 +728,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("Server_", manager, true);
-			popupBase.SetPagePaths5(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -740,7 +740,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("gacha_discharge_popup_decision_rate", manager);
-			popupBase.SetPagePaths3(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -752,7 +752,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("tutorial/userHeader", manager, true);
-			popupBase.SetPagePaths8(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -764,7 +764,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("TempBillingData_SettlementID", manager, true);
-			popupBase.SetPagePaths7(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -776,7 +776,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("cad_ribbon_{0}", manager, true);
-			popupBase.SetPagePaths4(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -800,7 +800,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("\t\t[null]", manager);
-			popupBase.SetPagePaths4(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -812,7 +812,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("userInfo", manager);
-			popupBase.SetPagePaths9(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -826,7 +826,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Loads the same prefab name as the two confirm openers that use it, but sets it up as
 			// an event rule popup. The asset has to suit every type that loads it.
 			popupBase = InstantiatePopup<PopupEventRule>("userID", manager, true);
-			popupBase.SetPagePaths4(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -838,7 +838,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("MCDAKIGMHKA", manager, true);
-			popupBase.SetPagePaths3(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -850,7 +850,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("use_ap", manager, true);
-			popupBase.SetPagePaths5(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -862,7 +862,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("mst_user_level", manager, true);
-			popupBase.SetPagePaths9(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -874,7 +874,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("getTime", manager);
-			popupBase.SetPagePaths8(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
@@ -886,7 +886,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupEventRule>("sr", manager, true);
-			popupBase.SetPagePaths6(keys);
+			popupBase.Init(keys);
 			openPopups.Add(popupBase);
 		});
 		
