@@ -7,6 +7,9 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     // ステップ完了時の進行度更新
     private sealed partial class MissionCompleteContext
     {
+        internal ProgressContext State;
+        internal bool IsActive;
+
         /// <summary>
         /// Completion callback that marks the step active and then applies the same
         /// minimum-progress rule as the other two callbacks. The result argument is never read.

@@ -76,8 +76,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			hashtable["progress"] = progressContext.MinimumProgress;
 			// The progress value goes as an int under "progress"; the last argument passes false
 			// to this request overload.
-			Api.Request("tutorial/progress", hashtable, new Action<object>(completeContext.OnStepCompletedSetTrue), new Func<IEnumerator>(completeContext.BeginStepEight), false);
-			return new WaitUntil(new Func<bool>(completeContext.IsStepActiveNine));
+			Api.Request("tutorial/progress", hashtable, new Action<object>(completeContext.OnStepCompletedSetTrue), new Func<IEnumerator>(completeContext.MarkStepCompleteRoutine), false);
+			return new WaitUntil(new Func<bool>(completeContext.IsStepMarked));
 		}
 		this.CurrentProgress = progressContext.MinimumProgress;
 		if (progressContext.OnComplete != null)

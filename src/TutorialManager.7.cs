@@ -5,6 +5,9 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 {
     private sealed partial class CardSelectContext
     {
+        internal TutorialManager Owner;
+        internal object[] Arguments;
+
         /// <summary>
         /// Each of these methods records one tutorial step on the owner and then highlights one
         /// target from Arguments at a fixed size. The order matters: progress is stored before the

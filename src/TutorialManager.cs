@@ -250,7 +250,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 
 			Hashtable parameters = new Hashtable { { "mst_union_id", context.MinimumProgress } };
 			Api.Request("mission1_complete_flg", parameters,
-				missionContext.CompleteStepSeven,
+				missionContext.OnStepCompletedSetTrue,
 				missionContext.ClearCompletedFlag, true);
 
 			// When the mission request is sent, CurrentProgress is not set here and onComplete is
