@@ -329,4 +329,22 @@ public class StoryComBack : StoryComBase
 		// Add.
 		m_uKeyList.Clear();
 	}
+
+	/// <summary>
+	/// bg_new の先読み：背景を1枚読み込む。読み込みを始めたら true。
+	/// </summary>
+	public bool bg_new(Dictionary<string, object> _param)
+	{
+		StartCoroutine(LoadBG(new List<RequestParams> { new RequestParams("bg_new", _param) }, LoadKind.BG, null));
+		return true;
+	}
+
+	/// <summary>
+	/// cg_new の先読み：スチルを1枚読み込む。読み込みを始めたら true。
+	/// </summary>
+	public bool cg_new(Dictionary<string, object> _param)
+	{
+		StartCoroutine(LoadBG(new List<RequestParams> { new RequestParams("cg_new", _param) }, LoadKind.Still, null));
+		return true;
+	}
 }

@@ -307,4 +307,82 @@ public class StoryComChara : StoryComBase
 		}
 		return result;
 	}
+
+	private Dictionary<string, string> m_VoiceCV = new Dictionary<string, string>();
+
+	/// <summary>
+	/// chara_new の先読み：キャラを1体読み込む。読み込みを始めたら true。
+	/// </summary>
+	public bool chara_new(Dictionary<string, object> _param)
+	{
+		if (m_EmotionDic == null)
+		{
+			m_EmotionDic = new Dictionary<EmotionKind, Sprite>();
+		}
+		StartCoroutine(LoadChara(new List<RequestParams> { new RequestParams("chara_new", _param) }, new List<RequestParams>(), null));
+		return true;
+	}
+
+	/// <summary>
+	/// chara_form の先読み：ポーズは立ち絵と一緒に読み込まれるので、追加の読み込みはない。
+	/// </summary>
+	public bool chara_form(Dictionary<string, object> _param)
+	{
+		return false;
+	}
+
+	/// <summary>
+	/// chara_face の先読み：表情は立ち絵と一緒に読み込まれるので、追加の読み込みはない。
+	/// </summary>
+	public bool chara_face(Dictionary<string, object> _param)
+	{
+		return false;
+	}
+
+	/// <summary>
+	/// emotion_show の先読み：感情アイコンを読み込む。読み込みを始めたら true。
+	/// </summary>
+	public bool emotion_load(Dictionary<string, object> _param)
+	{
+		if (m_EmotionDic == null)
+		{
+			m_EmotionDic = new Dictionary<EmotionKind, Sprite>();
+		}
+		EmotionKind kind = (EmotionKind)ParamReader.DNEIPADMFPB<int>(_param, "name", 0);
+		if (m_EmotionDic.ContainsKey(kind))
+		{
+			return false;
+		}
+		StartCoroutine(LoadChara(new List<RequestParams>(), new List<RequestParams> { new RequestParams("emotion_show", _param) }, null));
+		return true;
+	}
+
+	/// <summary>
+	/// voice の先読み：キャラ名（chara）ごとの声優名（cv）を覚える。
+	/// </summary>
+	public void VoiceLoad(Dictionary<string, object> _param)
+	{
+		string chara = ParamReader.DNEIPADMFPB<string>(_param, "chara", string.Empty);
+		string cv = ParamReader.DNEIPADMFPB<string>(_param, "cv", string.Empty);
+		if (!string.IsNullOrEmpty(chara) && !string.IsNullOrEmpty(cv))
+		{
+			m_VoiceCV[chara] = cv;
+		}
+	}
+
+	/// <summary>
+	/// 話しているキャラの声優名。話し手がいないか声優名が無ければ空。
+	/// </summary>
+	public string GetSpeakCVName()
+	{
+		for (int i = 0; i < m_SpeakChara.Count; i++)
+		{
+			string cv;
+			if (m_SpeakChara[i] != null && m_VoiceCV.TryGetValue(m_SpeakChara[i].Chara_Name(), out cv))
+			{
+				return cv;
+			}
+		}
+		return string.Empty;
+	}
 }

@@ -33,6 +33,19 @@ public class StoryComEffect : StoryComBase
 
 	public StoryComChara character { get { return m_Character; } }
 
+	private void Awake()
+	{
+		EffectManager.Instance.Target = this;
+	}
+
+	private void OnDestroy()
+	{
+		if (EffectManager.Instance.Target == this)
+		{
+			EffectManager.Instance.Target = null;
+		}
+	}
+
 	/// <summary>
 	/// シナリオ中の演出を読み込み、終わったら _callback。
 	/// </summary>

@@ -206,4 +206,17 @@ public class StoryComItem : StoryComBase
 		}
 		base.OnTouchTextEnd();
 	}
+
+	/// <summary>
+	/// item_new の先読み：アイテム画像を1枚読み込む。読み込みを始めたら true。
+	/// </summary>
+	public bool item_new( Dictionary<string, object> _param )
+	{
+		if( m_ImageDic == null )
+		{
+			m_ImageDic = new Dictionary<string, Sprite>();
+		}
+		StartCoroutine( LoadItemTexture( new List<RequestParams> { new RequestParams( "item_new", _param ) }, null ) );
+		return true;
+	}
 }

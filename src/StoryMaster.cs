@@ -6,8 +6,7 @@ using UnityEngine;
 /// シナリオデータ
 /// Reads a scenario's command list: the text asset Resources/Story/Scenario/{name} holds a JSON
 /// array with one object per command, "cmd" naming the command (text, chara_show, bg_show ...) and
-/// the other keys its parameters. StoryMasterGetData gives the id of a story; this
-/// game's story master has no "back" column, so back stays empty.
+/// the other keys its parameters.
 /// </summary>
 public class StoryMaster : MonoBehaviour
 {
@@ -38,16 +37,5 @@ public class StoryMaster : MonoBehaviour
 			}
 		}
 		_callback(list);
-	}
-
-	/// <summary>
-	/// ストーリーIDのマスター情報。
-	/// </summary>
-	public StoryScene.StoryMasterData StoryMasterGetData(uint _storyId)
-	{
-		StoryScene.StoryMasterData data = new StoryScene.StoryMasterData();
-		data.id = _storyId;
-		data.back = string.Empty;
-		return data;
 	}
 }

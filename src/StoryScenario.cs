@@ -808,7 +808,7 @@ public partial class StoryScenario : MonoBehaviour
 		string _value = ParamReader.GetValue<string>(obj as Dictionary<string, object>, "name", string.Empty);
 
 		m_EndText.text = _value;
-		m_IsEndTextShow = !_value.IsNullOrEmpty();
+		m_IsEndTextShow = !string.IsNullOrEmpty(_value);
 	}
 
 	public void ScenarioEnd(bool _skip = false)
@@ -840,53 +840,8 @@ public partial class StoryScenario : MonoBehaviour
 
 		EndCommand();
 		
-		StoryMaster TempMaster = new StoryMaster();
-		StoryScene.StoryMasterData TempStoryData;
-		TempStoryData = TempMaster.StoryMasterGetData(m_StoryID);
-		// The completion log is sent only for Main stories whose back is "first".
-		if (TempStoryData.back == "first" && m_StoryType == StoryScene.StoryType.Main)
-		{
-			Log.BI_LogStoryComplete(TempStoryData.id);
-		}
-
-		StoryManager.GetInstance().LoadResRelease();
-
-		//次へ行くとき用のデータをセーブ
-		if (StoryScene.StoryType.Main == m_StoryType)
-		{
-			// The flag makes sure the follow-up save is written once.
-			if (DataMng.Instance().GetSaveFlagStory() == false)
-			{
-				DataMng.Instance().SetSaveFlagStory(true);
-				StoryScene.SAVE_STORY_DATA _saveData = new StoryScene.SAVE_STORY_DATA();
-				_saveData.type = m_StoryType;
-				_saveData.id = m_StoryID;
-				_saveData.TrustPathId = m_ScenarioPathID;
-				_saveData.Page = StoryScene.PAGE_NUM.After;
-				_saveData.byTrans = (byte)SceneLoadPacket.TransType.SceneFade;
-				StoryScene.SaveLoadStoryData(_saveData);
-			}
-
-			TransitionManager.Instance.StartTransition(
-				TransitionData.FrontScene.Create()
-				.SetNext(SceneManager.Scene.TRUST)
-				.SetFade(TransitionData.FadeType.FadeOut_Quick)
-				.SetIsTransEffect(true)
-				.SetAllTimeKeepRenderTex(TransitionScreenShot.SCREEN_SHOT_KEEP_TIME)
-			);
-		}
-		else
-		{
-			Value _value = new Value();
-			_value.Value_BackPageNumber = 1;
-			_value.Value_BackSceneName = BackScene.SCENE.QUEST;
-			_value.Value_FadeType = FadeManager.FADE_TYPE.RENDER_TEXTURE;
-			_value.Value_TransEffect = true;
-			SceneManager.instance.TransScene(SceneManager.Scene.HOME_BACK, true, _value);
-			SceneManager.instance.TransSceneHomeBackScene(SceneManager.Scene.QUEST, true);
-			yield return null;
-		}
-
+		// 次の画面へ：StoryScene の終了処理（報酬表示、戻り先の画面）に渡す
+		m_callback(false);
 		yield return null;
 	}
 
