@@ -1,0 +1,12 @@
+/// <summary>
+/// アイコンマスター：アイコンIDのアイコンアセット。
+/// </summary>
+public class IconMaster : MasterFinder<IconMaster>.IRow
+{
+	public uint Id { get; set; }
+
+	public IconInfo ToIconInfo()
+	{
+		return new IconInfo(Id);
+	}
+}

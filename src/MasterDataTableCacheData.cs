@@ -1,0 +1,7 @@
+/// <summary>
+/// キャラのキャッシュ行：アイコンID。
+/// </summary>
+public class MasterDataTableCacheData
+{
+	public string IconId;
+}
