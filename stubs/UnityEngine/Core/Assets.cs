@@ -233,6 +233,7 @@ namespace UnityEngine
         public void SetTextureOffset(string name, Vector2 value) => m_Offsets[name] = value;
         public Vector2 GetTextureScale(string name) => m_Scales.TryGetValue(name, out var v) ? v : Vector2.one;
         public void SetTextureScale(string name, Vector2 value) => m_Scales[name] = value;
+        public bool HasProperty(string name) => m_Textures.ContainsKey(name) || m_Colors.ContainsKey(name) || m_Offsets.ContainsKey(name) || m_Scales.ContainsKey(name) || name == "_MainTex" || name == "_Color";
         public Color GetColor(string name) => m_Colors.TryGetValue(name, out var c) ? c : Color.white;
         public void SetColor(string name, Color value) => m_Colors[name] = value;
         public bool SetPass(int pass) => true;

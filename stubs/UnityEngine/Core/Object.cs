@@ -461,7 +461,7 @@ namespace UnityEngine
         }
 
         internal static bool IsSerialized(FieldInfo f) =>
-            !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
+            !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
 
         static void CopyFields(object src, object dst, Type type, Dictionary<Object, Object> map)
         {
@@ -487,7 +487,7 @@ namespace UnityEngine
                     return list;
             }
             var type = v.GetType();
-            if (type.IsValueType || depth > 8 || !type.IsSerializable || type.GetConstructor(Type.EmptyTypes) == null) return type.IsValueType || type.IsSerializable ? v : fresh;
+            if (type.IsValueType || depth > 8 || !type.IsDefined(typeof(SerializableAttribute), false) || type.GetConstructor(Type.EmptyTypes) == null) return type.IsValueType || type.IsDefined(typeof(SerializableAttribute), false) ? v : fresh;
             var copy = Activator.CreateInstance(type);
             CopyFields(v, copy, type, map);
             return copy;
