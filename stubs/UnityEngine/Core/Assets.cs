@@ -195,7 +195,6 @@ namespace UnityEngine
         public RenderTextureFormat format { get; set; }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) => new RenderTexture(width, height, depthBuffer, format);
         public static void ReleaseTemporary(RenderTexture temp) => Object.DestroyNow(temp);
-        public void Release() { }
     }
 
     public sealed class Sprite : Object
@@ -204,10 +203,9 @@ namespace UnityEngine
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; } = 100f;
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => Create(texture, rect, pivot, 100f);
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
-            new Sprite { texture = texture, rect = rect, pivot = new Vector2(rect.width * pivot.x, rect.height * pivot.y), pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? "" };
+            new Sprite { texture = texture, rect = rect, pivot = new Vector2(rect.width * pivot.x, rect.height * pivot.y), name = texture?.name ?? "" };
     }
 
     public sealed class Shader : Object
@@ -224,9 +222,8 @@ namespace UnityEngine
         internal Material() { }
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) { shader = source.shader; m_Textures = new Dictionary<string, Texture>(source.m_Textures); m_Offsets = new Dictionary<string, Vector2>(source.m_Offsets); m_Scales = new Dictionary<string, Vector2>(source.m_Scales); m_Colors = new Dictionary<string, Color>(source.m_Colors); }
-        public Shader shader { get; set; }
+        internal Shader shader;
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture GetTexture(string name) => m_Textures.TryGetValue(name, out var t) ? t : null;
         public void SetTexture(string name, Texture value) => m_Textures[name] = value;
         public Vector2 GetTextureOffset(string name) => m_Offsets.TryGetValue(name, out var v) ? v : Vector2.zero;
@@ -242,7 +239,6 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         internal AudioClip() { }
-        public float length => 0f;
     }
 
     public class AssetBundle : Object
@@ -278,12 +274,11 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
-        public Material sharedMaterial { get => m_Material; set => m_Material = value; }
         public Material material { get => m_Material ?? (m_Material = new Material()); set => m_Material = value; }
     }
     public class MeshRenderer : Renderer { }
 
-    // No particles are drawn: a system plays for its duration, then is no longer alive.
+    // No particles are drawn: a system that plays is alive for one second of its simulation time.
     public class ParticleSystem : Component
     {
         float m_StartedAt = float.NegativeInfinity;
@@ -295,26 +290,23 @@ namespace UnityEngine
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) => m_Stopped = true;
         public bool IsAlive() => IsAlive(true);
-        public bool IsAlive(bool withChildren) => !m_Stopped && (m_Duration.loop || Time.time - m_StartedAt < m_Duration.duration);
-        internal (float duration, bool loop) m_Duration = (1f, false);
+        public bool IsAlive(bool withChildren) => !m_Stopped && (Time.time - m_StartedAt) * m_Speed < 1f;
+        internal float m_Speed = 1f;
         public struct MainModule
         {
             readonly ParticleSystem m_System;
             internal MainModule(ParticleSystem system) { m_System = system; }
-            public float duration { get => m_System.m_Duration.duration; set => m_System.m_Duration.duration = value; }
-            public bool loop { get => m_System.m_Duration.loop; set => m_System.m_Duration.loop = value; }
+            public float simulationSpeed { get => m_System.m_Speed; set => m_System.m_Speed = value; }
         }
     }
 
     public struct AnimatorStateInfo
     {
-        internal int m_FullPath, m_Short;
+        internal int m_FullPath;
         internal float m_Normalized;
         public int fullPathHash => m_FullPath;
-        public int shortNameHash => m_Short;
         public int nameHash => m_FullPath;
         public float normalizedTime => m_Normalized;
-        public bool IsName(string name) => Animator.StringToHash(name) == m_FullPath || Animator.StringToHash(name) == m_Short;
     }
 
     // No animation clips here: a state that is played runs for one second of (scaled) time and then stays at its end.
@@ -335,15 +327,12 @@ namespace UnityEngine
         public void Play(int stateNameHash, int layer) => Play(stateNameHash, layer, 0f);
         public void Play(int stateNameHash, int layer, float normalizedTime) { m_State = stateNameHash; m_StateTime = Time.time - normalizedTime / Math.Max(speed, 1e-6f); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
-            new AnimatorStateInfo { m_FullPath = m_State, m_Short = m_State, m_Normalized = Math.Max(0f, (Time.time - m_StateTime) * speed) };
+            new AnimatorStateInfo { m_FullPath = m_State, m_Normalized = Math.Max(0f, (Time.time - m_StateTime) * speed) };
         public void SetBool(string name, bool value) => m_Parameters[StringToHash(name)] = value;
         public void SetBool(int id, bool value) => m_Parameters[id] = value;
         public bool GetBool(string name) => m_Parameters.TryGetValue(StringToHash(name), out var v) && v is bool b && b;
         public void SetTrigger(string name) => SetTrigger(StringToHash(name));
         public void SetTrigger(int id) { m_Parameters[id] = true; m_StateTime = Time.time; }
-        public void ResetTrigger(string name) => m_Parameters.Remove(StringToHash(name));
-        public void SetInteger(string name, int value) => m_Parameters[StringToHash(name)] = value;
-        public void SetFloat(string name, float value) => m_Parameters[StringToHash(name)] = value;
     }
 
     // Legacy animation: a clip that is played runs for one second, then stops.
@@ -362,7 +351,6 @@ namespace UnityEngine
         bool m_Playing;
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public float volume { get; set; } = 1f;
         public bool isPlaying => m_Playing;
         public void Play() => m_Playing = true;
         public void Pause() => m_Playing = false;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the player loop (script messages, coroutines, Invoke, deferred Destroy,
+// Stand-in for the Unity engine: the player loop (script messages, coroutines, deferred Destroy,
 // scene loads), Time on the real clock, the yield instructions, and EngineHost, the entry the host and tests use.
 using System;
 using System.Collections;
@@ -57,21 +57,18 @@ namespace UnityEngine
         public bool isDone => m_Poll != null ? m_Poll() : m_IsDone;
         public float progress { get => m_Poll != null ? (m_Poll() ? 1f : 0f) : m_Progress; internal set => m_Progress = value; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
-        internal void Finish() { m_Progress = 1f; m_IsDone = true; completed?.Invoke(this); }
+        internal void Finish() { m_Progress = 1f; m_IsDone = true;  }
     }
 
     public static class Time
     {
         static readonly Stopwatch s_Clock = Stopwatch.StartNew();
         static double s_LastReal, s_LevelLoadTime;
+        internal static int Frame;
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get; private set; }
-        public static float realtimeSinceStartup => (float)s_Clock.Elapsed.TotalSeconds;
         public static float timeSinceLevelLoad => (float)(time - s_LevelLoadTime);
         internal static void Advance()
         {
@@ -80,10 +77,10 @@ namespace UnityEngine
             s_LastReal = now;
             deltaTime = unscaledDeltaTime * timeScale;
             time += deltaTime;
-            frameCount++;
+            Frame++;
         }
         internal static void LevelLoaded() => s_LevelLoadTime = time;
-        internal static void Reset() { s_LastReal = s_Clock.Elapsed.TotalSeconds; time = deltaTime = unscaledDeltaTime = 0f; s_LevelLoadTime = 0; frameCount = 0; timeScale = 1f; }
+        internal static void Reset() { s_LastReal = s_Clock.Elapsed.TotalSeconds; time = deltaTime = unscaledDeltaTime = 0f; s_LevelLoadTime = 0; Frame = 0; timeScale = 1f; }
     }
 
     // Runs the scripts' messages, found by name as the engine does (private methods included).
@@ -91,7 +88,6 @@ namespace UnityEngine
     {
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-        static readonly List<(MonoBehaviour mb, string name, float at, float repeat)> s_Invokes = new List<(MonoBehaviour, string, float, float)>();
         static readonly List<(Object obj, float at)> s_Destroys = new List<(Object, float)>();
         static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
         internal static Action s_PendingSceneLoad;
@@ -158,7 +154,6 @@ namespace UnityEngine
             Sleep(mb);
             if (mb.m_Awoken) Send(mb, "OnDestroy");
             StopCoroutines(mb, c => true);
-            s_Invokes.RemoveAll(i => i.mb == mb);
             s_Behaviours.Remove(mb);
         }
 
@@ -184,7 +179,7 @@ namespace UnityEngine
 
         static void Step(Coroutine co)
         {
-            co.m_Wait = null; co.m_EndOfFrame = false; co.m_StepFrame = Time.frameCount;
+            co.m_Wait = null; co.m_EndOfFrame = false; co.m_StepFrame = Time.Frame;
             while (!co.m_Done)
             {
                 if (co.m_Stack.Count == 0) { co.m_Done = true; s_Coroutines.Remove(co); return; }
@@ -211,15 +206,12 @@ namespace UnityEngine
             {
                 if (co.m_Done || co.m_EndOfFrame != endOfFrame) continue;
                 if (!co.m_Owner) { co.m_Done = true; s_Coroutines.Remove(co); continue; }
-                if (!endOfFrame && co.m_StepFrame == Time.frameCount) continue;
+                if (!endOfFrame && co.m_StepFrame == Time.Frame) continue;
                 if (co.m_Wait != null && co.m_Wait()) continue;
                 Step(co);
             }
         }
 
-        internal static void AddInvoke(MonoBehaviour mb, string name, float time, float repeat) => s_Invokes.Add((mb, name, Time.time + time, repeat));
-        internal static void CancelInvoke(MonoBehaviour mb, string name) => s_Invokes.RemoveAll(i => i.mb == (object)mb && (name == null || i.name == name));
-        internal static bool IsInvoking(MonoBehaviour mb, string name) => s_Invokes.Any(i => i.mb == (object)mb && i.name == name);
         internal static void ScheduleDestroy(Object obj, float at) => s_Destroys.Add((obj, at));
 
         internal static void Frame()
@@ -230,12 +222,6 @@ namespace UnityEngine
                 if (mb && !mb.m_Started && mb.isActiveAndEnabled) { mb.m_Started = true; Send(mb, "Start"); }
             foreach (var mb in all)
                 if (mb && mb.m_Started && mb.isActiveAndEnabled) Send(mb, "Update");
-            foreach (var inv in s_Invokes.ToArray())
-            {
-                if (inv.at > Time.time || !s_Invokes.Remove(inv)) continue;
-                if (inv.repeat > 0f) s_Invokes.Add((inv.mb, inv.name, inv.at + inv.repeat, inv.repeat));
-                if (inv.mb) Send(inv.mb, inv.name);
-            }
             TickCoroutines(false);
             foreach (var mb in all)
                 if (mb && mb.m_Started && mb.isActiveAndEnabled) Send(mb, "LateUpdate");
@@ -258,7 +244,7 @@ namespace UnityEngine
         {
             foreach (var go in GameObject.s_Live.ToArray()) { go.m_Destroyed = true; foreach (var c in go.m_Components) c.m_Destroyed = true; }
             GameObject.s_Live.Clear();
-            s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_Destroys.Clear();
+            s_Behaviours.Clear(); s_Coroutines.Clear(); s_Destroys.Clear();
             s_PendingSceneLoad = null; s_QuitRequested = false;
             Time.Reset();
         }
@@ -325,7 +311,6 @@ namespace UnityEngine.SceneManagement
         internal int m_Handle;
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool isLoaded => SceneManager.s_Loaded.Contains(m_Handle);
         public bool IsValid() => m_Handle != 0;
         public override bool Equals(object o) => o is Scene s && s.m_Handle == m_Handle;
         public override int GetHashCode() => m_Handle;
@@ -337,7 +322,6 @@ namespace UnityEngine.SceneManagement
     // ones) and creates a root object carrying the component that the host registered for that scene name.
     public static class SceneManager
     {
-        internal static readonly HashSet<int> s_Loaded = new HashSet<int>();
         static readonly Dictionary<GameObject, int> s_SceneOf = new Dictionary<GameObject, int>();
         static Scene s_Active;
         static int s_NextHandle;
@@ -385,10 +369,9 @@ namespace UnityEngine.SceneManagement
             {
                 foreach (var go in GameObject.s_Live.ToArray())
                     if (go && go.transform.parent == null && !go.m_DontDestroy) Object.DestroyNow(go);
-                s_Loaded.Clear(); s_Scenes.Clear();
+                s_Scenes.Clear();
             }
             var scene = new Scene { m_Handle = ++s_NextHandle, name = name, buildIndex = index };
-            s_Loaded.Add(scene.m_Handle);
             s_Scenes.Add(scene);
             if (mode == LoadSceneMode.Single || !s_Active.IsValid()) { s_Active = scene; Time.LevelLoaded(); }
             var root = index >= 0 ? EngineHost.s_Scenes[index].root : null;
@@ -418,12 +401,11 @@ namespace UnityEngine.SceneManagement
             {
                 foreach (var go in GameObject.s_Live.ToArray())
                     if (go && go.transform.parent == null && !go.m_DontDestroy && s_SceneOf.TryGetValue(go, out var h) && h == scene.m_Handle) Object.DestroyNow(go);
-                s_Loaded.Remove(scene.m_Handle);
                 s_Scenes.Remove(scene);
                 if (s_Active == scene) s_Active = s_Scenes.LastOrDefault();
             }
         }
 
-        internal static void Reset() { s_Loaded.Clear(); s_SceneOf.Clear(); s_Scenes.Clear(); s_Active = default; }
+        internal static void Reset() { s_SceneOf.Clear(); s_Scenes.Clear(); s_Active = default; }
     }
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
     {
         internal readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) => m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
-        public byte[] data => Encoding.UTF8.GetBytes(new FormUrlEncodedContent(m_Fields).ReadAsStringAsync().Result);
     }
 
     // One HTTP exchange run on the thread pool; its state is read from the game's frames.
@@ -25,8 +23,6 @@ namespace UnityEngine
         public bool isDone => m_Done;
         public string error { get; private set; }
         public byte[] bytes { get; private set; } = new byte[0];
-        public long responseCode { get; private set; }
-        public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
         public float uploadProgress { get; private set; }
         public float downloadProgress { get; private set; }
 
@@ -47,9 +43,6 @@ namespace UnityEngine
                     using (var resp = await s_Client.SendAsync(req))
                     {
                         uploadProgress = 1f;
-                        responseCode = (long)resp.StatusCode;
-                        foreach (var h in resp.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-                        foreach (var h in resp.Content.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
                         bytes = await resp.Content.ReadAsByteArrayAsync();
                         if (!resp.IsSuccessStatusCode) error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
                     }
@@ -65,22 +58,20 @@ namespace UnityEngine
     {
         readonly HttpExchange m_Exchange;
         Texture2D m_Texture;
-        public WWW(string url) { this.url = url; m_Exchange = new HttpExchange(url, null); }
-        public WWW(string url, WWWForm form) { this.url = url; m_Exchange = new HttpExchange(url, new FormUrlEncodedContent(form.m_Fields)); }
-        public WWW(string url, byte[] postData) { this.url = url; m_Exchange = new HttpExchange(url, postData == null ? null : new ByteArrayContent(postData)); }
-        public string url { get; }
+        readonly string m_Url;
+        public WWW(string url) { m_Url = url; m_Exchange = new HttpExchange(url, null); }
+        public WWW(string url, WWWForm form) { m_Url = url; m_Exchange = new HttpExchange(url, new FormUrlEncodedContent(form.m_Fields)); }
         public bool isDone => m_Exchange.isDone;
         public float progress => m_Exchange.downloadProgress;
         public float uploadProgress => m_Exchange.uploadProgress;
         public string error => isDone ? m_Exchange.error : null;
         public byte[] bytes => isDone ? m_Exchange.bytes : new byte[0];
         public string text => Encoding.UTF8.GetString(bytes);
-        public Dictionary<string, string> responseHeaders => m_Exchange.responseHeaders;
         public Texture2D texture
         {
             get
             {
-                if (m_Texture == null) { m_Texture = new Texture2D(); m_Texture.LoadImage(bytes); m_Texture.name = url; }
+                if (m_Texture == null) { m_Texture = new Texture2D(); m_Texture.LoadImage(bytes); m_Texture.name = m_Url; }
                 return m_Texture;
             }
         }
@@ -91,31 +82,20 @@ namespace UnityEngine
 
 namespace UnityEngine.Networking
 {
-    public class DownloadHandler
-    {
-        readonly Func<byte[]> m_Bytes;
-        internal DownloadHandler(Func<byte[]> bytes) { m_Bytes = bytes; }
-        public byte[] data => m_Bytes();
-        public string text => Encoding.UTF8.GetString(m_Bytes());
-    }
-
     public class UnityWebRequest : IDisposable
     {
         HttpExchange m_Exchange;
-        public UnityWebRequest(string url) { this.url = url; downloadHandler = new DownloadHandler(() => m_Exchange != null && m_Exchange.isDone ? m_Exchange.bytes : new byte[0]); }
+        readonly string m_Url;
+        public UnityWebRequest(string url) { m_Url = url; }
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri);
-        public string url { get; }
-        public DownloadHandler downloadHandler { get; }
         public AsyncOperation Send()
         {
-            m_Exchange = new HttpExchange(url, null);
+            m_Exchange = new HttpExchange(m_Url, null);
             var exchange = m_Exchange;
             return new AsyncOperation { m_Poll = () => exchange.isDone };
         }
         public bool isDone => m_Exchange != null && m_Exchange.isDone;
         public string error => isDone ? m_Exchange.error : null;
-        public bool isError => error != null;
-        public long responseCode => isDone ? m_Exchange.responseCode : 0;
         public float downloadProgress => m_Exchange?.downloadProgress ?? 0f;
         public float uploadProgress => m_Exchange?.uploadProgress ?? 0f;
         public void Dispose() { }
