@@ -27,6 +27,7 @@ namespace UnityEngine
             if (asset != null) s_Cache[(path, systemTypeInstance)] = asset;
             return asset;
         }
+        internal static void Reset() => s_Cache.Clear();
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
         public static void UnloadAsset(Object assetToUnload) { }
 
@@ -45,6 +46,12 @@ namespace UnityEngine
                 return Prefab(name, cls).GetComponent(type);
             }
             return Blank(type, name);
+        }
+
+        internal static Object AssetPlaceholder(string name)
+        {
+            var cls = GameClass(name);
+            return cls != null ? Prefab(name, cls).gameObject : Blank(typeof(Sprite), name);
         }
 
         // A game class that the asset's name names (a component type), or null.
@@ -241,9 +248,13 @@ namespace UnityEngine
         internal AudioClip() { }
     }
 
+    // A bundle file that exists opens; the art inside is not here, so each asset asked of it is a placeholder
+    // (a prefab carrying the game class that its name names, else a blank sprite).
     public class AssetBundle : Object
     {
         internal AssetBundle() { }
+        public static AssetBundle LoadFromFile(string path) => File.Exists(path) ? new AssetBundle { name = Path.GetFileNameWithoutExtension(path) } : null;
+        public Object LoadAsset(string name) => m_Destroyed ? null : Resources.AssetPlaceholder(name);
         public void Unload(bool unloadAllLoadedObjects) => m_Destroyed = true;
     }
 

@@ -284,11 +284,12 @@ namespace UnityEngine
             return true;
         }
 
-        // Drops every object and all loop state (scene registrations stay), for tests.
+        // Drops every object, loaded asset and all loop state (scene registrations and PlayerPrefs' file stay), for tests.
         public static void Reset()
         {
             PlayerLoop.Reset();
             SceneManager.Reset();
+            Resources.Reset();
             Input.Reset();
         }
 
