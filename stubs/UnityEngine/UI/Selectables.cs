@@ -1,0 +1,226 @@
+// Stand-in for the Unity engine: UnityEngine.UI controls (Selectable, Button, Toggle, ToggleGroup,
+// Slider, Scrollbar, ScrollRect, InputField, Dropdown). They keep the state the game sets and fire
+// their events as the engine does; input reaches them only through the handler methods (a test
+// clicks a Button by OnPointerClick or onClick.Invoke).
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : UIBehaviour
+    {
+        [SerializeField] private bool m_Interactable = true;
+        [SerializeField] private Graphic m_TargetGraphic;
+
+        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
+        public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
+
+        /// <summary>False when this control or an enabled CanvasGroup on it or a parent is not interactable.</summary>
+        public virtual bool IsInteractable()
+        {
+            if (!m_Interactable) return false;
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                CanvasGroup g = t.GetComponent<CanvasGroup>();
+                if (g != null && g.enabled && !g.interactable) return false;
+            }
+            return true;
+        }
+    }
+
+    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent { }
+
+        [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+
+        void Press() { if (IsActive() && IsInteractable()) m_OnClick.Invoke(); }
+        public virtual void OnPointerClick(PointerEventData eventData) { Press(); }
+        public virtual void OnSubmit(BaseEventData eventData) { Press(); }
+    }
+
+    public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
+    {
+        [Serializable]
+        public class ToggleEvent : UnityEvent<bool> { }
+
+        [SerializeField] private bool m_IsOn;
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        /// <summary>Setting a new value fires onValueChanged.</summary>
+        public bool isOn { get { return m_IsOn; } set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(m_IsOn); } }
+
+        void Flip() { if (IsActive() && IsInteractable()) isOn = !isOn; }
+        public virtual void OnPointerClick(PointerEventData eventData) { Flip(); }
+        public virtual void OnSubmit(BaseEventData eventData) { Flip(); }
+    }
+
+    /// <summary>Groups toggles in a scene; nothing here assigns toggles to it.</summary>
+    public class ToggleGroup : UIBehaviour { }
+
+    public class Slider : Selectable
+    {
+        [Serializable]
+        public class SliderEvent : UnityEvent<float> { }
+
+        [SerializeField] private RectTransform m_HandleRect;
+        [SerializeField] private float m_MinValue;
+        [SerializeField] private float m_MaxValue = 1f;
+        [SerializeField] private bool m_WholeNumbers;
+        [SerializeField] private float m_Value;
+        [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
+
+        public RectTransform handleRect { get { return m_HandleRect; } set { m_HandleRect = value; } }
+        public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public bool wholeNumbers { get { return m_WholeNumbers; } set { m_WholeNumbers = value; Set(m_Value); } }
+        /// <summary>Changing a bound re-clamps the value (firing onValueChanged if it moves).</summary>
+        public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
+        public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
+
+        /// <summary>Kept within minValue..maxValue (rounded with wholeNumbers); a change fires onValueChanged.</summary>
+        public virtual float value
+        {
+            get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; }
+            set { Set(value); }
+        }
+
+        void Set(float input)
+        {
+            float v = Mathf.Clamp(input, Math.Min(m_MinValue, m_MaxValue), Math.Max(m_MinValue, m_MaxValue));
+            if (m_WholeNumbers) v = Mathf.Round(v);
+            if (m_Value == v) return;
+            m_Value = v;
+            m_OnValueChanged.Invoke(v);
+        }
+    }
+
+    public class Scrollbar : Selectable
+    {
+        [SerializeField] private float m_Value;
+        /// <summary>Position of the handle, kept within 0..1.</summary>
+        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp01(value); } }
+    }
+
+    /// <summary>
+    /// Scrolls its content inside its own rect. The content is taken as anchored at the top left: its
+    /// anchoredPosition (0,0) shows the top left corner, horizontalNormalizedPosition 0 / vertical 1.
+    /// A drag moves the content with the pointer along the enabled axes, within the scroll range;
+    /// there is no inertia or elastic overshoot.
+    /// </summary>
+    public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
+    {
+        [Serializable]
+        public class ScrollRectEvent : UnityEvent<Vector2> { }
+
+        [SerializeField] private RectTransform m_Content;
+        [SerializeField] private bool m_Horizontal = true;
+        [SerializeField] private bool m_Vertical = true;
+        [SerializeField] private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
+
+        private bool m_Dragging;
+        private Vector2 m_PointerStart;
+        private Vector2 m_ContentStart;
+
+        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
+        public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
+        public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
+        public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+
+        // The part of the content that does not fit in the view, per axis.
+        Vector2 Hidden()
+        {
+            RectTransform view = transform as RectTransform;
+            Vector2 viewSize = view != null ? view.sizeDelta : Vector2.zero;
+            return m_Content.sizeDelta - viewSize;
+        }
+
+        public float horizontalNormalizedPosition
+        {
+            get { float h = Hidden().x; return h > 0 ? -m_Content.anchoredPosition.x / h : 0f; }
+            set { float h = Hidden().x; Vector2 p = m_Content.anchoredPosition; MoveContent(new Vector2(h > 0 ? -value * h : 0f, p.y)); }
+        }
+
+        public float verticalNormalizedPosition
+        {
+            get { float h = Hidden().y; return h > 0 ? 1f - m_Content.anchoredPosition.y / h : 0f; }
+            set { float h = Hidden().y; Vector2 p = m_Content.anchoredPosition; MoveContent(new Vector2(p.x, h > 0 ? (1f - value) * h : 0f)); }
+        }
+
+        public Vector2 normalizedPosition
+        {
+            get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
+            set { horizontalNormalizedPosition = value.x; verticalNormalizedPosition = value.y; }
+        }
+
+        // Moves the content, kept within its scroll range (a content smaller than the view stays put).
+        void MoveContent(Vector2 position)
+        {
+            if (m_Content == null) return;
+            Vector2 hidden = Hidden();
+            position = new Vector2(Mathf.Clamp(position.x, Math.Min(-hidden.x, 0f), 0f), Mathf.Clamp(position.y, 0f, Math.Max(hidden.y, 0f)));
+            if (m_Content.anchoredPosition == position) return;
+            m_Content.anchoredPosition = position;
+            m_OnValueChanged.Invoke(normalizedPosition);
+        }
+
+        /// <summary>Ends any movement the content has after a drag; with no inertia here nothing moves on its own.</summary>
+        public virtual void StopMovement() { }
+
+        public virtual void OnBeginDrag(PointerEventData eventData)
+        {
+            if (!IsActive() || m_Content == null) return;
+            m_Dragging = true;
+            m_PointerStart = eventData.position;
+            m_ContentStart = m_Content.anchoredPosition;
+        }
+
+        public virtual void OnDrag(PointerEventData eventData)
+        {
+            if (!m_Dragging || !IsActive() || m_Content == null) return;
+            Vector2 offset = eventData.position - m_PointerStart;
+            Vector2 p = m_ContentStart + offset;
+            if (!m_Horizontal) p.x = m_Content.anchoredPosition.x;
+            if (!m_Vertical) p.y = m_Content.anchoredPosition.y;
+            MoveContent(p);
+        }
+
+        public virtual void OnEndDrag(PointerEventData eventData) { m_Dragging = false; }
+    }
+
+    public class InputField : Selectable
+    {
+        [SerializeField] private string m_Text = string.Empty;
+        /// <summary>The typed text; null is kept as empty.</summary>
+        public string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
+    }
+
+    public class Dropdown : Selectable
+    {
+        [Serializable]
+        public class OptionData
+        {
+            public OptionData(string text) { this.text = text; }
+            public string text { get; set; }
+        }
+
+        [SerializeField] private Text m_CaptionText;
+        [SerializeField] private List<OptionData> m_Options = new List<OptionData>();
+        [SerializeField] private int m_Value;
+
+        public Text captionText { get { return m_CaptionText; } set { m_CaptionText = value; RefreshShownValue(); } }
+        public List<OptionData> options { get { return m_Options; } set { m_Options = value; RefreshShownValue(); } }
+
+        public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
+
+        /// <summary>Shows the selected option's text in the caption (empty with no options).</summary>
+        public void RefreshShownValue()
+        {
+            if (m_CaptionText == null) return;
+            m_CaptionText.text = m_Options.Count > 0 ? m_Options[Mathf.Clamp(m_Value, 0, m_Options.Count - 1)].text : string.Empty;
+        }
+    }
+}
