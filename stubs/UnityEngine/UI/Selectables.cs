@@ -130,6 +130,16 @@ namespace UnityEngine.UI
         public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
         public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
+        // A scroll view always has its content assigned in the scene; with no scene here, one left
+        // unassigned (as on a placeholder) is an empty child named Content.
+        protected virtual void Awake()
+        {
+            if (m_Content != null) return;
+            var go = new GameObject("Content");
+            go.transform.SetParent(transform, false);
+            m_Content = go.transform as RectTransform;
+        }
+
         // The part of the content that does not fit in the view, per axis.
         Vector2 Hidden()
         {
@@ -203,8 +213,10 @@ namespace UnityEngine.UI
         [Serializable]
         public class OptionData
         {
-            public OptionData(string text) { this.text = text; }
-            public string text { get; set; }
+            [SerializeField] private string m_Text;
+            public OptionData() { }
+            public OptionData(string text) { m_Text = text; }
+            public string text { get { return m_Text; } set { m_Text = value; } }
         }
 
         [SerializeField] private Text m_CaptionText;
