@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: Canvas, CanvasGroup, CanvasRenderer, GraphicRaycaster and the text enums.
 // Nothing is drawn or hit-tested: these keep the state the game sets and reads back.
-using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
@@ -23,17 +22,7 @@ namespace UnityEngine
         public bool blocksRaycasts { get; set; } = true;
     }
 
-    /// <summary>Holds what a Graphic last built for drawing (Graphic.Rebuild).</summary>
-    public sealed class CanvasRenderer : Component
-    {
-        readonly List<UIVertex> m_Vertices = new List<UIVertex>();
-        public int vertexCount { get { return m_Vertices.Count; } }
-        public void SetVertices(List<UIVertex> vertices) { m_Vertices.Clear(); m_Vertices.AddRange(vertices); }
-        public void GetVertices(List<UIVertex> result) { result.Clear(); result.AddRange(m_Vertices); }
-        public Material material { get; private set; }
-        public Texture texture { get; private set; }
-        public void SetMaterial(Material material, Texture texture) { this.material = material; this.texture = texture; }
-    }
+    public sealed class CanvasRenderer : Component { }
 }
 
 namespace UnityEngine.EventSystems

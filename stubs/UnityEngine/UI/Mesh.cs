@@ -20,17 +20,7 @@ namespace UnityEngine.UI
         readonly List<UIVertex> m_Verts = new List<UIVertex>();
         readonly List<int> m_Indices = new List<int>();
 
-        public int currentVertCount { get { return m_Verts.Count; } }
-        public int currentIndexCount { get { return m_Indices.Count; } }
-
         public void Clear() { m_Verts.Clear(); m_Indices.Clear(); }
-
-        public void AddVert(Vector3 position, Color32 color, Vector2 uv0)
-        {
-            m_Verts.Add(new UIVertex { position = position, color = color, uv0 = uv0 });
-        }
-
-        public void AddTriangle(int idx0, int idx1, int idx2) { m_Indices.Add(idx0); m_Indices.Add(idx1); m_Indices.Add(idx2); }
 
         /// <summary>Adds vertices and the triangles over them (indices relative to the first added vertex).</summary>
         public void AddUIVertexStream(List<UIVertex> verts, List<int> indices)
@@ -45,7 +35,7 @@ namespace UnityEngine.UI
         {
             int start = m_Verts.Count;
             m_Verts.AddRange(verts);
-            for (int i = 0; i + 2 < verts.Count; i += 3) AddTriangle(start + i, start + i + 1, start + i + 2);
+            for (int i = start; i < m_Verts.Count; i++) m_Indices.Add(i);
         }
 
         /// <summary>Writes the mesh as a triangle stream: three vertices per triangle, shared vertices repeated.</summary>
@@ -62,19 +52,15 @@ namespace UnityEngine.UI
         protected Graphic graphic { get { return GetComponent<Graphic>(); } }
 
         public abstract void ModifyMesh(VertexHelper vh);
-
-        protected override void OnEnable() { base.OnEnable(); if (graphic != null) graphic.SetVerticesDirty(); }
-        protected override void OnDisable() { base.OnDisable(); if (graphic != null) graphic.SetVerticesDirty(); }
     }
 
     /// <summary>Draws a copy of the mesh in effectColor, offset by effectDistance, beneath it.</summary>
     public class Shadow : BaseMeshEffect
     {
-        [SerializeField] private Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
-        [SerializeField] private Vector2 m_EffectDistance = new Vector2(1f, -1f);
+        [SerializeField] protected Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
+        [SerializeField] protected Vector2 m_EffectDistance = new Vector2(1f, -1f);
 
-        public Color effectColor { get { return m_EffectColor; } set { m_EffectColor = value; if (graphic != null) graphic.SetVerticesDirty(); } }
-        public Vector2 effectDistance { get { return m_EffectDistance; } set { m_EffectDistance = value; if (graphic != null) graphic.SetVerticesDirty(); } }
+        public Color effectColor { get { return m_EffectColor; } set { m_EffectColor = value; } }
 
         protected void ApplyShadow(List<UIVertex> verts, Color32 color, int start, int end, float x, float y)
         {
@@ -95,7 +81,7 @@ namespace UnityEngine.UI
             if (!IsActive()) return;
             var verts = new List<UIVertex>();
             vh.GetUIVertexStream(verts);
-            ApplyShadow(verts, effectColor, 0, verts.Count, effectDistance.x, effectDistance.y);
+            ApplyShadow(verts, m_EffectColor, 0, verts.Count, m_EffectDistance.x, m_EffectDistance.y);
             vh.Clear();
             vh.AddUIVertexTriangleStream(verts);
         }
@@ -110,11 +96,11 @@ namespace UnityEngine.UI
             var verts = new List<UIVertex>();
             vh.GetUIVertexStream(verts);
             int n = verts.Count;
-            float x = effectDistance.x, y = effectDistance.y;
-            ApplyShadow(verts, effectColor, 0, n, x, y);
-            ApplyShadow(verts, effectColor, n, n * 2, x, -y);
-            ApplyShadow(verts, effectColor, n * 2, n * 3, -x, y);
-            ApplyShadow(verts, effectColor, n * 3, n * 4, -x, -y);
+            float x = m_EffectDistance.x, y = m_EffectDistance.y;
+            ApplyShadow(verts, m_EffectColor, 0, n, x, y);
+            ApplyShadow(verts, m_EffectColor, n, n * 2, x, -y);
+            ApplyShadow(verts, m_EffectColor, n * 2, n * 3, -x, y);
+            ApplyShadow(verts, m_EffectColor, n * 3, n * 4, -x, -y);
             vh.Clear();
             vh.AddUIVertexTriangleStream(verts);
         }

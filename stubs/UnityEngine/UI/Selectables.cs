@@ -30,20 +30,16 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Button : Selectable
     {
         [Serializable]
         public class ButtonClickedEvent : UnityEvent { }
 
         [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
         public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
-
-        void Press() { if (IsActive() && IsInteractable()) m_OnClick.Invoke(); }
-        public virtual void OnPointerClick(PointerEventData eventData) { Press(); }
-        public virtual void OnSubmit(BaseEventData eventData) { Press(); }
     }
 
-    public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Toggle : Selectable
     {
         [Serializable]
         public class ToggleEvent : UnityEvent<bool> { }
@@ -53,10 +49,6 @@ namespace UnityEngine.UI
 
         /// <summary>Setting a new value fires onValueChanged.</summary>
         public bool isOn { get { return m_IsOn; } set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(m_IsOn); } }
-
-        void Flip() { if (IsActive() && IsInteractable()) isOn = !isOn; }
-        public virtual void OnPointerClick(PointerEventData eventData) { Flip(); }
-        public virtual void OnSubmit(BaseEventData eventData) { Flip(); }
     }
 
     /// <summary>Groups toggles in a scene; nothing here assigns toggles to it.</summary>
@@ -70,28 +62,21 @@ namespace UnityEngine.UI
         [SerializeField] private RectTransform m_HandleRect;
         [SerializeField] private float m_MinValue;
         [SerializeField] private float m_MaxValue = 1f;
-        [SerializeField] private bool m_WholeNumbers;
         [SerializeField] private float m_Value;
         [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
 
         public RectTransform handleRect { get { return m_HandleRect; } set { m_HandleRect = value; } }
         public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public bool wholeNumbers { get { return m_WholeNumbers; } set { m_WholeNumbers = value; Set(m_Value); } }
         /// <summary>Changing a bound re-clamps the value (firing onValueChanged if it moves).</summary>
         public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
         public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
 
-        /// <summary>Kept within minValue..maxValue (rounded with wholeNumbers); a change fires onValueChanged.</summary>
-        public virtual float value
-        {
-            get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; }
-            set { Set(value); }
-        }
+        /// <summary>Kept within minValue..maxValue; a change fires onValueChanged.</summary>
+        public virtual float value { get { return m_Value; } set { Set(value); } }
 
         void Set(float input)
         {
             float v = Mathf.Clamp(input, Math.Min(m_MinValue, m_MaxValue), Math.Max(m_MinValue, m_MaxValue));
-            if (m_WholeNumbers) v = Mathf.Round(v);
             if (m_Value == v) return;
             m_Value = v;
             m_OnValueChanged.Invoke(v);
@@ -148,22 +133,10 @@ namespace UnityEngine.UI
             return m_Content.sizeDelta - viewSize;
         }
 
-        public float horizontalNormalizedPosition
-        {
-            get { float h = Hidden().x; return h > 0 ? -m_Content.anchoredPosition.x / h : 0f; }
-            set { float h = Hidden().x; Vector2 p = m_Content.anchoredPosition; MoveContent(new Vector2(h > 0 ? -value * h : 0f, p.y)); }
-        }
-
         public float verticalNormalizedPosition
         {
             get { float h = Hidden().y; return h > 0 ? 1f - m_Content.anchoredPosition.y / h : 0f; }
             set { float h = Hidden().y; Vector2 p = m_Content.anchoredPosition; MoveContent(new Vector2(p.x, h > 0 ? (1f - value) * h : 0f)); }
-        }
-
-        public Vector2 normalizedPosition
-        {
-            get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-            set { horizontalNormalizedPosition = value.x; verticalNormalizedPosition = value.y; }
         }
 
         // Moves the content, kept within its scroll range (a content smaller than the view stays put).
@@ -174,7 +147,7 @@ namespace UnityEngine.UI
             position = new Vector2(Mathf.Clamp(position.x, Math.Min(-hidden.x, 0f), 0f), Mathf.Clamp(position.y, 0f, Math.Max(hidden.y, 0f)));
             if (m_Content.anchoredPosition == position) return;
             m_Content.anchoredPosition = position;
-            m_OnValueChanged.Invoke(normalizedPosition);
+            m_OnValueChanged.Invoke(new Vector2(hidden.x > 0 ? -position.x / hidden.x : 0f, verticalNormalizedPosition));
         }
 
         /// <summary>Ends any movement the content has after a drag; with no inertia here nothing moves on its own.</summary>
