@@ -92,7 +92,7 @@ namespace UnityEngine.UI
 
     /// <summary>
     /// Scrolls its content inside its own rect. The content is taken as anchored at the top left: its
-    /// anchoredPosition (0,0) shows the top left corner, horizontalNormalizedPosition 0 / vertical 1.
+    /// anchoredPosition (0,0) shows the top left corner, normalizedPosition (0, 1).
     /// A drag moves the content with the pointer along the enabled axes, within the scroll range;
     /// there is no inertia or elastic overshoot.
     /// </summary>
@@ -139,6 +139,12 @@ namespace UnityEngine.UI
             set { float h = Hidden().y; Vector2 p = m_Content.anchoredPosition; MoveContent(new Vector2(p.x, h > 0 ? (1f - value) * h : 0f)); }
         }
 
+        public Vector2 normalizedPosition
+        {
+            get { float h = Hidden().x; return new Vector2(h > 0 ? -m_Content.anchoredPosition.x / h : 0f, verticalNormalizedPosition); }
+            set { Vector2 hidden = Hidden(); MoveContent(new Vector2(-value.x * hidden.x, (1f - value.y) * hidden.y)); }
+        }
+
         // Moves the content, kept within its scroll range (a content smaller than the view stays put).
         void MoveContent(Vector2 position)
         {
@@ -147,7 +153,7 @@ namespace UnityEngine.UI
             position = new Vector2(Mathf.Clamp(position.x, Math.Min(-hidden.x, 0f), 0f), Mathf.Clamp(position.y, 0f, Math.Max(hidden.y, 0f)));
             if (m_Content.anchoredPosition == position) return;
             m_Content.anchoredPosition = position;
-            m_OnValueChanged.Invoke(new Vector2(hidden.x > 0 ? -position.x / hidden.x : 0f, verticalNormalizedPosition));
+            m_OnValueChanged.Invoke(normalizedPosition);
         }
 
         /// <summary>Ends any movement the content has after a drag; with no inertia here nothing moves on its own.</summary>
