@@ -264,7 +264,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
         return "isLoginBonusFlg" + suffix;
 
     }
-    protected override string MakeQuestPath(string suffix)
+    protected override string KEALOPIKNOJ(string suffix)
     {
 
         // "stage1" gives "quest/stage1". An empty suffix leaves only the "quest/" prefix.
@@ -275,7 +275,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
     /// This override fills the same table with the same keys as ImportMissions. Every array element
     /// becomes one entry.
     /// </summary>
-    protected override bool ImportMissionsOverride(string json)
+    protected override bool CGFLPJMLKNC(string json)
     {
 
         var aTable = Json.Deserialize(json) as List<object>;

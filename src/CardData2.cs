@@ -109,7 +109,7 @@ public class CardData2 : MasterTable<CardData2>
 		return level;
 	}
 	
-	protected override bool ImportCardsByLevelIdTerdenary(string FCJHKPMMEMB)
+	protected override bool CGFLPJMLKNC(string FCJHKPMMEMB)
 	{
 		// Expects the text to be a JSON array. Anything else makes the cast yield null, and the
 		// loop then throws on Count.
@@ -175,7 +175,7 @@ public class CardData2 : MasterTable<CardData2>
 		return totalExp;
 	}
 	
-	protected override string BuildCardPath(string OMBIPHBFINP)
+	protected override string KEALOPIKNOJ(string OMBIPHBFINP)
 	{
 		// The card's resource path is its name under "card/", so "abc" becomes "card/abc".
 		return "card/" + OMBIPHBFINP ;

@@ -224,7 +224,7 @@ public class CardMaster : MasterTable<CardMaster>
 	{
 		List<CardMaster> result = new List<CardMaster>();
 		// Copies the table values into a list so they can be read by index.
-		List<CardMaster> all = new List<CardMaster>( Instance.Table.Values );
+		List<CardMaster> all = new List<CardMaster>( OENLOOLKOLA.GINDJFDGICB.Values );
 
 		for( int i = 0; i < all.Count; ++i ) {
 
@@ -260,7 +260,7 @@ public class CardMaster : MasterTable<CardMaster>
 	public static List<CardMaster> FindByCharaIdAll( uint charaId )
 	{
 		List<CardMaster> result = new List<CardMaster>();
-		List<CardMaster> all = new List<CardMaster>( Instance.Table.Values );
+		List<CardMaster> all = new List<CardMaster>( OENLOOLKOLA.GINDJFDGICB.Values );
 
 		for( int i = 0; i < all.Count; ++i ) {
 
@@ -380,7 +380,7 @@ public class CardMaster : MasterTable<CardMaster>
 			object entry = result[i];
 			CardMaster card = new CardMaster( entry );
 
-			Table.Add( card.ReadCardId().ToString(), card );
+			GINDJFDGICB.Add( card.ReadCardId().ToString(), card );
 		}
 
 		return true;
@@ -473,7 +473,7 @@ public class CardMaster : MasterTable<CardMaster>
 	/// Every row of the JSON array becomes one card, keyed by its card id as a decimal string, so
 	/// id 42 is stored under "42".
 	/// </summary>
-	protected override bool ParseCardList( string json )
+	protected override bool CGFLPJMLKNC( string json )
 	{
 		List<object> result = Json.Deserialize( json ) as List<object>;
 
@@ -482,7 +482,7 @@ public class CardMaster : MasterTable<CardMaster>
 			object entry = result[i];
 			CardMaster card = new CardMaster( entry );
 
-			Table.Add( card.CardId.ToString(), card );
+			GINDJFDGICB.Add( card.CardId.ToString(), card );
 		}
 
 		return true;
@@ -491,7 +491,7 @@ public class CardMaster : MasterTable<CardMaster>
 	/// <summary>
 	/// A name of "list" gives the path "card/list".
 	/// </summary>
-	protected override string BuildResourcePath( string name )
+	protected override string KEALOPIKNOJ( string name )
 	{
 		return "card/" + name;
 	}
@@ -519,7 +519,7 @@ public class CardMaster : MasterTable<CardMaster>
 	public static List<CardMaster> FindByCharaIdSkipFirst( uint charaId )
 	{
 		List<CardMaster> result = new List<CardMaster>();
-		List<CardMaster> all = new List<CardMaster>( Instance.Table.Values );
+		List<CardMaster> all = new List<CardMaster>( OENLOOLKOLA.GINDJFDGICB.Values );
 
 		// Starting at 1 leaves out whatever value the table yields first, whatever its character.
 		for( int i = 1; i < all.Count; ++i ) {
@@ -548,7 +548,7 @@ public class CardMaster : MasterTable<CardMaster>
 			object entry = result[i];
 			CardMaster card = new CardMaster( entry );
 
-			Table.Add( card.GetCardIdRaw().ToString(), card );
+			GINDJFDGICB.Add( card.GetCardIdRaw().ToString(), card );
 		}
 
 		return false;
@@ -578,7 +578,7 @@ public class CardMaster : MasterTable<CardMaster>
 			object entry = result[i];
 			CardMaster card = new CardMaster( entry );
 
-			Table.Add( card.GetCardId().ToString(), card );
+			GINDJFDGICB.Add( card.GetCardId().ToString(), card );
 		}
 
 		return true;
@@ -612,7 +612,7 @@ public class CardMaster : MasterTable<CardMaster>
 	public static List<CardMaster> FindByCharaIdSorted( uint charaId )
 	{
 		List<CardMaster> result = new List<CardMaster>();
-		List<CardMaster> all = new List<CardMaster>( Instance.Table.Values );
+		List<CardMaster> all = new List<CardMaster>( OENLOOLKOLA.GINDJFDGICB.Values );
 
 		for( int i = 0; i < all.Count; ++i ) {
 	

@@ -406,13 +406,13 @@ public class CharaMessage : MasterTable<CharaMessage>
 		return endTime;
 	}
 
-	protected override string CardImageKey(string key)
+	protected override string KEALOPIKNOJ(string key)
 	{
 		// This only prefixes the key, so "abc" becomes "card/abc". A null key yields "card/".
 		return "card/" + key;
 	}
 
-	protected override bool LoadAllEntries(string json)
+	protected override bool CGFLPJMLKNC(string json)
 	{
 		// The JSON must have a top-level array. Any other shape makes the cast give null, and
 		// list.Count then throws.

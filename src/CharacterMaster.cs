@@ -96,13 +96,13 @@ public class CharacterMaster : MasterTable<CharacterMaster>
 		return result;
 	}
 
-	protected override string BuildCardKey (string key)
+	protected override string KEALOPIKNOJ (string key)
 	{
 		// The key gets a "card/" prefix, so "12" becomes "card/12".
 		return "card/" + key;
 	}
 
-	protected override bool ParseJsonRecords (string json)
+	protected override bool CGFLPJMLKNC (string json)
 	{
 		// The JSON must be a top-level array of records, one object per character.
 		List<object> records = Json.Deserialize (json) as List<object>;

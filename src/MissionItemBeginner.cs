@@ -80,10 +80,10 @@ public class MissionItemBeginner : MonoBehaviour
 		isCleared = (missionData.AKLEOCEGOGL == MissionStatus.Cleared || isGotReward);
 		UpdateShowState();
 		// The "×" prefix gives, for example, "×5" for a count of 5.
-		m_RewardNum.text = "×" + missionData.NGACDAOEEDH.PNCFEDPNHFI;
+		m_RewardNum.text = "×" + missionData.RewardData.RewardCount;
 		// Name, sprite and resource key are filled in by the callback, so the text and image can
 		// stay empty until it runs.
-		UserSession.OMCHEPICELG((GameConfig.ResourceCategory)missionData.NGACDAOEEDH.OBFANKHCJHM, missionData.NGACDAOEEDH.DLAFFDHBLEC, delegate(string name, ulong key, Sprite sprite)
+		UserSession.OMCHEPICELG((GameConfig.ResourceCategory)missionData.RewardData.RewardType, missionData.RewardData.RewardTypeValue, delegate(string name, ulong key, Sprite sprite)
 		{
 			m_RewardName.text = name;
 			m_RewardImage.sprite = sprite;

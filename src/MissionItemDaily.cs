@@ -42,7 +42,7 @@ public class MissionItemDaily : MonoBehaviour
 
 	public string itemName { get; private set; }
 
-	public int itemNum => missionData.RewardData.PNCFEDPNHFI;
+	public int itemNum => missionData.RewardData.RewardCount;
 
 	private void Start()
 	{
@@ -68,26 +68,26 @@ public class MissionItemDaily : MonoBehaviour
 		});
 		m_MissionDescription.text = missionData.MissionName;
 		UpdateShowState();
-		ResourceCategory rewardCategory = (ResourceCategory)missionData.RewardData.OBFANKHCJHM;
-		UserSession.OMCHEPICELG(rewardCategory, missionData.RewardData.DLAFFDHBLEC, delegate (string rewardName, ulong resKey, Sprite sprite)
+		ResourceCategory rewardCategory = (ResourceCategory)missionData.RewardData.RewardType;
+		UserSession.OMCHEPICELG(rewardCategory, missionData.RewardData.RewardTypeValue, delegate (string rewardName, ulong resKey, Sprite sprite)
 		{
 			itemName = rewardName;
-			m_RewardText.text = string.Format("{0}×{1}", itemName, missionData.RewardData.PNCFEDPNHFI);
-			m_RewardItem.Init(sprite, missionData.RewardData.PNCFEDPNHFI, rewardCategory, missionData.RewardData.DLAFFDHBLEC);
+			m_RewardText.text = string.Format("{0}×{1}", itemName, missionData.RewardData.RewardCount);
+			m_RewardItem.Init(sprite, missionData.RewardData.RewardCount, rewardCategory, missionData.RewardData.RewardTypeValue);
 			// The key is kept so that OnDestroy can release the loaded sprite.
 			m_ThumResKey = resKey;
 			// Only reward category 3 gets a click handler that opens the reward's details from the
 			// daily mission scene.
-			if (missionData.RewardData.OBFANKHCJHM == 3)
+			if (missionData.RewardData.RewardType == 3)
 			{
-				m_RewardItem.Init(sprite, missionData.RewardData.PNCFEDPNHFI, rewardCategory, missionData.RewardData.DLAFFDHBLEC, 0u, delegate (uint id, uint subId)
+				m_RewardItem.Init(sprite, missionData.RewardData.RewardCount, rewardCategory, missionData.RewardData.RewardTypeValue, 0u, delegate (uint id, uint subId)
 				{
 					UserSession.PFICNBHOINL(id, subId, SceneId.MissionDaily);
 				});
 			}
 			else
 			{
-				m_RewardItem.Init(sprite, missionData.RewardData.PNCFEDPNHFI, rewardCategory, missionData.RewardData.DLAFFDHBLEC);
+				m_RewardItem.Init(sprite, missionData.RewardData.RewardCount, rewardCategory, missionData.RewardData.RewardTypeValue);
 			}
 		});
 	}

@@ -9,7 +9,7 @@ public class PersonalBonus : MasterTable<PersonalBonus>
 	public int BonusValue { get; private set; }   //personal_bonus_value 
 	public uint StatusId { get; private set; }   //mst_personal_status_id 
 
-    protected override bool LoadFromJson(string json)
+    protected override bool CGFLPJMLKNC(string json)
     {
         // If the JSON root is not an array, dataList is null and the loop throws.
         List<object> dataList = Json.Deserialize(json) as List<object>;
@@ -24,7 +24,7 @@ public class PersonalBonus : MasterTable<PersonalBonus>
         return true;
     }
 
-    protected override string BuildResourcePath(string fileName)
+    protected override string KEALOPIKNOJ(string fileName)
     {
         // This shares the "skinship/" folder with PersonalInfo.
         return "skinship/" + fileName;

@@ -10,7 +10,7 @@ public class PersonalInfo : MasterTable<PersonalInfo>
 	public string PersonalName { get; private set; }   //personal_name 
 	public int MaxValue { get; private set; }   //personal_max_value 
 
-    protected override bool LoadFromJson(string json)
+    protected override bool CGFLPJMLKNC(string json)
     {
         // If the JSON root is not an array, dataList is null and the loop throws.
         List<object> dataList = Json.Deserialize(json) as List<object>;
@@ -26,7 +26,7 @@ public class PersonalInfo : MasterTable<PersonalInfo>
         return true;
     }
 
-    protected override string BuildResourcePath(string fileName)
+    protected override string KEALOPIKNOJ(string fileName)
     {
         return "skinship/" + fileName;
     }

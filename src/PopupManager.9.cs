@@ -390,7 +390,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         /// Options is passed by reference to whichever show method runs. Changing the list after a
         /// helper call affects the same list object the popup was given.
         /// </summary>
-        internal List<RewardData> Options;
+        internal List<GameDataRecord> Options;
 
         internal Action OnClose;
 

@@ -57,7 +57,7 @@ public class SkillMaster : MasterTable<SkillMaster>
 			this.bvf = value;
 		}
 	}
-	protected override bool OverrideLoadRecords(string json)
+	protected override bool CGFLPJMLKNC(string json)
 	{
 		// A null list here, from JSON that is not a top-level array, makes the Count read throw.
 		List<object> list = Json.Deserialize(json) as List<object>;
@@ -69,7 +69,7 @@ public class SkillMaster : MasterTable<SkillMaster>
 			SkillMaster skill = new SkillMaster(obj);
 			// Records are keyed by the SkillId as decimal text, so a lookup must pass the id
 			// through ToString as well. The Dictionary Add throws when two records share an id.
-			MasterTable<SkillMaster>.GINDJFDGICB.Add(skill.SkillId.ToString(), skill);
+			GINDJFDGICB.Add(skill.SkillId.ToString(), skill);
 		}
 		return true;
 	}
@@ -125,7 +125,7 @@ public class SkillMaster : MasterTable<SkillMaster>
 	/// <summary>
 	/// Asset names resolve under the card folder, so an icon named "12" loads from "card/12".
 	/// </summary>
-	protected override string BuildCardPath(string name)
+	protected override string KEALOPIKNOJ(string name)
 	{
 		return "card/" + name;
 	}

@@ -5,7 +5,7 @@ using MiniJSON;
 
 public class StoryChapter : MasterTable<StoryChapter>
 {
-    protected override bool LoadMainStories(string json)
+    protected override bool CGFLPJMLKNC(string json)
     {
         var dictList = Json.Deserialize(json) as List<object>;
         // A JSON payload whose top level is not an array makes dictList null, and Count then
@@ -24,7 +24,7 @@ public class StoryChapter : MasterTable<StoryChapter>
         return true;
     }
 
-    protected override string BuildStoryPath(string fileName)
+    protected override string KEALOPIKNOJ(string fileName)
     {
         // Story assets for this table are resolved under the "story" folder, for example
         // "story/chapter01".

@@ -46,7 +46,7 @@ public class StoryCorrelation : MasterTable<StoryCorrelation>
 		}
 	}
 
-	protected override bool LoadCorrelationRowsOverride(string json)
+	protected override bool CGFLPJMLKNC(string json)
 	{
 		// The JSON must be a top-level array, or list is null and the loop throws.
 		List<object> list = Json.Deserialize(json) as List<object>;
@@ -122,7 +122,7 @@ public class StoryCorrelation : MasterTable<StoryCorrelation>
 		return checked(left.Sort - right.Sort);
 	}
 
-	protected override string GetTableName(string name)
+	protected override string KEALOPIKNOJ(string name)
 	{
 		return "story/mst_correlation";
 	}

@@ -45,7 +45,7 @@ public class StoryMasterRecord : MasterTable<StoryMasterRecord> {
 		StoryScriptName	= OHKLMINIGFA<string>("story_script_name");
 	}
 	
-	protected override bool LoadEntries(string FCJHKPMMEMB)
+	protected override bool CGFLPJMLKNC(string FCJHKPMMEMB)
 	{
 		// Json.Deserialize returns null on malformed text; the cast then succeeds with null and
 		// json.Count throws. A top-level JSON object instead of an array makes the cast throw.
@@ -108,7 +108,7 @@ public class StoryMasterRecord : MasterTable<StoryMasterRecord> {
 		
 		return true;
 	}
-	protected override string BuildStoryPath(string OMBIPHBFINP)
+	protected override string KEALOPIKNOJ(string OMBIPHBFINP)
 	{
 		// "abc" gives "story/abc"; no separator or extension is added.
 		return "story/" + OMBIPHBFINP;

@@ -44,7 +44,7 @@ public class UnionMaster : MasterTable<UnionMaster>
 		return list;
 	}
 
-	protected override bool ParseRecords(string json)
+	protected override bool CGFLPJMLKNC(string json)
 	{
 		// The JSON must be a top-level array of records.
 		List<object> list = Json.Deserialize(json) as List<object>;
@@ -135,7 +135,7 @@ public class UnionMaster : MasterTable<UnionMaster>
 		private set;
 	}
 
-	protected override string BuildCardKey(string key)
+	protected override string KEALOPIKNOJ(string key)
 	{
 		// For example, key "12" becomes "card/12".
 		return "card/" + key;

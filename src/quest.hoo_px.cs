@@ -58,7 +58,7 @@ public class MissionRequirement : MasterTable<MissionRequirement>
 			MissionRequirement requirement = new MissionRequirement(data);
 			// Entries are keyed by the requirement number as a string; a repeated number throws
 			// from Dictionary.Add and stops the load partway.
-			MasterTable<MissionRequirement>.GINDJFDGICB.Add(requirement.RequirementId.ToString(), requirement);
+			GINDJFDGICB.Add(requirement.RequirementId.ToString(), requirement);
 		}
 		return true;
 	}

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using MiniJSON;
+
+//相性ステータス表示用マスター (mst_personal_status)
+public class PersonalStatusMaster : MasterTable<PersonalStatusMaster>
+{
+	public uint FMEAFLIEFAJ { get; private set; }   //mst_personal_status_id
+	public string FMLOJPGKLOK { get; private set; }   //personal_status_name
+	public string AlarmText { get; private set; }   //alarm_text
+
+	protected override bool CGFLPJMLKNC(string json)
+	{
+		List<object> dataList = Json.Deserialize(json) as List<object>;
+		if (dataList == null)
+		{
+			return false;
+		}
+		for (int i = 0; i < dataList.Count; i++)
+		{
+			PersonalStatusMaster data = new PersonalStatusMaster(dataList[i]);
+			// Keyed by the status id, which PersonalBonus.StatusId refers to.
+			GINDJFDGICB.Add(data.FMEAFLIEFAJ.ToString(), data);
+		}
+		return true;
+	}
+
+	protected override string KEALOPIKNOJ(string fileName)
+	{
+		return "skinship/" + fileName;
+	}
+
+	public PersonalStatusMaster()
+	{
+		FMLOJPGKLOK = string.Empty;
+		AlarmText = string.Empty;
+	}
+
+	public PersonalStatusMaster(object record)
+	{
+		FAJPLCNAFAE(record);
+		FMEAFLIEFAJ = OHKLMINIGFA<uint>("mst_personal_status_id");
+		FMLOJPGKLOK = OHKLMINIGFA<string>("personal_status_name");
+		AlarmText = OHKLMINIGFA<string>("alarm_text");
+	}
+}
