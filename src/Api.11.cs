@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System;
 using System.Security.Cryptography;
 
-public class Api : SingletonMonoBehaviour<Api> {
+public partial class Api : SingletonMonoBehaviour<Api> {
     static public IEnumerator LoadTexture(string Url, bool AddBaseUrl, Action<Texture2D> OnLoaded) {
         if (AddBaseUrl)
             Url = Api.GetURL() + Url;

@@ -12,7 +12,7 @@ public partial class CardStatus : BaseMenu
 	/// 生成時実行処理
 	/// </summary>
 	/// <returns>コルーチン</returns>
-	public override IEnumerator OnInit()
+	public IEnumerator Start()
 	{
 		// マスターデータ取り出し
 		CardMaster cardMaster = null;

@@ -10,7 +10,7 @@ public partial class EventAnnounce : BaseMenu
 	/// <summary>
 	/// Start
 	/// </summary>
-	public override IEnumerator Start()
+	public IEnumerator Start()
 	{
 		// The three arrays share one length, the announced card count, and LoadChara fills them by
 		// the same index, so a slot that fails to load is left null rather than shifting later

@@ -257,7 +257,7 @@ public partial class FriendListMenu : BaseMenu
 		}
 	}
 
-	public override void ExitAndShowFooter()
+	public void ExitAndShowFooter()
 	{
 		base.OnExit();
 		CommonUI.ShowFooter();
@@ -423,7 +423,7 @@ public partial class FriendListMenu : BaseMenu
 		}
 	}
 
-	protected override void HandleBackPress()
+	protected void HandleBackPress()
 	{
 		base.OnBack();
 		ScreenManager.SetLoadingVisible(true);

@@ -249,7 +249,7 @@ public partial class GachaResultAnimation : BaseMenu
 		}
 	}
 
-	public override void CDLNDDGHHPM()
+	public void CDLNDDGHHPM()
 	{
 		if (ACCDFFIAFEE || (!PPPEIJKHOLF && base.NDJMBDJFHAG))
 		{
@@ -284,7 +284,7 @@ public partial class GachaResultAnimation : BaseMenu
 		}
 	}
 
-	public override void MMPJCBGDDGN()
+	public void MMPJCBGDDGN()
 	{
 		if (ScreenManager.AnyAnimationPlaying)
 		{

@@ -87,7 +87,7 @@ public partial class GachaResultAnimation : BaseMenu
 	/// Init must run before the skin layout and the result coroutine, which read the arguments it
 	/// sets up.
 	/// </summary>
-	public override void Initialize(Dictionary<string, object> arguments)
+	public override void Init(Dictionary<string, object> arguments)
 	{
 		Init(arguments);
 		ShowSkinLayout();

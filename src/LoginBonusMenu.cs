@@ -165,7 +165,7 @@ public partial class LoginBonusMenu : BaseMenu {
 	}
 
 	//--デフォルト呼び出し
-	public override void OnEnter(Dictionary<string, object> args) {
+	public void OnEnter(Dictionary<string, object> args) {
 		//--共通
 		base.Init(args);
 

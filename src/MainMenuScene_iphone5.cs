@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class MainMenuScene_iphone5 : BaseScene
 {
-	public override void HandleDeckId(Dictionary<string, object> data)
+	public void HandleDeckId(Dictionary<string, object> data)
 	{
 		// The base Init runs first so the base scene has taken in the parameters before any screen
 		// is opened.
@@ -20,7 +20,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
 	}
 
-	public override void HandleFriendSearchPopup(Dictionary<string, object> data)
+	public void HandleFriendSearchPopup(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// Only this handler, HandleBackCardStatus and a few others pass false as the third
@@ -30,7 +30,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandleShopBanner(Dictionary<string, object> data)
+	public void HandleShopBanner(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "mst_shop_banner_id", (SceneId)121);
@@ -38,7 +38,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandleMenuRanking(Dictionary<string, object> data)
+	public void HandleMenuRanking(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// The key here is "/" rather than a parameter name, and the fallback is the named
@@ -49,7 +49,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandleOpenStoryCount(Dictionary<string, object> data)
+	public void HandleOpenStoryCount(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "open_story_count", (SceneId)78);
@@ -57,7 +57,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayRaidBGMById(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandlePurchaseNotice(Dictionary<string, object> data)
+	public void HandlePurchaseNotice(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// The lookup key is a Japanese message string, used as it stands; any dictionary entry
@@ -67,7 +67,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandleAreaSelect(Dictionary<string, object> data)
+	public void HandleAreaSelect(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// HandleAreaDisplay reads the same "areaID" key with a different fallback (82 against -74)
@@ -77,7 +77,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVToyotomi);
 	}
 
-	public override void HandleFreeStoneCount(Dictionary<string, object> data)
+	public void HandleFreeStoneCount(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "freeStoneCount", (SceneId)(-114));
@@ -85,7 +85,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandleBackCardStatus(Dictionary<string, object> data)
+	public void HandleBackCardStatus(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "back_cardStatusFlg", (SceneId)(-12));
@@ -93,7 +93,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandleMaintenance(Dictionary<string, object> data)
+	public void HandleMaintenance(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "maintenance", (SceneId)(-19));
@@ -101,7 +101,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayRaidBGMById((GameConfig.SceneId)0);
 	}
 
-	public override void HandleRarityLabel(Dictionary<string, object> data)
+	public void HandleRarityLabel(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "SR", (SceneId)(-109));
@@ -109,7 +109,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayRaidBGMById(GameConfig.SceneId.Eventnotice);
 	}
 
-	public override void HandleFirstRewards(Dictionary<string, object> data)
+	public void HandleFirstRewards(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "first_rewards", (SceneId)107);
@@ -117,7 +117,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
 	}
 
-	public override void HandlePreboxFilterStone(Dictionary<string, object> data)
+	public void HandlePreboxFilterStone(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "menu_prebox_btn_filter_stone", (SceneId)(-44));
@@ -125,7 +125,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
 
-	public override void HandleTitle(Dictionary<string, object> data)
+	public void HandleTitle(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "title", (SceneId)55);
@@ -133,7 +133,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGMAlt((GameConfig.SceneId)0);
 	}
 
-	public override void HandleAccessToken(Dictionary<string, object> data)
+	public void HandleAccessToken(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "access_token", (SceneId)54);
@@ -141,28 +141,28 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVUesugi);
 	}
 
-	public override void HandleSkinshipPoint(Dictionary<string, object> data)
+	public void HandleSkinshipPoint(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "skinshipPoint4", (SceneId)98);
 		UnitySceneManager.IIHPONEOCNN(result, null, true);
 		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVUesugi);
 	}
-	public override void HandleUserId(Dictionary<string, object> data)
+	public void HandleUserId(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "userID", (SceneId)67);
 		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
-	public override void HandleMultiNext(Dictionary<string, object> data)
+	public void HandleMultiNext(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "multi_next", (SceneId)70);
 		UnitySceneManager.OpenMenuWithFlag(result, null, true);
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
 	}
-	public override void HandleCommonOk(Dictionary<string, object> data)
+	public void HandleCommonOk(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "common_ok", (SceneId)95);
@@ -170,7 +170,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayRaidBGMById(GameConfig.SceneId.MainMenu);
 	}
 
-	public override void HandleItemIdMenu(Dictionary<string, object> data)
+	public void HandleItemIdMenu(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "mst_item_id", SceneId.ProfilePageMenu);
@@ -178,7 +178,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
 
-	public override void HandleUnderscoreKey(Dictionary<string, object> data)
+	public void HandleUnderscoreKey(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// The key is a lone underscore.
@@ -187,7 +187,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.Title);
 	}
 
-	public override void HandleOutlineColor(Dictionary<string, object> data)
+	public void HandleOutlineColor(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "_OutlineColor", (SceneId)(-16));
@@ -195,7 +195,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
 	}
 
-	public override void HandleAppAccessToken(Dictionary<string, object> data)
+	public void HandleAppAccessToken(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "appAccessToken", (SceneId)94);
@@ -203,7 +203,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayRaidBGMById(GameConfig.SceneId.Title);
 	}
 
-	public override void HandleDeckIndexOutOfRange(Dictionary<string, object> data)
+	public void HandleDeckIndexOutOfRange(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "deck index is out of range", (SceneId)86);
@@ -211,7 +211,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVTakeda);
 	}
 
-	public override void HandleStoneGainDisplay(Dictionary<string, object> data)
+	public void HandleStoneGainDisplay(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// The key is a rich-text format string; it is matched literally, including the leading
@@ -221,7 +221,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayBGM(GameConfig.SceneId.MainMenu);
 	}
 
-	public override void HandleDownloadFlag(Dictionary<string, object> data)
+	public void HandleDownloadFlag(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "downloadFlg", SceneId.MenuEmpty);
@@ -229,7 +229,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
 	}
 
-	public override void HandleMainStorySelect(Dictionary<string, object> data)
+	public void HandleMainStorySelect(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "mst_personal", SceneId.MainStorySelect);
@@ -237,7 +237,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.Eventnotice);
 	}
 
-	public override void HandleCharaFrameDark(Dictionary<string, object> data)
+	public void HandleCharaFrameDark(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "com_chara_frame_dark", (SceneId)89);
@@ -246,21 +246,21 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)3);
 	}
 
-	public override void HandleVsCharaFace(Dictionary<string, object> data)
+	public void HandleVsCharaFace(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "vsChara_face", (SceneId)124);
 		UnitySceneManager.LoadLoginBonusMenu(result, null, false);
 		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVOda);
 	}
-	public override void HandleSymbolLabel(Dictionary<string, object> data)
+	public void HandleSymbolLabel(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "com_symbol_{0}", (SceneId)123);
 		UnitySceneManager.LoadMenuWithScreen(result, null, false);
 		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
-	public override void HandleLineText(Dictionary<string, object> data)
+	public void HandleLineText(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "line_text", SceneId.GachaResultAnimation);
@@ -268,7 +268,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayRaidBGMById((GameConfig.SceneId)0);
 	}
 
-	public override void HandleAreaDisplay(Dictionary<string, object> data)
+	public void HandleAreaDisplay(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// The key is shared with HandleAreaSelect, so one "areaID" entry feeds both handlers.

@@ -268,7 +268,7 @@ public partial class PreferenceStore
         string path = NumberFormatter.GPBECELELAL(GameConfig.TokenSaveFileName);
         // The write is attempted whether or not the file exists. Success or failure comes back
         // through the state handlers, not through a return value.
-        FileUtility.KPDMGMKLFCK(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.OnSuccess, false);
+        FileUtility.KPDMGMKLFCK(path, state.WriteOriginFooter, state.OnFailure, state.OnSuccess, false);
     }
 
     public void SaveSource(Action<bool> callback = null)

@@ -11,7 +11,7 @@ public partial class ProfilePageMenu : BaseMenu
 	private static readonly Color32 DisabledButtonColor = new Color32((byte)255, (byte)255, (byte)255, byte.MaxValue);
 	private static readonly Vector3 HiddenOffset = new Vector3(-408f, -70f, 0f);
 	private static readonly Vector3 ShownOffset = new Vector3(-408f, 0f, 0f);
-	public override void EnterWithPresent(Dictionary<string, object> parameters)
+	public void EnterWithPresent(Dictionary<string, object> parameters)
 	{
 		// Init and SetupCommonUI run before the key check, so both the fast path and the load path
 		// start from the same initialised state.
@@ -39,7 +39,7 @@ public partial class ProfilePageMenu : BaseMenu
 		}
 	}
 
-	protected override void CloseProfileScreen()
+	protected void CloseProfileScreen()
 	{
 		// OnBack runs before the fade starts, so its work is done before the scene callback can
 		// fire.
@@ -81,7 +81,7 @@ public partial class ProfilePageMenu : BaseMenu
 		m_UserProfileUI.m_UserNameChangeBtn.enabled = flag;
 	}
 
-	public override void LeaveProfileMenu()
+	public void LeaveProfileMenu()
 	{
 		OnExit();
 		CommonUI.ShowFooter();
@@ -113,7 +113,7 @@ public partial class ProfilePageMenu : BaseMenu
 		m_UserProfileUI.m_UserNameChangeBtn.enabled = flag;
 	}
 
-	public override void EnterCharaListScreen(Dictionary<string, object> parameters)
+	public void EnterCharaListScreen(Dictionary<string, object> parameters)
 	{
 		Init(parameters);
 		SetupCommonUI();
@@ -163,7 +163,7 @@ public partial class ProfilePageMenu : BaseMenu
 		}
 	}
 
-	protected override void ExitToHomeScreen()
+	protected void ExitToHomeScreen()
 	{
 		OnBack();
 		// Shows the loading indicator before the fade, the opposite of CloseProfileScreen.

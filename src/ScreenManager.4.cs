@@ -759,6 +759,11 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
         /// include both.
         /// </summary>
         FinishFadeOut,
-        FadeOut
+        FadeOut,
+
+        // Other names of the covered screen (the fade board shown).
+        Black = FinishFadeOut,
+        FinishFadeColorOut = FinishFadeOut,
+        FinishFadeOutTimed = FinishFadeOut,
     }
 }

@@ -64,7 +64,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 	/// callback.
 	/// </summary>
 	public static void DispFadeBoad( bool isDisplay, Color color )
-	{ FadeState = isDisplay ? FadeState2.FADEIN_COMPLETED : FadeState2.NONE; CommonBehaviour< ScreenManager >.Access( m => { m.m_FadeImage.enabled = isDisplay; m.m_FadeImage.color = color; } ); }
+	{ FadeState = isDisplay ? FadeState2.FinishFadeOut : FadeState2.None; CommonBehaviour< ScreenManager >.Access( m => { m.m_FadeImage.enabled = isDisplay; m.m_FadeImage.color = color; } ); }
 
 	/// <summary>
 	/// 画面フェードイン
@@ -98,7 +98,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 		do
 		{
 			// This runs every frame and re-enables the image with a black colour. It also sets
-			// FadeState to FADEIN_COMPLETED. The alpha written just below then replaces the opaque
+			// FadeState to FinishFadeOut. The alpha written just below then replaces the opaque
 			// alpha it set.
 			DispFadeBoad( true );
 			Color fade = m_FadeImage.color;
@@ -138,7 +138,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 			action();
 		}
 
-		// The overlay is disabled and FadeState goes back to NONE after both fade in and fade out.
+		// The overlay is disabled and FadeState goes back to None after both fade in and fade out.
 		DispFadeBoad( false );
 
 		yield break;
@@ -197,17 +197,6 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 	{
 		// The result stays null if Access does not run the callback.
 		get { Loading l = null; ScreenManager.Access( m => l = m.m_Loading );  return l; }
-	}
-
-	/// <summary>
-	/// フェードの状態
-	/// </summary>
-	public enum FadeState2
-	{
-		NONE, FADEIN_WAIT,		// 白動作なし（フェードイン待ち）
-		FADEIN_COMPLETED,  		// 白動作なし（フェードイン完了）
-		FADEOUT_WAIT, 			// 白動作なし（フェードアウト待ち）
-		FADEOUT_COMPLETED, 		// 白動作なし（フェードアウト完了）
 	}
 
 	/// <summary>

@@ -9,7 +9,6 @@ public class ScreenModel : SettingsReader
 	public bool Mission3Complete
 	{
 		[System.Runtime.CompilerServices.CompilerGenerated]
-		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 		get{ return mission3Complete; } [System.Runtime.CompilerServices.CompilerGenerated]
 		private set{ mission3Complete = value; }
 	}
@@ -21,7 +20,6 @@ public class ScreenModel : SettingsReader
 	public List<bool> Flags
 	{
 		[System.Runtime.CompilerServices.CompilerGenerated]
-		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 		get{ return flags; } [System.Runtime.CompilerServices.CompilerGenerated]
 		private set{ flags = value; }
 	}
@@ -94,7 +92,6 @@ public class ScreenModel : SettingsReader
 	public bool Mission2Complete
 	{
 		[System.Runtime.CompilerServices.CompilerGenerated]
-		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 		get{ return mission2Complete; } [System.Runtime.CompilerServices.CompilerGenerated]
 		private set{ mission2Complete = value; }
 	}
@@ -163,7 +160,6 @@ public class ScreenModel : SettingsReader
 	public int BonusPoints
 	{
 		[System.Runtime.CompilerServices.CompilerGenerated]
-		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 		get{ return bonusPoints; } [System.Runtime.CompilerServices.CompilerGenerated]
 		private set{ bonusPoints = value; }
 	}
@@ -194,7 +190,6 @@ public class ScreenModel : SettingsReader
 	public List<EnemyDataRecord> Enemies
 	{
 		[System.Runtime.CompilerServices.CompilerGenerated]
-		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 		get{ return enemies; } [System.Runtime.CompilerServices.CompilerGenerated]
 		private set{ enemies = value; }
 	}
@@ -265,7 +260,6 @@ public class ScreenModel : SettingsReader
 	public GameDataRecord DataStore
 	{
 		[System.Runtime.CompilerServices.CompilerGenerated]
-		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 		get{ return dataStore; } [System.Runtime.CompilerServices.CompilerGenerated]
 		private set{ dataStore = value; }
 	}
@@ -288,7 +282,6 @@ public class ScreenModel : SettingsReader
 	public uint AreaId
 	{
 		[System.Runtime.CompilerServices.CompilerGenerated]
-		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 		get{ return areaId; } [System.Runtime.CompilerServices.CompilerGenerated]
 		private set{ areaId = value; }
 	}
@@ -316,7 +309,6 @@ public class ScreenModel : SettingsReader
 	public bool PossibleFlag
 	{
 		[System.Runtime.CompilerServices.CompilerGenerated]
-		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 		get{ return possibleFlag; } [System.Runtime.CompilerServices.CompilerGenerated]
 		private set{ possibleFlag = value; }
 	}
@@ -339,7 +331,6 @@ public class ScreenModel : SettingsReader
 	public bool Mission1Complete
 	{
 		[System.Runtime.CompilerServices.CompilerGenerated]
-		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 		get{ return mission1Complete; } [System.Runtime.CompilerServices.CompilerGenerated]
 		private set{ mission1Complete = value; }
 	}

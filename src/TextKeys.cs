@@ -8,6 +8,9 @@ public static class TextKeys
 	public const string CardCountSeparator = "/";
 	public const string SEPERATOR = "、";
 	public const string LV_UNIT = "Lv";
+	/// <summary>Title screen: the app version ({0}) and the user id ({0}).</summary>
+	public const string NHLCJEONIKK = "Ver.{0}";
+	public const string JJDOIGGKMIP = "ID:{0}";
 
 	public const string ABLBIGMOEKP = "ABLBIGMOEKP";
 	public const string ADHCEMJDFOE = "ADHCEMJDFOE";
@@ -133,4 +136,10 @@ public static class TextKeys
 	public const string UnionSelectConfirm = "UnionSelectConfirm";
 	public const string UnitEditTitle = "UnitEditTitle";
 	public const string UserRegist = "UserRegist";
+	public const string FEBJOGENCLJ = "FEBJOGENCLJ";
+	public const string KEBJAJMIOBN = "KEBJAJMIOBN";
+	public const string DCPFPLBLJAE = "DCPFPLBLJAE";
+	public const string LIAICKOHCGE = "LIAICKOHCGE";
+	public const string BEHDIDNENEM = "BEHDIDNENEM";
+	public const string DJJBADDLNBJ = "DJJBADDLNBJ";
 }

@@ -98,21 +98,21 @@ public class TitleMenu : BaseMenu
     {
         // The data setting and contact buttons are hidden only while the server environment is
         // InReview.
-        m_DataSettingBtn.SetActive( MJEKDLDJGGJ.CurrentEnvironment != Elnotec.ServerEnvironment.InReview );
-        m_ContactBtn.SetActive( MJEKDLDJGGJ.CurrentEnvironment != Elnotec.ServerEnvironment.InReview );
+        m_DataSettingBtn.SetActive( UserSession.CurrentEnvironment != Elnotec.ServerEnvironment.InReview );
+        m_ContactBtn.SetActive( UserSession.CurrentEnvironment != Elnotec.ServerEnvironment.InReview );
 
-        m_AppVersionLbl.text = string.Format( CKBDIADJDJI.NHLCJEONIKK, NKCBNKHLFBF.GetVersionString() );
+        m_AppVersionLbl.text = string.Format( TextKeys.NHLCJEONIKK, GameConfig.GetVersionString() );
 
         // An empty key means no saved user, so the id label and the repair button stay hidden and
         // game start goes through the terms or data popups instead of direct login.
-        var userId = MJEKDLDJGGJ.DFHKOPMBMEE().Key;
+        var userId = UserSession.DFHKOPMBMEE().Key;
         if( !string.IsNullOrEmpty( userId ) )
         {
             m_UserIdLbl.gameObject.SetActive( true );
-            m_UserIdLbl.text = string.Format( CKBDIADJDJI.JJDOIGGKMIP, MJEKDLDJGGJ.DFHKOPMBMEE().Source );
+            m_UserIdLbl.text = string.Format( TextKeys.JJDOIGGKMIP, UserSession.DFHKOPMBMEE().Source );
             m_userKey = userId;
             // The session is set from the stored revision only when a saved user key exists.
-            MJEKDLDJGGJ.CurrentSession = MJEKDLDJGGJ.DFHKOPMBMEE().Revision;
+            UserSession.CurrentSession = UserSession.DFHKOPMBMEE().Revision;
 
             m_RedownloadButton.SetActive( true );
         }
@@ -127,10 +127,10 @@ public class TitleMenu : BaseMenu
 
         CommonUI.Hide();
 
-        var soundPath = Path.Combine( BDDEEFEBJNG.GetDownloadDirectory(), "sound" );
+        var soundPath = Path.Combine( NumberFormatter.GetDownloadDirectory(), "sound" );
         // Only the first voice file is checked; its presence decides both the install here and
         // whether PlayTitleVoice plays a voice or a sound effect.
-        m_isVoiceFileExist = IAHAMAKKMOK.ODBCJBMOJPM( Path.Combine( soundPath, "ElnotecMV_00.acb" ) );
+        m_isVoiceFileExist = FileUtility.ODBCJBMOJPM( Path.Combine( soundPath, "ElnotecMV_00.acb" ) );
         if( m_isVoiceFileExist )
         {
             // Any installed story voice is removed first so that only the title voice set is
@@ -139,8 +139,8 @@ public class TitleMenu : BaseMenu
             SoundManager.InstallStoryVoice( string.Format( STORY_VOICE_FORMAT, "00" ), null );
 
             // ランダムボイス
-            m_voiceName = NKCBNKHLFBF.StartupSceneId;
-            AIGAFDKOFNP[] charas = FKFILEHAEDB<AIGAFDKOFNP>.MKAGBBKBKHC();
+            m_voiceName = GameConfig.StartupSceneId;
+            CharacterMaster[] charas = MasterTable<CharacterMaster>.MKAGBBKBKHC();
             if( charas != null )
             {
                 // Range with int arguments excludes the upper bound, so index stays within 0 to
@@ -148,7 +148,7 @@ public class TitleMenu : BaseMenu
                 var index = UnityEngine.Random.Range( 0, charas.Length );
                 var charaId = charas[index].CharaId;
 
-                CBLMAOFAMNK[] messages = FKFILEHAEDB<CBLMAOFAMNK>.MKAGBBKBKHC();
+                CharaMessage[] messages = MasterTable<CharaMessage>.MKAGBBKBKHC();
                 if( messages != null )
                 {
                     for( int lcl = 0; lcl < messages.Length; lcl++ )
@@ -166,7 +166,7 @@ public class TitleMenu : BaseMenu
         }
         else
         {
-            m_voiceName = NKCBNKHLFBF.StartupSceneId;
+            m_voiceName = GameConfig.StartupSceneId;
         }
         m_TitleAnim.enabled = true;
         ScreenManager.FadeIn( OnTitleFadeInEnd );
@@ -177,10 +177,10 @@ public class TitleMenu : BaseMenu
     /// </summary>
     private void OnTitleFadeInEnd()
     {
-        SoundManager.PlayBGM( NKCBNKHLFBF.SceneId.Title );
+        SoundManager.PlayBGM( GameConfig.SceneId.Title );
         // The back key is registered and unlocked only after the fade-in, so it cannot act during
         // the fade.
-        InputManager.BackKeyEventPush( MJEKDLDJGGJ.BBGLOJENHIJ );
+        InputManager.BackKeyEventPush( UserSession.BBGLOJENHIJ );
         InputManager.BackKeyEventLock( false );
         StartCoroutine( WaitTitleAnimCoroutine( PlayTitleVoice ) );
     }
@@ -195,7 +195,7 @@ public class TitleMenu : BaseMenu
         {
             // Polled once per frame until the title state reports done for the 0.4 second
             // duration.
-            isEnd = MJEKDLDJGGJ.IBIBJPEIHHO( m_TitleAnim, m_TranslationAnim, PERFORMANCE_ANIME_DURATION );
+            isEnd = UserSession.IBIBJPEIHHO( m_TitleAnim, m_TranslationAnim, PERFORMANCE_ANIME_DURATION );
             yield return null;
         }
 
@@ -231,7 +231,7 @@ public class TitleMenu : BaseMenu
     /// <param name="store">保存先</param>
     /// <param name="onComplete">完了時</param>
     /// <returns></returns>
-    private IEnumerator SavePreferenceCoroutine( GNFKLIKMFID store, System.Action onComplete )
+    private IEnumerator SavePreferenceCoroutine( PreferenceStore store, System.Action onComplete )
     {
         bool completed = false;
         store.SaveAlias( ( _ ) => { completed = true; } );
@@ -252,9 +252,9 @@ public class TitleMenu : BaseMenu
     {
         bool completed = false;
         // Login starts only after this call reports back, whatever its result.
-        MJEKDLDJGGJ.DNKOAIICFOL( ( _ ) => { completed = true; } );
+        UserSession.DNKOAIICFOL( ( _ ) => { completed = true; } );
         yield return new WaitUntil( () => completed == true );
-        ODAIAHKFGGI.StartLoginFlow();
+        DownloadManager.StartLoginFlow();
     }
 
     /// <summary>
@@ -269,12 +269,12 @@ public class TitleMenu : BaseMenu
         // is offered when HNCODANKPCN is true, else the terms of service come first.
         if( !string.IsNullOrEmpty( m_userKey ) )
         {
-            ODAIAHKFGGI.StartLoginFlow();
+            DownloadManager.StartLoginFlow();
             m_TouchGuard.SetActive( true );
         }
-        else if( MJEKDLDJGGJ.HNCODANKPCN() )
+        else if( UserSession.HNCODANKPCN() )
         {
-            PopupManager.ShowPopupData( CKBDIADJDJI.FEBJOGENCLJ, CKBDIADJDJI.KEBJAJMIOBN, 1, 1, LoadUserKey );
+            PopupManager.ShowPopupData( TextKeys.FEBJOGENCLJ, TextKeys.KEBJAJMIOBN, 1, 1, LoadUserKey );
         }
         else
         {
@@ -287,7 +287,7 @@ public class TitleMenu : BaseMenu
     /// </summary>
     private void LoadUserKey()
     {
-        MJEKDLDJGGJ.DFHKOPMBMEE().LoadKey( ( bool isSuccess ) =>
+        UserSession.DFHKOPMBMEE().LoadKey( ( bool isSuccess ) =>
         {
             if( isSuccess )
             {
@@ -297,7 +297,7 @@ public class TitleMenu : BaseMenu
             }
             else
             {
-                PopupManager.ShowPopupData( CKBDIADJDJI.DCPFPLBLJAE, CKBDIADJDJI.LIAICKOHCGE, 2, 2, ShowUserRegist );
+                PopupManager.ShowPopupData( TextKeys.DCPFPLBLJAE, TextKeys.LIAICKOHCGE, 2, 2, ShowUserRegist );
             }
         } );
     }
@@ -307,10 +307,10 @@ public class TitleMenu : BaseMenu
     /// </summary>
     private void ShowUserRegist()
     {
-        ODAIAHKFGGI.ShowUserRegistPopup( StartSavePreference );
+        DownloadManager.ShowUserRegistPopup( StartSavePreference );
     }
 
-    private void StartSavePreference( GNFKLIKMFID store, System.Action onComplete )
+    private void StartSavePreference( PreferenceStore store, System.Action onComplete )
     {
         StartCoroutine( SavePreferenceCoroutine( store, onComplete ) );
     }
@@ -320,7 +320,7 @@ public class TitleMenu : BaseMenu
     /// </summary>
     private void OnAgreeTermsOfService()
     {
-        ODAIAHKFGGI.ShowUserRegistPopup(
+        DownloadManager.ShowUserRegistPopup(
             ( store, onComplete ) =>
             {
                 StartCoroutine( SavePreferenceCoroutine( store, onComplete ) );
@@ -335,14 +335,14 @@ public class TitleMenu : BaseMenu
         SoundManager.PlaySE( 2, false );
 
         // データ不備により再取得を行う
-        PopupManager.ShowPopupData( CKBDIADJDJI.BEHDIDNENEM, CKBDIADJDJI.DJJBADDLNBJ, 1, 1,
+        PopupManager.ShowPopupData( TextKeys.BEHDIDNENEM, TextKeys.DJJBADDLNBJ, 1, 1,
             () =>
             {
                 // A quick download is run first only when the ShortDownloading pref is 0 or unset;
                 // otherwise the download scene opens directly.
-                if( AJPNBEPGOEJ.GetIntPref( CLMOPGGFKLD.ShortDownloading, 0 ) == 0 )
+                if( PlayerPrefsStore.GetIntPref( CacheDownloadKind.ShortDownloading, 0 ) == 0 )
                 {
-                    ODAIAHKFGGI.RunShortDownloadPublic( GoToDownloadScene );
+                    DownloadManager.RunShortDownloadPublic( GoToDownloadScene );
                 }
                 else
                 {
@@ -358,10 +358,10 @@ public class TitleMenu : BaseMenu
     {
         SoundManager.PlaySE( 2, false );
         // The cached list is cleared before leaving so the download scene does not reuse it.
-        MBDLPPGHLMF.ClearDllListCache();
+        ResourceDownloader.ClearDllListCache();
         ScreenManager.FadeOut( () =>
         {
-            UnitySceneManager.LoadScene( IFINCABPMLE.Download, null, false );
+            UnitySceneManager.LoadScene( SceneName.Download, null, false );
         } );
     }
 
@@ -371,7 +371,7 @@ public class TitleMenu : BaseMenu
     public void OnClickSettings()
     {
         SoundManager.PlaySE( 2, false );
-        MJEKDLDJGGJ.JMDKPFNMEPM( ( store, onComplete ) =>
+        UserSession.JMDKPFNMEPM( ( store, onComplete ) =>
         {
             SingletonMonoBehaviour<MainManager>.Instance.DataSaveCallback( store, onComplete );
         } );
@@ -383,7 +383,7 @@ public class TitleMenu : BaseMenu
     public void OnClickContact()
     {
         SoundManager.PlaySE( 2, false );
-        MJEKDLDJGGJ.OAPKHHAAGKJ();
+        UserSession.OAPKHHAAGKJ();
     }
 
     public override void OnExit()

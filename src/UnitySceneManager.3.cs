@@ -237,5 +237,58 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			IsDone = true;
 			State = -1;
 		}
+
+		/// <summary>
+		/// Loads the base scene Request (BaseScene.LoadSceneCoroutine), waits until the new scene
+		/// has registered itself, then initialises it with Options and makes it the current scene,
+		/// as GoToBaseScene does.
+		/// </summary>
+		public bool MoveNext() {
+			switch (State) {
+			case 0:
+				State = -1;
+				if (Owner == null) {
+					Owner = UnitySceneManager.Access();
+				}
+				Awaiter = new SceneCapture();
+				Owner.s_BaseSceneCorou = Owner.StartCoroutine(BaseScene.LoadSceneCoroutine(Request, Awaiter.OnLoaded));
+				Current = new WaitWhile(Awaiter.IsWaiting);
+				if (!IsDone) {
+					State = 1;
+				}
+				return true;
+			case 1:
+				State = -1;
+				Owner.s_BaseSceneCorou = null;
+				Options = Options ?? new Dictionary<string, object>();
+				Options["scene_type"] = Request;
+				Awaiter.Scene.Init(Options);
+				currentScene = Awaiter.Scene;
+				currentSceneNo = Request;
+				Owner.s_LoadSceneCorou = null;
+				return false;
+			default:
+				return false;
+			}
+		}
+
+		object IEnumerator.Current { get { return GetCurrent(); } }
+		object IEnumerator<object>.Current { get { return GetCurrentObject(); } }
+		void IEnumerator.Reset() { Reset69(); }
+		void IDisposable.Dispose() { Dispose56(); }
+	}
+
+	/// <summary>Receives the scene that BaseScene.LoadSceneCoroutine hands on.</summary>
+	private sealed class SceneCapture
+	{
+		internal BaseScene Scene;
+
+		internal void OnLoaded(BaseScene scene) {
+			Scene = scene;
+		}
+
+		internal bool IsWaiting() {
+			return Scene == null;
+		}
 	}
 }

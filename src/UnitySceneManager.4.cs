@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Debug = UnityEngine.Debug;
 using UnityEngine;
 using UnityEngine.UI;
-using MyCommon;
 
 public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 {

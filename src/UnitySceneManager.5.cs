@@ -9,6 +9,24 @@ using UnityEngine.UI;
 public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 {
     private sealed partial class MenuSwitchIterator : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object> {
+        internal bool Animate;
+        internal Action OnFinished;
+        private object Current;
+        private int State;
+        private bool KeepRunning;
+        private BaseMenu ActiveMenu;
+        private MenuClosure Closure;
+        private MenuIndexState IndexState;
+        private static Func<BaseMenu, bool> ActiveMenuFilter;
+
+        object System.Collections.IEnumerator.Current { get { return GetCurrentValue(); } }
+
+        public void Dispose()
+        {
+            KeepRunning = true;
+            State = -1;
+        }
+
         public bool ExitAndDeactivateMenus()
         {
             // Same state layout as MoveNext: 0 is the first step, 1 resumes after a yield, and any
@@ -23,7 +41,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
                     this.Closure.Owner = this;
                     if (ActiveMenuFilter == null)
                     {
-                        ActiveMenuFilter = new Func<BaseMenu, bool>(IsMenuActiveInHierarchy);
+                        ActiveMenuFilter = new Func<BaseMenu, bool>(IsMenuActiveInHierarchy2);
                     }
                     // Picks the first menu active in the hierarchy. It is exited and then
                     // deactivated before the menu list is captured.
@@ -271,7 +289,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
                     // use, to avoid a new allocation on every call.
                     if (ActiveMenuFilter == null)
                     {
-                        ActiveMenuFilter = new Func<BaseMenu, bool>(IsMenuActiveInHierarchy);
+                        ActiveMenuFilter = new Func<BaseMenu, bool>(IsMenuActiveInHierarchy2);
                     }
                     // Only the first menu whose GameObject is active in the hierarchy gets OnExit.
                     // Inactive menus are skipped, and if none is active nothing is exited.
@@ -345,7 +363,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
                     this.Closure.Owner = this;
                     if (ActiveMenuFilter == null)
                     {
-                        ActiveMenuFilter = new Func<BaseMenu, bool>(IsMenuActiveInHierarchy);
+                        ActiveMenuFilter = new Func<BaseMenu, bool>(IsMenuActiveInHierarchy2);
                     }
                     // Finds the first menu active in the hierarchy and runs OnExit on it before
                     // setting it active.
@@ -398,83 +416,83 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
         internal SceneId MenuId;
         internal bool MatchesMenuId1(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId2(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId3(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId4(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId5(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId6(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId7(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId8(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId9(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId10(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId11(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId12(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId13(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId14(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId15(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId16(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId17(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId18(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId19(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
         internal bool MatchesMenuId20(BaseMenu menu)
         {
-            return this.MenuId == menu.AENCAGDNLEO;
+            return this.MenuId == menu.MenuType;
         }
     }
 
@@ -484,15 +502,15 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
         internal Dictionary<string, object> Parameters;
         internal bool MatchesEntryId1(BaseMenu menu)
         {
-            return menu.AENCAGDNLEO == this.MenuId;
+            return menu.MenuType == this.MenuId;
         }
         internal bool MatchesEntryId2(BaseMenu menu)
         {
-            return menu.AENCAGDNLEO == this.MenuId;
+            return menu.MenuType == this.MenuId;
         }
         internal bool MatchesEntryId3(BaseMenu menu)
         {
-            return menu.AENCAGDNLEO == this.MenuId;
+            return menu.MenuType == this.MenuId;
         }
         /// <summary>
         /// The pattern shared by the Open and Close helpers is: record the id in history, reuse a
@@ -544,11 +562,11 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
         }
         internal bool MatchesEntryId4(BaseMenu menu)
         {
-            return menu.AENCAGDNLEO == this.MenuId;
+            return menu.MenuType == this.MenuId;
         }
         internal bool MatchesEntryId5(BaseMenu menu)
         {
-            return menu.AENCAGDNLEO == this.MenuId;
+            return menu.MenuType == this.MenuId;
         }
         internal void OpenVsCharaFormMenu()
         {
@@ -654,7 +672,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
         }
         internal bool MatchesEntryId6(BaseMenu menu)
         {
-            return menu.AENCAGDNLEO == this.MenuId;
+            return menu.MenuType == this.MenuId;
         }
         internal void OpenFinishTransactionMenu()
         {
@@ -696,7 +714,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
         }
         internal bool MatchesEntryId7(BaseMenu menu)
         {
-            return menu.AENCAGDNLEO == this.MenuId;
+            return menu.MenuType == this.MenuId;
         }
     }
 }

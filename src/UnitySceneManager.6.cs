@@ -121,7 +121,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			}
 			// The handle is stored so the next scene request can see a load is still running and
 			// stop it first.
-			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.SceneLoadEnumerator(Request, Parameters));
+			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.CreateSceneLoadRoutine(Request, Parameters));
 		}
 
 		internal void StartSceneLoadAfterUnload()
@@ -134,7 +134,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			{
 				UnitySceneManager.ResetSceneCoroutines();
 			}
-			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.SceneLoadEnumerator(Request, Parameters));
+			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.CreateSceneLoadRoutine(Request, Parameters));
 		}
 
 		internal void StartSceneLoadWithCleanup()
@@ -264,7 +264,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			{
 				UnitySceneManager.StopSceneCoroutines2();
 			}
-			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.SceneLoadEnumerator(Request, Parameters));
+			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.CreateSceneLoadRoutine(Request, Parameters));
 		}
 
 		internal void StartSceneLoadWithHold()
@@ -316,7 +316,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			{
 				UnitySceneManager.StopAllSceneCoroutines();
 			}
-			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.SceneLoadEnumerator(Request, Parameters));
+			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.CreateSceneLoadRoutine(Request, Parameters));
 		}
 
 		internal void StartSceneLoadWithRelease()

@@ -15,15 +15,15 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	private Transform m_Root;
 	[SerializeField]
 	private Transform m_Iphone5_Root;
-	private static string[] MENU_STRS;
-	private static string[] SCE_STRS;
+	private static string[] MenuNames;
+	private static string[] sceneNames;
 
-	private static List<BaseMenu> menuLog;
-	private static List<SceneId> menuGroupLog; // managed like a queue
+	private static List<BaseMenu> activeMenus;
+	private static List<SceneId> menuHistory; // managed like a queue
 
-	private static BaseScene nowSceneManager;
-	private static List<SceneName> sceneLog; // managed like a queue
-	private static SceneName now_scene;
+	private static BaseScene currentScene;
+	private static List<SceneName> sceneHistory; // managed like a queue
+	private static SceneName currentSceneNo;
 
 	public Coroutine s_LoadSceneCorou;
 	public Coroutine s_BaseSceneCorou;
@@ -34,12 +34,12 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		state.MenuId = menu_id;
 		// Only the first match is removed. If the same menu is logged twice, one call leaves the
 		// other entry open.
-		BaseMenu menu = menuLog.FirstOrDefault(state.MatchesMenuId8);
+		BaseMenu menu = activeMenus.FirstOrDefault(state.MatchesMenuId8);
 		if (menu != null)
 		{
 			// The entry leaves the log before Destroy. Unity destroys the object at the end of the
 			// frame, so the log stops referring to it at once.
-			menuLog.Remove(menu);
+			activeMenus.Remove(menu);
 			UnityEngine.Object.Destroy(menu.gameObject);
 		}
 	}
@@ -47,21 +47,21 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	{
 		// A copy is returned, so callers can close menus while they walk the result without
 		// changing the list they iterate.
-		return new List<BaseMenu>(menuLog);
+		return new List<BaseMenu>(activeMenus);
 	}
 	private static void UpdateMenuHistory(SceneId menu_id)
 	{
-		menuGroupLog.Insert(0, menu_id);
+		menuHistory.Insert(0, menu_id);
 		// Newest entry goes to index 0. Trimming starts once the count reaches 7, so at most 6
 		// entries stay: the seventh insert makes 7, and the oldest is dropped to leave 6.
-		if (menuGroupLog.Count >= 7)
+		if (menuHistory.Count >= 7)
 		{
-			menuGroupLog.RemoveAt(menuGroupLog.Count - 1);
+			menuHistory.RemoveAt(menuHistory.Count - 1);
 		}
 	}
 	public static bool IsOtherSceneNo(SceneName scene)
 	{
-		if (now_scene == scene)
+		if (currentSceneNo == scene)
 		{
 			return false;
 		}
@@ -71,10 +71,10 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	{
 		var state = new MenuCloseState();
 		state.MenuId = menu_id;
-		BaseMenu menu = menuLog.FirstOrDefault(state.MatchesMenuId19);
+		BaseMenu menu = activeMenus.FirstOrDefault(state.MatchesMenuId19);
 		if (menu != null)
 		{
-			menuLog.Remove(menu);
+			activeMenus.Remove(menu);
 			UnityEngine.Object.Destroy(menu.gameObject);
 		}
 	}
@@ -98,49 +98,36 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	}
 	public static bool CheckSceneNo(SceneName scene)
 	{
-		if (now_scene == scene)
+		if (currentSceneNo == scene)
 		{
 			return true;
 		}
 		return false;
 	}
-	private static void StopSceneCoroutines()
-	{
-		var unitySceneManager = CommonBehaviour<UnitySceneManager>.Access();
-		// Each coroutine is stopped only if its handle was set.
-		if (unitySceneManager.s_LoadSceneCorou != null)
-		{
-			unitySceneManager.StopCoroutine(unitySceneManager.s_LoadSceneCorou);
-		}
-		if (unitySceneManager.s_BaseSceneCorou != null)
-		{
-			unitySceneManager.StopCoroutine(unitySceneManager.s_BaseSceneCorou);
-		}
-	}
 	public static void DestroyAllMenus()
 	{
-		menuLog.ForEach(DestroyMenuObject);
+		activeMenus.ForEach(DestroyMenuObject);
 		// The log is cleared only after the ForEach loop ends, so the list is never changed while
 		// it is being walked.
-		menuLog.Clear();
+		activeMenus.Clear();
 	}
 	public static void DestroyAllMenusAlt()
 	{
-		menuLog.ForEach(DestroyMenuObjectB);
-		menuLog.Clear();
+		activeMenus.ForEach(DestroyMenuObjectB);
+		activeMenus.Clear();
 	}
 	public static List<BaseMenu> GetMenuListCopy()
 	{
-		return new List<BaseMenu>(menuLog);
+		return new List<BaseMenu>(activeMenus);
 	}
 	private static void UpdateSceneHistory(SceneName scene)
 	{
-		sceneLog.Insert(0, scene);
+		sceneHistory.Insert(0, scene);
 		// Index 0 holds the newest scene. Trimming starts at a count of 5, so at most 4 entries
 		// stay: the fifth insert makes 5, and the oldest is dropped to leave 4.
-		if (sceneLog.Count >= 5)
+		if (sceneHistory.Count >= 5)
 		{
-			sceneLog.RemoveAt(sceneLog.Count - 1);
+			sceneHistory.RemoveAt(sceneHistory.Count - 1);
 		}
 	}
 	public static void LoadScene10(SceneName scene, Dictionary<string, object> args = null, bool isAccessWaitOff = false)
@@ -169,20 +156,20 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	{
 		// Index 0, the newest entry, is rejected here and gives SceneId.None, as does any index
 		// past the end. GetMenuHistoryAtZero accepts index 0.
-		if (log_idx >= menuGroupLog.Count || log_idx < 1)
+		if (log_idx >= menuHistory.Count || log_idx < 1)
 		{
 			return SceneId.None;
 		}
-		return menuGroupLog[log_idx];
+		return menuHistory[log_idx];
 	}
 	public static SceneName GetSceneHistoryAt(int log_idx)
 	{
 		// Index 0, the newest scene, gives SceneName.None here, as does any index past the end.
-		if (log_idx >= sceneLog.Count || log_idx < 1)
+		if (log_idx >= sceneHistory.Count || log_idx < 1)
 		{
 			return SceneName.None;
 		}
-		return sceneLog[log_idx];
+		return sceneHistory[log_idx];
 	}
 	private static void DestroyMenuObject(BaseMenu menuObj)
 	{
@@ -204,11 +191,11 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	}
 	public static SceneName GetSceneLog(int log_idx)
 	{
-		if (log_idx >= sceneLog.Count || log_idx < 0)
+		if (log_idx >= sceneHistory.Count || log_idx < 0)
 		{
 			return SceneName.None;
 		}
-		return sceneLog[log_idx];
+		return sceneHistory[log_idx];
 	}
 	public static string GetSceneNamge(SceneName scene)
 	{
@@ -217,9 +204,9 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			DebugLog.ReportErrorLine("none scene");
 			return null;
 		}
-		// The enum's integer value indexes SCE_STRS directly. A value beyond the array's length
+		// The enum's integer value indexes sceneNames directly. A value beyond the array's length
 		// throws IndexOutOfRangeException.
-		return SCE_STRS[(int)scene];
+		return sceneNames[(int)scene];
 	}
 	public static void LoadSceneAndClearBackKey(SceneName scene, Dictionary<string, object> args = null, bool isAccessWaitOff = false)
 	{
@@ -246,7 +233,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			DebugLog.ReportErrorSummary("mst_personal_bonus");
 			return null;
 		}
-		return SCE_STRS[(int)scene];
+		return sceneNames[(int)scene];
 	}
 	public static void DestroyMenus(params SceneId[] def_remove)
 	{
@@ -264,16 +251,16 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	}
 	public static List<BaseMenu> GetMenuListCopyB()
 	{
-		return new List<BaseMenu>(menuLog);
+		return new List<BaseMenu>(activeMenus);
 	}
 	public static void DestroyMenuOfType(SceneId menu_id)
 	{
 		var state = new MenuCloseState();
 		state.MenuId = menu_id;
-		BaseMenu menu = menuLog.FirstOrDefault(state.MatchesMenuId2);
+		BaseMenu menu = activeMenus.FirstOrDefault(state.MatchesMenuId2);
 		if (menu != null)
 		{
-			menuLog.Remove(menu);
+			activeMenus.Remove(menu);
 			UnityEngine.Object.Destroy(menu.gameObject);
 		}
 	}
@@ -286,7 +273,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	}
 	public static List<BaseMenu> GetMenuListCopyC()
 	{
-		return new List<BaseMenu>(menuLog);
+		return new List<BaseMenu>(activeMenus);
 	}
 	public static string GetSceneNameChecked(SceneName scene)
 	{
@@ -295,15 +282,15 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			DebugLog.ReportErrorDetail("OK");
 			return null;
 		}
-		return SCE_STRS[(int)scene];
+		return sceneNames[(int)scene];
 	}
 	public static SceneName GetPreviousSceneAt(int log_idx)
 	{
-		if (log_idx >= sceneLog.Count || log_idx < 1)
+		if (log_idx >= sceneHistory.Count || log_idx < 1)
 		{
 			return SceneName.None;
 		}
-		return sceneLog[log_idx];
+		return sceneHistory[log_idx];
 	}
 	public static void LoadSceneWithInputUnlock(SceneName scene, Dictionary<string, object> args = null, bool isAccessWaitOff = false)
 	{
@@ -337,7 +324,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		state.SpawnedMenu = null;
 		// Only this one menu name is parented under the iPhone 5 root. Every other menu goes under
 		// m_Root.
-		if (menu_name == MENU_STRS[32])
+		if (menu_name == MenuNames[32])
 		{
 			CommonBehaviour<UnitySceneManager>.Access(new Action<UnitySceneManager>(state.SpawnIphone5Local70));
 		}
@@ -346,7 +333,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			CommonBehaviour<UnitySceneManager>.Access(new Action<UnitySceneManager>(state.SpawnRootLocal06));
 		}
 
-		menuLog.Add(state.SpawnedMenu);
+		activeMenus.Add(state.SpawnedMenu);
 
 		return state.SpawnedMenu;
 	}
@@ -358,11 +345,11 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	}
 	public static SceneId GetMenuHistoryAtOne(int log_idx)
 	{
-		if (log_idx >= menuGroupLog.Count || log_idx < 1)
+		if (log_idx >= menuHistory.Count || log_idx < 1)
 		{
 			return SceneId.None;
 		}
-		return menuGroupLog[log_idx];
+		return menuHistory[log_idx];
 	}
 	public static void AttachToMenuRoot(GameObject target_obj)
 	{
@@ -373,20 +360,20 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	{
 		var state = new MenuCloseState();
 		state.MenuId = menu_id;
-		BaseMenu menu = menuLog.FirstOrDefault(state.MatchesMenuId8);
+		BaseMenu menu = activeMenus.FirstOrDefault(state.MatchesMenuId8);
 		if (menu != null)
 		{
-			menuLog.Remove(menu);
+			activeMenus.Remove(menu);
 			UnityEngine.Object.Destroy(menu.gameObject);
 		}
 	}
 	public static SceneName GetSceneHistoryAtZero(int log_idx)
 	{
-		if (log_idx >= sceneLog.Count || log_idx < 0)
+		if (log_idx >= sceneHistory.Count || log_idx < 0)
 		{
 			return SceneName.None;
 		}
-		return sceneLog[log_idx];
+		return sceneHistory[log_idx];
 	}
 	public static void SetObjParentRoot(GameObject target_obj)
 	{
@@ -400,7 +387,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			DebugLog.ReportErrorDetail("bg/");
 			return null;
 		}
-		return SCE_STRS[(int)scene];
+		return sceneNames[(int)scene];
 	}
 	public static void AttachToMenuRootAlt(GameObject target_obj)
 	{
@@ -409,15 +396,15 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	}
 	public static SceneId GetMenuHistoryAtZero(int log_idx)
 	{
-		if (log_idx >= menuGroupLog.Count || log_idx < 0)
+		if (log_idx >= menuHistory.Count || log_idx < 0)
 		{
 			return SceneId.None;
 		}
-		return menuGroupLog[log_idx];
+		return menuHistory[log_idx];
 	}
 	public static bool IsSceneNoDifferent(SceneName scene)
 	{
-		if (now_scene == scene)
+		if (currentSceneNo == scene)
 		{
 			return false;
 		}
@@ -425,6 +412,6 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	}
 	public static List<BaseMenu> GetMenuListCopyD()
 	{
-		return new List<BaseMenu>(menuLog);
+		return new List<BaseMenu>(activeMenus);
 	}
 }
