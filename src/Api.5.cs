@@ -71,5 +71,16 @@ public partial class Api : SingletonMonoBehaviour<Api>
 		{
 			throw new NotSupportedException();
 		}
+
+		object IEnumerator.Current
+		{
+			get { return this.Coroutine; }
+		}
+
+		public void Dispose()
+		{
+			this.IsStopped = true;
+			this.State = -1;
+		}
 	}
 }

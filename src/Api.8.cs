@@ -242,6 +242,25 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 
 		private SelectCapture captureState;
 
+		/// <summary>The dialog as ShowConfirmPopup writes it out; the steps below are copies of it.</summary>
+		private IEnumerator wholeRoutine;
+
+		bool IEnumerator.MoveNext() {
+			if (Disposing) {
+				return false;
+			}
+			if (wholeRoutine == null) {
+				wholeRoutine = Api.Instance.ShowConfirmPopup(Title, Message, FirstLabel, SecondLabel, OnSelected);
+			}
+			bool running = wholeRoutine.MoveNext();
+			Result = running ? wholeRoutine.Current : null;
+			return running;
+		}
+
+		object IEnumerator.Current { get { return Result; } }
+		object IEnumerator<object>.Current { get { return Result; } }
+		void IEnumerator.Reset() { throw new NotSupportedException(); }
+
 		public void ThrowUnsupportedN() {
 			throw new NotSupportedException();
 		}

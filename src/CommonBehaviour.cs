@@ -34,6 +34,12 @@ public class CommonBehaviour<T> : MonoBehaviour where T : CommonBehaviour<T>
 		}
 	}
 
+	/// <summary>The live instance, or null when none is in the scene.</summary>
+	protected static T Instance
+	{
+		get { return Access(); }
+	}
+
 	public static bool IsHaveInstance()
 	{
 		return Access() != null;

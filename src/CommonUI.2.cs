@@ -337,6 +337,10 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
 		internal bool IsDisposed;
 		internal int State;
 
+		bool IEnumerator.MoveNext() { return MoveNext19(); }
+		object IEnumerator<object>.Current { get { return Current; } }
+		void IDisposable.Dispose() { IsDisposed = true; State = -1; }
+
 		public bool MoveNext19() {
 			int state = this.State;
 			// State is cleared to -1 before any work, so a step that throws or runs after disposal

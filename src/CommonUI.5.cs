@@ -26,16 +26,6 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
 		}
 
 	}
-    /// <summary>
-    /// 鍵数を設定する
-    /// </summary>
-    /// <param name="value"></param>
-    public static void SetKeyNum(int value)
-    {
-        // The key count label is separate from the icon row, so both setters must be called to
-        // keep the header consistent.
-        Instance.m_KeyNumText.text = NumberFormatter.NumericalString(value);
-    }
     #endregion
 
     // >>================================================================================
@@ -45,14 +35,6 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
     #region 魔法石
 
 
-    /// <summary>
-    /// 魔法石数を設定する
-    /// </summary>
-    /// <param name="value"></param>
-    public static void SetStoneNum(int value)
-    {
-        Instance.m_StoneNumText.text = NumberFormatter.NumericalString(value);
-    }
     #endregion
 
     // >>================================================================================
@@ -61,14 +43,6 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
     #region ガチャポイント
 	
 	
-	/// <summary>
-    /// ガチャポイントを設定する
-    /// </summary>
-    /// <param name="value"></param>
-    public static void SetGachaPointNum(int value)
-    {
-        Instance.m_GachaPointNumText.text = NumberFormatter.NumericalString(value);
-    }
     #endregion
 
     // >>================================================================================

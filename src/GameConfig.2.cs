@@ -2,14 +2,13 @@ using System;
 using System.Runtime.CompilerServices;
 using UnityEngine.UI;
 using UnityEngine;
-using P31RestKit;
 
 /// <summary>
 /// Static holder for save-file names, page paths, size limits, category enums and
 /// environment-dependent text keys. Every member is static, so the class is used without creating
 /// an instance.
 /// </summary>
-public class GameConfig
+public partial class GameConfig
 {
     /// <summary>
     /// Numbered from 1, so default(BattleMode), which is 0, matches no named member. An unset field

@@ -1,4 +1,4 @@
-public class GameConfig {
+public partial class GameConfig {
 	/// <summary>
 	/// Point types that a recovery popup can target.
 	/// </summary>

@@ -16,6 +16,7 @@ public static partial class PurchaseFlow
         internal bool IsDisposed;
         internal int State;
         private InventoryQueryContext Context;
+        object System.Collections.Generic.IEnumerator<object>.Current { get { return CurrentItem; } }
         [System.Diagnostics.DebuggerHiddenAttribute]
         public void Reset()
         {
