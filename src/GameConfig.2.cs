@@ -103,12 +103,6 @@ public partial class GameConfig
         Spear
     }
 
-    public enum BattlePointType
-    {
-        BattlePoint = 0,
-        SkillPoint
-    }
-
     /// <summary>
     /// Runs from 1 to 5 in rising order, so comparing the ints orders rarities as long as no member
     /// is inserted between them.

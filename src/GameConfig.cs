@@ -3,6 +3,7 @@ public partial class GameConfig {
 	/// Point types that a recovery popup can target.
 	/// </summary>
 	public enum BattlePointType {
-		None, Stamina, BattlePoint, EventPoint, RaidPoint, CoopPoint, PvpPoint, UnionPoint, TicketPoint, SkinshipPoint, Other
+		None, Stamina, BattlePoint, EventPoint, RaidPoint, CoopPoint, PvpPoint, UnionPoint, TicketPoint, SkinshipPoint, Other,
+		SkillPoint = Stamina
 	}
 }
