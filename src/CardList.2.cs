@@ -7,6 +7,60 @@ public partial class CardList : MonoBehaviour
 {
     private sealed partial class CardListLoader : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal CardList Owner;
+        internal List<CardData3> CardParamList;
+        internal List<Action<CardGridItem>> CreateItemActions;
+        internal List<Action<CardGridItem>> OnLongClickCallbacks;
+        internal bool HasLimitBreakItems;
+        internal int InitThumnailLoadCount;
+        internal Action CompletedCallback;
+        internal object Current;
+        internal bool Cancelled;
+        internal int State;
+        private CardLoadContext Context;
+        private CardLoopContext Loop;
+
+        /// <summary>Per-list data that the grid's bind callback reads.</summary>
+        private sealed class CardLoadContext
+        {
+            internal CardListLoader Loader;
+            internal List<CardData3> Cards;
+            internal List<Action<CardGridItem>> PrimaryInitializers;
+            internal List<Action<CardGridItem>> SecondaryInitializers;
+
+            internal void BindItemVariant11(int index, GameObject itemObject)
+            {
+                CardGridItem cardGridItem = itemObject.GetComponent<CardGridItem>();
+                Loader.Owner.UserListItemInit(cardGridItem, index, Cards[index], null, PrimaryInitializers[index], SecondaryInitializers[index]);
+            }
+        }
+
+        /// <summary>Cursor of the limit-break item thumbnail loop.</summary>
+        private sealed class CardLoopContext
+        {
+            internal CardListLoader Enumerator;
+            internal int Index;
+
+            internal void OnThumbnailCompleted(ulong keyID, ResourceHandle handle, Sprite sprite)
+            {
+                if (sprite != null)
+                {
+                    Enumerator.Owner.m_MaxLimitBreakItemThumnails[Index] = sprite;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            Cancelled = true;
+            State = -1;
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
         [System.Diagnostics.DebuggerHiddenAttribute]
         public CardListLoader()
         {
@@ -68,11 +122,11 @@ public partial class CardList : MonoBehaviour
             {
                 for (; Loop.Index < Context.Cards.Count; Loop.Index++)
                 {
-                    if (Context.Cards[Loop.Index].CardType == 3)
+                    if (Context.Cards[Loop.Index].ObtainType == 3)
                     {
                         // The loop resumes from Loop.Index, so each qualifying card is loaded
                         // once.
-                        Current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByToken(Context.Cards[Loop.Index].ItemEntries[0].ThumbnailId, new Action<ulong, ResourceHandle, Sprite>(Loop.OnThumbnailCompleted)));
+                        Current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByToken(Context.Cards[Loop.Index].Items[0].ItemId, new Action<ulong, ResourceHandle, Sprite>(Loop.OnThumbnailCompleted)));
                         if (!Cancelled)
                         {
                             State = 1;

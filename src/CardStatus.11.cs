@@ -299,7 +299,7 @@ public partial class CardStatus : BaseMenu
                             // the next call skips straight to filling the fields.
                             this.State = 1;
                         }
-                        return false;
+                        return true;
                     }
                 }
             }
@@ -481,12 +481,6 @@ public partial class CardStatus : BaseMenu
         {
             this.IsDisposed = true;
             this.State = -1;
-        }
-
-        private object Current()
-        {
-            // This returns the card view's load coroutine, or null before the first step has run.
-            return this.Coroutine;
         }
 
         private object Current2()

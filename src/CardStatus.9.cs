@@ -5,6 +5,34 @@ using UnityEngine;
 using UnityEngine.UI;
 public partial class CardStatus : BaseMenu {
 	private sealed partial class CardSetupIterator : IEnumerator, IDisposable, IEnumerator<object> {
+		internal CardStatus Owner;
+		internal CardData3 CardData;
+		internal CardMaster CardMaster;
+		internal Action OnCompleted;
+		internal GameObject CardInfoObject;
+		internal List<string> PersonalMapNames;
+		internal int PersonalMapValue;
+		internal bool IsReadOnly;
+		internal object Coroutine;
+		internal bool IsDisposed;
+		internal int State;
+		bool IEnumerator.MoveNext() => MoveNext7();
+		object IEnumerator.Current => Current;
+		object IEnumerator<object>.Current => Current;
+		void IEnumerator.Reset() => ResetUnsupported();
+		void IDisposable.Dispose() => Dispose2();
+		private void ForwardZoomClickC(CardInfo cardInfo) {
+			this.Owner.OnCardZoom();
+		}
+		private void ForwardZoomClickD(CardInfo cardInfo) {
+			this.Owner.OnCardZoom();
+		}
+		private void OnCardInfoTapped(CardInfo cardInfo) {
+			this.Owner.OnCardZoom();
+		}
+		private void HandleCardClick2(CardInfo cardInfo) {
+			this.Owner.OnCardZoom();
+		}
 		/// <summary>
 		/// Hand-written coroutine step. State 0 runs the first pass and state 1 resumes after the
 		/// card picture coroutine. Any other state ends the step with true and does nothing more.

@@ -41,8 +41,6 @@ public partial class GachaResultAnimation : BaseMenu
 
 	private int playIndex = 0;
 
-	private EICMBDAPBPD playState;
-
 	private bool canClose;
 
 	private Material blurMaterial;
@@ -56,8 +54,6 @@ public partial class GachaResultAnimation : BaseMenu
 	private static readonly int MultiStartTrigger;
 
 	private static readonly int ResultHash;
-
-	private List<int> resultCharacterIds;
 
 	private int resultIndex;
 

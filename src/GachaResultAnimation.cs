@@ -94,14 +94,6 @@ public partial class GachaResultAnimation : BaseMenu
 		StartCoroutine(GachaResultCoroutine(arguments));
 	}
 
-	IEnumerator CreateRevealRoutine(int index)
-	{
-		GachaResultAnimation.CardState routine = new GachaResultAnimation.CardState();
-		routine.Index = index;
-		routine.Owner = this;
-		return routine;
-	}
-
 	/// <summary>
 	/// Tap handler: the first tap starts animationRoutine, and later taps skip (Single) or advance
 	/// (MonsterMulti).
@@ -786,5 +778,11 @@ public partial class GachaResultAnimation : BaseMenu
 		{
 			throw new NotSupportedException();
 		}
+
+		bool IEnumerator.MoveNext() => MoveNext2();
+		object IEnumerator.Current => current;
+		object IEnumerator<object>.Current => current;
+		void IEnumerator.Reset() => RequireReset();
+		void IDisposable.Dispose() => Dispose19();
 	}
 }
