@@ -7,8 +7,62 @@ public partial class CardList : MonoBehaviour
 {
     private sealed partial class ThumbnailLoadEnumerator : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal CardList Owner;
+        internal int InitCount;
+        internal object Current;
+        internal bool IsDisposed;
+        internal int State;
+
+        // Loads the first InitCount thumbnails, then starts the load of the next one.
+        public bool MoveNext()
+        {
+            int state = State;
+            State = -1;
+            if (state == 0)
+            {
+                Current = Owner.StartCoroutine(Owner.InitThumnailLoad(InitCount));
+                if (!IsDisposed)
+                {
+                    State = 1;
+                }
+                return true;
+            }
+            if (state == 1)
+            {
+                Owner.StartCoroutine(Owner.UpdateThumnailLoad(InitCount));
+            }
+            return false;
+        }
+
+        object IEnumerator.Current
+        {
+            get { return Current; }
+        }
+
+        object IEnumerator<object>.Current
+        {
+            get { return Current; }
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+            State = -1;
+        }
+
         private sealed partial class ItemBindingContext
         {
+            internal ThumbnailLoadEnumerator Enumerator;
+            internal List<CardData3> CardParams;
+            internal List<Action<CardGridItem>> ItemActions;
+            internal List<Action<CardGridItem>> ItemSecondaryActions;
+            internal Action<int, CardGridItem> OnItemInitialized;
+
             internal void BindShownItem(int index, GameObject itemObject)
             {
                 // Cells past the data are hidden rather than removed, so the grid can keep more
@@ -50,6 +104,27 @@ public partial class CardList : MonoBehaviour
         internal int State;
 
         private LoadBatch closure;
+
+        /// <summary>Cursor of the batch and the callback that stores each loaded thumbnail.</summary>
+        private sealed class LoadBatch
+        {
+            internal InitThumnailLoadIterator Loader;
+            internal int CardIndex;
+
+            internal void StoreThumbnail07(ulong keyID, ResourceHandle handle, Sprite sprite)
+            {
+                Loader.Owner.m_CardListThumResourceKeyList.Add(keyID);
+                if (sprite != null)
+                {
+                    Loader.Owner.m_CardThumnails[CardIndex] = sprite;
+                }
+            }
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
 
         object IEnumerator.Current
         {
@@ -105,7 +180,7 @@ public partial class CardList : MonoBehaviour
             {
                 // Each step yields the started coroutine, so a caller waiting on it loads
                 // thumbnails one at a time, in list order.
-                Current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByTag(Owner.m_CardParamList[closure.CardIndex].SpriteTag,
+                Current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByTag(Owner.m_CardParamList[closure.CardIndex].CardId,
                     new Action<ulong, ResourceHandle, Sprite>(closure.StoreThumbnail07)));
                 // If Dispose ran during StartCoroutine, the state stays -1 and the next MoveNext
                 // returns false.

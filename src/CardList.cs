@@ -133,9 +133,9 @@ public partial class CardList : MonoBehaviour
             // thumbnail loaded, even when it is flagged 8.
             for (int i = 1; i < userCardParamList.Count; i++)
             {
-                if (userCardParamList[i].MJOGAJOIOMC == 8)
+                if (userCardParamList[i].ObtainType == 8)
                 {
-                    yield return StartCoroutine(SpriteLoader.LoadSpriteByToken(userCardParamList[i].GetItemsRaw2()[0].BGBADLFINHI(), (keyID, bundleFileName, bundleSpriteObj) =>
+                    yield return StartCoroutine(SpriteLoader.LoadSpriteByToken(userCardParamList[i].GetItemsRaw2()[0].ItemId, (keyID, bundleFileName, bundleSpriteObj) =>
                     {
                         if (bundleSpriteObj != null)
                         {
@@ -216,7 +216,7 @@ public partial class CardList : MonoBehaviour
             if (i >= m_CardParamList.Count)
                 break;
 
-			yield return StartCoroutine(SpriteLoader.LoadSpriteByToken(m_CardParamList[i].APIBBMNFNDC, (keyID, resourceHandle, sprite) =>
+			yield return StartCoroutine(SpriteLoader.LoadSpriteByToken(m_CardParamList[i].CardId, (keyID, resourceHandle, sprite) =>
 			{
 				// The key is recorded before the null check, so CardThumResourceRelease also
 				// releases loads that returned no sprite.
@@ -240,7 +240,7 @@ public partial class CardList : MonoBehaviour
     {
 		// Loads only the single card at count + 1; with count equal to the list size minus one or
 		// more, this index is past the end of the list.
-		yield return StartCoroutine(SpriteLoader.LoadSpriteByToken(m_CardParamList[count + 1].APIBBMNFNDC, (keyID, resourceHandle, sprite) =>
+		yield return StartCoroutine(SpriteLoader.LoadSpriteByToken(m_CardParamList[count + 1].CardId, (keyID, resourceHandle, sprite) =>
         {
             m_CardListThumResourceKeyList.Add(keyID);
 
@@ -316,7 +316,7 @@ public partial class CardList : MonoBehaviour
 
         // Card id 0 marks an empty slot: it shows the empty layout with no long-click action and
         // skips every field set below.
-        if (userCardParam.APIBBMNFNDC == 0)
+        if (userCardParam.CardId == 0)
         {
             cardGridItem.SetOnLongClickCallback(null);
             cardGridItem.ShowEmptyMode();
@@ -326,7 +326,7 @@ public partial class CardList : MonoBehaviour
             cardGridItem.SetOnLongClickCallback(onLongClickCallback);
             cardGridItem.ShowNormalMode();
 
-			CardMaster mstData = MasterTable<CardMaster>.PHLHGAIEBBI(userCardParam.APIBBMNFNDC.ToString());
+			CardMaster mstData = MasterTable<CardMaster>.PHLHGAIEBBI(userCardParam.CardId.ToString());
 
             //이름
             cardGridItem.SetCardNameLbl(mstData.CardName);
@@ -337,16 +337,16 @@ public partial class CardList : MonoBehaviour
                 cardGridItem.SetSubCardNameLbl(string.Empty);
 
             //레벨 /만렙 = 빨간색 표시
-            cardGridItem.SetLevelLbl(userCardParam.PBAINMPFJOI, userCardParam.OFDEPEIPNCN, userCardParam.NBFPHCOHIPA >= userCardParam.KILIGCJEJGA);
+            cardGridItem.SetLevelLbl(userCardParam.Level, userCardParam.MaxLevel, userCardParam.LimitBreakNum >= userCardParam.MaxLimitBreakNum);
 
             //전투력
-            cardGridItem.SetTotalScoreLbl(userCardParam.HHDJBLPDFGF);
+            cardGridItem.SetTotalScoreLbl(userCardParam.Power);
 
             //HP ATK DEF SPD TOTAL
-            cardGridItem.SetHpLbl(userCardParam.KBJCNFFGKNP);
-            cardGridItem.SetAtkLbl(userCardParam.OGFECNGMLEA);
-            cardGridItem.SetDefLbl(userCardParam.IBOLPABHDDG);
-            cardGridItem.SetSpdLbl(userCardParam.OOGNLAPJKKL);
+            cardGridItem.SetHpLbl(userCardParam.Hp);
+            cardGridItem.SetAtkLbl(userCardParam.Atk);
+            cardGridItem.SetDefLbl(userCardParam.Def);
+            cardGridItem.SetSpdLbl(userCardParam.Spd);
 
             cardGridItem.SetThumnailImg(cardImg);
 
@@ -364,9 +364,9 @@ public partial class CardList : MonoBehaviour
 
             // Only a nonzero special skill type gets an icon; GetSpeciallIconName returns an empty
             // name for types other than 1 and 2.
-            if (userCardParam.FDGMACHMAAL != 0)
+            if (userCardParam.IconType != 0)
             {
-                cardGridItem.SetSpecialSkillIcon(GetSpeciallIconName(userCardParam.FDGMACHMAAL));
+                cardGridItem.SetSpecialSkillIcon(GetSpeciallIconName(userCardParam.IconType));
             }
 
             ChangeSkillLayoutSet(cardGridItem, userCardParam);
@@ -375,7 +375,7 @@ public partial class CardList : MonoBehaviour
 
             SetPersonalMap(cardGridItem, userCardParam);
 
-            cardGridItem.SetStoryReleaseCount(userCardParam.NKFBFHAJNPM, userCardParam.AELDHLNJCOH);
+            cardGridItem.SetStoryReleaseCount(userCardParam.OpenStoryCount, userCardParam.MaxStoryCount);
 
             SetGachaResultEffect(cardGridItem, index, userCardParam);
         }   
@@ -384,25 +384,25 @@ public partial class CardList : MonoBehaviour
     private void SetCoverAndLineColor(CardMaster _mstData, CardGridItem _gridItem, CardData3 _userCardParam)
     {
         _gridItem.SetTypeColorCover(GetCoverColor(_mstData.ElementId));
-        _gridItem.SetFlameImg(GetFlameImg(_userCardParam.DCAOMOLPNFG));
+        _gridItem.SetFlameImg(GetFlameImg(_userCardParam.EvolutionState));
         _gridItem.SetTypeBoderLine(GetLineColor(_mstData.ElementId));
 
 		_gridItem.SetSkillName(_mstData.CardSkillName);
-		_gridItem.SetSkillDesc(_userCardParam.AMCEKELGMPA);
+		_gridItem.SetSkillDesc(_userCardParam.SkillInfo);
     }
 
     private void SetPersonalMap(CardGridItem _gridItem, CardData3 _userCardParam)
     {
         // Dividing by 100 and multiplying by 100 keeps the value as it was, apart from float
         // rounding before the floor; for example 437 gives 437.
-        int mapValue = Mathf.FloorToInt(_userCardParam.IHBONHMJNKN / 100f * 100f);
+        int mapValue = Mathf.FloorToInt(_userCardParam.PersonalValueTotal / 100f * 100f);
         _gridItem.SetPersonalMapTotalValue(mapValue);
-        _gridItem.SetPersonalMap(GetPersonalMapValue(_userCardParam.PFKLEMNBFAG));
+        _gridItem.SetPersonalMap(GetPersonalMapValue(_userCardParam.PersonalValueList));
     }
 
     private void ChangeSkillLayoutSet(CardGridItem _gridItem, CardData3 _userCardParam)
     {
-        if (_userCardParam.FDGMACHMAAL != 0)
+        if (_userCardParam.IconType != 0)
         {
             _gridItem.SetSkillNameOutline((Color)SPECIAL_SKILL_OUTLINE_COLOR);
             _gridItem.SetSkillCover(SKILL_COVER_SPECIAL);
@@ -416,7 +416,7 @@ public partial class CardList : MonoBehaviour
 
     private void SetEvolveUISet(CardMaster _mstData, CardGridItem _gridItem, CardData3 _userCardParam)
     {
-        if (_userCardParam.DCAOMOLPNFG == 2) //진화
+        if (_userCardParam.EvolutionState == 2) //진화
         {
             _gridItem.SetEvolvedTypeColorIcon(string.Format(TYPE_COLOR_ICON_NAME, FriendTypeText.PHLIDBDEOGL(_mstData.ElementId)));
             _gridItem.SetEvolvedFlame();
@@ -424,14 +424,14 @@ public partial class CardList : MonoBehaviour
 
         _gridItem.SetRareIcon(_mstData.CardRare);
 
-        if (_userCardParam.DCAOMOLPNFG == 1)
+        if (_userCardParam.EvolutionState == 1)
         {
             _gridItem.SetTypeIcon(string.Format(TYPE_ICON_NAME_FORMAT,TYPE_ICON_NAME_EVOLUTION));
         }
 
         // Either value 1 or 2 shows the same breakaway ribbon; it is set after the evolution
         // ribbon, so it wins when both apply.
-        if (_userCardParam.OCDJCFHEPJE == 1 || _userCardParam.OCDJCFHEPJE == 2)
+        if (_userCardParam.BreakawayState == 1 || _userCardParam.BreakawayState == 2)
         {
             _gridItem.SetTypeIcon(string.Format(TYPE_ICON_NAME_FORMAT,TYPE_ICON_BREAKAWAY));
             _gridItem.SetBreakAwayCover();
@@ -440,10 +440,10 @@ public partial class CardList : MonoBehaviour
 
     private void SetGachaResultEffect(CardGridItem _gridItem, int _index, CardData3 _userCardParam)
     {
-        switch (_userCardParam.MJOGAJOIOMC)
+        switch (_userCardParam.ObtainType)
         {
             case 2: //획득
-                _gridItem.SetLimitBreak(_userCardParam.NBFPHCOHIPA);
+                _gridItem.SetLimitBreak(_userCardParam.LimitBreakNum);
                 // Keyed by grid index, so each item registers a blinking overlay only once even
                 // when it is initialised again.
                 if (m_BlinkCanvasDic.ContainsKey(_index.ToString()) == false)
@@ -453,8 +453,8 @@ public partial class CardList : MonoBehaviour
                 {
                     // Reads the first entry without a check, so a type 3 result must carry at
                     // least one entry in that list.
-                    uint tempShardID = _userCardParam.FIBIGMBLAOK[0].PCJDFIHOJDB;
-                    int tempShardCount = _userCardParam.FIBIGMBLAOK[0].MLKGDBOPEON;
+                    uint tempShardID = _userCardParam.Items[0].ItemId;
+                    int tempShardCount = _userCardParam.Items[0].Count;
 
                     List<CardData3> tempList = m_CardParamList;
 
@@ -465,7 +465,7 @@ public partial class CardList : MonoBehaviour
                         if (i > _index)
                             break;
 
-                        if(tempList[i].APIBBMNFNDC == _userCardParam.APIBBMNFNDC && tempList[i].MJOGAJOIOMC == 3)
+                        if(tempList[i].CardId == _userCardParam.CardId && tempList[i].ObtainType == 3)
                         {
                             m_MaxLimitBreakCardCount++;
                         }

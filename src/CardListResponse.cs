@@ -74,7 +74,7 @@ public class CardListResponse : SettingsReader{
 	{
 		for (System.Int32 i = 0; i < this.UserCards.Count; i++)
 		{
-			if (UserCards[i].APIBBMNFNDC == id)
+			if (UserCards[i].CardId == id)
 			{
 				return UserCards[i];
 			}

@@ -7,6 +7,10 @@ public partial class CardSelectBase : CharaSelectBase
 {
 	private sealed partial class BreakAwayListCoroutine : IEnumerator, IDisposable, IEnumerator<object>
 	{
+		internal CardSelectBase Owner;
+		internal object current;
+		internal int state;
+
 		[DebuggerHidden]
 		public void Dispose()
 		{
@@ -87,6 +91,10 @@ public partial class CardSelectBase : CharaSelectBase
 
 		internal int State;
 
+		internal CardSelectBase Owner;
+
+		private IEnumerator routine;
+
 		[DebuggerHidden]
 		object IEnumerator.Current
 		{
@@ -94,6 +102,38 @@ public partial class CardSelectBase : CharaSelectBase
 			{
 				return Current;
 			}
+		}
+
+		object IEnumerator<object>.Current
+		{
+			get { return Current; }
+		}
+
+		// Steps through the owner's failure handler of the breakaway list request.
+		public bool MoveNext()
+		{
+			if (IsDisposed)
+			{
+				return false;
+			}
+			if (routine == null)
+			{
+				routine = Owner.BreakAwayListCheckFaild();
+			}
+			bool next = routine.MoveNext();
+			Current = next ? routine.Current : null;
+			return next;
+		}
+
+		public void Reset()
+		{
+			throw new NotSupportedException();
+		}
+
+		public void Dispose()
+		{
+			IsDisposed = true;
+			State = -1;
 		}
 	}
 }

@@ -7,8 +7,23 @@ using UnityEngine.UI;
 public partial class CardSelectBase : CharaSelectBase
 {
     private sealed partial class CardSelectIterator : IEnumerator, IDisposable, IEnumerator<object>
-        {    private sealed partial class ApiResponseHandler
-            {   internal void HandleUserDeckResponse ( object response ) 
+        {    internal CardSelectBase Owner;
+            internal object Current;
+            private IEnumerator routine;
+            // Steps through the owner's card-list preparation (UnitEditStep1).
+            public bool MoveNext()
+            {   if (routine == null) routine = Owner.UnitEditStep1();
+                bool next = routine.MoveNext();
+                Current = next ? routine.Current : null;
+                return next;
+            }
+            object IEnumerator.Current { get { return Current; } }
+            object IEnumerator<object>.Current { get { return Current; } }
+            public void Reset() { throw new NotSupportedException(); }
+            public void Dispose() { routine = null; }
+            private sealed partial class ApiResponseHandler
+            {   internal bool IsLoaded;
+                internal void HandleUserDeckResponse ( object response ) 
                     {  SettingsReader reader = new SettingsReader ( response ) ;
                         UserSession.DeckList = reader.ReadObjectList < DeckInfo >  ( "userDeckDataList" , null ) ;
                         UserSession.UserCardList = reader.ReadObjectList < CardData3 >  ( "userCardDataList" , null ) ;

@@ -35,7 +35,7 @@ public partial class CardSelectBase : CharaSelectBase {
 		internal void RequestSkillType() {
 			Hashtable requestParams = new Hashtable();
 			requestParams["userItemDataList"] = UserSession.CurrentSession;
-			requestParams["wait"] = Card.APIBBMNFNDC;
+			requestParams["wait"] = Card.CardId;
 			// Unlike the other two requests, this one passes true as the last argument.
 			Api.Request("skillType", requestParams, new Action<object>(ForwardTargetsResponse), new Func<IEnumerator>(Owner.BreakAwayReleaseRequestFailed), true);
 		}
@@ -153,43 +153,43 @@ public partial class CardSelectBase : CharaSelectBase {
 		/// Holder.Ids and Index are read when the predicate runs, not when it is created. Index
 		/// must be within Ids at that moment, or the list indexer throws.
 		/// </summary>
-		internal bool MatchWaitTurns1(IOCOPOPPCFE card) {
-			return card.APIBBMNFNDC == Holder.Ids[Index];
+		internal bool MatchWaitTurns1(CardData3 card) {
+			return card.CardId == Holder.Ids[Index];
 		}
-		internal bool MatchRank1(IOCOPOPPCFE card) {
+		internal bool MatchRank1(CardData3 card) {
 			return card.GetMasterCardId() == Holder.Ids[Index];
 		}
-		internal bool MatchDlType1(IOCOPOPPCFE card) {
+		internal bool MatchDlType1(CardData3 card) {
 			return card.GetMasterCardIdRaw() == Holder.Ids[Index];
 		}
-		internal bool MatchDlType2(IOCOPOPPCFE card) {
+		internal bool MatchDlType2(CardData3 card) {
 			return card.GetMasterCardIdRaw() == Holder.Ids[Index];
 		}
-		internal bool MatchWaitTurns2(IOCOPOPPCFE card) {
-			return card.APIBBMNFNDC == Holder.Ids[Index];
+		internal bool MatchWaitTurns2(CardData3 card) {
+			return card.CardId == Holder.Ids[Index];
 		}
-		internal bool MatchWaitTurns3(IOCOPOPPCFE card) {
-			return card.APIBBMNFNDC == Holder.Ids[Index];
+		internal bool MatchWaitTurns3(CardData3 card) {
+			return card.CardId == Holder.Ids[Index];
 		}
-		internal bool MatchDlType3(IOCOPOPPCFE card) {
+		internal bool MatchDlType3(CardData3 card) {
 			return card.GetMasterCardIdRaw() == Holder.Ids[Index];
 		}
-		internal bool MatchRank2(IOCOPOPPCFE card) {
+		internal bool MatchRank2(CardData3 card) {
 			return card.GetMasterCardId() == Holder.Ids[Index];
 		}
-		internal bool MatchWaitTurns4(IOCOPOPPCFE card) {
-			return card.APIBBMNFNDC == Holder.Ids[Index];
+		internal bool MatchWaitTurns4(CardData3 card) {
+			return card.CardId == Holder.Ids[Index];
 		}
-		internal bool MatchWaitTurns5(IOCOPOPPCFE card) {
-			return card.APIBBMNFNDC == Holder.Ids[Index];
+		internal bool MatchWaitTurns5(CardData3 card) {
+			return card.CardId == Holder.Ids[Index];
 		}
-		internal bool MatchDlType4(IOCOPOPPCFE card) {
+		internal bool MatchDlType4(CardData3 card) {
 			return card.GetMasterCardIdRaw() == Holder.Ids[Index];
 		}
-		internal bool MatchDlType5(IOCOPOPPCFE card) {
+		internal bool MatchDlType5(CardData3 card) {
 			return card.GetMasterCardIdRaw() == Holder.Ids[Index];
 		}
-		internal bool MatchRank3(IOCOPOPPCFE card) {
+		internal bool MatchRank3(CardData3 card) {
 			return card.GetMasterCardId() == Holder.Ids[Index];
 		}
 	}

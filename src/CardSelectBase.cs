@@ -398,7 +398,7 @@ public partial class CardSelectBase : CharaSelectBase
 		List<CardData3> userCardCopy = new List<CardData3>(userCardList);
 		for (int i = 0; i < userCardCopy.Count; ++i)
 		{
-			if (userCardCopy[i].StoryCount == 0)
+			if (userCardCopy[i].MaxStoryCount == 0)
 			{
 				userCardList.Remove(userCardCopy[i]);
 			}
@@ -566,7 +566,7 @@ public partial class CardSelectBase : CharaSelectBase
 				{
 					// State 2 means a break-away request is pending, and those cards show the
 					// release icon.
-					gridItem.SetBreakAwayReleseIcon(param.SkinshipState == 2);
+					gridItem.SetBreakAwayReleseIcon(param.BreakawayState == 2);
 				}
 
 				gridItem.SetLock(userCardList[index].IsLocked && isSelectMode);
@@ -610,7 +610,7 @@ public partial class CardSelectBase : CharaSelectBase
 				isEditingInAll)
 			{
 				if (param != null &&
-					param.SkinshipState == 2)
+					param.BreakawayState == 2)
 				{
 					// A card that is being edited hides its pending break-away icon while select
 					// mode is on.
@@ -631,7 +631,7 @@ public partial class CardSelectBase : CharaSelectBase
 				{
 					// State 1 cards cannot be equipped, so they are silent and tapping them does
 					// nothing.
-					if (param.SkinshipState == 1)
+					if (param.BreakawayState == 1)
 					{
 						gridItem.SetSeEnable(false);
 					}
@@ -640,7 +640,7 @@ public partial class CardSelectBase : CharaSelectBase
 						gridItem.SetSeEnable(true);
 					}
 
-					gridItem.SetBreakAwayReleseIcon(param.SkinshipState == 2);
+					gridItem.SetBreakAwayReleseIcon(param.BreakawayState == 2);
 				}
 				else
 				{
@@ -717,7 +717,7 @@ public partial class CardSelectBase : CharaSelectBase
 
 					// State 1 ignores the tap, state 2 asks to release the break-away request, and
 					// any other state opens the claiming detail screen.
-					switch (param.SkinshipState)
+					switch (param.BreakawayState)
 					{
 						case 1:
 							// 装備不可ステート

@@ -141,7 +141,7 @@ public partial class CardStatus : BaseMenu
             }
 
             var PersonalMapNames = new List<string>();
-            PersonalMapNames = UserSession.GetPersonalMapNames(CardData.CharacterId);
+            PersonalMapNames = UserSession.GetPersonalMapNames(CardData.CardId);
             // Indexes m_PersonalmapNameLbls by the returned count, so there must be at least as
             // many labels as names.
             for (int ct = 0; ct < PersonalMapNames.Count; ct++)
@@ -151,16 +151,16 @@ public partial class CardStatus : BaseMenu
 
             // Map points are set only when there is personal map data; otherwise the map keeps its
             // current points.
-            if (!CollectionUtil.IsNullOrEmpty<int>(CardData.PersonalMapData))
+            if (!CollectionUtil.IsNullOrEmpty<int>(CardData.PersonalValueList))
             {
                 var lstMapPointData = new List<Vector2>();
-                lstMapPointData = UserSession.GetPersonalMapPoints(CardData.PersonalMapData);
+                lstMapPointData = UserSession.GetPersonalMapPoints(CardData.PersonalValueList);
                 m_PersonalMap.SetMapPoints(lstMapPointData);
             }
 
             // Scales the score by 993/450 and floors it, e.g. a score of 450 gives 993 and 225
             // gives 496.
-            var PersonalMapValue = Mathf.FloorToInt(CardData.PersonalMapScore / 450f * 993f);
+            var PersonalMapValue = Mathf.FloorToInt(CardData.PersonalValueTotal / 450f * 993f);
             m_PersonalMapValLbl.text = string.Format("load_menu", PersonalMapValue);
 
             CardLockSet(CardData.IsLocked);

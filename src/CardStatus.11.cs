@@ -97,10 +97,10 @@ public partial class CardStatus : BaseMenu
 
                 this.Owner.m_LevelLbl.text = string.Format("Stop", this.CardData.GetLevelRaw2(), this.CardData.GetMaxLevel());
                 this.Owner.m_LimitBreakLbl.text = string.Format("cardstand", this.CardData.GetLimitBreakNum());
-                this.Owner.m_LimitBreakMaxLbl.text = (this.CardData.MaxLimitBreak).ToString();
+                this.Owner.m_LimitBreakMaxLbl.text = (this.CardData.MaxLimitBreakNum).ToString();
                 this.Owner.m_HpLbl.text = (this.CardData.Hp).ToString();
-                this.Owner.m_AtkLbl.text = (this.CardData.Attack).ToString();
-                this.Owner.m_DeffenceLbl.text = (this.CardData.Defense).ToString();
+                this.Owner.m_AtkLbl.text = (this.CardData.Atk).ToString();
+                this.Owner.m_DeffenceLbl.text = (this.CardData.Def).ToString();
                 this.Owner.m_SpeedLbl.text = (this.CardData.GetSpdRaw()).ToString();
                 if (this.CardMaster != null)
                 {
@@ -119,7 +119,7 @@ public partial class CardStatus : BaseMenu
                     // break. Below max level it measures from the current level to the next.
                     if (this.CardData.GetLevel() == this.CardData.MaxLevel)
                     {
-                        _nNeedExpNumNext = UserSession.GetCardExp((uint)(this.CardData.LimitBreak - 1),
+                        _nNeedExpNumNext = UserSession.GetCardExp((uint)(this.CardData.LimitBreakNum - 1),
                             (uint)this.CardMaster.CardRare);
                         _nGetExpNum = _nNeedExpNum - _nNeedExpNumNext;
                         _nProgressExp = (uint)(this.CardData.GetExpRaw()) - _nNeedExpNumNext;
@@ -186,16 +186,16 @@ public partial class CardStatus : BaseMenu
 
                 // The map markers are drawn only when the card has marks. With none, the map keeps
                 // its current display.
-                if (!CollectionUtil.IsNullOrEmpty<int>(this.CardData.PersonalMapMarks))
+                if (!CollectionUtil.IsNullOrEmpty<int>(this.CardData.PersonalValueList))
                 {
                     List<Vector2> _PosList = new List<Vector2>();
-                    _PosList = UserSession.GetPersonalMapPosList(this.CardData.PersonalMapMarks);
+                    _PosList = UserSession.GetPersonalMapPosList(this.CardData.PersonalValueList);
                     this.Owner.m_PersonalMap.CardInfoStartDisp(_PosList);
                 }
 
                 // The float cast makes this real division before flooring. For example,
                 // ResistValue 102 gives 102 / 204 * 1226 = 613.
-                this.PersonalMapValue = Mathf.FloorToInt((float)this.CardData.ResistValue / 204 * 1226);
+                this.PersonalMapValue = Mathf.FloorToInt((float)this.CardData.PersonalValueTotal / 204 * 1226);
                 this.Owner.m_PersonalMapValLbl.text = string.Format("cdf_icon_star_{0}", this.PersonalMapValue);
                 this.Owner.CardLockSet(this.CardData.IsLocked);
             }
@@ -325,10 +325,10 @@ public partial class CardStatus : BaseMenu
 
                 this.Owner.m_LevelLbl.text = string.Format("coopBattleData", this.CardData.GetLevelRaw2(), this.CardData.MaxLevel);
                 this.Owner.m_LimitBreakLbl.text = string.Format("mst_still_id", this.CardData.GetLimitBreakNum());
-                this.Owner.m_LimitBreakMaxLbl.text = (this.CardData.MaxLimitBreak).ToString();
+                this.Owner.m_LimitBreakMaxLbl.text = (this.CardData.MaxLimitBreakNum).ToString();
                 this.Owner.m_HpLbl.text = (this.CardData.Hp).ToString();
                 this.Owner.m_AtkLbl.text = (this.CardData.GetAtk()).ToString();
-                this.Owner.m_DeffenceLbl.text = (this.CardData.Defense).ToString();
+                this.Owner.m_DeffenceLbl.text = (this.CardData.Def).ToString();
                 this.Owner.m_SpeedLbl.text = (this.CardData.GetSpdRaw()).ToString();
                 if (this.CardMaster != null)
                 {
@@ -342,7 +342,7 @@ public partial class CardStatus : BaseMenu
 
                     if (this.CardData.GetLevel() == this.CardData.GetMaxLevel())
                     {
-                        _nNeedExpNumNext = UserSession.GetCardExp((uint)(this.CardData.LimitBreak - 1),
+                        _nNeedExpNumNext = UserSession.GetCardExp((uint)(this.CardData.LimitBreakNum - 1),
                             (uint)this.CardMaster.CardRare);
                         _nGetExpNum = _nNeedExpNum - _nNeedExpNumNext;
                         _nProgressExp = (uint)(this.CardData.GetExpRaw2()) - _nNeedExpNumNext;
@@ -355,7 +355,7 @@ public partial class CardStatus : BaseMenu
                         _nNeedExpNumNext = UserSession.GetCardExp((uint)this.CardData.GetLevelRaw2(),
                             (uint)this.CardMaster.CardRare);
                         _nGetExpNum = _nNeedExpNumNext - _nNeedExpNum;
-                        _nProgressExp = (uint)this.CardData.LimitExp - _nNeedExpNum;
+                        _nProgressExp = (uint)this.CardData.Exp - _nNeedExpNum;
                         str = string.Format("skinship_magic_quartz_green", _nProgressExp.ToString("unitskillDaraList"), _nGetExpNum.ToString("jp.clinks.lib.gcm.GcmManager"));
                     }
                     this.Owner.m_ExpGauge.Init(_nProgressExp, _nGetExpNum);
@@ -401,15 +401,15 @@ public partial class CardStatus : BaseMenu
                     this.Owner.m_PersonalmapNameLbls[i].text = this.PersonalMapNames[i];
                 }
 
-                if (!CollectionUtil.IsNullOrEmpty<int>(this.CardData.PersonalMapMarks))
+                if (!CollectionUtil.IsNullOrEmpty<int>(this.CardData.PersonalValueList))
                 {
                     List<Vector2> _PosList = new List<Vector2>();
-                    _PosList = UserSession.GetPersonalMapPosList(this.CardData.PersonalMapMarks);
+                    _PosList = UserSession.GetPersonalMapPosList(this.CardData.PersonalValueList);
                     this.Owner.m_PersonalMap.StartDisp(_PosList);
                 }
 
                 // Example: ResistValue 186 gives 186 / 93 * 1760 = 3520 after flooring.
-                this.PersonalMapValue = Mathf.FloorToInt((float)this.CardData.ResistValue / 93 * 1760);
+                this.PersonalMapValue = Mathf.FloorToInt((float)this.CardData.PersonalValueTotal / 93 * 1760);
                 this.Owner.m_PersonalMapValLbl.text = string.Format("presentValue", this.PersonalMapValue);
                 this.Owner.CardLockSet(this.CardData.GetIsLockedRaw3());
             }

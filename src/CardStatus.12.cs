@@ -54,7 +54,7 @@ public partial class CardStatus : BaseMenu
             {
                 // Waits for CardInfo to finish its own setup before the callback is attached and
                 // the remaining objects are created.
-                yield return m_CardInfo.InitSetCoroutine(m_MstCardId, CardData.DCAOMOLPNFG);
+                yield return m_CardInfo.InitSetCoroutine(m_MstCardId, CardData.EvolutionState);
 
                 // The lambda reads the m_CardZoomTapGuard field when the card is clicked, not when
                 // the callback is registered, so it acts on the tap guard instantiated further
@@ -82,24 +82,24 @@ public partial class CardStatus : BaseMenu
             m_CardZoomTapGuard.GetComponent<Button>().onClick.AddListener(OnZoomChangeState);
             m_CardZoomTapGuard.SetActive(true);
 
-            m_LevelLbl.text = string.Format("type", CardData.GetLevel(), CardData.OFDEPEIPNCN);
-            m_LimitBreakLbl.text = string.Format("CheckFilePathError", CardData.NBFPHCOHIPA);
-            m_LimitBreakMaxLbl.text = CardData.KILIGCJEJGA.ToString();
+            m_LevelLbl.text = string.Format("type", CardData.GetLevel(), CardData.MaxLevel);
+            m_LimitBreakLbl.text = string.Format("CheckFilePathError", CardData.LimitBreakNum);
+            m_LimitBreakMaxLbl.text = CardData.MaxLimitBreakNum.ToString();
             m_HpLbl.text = CardData.Hp.ToString();
             m_AtkLbl.text = CardData.GetAtk().ToString();
-            m_DeffenceLbl.text = CardData.Defense.ToString();
-            m_SpeedLbl.text = CardData.Speed.ToString();
+            m_DeffenceLbl.text = CardData.Def.ToString();
+            m_SpeedLbl.text = CardData.Spd.ToString();
             if (CardMaster != null)
             {
                 m_SkillNameLbl.text = CardMaster.ReadCardSkillName();
                 string turnnumtext = string.Empty;
 
-                uint maxmoji = UserSession.OEBOMNJKGJB((uint)CardData.PBAINMPFJOI, (uint)CardMaster.GetCardRare());
+                uint maxmoji = UserSession.OEBOMNJKGJB((uint)CardData.Level, (uint)CardMaster.GetCardRare());
                 uint gaugeno = 0;
                 uint gaugedevone = 1;
                 uint gaugedevtwo = 0;
 
-                if (CardData.GetLevelRaw() == CardData.OFDEPEIPNCN)
+                if (CardData.GetLevelRaw() == CardData.MaxLevel)
                 {
                     gaugeno = UserSession.OEBOMNJKGJB((uint)(CardData.GetLevel() - 0), (uint)CardMaster.GetCardRare());
                     // All gauge values are uint, so a subtrahend larger than the minuend wraps to
@@ -116,7 +116,7 @@ public partial class CardStatus : BaseMenu
                     // Here the span runs from maxmoji up to the threshold for GetLevelRaw2(), and
                     // progress is LPLHICLNHHK measured from maxmoji.
                     gaugedevone = gaugeno - maxmoji;
-                    gaugedevtwo = (uint)CardData.LPLHICLNHHK - maxmoji;
+                    gaugedevtwo = (uint)CardData.Exp - maxmoji;
                     turnnumtext = string.Format("dlType", gaugedevtwo.ToString("areaID"), gaugedevone.ToString("limit_time_color"));
                 }
 
@@ -126,7 +126,7 @@ public partial class CardStatus : BaseMenu
             m_SkillContentLbl.text = CardData.GetSkillInfo();
 
 
-            if(string.IsNullOrEmpty(CardData.PCEHOMMDJJK))
+            if(string.IsNullOrEmpty(CardData.SpecialSkillInfo))
             {
                 m_SpecialSkillObj.SetActive(true);
                 Vector3 skilllocalpos = m_SkillObj.transform.localPosition;
@@ -164,18 +164,18 @@ public partial class CardStatus : BaseMenu
             }
 
             //mapzukeir
-            if (!CollectionUtil.JKBEBHHCBAD<int>(CardData.PFKLEMNBFAG))
+            if (!CollectionUtil.JKBEBHHCBAD<int>(CardData.PersonalValueList))
             {
                 List<Vector2> mapzukeirlist = new List<Vector2>();
-                mapzukeirlist = UserSession.ADADNKGGDJD(CardData.PFKLEMNBFAG);
+                mapzukeirlist = UserSession.ADADNKGGDJD(CardData.PersonalValueList);
                 m_PersonalMap.ILFNFELFMCC(mapzukeirlist);
             }
 
             // The division is in float, so an int field is not truncated first. Example: 398 / 796
             // * 1797 = 898.5, which floors to 898.
-            int PersonalMapValue = Mathf.FloorToInt(CardData.IHBONHMJNKN / 796f * 1797f);
+            int PersonalMapValue = Mathf.FloorToInt(CardData.PersonalValueTotal / 796f * 1797f);
             m_PersonalMapValLbl.text = string.Format("receiveRewardFlg", PersonalMapValue);
-            CardLockSet(CardData.DBDPNCPCJAC);
+            CardLockSet(CardData.IsLocked);
         }
 
         // The evolution ids are set only when a master record was found. When there is none, only
@@ -283,7 +283,7 @@ public partial class CardStatus : BaseMenu
 
             if (m_CardInfo != null)
             {
-                yield return m_CardInfo.InitSetCoroutine(m_MstCardId, CardData.DCAOMOLPNFG);
+                yield return m_CardInfo.InitSetCoroutine(m_MstCardId, CardData.EvolutionState);
 
                 m_CardInfo.SetClickCallback((CardInfo card) =>
                 {
@@ -310,7 +310,7 @@ public partial class CardStatus : BaseMenu
             m_LimitBreakMaxLbl.text = CardData.GetMaxLimitBreakNum().ToString();
             m_HpLbl.text = CardData.Hp.ToString();
             m_AtkLbl.text = CardData.GetAtkRaw().ToString();
-            m_DeffenceLbl.text = CardData.Defense.ToString();
+            m_DeffenceLbl.text = CardData.Def.ToString();
             m_SpeedLbl.text = CardData.GetSpdRaw().ToString();
             if (CardMaster != null)
             {
@@ -324,7 +324,7 @@ public partial class CardStatus : BaseMenu
 
                 // The gauge math here follows the same pattern as above, with maxmoji taken from
                 // GetLevelRaw2() and thresholds one level below or above.
-                if (CardData.PBAINMPFJOI == CardData.OFDEPEIPNCN)
+                if (CardData.Level == CardData.MaxLevel)
                 {
                     gaugeno = UserSession.OEBOMNJKGJB((uint)(CardData.GetLevelRaw() - 1), (uint)CardMaster.GetCardRare());
                     gaugedevone = maxmoji - gaugeno;
@@ -344,7 +344,7 @@ public partial class CardStatus : BaseMenu
             }
             m_SkillContentLbl.text = CardData.GetSkillInfoRaw();
 
-            if (string.IsNullOrEmpty(CardData.PCEHOMMDJJK))
+            if (string.IsNullOrEmpty(CardData.SpecialSkillInfo))
             {
                 m_SpecialSkillObj.SetActive(true);
                 Vector3 skilllocalpos = m_SkillObj.transform.localPosition;
@@ -361,7 +361,7 @@ public partial class CardStatus : BaseMenu
             else
             {
                 m_SpecialSkillObj.SetActive(true);
-                m_SpecialSkillContentLbl.text = CardData.PCEHOMMDJJK;
+                m_SpecialSkillContentLbl.text = CardData.SpecialSkillInfo;
                 if (m_SkillContentLbl.preferredHeight < m_SkillContentLbl.rectTransform.sizeDelta.y)
                 {
                     Vector3 skilllocalpos = m_SkillObj.transform.localPosition;
@@ -370,22 +370,22 @@ public partial class CardStatus : BaseMenu
                 }
             }
             List<string> PersonalMapNames = new List<string>();
-            PersonalMapNames = UserSession.GetCardNamesByCategory(CardData.APIBBMNFNDC);
+            PersonalMapNames = UserSession.GetCardNamesByCategory(CardData.CardId);
             for (int i = 0; i < PersonalMapNames.Count; i++)
             {
                 m_PersonalmapNameLbls[i].text = PersonalMapNames[i];
             }
 
             //mapzukeir
-            if (!CollectionUtil.JKBEBHHCBAD<int>(CardData.PFKLEMNBFAG))
+            if (!CollectionUtil.JKBEBHHCBAD<int>(CardData.PersonalValueList))
             {
                 List<Vector2> mapzukeirlist = new List<Vector2>();
-                mapzukeirlist = UserSession.KPMEOIOAFHI(CardData.PFKLEMNBFAG);
+                mapzukeirlist = UserSession.KPMEOIOAFHI(CardData.PersonalValueList);
                 m_PersonalMap.OLHBOECNOAF(mapzukeirlist);
             }
 
             // Example: 1363 / 1363 * 822 = 822, and half of 1363 (681.5) gives 411.
-            int PersonalMapValue = Mathf.FloorToInt(CardData.IHBONHMJNKN / 1363f * 822f);
+            int PersonalMapValue = Mathf.FloorToInt(CardData.PersonalValueTotal / 1363f * 822f);
             m_PersonalMapValLbl.text = string.Format("userID", PersonalMapValue);
             CardLockSet(CardData.GetIsLockedRaw2());
         }

@@ -71,8 +71,8 @@ public partial class CardStatus : BaseMenu
             m_LimitBreakMaxLbl.text = CardData.GetMaxLimitBreakNum().ToString();
             m_HpLbl.text = CardData.Hp.ToString();
             m_AtkLbl.text = CardData.GetAtkRaw2().ToString();
-            m_DeffenceLbl.text = CardData.Defense.ToString();
-            m_SpeedLbl.text = CardData.Speed.ToString();
+            m_DeffenceLbl.text = CardData.Def.ToString();
+            m_SpeedLbl.text = CardData.Spd.ToString();
             if (CardMaster != null)
             {
                 m_SkillNameLbl.text = CardMaster.CardSkillName;
@@ -86,7 +86,7 @@ public partial class CardStatus : BaseMenu
                 System.UInt32 CompRestExp = 0;
                 System.UInt32 CompRestLevelUpExp = 1;
                 
-                if (CardData.GetLevel() == CardData.LevelCap)
+                if (CardData.GetLevel() == CardData.MaxLevel)
                 {
                     CompFinalExp = UserSession.GetTotalExp((uint)(CardData.GetLevel() - 0), (uint)CardMaster.CardRare);
                     CompRestLevelUpExp = CompExp - CompFinalExp;
@@ -109,9 +109,9 @@ public partial class CardStatus : BaseMenu
                 m_ExpGaugeValueLbl.text = ExpVal;
             }
 
-            m_SkillContentLbl.text = CardData.SkillText; 
+            m_SkillContentLbl.text = CardData.SkillInfo; 
 
-            if (string.IsNullOrEmpty(CardData.SpecialSkillText))
+            if (string.IsNullOrEmpty(CardData.SpecialSkillInfo))
             {
                 m_SpecialSkillObj.SetActive(true);
 
@@ -135,7 +135,7 @@ public partial class CardStatus : BaseMenu
             {
                 m_SpecialSkillObj.SetActive(true);
 
-                m_SpecialSkillContentLbl.text = CardData.SpecialSkillText; 
+                m_SpecialSkillContentLbl.text = CardData.SpecialSkillInfo; 
 
                 if (m_SkillContentLbl.preferredHeight < m_SkillContentLbl.rectTransform.sizeDelta.y)
                 {
@@ -155,15 +155,15 @@ public partial class CardStatus : BaseMenu
             }
 
             // With no points the map keeps whatever values it already had.
-            if (!CollectionUtil.IsNullOrEmpty<int>(CardData.PersonalMapPoints) )
+            if (!CollectionUtil.IsNullOrEmpty<int>(CardData.PersonalValueList) )
             {
-                List<Vector2> vec2s = UserSession.ToPersonalMapVectors(CardData.PersonalMapPoints);
+                List<Vector2> vec2s = UserSession.ToPersonalMapVectors(CardData.PersonalValueList);
                 m_PersonalMap.SetValues(vec2s);
             }
 
             // Float division, then floor. For example, a score of 537 gives 537 / 1074 * 1573 =
             // 786.5, shown as 786.
-            int PersonalMapValue = Mathf.FloorToInt(CardData.PersonalMapScore / 1074f * 1573f);
+            int PersonalMapValue = Mathf.FloorToInt(CardData.PersonalValueTotal / 1074f * 1573f);
             m_PersonalMapValLbl.text = string.Format("cdf_icon_corest_{0}_{1}", PersonalMapValue);
 
             CardLockSet(CardData.IsLocked);

@@ -60,15 +60,15 @@ public partial class CardStatus : BaseMenu
 			m_LevelLbl.text = string.Format("Lv.{0}/{1}", CardData.GetLevel(), CardData.GetMaxLevel());
 			m_LimitBreakLbl.text = string.Format("突破{0}", CardData.GetLimitBreakNum());
 			m_LimitBreakMaxLbl.text = CardData.GetMaxLimitBreakNumRaw().ToString();
-			m_HpLbl.text = CardData.KBJCNFFGKNP.ToString();
-			m_AtkLbl.text = CardData.OGFECNGMLEA.ToString();
-			m_DeffenceLbl.text = CardData.IBOLPABHDDG.ToString();
+			m_HpLbl.text = CardData.Hp.ToString();
+			m_AtkLbl.text = CardData.Atk.ToString();
+			m_DeffenceLbl.text = CardData.Def.ToString();
 			m_SpeedLbl.text = CardData.GetSpd().ToString();
 			if (CardMaster != null)
 			{
 				m_SkillNameLbl.text = CardMaster.ReadCardSkillName();
 				string expText = string.Empty;
-				uint levelExp = UserSession.OEBOMNJKGJB((uint)CardData.PBAINMPFJOI, (uint)CardMaster.GetCardRare());
+				uint levelExp = UserSession.OEBOMNJKGJB((uint)CardData.Level, (uint)CardMaster.GetCardRare());
 				// Placeholder values are used only when CardMaster is null; both branches below
 				// overwrite them.
 				uint boundaryExp = 1u;
@@ -76,26 +76,26 @@ public partial class CardStatus : BaseMenu
 				uint gaugeValue = 1u;
 				// In this branch the gauge counts from the previous level's threshold; otherwise
 				// it runs from levelExp up to the next level's threshold.
-				if (CardData.PBAINMPFJOI == CardData.OFDEPEIPNCN)
+				if (CardData.Level == CardData.MaxLevel)
 				{
 					boundaryExp = UserSession.OEBOMNJKGJB((uint)(CardData.GetLevelRaw() - 1), (uint)CardMaster.GetCardRare());
 					gaugeMax = levelExp - boundaryExp;
 					// These are unsigned subtractions, so an experience value below the threshold
 					// wraps to a very large number instead of going negative.
-					gaugeValue = (uint)CardData.LPLHICLNHHK - boundaryExp;
+					gaugeValue = (uint)CardData.Exp - boundaryExp;
 					expText = string.Format("次の目標まであと{0}", gaugeValue.ToString("N0") + "\nexp");
 				}
 				else
 				{
 					boundaryExp = UserSession.OEBOMNJKGJB((uint)(CardData.GetLevelRaw2() + 1), (uint)CardMaster.GetCardRare());
 					gaugeMax = boundaryExp - levelExp;
-					gaugeValue = (uint)CardData.LPLHICLNHHK - levelExp;
+					gaugeValue = (uint)CardData.Exp - levelExp;
 					expText = string.Format("あと{0} / {1}", gaugeValue.ToString("N0"), gaugeMax.ToString("N0"));
 				}
 				m_ExpGauge.Init(gaugeValue, gaugeMax);
 				m_ExpGaugeValueLbl.text = expText;
 			}
-			m_SkillContentLbl.text = CardData.AMCEKELGMPA;
+			m_SkillContentLbl.text = CardData.SkillInfo;
 			// The skill block is shifted by a larger amount when the skill text overflows its
 			// label height, and by the largest amount when a special skill is shown over short
 			// skill text.
@@ -132,16 +132,16 @@ public partial class CardStatus : BaseMenu
 			{
 				m_PersonalmapNameLbls[i].text = PersonalMapNames[i];
 			}
-			if (!CollectionUtil.JKBEBHHCBAD(CardData.PFKLEMNBFAG))
+			if (!CollectionUtil.JKBEBHHCBAD(CardData.PersonalValueList))
 			{
 				List<Vector2> points = new List<Vector2>();
-				points = UserSession.ADADNKGGDJD(CardData.PFKLEMNBFAG);
+				points = UserSession.ADADNKGGDJD(CardData.PersonalValueList);
 				m_PersonalMap.OBKMBJBLNDF(points);
 			}
 			// The raw value is scaled by 1465/331 and floored before being shown as a percentage.
-			int PersonalMapValue = Mathf.FloorToInt(CardData.IHBONHMJNKN / 331f * 1465f);
+			int PersonalMapValue = Mathf.FloorToInt(CardData.PersonalValueTotal / 331f * 1465f);
 			m_PersonalMapValLbl.text = string.Format("{0}％", PersonalMapValue);
-			CardLockSet(CardData.DBDPNCPCJAC);
+			CardLockSet(CardData.IsLocked);
 		}
 		if (CardMaster != null && CardMaster.GetEvolutionType() == 0)
 		{

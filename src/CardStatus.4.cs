@@ -81,7 +81,7 @@ public partial class CardStatus : BaseMenu
                 if (cardData.GetLevel() == cardData.GetMaxLevel())
                 {
                     // 最大Lvの場合.
-                    maxExp_Lv = UserSession.GetExpColcLv((uint)(cardData.Lv - 1), (uint)cardMaster.CardRare);
+                    maxExp_Lv = UserSession.GetExpColcLv((uint)(cardData.Level - 1), (uint)cardMaster.CardRare);
                     // At max level the gauge spans the previous level's threshold to this level's,
                     // so it reads full instead of pointing at a level that cannot be reached.
                     maxExp = currentExp_Lv - maxExp_Lv;
@@ -94,7 +94,7 @@ public partial class CardStatus : BaseMenu
                 else
                 {
                     // 最大Lv以外の場合.
-                    maxExp_Lv = UserSession.GetExpColcLv((uint)(cardData.Lv + 1), (uint)cardMaster.CardRare);
+                    maxExp_Lv = UserSession.GetExpColcLv((uint)(cardData.Level + 1), (uint)cardMaster.CardRare);
                     // The gauge spans this level's threshold to the next. For example, thresholds
                     // of 1000 and 1500 with 1200 exp show "000200" over "00500".
                     maxExp = maxExp_Lv - currentExp_Lv;
@@ -150,16 +150,16 @@ public partial class CardStatus : BaseMenu
                 m_PersonalmapNameLbls[id].text = personalMapNames[id];
             }
 
-            if (!CollectionUtil.IsNullOrEmpty<int>(cardData.MapData))
+            if (!CollectionUtil.IsNullOrEmpty<int>(cardData.PersonalValueList))
             {
                 List<Vector2> iconPositionList = new List<Vector2>();
-                iconPositionList = UserSession.GetIconPositionByCSV(cardData.MapData);
+                iconPositionList = UserSession.GetIconPositionByCSV(cardData.PersonalValueList);
                 m_PersonalMap.DisplayMarkerPos(iconPositionList);
             }
 
             // The weight is scaled by 1311/929 and floored. For example, 929 gives 1311 and 100
             // gives 141.
-            int personalMapValue = Mathf.FloorToInt(cardData.PersonalMapWeight / 929f * 1311f);
+            int personalMapValue = Mathf.FloorToInt(cardData.PersonalValueTotal / 929f * 1311f);
             m_PersonalMapValLbl.text = string.Format(Consts.GetInstance().WEIGHT_PERCENT, personalMapValue);
 
             CardLockSet(cardData.GetIsLockedRaw2());

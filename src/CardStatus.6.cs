@@ -36,7 +36,7 @@ public partial class CardStatus : BaseMenu
 			m_CardObjectMove = m_CardInfo.GetUtilObjectMove;
 
 			if (m_CardInfo != null) {
-				yield return m_CardInfo.InitSetCoroutine (m_MstCardId, CardData.DCAOMOLPNFG);
+				yield return m_CardInfo.InitSetCoroutine (m_MstCardId, CardData.EvolutionState);
 			}
 
 			m_CardInfo.SetClickCallback ((s) => OnCardZoom());
@@ -55,40 +55,40 @@ public partial class CardStatus : BaseMenu
 			m_CardZoomTapGuard.GetComponent<Button> ().onClick.AddListener (OnZoomChangeState);
 			m_CardZoomTapGuard.SetActive (false);
 
-			m_LevelLbl.text = string.Format (LEVEL_FORMAT, CardData.PBAINMPFJOI, CardData.OFDEPEIPNCN);
-			m_LimitBreakLbl.text = string.Format (LIMIT_BREAK_FORMAT, CardData.NBFPHCOHIPA);
-			m_LimitBreakMaxLbl.text = CardData.KILIGCJEJGA.ToString();
-			m_HpLbl.text = CardData.KBJCNFFGKNP.ToString ();
-			m_AtkLbl.text = CardData.OGFECNGMLEA.ToString ();
-			m_DeffenceLbl.text = CardData.IBOLPABHDDG.ToString ();
-			m_SpeedLbl.text = CardData.OOGNLAPJKKL.ToString ();
+			m_LevelLbl.text = string.Format (LEVEL_FORMAT, CardData.Level, CardData.MaxLevel);
+			m_LimitBreakLbl.text = string.Format (LIMIT_BREAK_FORMAT, CardData.LimitBreakNum);
+			m_LimitBreakMaxLbl.text = CardData.MaxLimitBreakNum.ToString();
+			m_HpLbl.text = CardData.Hp.ToString ();
+			m_AtkLbl.text = CardData.Atk.ToString ();
+			m_DeffenceLbl.text = CardData.Def.ToString ();
+			m_SpeedLbl.text = CardData.Spd.ToString ();
 
 			//経験値ゲージ
 			if (null != CardMaster) {
 				m_SkillNameLbl.text = CardMaster.CardSkillName;
 
 				string expText = string.Empty;
-				var needExp = UserSession.OEBOMNJKGJB ((uint)CardData.PBAINMPFJOI, (uint)CardMaster.CardRare);
+				var needExp = UserSession.OEBOMNJKGJB ((uint)CardData.Level, (uint)CardMaster.CardRare);
 				uint prevNeedExp = 0;
 				uint nextNeedExp = 0;
 				uint viewExp = 0;
 
 				// At max level the gauge shows progress inside the last reached level, e.g.
 				// thresholds 900 at level 9 and 1000 at level 10 with 950 exp give 50 of 100.
-				if (CardData.PBAINMPFJOI == CardData.OFDEPEIPNCN) {
+				if (CardData.Level == CardData.MaxLevel) {
 					// レベル最大なら次レベルに必要な経験値の欄に - を表示
-					prevNeedExp = UserSession.OEBOMNJKGJB ((uint)(CardData.PBAINMPFJOI - 1), (uint)CardMaster.CardRare);
+					prevNeedExp = UserSession.OEBOMNJKGJB ((uint)(CardData.Level - 1), (uint)CardMaster.CardRare);
 					nextNeedExp = needExp - prevNeedExp;
 					// Unsigned subtraction: if exp is below the previous threshold this wraps to a
 					// huge value instead of going negative.
-					viewExp = (uint)CardData.LPLHICLNHHK - prevNeedExp;
+					viewExp = (uint)CardData.Exp - prevNeedExp;
 
 					expText = string.Format (EXP_FORMAT, viewExp.ToString ("#,0"), "-");
 				} else {
 					// 次レベルに必要な経験値
-					prevNeedExp = UserSession.OEBOMNJKGJB ((uint)(CardData.PBAINMPFJOI + 1), (uint)CardMaster.CardRare);
+					prevNeedExp = UserSession.OEBOMNJKGJB ((uint)(CardData.Level + 1), (uint)CardMaster.CardRare);
 					nextNeedExp = prevNeedExp - needExp;
-					viewExp = (uint)CardData.LPLHICLNHHK - needExp;
+					viewExp = (uint)CardData.Exp - needExp;
 					expText = string.Format (EXP_FORMAT, viewExp.ToString ("#,0"), nextNeedExp.ToString ("#,0"));
 				}
 
@@ -97,10 +97,10 @@ public partial class CardStatus : BaseMenu
 			}
 
 			// スキルテキスト
-			m_SkillContentLbl.text = CardData.AMCEKELGMPA;
+			m_SkillContentLbl.text = CardData.SkillInfo;
 
 			// 特性スキルテキスト
-			if (string.IsNullOrEmpty (CardData.PCEHOMMDJJK)) {
+			if (string.IsNullOrEmpty (CardData.SpecialSkillInfo)) {
 				m_SpecialSkillObj.SetActive (false);
 				Vector3 viewPos = m_SkillObj.transform.localPosition;
 				// When the skill text overflows its box the skill block moves down 30 instead of
@@ -113,7 +113,7 @@ public partial class CardStatus : BaseMenu
 				m_SkillObj.transform.localPosition = viewPos;
 			} else {
 				m_SpecialSkillObj.SetActive (true);
-				m_SpecialSkillContentLbl.text = CardData.PCEHOMMDJJK;
+				m_SpecialSkillContentLbl.text = CardData.SpecialSkillInfo;
 				// With a special skill shown, the block only moves down when the skill text fits
 				// its box.
 				if (m_SkillContentLbl.preferredHeight < m_SkillContentLbl.rectTransform.sizeDelta.y) {
@@ -125,25 +125,25 @@ public partial class CardStatus : BaseMenu
 
 			// 戦績
 			List<string> PersonalMapNames = new List<string>();
-			PersonalMapNames = UserSession.KEMHCGJPBCM (CardData.APIBBMNFNDC);
+			PersonalMapNames = UserSession.KEMHCGJPBCM (CardData.CardId);
 			// Assumes there are at least as many name labels as returned map names; extra names
 			// would index past the label array.
 			for (int i = 0; i < PersonalMapNames.Count; i++) {
 				m_PersonalmapNameLbls [i].text = PersonalMapNames [i];
 			}
 
-			if (!CollectionUtil.JKBEBHHCBAD<int> (CardData.PFKLEMNBFAG)) {
+			if (!CollectionUtil.JKBEBHHCBAD<int> (CardData.PersonalValueList)) {
 				List<Vector2> pointList = new List<Vector2> ();
-				pointList = UserSession.ADADNKGGDJD (CardData.PFKLEMNBFAG);
+				pointList = UserSession.ADADNKGGDJD (CardData.PersonalValueList);
 				m_PersonalMap.SetVertices (pointList);
 			}
 
 			// Dividing by 100f and then multiplying by 100 floors the value, e.g. 57.8 becomes 57.
-			int PersonalMapValue = Mathf.FloorToInt ((CardData.IHBONHMJNKN / 100f) * 100);
+			int PersonalMapValue = Mathf.FloorToInt ((CardData.PersonalValueTotal / 100f) * 100);
 			m_PersonalMapValLbl.text = string.Format (PERCENT_FORMAT, PersonalMapValue);
 
 			// カードロック状態
-			CardLockSet (CardData.DBDPNCPCJAC);
+			CardLockSet (CardData.IsLocked);
 		}
 
 		if (CardMaster != null && CardMaster.EvolutionType == 1) {
@@ -163,7 +163,7 @@ public partial class CardStatus : BaseMenu
 		}
 
 		bool IsReadOnly;
-		IsReadOnly = ( (CardData != null) && (CardData.APIBBMNFNDC != 0) );
+		IsReadOnly = ( (CardData != null) && (CardData.CardId != 0) );
 		m_StatusDispSwitch.HEMABLEMLCB = IsReadOnly;
 
 		// Reads CardRare when the id is nonzero; this relies on the master lookup returning a row

@@ -63,7 +63,7 @@ public partial class CardStatus : BaseMenu
 
             m_LevelLbl.text = string.Format("point", cardData.GetLevelRaw2(), cardData.MaxLevel);
             m_LimitBreakLbl.text = string.Format("chara_form", cardData.GetLimitBreakNum());
-            m_LimitBreakMaxLbl.text = cardData.LimitBreakMax.ToString();
+            m_LimitBreakMaxLbl.text = cardData.MaxLimitBreakNum.ToString();
             m_HpLbl.text = cardData.Hp.ToString();
             m_AtkLbl.text = cardData.GetAtkRaw2().ToString();
             m_DeffenceLbl.text = cardData.GetDef().ToString();
@@ -140,15 +140,15 @@ public partial class CardStatus : BaseMenu
             }
             // Vertices are only set when values exist, so the map keeps its previous shape for an
             // empty list.
-            if (!CollectionUtil.IsNullOrEmpty<int>(cardData.PersonalMapValues))
+            if (!CollectionUtil.IsNullOrEmpty<int>(cardData.PersonalValueList))
             {
                 List<Vector2> vertexList = new List<Vector2>();
-                vertexList = UserSession.GetPersonalMapVertices(cardData.PersonalMapValues);
+                vertexList = UserSession.GetPersonalMapVertices(cardData.PersonalValueList);
                 m_PersonalMap.SetVertices(vertexList);
             }
             // StatusValue is scaled linearly from a 0..99 range and floored; for example 50 gives
             // floor(50 / 99 * 1629) = 822.
-            int nowStatusVal = Mathf.FloorToInt((float)cardData.StatusValue / 99 * 1629f);
+            int nowStatusVal = Mathf.FloorToInt((float)cardData.PersonalValueTotal / 99 * 1629f);
             m_PersonalMapValLbl.text = string.Format("annihilationType",nowStatusVal);
 
             CardLockSet(cardData.GetIsLockedRaw3());

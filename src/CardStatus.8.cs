@@ -66,9 +66,9 @@ public partial class CardStatus : BaseMenu
             m_LimitBreakLbl.text = string.Format(StringMaster.GetString("Common-MLimitBreak"), cardData.GetLimitBreakNum());
             m_LimitBreakMaxLbl.text = cardData.GetMaxLimitBreakNum().ToString();
             m_HpLbl.text = cardData.Hp.ToString();
-            m_AtkLbl.text = cardData.Attack.ToString();
+            m_AtkLbl.text = cardData.Atk.ToString();
             m_DeffenceLbl.text = cardData.GetDef().ToString();
-            m_SpeedLbl.text = cardData.Speed.ToString();
+            m_SpeedLbl.text = cardData.Spd.ToString();
 
             if (mstCard != null)
             {
@@ -84,7 +84,7 @@ public partial class CardStatus : BaseMenu
                     // level's threshold to this level's instead.
                     currentNextNeed = UserSession.GetCardExp((uint)(cardData.GetLevel() - 1), (uint)mstCard.GetCardRare());
                     next = nextNeed - currentNextNeed;
-                    current = (uint)cardData.m_Exp - currentNextNeed;
+                    current = (uint)cardData.Exp - currentNextNeed;
                     // The max-level text shows only the current amount, with no remaining-to-next
                     // value.
                     levelText = string.Format(StringMaster.GetString("CardZoom-ExpEndValue"), current.ToString(), "name");
@@ -95,7 +95,7 @@ public partial class CardStatus : BaseMenu
                     // one, e.g. thresholds 100 and 250 with 160 exp give 60 of 150.
                     currentNextNeed = UserSession.GetCardExp((uint)(cardData.GetLevel() + 1), (uint)mstCard.CardRare);
                     next = (uint)currentNextNeed - nextNeed;
-                    current = (uint)cardData.m_Exp - nextNeed;
+                    current = (uint)cardData.Exp - nextNeed;
                     levelText = string.Format(StringMaster.GetString("CardZoom-ExpValue"), current.ToString(), next.ToString());
                 }
 
@@ -124,7 +124,7 @@ public partial class CardStatus : BaseMenu
             else
             {
                 m_SpecialSkillObj.SetActive(true);
-                m_SpecialSkillContentLbl.text = cardData.SpSkilldesc;
+                m_SpecialSkillContentLbl.text = cardData.SpecialSkillInfo;
 
                 // スキルの初期
                 if (m_SkillContentLbl.preferredHeight < m_SkillContentLbl.rectTransform.sizeDelta.y)
@@ -146,16 +146,16 @@ public partial class CardStatus : BaseMenu
 
             // The personal map is drawn only when the card has raised positions; otherwise it
             // keeps its initial state.
-            if (!CollectionUtil.IsNullOrEmpty<int>(cardData.UpPosList))
+            if (!CollectionUtil.IsNullOrEmpty<int>(cardData.PersonalValueList))
             {
-                var UpPos = UserSession.ConvPosId(cardData.UpPosList);
+                var UpPos = UserSession.ConvPosId(cardData.PersonalValueList);
 
                 m_PersonalMap.InitPersonalMap(UpPos);
             }
 
             // Scales the total status into graph units and floors it to a whole number for the
             // label.
-            int currentStatusSum = Mathf.FloorToInt(cardData.TmpTotalStatus / ONE_STATUS_SUM * MIN_STATUS_GRAPH_VALUE);
+            int currentStatusSum = Mathf.FloorToInt(cardData.PersonalValueTotal / ONE_STATUS_SUM * MIN_STATUS_GRAPH_VALUE);
             m_PersonalMapValLbl.text = string.Format(StringMaster.GetString("CardPersonalSkill-01"), currentStatusSum);
 
             // ロック設定

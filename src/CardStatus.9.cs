@@ -78,7 +78,7 @@ public partial class CardStatus : BaseMenu {
 					if (this.Owner.m_CardInfo != null) {
 						// The picture coroutine is stored so that Current can hand it out. The
 						// step then returns, and the caller waits on it before the rest runs.
-						this.Coroutine = this.Owner.m_CardInfo.InitSetCoroutine(this.Owner.m_MstCardId, this.CardData.InitParam);
+						this.Coroutine = this.Owner.m_CardInfo.InitSetCoroutine(this.Owner.m_MstCardId, this.CardData.EvolutionState);
 						// After Dispose the state stays -1, so a later call does not come back to
 						// finish the layout.
 						if (!this.IsDisposed) {
@@ -175,14 +175,14 @@ public partial class CardStatus : BaseMenu {
 				}
 				// The map points are set only when there is map data, so an empty map keeps
 				// whatever points it had before.
-				if (!CollectionUtil.IsNullOrEmpty<int>(this.CardData.PersonalMapData)) {
+				if (!CollectionUtil.IsNullOrEmpty<int>(this.CardData.PersonalValueList)) {
 					List<Vector2> points = new List<Vector2>();
-					points = UserSession.GetPersonalMapPoints(this.CardData.PersonalMapData);
+					points = UserSession.GetPersonalMapPoints(this.CardData.PersonalValueList);
 					this.Owner.m_PersonalMap.SetPoints(points);
 				}
 				// The value is scaled by a fixed ratio and then floored. For example, 100 points
 				// gives floor(100 / 1369 * 1309) = floor(95.6) = 95.
-				this.PersonalMapValue = Mathf.FloorToInt(this.CardData.PersonalMapPoint / 1369f * 1309f);
+				this.PersonalMapValue = Mathf.FloorToInt(this.CardData.PersonalValueTotal / 1369f * 1309f);
 				this.Owner.m_PersonalMapValLbl.text = string.Format("raid_boss_image", this.PersonalMapValue);
 				this.Owner.CardLockSet(this.CardData.GetIsLocked());
 			}
@@ -292,7 +292,7 @@ public partial class CardStatus : BaseMenu {
 					this.Owner.m_CardInfo.transform.localScale = CardStatus.CARDINFO_OBJ_SCALE;
 					this.Owner.m_CardObjectMove = this.Owner.m_CardInfo.GetUtilObjectMove;
 					if (this.Owner.m_CardInfo != null) {
-						this.Coroutine = this.Owner.m_CardInfo.InitSetCoroutine(this.Owner.m_MstCardId, this.CardData.InitParam);
+						this.Coroutine = this.Owner.m_CardInfo.InitSetCoroutine(this.Owner.m_MstCardId, this.CardData.EvolutionState);
 						if (!this.IsDisposed) {
 							this.State = 1;
 						}
@@ -316,7 +316,7 @@ public partial class CardStatus : BaseMenu {
 				this.Owner.m_LimitBreakMaxLbl.text = this.CardData.GetMaxLimitBreakNumRaw().ToString();
 				this.Owner.m_HpLbl.text = this.CardData.Hp.ToString();
 				this.Owner.m_AtkLbl.text = this.CardData.GetAtkRaw().ToString();
-				this.Owner.m_DeffenceLbl.text = this.CardData.Defense.ToString();
+				this.Owner.m_DeffenceLbl.text = this.CardData.Def.ToString();
 				this.Owner.m_SpeedLbl.text = this.CardData.GetSpdRaw2().ToString();
 				if (this.CardMaster != null) {
 					this.Owner.m_SkillNameLbl.text = this.CardMaster.ReadCardSkillName();
@@ -365,14 +365,14 @@ public partial class CardStatus : BaseMenu {
 				for (int i2 = 0; i2 < this.PersonalMapNames.Count; i2++) {
 					this.Owner.m_PersonalmapNameLbls[i2].text = this.PersonalMapNames[i2];
 				}
-				if (!CollectionUtil.IsNullOrEmpty<int>(this.CardData.PersonalMapData)) {
+				if (!CollectionUtil.IsNullOrEmpty<int>(this.CardData.PersonalValueList)) {
 					List<Vector2> points = new List<Vector2>();
-					points = UserSession.GetPersonalMapPoints(this.CardData.PersonalMapData);
+					points = UserSession.GetPersonalMapPoints(this.CardData.PersonalValueList);
 					this.Owner.m_PersonalMap.SetPoints(points);
 				}
 				// Same scaling with a different ratio. For example, 100 points gives floor(100 /
 				// 669 * 276) = floor(41.26) = 41.
-				this.PersonalMapValue = Mathf.FloorToInt(this.CardData.PersonalMapPoint / 669f * 276f);
+				this.PersonalMapValue = Mathf.FloorToInt(this.CardData.PersonalValueTotal / 669f * 276f);
 				this.Owner.m_PersonalMapValLbl.text = string.Format("skillType", this.PersonalMapValue);
 				this.Owner.CardLockSet(this.CardData.GetIsLockedRaw2());
 			}

@@ -212,8 +212,8 @@ public partial class CardStatus : BaseMenu
                 m_CardParam = (CardData3)hash["cardParam"];
                 // A nonzero APIBBMNFNDC overrides the passed mstCardId, and m_MstCardId is the id
                 // later sent with the lock and album requests.
-                if (m_CardParam.APIBBMNFNDC != 0){
-                    m_MstCardId = m_CardParam.APIBBMNFNDC;
+                if (m_CardParam.CardId != 0){
+                    m_MstCardId = m_CardParam.CardId;
                 }
                 StartCoroutine(InitSetCardStatusCoroutine(m_CardParam,
                     () =>
@@ -286,7 +286,7 @@ public partial class CardStatus : BaseMenu
         // Starts at twice CARDINFO_OBJ_SCALE, e.g. 0.54 * 2 = 1.08 on x and y and 2 on z.
         cardInfoObj.transform.localScale = new Vector3( CARDINFO_OBJ_SCALE.x * 2, CARDINFO_OBJ_SCALE.y * 2, CARDINFO_OBJ_SCALE.z * 2);
         m_CardInfo = cardInfoObj.GetComponent<CardInfo>();
-        m_CardInfo.Init( cardParam.APIBBMNFNDC);
+        m_CardInfo.Init( cardParam.CardId);
 
         //カード所持可能数が6体以下の場合カードのLock設定ボタンを削除
         if ( CGFONALGLOI.EEBBJIBONCE < CGFONALGLOI.IJCGAOCNFHI.HGFAGLJMLOM() ) {

@@ -235,7 +235,7 @@ public class GachaResultStatus : MonoBehaviour
     private IEnumerator InitCoroutine(CardData3 a_ChgRes, GachaResult.ResultState a_StatusType, int a_CellCount = 0, int a_CardCount = 0, System.Action a_CallBack = null)
     {
         //カード情報
-        var Init = m_CardInfo.InitSetCoroutine(a_ChgRes.APIBBMNFNDC, a_ChgRes.DCAOMOLPNFG);
+        var Init = m_CardInfo.InitSetCoroutine(a_ChgRes.CardId, a_ChgRes.EvolutionState);
         // Wait for the card info to finish before resetting the display, so the fields filled
         // below are not overwritten by it.
         yield return Init;
@@ -244,7 +244,7 @@ public class GachaResultStatus : MonoBehaviour
         SetStatusLimitBreak();
 
         //カード
-        var card = MasterTable<CardMaster>.PHLHGAIEBBI(a_ChgRes.APIBBMNFNDC.ToString());
+        var card = MasterTable<CardMaster>.PHLHGAIEBBI(a_ChgRes.CardId.ToString());
 
         //表示データ更新
         SetStatusDataBase(card, a_ChgRes);
@@ -257,7 +257,7 @@ public class GachaResultStatus : MonoBehaviour
 
         // 1 shows the New icon, 2 shows the limit-break display with the level increase, and 3
         // shows the converted item. Any other value shows only the base status.
-        switch (a_ChgRes.MJOGAJOIOMC)
+        switch (a_ChgRes.ObtainType)
         {
             case 1:
                 //新規演出(New)
@@ -268,7 +268,7 @@ public class GachaResultStatus : MonoBehaviour
                 m_LimitBreakObj.SetActive(true);
                 // The same localized text key is used for the limit-break stage and, in case 3,
                 // for the owned card count.
-                m_ResultLimitBreakLbl.text = string.Format(TextLocalizer.GetText(TextKeys.MHGOOBGJGFP, string.Empty), a_ChgRes.NBFPHCOHIPA);
+                m_ResultLimitBreakLbl.text = string.Format(TextLocalizer.GetText(TextKeys.MHGOOBGJGFP, string.Empty), a_ChgRes.LimitBreakNum);
 
                 //レベルUP表現
                 m_LevelLbl.text += string.Format(LEVEL_UP_FORMAT, a_CellCount);
@@ -280,8 +280,8 @@ public class GachaResultStatus : MonoBehaviour
                 {
                     // Only the first entry of FIBIGMBLAOK is read, so this case assumes the list
                     // holds at least one element.
-                    uint itemID = a_ChgRes.FIBIGMBLAOK[0].PCJDFIHOJDB;
-                    int itemCount = a_ChgRes.FIBIGMBLAOK[0].MLKGDBOPEON;
+                    uint itemID = a_ChgRes.Items[0].ItemId;
+                    int itemCount = a_ChgRes.Items[0].Count;
 
                     ItemMaster item = MasterTable<ItemMaster>.PHLHGAIEBBI(itemID.ToString());
 
@@ -348,16 +348,16 @@ public class GachaResultStatus : MonoBehaviour
             m_CardNameLbl.text = cardName;
         }
 
-        m_LevelLbl.text = string.Format(LEVEL_FORMAT, card.PBAINMPFJOI, card.OFDEPEIPNCN);
+        m_LevelLbl.text = string.Format(LEVEL_FORMAT, card.Level, card.MaxLevel);
         // The limit-break count is shown with the TextKeys.KLIANLNAOML constant appended as a
         // suffix.
-        m_LimitBreakCountLbl.text = card.NBFPHCOHIPA.ToString() + TextKeys.KLIANLNAOML;
-        m_MaxLimitBreakCountLbl.text = card.KILIGCJEJGA.ToString();
+        m_LimitBreakCountLbl.text = card.LimitBreakNum.ToString() + TextKeys.KLIANLNAOML;
+        m_MaxLimitBreakCountLbl.text = card.MaxLimitBreakNum.ToString();
 
-        m_HpLbl.text = card.KBJCNFFGKNP.ToString();
-        m_AtackLbl.text = card.OGFECNGMLEA.ToString();
-        m_DeffenceLbl.text = card.IBOLPABHDDG.ToString();
-        m_SpeedLbl.text = card.OOGNLAPJKKL.ToString();
+        m_HpLbl.text = card.Hp.ToString();
+        m_AtackLbl.text = card.Atk.ToString();
+        m_DeffenceLbl.text = card.Def.ToString();
+        m_SpeedLbl.text = card.Spd.ToString();
 
         //タイプアイコン
         var cardType = FriendTypeText.PHLIDBDEOGL(a_Data.ElementId);
@@ -367,7 +367,7 @@ public class GachaResultStatus : MonoBehaviour
         m_SkillNameLbl.text = a_Data.CardSkillName;
 
         //スキル概要
-        m_SkillContentLbl.text = card.AMCEKELGMPA;
+        m_SkillContentLbl.text = card.SkillInfo;
     }
 
     /// <summary>スキル概要の位置調整</summary>
@@ -376,7 +376,7 @@ public class GachaResultStatus : MonoBehaviour
         // With no special skill, the skill text moves down 24 when it is taller than its rect and
         // 34 when it fits. Both moves read preferredHeight, so the text must already be set by
         // SetStatusDataBase.
-        if (string.IsNullOrEmpty(Card.PCEHOMMDJJK))
+        if (string.IsNullOrEmpty(Card.SpecialSkillInfo))
         {
             m_SpecialSkillObj.SetActive(false);
             Vector3 pos = m_SkillContentObj.transform.localPosition;
@@ -395,7 +395,7 @@ public class GachaResultStatus : MonoBehaviour
         else
         {
             m_SpecialSkillObj.SetActive(true);
-            m_SpecialSkillContentLbl.text = Card.PCEHOMMDJJK;
+            m_SpecialSkillContentLbl.text = Card.SpecialSkillInfo;
 
             // With a special skill, only text that fits is moved down, by 24. Overflowing text
             // keeps the base position.

@@ -101,7 +101,7 @@ public class MenuCardStory : BaseMenu
 		if ( hash.ContainsKey ( "selected_card_param" ) )
 		{
 			this.m_CardParam = ( CardData3 ) hash [ "selected_card_param" ];
-			this.m_SelectCardID = this.m_CardParam.UUID;
+			this.m_SelectCardID = this.m_CardParam.CardId;
 		}
 		else if ( hash.ContainsKey ( "selected_card_id" ) )
 		{

@@ -78,7 +78,7 @@ public class PersonalMapMenu : MonoBehaviour
     {
         // The overlay animates from this current shape to the new values held in m_afterValue.
         List<int> values = m_currentValue;
-        m_afterValue = new List<int>(currentValue.PFKLEMNBFAG);
+        m_afterValue = new List<int>(currentValue.PersonalValueList);
 
         List<Vector2> startPoints = new List<Vector2>();
         List<Vector2> endPoints = new List<Vector2>();
@@ -171,7 +171,7 @@ public class PersonalMapMenu : MonoBehaviour
 
         CurrentMapUpdate(defaultParameter);
 
-        m_defaultValue = defaultParameter.PFKLEMNBFAG;
+        m_defaultValue = defaultParameter.PersonalValueList;
         m_setCategoryButtonEvent = setCategoryButtonEvent;
         // Both the category display and the chart use the default parameter. In Init the chart
         // also shows that default.
@@ -186,7 +186,7 @@ public class PersonalMapMenu : MonoBehaviour
         // defaultParameter.
         CurrentMapUpdate(currentValue);
 
-        m_defaultValue = defaultParameter.PFKLEMNBFAG;
+        m_defaultValue = defaultParameter.PersonalValueList;
         m_setCategoryButtonEvent = setCategoryButtonEvent;
         m_PersonalMapParameterCategory.Init(m_defaultValue, m_parameterAddValue);
     }
@@ -218,7 +218,7 @@ public class PersonalMapMenu : MonoBehaviour
         {
             // Names are collected in master table order, and that order becomes the category index
             // used everywhere else.
-            if (categoryTable[i].CardId == defaultParameter.APIBBMNFNDC)
+            if (categoryTable[i].CardId == defaultParameter.CardId)
             {
                 m_categoryName.Add(categoryTable[i].PersonalName);
             }
@@ -240,7 +240,7 @@ public class PersonalMapMenu : MonoBehaviour
         //----------------------------//
 
         // スキンテーブルよりidセット
-        List<uint> lockSkinID = new List<uint>(defaultParameter.HJKNEDACGEB);
+        List<uint> lockSkinID = new List<uint>(defaultParameter.PersonalBonusIds);
         // スキンテーブルよりidをセット
         List<uint> baseParameterIDList = new List<uint>();
 
@@ -250,7 +250,7 @@ public class PersonalMapMenu : MonoBehaviour
         // カテゴリ分けされたスキンの取得
         for (int i = 0; i < categoryTable.Length; ++i)
         {
-            if (categoryTable[i].CardId == defaultParameter.APIBBMNFNDC)
+            if (categoryTable[i].CardId == defaultParameter.CardId)
             {
                 //カテゴリスキンテーブルよりIDをセット
                 baseParameterIDList.Add(categoryTable[i].IJBIHDNBBCL);
@@ -345,7 +345,7 @@ public class PersonalMapMenu : MonoBehaviour
     // 現在装備状況マップ初期化
     private void CurrentMapUpdate(CardData3 currentValue)
     {
-        m_currentValue = currentValue.PFKLEMNBFAG;
+        m_currentValue = currentValue.PersonalValueList;
         // Copies the list so MapAdjustmenValue does not change m_currentValue.
         List<int> map = new List<int>(m_currentValue);
         PersonalMapConverter.MapAdjustmenValue(map);

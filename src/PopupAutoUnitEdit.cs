@@ -138,10 +138,10 @@ public class PopupAutoUnitEdit : FilterPopupBase
 	/// <returns></returns>
 	private int CalcPriorityPower( CardData3 card )
 	{
-		int power = card.HHDJBLPDFGF;
+		int power = card.Power;
 
 		//ユニットのステータスを参照する
-		CardMaster master = MasterTable<CardMaster>.PHLHGAIEBBI( card.APIBBMNFNDC.ToString() );
+		CardMaster master = MasterTable<CardMaster>.PHLHGAIEBBI( card.CardId.ToString() );
 
 		uint unionId = MasterTable<CharacterMaster>.PHLHGAIEBBI( master.CharaId.ToString() ).UnionId;
 

@@ -85,7 +85,7 @@ public class PopupCardSort : PopupBase
 		{
 			// Newest first: a later EFPLEMAEGOA gives a positive difference, so that card goes
 			// before the other; the seconds are truncated to int.
-			result = (int)(right.EFPLEMAEGOA - left.EFPLEMAEGOA).TotalSeconds;
+			result = (int)(right.ObtainedTime - left.ObtainedTime).TotalSeconds;
 		}
 		else
 		{
@@ -96,7 +96,7 @@ public class PopupCardSort : PopupBase
 		{
 			// Ties fall back to ascending APIBBMNFNDC, so equal keys still order the same way
 			// every time.
-			result = (int)(left.APIBBMNFNDC - right.APIBBMNFNDC);
+			result = (int)(left.CardId - right.CardId);
 		}
 		return result;
 	}
@@ -106,22 +106,22 @@ public class PopupCardSort : PopupBase
 		switch (PopupCardSort.currentSortKey)
 		{
 		case PopupCardSort.SortKey.Rarity:
-			return MasterTable<CardMaster>.PHLHGAIEBBI(card.APIBBMNFNDC.ToString()).CardRare;
+			return MasterTable<CardMaster>.PHLHGAIEBBI(card.CardId.ToString()).CardRare;
 		case PopupCardSort.SortKey.Lv:
-			return card.PBAINMPFJOI;
+			return card.Level;
 		case PopupCardSort.SortKey.Friendship:
-			return Mathf.FloorToInt(card.IHBONHMJNKN);
+			return Mathf.FloorToInt(card.PersonalValueTotal);
 		case PopupCardSort.SortKey.HP:
-			return card.KBJCNFFGKNP;
+			return card.Hp;
 		case PopupCardSort.SortKey.ATK:
-			return card.OGFECNGMLEA;
+			return card.Atk;
 		case PopupCardSort.SortKey.DEF:
-			return card.IBOLPABHDDG;
+			return card.Def;
 		case PopupCardSort.SortKey.SPD:
-			return card.OOGNLAPJKKL;
+			return card.Spd;
 		case PopupCardSort.SortKey.Busho:
 			// Negated so that the descending compare puts lower APIBBMNFNDC first.
-			return -(int)card.APIBBMNFNDC;
+			return -(int)card.CardId;
 		default:
 			Debug.LogError("nothing tag");
 			return 0;

@@ -94,11 +94,11 @@ public class SkinShipCardStatusInfo : MonoBehaviour
         m_SkillContent.transform.localPosition = SKILL_CONTENT_LBL_POS;
 
         // マスタ情報取得
-        CardMaster mstCard = MasterTable<CardMaster>.PHLHGAIEBBI(paramData.APIBBMNFNDC.ToString());
+        CardMaster mstCard = MasterTable<CardMaster>.PHLHGAIEBBI(paramData.CardId.ToString());
 
-        m_NowLevelLbl.text = string.Format(LEVEL_LBL_FORMAT, paramData.PBAINMPFJOI, paramData.OFDEPEIPNCN);
-        m_LimitBreakLbl.text = string.Format(LIMIT_BREAK_LBL_FORMAT, paramData.NBFPHCOHIPA);
-        m_LimitBreakMaxLbl.text = paramData.KILIGCJEJGA.ToString();
+        m_NowLevelLbl.text = string.Format(LEVEL_LBL_FORMAT, paramData.Level, paramData.MaxLevel);
+        m_LimitBreakLbl.text = string.Format(LIMIT_BREAK_LBL_FORMAT, paramData.LimitBreakNum);
+        m_LimitBreakMaxLbl.text = paramData.MaxLimitBreakNum.ToString();
 
         // Without a master record, the experience line, the gauge and the skill name keep their
         // previous values.
@@ -110,14 +110,14 @@ public class SkinShipCardStatusInfo : MonoBehaviour
             m_SkillNameLbl.text = mstCard.CardSkillName;
         }
 
-        m_HPLbl.text = paramData.KBJCNFFGKNP.ToString();
-        m_AtackLbl.text = paramData.OGFECNGMLEA.ToString();
-        m_DefenceLbl.text = paramData.IBOLPABHDDG.ToString();
-        m_SpeedLbl.text = paramData.OOGNLAPJKKL.ToString();
-        m_SkillSubscription.text = paramData.AMCEKELGMPA;
+        m_HPLbl.text = paramData.Hp.ToString();
+        m_AtackLbl.text = paramData.Atk.ToString();
+        m_DefenceLbl.text = paramData.Def.ToString();
+        m_SpeedLbl.text = paramData.Spd.ToString();
+        m_SkillSubscription.text = paramData.SkillInfo;
 
         // 努力スキルが空の場合
-        if (string.IsNullOrEmpty(paramData.PCEHOMMDJJK))
+        if (string.IsNullOrEmpty(paramData.SpecialSkillInfo))
         {
             // スキルの努力枠を非表示
             m_SpecialSkillContent.SetActive(false);
@@ -140,7 +140,7 @@ public class SkinShipCardStatusInfo : MonoBehaviour
         {
             // スキルの努力枠を表示
             m_SpecialSkillContent.SetActive(true);
-            m_SpecialSkillInfoLbl.text = paramData.PCEHOMMDJJK;
+            m_SpecialSkillInfoLbl.text = paramData.SpecialSkillInfo;
 
             // スキルの一行目があふれていない
             if (m_SkillSubscription.preferredHeight < m_SkillSubscription.rectTransform.sizeDelta.y)
@@ -162,23 +162,23 @@ public class SkinShipCardStatusInfo : MonoBehaviour
         string userRankLbl = string.Empty;
 
         // 艦船を現在のレベルで使用するのに必要なExp
-        uint userRankTotalExp = UserSession.OEBOMNJKGJB((uint)paramData.PBAINMPFJOI, (uint)mstCard.CardRare);
+        uint userRankTotalExp = UserSession.OEBOMNJKGJB((uint)paramData.Level, (uint)mstCard.CardRare);
 
         uint beforeLvUserRankTotalExp = 0;
         uint targetExp = 0;
         uint currentExp = 0;
 
         // 最大レベルなら必要Expはハイフン表示
-        if (paramData.PBAINMPFJOI == paramData.OFDEPEIPNCN)
+        if (paramData.Level == paramData.MaxLevel)
         {
             // 前のレベルの値を使用
-            beforeLvUserRankTotalExp = UserSession.OEBOMNJKGJB((uint)(paramData.PBAINMPFJOI - 1), (uint)mstCard.CardRare);
+            beforeLvUserRankTotalExp = UserSession.OEBOMNJKGJB((uint)(paramData.Level - 1), (uint)mstCard.CardRare);
 
             // 以前のレベルで必要なexpの差分
             targetExp = userRankTotalExp - beforeLvUserRankTotalExp;
 
             // 以前のlvで必要なexpをゲット済みのexpから引く
-            currentExp = (uint)paramData.LPLHICLNHHK - beforeLvUserRankTotalExp;
+            currentExp = (uint)paramData.Exp - beforeLvUserRankTotalExp;
 
             // exp表示
             userRankLbl = string.Format(EXP_LBL_FORMAT, currentExp.ToString("#,0"), HYPHN_FORMAT);
@@ -186,13 +186,13 @@ public class SkinShipCardStatusInfo : MonoBehaviour
         else
         {
             // 次のレベルの値を使用
-            beforeLvUserRankTotalExp = UserSession.OEBOMNJKGJB((uint)(paramData.PBAINMPFJOI + 1), (uint)mstCard.CardRare);
+            beforeLvUserRankTotalExp = UserSession.OEBOMNJKGJB((uint)(paramData.Level + 1), (uint)mstCard.CardRare);
 
             // 次のレベルで必要なexp
             targetExp = beforeLvUserRankTotalExp - userRankTotalExp;
 
             // 次のレベルで必要なexpをゲット済みのexpから引く
-            currentExp = (uint)paramData.LPLHICLNHHK - userRankTotalExp;
+            currentExp = (uint)paramData.Exp - userRankTotalExp;
 
             // exp表示
             userRankLbl = string.Format(EXP_LBL_FORMAT, currentExp.ToString("#,0"), targetExp.ToString("#,0"));

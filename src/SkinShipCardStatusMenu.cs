@@ -153,10 +153,10 @@ public class SkinShipCardStatusMenu : BaseMenu
 		m_CardStatusInfo.Init(m_UserCardParamData);
 		m_CardStatusName.Init(m_UserCardParamData);
 		m_PersonalMapAnimObj.SetActive(false);
-		CardMaster cardMaster = MasterTable<CardMaster>.Find(m_UserCardParamData.MasterCardId.ToString());
+		CardMaster cardMaster = MasterTable<CardMaster>.Find(m_UserCardParamData.CardId.ToString());
 		if (cardMaster != null)
 		{
-			yield return StartCoroutine(SpriteLoader.LoadSpriteByAddress(m_UserCardParamData.MasterCardId, delegate(ulong loadResourceKey, ResourceHandle resData, Sprite loadSprite)
+			yield return StartCoroutine(SpriteLoader.LoadSpriteByAddress(m_UserCardParamData.CardId, delegate(ulong loadResourceKey, ResourceHandle resData, Sprite loadSprite)
 			{
 				ImageExtensions.SetSprite(m_CardStandImg, loadSprite, false);
 				m_CardStandTextureResourceKey = loadResourceKey;
@@ -227,9 +227,9 @@ public class SkinShipCardStatusMenu : BaseMenu
 				// Any map entry below 100 in the before-session data means the map was not yet
 				// complete, so the unlock animation runs. If every entry is already at least 100,
 				// the animation is skipped and only the back key is unlocked.
-				for (int i = 0; i < s_BeforeUserCardParamData.PersonalMaps.Count; i++)
+				for (int i = 0; i < s_BeforeUserCardParamData.PersonalValueList.Count; i++)
 				{
-					if (s_BeforeUserCardParamData.PersonalMaps[i] < PERSONAL_CATEGORY_MAP_VALUE)
+					if (s_BeforeUserCardParamData.PersonalValueList[i] < PERSONAL_CATEGORY_MAP_VALUE)
 					{
 						flag = true;
 						break;
@@ -418,7 +418,7 @@ public class SkinShipCardStatusMenu : BaseMenu
 
 	private void OnEvolution()
 	{
-		CardMaster cardMaster = MasterTable<CardMaster>.Find(m_UserCardParamData.MasterCardId.ToString());
+		CardMaster cardMaster = MasterTable<CardMaster>.Find(m_UserCardParamData.CardId.ToString());
 		if (cardMaster != null)
 		{
 			PopupManager.ShowEvolutionConfirmation(TextLocalizer.GetText(TextKeys.EVOLUTION, string.Empty), string.Format(TextLocalizer.GetText(TextKeys.EVO_CARD_MSG, string.Empty), cardMaster.GetDisplayName()), delegate
@@ -426,7 +426,7 @@ public class SkinShipCardStatusMenu : BaseMenu
 				Hashtable hashtable = new Hashtable();
 				hashtable["userID"] = UserSession.CurrentSession;
 				hashtable["userCardID"] = m_UserCardParamData.UserCardId;
-				hashtable["mstCardID"] = m_UserCardParamData.MasterCardId;
+				hashtable["mstCardID"] = m_UserCardParamData.CardId;
 				Api.Request("skinship/evolution", hashtable, EvolutionSuccess, null, true);
 			});
 		}

@@ -58,7 +58,7 @@ public class SkinShipCardStatusName : MonoBehaviour
 			ImageExtensions.SetSprite(	m_ColorTypeBaseImg, m_CardUIAtlas.GetSprite( dataCard.CardRare >= 3 ? TYPE_COLOR_BASE_IMG_NAME : TYPE_COLOR_BASE_2_IMG_NAME ), true );
 
 			// 進化パーツの色
-            if (cardParam.EvolutionStage == 2)
+            if (cardParam.EvolutionState == 2)
             {
                 m_EvolutionColorImg.gameObject.SetActive(true);
                 // The mark reuses the type colour sprite shown by the type icon, so both always

@@ -65,18 +65,18 @@ public class SkinShipEvolutionResult : BaseMenu
 
         // Drops the first two digits of the id to get the pre-upgrade card id, e.g. 12345 becomes
         // 345; an id under three digits throws.
-        uint beforeCardId = uint.Parse(m_UserCardParamData.MasterCardId.ToString().Substring(2));
+        uint beforeCardId = uint.Parse(m_UserCardParamData.CardId.ToString().Substring(2));
         CardInfo beforeCardInfo = Instantiate(m_CardInfoPrefabObj);
         yield return beforeCardInfo.InitSetCoroutine(beforeCardId, 0);
         beforeCardInfo.transform.SetParent(m_BeforeCardInfoRoot, false);
         m_BeforeCardInfo = beforeCardInfo;
 
         CardInfo afterCardInfo = Instantiate(m_CardInfoPrefabObj);
-        yield return afterCardInfo.InitSetCoroutine(m_UserCardParamData.MasterCardId, 2);
+        yield return afterCardInfo.InitSetCoroutine(m_UserCardParamData.CardId, 2);
         afterCardInfo.transform.SetParent(m_AfterCardInfoRoot, false);
         m_AfterCardInfo = afterCardInfo;
 
-        CardMaster charaData = MasterTable<CardMaster>.Find(m_UserCardParamData.MasterCardId.ToString());
+        CardMaster charaData = MasterTable<CardMaster>.Find(m_UserCardParamData.CardId.ToString());
         // charaData is dereferenced here before its null check below.
         CharaMessage voiceData = UserSession.FindCharaMessage(charaData.CharaId, 2);
         if (voiceData != null)

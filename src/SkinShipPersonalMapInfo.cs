@@ -36,7 +36,7 @@ public class SkinShipPersonalMapInfo : MonoBehaviour
 
         // A unique_id of zero hides the story button; any other value shows it, so a reused panel
         // never keeps the previous card's state.
-        if (cardParam.unique_id == 0)
+        if (cardParam.UserCardId == 0)
         {
             m_CardStoryBtn.SetActive(false);
         }
@@ -48,8 +48,8 @@ public class SkinShipPersonalMapInfo : MonoBehaviour
         // The score is split across two labels. With total_score 12.37 this one shows "12." and
         // the other "3" plus the level unit. Only one decimal digit is shown, and it is truncated,
         // not rounded.
-        m_PersonalTotalScoreLbl.text = Mathf.FloorToInt(cardParam.total_score).ToString() + PERIOD_FORMAT;
-        m_PersonalTotalScorePointLbl.text = Mathf.FloorToInt((cardParam.total_score % 1) * 10).ToString() + TextKeys.LV_UNIT;
+        m_PersonalTotalScoreLbl.text = Mathf.FloorToInt(cardParam.Power).ToString() + PERIOD_FORMAT;
+        m_PersonalTotalScorePointLbl.text = Mathf.FloorToInt((cardParam.Power % 1) * 10).ToString() + TextKeys.LV_UNIT;
     }
 
     // ===========================================================

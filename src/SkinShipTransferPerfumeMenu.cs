@@ -294,8 +294,8 @@ public class SkinShipTransferPerfumeMenu : BaseMenu
 		
 		Hashtable postData = new Hashtable();
 		postData.Add("userID", UserSession.CurrentSession);
-		postData.Add("userCardID", m_UserCardParamData.ID);
-		postData.Add("mstCardID", m_UserCardParamData.MST_card_id);
+		postData.Add("userCardID", m_UserCardParamData.UserCardId);
+		postData.Add("mstCardID", m_UserCardParamData.CardId);
 
 		// Keys "1" to "4" come from GetAllCategoryCountList, which numbers items from one; fewer
 		// than four items makes these lookups throw.

@@ -484,7 +484,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // Master rows are keyed by string, so the numeric master card id is converted with
             // ToString before the lookup; a missing row gives null rather than an exception, which
             // is why the fallback below exists.
-            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardDataValue().MasterCardId.ToString());
+            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardDataValue().CardId.ToString());
             // Fallback lookup: when the user's card has no master row, a fixed key is tried
             // instead. If that key is also absent, cardMaster stays null and reading its stats
             // throws.
@@ -508,7 +508,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // Unlike the loader above, this reads the UserCardData property directly instead of
             // GetUserCardDataValue; the id source differs per loader and should not be unified
             // without checking what each returns.
-            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.UserCardData.MasterCardId.ToString());
+            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.UserCardData.CardId.ToString());
             if (cardMaster == null)
             {
                 // Each loader has its own fallback key, so a missing master row resolves to a
@@ -522,7 +522,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void LoadEventMovieDataThenNotify(object data)
         {
             SkinshipResponse skinshipResponse = new SkinshipResponse(data);
-            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardDataValue().MasterCardId.ToString());
+            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardDataValue().CardId.ToString());
             if (cardMaster == null)
             {
                 cardMaster = MasterTable<CardMaster>.Get("eventMovieData");
@@ -535,7 +535,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void LoadBackMenuDataThenNotify(object data)
         {
             SkinshipResponse skinshipResponse = new SkinshipResponse(data);
-            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardData().MasterCardId.ToString());
+            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardData().CardId.ToString());
             if (cardMaster == null)
             {
                 cardMaster = MasterTable<CardMaster>.Get("back_menu");
@@ -607,7 +607,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void LoadVoiceOptionDataThenNotify(object data)
         {
             SkinshipResponse skinshipResponse = new SkinshipResponse(data);
-            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardData().MasterCardId.ToString());
+            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardData().CardId.ToString());
             if (cardMaster == null)
             {
                 cardMaster = MasterTable<CardMaster>.Get("option_gameoption_section_voice");

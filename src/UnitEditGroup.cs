@@ -128,7 +128,7 @@ public class UnitEditGroup : MonoBehaviour
         //部隊編集するカード情報を最新状態で再取得しておく
         for (var i = 0; i < m_EditingCards.Count; i++)
         {
-            var loadEditedCard = UserSession.UserCardList.FirstOrDefault((item) => item.MstCardId == m_EditingCards[i].MstCardId);
+            var loadEditedCard = UserSession.UserCardList.FirstOrDefault((item) => item.MstCardId == m_EditingCards[i].CardId);
             m_EditingCards[i] = loadEditedCard ?? new CardData3();
         }
         
@@ -262,7 +262,7 @@ public class UnitEditGroup : MonoBehaviour
         m_EditingCards = ArrangementEmptyCard(m_EditingCards);
         for (int i = 0; i < m_EditingCards.Count; i++)
         {
-            save_param["mstCardID" + (i + 1).ToString()] = m_EditingCards[i].MstCardId;
+            save_param["mstCardID" + (i + 1).ToString()] = m_EditingCards[i].CardId;
         }
 
         ScreenManager.FadeEnabled = true;
@@ -401,7 +401,7 @@ public class UnitEditGroup : MonoBehaviour
         //カードを変える場合変える前のカードを同じにさせる
         for (var i = 0; i < m_EditingCards.Count; i++)
         {
-            if (m_EditingCards[i].MstCardId == selectedCard.MstCardId)
+            if (m_EditingCards[i].CardId == selectedCard.CardId)
             {
                 // An empty replaced slot (MstCardId 0) moves its empty CardData3 into the selected
                 // card's old slot, leaving a gap there.
@@ -413,7 +413,7 @@ public class UnitEditGroup : MonoBehaviour
         // Runs after the duplicate swap above. If the tapped slot already held the selected card,
         // the loop moved that same card onto itself, so this test still sees it and turns tapping
         // the same card into clearing the slot.
-        if (selectedCard.MstCardId == m_EditingCards[m_ReplaceIndex].MstCardId)
+        if (selectedCard.CardId == m_EditingCards[m_ReplaceIndex].CardId)
         {
             //同じカードタップしたら空欄にする。
             m_EditingCards[m_ReplaceIndex] = new CardData3();
@@ -435,7 +435,7 @@ public class UnitEditGroup : MonoBehaviour
         //カードIDが入っているカードを最初に入れる
         for (var i = 0; i < cards.Count; i++)
         {
-            if (cards[i].MstCardId != 0)
+            if (cards[i].CardId != 0)
             {
                 new_Cards.Add(cards[i]);
             }
@@ -444,7 +444,7 @@ public class UnitEditGroup : MonoBehaviour
         //カードIDが0のやつを後ろに追加
         for (var i = 0; i < cards.Count; i++)
         {
-            if (cards[i].MstCardId == 0)
+            if (cards[i].CardId == 0)
             {
                 new_Cards.Add(cards[i]);
             }
@@ -466,7 +466,7 @@ public class UnitEditGroup : MonoBehaviour
         ss_param.Add("back_menu", 27);
         if (userCard != null)
         {
-            ss_param.Add("mstCardId", userCard.MstCardId);
+            ss_param.Add("mstCardId", userCard.CardId);
             ss_param.Add("targetUserId", UserSession.CurrentSession);
         }
 
@@ -491,7 +491,7 @@ public class UnitEditGroup : MonoBehaviour
         cs_param.Add("type", SceneId.UnitEdit);
         // m_ReplaceIndex is kept on this object so ReplaceCardParam can use it when this screen
         // comes back with the selected card.
-        cs_param.Add("replace_card_id", m_EditingCards[m_ReplaceIndex].MstCardId); //置き換えるカードのユニークID保存
+        cs_param.Add("replace_card_id", m_EditingCards[m_ReplaceIndex].CardId); //置き換えるカードのユニークID保存
         cs_param.Add("editing_card_List", m_EditingCards); //編集中の部隊情報保存
         cs_param.Add("back", SceneId.UnitEdit);
 
@@ -568,7 +568,7 @@ public class UnitEditGroup : MonoBehaviour
         List<CardData3> cards = UserSession.GetDeckCards(nowDeckIndex);
         for (int i = 0; i < m_EditingCards.Count; i++)
         {
-            if (m_EditingCards[i].MstCardId != cards[i].MstCardId)
+            if (m_EditingCards[i].CardId != cards[i].CardId)
             {
                 isSame = true;
                 break;
@@ -590,7 +590,7 @@ public class UnitEditGroup : MonoBehaviour
         }
         
         //全部の部隊が空っぽだったはいってない旨通知する
-        if (m_EditingCards.All(c => c.MstCardId == 0))
+        if (m_EditingCards.All(c => c.CardId == 0))
         {
             PopupManager.ShowMessage(TextLocalizer.GetText(TextCategory.Menu, "unitedit_deck_empty_title", string.Empty),
                 TextLocalizer.GetText(TextCategory.Menu, "unitedit_deck_empty_text", string.Empty), (callBack) => { callBack(); }, null);
