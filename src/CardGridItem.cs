@@ -122,6 +122,12 @@ public class CardGridItem : MonoBehaviour
 		}
 	}
 
+	/// <summary>Root of the normal (non-empty) layout, the tutorial's tap target.</summary>
+	public GameObject normalObj
+	{
+		get { return m_NormalRoot; }
+	}
+
 	public bool isSelecting { get; private set; }
 	public bool isEditing { get; private set; }
 	public bool isLocking { get; private set; }

@@ -635,7 +635,7 @@ public partial class CardList : MonoBehaviour
             CardGridItem item = tempList[i].GetComponent<CardGridItem>();
             // Passes each item's stored value together with the item, so the caller can match it
             // back to its own data.
-            onUpdate.Invoke(item.LPHJPABAKKJ, item);
+            onUpdate.Invoke(item.Index, item);
         }
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 public class GachaData2 : SettingsReader
@@ -10,6 +11,33 @@ public class GachaData2 : SettingsReader
 	public GachaData2()
 	{
 	}
+
+	private uint displayId;
+
+	private string displayName;
+
+	private int newFlag;
+
+	public int GachaType { get; private set; }
+
+	public string SubName { get; private set; }
+
+	public string Description { get; private set; }
+
+	public string MainImage { get; private set; }
+
+	public string DetailUrl { get; private set; }
+
+	public DateTime StartTime { get; private set; }
+
+	public DateTime EndTime { get; private set; }
+
+	public GachaData SinglePrize { get; private set; }
+
+	public GachaData MultiPrize { get; private set; }
+
+	/// <summary>Per-faction gachas of a union banner; null when the banner has none.</summary>
+	public List<RemoteDataRecord> UnionGachaList { get; private set; }
 
 	public uint GachaDisplayId
 	{

@@ -288,7 +288,7 @@ public class GachaResultStatus : MonoBehaviour
                     if (item != null)
                     {
                         //取得したIDでアイテム名を取得
-                        m_ConvertItemNameLbl.text = item.JOCFCIJEIBO;
+                        m_ConvertItemNameLbl.text = item.ItemName;
                         //+表記に変更
                         m_ConvertItemCountPlusLbl.text = string.Format(ITEM_COUNT_PLUS_FORMAT, itemCount);
                     }

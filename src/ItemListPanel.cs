@@ -58,7 +58,7 @@ public class ItemListPanel
         var itemMst = MasterTable<ItemMaster>.FindById(record.MstItemId.ToString());
         // The localized cross text sits between the name and the count, and falls back to an empty
         // string if the key is missing.
-        Subtitle = string.Concat(itemMst.Name, TextLocalizer.GetText(MST_STRING_CROSS_OPTION, string.Empty), record.ItemCount);
+        Subtitle = string.Concat(itemMst.ItemName, TextLocalizer.GetText(MST_STRING_CROSS_OPTION, string.Empty), record.ItemCount);
         Detail = itemMst.Description;
         // The localized text is the format: {0} receives LimitTimeColor and {1} receives
         // LimitTime.

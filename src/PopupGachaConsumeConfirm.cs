@@ -249,7 +249,7 @@ public class PopupGachaConsumeConfirm : PopupBase
 			default:
 			{
 				// The master's own name field is used as the item name in the body text.
-				itemLabel = itemData.JOCFCIJEIBO;
+				itemLabel = itemData.ItemName;
                 // The chosen label is passed to the Init method for the current mode and becomes
                 // the item name in the body text.
                 break;
@@ -447,7 +447,7 @@ public class PopupGachaConsumeConfirm : PopupBase
 		if ( item != null )
 		{
 			//種類が4
-			if ( item.CJKEEJBEGDD == 4u )
+			if ( item.ItemType == 4u )
 			{
 				// When the item's field equals 4, the same template gets a different localized
 				// word as its second argument ({1}). The item name is always {0}.
