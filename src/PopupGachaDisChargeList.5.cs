@@ -17,7 +17,7 @@ public partial class PopupGachaDisChargeList : PopupBase
 				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].GetRewardEntries()[item].MLOEIKEBCAF(), (id, handle, sprite) =>
 				{
 					rightLayout.Z = slotIndex;
-					rightItems[slotIndex].KACJIELBCCK(sprite, groups[group].GetRewardEntries()[item].HLNMPJOENLN());
+					rightItems[slotIndex].SetThumnail(sprite, groups[group].GetRewardEntries()[item].HLNMPJOENLN());
 					thumbnailIds.Add(id);
 					slotIndex++;
 				}));
@@ -38,7 +38,7 @@ public partial class PopupGachaDisChargeList : PopupBase
 				firstCursor.Y = item;
 				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].GetRewardRefs()[item].CAFIPDFBINC(), (id, handle, sprite) =>
 				{
-					rightItems[slotIndex].KACJIELBCCK(sprite, groups[group].GetRewardRefs()[item].HLNMPJOENLN());
+					rightItems[slotIndex].SetThumnail(sprite, groups[group].GetRewardRefs()[item].HLNMPJOENLN());
 					thumbnailIds.Add(id);
 					slotIndex++;
 				}));

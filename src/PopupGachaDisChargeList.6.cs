@@ -25,7 +25,7 @@ public partial class PopupGachaDisChargeList : PopupBase
 				{
 					firstCursor.Z = imageCount;
 
-					firstColumnItems[imageCount].JDCFGLFGAFD(sprite);
+					firstColumnItems[imageCount].SetThumnail(sprite, list[i].Emissions[j].BICAPMBGLEH);
 					thumbnailIds.Add(obj);
 
 					imageCount++;

@@ -11,6 +11,10 @@ public partial class PopupGachaDisChargeList : PopupBase{
 		public int X;
 		public int Y;
 		public int Z;
+		// Group (X), item (Y) and slot (Z) that a thumbnail row routine reached, read back to resume it.
+		public int ItemIndex { get { return X; } }
+		public int ItemCount { get { return Y; } }
+		public int FocusIndex { get { return Z; } }
 	}
 	private enum ItemKind : int {
 		Normal = 0,
@@ -74,9 +78,9 @@ public partial class PopupGachaDisChargeList : PopupBase{
 				ScreenManager.SetFadeOutFlag(false);
 				SoundManager.PlayQuestSE(8u, true);
 				this.CurrentValue = null;
-				// Stop or Dispose sets Finished, which keeps this step from re-arming state 0.
+				// Stop or Dispose sets Finished, which keeps this step from arming state 1.
 				if (!this.Finished) {
-					this.State = 0;
+					this.State = 1;
 				}
 				// Yielding null makes a Unity coroutine wait one frame.
 				return true;

@@ -215,7 +215,7 @@ public partial class PopupGachaDisChargeList : PopupBase
 			GachaDisChargeItem tmp = UnityEngine.Object.Instantiate(m_GachaDisChargeItem, m_RootContent, false);
 			tmp.Init(itemList[i].RewardValue, itemList[i].CardRate);
 			// Any kind other than Left goes to the right column.
-			if (kind == ItemKind.Left)
+			if (kind == ItemKind.Normal)
 			{
 				firstColumnItems.Add(tmp);
 			}
