@@ -16,24 +16,24 @@ public partial class PopupGachaDisChargeList : PopupBase
         // is handled before the left.
         if (isDualColumn)
         {
-            if(rightLayout.UpdateCount + 0 < rightItems.Count)
+            if(rightLayout.FocusIndex + 0 < rightItems.Count)
             {
-                rightRowCoroutine = RightRowRoutineLazy(param.GetRaidItems(), rightLayout.StartIndex, rightLayout.PoolSize, rightLayout.UpdateCount);
+                rightRowCoroutine = RightRowRoutineTracked(param.DecisionEmissions, rightLayout.ItemIndex, rightLayout.ItemCount, rightLayout.FocusIndex);
                 StartCoroutine(rightRowCoroutine);
             }
             // The left column here needs one more row than UpdateCount before a coroutine starts,
             // unlike the right column and the single-column branch.
-            if(firstCursor.UpdateCount + 1 < firstColumnItems.Count)
+            if(firstCursor.FocusIndex + 1 < firstColumnItems.Count)
             {
-                firstCoroutine = LeftRowRoutineLazy(param.GetBeforeExpItems(), firstCursor.StartIndex, firstCursor.PoolSize, firstCursor.UpdateCount);
+                firstCoroutine = LeftRowRoutineTracked(param.Emissions, firstCursor.ItemIndex, firstCursor.ItemCount, firstCursor.FocusIndex);
                 StartCoroutine(firstCoroutine);
             }
         }
         else
         {
-            if (firstCursor.UpdateCount + 0 < firstColumnItems.Count)
+            if (firstCursor.FocusIndex + 0 < firstColumnItems.Count)
             {
-                firstCoroutine = LeftRowRoutineTracked(param.GetMapItems(), firstCursor.StartIndex, firstCursor.PoolSize, firstCursor.UpdateCount);
+                firstCoroutine = LeftRowRoutineTracked(param.Emissions, firstCursor.ItemIndex, firstCursor.ItemCount, firstCursor.FocusIndex);
                 StartCoroutine(firstCoroutine);
             }
         }
@@ -136,7 +136,7 @@ public partial class PopupGachaDisChargeList : PopupBase
     /// <param name="param"></param>
     private void StartItemRoutine(ResponseParser param)
     {
-        firstCoroutine = LeftRowRoutine(param.Emissions, 0, 0, 0);
+        firstCoroutine = LeftRowRoutineTracked(param.Emissions, 0, 0, 0);
         StartCoroutine(firstCoroutine);
     }
 
@@ -146,7 +146,7 @@ public partial class PopupGachaDisChargeList : PopupBase
     /// <param name="param"></param>
     private void StartSecondPageRoutine(ResponseParser param)
     {
-        firstCoroutine = LeftRowRoutineLazy(param.GetEmissionItems(), 0, 1, 1);
+        firstCoroutine = LeftRowRoutineTracked(param.Emissions, 0, 1, 1);
         StartCoroutine(firstCoroutine);
     }
 
