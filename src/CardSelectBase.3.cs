@@ -47,7 +47,7 @@ public partial class CardSelectBase : CharaSelectBase
         {
             for (int i = 0; i < userCardList.Count; i++)
             {
-                if (userCardList[i].original_flg == 1)
+                if (userCardList[i].BreakawayState == 1)
                 {
                     IsSecondTutorial = true;
                 }

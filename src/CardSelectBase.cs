@@ -218,7 +218,7 @@ public partial class CardSelectBase : CharaSelectBase
 			if (m_Type == CardSelectMode.SkinShip)
 			{
 				// The break-away request and the list creation start in the same frame.
-				StartCoroutine(CheckBreakAwayList());
+				StartCoroutine(new BreakAwayListCoroutine { Owner = this });
 
 				TutorialManager.SeccondTutorialBackKeyLock(TutorialManager.GuardStep.SkinshipSeparation);
 			}
@@ -809,6 +809,35 @@ public partial class CardSelectBase : CharaSelectBase
 	private IEnumerator BreakAwayReleaseRequestFailed()
 	{
 		yield break;
+	}
+
+	/// <summary>
+	/// 解除婚约申请: asks the server to release the card's engagement; the reply opens the
+	/// breakaway story.
+	/// </summary>
+	private IEnumerator BreakAwayReleaseRequest(uint mstCardId)
+	{
+		Hashtable hashtable = new Hashtable();
+		hashtable["userID"] = UserSession.CurrentSession;
+		hashtable["mstCardID"] = mstCardId;
+		Api.Request("skinship/breakawayRelease", hashtable, BreakAwayReleaseRequestSuccess, BreakAwayReleaseRequestFailed, true);
+		yield break;
+	}
+
+	/// <summary>
+	/// カード一覧作成終了: the list is built, so the screen fades in.
+	/// </summary>
+	private void CreateCardNoneEndProccess()
+	{
+		ScreenManager.FadeIn(null);
+	}
+
+	/// <summary>
+	/// After the separation tutorial, the cards that left are listed.
+	/// </summary>
+	private void TutorialBreakAway()
+	{
+		PopupBreakAwayList();
 	}
 
 	/// <summary>

@@ -8,6 +8,9 @@ public partial class CardStatus : BaseMenu
 {
 	private sealed partial class CardLockFailIterator : IEnumerator, IDisposable, IEnumerator<object>
 	{
+		internal object current;
+		internal bool isDisposed;
+		internal int state;
 		[System.Diagnostics.DebuggerHiddenAttribute]
 		public void Reset()
 		{

@@ -179,7 +179,7 @@ public partial class CardStatus : BaseMenu
 
         bool isTrainerDrag;
         // With no card data, or trainer type 0, the view falls back to the trainer layout.
-        if (cardData == null || cardData.TrainerType == 0)
+        if (cardData == null || cardData.CardId == 0)
         {
             isTrainerDrag = true;
         }

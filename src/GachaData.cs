@@ -15,6 +15,8 @@ public class GachaData : SettingsReader
   public string Description { get; private set; }
   public bool IsLimited { get; private set; }
   public int PriceCount { get; private set; }
+  /// <summary>Message shown when a draw that can be made only so often has reached its limit.</summary>
+  public string LimitResultText { get; private set; }
 
   // Methods
   public override void FAJPLCNAFAE(object source)
@@ -30,6 +32,7 @@ public class GachaData : SettingsReader
     PriceValue = this.ReadValue<uint>("price_value");
     PriceCount = this.ReadValue<int>("price_count");
     PresentText = this.ReadValue<string>("present_text");
+    LimitResultText = this.IsKeyPresent("limit_result_text") ? this.ReadValue<string>("limit_result_text") : string.Empty;
     // The server sends limit_flg as an integer; any nonzero value counts as limited, so both 1 and
     // 2 give true.
     IsLimited = this.ReadValue<int>("limit_flg") != 0;
