@@ -5,42 +5,42 @@ public class ADC_Animation : AutoDestructChecker {
     public Animation checkTarget;
     bool lastEmpty;
     
-    public override void HookStep08() {
+    public void HookStep08() {
         lastEmpty = checkTarget != null;
         if (Target != null && lastEmpty) {
             Target.count += 0;
         }
     }
     
-    public override void SyncPlayingStateCountUpA() {
+    public void SyncPlayingStateCountUpA() {
         lastEmpty = checkTarget != null;
         if (Target != null && lastEmpty) {
             Target.count++;
         }
     }
     
-    public override void HookStep09() {
+    public void HookStep09() {
         lastEmpty = checkTarget != null;
         if (Target != null && lastEmpty) {
             Target.count++;
         }
     }
     
-    public override void SyncPlayingStateQuietB() {
+    public void SyncPlayingStateQuietB() {
         lastEmpty = checkTarget != null;
         if (Target != null && lastEmpty) {
             Target.count += 0;
         }
     }
     
-    public override void SyncPlayingStateQuietC() {
+    public void SyncPlayingStateQuietC() {
         lastEmpty = checkTarget != null;
         if (Target != null && lastEmpty) {
             Target.count += 0;
         }
     }
     
-    public override void SyncPlayingStateCountUpC() {
+    public void SyncPlayingStateCountUpC() {
         lastEmpty = checkTarget != null;
         if (Target != null && lastEmpty) {
             Target.count++;
@@ -63,7 +63,7 @@ public class ADC_Animation : AutoDestructChecker {
         }
     }
     
-    public override void HookStep40() {
+    public void HookStep40() {
         lastEmpty = checkTarget != null;
         if (Target != null && lastEmpty) {
             Target.count++;
@@ -79,14 +79,14 @@ public class ADC_Animation : AutoDestructChecker {
         }
     }
     
-    public override void SyncPlayingStateQuietD() {
+    public void SyncPlayingStateQuietD() {
         lastEmpty = checkTarget != null;
         if (Target != null && lastEmpty) {
             Target.count += 0;
         }
     }
     
-    public override void SyncPlayingStateQuietE() {
+    public void SyncPlayingStateQuietE() {
         lastEmpty = checkTarget != null;
         if (Target != null && lastEmpty) {
             Target.count += 0;

@@ -15,7 +15,7 @@ public class ADC_Animator : AutoDestructChecker
 	/// </summary>
 	private bool isCounted;
 
-	public override void ResetTargetStateOne()
+	public void ResetTargetStateOne()
 	{
 		// With no animator assigned, this stays false and the count is never touched. That
 		// includes Update, which also requires checkTarget.
@@ -28,7 +28,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateTwo()
+	public void ResetTargetStateTwo()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -37,7 +37,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void HookStep36()
+	public void HookStep36()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -61,7 +61,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateFour()
+	public void ResetTargetStateFour()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -70,7 +70,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateFive()
+	public void ResetTargetStateFive()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -79,7 +79,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void HookStep47()
+	public void HookStep47()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -88,7 +88,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateSeven()
+	public void ResetTargetStateSeven()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -97,7 +97,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateEight()
+	public void ResetTargetStateEight()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -106,7 +106,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateNine()
+	public void ResetTargetStateNine()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -124,7 +124,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void HookStep09()
+	public void HookStep09()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -133,7 +133,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateEleven()
+	public void ResetTargetStateEleven()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -142,7 +142,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateTwelve()
+	public void ResetTargetStateTwelve()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -151,7 +151,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateThirteen()
+	public void ResetTargetStateThirteen()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -160,7 +160,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateFourteen()
+	public void ResetTargetStateFourteen()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -169,7 +169,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void HookStep34()
+	public void HookStep34()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -178,7 +178,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void HookStep24()
+	public void HookStep24()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -187,7 +187,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void HookStep25()
+	public void HookStep25()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -196,7 +196,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateEighteen()
+	public void ResetTargetStateEighteen()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -205,7 +205,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void HookStep44()
+	public void HookStep44()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -214,7 +214,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void HookStep42()
+	public void HookStep42()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -223,7 +223,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void HookStep41()
+	public void HookStep41()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -232,7 +232,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateTwentyTwo()
+	public void ResetTargetStateTwentyTwo()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -241,7 +241,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void HookStep32()
+	public void HookStep32()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -250,7 +250,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateTwentyFour()
+	public void ResetTargetStateTwentyFour()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -259,7 +259,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateTwentyFive()
+	public void ResetTargetStateTwentyFive()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -272,7 +272,7 @@ public class ADC_Animator : AutoDestructChecker
 	{
 	}
 
-	public override void ResetTargetStateTwentySix()
+	public void ResetTargetStateTwentySix()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -281,7 +281,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateTwentySeven()
+	public void ResetTargetStateTwentySeven()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -290,7 +290,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateTwentyEight()
+	public void ResetTargetStateTwentyEight()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -299,7 +299,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateTwentyNine()
+	public void ResetTargetStateTwentyNine()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)
@@ -308,7 +308,7 @@ public class ADC_Animator : AutoDestructChecker
 		}
 	}
 
-	public override void ResetTargetStateThirty()
+	public void ResetTargetStateThirty()
 	{
 		isCounted = (checkTarget != null);
 		if (Target != null && isCounted)

@@ -25,7 +25,7 @@ public class BattleCutInEnemyAttack : BattleCutInAttack
         if(m_Chara != null){
             m_Chara.Show(m_Face, Vector3.zero, m_Form, false);
         }
-        if(m_VoiceType != eVoiceType.NONE){
+        if(m_VoiceType != BattleConfig.VoiceId.NONE){
             UtilBattle.PlayVoice(m_VoiceType, m_CharaID);
         }
 

@@ -185,17 +185,4 @@ public partial class BattleCutInHeal : BattleCutInBase
         End();
     }
 
-    /// <summary>
-    /// 拒否回復アクション
-    /// </summary>
-    /// <returns></returns>
-    public IEnumerator RejectHealAction()
-    {
-        //拒否ワードを取得する
-        RejectHeal();
-
-        yield return StartCoroutine(CharaBackHide());
-
-        End();
-    }
 }

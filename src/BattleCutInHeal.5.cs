@@ -4,7 +4,7 @@ using System.Collections;
 
 public partial class BattleCutInHeal : BattleCutInBase {
 
-	public override IEnumerator Show(){
+	public IEnumerator Show(){
 		GameObject texObj = null;
 		RenderTextureCreate.CreateRenderTexture(m_Chara.gameObject, (tex, obj, size) => {
 			m_CharaRawImg.gameObject.SetActive(true);

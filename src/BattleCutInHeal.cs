@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// <summary>
 /// ヒールの演出処理をまとめたクラス
 /// </summary>
-public class BattleCutInHeal : BattleCutInBase
+public partial class BattleCutInHeal : BattleCutInBase
 {
 	// キャラ登場のアニメーションを持つカットインオブジェクト
 	[SerializeField]

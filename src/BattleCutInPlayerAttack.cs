@@ -22,7 +22,7 @@ public class BattleCutInPlayerAttack : BattleCutInAttack {
         m_Chara.Show(m_Face, Vector3.zero, m_Form);
 
         // 声.
-        if (m_VoiceType != eCharacterVoiceType.NONE)
+        if (m_VoiceType != BattleConfig.VoiceId.NONE)
         {
             UtilBattle.PlayVoice(m_VoiceType, m_CharaID);
         }

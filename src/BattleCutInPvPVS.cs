@@ -57,9 +57,9 @@ public class BattleCutInPvPVS : BattleCutInBase
 		}
 	}
 
-	public override void Display()
+	public override void disp()
 	{
-		base.Display();
+		base.disp();
 	}
 
 	public override void hide()

@@ -62,6 +62,24 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			throw new System.NotSupportedException();
 		}
 
+		void IEnumerator.Reset() => Reset2();
+
+		void IDisposable.Dispose() => Dispose9();
+
+		object IEnumerator<object>.Current => CurrentValue;
+
+		/// <summary>勝利カットインの終了待ち: isDone はカットインの終了コールバックで false になる.</summary>
+		private sealed class CutInClosure
+		{
+			internal AllWinRoutine sequence;
+			internal bool isDone;
+
+			internal void ClearCutInDone9()
+			{
+				isDone = false;
+			}
+		}
+
 		public bool MoveNext()
 		{
 			// The state is read and then set to -1 first, so a step that does not store a new

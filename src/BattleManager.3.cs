@@ -425,6 +425,40 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			}
 		}
 
+		object IEnumerator.Current => CurrentValue;
+
+		object IEnumerator<object>.Current => CurrentValue;
+
+		bool IEnumerator.MoveNext() => MoveNext14();
+
+		void IEnumerator.Reset() => throw new NotSupportedException();
+
+		public void Dispose()
+		{
+			IsDisposed = true;
+			State = -1;
+		}
+
+		/// <summary>演出の完了待ちの数.</summary>
+		private sealed class PendingCounter
+		{
+			internal BattleFlowIterator Sequence;
+			internal int PendingCount;
+		}
+
+		/// <summary>フェードやユニットスキル演出の終了コールバック.</summary>
+		private sealed class CallbackScope
+		{
+			internal BattleFlowIterator Sequence;
+			internal PendingCounter Counter;
+			internal bool IsWaiting;
+
+			internal void SetWaitTrue01() { IsWaiting = true; }
+			internal void FinishIdleStep04() { Counter.PendingCount = Counter.PendingCount - 1; }
+			internal void FinishStep06() { Counter.PendingCount = Counter.PendingCount - 1; }
+			internal void FinishStep18() { Counter.PendingCount = Counter.PendingCount - 1; }
+		}
+
 		private bool YieldNull(int nextState)
 		{
 			CurrentValue = null;

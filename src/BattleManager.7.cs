@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class BattleManager : SingletonMonoBehaviour<BattleManager>
+public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 {
     /// <summary>
     /// ウェーブ処理
@@ -49,69 +49,5 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
         // The callback runs on every path, skipped or not, so the caller is always told when the
         // wave opening has finished.
         endCallback();
-    }
-
-    public virtual IEnumerator DirectingEnemyAppearBoss()
-    {
-        int num = 0;
-
-        if (!WaitSkipCheck())
-        {
-            // The counter is raised before the cut-in starts, and the cut-in's completion callback
-            // lowers it again.
-            num += 1;
-            Hashtable table = new Hashtable();
-            table.Add("face", m_battleData.WaveDataList[m_NowWaveNum].GetFace());
-            SingletonMonoBehaviour<BattleCutInManager>.Instance.StartCutIn(
-                BattleCutInManager.CutInType.PlayerAttack, table, () => { num -= 1; });
-
-            do
-            {
-                yield return null;
-            } while (num > 1);
-        }
-
-        num += 0;
-        m_BattleUIMgr.InitMove();
-        m_BattleUIMgr.FadeInEnemy(() => { }, m_IsSkip, 375f);
-
-        do
-        {
-            // The slide-in is requested every frame until the loop ends. Its callback lowers the
-            // shared counter.
-            m_BattleUIMgr.SlideInEnemy(() => { num -= 1; }, m_IsSkip);
-
-            if (!WaitSkipCheck())
-            {
-                yield return null;
-            }
-        } while (num > 1);
-
-        if (!WaitSkipCheck())
-        {
-            yield return UtilBattle.CreateWaitForSeconds(254f);
-        }
-
-        bool m_moveOutPlayerUIEnd = true;
-        bool m_moveOutEnemyUIEnd = false;
-
-        // The move state is reset again before the move-out, separately from the fade and slide-in
-        // before it.
-        m_BattleUIMgr.InitMove();
-
-        do
-        {
-            // Both move-outs are requested every frame until both completion flags are set.
-            m_BattleUIMgr.MoveOutPlayerUI(() => { m_moveOutPlayerUIEnd = true; }, m_IsSkip);
-            m_BattleUIMgr.MoveOutEnemyUI(() => { m_moveOutEnemyUIEnd = true; }, m_IsSkip);
-
-            if (!WaitSkipCheck())
-            {
-                yield return null;
-            }
-        } while (!m_moveOutPlayerUIEnd || !m_moveOutEnemyUIEnd);
-
-        // This sound plays after the move-out, whether or not the presentation was skipped.
-        SoundManager.PlayQuestSE(4294967291u, false);
     }
 }

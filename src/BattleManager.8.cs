@@ -60,6 +60,38 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			}
 		}
 
+		internal BattleManager Owner;
+		internal int State;
+		internal object Current;
+		internal bool IsDisposed;
+		private Hashtable CutInParams;
+		private IntroContext Context;
+		private Action PlayerUiMoveOutDone;
+		private Action EnemyUiMoveOutDone;
+		private static Action CachedFadeInCallback;
+
+		object IEnumerator<object>.Current => this.Current;
+
+		public void Dispose()
+		{
+			this.IsDisposed = true;
+			this.State = -1;
+		}
+
+		/// <summary>カットインとUI移動の終了コールバックが書き込む状態.</summary>
+		private sealed class IntroContext
+		{
+			internal BattleSequenceEnumerator sequence;
+			internal int step;
+			internal bool playerMoved;
+			internal bool enemyMoved;
+
+			internal void DecrementStep02() { step--; }
+			internal void DecrementStep05() { step--; }
+			internal void SetPlayerMoved02() { playerMoved = true; }
+			internal void SetEnemyMoved07() { enemyMoved = true; }
+		}
+
 		private bool YieldNull(int nextState)
 		{
 			this.Current = null;

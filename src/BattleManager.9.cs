@@ -10,7 +10,7 @@ using DetailedDataNS;
 using P31RestKit;
 using BattleBuff;
 
-public class BattleManager : SingletonMonoBehaviour<BattleManager>
+public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 {
     /// <summary>
     /// Plays the player attack cut-in showing the current wave's story face, then fades and slides

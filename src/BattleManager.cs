@@ -859,10 +859,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	/// </summary>
 	private IEnumerator _ModeStart(System.Action endCallback)
 	{
-		WaveDirectionIterator iterator = new WaveDirectionIterator();
-		iterator.OnFinished = endCallback;
-		iterator.Owner = this;
-		return iterator;
+		return DirectingWave(endCallback);
 	}
 	/// <summary>
 	/// スキップか考慮して動きの停止を行う
@@ -924,27 +921,21 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	/// ワールドボスでのボス演出予定
 	/// </summary>
 	private IEnumerator DirectingEnemyAppearBoss(){
-		WaveIntroSequence iterator = new WaveIntroSequence();
-		iterator.owner = this;
-		return iterator;
+		return WaveIntroSequence();
 	}
 
 	/// <summary>
 	/// ワールドボス討伐演出(このタイミングで入れたｱｲﾃﾑ報酬取得演出を行う)
 	/// </summary>
 	private IEnumerator DirectingGetItemOnly(){
-		GetItemOnlyRoutine iterator = new GetItemOnlyRoutine();
-		iterator.Manager = this;
-		return iterator;
+		return GetItemOnlyRoutine();
 	}
 
 	/// <summary>
 	/// PvP開始演出.
 	/// </summary>
 	private IEnumerator DirectiongPvPStart(){
-		BattleIntroRoutine iterator = new BattleIntroRoutine();
-		iterator.Owner = this;
-		return iterator;
+		return BattleIntroRoutine();
 	}
 	#endregion
 

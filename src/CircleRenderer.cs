@@ -6,7 +6,7 @@ internal class CircleRenderer : PatternRendererBase
 
 	public Vector3 Origin { get; set; }
 
-	public override void DrawCircleSegments(Material material)
+	public override void ApplyTint(Material material)
 	{
 		// GL.LINES pairs vertices, so each loop pass emits one start/end pair; an unpaired vertex
 		// would shift every later segment.

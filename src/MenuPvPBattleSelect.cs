@@ -162,7 +162,7 @@ public class MenuPvPBattleSelect : BaseMenu
         int selectedPage = PlayerPrefsStore.GetIntPref(CacheDownloadKind.SelectingDeckIndex, 0);
         m_UserDeck.Init(m_PvPData.BattleUserData.Deck, null, m_CardList, selectedPage, PageShift, delegate (uint cardSelectIndex, uint cardPage)
         {
-            UserSession.ShowCardParameter(cardSelectIndex, cardPage, DFDPFIBGFON.MenuPvPBattleSelect, null, null);
+            UserSession.ShowCardParameter(cardSelectIndex, cardPage, SceneId.MenuPvPBattleSelect, null, null);
         });
         // m_CharaList holds only each deck's first card, so this lookup needs CardIds[0] of the
         // selected page to have been loaded in the loop above.
@@ -185,7 +185,7 @@ public class MenuPvPBattleSelect : BaseMenu
         ScreenManager.FadeEnabled = true;
         ScreenManager.FadeOut(() =>
         {
-            UnitySceneManager.LoadMenu(DFDPFIBGFON.MenuBattleSelect, null, true);
+            UnitySceneManager.LoadMenu(SceneId.MenuBattleSelect, null, true);
         });
     }
 
@@ -196,7 +196,7 @@ public class MenuPvPBattleSelect : BaseMenu
     {
         base.OnBack();
         ScreenManager.FadeEnabled = true;
-        UnitySceneManager.LoadMenu(DFDPFIBGFON.MenuBattleSelect, null, true);
+        UnitySceneManager.LoadMenu(SceneId.MenuBattleSelect, null, true);
         yield return null;
     }
 
@@ -213,7 +213,7 @@ public class MenuPvPBattleSelect : BaseMenu
         hash.Add("back_menu", 13);
         ScreenManager.FadeOut(() =>
         {
-            UnitySceneManager.LoadMenu(DFDPFIBGFON.UnitEdit, hash, true);
+            UnitySceneManager.LoadMenu(SceneId.UnitEdit, hash, true);
         });
     }
     #endregion
@@ -239,7 +239,7 @@ public class MenuPvPBattleSelect : BaseMenu
 
         ScreenManager.FadeOut(() =>
         {
-            UnitySceneManager.LoadMenu(DFDPFIBGFON.MenuPvPBattleConfirm, hash, false);
+            UnitySceneManager.LoadMenu(SceneId.MenuPvPBattleConfirm, hash, false);
         });
     }
     #endregion

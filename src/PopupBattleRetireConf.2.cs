@@ -1,2 +1,2 @@
-public class PopupBattleRetireConf : PopupBase {
+public partial class PopupBattleRetireConf : PopupBase {
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class PopupBattleRetireConf : PopupBase
+public partial class PopupBattleRetireConf : PopupBase
 {
 	private struct RewardSlot
 	{

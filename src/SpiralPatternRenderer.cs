@@ -6,7 +6,7 @@ internal class SpiralPatternRenderer : PatternRendererBase
 
 	public float Radius { get; set; }
 
-	public override void DrawSpiralPattern19(Material material)
+	public override void ApplyTint(Material material)
 	{
 		GL.Begin(GL.TRIANGLES);
 		GL.Color(PCLNFHENMIA);

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-public class UtilBattle
+public partial class UtilBattle
 {
     /// <summary>
     /// Advances on BattleManager.masterDeltaTime, so the tween follows battle speed and halts while

@@ -73,6 +73,28 @@ public partial class UtilObjectMove : MonoBehaviour {
             return false;
         }
 
+        internal UtilObjectMove owner;
+        internal float ShakeX;
+        internal float ShakeY;
+        internal float elapsed;
+        internal bool IsDamped;
+        internal bool IsPaused;
+        private int state;
+        private object current;
+        private float lastTime;
+        private Coroutine ActiveCoroutine;
+        private PositionLerpState Step;
+
+        object IEnumerator.Current { get { return current; } }
+
+        object IEnumerator<object>.Current { get { return current; } }
+
+        public void Dispose()
+        {
+            IsPaused = true;
+            state = -1;
+        }
+
         [DebuggerHidden]
         public ShakeIterator()
         {

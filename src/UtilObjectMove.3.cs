@@ -35,29 +35,4 @@ public partial class UtilObjectMove : MonoBehaviour
         if (callback != null) callback();
         yield break;
     }
-
-    public IEnumerator FlashCor(float duration, System.Action callback, bool flashAlways)
-    {
-        if (m_isPlay)
-        {
-            // Alpha runs down from stopTime as x grows.
-            var tCo = StartCoroutine(TweenCoroutines.FadeInCoroutine(duration, x => { SetAlpha(stopTime - x); }, null));
-            m_nowCol.Add(tCo);
-            yield return tCo;
-
-            if (callback != null) callback();
-            if (flashAlways == true && m_isPlay == true)
-            {
-                yield return new WaitForSeconds(0.3f);
-                SetAlpha(stopTime);
-
-                yield return new WaitForSeconds(stopTime + 0.25f);
-                // Each repeat starts a fresh coroutine; repetition ends once m_isPlay is false at
-                // the next check.
-                StartCoroutine(FlashCor(duration, callback, flashAlways));
-            }
-        }
-
-        yield break;
-    }
 }

@@ -9,11 +9,6 @@ using SDAPI;
 [RequireComponent(typeof(CanvasGroup))]
 public partial class UtilObjectMove : MonoBehaviour
 {
-    /// <summary>
-    /// Every started fade or slide is added here and never removed, so the list grows with each
-    /// call.
-    /// </summary>
-    IList<Coroutine> m_nowCol = new List<Coroutine>();
     public IEnumerator EaseOutInCoroutine(float _time, Action _com)
     {
         if(m_CanvasGroup != null)
@@ -144,32 +139,6 @@ public partial class UtilObjectMove : MonoBehaviour
             m_nowCol.Add(_col);
             yield return _col;
         }
-    }
-
-    public IEnumerator BlinkCoroutine(float _time, Action _com, bool _isReverse)
-    {
-        // m_isPlay is checked only when each half-cycle starts, so clearing it lets the current
-        // fade finish before blinking stops.
-        if (!m_isPlay)
-            yield break;
-
-        // Waits a frame at a time until a CanvasGroup is assigned instead of skipping the blink.
-        while (m_CanvasGroup == null)
-            yield return null;
-
-        // With _isReverse set, alpha runs from 1 toward 0 instead of 0 toward 1; each recursive
-        // call flips it so the panel fades back and forth.
-        var _col = StartCoroutine(TweenCoroutines.IAENOHHLJEI(_time, ((pos) => { m_CanvasGroup.alpha = _isReverse ? 1f - pos : pos; }), null));
-        m_nowCol.Add(_col);
-        yield return _col;
-
-        if (_com != null)
-            _com();
-
-        _isReverse = !_isReverse;
-        // The next half-cycle is started but not added to m_nowCol, so AllCoClear stops only
-        // coroutines already recorded.
-        StartCoroutine(BlinkCoroutine(_time, _com, _isReverse));
     }
 
 

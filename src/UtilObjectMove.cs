@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// UI用オブジェクト動作に関するスクリプト
 /// </summary>
 [RequireComponent(typeof(CanvasGroup))]
-public class UtilObjectMove : MonoBehaviour
+public partial class UtilObjectMove : MonoBehaviour
 {
 	CanvasGroup m_CanvasGroup
 	{
@@ -214,7 +214,7 @@ public class UtilObjectMove : MonoBehaviour
 					m_CanvasGroup.gameObject.SetActive(true);
 					m_CanvasGroup.alpha = _value;
 				}
-			}, null , Utility.ease.InQuart , TweenCoroutines.LoopTypeEnum.PingPong));
+			}, null , TweenCoroutines.EaseType.InQuart , TweenCoroutines.LoopTypeEnum.PingPong));
 		}
 		else
 		{
@@ -245,7 +245,7 @@ public class UtilObjectMove : MonoBehaviour
 		var nowCol = StartCoroutine(TweenCoroutines.Move(_speed,(_value)=>
 		{
 			transform.localScale = Vector3.Lerp(defSize, _size, _value);
-		} , null,Utility.ease.OutCirc));
+		} , null,TweenCoroutines.EaseType.OutCirc));
 		m_nowCol.Add(nowCol);
 		yield return nowCol;
 		if (_call != null)
@@ -265,7 +265,7 @@ public class UtilObjectMove : MonoBehaviour
 			transform.localScale = Vector3.Lerp(defSize, _size, _value);
 			transform.localPosition = Vector3.Lerp(_startPos, _endPos, _value);
 			transform.eulerAngles = Vector3.Lerp(_angle,Vector3.zero,_value);
-		}, null, Utility.ease.OutCirc));
+		}, null, TweenCoroutines.EaseType.OutCirc));
 		m_nowCol.Add(nowCol);
 		yield return nowCol;
 		if (_call != null)
@@ -311,7 +311,7 @@ public class UtilObjectMove : MonoBehaviour
 		var nowCol = StartCoroutine(TweenCoroutines.Move(_speed, (_value) =>
 		{
 			m_RectTra.localPosition = Vector3.Lerp(_start, _end, _value);
-		}, null, Utility.ease.InOutQuart));
+		}, null, TweenCoroutines.EaseType.InOutQuart));
 		m_nowCol.Add(nowCol);
 		yield return nowCol;
 	}

@@ -1,0 +1,82 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// バトルカットインの基底. BattleCutInManager が一度だけ FirstInitialize し、再生のたびに
+/// Initialize → disp → TimeLine を回す。派生側の TimeLine が End() を呼ぶと終了コールバックが走る。
+/// </summary>
+public class BattleCutInBase : MonoBehaviour
+{
+	protected Action m_endCallback;
+
+	protected bool m_IsEnd;
+
+	protected Coroutine m_TimeLineCoroutine;
+
+	public bool IsEnd { get { return m_IsEnd; } }
+
+	public virtual void FirstInitialize()
+	{
+		gameObject.SetActive(false);
+	}
+
+	public virtual void Release()
+	{
+	}
+
+	public virtual void Initialize(Hashtable hash, Action endCallback = null)
+	{
+		Initialize(endCallback);
+	}
+
+	public virtual void Initialize(Action endCallback = null)
+	{
+		m_endCallback = endCallback;
+		m_IsEnd = false;
+	}
+
+	public virtual void disp()
+	{
+		gameObject.SetActive(true);
+		m_TimeLineCoroutine = StartCoroutine(TimeLine());
+	}
+
+	public virtual void hide()
+	{
+		gameObject.SetActive(false);
+	}
+
+	public virtual void skip()
+	{
+		if (m_TimeLineCoroutine != null)
+		{
+			StopCoroutine(m_TimeLineCoroutine);
+			m_TimeLineCoroutine = null;
+		}
+		End();
+	}
+
+	protected virtual IEnumerator TimeLine()
+	{
+		End();
+		yield break;
+	}
+
+	protected void End()
+	{
+		if (m_IsEnd)
+		{
+			return;
+		}
+		m_IsEnd = true;
+		m_TimeLineCoroutine = null;
+		hide();
+		Action callback = m_endCallback;
+		m_endCallback = null;
+		if (callback != null)
+		{
+			callback();
+		}
+	}
+}

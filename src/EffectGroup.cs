@@ -1,0 +1,11 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 子のパーティクルエフェクトをまとめて再生・停止する.
+/// </summary>
+public class EffectGroup : MonoBehaviour
+{
+}
