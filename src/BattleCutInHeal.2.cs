@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using enums;
 
 /// <summary>
 /// 回復用瞬殺演出。

@@ -2,11 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using MajorApp.GameDefine;
 using UnityEngine.UI;
-using KoganeUnityLib;
-using KoganeUnityLib.Show;
-using BattleActor;
 
 /// <summary>
 /// バトルマネージャ

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using TALVORA.Sound;
-using TALVORA.Template;
 public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 {
 	/// <summary>

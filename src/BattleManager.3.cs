@@ -3,12 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Marx;
-using BattleState;
-using UnitCommand;
-using BattleStateEvent;
-using QuestState;
-using StateEvent;
 
 public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 {

@@ -6,11 +6,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Debug = UnityEngine.Debug;
-using ISN;
-using Live2D.Cubism.Rendering;
-using Live2D.Cubism.Framework.Expression;
-using Live2D.Cubism.Framework.Motion;
-using uGUIHtmlTextSet;
 
 public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 {

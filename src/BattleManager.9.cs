@@ -1,14 +1,8 @@
 using System.Collections.Generic;
 using System.Collections;
-using DateCtrlerNS;
 using System;
-using Enemy;
 using UnityEngine;
 using UnityEngine.UI;
-using BattleConfig;
-using DetailedDataNS;
-using P31RestKit;
-using BattleBuff;
 
 public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 {

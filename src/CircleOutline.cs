@@ -1,11 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// 文字の周囲を円状に縁取るアウトライン.
+/// 文字の周囲を縁取るアウトライン. 色を変えられる.
 /// </summary>
-public class CircleOutline : UnityEngine.UI.Outline
+public class CircleOutline : Outline
 {
+	public void SetColor(Color color)
+	{
+		effectColor = color;
+	}
 }

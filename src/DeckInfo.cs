@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using P31RestKit;
 public class DeckInfo : SettingsReader
 {
 	private string deckName;

@@ -1,5 +1,4 @@
 using UnityEngine.UI;
-using UnityEngine.Serialization;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using SDAPI;
 
 [RequireComponent(typeof(CanvasGroup))]
 public partial class UtilObjectMove : MonoBehaviour
