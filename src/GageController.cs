@@ -77,7 +77,7 @@ public class GageController : MonoBehaviour {
 
 		long _value = value;
 		long startValue = m_Value;
-		StartCoroutine(TweenCoroutines.Repeat
+		StartCoroutine(TweenCoroutines.Tween
 		(
 			time,
 			(eTime) =>

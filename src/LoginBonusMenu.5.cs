@@ -50,7 +50,7 @@ public partial class LoginBonusMenu : BaseMenu
 				// Screen fading stays enabled until state 2, so disposing the sequence early
 				// leaves it enabled.
 				ScreenManager.FadeEnabled = true;
-				this.yieldValue = this.menu.StartCoroutine(TweenCoroutines.IAENOHHLJEI(1f, new Action<float>(this.fadeState.SetAlphaFromProgress), null));
+				this.yieldValue = this.menu.StartCoroutine(TweenCoroutines.Tween(1f, new Action<float>(this.fadeState.SetAlphaFromProgress), null));
 				if (!this.disposed)
 				{
 					this.state = 1;

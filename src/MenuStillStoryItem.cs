@@ -163,7 +163,7 @@ public class MenuStillStoryItem : MonoBehaviour
 		m_Canvas.overrideSorting = true;
 		m_Canvas.sortingOrder = SORTORDER;
 
-		yield return StartCoroutine(TweenCoroutines.IAENOHHLJEI(STILL_MOVE_SPEED, TweenCoroutines.EaseType.OutQuint, (time) =>
+		yield return StartCoroutine(TweenCoroutines.Tween(STILL_MOVE_SPEED, TweenCoroutines.EaseType.OutQuint, (time) =>
 		{
 			m_RootTransform.sizeDelta = MIN_IMAGE_SIZE + (MAX_IMAGE_SIZE - MIN_IMAGE_SIZE) * time;
 			// Position lerps from m_FirstPosition toward world origin: at time 0.5 a start of
@@ -181,7 +181,7 @@ public class MenuStillStoryItem : MonoBehaviour
 	{
 		ScreenManager.FadeEnabled = true;
 
-		yield return StartCoroutine(TweenCoroutines.IAENOHHLJEI(STILL_MOVE_SPEED, TweenCoroutines.EaseType.OutQuint, (time) =>
+		yield return StartCoroutine(TweenCoroutines.Tween(STILL_MOVE_SPEED, TweenCoroutines.EaseType.OutQuint, (time) =>
 		{
 			// Mirror of the scale-up: time 0 gives MAX_IMAGE_SIZE, time 1 gives MIN_IMAGE_SIZE,
 			// e.g. time 0.5 gives (846, 601).

@@ -97,7 +97,7 @@ public class PagingScroll :
         }
         Vector2 startPosition = Content.anchoredPosition;
         Vector2 targetPosition = GetPagePosition(page);
-        moveCoroutine = StartCoroutine(TweenCoroutines.IAENOHHLJEI(
+        moveCoroutine = StartCoroutine(TweenCoroutines.Tween(
             centeringTime,
             TweenCoroutines.EaseType.OutQuad,
             t => Content.anchoredPosition = Vector2.Lerp(startPosition, targetPosition, t),

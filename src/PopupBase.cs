@@ -121,7 +121,7 @@ public abstract class PopupBase : MonoBehaviour
 		// IsInteractive stays true for the whole tween, which makes OnButtonClick ignore input
 		// until OpenEnd.
 		IsInteractive = true;
-		yield return StartCoroutine(TweenCoroutines.IAENOHHLJEI(AnimationTime, TweenCoroutines.EaseType.OutQuad, (float value) =>
+		yield return StartCoroutine(TweenCoroutines.Tween(AnimationTime, TweenCoroutines.EaseType.OutQuad, (float value) =>
 		{
 			// The tween value runs from 0 to 1, so the window unfolds vertically from zero height.
 			m_Root.localScale = new Vector3(1f, value, m_Root.localScale.z);
@@ -135,7 +135,7 @@ public abstract class PopupBase : MonoBehaviour
 	{
 		IsClosing = true;
 		ScreenManager.FadeEnabled = true;
-		yield return StartCoroutine(TweenCoroutines.IAENOHHLJEI(AnimationTime, TweenCoroutines.EaseType.InQuad, (float value) =>
+		yield return StartCoroutine(TweenCoroutines.Tween(AnimationTime, TweenCoroutines.EaseType.InQuad, (float value) =>
 		{
 			m_Root.localScale = new Vector3(1f, 1f - value, m_Root.localScale.z);
 		}, null));

@@ -57,7 +57,7 @@ public class QuestSelectGroup : MonoBehaviour
 		}
 		float from = m_CanvasGroup.alpha;
 
-		m_AnimCoroutine = StartCoroutine(TweenCoroutines.Linear(FADE_TIME,
+		m_AnimCoroutine = StartCoroutine(TweenCoroutines.Tween(FADE_TIME,
 			t => {
 				m_CanvasGroup.alpha = Mathf.Lerp(from, to, t);
 			},

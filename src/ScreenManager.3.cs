@@ -28,7 +28,7 @@ public partial class ScreenManager: CommonBehaviour<ScreenManager>
         // Waits one frame before the overlay is shown.
         yield return null;
         m_FadeImage.enabled = true;
-        yield return StartCoroutine (TweenCoroutines.IAENOHHLJEI (duration, (value) => {
+        yield return StartCoroutine (TweenCoroutines.Tween (duration, (value) => {
             m_FadeImage.enabled = true;
         }, null));
         // After a fade-in the overlay is hidden and fading disabled; after a fade-out both stay

@@ -77,7 +77,7 @@ public class Splash : MonoBehaviour
             }
             // Multiplying white by t scales RGB and alpha alike, so alpha is reset to 1 and only
             // the brightness changes; at t = 0.5 the image is mid-grey and fully opaque.
-            yield return StartCoroutine(TweenCoroutines.IAENOHHLJEI(IntervalTime,(t) => {
+            yield return StartCoroutine(TweenCoroutines.Tween(IntervalTime,(t) => {
                                                             //黒から白に変化
                                                             color = ( Color.white * t );
                                                             color.a = 1;
@@ -89,7 +89,7 @@ public class Splash : MonoBehaviour
 
             // This is the fade-in mirrored: 1 - t takes the image from white back to black, so
             // each sprite ends black before the next one is shown.
-            yield return StartCoroutine(TweenCoroutines.IAENOHHLJEI(IntervalTime,(t) => {
+            yield return StartCoroutine(TweenCoroutines.Tween(IntervalTime,(t) => {
                                                             //白から黒に変化
                                                             color = ( Color.white * ( 1 - t ) );
                                                             color.a = 1;

@@ -87,7 +87,7 @@ public class StageSelectItem : MonoBehaviour
 			StopCoroutine(m_AnimCoroutine);
 		}
 		float previous = m_LayoutElement.minHeight;
-		m_AnimCoroutine = StartCoroutine(TweenCoroutines.Linear(ANIM_TIME,
+		m_AnimCoroutine = StartCoroutine(TweenCoroutines.Tween(ANIM_TIME,
 			easing,
 			t => {
 				m_LayoutElement.minHeight = Mathf.Lerp(previous, height, t);

@@ -354,4 +354,86 @@ public static class TweenCoroutines {
     public static IEnumerator TweenOutQuart( float duration, System.Action<float> onUpdate, System.Action onComplete = null ) {
         return Tween( duration, TweenCoroutines.EaseType.OutQuart, onUpdate, onComplete );
     }
+
+    /// <summary>
+    /// How a tween repeats: None runs once, Loop restarts from 0 each leg, PingPong runs every
+    /// other leg backwards (1 to 0).
+    /// </summary>
+    public enum LoopTypeEnum {
+        None,
+        Loop,
+        PingPong
+    }
+
+    /// <summary>
+    /// Runs the eased tween leg by leg. count is the number of legs; with a loop type other than
+    /// None and a count of 0 or less it repeats until the coroutine is stopped. onComplete runs
+    /// after the last leg.
+    /// </summary>
+    public static IEnumerator Repeat( float duration, TweenCoroutines.EaseType ease, System.Action<float> onUpdate, System.Action onComplete, TweenCoroutines.LoopTypeEnum loopType, int count ) {
+        System.Func<float, float> easeFunction = TweenCoroutines.GetEaseFunction( ease );
+        int leg = 0;
+        do {
+            bool backwards = loopType == TweenCoroutines.LoopTypeEnum.PingPong && leg % 2 == 1;
+            yield return RunTween( duration, ( progress ) => onUpdate( easeFunction( backwards ? 1f - progress : progress ) ), null );
+            leg++;
+        } while ( loopType != TweenCoroutines.LoopTypeEnum.None && ( count <= 0 || leg < count ) );
+        if ( onComplete != null ) onComplete();
+    }
+
+    /// <summary>Moves by the eased progress once.</summary>
+    public static IEnumerator Move( float duration, System.Action<float> onUpdate, System.Action onComplete, TweenCoroutines.EaseType ease = TweenCoroutines.EaseType.Linear ) {
+        return Tween( duration, ease, onUpdate, onComplete );
+    }
+
+    /// <summary>Alpha fade; with PingPong it blinks until stopped.</summary>
+    public static IEnumerator Alpha( float duration, System.Action<float> onUpdate, System.Action onComplete, TweenCoroutines.EaseType ease = TweenCoroutines.EaseType.Linear, TweenCoroutines.LoopTypeEnum loopType = TweenCoroutines.LoopTypeEnum.None ) {
+        return Repeat( duration, ease, onUpdate, onComplete, loopType, 0 );
+    }
+
+    /// <summary>Linear progress for count legs, then onComplete.</summary>
+    public static IEnumerator Delay( float duration, System.Action<float> onUpdate, System.Action onComplete, TweenCoroutines.LoopTypeEnum loopType, int count ) {
+        return Repeat( duration, TweenCoroutines.EaseType.Linear, onUpdate, onComplete, loopType, count );
+    }
+
+    /// <summary>Slides the rect out to the left by its width, then calls onComplete.</summary>
+    public static IEnumerator LeftEaseOut( RectTransform rect, float duration, System.Action onComplete ) {
+        return SlideX( rect, rect.anchoredPosition.x, rect.anchoredPosition.x - rect.rect.width, duration, onComplete );
+    }
+
+    /// <summary>Slides the rect out to the right by its width, then calls onComplete.</summary>
+    public static IEnumerator RightEaseOut( RectTransform rect, float duration, System.Action onComplete ) {
+        return SlideX( rect, rect.anchoredPosition.x, rect.anchoredPosition.x + rect.rect.width, duration, onComplete );
+    }
+
+    /// <summary>Slides the rect in from its width to the left of targetX.</summary>
+    public static IEnumerator LeftEaseIn( RectTransform rect, float duration, float targetX, System.Action onComplete ) {
+        return SlideX( rect, targetX - rect.rect.width, targetX, duration, onComplete );
+    }
+
+    /// <summary>Slides the rect in from its width to the right of targetX.</summary>
+    public static IEnumerator RightEaseIn( RectTransform rect, float duration, float targetX, System.Action onComplete ) {
+        return SlideX( rect, targetX + rect.rect.width, targetX, duration, onComplete );
+    }
+
+    private static IEnumerator SlideX( RectTransform rect, float fromX, float toX, float duration, System.Action onComplete ) {
+        return Tween( duration, TweenCoroutines.EaseType.OutCubic, ( value ) => {
+            rect.anchoredPosition = new Vector2( Mathf.LerpUnclamped( fromX, toX, value ), rect.anchoredPosition.y );
+        }, onComplete );
+    }
+
+    /// <summary>
+    /// Easing in the (time, begin, change, duration) form: the value goes from begin to
+    /// begin + change as time goes from 0 to duration.
+    /// </summary>
+    public static class Easing {
+        public static float EaseOutCirc( float t, float b, float c, float d ) {
+            t = t / d - 1f;
+            return c * Mathf.Sqrt( 1f - t * t ) + b;
+        }
+        public static float EaseOutCubic( float t, float b, float c, float d ) {
+            t = t / d - 1f;
+            return c * ( t * t * t + 1f ) + b;
+        }
+    }
 }

@@ -55,7 +55,7 @@ public class UICrossFade : MonoBehaviour {
 		// Captured before the tween so the overlay fades from the old colour's opacity, e.g. 0.8
 		// down to 0.
 		var baseAlpha = SubImage.color.a;
-		this.fadeAlphaCoroutine = StartCoroutine(TweenCoroutines.StartProgressCoroutine(duration, progress => {
+		this.fadeAlphaCoroutine = StartCoroutine(TweenCoroutines.Tween(duration, progress => {
 			SubImage.SetAlpha(Mathf.Lerp(baseAlpha, 0f, progress));
 		}));
 		// Stopping the previous tween keeps two coroutines from writing the same alpha.
@@ -63,7 +63,7 @@ public class UICrossFade : MonoBehaviour {
 			StopCoroutine(fadeColorCoroutine);
 		}
 		var nextColorAlpha = nextSpriteColor.a;
-		this.fadeColorCoroutine = StartCoroutine(TweenCoroutines.StartProgressCoroutine(duration, progress => {
+		this.fadeColorCoroutine = StartCoroutine(TweenCoroutines.Tween(duration, progress => {
 			MainImage.SetAlpha(Mathf.Lerp(0f, nextColorAlpha, progress));
 		}, onComplete));
 	}

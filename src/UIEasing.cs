@@ -100,7 +100,7 @@ public class UIEasing : MonoBehaviour
 		ElapsedTime += Time.deltaTime;
 		// Progress is clamped to 0..1 before easing, so overshoot never extrapolates past the
 		// target keyframe.
-		var easing = TweenCoroutines.AOOLBGNNFFJ (currentStatus.easing) (Mathf.Clamp01 (ElapsedTime / currentStatus.time));
+		var easing = TweenCoroutines.GetEaseFunction (currentStatus.easing) (Mathf.Clamp01 (ElapsedTime / currentStatus.time));
 		TargetRect.anchoredPosition = Vector2.Lerp (prevStatus.position, currentStatus.position, easing);
 		TargetRect.sizeDelta = Vector2.Lerp (prevStatus.sizeDelta, currentStatus.sizeDelta, easing);
 		TargetRect.eulerAngles = Vector3.Lerp (prevStatus.rotation, currentStatus.rotation, easing);

@@ -114,7 +114,7 @@ public class UIPositionRoll : MonoBehaviour {
             fromPosition = m_RollTarget;
             toPosition = m_RollTarget - amount;
         }
-        m_RollCoroutine = StartCoroutine(TweenCoroutines.IAENOHHLJEI(m_RollTime, m_Easing, (progress) =>
+        m_RollCoroutine = StartCoroutine(TweenCoroutines.Tween(m_RollTime, m_Easing, (progress) =>
         {
             RollPosition = Mathf.Lerp(fromPosition, toPosition, progress);
         }, () =>

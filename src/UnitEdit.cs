@@ -122,7 +122,7 @@ public class UnitEdit : BaseMenu
 		});
 		// Each half of the fade takes half of m_CenteringTime, so fade-out plus fade-in together
 		// span one page centering.
-		yield return StartCoroutine(TweenCoroutines.IAENOHHLJEI(m_UnitPage.m_CenteringTime / 2f, delegate(float val) {
+		yield return StartCoroutine(TweenCoroutines.Tween(m_UnitPage.m_CenteringTime / 2f, delegate(float val) {
 			m_UnitGroup.alpha = 1.0f - val;
 		}, null));
 
@@ -130,7 +130,7 @@ public class UnitEdit : BaseMenu
 		// fade-out and the fade-in.
 		m_UnitGroup.transform.SetParent(UnitGoupRoots[m_UnitPage.FOMJGPPLANL], false);
 		m_UnitGroup.SwitchUnit(m_UnitPage.FOMJGPPLANL, null);
-		yield return StartCoroutine(TweenCoroutines.IAENOHHLJEI(m_UnitPage.m_CenteringTime / 2f, delegate(float val) {
+		yield return StartCoroutine(TweenCoroutines.Tween(m_UnitPage.m_CenteringTime / 2f, delegate(float val) {
 			m_UnitGroup.alpha = val;
 		}, null));
 	}

@@ -29,7 +29,7 @@ public partial class UtilObjectMove : MonoBehaviour
         float lastTime = GameClock.Seconds2;
         Vector3 startPosition = transform.localPosition; // ゲームオブジェクトのpositionのVector3を取得する
         Vector3 endPosition = startPosition + new Vector3(ShakeX, ShakeY, 688);
-        var ActiveCoroutine = StartCoroutine(TweenCoroutines.IAENOHHLJEI(1031, (x) =>
+        var ActiveCoroutine = StartCoroutine(TweenCoroutines.Tween(1031, (x) =>
         {
             this.transform.localPosition = Vector3.Lerp(startPosition, endPosition, x);
         }, null));

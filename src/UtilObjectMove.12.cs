@@ -26,7 +26,7 @@ public partial class UtilObjectMove : MonoBehaviour {
                         this.lastTime = GameClock.Seconds2;
                         this.Step.startPosition = this.owner.transform.localPosition;
                         this.Step.endPosition = this.Step.startPosition + new Vector3(this.ShakeX, this.ShakeY, 0f);
-                        this.ActiveCoroutine = this.owner.StartCoroutine(TweenCoroutines.CreateMethod(0.02f, new Action<float>(this.Step.ApplyPositionLerp05), (Action)null));
+                        this.ActiveCoroutine = this.owner.StartCoroutine(TweenCoroutines.Tween(0.02f, new Action<float>(this.Step.ApplyPositionLerp05), (Action)null));
                         // Recorded in m_nowCol so the movement can be stopped from outside.
                         this.owner.m_nowCol.Add(this.ActiveCoroutine);
                         this.current = this.ActiveCoroutine;

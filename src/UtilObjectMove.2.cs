@@ -12,7 +12,7 @@ public partial class UtilObjectMove : MonoBehaviour
 
         m_CanvasGroup.gameObject.SetActive(false);
 
-        Coroutine currentCol = StartCoroutine(TweenCoroutines.IAENOHHLJEI(duration, t =>
+        Coroutine currentCol = StartCoroutine(TweenCoroutines.Tween(duration, t =>
         {
             // is_rev mirrors the value, so this same routine also fades out.
             m_CanvasGroup.alpha = is_rev ? 1f - t : t;
@@ -27,7 +27,7 @@ public partial class UtilObjectMove : MonoBehaviour
     public IEnumerator CoroutineResize(Vector3 start, Vector3 end, float duration, System.Action action)
     {
         gameObject.SetActive(true);
-        Coroutine currentCol = StartCoroutine(TweenCoroutines.BFKDLNKGAFD(duration, param =>
+        Coroutine currentCol = StartCoroutine(TweenCoroutines.Tween(duration, param =>
         {
             var sizeDelta = (transform) as RectTransform;
             Vector3 diff = end - start;

@@ -15,7 +15,7 @@ public partial class UtilObjectMove : MonoBehaviour
         this.gameObject.SetActive(false);
         // Position is recomputed from pastPos each step rather than accumulated, so progress x of
         // 0.5 lands exactly halfway whatever the frame rate.
-        var tCo = StartCoroutine(TweenCoroutines.TweenCoroutine(distance, (x) => { var localPos = this.gameObject.transform.localPosition; localPos = pastPos + posBuff * x; this.gameObject.transform.localPosition = localPos; }, null));
+        var tCo = StartCoroutine(TweenCoroutines.Tween(distance, (x) => { var localPos = this.gameObject.transform.localPosition; localPos = pastPos + posBuff * x; this.gameObject.transform.localPosition = localPos; }, null));
         // Recorded in m_nowCol so the running tween can be stopped from outside.
         m_nowCol.Add(tCo);
         yield return tCo;
@@ -28,7 +28,7 @@ public partial class UtilObjectMove : MonoBehaviour
     {
         var posBuff = targetPos - pastPos;
         this.gameObject.SetActive(true);
-        var tCo = StartCoroutine(TweenCoroutines.TweenCoroutine(distance, (x) => { var localPos = this.gameObject.transform.localPosition; localPos = pastPos + posBuff * x; this.gameObject.transform.localPosition = localPos; }, null));
+        var tCo = StartCoroutine(TweenCoroutines.Tween(distance, (x) => { var localPos = this.gameObject.transform.localPosition; localPos = pastPos + posBuff * x; this.gameObject.transform.localPosition = localPos; }, null));
         m_nowCol.Add(tCo);
         yield return tCo;
 

@@ -99,7 +99,7 @@ public partial class UtilObjectMove : MonoBehaviour
 
     public IEnumerator EaseLeftOutCoroutine(float _time, Action _com)
     {
-        if (m_RectTransform != null)
+        if (m_RectTra != null)
         {
             // The callback goes to the tween itself instead of being invoked here after the wait.
             var _col = StartCoroutine(TweenCoroutines.LeftEaseOut(this.GetComponent<RectTransform>(), _time, _com));
@@ -110,7 +110,7 @@ public partial class UtilObjectMove : MonoBehaviour
 
     public IEnumerator EaseLeftInCoroutine(float _time, Action _com)
     {
-        if (m_RectTransform != null)
+        if (m_RectTra != null)
         {
             // The method named Left uses RightEaseIn, and EaseRightInCoroutine uses LeftEaseIn;
             // the pairing is kept as the tweens define it.
@@ -122,7 +122,7 @@ public partial class UtilObjectMove : MonoBehaviour
 
     public IEnumerator EaseRightOutCoroutine(float _time, Action _com)
     {
-        if (m_RectTransform != null)
+        if (m_RectTra != null)
         {
             var _col = StartCoroutine(TweenCoroutines.RightEaseOut(this.GetComponent<RectTransform>(), _time, _com));
             m_nowCol.Add(_col);
@@ -132,7 +132,7 @@ public partial class UtilObjectMove : MonoBehaviour
 
     public IEnumerator EaseRightInCoroutine(float _time, Action _com)
     {
-        if (m_RectTransform != null)
+        if (m_RectTra != null)
         {
             var _col = StartCoroutine(TweenCoroutines.LeftEaseIn(this.GetComponent<RectTransform>(), _time, 0, _com));
             m_nowCol.Add(_col);
