@@ -11,8 +11,13 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 {
 	private sealed partial class MoveSearchEnumerator
 	{
+		internal List<GameDataRecord> Rewards;
+
 		private sealed partial class MoveFilter
 		{
+			internal MoveSearchEnumerator Closure;
+			internal int Index;
+
 			internal bool MatchGroupAndCode(GameDataRecord record)
 			{
 				// A reward record matches only when both its type and its type value equal those

@@ -80,6 +80,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 
     private sealed partial class CompletionRelay
     {
+        internal System.Action OnCompleted;
+
         internal void RelayCompleted01(object state)
         {
             // The cast to object makes this a plain reference test, so no overloaded equality on

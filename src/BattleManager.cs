@@ -1150,4 +1150,24 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	}
 	#endregion
 	#endregion
+
+	/// <summary>
+	/// 動作モードを切り替える. BattleUpdate が次にそのモードの処理を回す.
+	/// </summary>
+	private void ChangeBattleMode(BattleMode mode)
+	{
+		m_BattleMode = mode;
+	}
+
+	/// <summary>
+	/// バトルのリソースを解放してメインメニューのシーンへ戻り、menuId のメニューを開く.
+	/// </summary>
+	private void LoadMenuSceneAndAllReleaseResource(SceneId menuId, Dictionary<string, object> param)
+	{
+		AllReleaseResource();
+		Resources.UnloadUnusedAssets();
+		Dictionary<string, object> args = param ?? new Dictionary<string, object>();
+		args["open_menu"] = menuId;
+		UnitySceneManager.LoadScene(SceneName.MainMenu, args, false);
+	}
 }
