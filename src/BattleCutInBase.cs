@@ -63,6 +63,26 @@ public class BattleCutInBase : MonoBehaviour
 		yield break;
 	}
 
+	/// <summary>obj を startPos から endPos へ endTime 秒で動かす(ローカル座標).</summary>
+	protected IEnumerator Move(GameObject obj, Vector3 startPos, Vector3 endPos, float endTime)
+	{
+		obj.transform.localPosition = startPos;
+		yield return StartCoroutine(UtilBattle.ChangeValue(startPos, endPos, endTime, (Vector3 value) =>
+		{
+			obj.transform.localPosition = value;
+		}));
+	}
+
+	/// <summary>obj の大きさを startScale から endScale へ endTime 秒で変える.</summary>
+	protected IEnumerator ChangeScale(GameObject obj, Vector3 startScale, Vector3 endScale, float endTime)
+	{
+		obj.transform.localScale = startScale;
+		yield return StartCoroutine(UtilBattle.ChangeValue(startScale, endScale, endTime, (Vector3 value) =>
+		{
+			obj.transform.localScale = value;
+		}));
+	}
+
 	protected void End()
 	{
 		if (m_IsEnd)

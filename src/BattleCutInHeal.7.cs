@@ -4,8 +4,13 @@ public partial class BattleCutInHeal : BattleCutInBase
 {
 	private sealed partial class CharaPreviewIterator
 	{
+		internal BattleCutInHeal owner;
+
 		private sealed partial class CharaPreviewState
 		{
+			internal CharaPreviewIterator ParentSequence;
+			internal GameObject PreviewObject;
+
 			/// <summary>
 			/// Every ShowCharaImage variant runs these same four steps, and every HideCharaImage
 			/// variant differs only in passing false to SetActive. They share no code, so a change
