@@ -1,11 +1,41 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 子のパーティクルエフェクトをまとめて再生・停止する.
+/// 子のパーティクルエフェクトをまとめて再生する. SetSize で全体の大きさを変える.
 /// </summary>
 public class EffectGroup : MonoBehaviour
 {
+	private float m_Size = 1f;
+
+	public float Size { get { return m_Size; } }
+
+	public void SetSize(float size)
+	{
+		m_Size = size;
+		transform.localScale = new Vector3(size, size, size);
+	}
+
+	/// <summary>子のエフェクトを頭から再生する. loop なら止めるまで繰り返す.</summary>
+	public void Play(bool loop)
+	{
+		gameObject.SetActive(true);
+		ParticleSystem[] particles = GetComponentsInChildren<ParticleSystem>(true);
+		for (int i = 0; i < particles.Length; i++)
+		{
+			ParticleSystem.MainModule main = particles[i].main;
+			main.loop = loop;
+			particles[i].Stop();
+			particles[i].Play();
+		}
+	}
+
+	public void Stop()
+	{
+		ParticleSystem[] particles = GetComponentsInChildren<ParticleSystem>(true);
+		for (int i = 0; i < particles.Length; i++)
+		{
+			particles[i].Stop();
+		}
+	}
 }
