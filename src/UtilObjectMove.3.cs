@@ -15,7 +15,7 @@ public partial class UtilObjectMove : MonoBehaviour
         this.gameObject.SetActive(false);
         // Position is recomputed from pastPos each step rather than accumulated, so progress x of
         // 0.5 lands exactly halfway whatever the frame rate.
-        var tCo = StartCoroutine(TweenCoroutines.TweenCoroutine(distance, (x) => { var localPos = this.gameObject.transform.localPosition; localPos = pastPos + posBuff * x; this.gameObject.transform.localPosition = localPos; }, null));
+        var tCo = StartCoroutine(TweenCoroutines.Tween(distance, (x) => { var localPos = this.gameObject.transform.localPosition; localPos = pastPos + posBuff * x; this.gameObject.transform.localPosition = localPos; }, null));
         // Recorded in m_nowCol so the running tween can be stopped from outside.
         m_nowCol.Add(tCo);
         yield return tCo;
@@ -28,36 +28,11 @@ public partial class UtilObjectMove : MonoBehaviour
     {
         var posBuff = targetPos - pastPos;
         this.gameObject.SetActive(true);
-        var tCo = StartCoroutine(TweenCoroutines.TweenCoroutine(distance, (x) => { var localPos = this.gameObject.transform.localPosition; localPos = pastPos + posBuff * x; this.gameObject.transform.localPosition = localPos; }, null));
+        var tCo = StartCoroutine(TweenCoroutines.Tween(distance, (x) => { var localPos = this.gameObject.transform.localPosition; localPos = pastPos + posBuff * x; this.gameObject.transform.localPosition = localPos; }, null));
         m_nowCol.Add(tCo);
         yield return tCo;
 
         if (callback != null) callback();
-        yield break;
-    }
-
-    public IEnumerator FlashCor(float duration, System.Action callback, bool flashAlways)
-    {
-        if (m_isPlay)
-        {
-            // Alpha runs down from stopTime as x grows.
-            var tCo = StartCoroutine(TweenCoroutines.FadeInCoroutine(duration, x => { SetAlpha(stopTime - x); }, null));
-            m_nowCol.Add(tCo);
-            yield return tCo;
-
-            if (callback != null) callback();
-            if (flashAlways == true && m_isPlay == true)
-            {
-                yield return new WaitForSeconds(0.3f);
-                SetAlpha(stopTime);
-
-                yield return new WaitForSeconds(stopTime + 0.25f);
-                // Each repeat starts a fresh coroutine; repetition ends once m_isPlay is false at
-                // the next check.
-                StartCoroutine(FlashCor(duration, callback, flashAlways));
-            }
-        }
-
         yield break;
     }
 }
