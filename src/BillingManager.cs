@@ -129,8 +129,8 @@ public class BillingManager : SingletonMonoBehaviour<BillingManager>
 
     private void OnQueryInventorySucceeded(System.Collections.Generic.List<GooglePurchase> purchases, System.Collections.Generic.List<GoogleSkuInfo> skus)
     {
-        Utils.logObject(purchases);
-        Utils.logObject(skus);
+        DebugLog.LogObject(purchases);
+        DebugLog.LogObject(skus);
 
         mBusy = false;
 

@@ -78,7 +78,7 @@ public partial class DebugManager : SingletonMonoBehaviour<DebugManager>
 		}
 
 		DebugLine drawLineData = new DebugLine ();
-		drawLineData.LineColor = color;
+		drawLineData.TintColor = color;
 		drawLineData.Point0 = new Vector3 (from.x, from.y, 0);
 		drawLineData.Point1 = new Vector3 (to.x, to.y, 0);
 
@@ -99,8 +99,8 @@ public partial class DebugManager : SingletonMonoBehaviour<DebugManager>
 		position.y = -position.y + ((int)((uint)UnityEngine.Screen.height >> 1)) ;
 
 
-		DebugCircleOutline drawLineCircleData = new DebugCircleOutline ();
-		drawLineCircleData.LineColor = color;
+		CircleRenderer drawLineCircleData = new CircleRenderer ();
+		drawLineCircleData.TintColor = color;
 		drawLineCircleData.Origin = new Vector3 (position.x, position.y, 0);
 		drawLineCircleData.Radius = radius;
 		SingletonMonoBehaviour<DebugManager>.Instance.drawables.Add (drawLineCircleData);
@@ -122,7 +122,7 @@ public partial class DebugManager : SingletonMonoBehaviour<DebugManager>
 		float halfHeight = height / 2;
 
 		DebugRectOutline drawLineRectData = new DebugRectOutline ();
-		drawLineRectData.LineColor = color;
+		drawLineRectData.TintColor = color;
 		drawLineRectData.Point0 = new Vector3 (position.x - halfWidth, position.y - halfHeight, 0);
 		drawLineRectData.Point1 = new Vector3 (position.x - halfWidth, position.y + halfHeight, 0);
 		drawLineRectData.Point2 = new Vector3 (position.x + halfWidth, position.y + halfHeight, 0);
@@ -140,8 +140,8 @@ public partial class DebugManager : SingletonMonoBehaviour<DebugManager>
 		position.x += (int)( (uint)UnityEngine.Screen.width >> 1);
 		position.y = -position.y + ((int)((uint)UnityEngine.Screen.height >> 1)) ;
 
-		DebugCircleFilled drawCircleData = new DebugCircleFilled ();
-		drawCircleData.LineColor = color;
+		SpiralPatternRenderer drawCircleData = new SpiralPatternRenderer ();
+		drawCircleData.TintColor = color;
 		drawCircleData.Offset = new Vector3 (position.x, position.y, 0);
 		drawCircleData.Radius = radius;
 		SingletonMonoBehaviour<DebugManager>.Instance.drawables.Add (drawCircleData);
@@ -176,7 +176,7 @@ public partial class DebugManager : SingletonMonoBehaviour<DebugManager>
 		float halfHeight = height / 2;
 
 		DebugRectFilled drawRectData = new DebugRectFilled ();
-		drawRectData.LineColor = color;
+		drawRectData.TintColor = color;
 		drawRectData.Point0 = new Vector3 (position.x - halfWidth, position.y - halfHeight, 0);
 		drawRectData.Point1 = new Vector3 (position.x - halfWidth, position.y + halfHeight, 0);
 		drawRectData.Point2 = new Vector3 (position.x + halfWidth, position.y + halfHeight, 0);
@@ -191,7 +191,7 @@ public partial class DebugManager : SingletonMonoBehaviour<DebugManager>
 	private Material lineMaterial;
 	private List<IDebugCommand> debugCommands;
 	private List<LogEntry> logEntries;
-	private List<IDebugDrawable> drawables;
+	private List<PatternRendererBase> drawables;
 
 
 	/// <summary>
@@ -390,7 +390,7 @@ public partial class DebugManager : SingletonMonoBehaviour<DebugManager>
 			logEntries = new List<LogEntry> ();
 			debugCommands = new List<IDebugCommand> ();
 
-			drawables      = new List<IDebugDrawable> ();
+			drawables      = new List<PatternRendererBase> ();
 
 			// The stats component is added once, and only to the shared instance.
 			gameObject.AddComponent<DebugProfileStats> ();
@@ -413,7 +413,7 @@ public partial class DebugManager : SingletonMonoBehaviour<DebugManager>
 			GL.Viewport (new Rect (0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height));
 
 			for (int i = 0; i < drawables.Count; i++) {
-				drawables [i].Draw (material);
+				drawables [i].ApplyTint (material);
 			}
 			// The queue is emptied after every render, so shapes show for one frame and must be
 			// queued again each frame.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using P31RestKit;
 
 /// <summary>
 /// Holds two lists of user profiles. Each Apply method or override replaces both list references

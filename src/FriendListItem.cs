@@ -1,5 +1,3 @@
-using KTPFMKEFGGJ;
-using NGUI2UGUI;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

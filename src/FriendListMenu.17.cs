@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SmartLocalization;
-using Prime31;
-using P31RestKit;
 
 public partial class FriendListMenu  : BaseMenu {
 	private sealed class SceneLoadContext

@@ -39,18 +39,18 @@ public class LoginBonusGroup : MonoBehaviour
         // The pool gets one cell fewer than the day count because the final day is shown by
         // m_LastItem, not the grid. For 7 days, the pool gets 6 cells and the last-day cell takes
         // index 6.
-        this.m_ItemList = new ComponentPool<LoginBonusItem>(prefab, BonusInfo.APLNJAOFNEP.Count - 1, m_Grid.transform, false);
+        this.m_ItemList = new ComponentPool<LoginBonusItem>(prefab, BonusInfo.Letters.Count - 1, m_Grid.transform, false);
         for (int index = 0; index < this.m_ItemList.Count; index++)
         {
-            this.m_ItemList[index].Init(BonusInfo.APLNJAOFNEP[index], index);
+            this.m_ItemList[index].Init(BonusInfo.Letters[index], index);
             // Only days before today show a stamp here; today's stamp is left for PlayStamp to
             // animate.
-            this.m_ItemList[index].SetStampEnable(index < (BonusInfo.DINBDGDDPII - 1));
+            this.m_ItemList[index].SetStampEnable(index < (BonusInfo.LoginCount - 1));
         }
 
         //最終日アイテム
-        int lastindex = BonusInfo.APLNJAOFNEP.Count;
-        this.m_LastItem.Init(BonusInfo.APLNJAOFNEP[lastindex - 1], lastindex - 1);
+        int lastindex = BonusInfo.Letters.Count;
+        this.m_LastItem.Init(BonusInfo.Letters[lastindex - 1], lastindex - 1);
         this.m_LastItem.SetStampEnable(false);
 
         if (this.CurrentBonusKind == BonusContext.Special)
@@ -85,8 +85,8 @@ public class LoginBonusGroup : MonoBehaviour
     {
         // The day counter is treated as 1-based, so today's cell index is the counter minus one;
         // for example, a value of 3 stamps cell 2.
-        int num = (BonusInfo.DINBDGDDPII - 1);
-        if (num >= BonusInfo.APLNJAOFNEP.Count)
+        int num = (BonusInfo.LoginCount - 1);
+        if (num >= BonusInfo.Letters.Count)
         {
             return null;
         }

@@ -8,9 +8,9 @@ public partial class LoginBonusMenu : BaseMenu
 	private IEnumerator ShowLoginBonusesAndGoToMainMenu()
 	{
 		// The three lists are shown in sequence: Beginner, Normal, then Special.
-		yield return StartCoroutine(ShowBonusListCachedRoutine(pendingResponse.CNHAOILPGGG, BonusContext.Beginner));
-		yield return StartCoroutine(ShowBonusListCachedRoutine(pendingResponse.GMFAOHBAONK, BonusContext.Normal));
-		yield return StartCoroutine(ShowBonusListCachedRoutine(pendingResponse.LPGDEMCPPNA, BonusContext.Special));
+		yield return StartCoroutine(ShowBonusListCachedRoutine(pendingResponse.BeginnerList, BonusContext.Beginner));
+		yield return StartCoroutine(ShowBonusListCachedRoutine(pendingResponse.NormalList, BonusContext.Normal));
+		yield return StartCoroutine(ShowBonusListCachedRoutine(pendingResponse.SpecialList, BonusContext.Special));
 		// Fading out only when the fade has not already finished avoids fading a screen that is
 		// already dark before the scene load.
 		if (ScreenManager.FadeState != ScreenManager.FadeState2.FinishFadeOut)

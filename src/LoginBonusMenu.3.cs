@@ -1,5 +1,4 @@
 using App;
-using GameHelper;
 using UnityEngine;
 using System;
 using System.Collections;

@@ -122,8 +122,8 @@ public partial class LoginBonusMenu : BaseMenu {
 		// Because && binds tighter than ||, this branch runs when data is null or when all three
 		// lists are null or empty. A single non-empty list is enough to continue.
 		if (data == null
-			|| CollectionUtil.IsNullOrEmpty<BonusData>(data.GetNormalList())
-			&& CollectionUtil.IsNullOrEmpty<BonusData>(data.GetBeginnerList())
+			|| CollectionUtil.IsNullOrEmpty<BonusData>(data.NormalList)
+			&& CollectionUtil.IsNullOrEmpty<BonusData>(data.BeginnerList)
 			&& CollectionUtil.IsNullOrEmpty<BonusData>(data.SpecialList)) {
 			// With no bonuses, this path goes back to the title scene and unlocks input.
 			UnitySceneManager.LoadSceneWithInputUnlock(SceneName.Title, null, true);

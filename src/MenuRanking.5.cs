@@ -1,8 +1,4 @@
 using UnityEngine;
-using SGNFW.Auth;
-using SGNFW.Server;
-using WebAPI.Response;
-using SGNFW.Menu.Background;
 
 public partial class MenuRanking : BaseMenu
 {

@@ -320,7 +320,7 @@ public partial class MenuRanking : BaseMenu
 		data["id"] = m_EventId;
 		ScreenManager.FadeOut(() =>
 		{
-			MenuScene.Instance.ForwardMenu("BattleEvent", data , false);
+			UnitySceneManager.LoadMenu(SceneId.MenuEventBattleSelect, data, false);
 		});
 	}
 }

@@ -6,7 +6,7 @@ public class PopupNews : PopupBase
 	private UnityEngine.GameObject m_NewsItem;
 
 	[UnityEngine.SerializeField]
-	private NewsItemListCreator m_NewsItemListCreator;
+	private ItemListCreator m_NewsItemListCreator;
 
 	[UnityEngine.SerializeField]
 	private MenuButtonGroup m_ScrollListBtnGroup;

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// <summary>
 /// PopupOptionMain. オプション メイン メニュー ポップアップ.
 /// </summary>
-public class PopupOptionMain : PopupBase
+public partial class PopupOptionMain : PopupBase
 {
     /// <summary>
     /// 定数.
@@ -278,6 +278,15 @@ public class PopupOptionMain : PopupBase
             // This runs only while the tutorial is pending, after the actions are registered.
             SingletonMonoBehaviour<TutorialManager>.Instance.CreditOptionOpen();
         }
+    }
+
+    /// <summary>
+    /// Open under the name PopupManager's show variants call; the in-review visibility of the
+    /// buttons is set by Open.
+    /// </summary>
+    public void OpenWithBuildVisibility( Action callback )
+    {
+        Open( callback );
     }
 
     #endregion

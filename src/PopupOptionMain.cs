@@ -1,4 +1,4 @@
-public class PopupOptionMain : PopupBase {
+public partial class PopupOptionMain : PopupBase {
 	/// <summary>
 	/// onClosed is the caller's confirm action.
 	/// </summary>

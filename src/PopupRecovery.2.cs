@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// <summary>
 /// 回復系のアイテム使用ポップアップ
 /// </summary>
-public class PopupRecovery : PopupBase
+public partial class PopupRecovery : PopupBase
 {
 	[SerializeField]
 	[Header("--メッセージ")]

@@ -1,4 +1,4 @@
-public class PopupRecovery : PopupBase {
+public partial class PopupRecovery : PopupBase {
 	/// <summary>
 	/// Opens the recovery popup for the given point type; onSelected receives the chosen index.
 	/// </summary>

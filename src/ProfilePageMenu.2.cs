@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using RestService;
 using UnityEngine.UI;
 
 public partial class ProfilePageMenu : BaseMenu

@@ -77,7 +77,7 @@ public partial class ProfilePageMenu : BaseMenu
 
         ScreenManager.FadeIn(() =>
         {
-            UIManager.LOBOOAMMGDL(false);
+            ScreenManager.FadeEnabled = false;
         });
     }
 

@@ -1,6 +1,3 @@
-using Komodo.Utilities;
-using P31RestKit;
-using SimpleSimon;
 using System;
 using System.Collections;
 using System.Collections.Generic;

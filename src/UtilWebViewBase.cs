@@ -394,6 +394,15 @@ public class UtilWebViewBase : MonoBehaviour
 		//Do nothing.
 	}
 
+	// Text hooks a web view with its own frame may take (the popup does); here they do nothing.
+	public virtual void OnDescriptionChanged(string message) { }
+	public virtual void OnFooterChanged(string message) { }
+	public virtual void OnHintChanged(string message) { }
+	public virtual void OnBodyChanged(string message) { }
+	public virtual void OnButtonLabelChanged(string message) { }
+	public virtual void OnMessageChanged(string message) { }
+	public virtual void OnSubtitleChanged(string message) { }
+
 	/// <summary>
 	/// Installs the webview and clears its cache.
 	/// </summary>
