@@ -94,6 +94,12 @@ public partial class FriendListMenu : BaseMenu
 			return true;
 		}
 
+		public void Dispose()
+		{
+			Completed = true;
+			State = -1;
+		}
+
 		public void Reset()
 		{
 			throw new NotSupportedException();

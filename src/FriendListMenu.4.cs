@@ -8,22 +8,6 @@ public partial class FriendListMenu : BaseMenu
 {
 	private sealed partial class FriendListPopulator : IEnumerator, IDisposable, IEnumerator<object>
 	{
-		object IEnumerator<object>.Current
-		{
-			get
-			{
-				return CurrentResult;
-			}
-		}
-
-		object IEnumerator.Current
-		{
-			get
-			{
-				return CurrentResult;
-			}
-		}
-
 		[DebuggerHidden]
 		public FriendListPopulator()
 		{

@@ -9,6 +9,25 @@ public partial class LoginBonusMenu : BaseMenu
 {
     private sealed partial class SceneLoadRoutine : IEnumerator, IDisposable, IEnumerator<object>
     {
+        // The routine's steps and what it yielded last.
+        internal IEnumerator Steps;
+        internal object Current;
+
+        public bool MoveNext()
+        {
+            bool running = Steps != null && Steps.MoveNext();
+            Current = running ? Steps.Current : null;
+            return running;
+        }
+
+        object IEnumerator<object>.Current
+        {
+            get
+            {
+                return Current;
+            }
+        }
+
         object IEnumerator.Current
         {
             get
@@ -41,6 +60,14 @@ public partial class LoginBonusMenu : BaseMenu
         internal int State;
 
         object IEnumerator<object>.Current
+        {
+            get
+            {
+                return Current;
+            }
+        }
+
+        object IEnumerator.Current
         {
             get
             {

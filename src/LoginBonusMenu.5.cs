@@ -8,9 +8,47 @@ public partial class LoginBonusMenu : BaseMenu
 {
 	private sealed partial class LoginBonusRewardIterator : IDisposable, IEnumerator, IEnumerator<object>
 	{
+		// The routine's steps and what it yielded last.
+		internal IEnumerator Steps;
+
+		internal object Current;
+
 		[DebuggerHidden]
 		public LoginBonusRewardIterator()
 		{
+		}
+
+		public bool MoveNext()
+		{
+			bool running = Steps != null && Steps.MoveNext();
+			Current = running ? Steps.Current : null;
+			return running;
+		}
+
+		object IEnumerator.Current
+		{
+			get
+			{
+				return Current;
+			}
+		}
+
+		object IEnumerator<object>.Current
+		{
+			get
+			{
+				return Current;
+			}
+		}
+
+		public void Dispose()
+		{
+			Steps = null;
+		}
+
+		public void Reset()
+		{
+			throw new NotSupportedException();
 		}
 
 		private static bool IsMouseButtonDownWait()

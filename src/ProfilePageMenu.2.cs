@@ -351,10 +351,6 @@ public partial class ProfilePageMenu : BaseMenu
 			return CurrentValue;
 		}
 
-		public void Dispose()
-		{
-		}
-
 		/// <summary>
 		/// State is set to -1 before the check. A second call therefore sends nothing, while still
 		/// returning true.
@@ -424,12 +420,12 @@ public partial class ProfilePageMenu : BaseMenu
 
 		internal void StartRoutineFromEndTime(object response)
 		{
-			Owner.StartCoroutine(Owner.LoadFriendCardRoutine(response));
+			Owner.StartCoroutine(Owner.GetProfilePageInfo(response));
 		}
 
 		internal void StartRoutineFromFriendList(object response)
 		{
-			Owner.StartCoroutine(Owner.LoadFriendCardRoutine(response));
+			Owner.StartCoroutine(Owner.GetProfilePageInfo(response));
 		}
 
 		public void ClearState()
@@ -635,7 +631,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 		internal void StartRoutineFromPresent(object response)
 		{
-			Owner.StartCoroutine(Owner.LoadFriendCardRoutine(response));
+			Owner.StartCoroutine(Owner.GetProfilePageInfo(response));
 		}
 
 		private object ReadCurrentEleven()
@@ -650,7 +646,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 		internal void StartRoutineFromStory(object response)
 		{
-			Owner.StartCoroutine(Owner.LoadFriendCardRoutine(response));
+			Owner.StartCoroutine(Owner.GetProfilePageInfo(response));
 		}
 
 		public void ResetProgress()

@@ -5,7 +5,7 @@ public partial class ProfilePageMenu : BaseMenu {
 			throw new System.NotSupportedException();
 		}
 		internal void StartFriendCoroutine(object response) {
-			Owner.StartCoroutine(Owner.LoadFriendCardRoutine(response));
+			Owner.StartCoroutine(Owner.GetProfilePageInfo(response));
 		}
 		object System.Collections.IEnumerator.Current {
 			[System.Diagnostics.DebuggerHiddenAttribute]
@@ -88,6 +88,28 @@ public partial class ProfilePageMenu : BaseMenu {
 		[System.Diagnostics.DebuggerHiddenAttribute]
 		public void Reset() {
 			throw new System.NotSupportedException();
+		}
+		// The steps of this routine are GetProfilePageInfo's, run here one yield at a time.
+		private System.Collections.IEnumerator steps;
+		public bool MoveNext() {
+			if (Disposed) {
+				return false;
+			}
+			if (steps == null) {
+				steps = Owner.GetProfilePageInfo(ResponseData);
+			}
+			bool running = steps.MoveNext();
+			Current = running ? steps.Current : null;
+			return running;
+		}
+		object System.Collections.Generic.IEnumerator<object>.Current {
+			get {
+				return Current;
+			}
+		}
+		public void Dispose() {
+			Disposed = true;
+			State = -1;
 		}
 	}
 }

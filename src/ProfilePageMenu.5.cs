@@ -5,8 +5,38 @@ using UnityEngine.UI;
 public partial class ProfilePageMenu : BaseMenu {
     private sealed partial class NameChangeRoutine : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object> {
 
+        internal object ResponseData;
+        internal ProfilePageMenu.ChangeMode InputField;
+        internal ProfilePageMenu Owner;
+        internal SettingsReader Response;
+        internal SettingsReader Detail;
+        internal string ErrorMessage;
+        internal PageStepCallbacks Callbacks;
+        internal object Current;
+        internal bool Disposed;
+        internal int State;
+
+        /// <summary>
+        /// Flags raised by the save callbacks; the routine waits on them.
+        /// </summary>
+        private sealed class PageStepCallbacks {
+            internal NameChangeRoutine Owner;
+            internal bool IsLoaded;
+            internal bool IsDone;
+
+            internal void MarkLoadedTrueG(bool result) { IsLoaded = true; }
+            internal bool IsLoadedTrueC() { return IsLoaded; }
+            internal void MarkDoneTrueA(bool result) { IsDone = true; }
+            internal bool IsDoneTrueD() { return IsDone; }
+        }
+
         [System.Diagnostics.DebuggerHidden]
         public NameChangeRoutine() {
+        }
+
+        public void Dispose() {
+            this.Disposed = true;
+            this.State = -1;
         }
 
         object System.Collections.IEnumerator.Current {

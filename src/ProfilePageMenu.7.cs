@@ -111,5 +111,20 @@ public partial class ProfilePageMenu : BaseMenu
             }
             return false;
         }
+
+        object IEnumerator.Current { get { return Current; } }
+
+        object IEnumerator<object>.Current { get { return Current; } }
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+            State = -1;
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

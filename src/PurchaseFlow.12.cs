@@ -310,6 +310,14 @@ public static partial class PurchaseFlow
 			}
 		}
 
+		object IEnumerator.Current
+		{
+			get
+			{
+				return CurrentItem;
+			}
+		}
+
 		public void MarkFinished()
 		{
 			IsDisposed = true;

@@ -122,5 +122,24 @@ public static partial class PurchaseFlow
 				return this.CurrentValue;
 			}
 		}
+
+		object IEnumerator.Current
+		{
+			get
+			{
+				return this.CurrentValue;
+			}
+		}
+
+		public void Dispose()
+		{
+			this.IsDisposed = true;
+			this.State = -1;
+		}
+
+		public void Reset()
+		{
+			throw new NotSupportedException();
+		}
 	}
 }

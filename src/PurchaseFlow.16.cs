@@ -77,6 +77,12 @@ public static partial class PurchaseFlow {
             }
         }
 
+        object System.Collections.Generic.IEnumerator<object>.Current {
+            get {
+                return CurrentItem;
+            }
+        }
+
         [System.Diagnostics.DebuggerHiddenAttribute]
         public void Dispose() {
             IsDisposed = true;

@@ -2,6 +2,60 @@ public static partial class PurchaseFlow
 {
 	private sealed partial class PurchaseEnumerator : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object>
 	{
+		internal uint RequestId;
+
+		internal System.Collections.Generic.Dictionary<string, int> ItemIndexes;
+
+		internal string BasePath;
+
+		internal object CurrentValue;
+
+		internal bool IsSynchronous;
+
+		internal int StateIndex;
+
+		private PurchaseStepState Context;
+
+		// The steps are CreatePurchaseRoutine's, the whole copy of this purchase start.
+		private System.Collections.IEnumerator steps;
+
+		public bool MoveNext()
+		{
+			if (IsSynchronous)
+			{
+				return false;
+			}
+			if (steps == null)
+			{
+				steps = PurchaseFlow.CreatePurchaseRoutine(RequestId, ItemIndexes, BasePath);
+			}
+			bool running = steps.MoveNext();
+			CurrentValue = running ? steps.Current : null;
+			return running;
+		}
+
+		object System.Collections.IEnumerator.Current
+		{
+			get
+			{
+				return CurrentValue;
+			}
+		}
+
+		object System.Collections.Generic.IEnumerator<object>.Current
+		{
+			get
+			{
+				return CurrentValue;
+			}
+		}
+
+		public void Dispose()
+		{
+			IsSynchronous = true;
+			StateIndex = -1;
+		}
+
 		public bool AdvanceSucceededContinue()
 		{
 			int state = StateIndex;

@@ -255,6 +255,11 @@ public static partial class PurchaseFlow
 			throw new System.NotSupportedException();
 		}
 
+		void System.Collections.IEnumerator.Reset()
+		{
+			ResetRequest();
+		}
+
 		[System.Runtime.CompilerServices.SpecialName]
 		private object GetCurrentGeneric2()
 		{

@@ -510,6 +510,38 @@ public static partial class PurchaseFlow
 			return CoroutineHandle;
 		}
 
+		/// <summary>
+		/// Holds the answer of the consume step's callback; the routine reads Flag on its next step.
+		/// </summary>
+		private sealed class BuyContext
+		{
+			internal bool Flag;
+
+			internal PurchaseCoroutine2 Owner;
+
+			internal void SetFlag1(bool value) { Flag = value; }
+
+			internal void SetFlag16(bool value) { Flag = value; }
+
+			internal void SetFlag20(bool value) { Flag = value; }
+		}
+
+		/// <summary>
+		/// Holds the answer of the validate step's callback; the routine reads Flag on its next step.
+		/// </summary>
+		private sealed class LoadContext
+		{
+			internal bool Flag;
+
+			internal PurchaseCoroutine2 Owner;
+
+			internal void SetToggle1(bool value) { Flag = value; }
+
+			internal void SetToggle5(bool value) { Flag = value; }
+
+			internal void SetToggle9(bool value) { Flag = value; }
+		}
+
 		private sealed partial class PurchaseContext
 		{
 			internal ActionResponse Handle;

@@ -279,15 +279,6 @@ public static partial class PurchaseFlow
             return this.current;
         }
 
-        object System.Collections.IEnumerator.Current
-        {
-            [System.Diagnostics.DebuggerHiddenAttribute]
-            get
-            {
-                return this.current;
-            }
-        }
-
         public bool AdvanceEventStep()
         {
             uint num = (uint)this.state;
