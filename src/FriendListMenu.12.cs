@@ -5,10 +5,46 @@ using UnityEngine;
 
 public partial class FriendListMenu : BaseMenu
 {
-	private sealed partial class IconLoadRoutine
+	/// <summary>
+	/// Loads the follower list's avatars from StartIndex to the end, after the first page; each
+	/// answer goes through an IconLoadContext for its row. When all have answered, ListRefreshed
+	/// tells the waiting rows.
+	/// </summary>
+	private sealed partial class IconLoadRoutine : AvatarLoadSteps
 	{
+		internal int StartIndex;
+
+		internal List<UserProfileRecord> FriendEntries;
+
+		internal FriendListMenu OwnerMenu;
+
+		protected override IEnumerator CreateSteps()
+		{
+			int answered = OwnerMenu.pendingImageIds.Count;
+			for (int i = Math.Max(StartIndex, 0); i < FriendEntries.Count; i++)
+			{
+				IconLoadContext context = new IconLoadContext();
+				context.Owner = this;
+				context.Index = i;
+				OwnerMenu.StartCoroutine(SpriteLoader.LoadSpriteById(FriendEntries[i].GetCardId(), context.ApplyIconSlot01));
+				answered++;
+			}
+			while (OwnerMenu.pendingImageIds.Count < answered)
+			{
+				yield return null;
+			}
+			if (OwnerMenu.ListRefreshed != null)
+			{
+				OwnerMenu.ListRefreshed();
+			}
+		}
+
 		private sealed partial class IconLoadContext
 		{
+			internal IconLoadRoutine Owner;
+
+			internal int Index;
+
 			/// <summary>
 			/// The icon is stored in its slot only when the load produced a sprite, but the user id
 			/// is recorded either way. A failed load therefore still counts as handled and leaves
@@ -18,227 +54,227 @@ public partial class FriendListMenu : BaseMenu
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
 				// loadedIconUserIds grows by one per completed load, so the same id can be added
 				// more than once if its icon is requested again.
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot02(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot03(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot04(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot05(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot06(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot07(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot08(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot09(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot10(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot11(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot12(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot13(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot14(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot15(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot16(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot17(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot18(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot19(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot20(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot21(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot22(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot23(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot24(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 
 			internal void ApplyIconSlot25(ulong userId, ResourceHandle resource, Sprite icon)
 			{
 				if (icon != null)
 				{
-					Owner.Menu.loadedIcons[Index] = icon;
+					Owner.OwnerMenu.followerSprites[Index] = icon;
 				}
-				Owner.Menu.loadedIconUserIds.Add(userId);
+				Owner.OwnerMenu.pendingImageIds.Add(userId);
 			}
 		}
 	}
