@@ -5,7 +5,7 @@ public partial class FriendListMenu : BaseMenu
 {
 	/// <summary>
 	/// Loads the first page (BatchSize entries) of the follow list's avatars; the list routine
-	/// waits on it before the list is shown.
+	/// waits on it before the list is shown (LoadFollowListSprites).
 	/// </summary>
 	private sealed class AvatarLoadWrapper : AvatarLoadSteps
 	{
@@ -17,7 +17,7 @@ public partial class FriendListMenu : BaseMenu
 
 		protected override IEnumerator CreateSteps()
 		{
-			return Menu.LoadAvatarsRoutine(Entries, 0, BatchSize, true);
+			return Menu.LoadFollowListSprites(Entries, BatchSize);
 		}
 	}
 }

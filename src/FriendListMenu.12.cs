@@ -6,9 +6,8 @@ using UnityEngine;
 public partial class FriendListMenu : BaseMenu
 {
 	/// <summary>
-	/// Loads the follower list's avatars from StartIndex to the end, after the first page; each
-	/// answer goes through an IconLoadContext for its row. When all have answered, ListRefreshed
-	/// tells the waiting rows.
+	/// Loads the follower list's avatars from StartIndex to the end, after the first page
+	/// (LoadFollowerSprites).
 	/// </summary>
 	private sealed partial class IconLoadRoutine : AvatarLoadSteps
 	{
@@ -20,23 +19,7 @@ public partial class FriendListMenu : BaseMenu
 
 		protected override IEnumerator CreateSteps()
 		{
-			int answered = OwnerMenu.pendingImageIds.Count;
-			for (int i = Math.Max(StartIndex, 0); i < FriendEntries.Count; i++)
-			{
-				IconLoadContext context = new IconLoadContext();
-				context.Owner = this;
-				context.Index = i;
-				OwnerMenu.StartCoroutine(SpriteLoader.LoadSpriteById(FriendEntries[i].GetCardId(), context.ApplyIconSlot01));
-				answered++;
-			}
-			while (OwnerMenu.pendingImageIds.Count < answered)
-			{
-				yield return null;
-			}
-			if (OwnerMenu.ListRefreshed != null)
-			{
-				OwnerMenu.ListRefreshed();
-			}
+			return OwnerMenu.LoadFollowerSprites(StartIndex, FriendEntries);
 		}
 
 		private sealed partial class IconLoadContext

@@ -14,12 +14,12 @@ public partial class FriendListMenu : BaseMenu
         }
         else
         {
-            endIndex = friendListData.EPBJIMCJAND().Count;
+            endIndex = friendListData.FollowItems.Count;
         }
 
         for (var index = 0; index < endIndex; index++)
         {
-            var loadRoutine = StartCoroutine(SpriteLoader.LoadSpriteByIdCached(entries[index].GetCardIdCopy(),
+            var loadRoutine = StartCoroutine(SpriteLoader.LoadSpriteByIdCached(entries[index].GetCardId(),
                 delegate(ulong imageId, ResourceHandle handle, Sprite sprite)
                 {
                     if (sprite != null)

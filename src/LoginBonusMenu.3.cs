@@ -99,7 +99,7 @@ public partial class LoginBonusMenu : BaseMenu
                     // Yielding the started coroutine makes the outer routine wait for the whole
                     // reveal before fading out.
                     Current = Owner.StartCoroutine(
-                        Owner.BuildGroupDebugRoutine(Groups[Index], Animation));
+                        Owner.ReceiveBonusRoutine(Groups[Index], Animation));
                     if (!Disposed)
                         State = 3;
                     return true;

@@ -173,6 +173,11 @@ public partial class LoginBonusMenu : BaseMenu
 				this.Flag = false;
 			}
 
+			internal bool IsFlagSet8()
+			{
+				return this.Flag;
+			}
+
 			internal bool Flag;
 
 			internal LoginBonusMenu.FadeSequence Owner;

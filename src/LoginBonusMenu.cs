@@ -113,7 +113,7 @@ public partial class LoginBonusMenu : BaseMenu {
 		ScreenManager.FadeEnabled = false;
 		Hashtable parameters = new Hashtable();
 		parameters["storage"] = UserSession.CurrentSession;
-		Api.RequestApiWithRetry("mst_chara_id", parameters, new Action<object>(OnMasterDataReceived), new Func<IEnumerator>(MasterDataFailureRoutine));
+		Api.RequestApiWithRetry("mst_chara_id", parameters, new Action<object>(OnMasterDataReceived), new Func<IEnumerator>(LoadMainMenuRoutine));
 	}
 
 	private void OnMasterDataReceived(object response) {
@@ -131,7 +131,7 @@ public partial class LoginBonusMenu : BaseMenu {
 			// The response is stored before the coroutine starts so that the routine can read it
 			// from the field.
 			pendingResponse = data;
-			StartCoroutine(EndSessionRoutine());
+			StartCoroutine(ShowLoginBonusesAndGoToMainMenu());
 		}
 	}
 
@@ -142,7 +142,7 @@ public partial class LoginBonusMenu : BaseMenu {
 		ScreenManager.FadeEnabled = true;
 		Hashtable parameters = new Hashtable();
 		parameters["userID"] = UserSession.CurrentSession;
-		Api.Request("common/loginBonus", parameters, new Action<object>(OnLoginBonusReceived), new Func<IEnumerator>(LoginFailureRoutine));
+		Api.Request("common/loginBonus", parameters, new Action<object>(OnLoginBonusReceived), new Func<IEnumerator>(LoadMainMenuRoutine));
 	}
 
 	private void OnLoginBonusReceived(object response) {
@@ -160,7 +160,7 @@ public partial class LoginBonusMenu : BaseMenu {
 			// The response is stored before the coroutine starts so that the routine can read it
 			// from the field.
 			pendingResponse = data;
-			StartCoroutine(ProceedRoutine());
+			StartCoroutine(ShowLoginBonusesAndGoToMainMenu());
 		}
 	}
 

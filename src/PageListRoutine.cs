@@ -5,7 +5,7 @@ public partial class FriendListMenu : BaseMenu
 {
 	/// <summary>
 	/// Loads the first page (BatchSize entries) of the follower list's avatars; the list routine
-	/// waits on it before the list is shown.
+	/// waits on it before the list is shown (LoadAvatarSprites).
 	/// </summary>
 	private sealed class PageListRoutine : AvatarLoadSteps
 	{
@@ -17,7 +17,7 @@ public partial class FriendListMenu : BaseMenu
 
 		protected override IEnumerator CreateSteps()
 		{
-			return Menu.LoadAvatarsRoutine(FriendEntries, 0, BatchSize, false);
+			return Menu.LoadAvatarSprites(FriendEntries, BatchSize);
 		}
 	}
 }

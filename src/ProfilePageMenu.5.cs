@@ -19,7 +19,7 @@ public partial class ProfilePageMenu : BaseMenu {
         /// <summary>
         /// Flags raised by the save callbacks; the routine waits on them.
         /// </summary>
-        private sealed class PageStepCallbacks {
+        internal sealed class PageStepCallbacks {
             internal NameChangeRoutine Owner;
             internal bool IsLoaded;
             internal bool IsDone;
