@@ -111,16 +111,6 @@ public class UserProfileRecord : SettingsReader
     SetFriendType (this.ReadValue<int> ("read count"));
   }
 
-  public uint UserId { get { return this.userId; } }
-
-  public uint CardId { get { return this.cardId; } }
-
-  public string UserName { get { return this.userName; } }
-
-  public string LoginText { get { return this.loginText; } }
-
-  public int FriendType { get { return this.friendType; } }
-
   /// <summary>
   /// Read access is public and writes are private. Every load method sets this property or its
   /// backing field exactly once.
