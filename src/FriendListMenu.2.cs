@@ -86,7 +86,7 @@ public partial class FriendListMenu : BaseMenu
 				return true;
 			}
 
-			CurrentValue2 = Owner.CreateTutorialRoutine(new Action(FadeInFriendList));
+			CurrentValue2 = Owner.CreateTutorialRoutine(new Action(ShowTitleAndFadeIn));
 			if (!Completed)
 			{
 				State = 3;

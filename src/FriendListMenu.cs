@@ -78,7 +78,7 @@ public partial class FriendListMenu : BaseMenu
 				break;
 			case 2u:
 				Owner.StartCoroutine(Owner.CreateAppendRoutine(-87, Owner.SortList(Owner.friendListData.GetFollowerItemsA())));
-				CurrentValue2 = Owner.CreateTutorialRoutine(RefreshAndOpenH);
+				CurrentValue2 = Owner.CreateTutorialRoutine(ShowTitleAndFadeIn);
 				if (!Completed)
 				{
 					State = 4;
@@ -98,7 +98,7 @@ public partial class FriendListMenu : BaseMenu
 				}
 				return false;
 			}
-			CurrentValue2 = Owner.CreateTutorialRoutine(RefreshAndOpenH);
+			CurrentValue2 = Owner.CreateTutorialRoutine(ShowTitleAndFadeIn);
 			if (!Completed)
 			{
 				State = 4;

@@ -7,6 +7,10 @@ public partial class MenuRanking : BaseMenu
 {
     private sealed partial class ListHandlerScope
     {
+        internal MenuRanking Owner;
+
+        internal System.Collections.Hashtable RequestParams;
+
         /// <summary>
         /// Handles a page of raid ranking entries. Entries are appended to m_UserDataList, so
         /// earlier pages stay in place and the list only grows.
@@ -118,7 +122,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Entry = Owner.m_Data.RankingEntries[1];
                 RequestParams["アプリを終了しますか？"] = Owner.m_EventId;
                 RequestParams["friend_follower_count"] = Owner.m_UserDataList[0].ReadRecordIdAlt2() - APIRANKINGNUM < Owner.GetNowSort().GetFirstRecordId() ? Owner.m_UserDataList[1].ReadRecordIdAlt3() - APIRANKINGNUM : Owner.GetNowSort().GetTopRecordId();
-                Api.RequestApiWithRetry(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.AddItemInsertFirstSecond), null);
+                Api.RequestApiWithRetry(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeSortedAscendingSecondary), null);
             }
             else
             {
@@ -188,7 +192,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Entry = Owner.m_Data.RankingEntries[0];
                 RequestParams["criticalType"] = Owner.m_EventId;
                 RequestParams["/"] = Owner.m_UserDataList[0].ReadRecordIdAlt2() - APIRANKINGNUM < Owner.GetNowSort().TopRecordId ? Owner.m_UserDataList[0].RecordId - APIRANKINGNUM : Owner.GetNowSort().GetBottomRecordId();
-                Api.RequestArmySelectDefault(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.AddItemInsertFirst), null);
+                Api.RequestArmySelectDefault(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeSortedAscending), null);
             }
             else
             {

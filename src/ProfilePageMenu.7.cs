@@ -10,6 +10,13 @@ public partial class ProfilePageMenu : BaseMenu
 {
     private sealed partial class CardLoadRoutine : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal List<uint> CardIds;
+        internal ProfilePageMenu Owner;
+        private object current;
+        private bool disposing;
+        private int state;
+        private LoadClosure callbackState;
+
         public CardLoadRoutine()
         {
         }
@@ -44,12 +51,12 @@ public partial class ProfilePageMenu : BaseMenu
                     return false;
             }
 
-            // An empty pageIds list ends the routine on the first call without loading anything.
-            if (callbackState.pageIndex < pageIds.Count)
+            // An empty CardIds list ends the routine on the first call without loading anything.
+            if (callbackState.pageIndex < CardIds.Count)
             {
                 // Yielding the started coroutine makes Unity wait for this download to finish
                 // before the index advances, so loads run one at a time.
-                current = owner.StartCoroutine(SpriteLoader.LoadSpriteByIdCached(pageIds[callbackState.pageIndex], new Action<ulong, ResourceHandle, Sprite>(callbackState.StorePageSprite1)));
+                current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByIdCached(CardIds[callbackState.pageIndex], new Action<ulong, ResourceHandle, Sprite>(callbackState.StorePageSprite1)));
                 if (!disposing)
                 {
                     state = 1;
@@ -79,8 +86,8 @@ public partial class ProfilePageMenu : BaseMenu
 
             internal void StorePageSprite1(ulong cardId, ResourceHandle handle, Sprite sprite)
             {
-                parent.owner.CardSprites[pageIndex] = sprite;
-                parent.owner.LoadedCardIds.Add(cardId);
+                parent.Owner.CardSprites[pageIndex] = sprite;
+                parent.Owner.LoadedCardIds.Add(cardId);
             }
         }
     }

@@ -7,6 +7,14 @@ public static partial class PurchaseFlow
 {
 	private sealed partial class ApiRequestEnumerator : IEnumerator, IDisposable, IEnumerator<object>
 	{
+		internal Action<object> OnComplete;
+		internal Func<IEnumerator> NextRoutine;
+		internal Hashtable Parameters;
+		internal object CurrentItem;
+		internal bool IsDisposed;
+		internal int State;
+		private RequestCallbackState callbackState;
+
 		/// <summary>
 		/// This step follows the same pattern as MoveNext, but it starts with the waiting flag
 		/// cleared. If nothing else raises the flag before the check below, it delivers the

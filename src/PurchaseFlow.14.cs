@@ -368,16 +368,16 @@ public static partial class PurchaseFlow
 			{
 				case 0:
 				{
-					PGMMIIAKAHF = new CoroutineClosure();
+					DialogFlags = new CoroutineClosure();
 					string title = TextLocalizer.GetText("billing_Confirmation", "購入確認");
 					string message = TextLocalizer.GetText("billing_Confirmation_message", "未処理の決済アイテムがあるため、\n決済処理を再開します。\n\n※この処理による新たな課金は発生いたしません。");
-					if (LEBLKMDIDIL == null)
+					if (FinishCallback == null)
 					{
-						LEBLKMDIDIL = new System.Action(OnFlowEnded);
+						FinishCallback = new System.Action(OnFlowEnded);
 					}
 					// Yielding the started Coroutine makes Unity resume this iterator only after
 					// the confirmation message routine has ended.
-					CurrentValue = SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(PurchaseFlow.CreateBillingMessageRoutine(title, message, LEBLKMDIDIL));
+					CurrentValue = SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(PurchaseFlow.CreateBillingMessageRoutine(title, message, FinishCallback));
 					// If the iterator was disposed during this step, State stays -1 and the next
 					// MoveNext returns false.
 					if (!IsDisposed)
@@ -390,14 +390,14 @@ public static partial class PurchaseFlow
 				{
 					// Only SetDialogAndPrompt08 sets this to true, so it stays false unless the
 					// success action runs.
-					PGMMIIAKAHF.dialogShown = false;
-					System.Action onSucceeded = new System.Action(PGMMIIAKAHF.SetDialogAndPrompt08);
-					if (APALHDECBPM == null)
+					DialogFlags.dialogShown = false;
+					System.Action onSucceeded = new System.Action(DialogFlags.SetDialogAndPrompt08);
+					if (ContinueCallback == null)
 					{
-						APALHDECBPM = new System.Action(OnSessionStarted);
+						ContinueCallback = new System.Action(OnStepDone);
 					}
 					// As in step 0, this iterator resumes only after the purchase routine ends.
-					CurrentValue = SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(PurchaseFlow.CreateCallbackRoutine(onSucceeded, APALHDECBPM));
+					CurrentValue = SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(PurchaseFlow.CreateCallbackRoutine(onSucceeded, ContinueCallback));
 					if (!IsDisposed)
 					{
 						State = 2;
@@ -409,7 +409,7 @@ public static partial class PurchaseFlow
 					// While dialogShown is true, each pass yields null (one frame) and stays at
 					// state 3. If the success action never ran, the flow ends here without
 					// waiting.
-					if (PGMMIIAKAHF.dialogShown)
+					if (DialogFlags.dialogShown)
 					{
 						CurrentValue = null;
 						if (!IsDisposed)

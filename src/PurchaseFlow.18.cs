@@ -10,6 +10,14 @@ public static partial class PurchaseFlow
 	{
 		private sealed partial class InventoryQueryContext
 		{
+			internal InventoryQueryEnumerator Owner;
+			internal int RequestId;
+			internal Action OnSuccess;
+			internal Action OnFailure;
+			internal bool Completed;
+			internal bool NotifyFailure;
+			internal List<GooglePurchase> Purchases;
+
 			/// <summary>
 			/// The error and request id go to RetryOrFail together with both stored callbacks.
 			/// Completed and NotifyFailure are set only after RetryOrFail returns, so anything

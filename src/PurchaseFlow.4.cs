@@ -7,6 +7,14 @@ public static partial class PurchaseFlow
 {
 	private sealed partial class RequestEnumerator : IEnumerator, IDisposable, IEnumerator<object>
 	{
+		internal string SourceName;
+		internal string Label;
+		internal Action Callback;
+		internal object CurrentValue;
+		internal bool IsStopped;
+		internal int State;
+		private CallbackState callbackState;
+
 		/// <summary>
 		/// The coroutine runner calls this once per frame. Case 0 starts the message, and case 1
 		/// re-checks the flag the message's callback sets.
