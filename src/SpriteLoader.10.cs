@@ -808,7 +808,7 @@ public static partial class SpriteLoader
                 captureContext.sprite = null;
                 // The first load reports through the relay, not OnLoaded directly, so the relay
                 // can record the sprite before passing it on.
-                Current = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetId, captureContext.RelaySprite4));
+                Current = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetId, captureContext.RelaySprite9));
                 if (!IsDisposed)
                 {
                     State = 0;
@@ -893,7 +893,7 @@ public static partial class SpriteLoader
                 // Reset before the load so a sprite left over from an earlier run cannot hide a
                 // failed load.
                 captureContext.sprite = null;
-                Current = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetId, captureContext.RelaySprite6));
+                Current = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetId, captureContext.RelaySprite9));
                 if (!IsDisposed)
                 {
                     State = 0;
@@ -976,7 +976,7 @@ public static partial class SpriteLoader
 
                 // Cleared so that step 1 decides on a retry from this load's outcome alone.
                 captureContext.sprite = null;
-                Current = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetId, captureContext.RelaySprite8));
+                Current = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetId, captureContext.RelaySprite9));
                 if (!IsDisposed)
                 {
                     State = 0;

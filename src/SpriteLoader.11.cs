@@ -92,5 +92,24 @@ public static partial class SpriteLoader {
 			IsDisposed = true;
 			State = -1;
 		}
+
+		/// <summary>
+		/// Holds the caller's callback and the sprite of the first load, so step 1 can fall back.
+		/// </summary>
+		private sealed class CallbackRelay {
+			internal BackgroundLoadRoutine owner;
+
+			internal Action<ulong, ResourceHandle, Sprite> onLoaded;
+
+			internal Sprite sprite;
+
+			internal void RelaySprite9(ulong key, ResourceHandle handle, Sprite loaded) {
+				// Only a real sprite is forwarded; a null is still kept for the fallback check.
+				if (loaded != null) {
+					onLoaded(key, handle, loaded);
+				}
+				sprite = loaded;
+			}
+		}
 	}
 }

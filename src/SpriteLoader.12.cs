@@ -43,6 +43,32 @@ public static partial class SpriteLoader {
 			}
 			return false;
 		}
+
+		internal ulong Key;
+		internal uint Id;
+		internal string Path;
+		internal Action<ulong, UnityEngine.Object> OnLoaded;
+		internal object Current;
+		internal bool Finished;
+		internal int State;
+
+		object IEnumerator<object>.Current {
+			get {
+				return this.Current;
+			}
+		}
+
+		object IEnumerator.Current {
+			get {
+				return this.Current;
+			}
+		}
+
+		[DebuggerHidden]
+		public void Dispose() {
+			this.Finished = true;
+			this.State = -1;
+		}
 	}
 
 	private sealed class AssetLoadIterator : IEnumerator, IDisposable, IEnumerator<object> {
@@ -120,6 +146,38 @@ public static partial class SpriteLoader {
 
 		[DebuggerHidden]
 		public NullYieldIterator() {
+		}
+		/// <summary>
+		/// Yields null once, then ends.
+		/// </summary>
+		public bool MoveNext() {
+			int num = this.State;
+			this.State = -1;
+			if (num != 0) {
+				return false;
+			}
+			this.Current = null;
+			if (!this.Finished) {
+				this.State = 1;
+			}
+			return true;
+		}
+
+		[DebuggerHidden]
+		public void Reset() {
+			throw new NotSupportedException();
+		}
+
+		object IEnumerator<object>.Current {
+			get {
+				return this.Current;
+			}
+		}
+
+		object IEnumerator.Current {
+			get {
+				return this.Current;
+			}
 		}
 	}
 }

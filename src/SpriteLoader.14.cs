@@ -425,6 +425,92 @@ public static partial class SpriteLoader
                 LoadedSprite = sprite;
             }
         }
+
+        internal uint PathIndex;
+
+        internal ulong AssetKey;
+
+        internal string AssetPath;
+
+        internal Action<ulong, ResourceHandle, Sprite> OnLoadedSprite;
+
+        internal object CurrentValue;
+
+        internal bool IsDisposed;
+
+        internal int State;
+
+        private LoadCallbackContext Context;
+
+        /// <summary>
+        /// Loads the stand picture of card PathIndex; when none comes back, the one of card 1 goes to the
+        /// caller instead.
+        /// </summary>
+        public bool MoveNext()
+        {
+            int currentState = State;
+            State = -1;
+            switch (currentState)
+            {
+            case 0:
+                Context = new LoadCallbackContext();
+                Context.Owner = this;
+                Context.Callback = OnLoadedSprite;
+                AssetKey = ResourceHandle.PackKeyLayoutD(25u, 6u, PathIndex, 6u, 3u);
+                AssetPath = "card_stand/ca_stand_" + PathIndex.ToString("000000000");
+                Context.LoadedSprite = null;
+                CurrentValue = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(AssetPath, AssetKey, Context.HandleSpriteLoaded01));
+                if (!IsDisposed)
+                {
+                    State = 1;
+                }
+                return true;
+            case 1:
+                if (Context.LoadedSprite == null)
+                {
+                    PathIndex = 1u;
+                    AssetKey = ResourceHandle.PackKeyLayoutD(25u, 6u, PathIndex, 6u, 3u);
+                    AssetPath = "card_stand/ca_stand_" + PathIndex.ToString("000000000");
+                    CurrentValue = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(AssetPath, AssetKey, Context.Callback));
+                    if (!IsDisposed)
+                    {
+                        State = 2;
+                    }
+                    return true;
+                }
+                break;
+            }
+            return false;
+        }
+
+        [DebuggerHidden]
+        public void Dispose()
+        {
+            IsDisposed = true;
+            State = -1;
+        }
+
+        [DebuggerHidden]
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        object IEnumerator.Current
+        {
+            get
+            {
+                return CurrentValue;
+            }
+        }
+
+        object IEnumerator<object>.Current
+        {
+            get
+            {
+                return CurrentValue;
+            }
+        }
     }
 
     private sealed partial class SpriteLoadEnumerator4 : IDisposable, IEnumerator, IEnumerator<object>
@@ -528,7 +614,7 @@ public static partial class SpriteLoader
                     // Cleared before the request, so the null check in state 1 reflects only this
                     // request.
                     Closure.LoadedSprite = null;
-                    CurrentValue = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetKey, AssetKey2, new Action<ulong, ResourceHandle, Sprite>(Closure.ForwardSpriteLoaded23)));
+                    CurrentValue = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetKey, AssetKey2, new Action<ulong, ResourceHandle, Sprite>(Closure.HandleSpriteLoaded03)));
                     // If the iterator was disposed while the coroutine was being started, state
                     // stays -1 and the next advance ends it.
                     if (!IsDisposed)
@@ -598,7 +684,7 @@ public static partial class SpriteLoader
                     // Cleared before the request, so the later null check reflects only this
                     // request.
                     Closure.LoadedSprite = null;
-                    CurrentValue = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetKey, AssetKey2, new Action<ulong, ResourceHandle, Sprite>(Closure.ForwardSpriteLoaded8)));
+                    CurrentValue = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetKey, AssetKey2, new Action<ulong, ResourceHandle, Sprite>(Closure.HandleSpriteLoaded03)));
                     // State is written only when the iterator has not been disposed during
                     // StartCoroutine.
                     if (!IsDisposed)
@@ -664,7 +750,7 @@ public static partial class SpriteLoader
                     // Cleared before the request, so the state-1 check sees only this request's
                     // result.
                     Closure.LoadedSprite = null;
-                    CurrentValue = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetKey, AssetKey2, new Action<ulong, ResourceHandle, Sprite>(Closure.ForwardSpriteLoaded18)));
+                    CurrentValue = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetKey, AssetKey2, new Action<ulong, ResourceHandle, Sprite>(Closure.HandleSpriteLoaded03)));
                     // State is written only when the iterator has not been disposed while the
                     // coroutine was starting.
                     if (!IsDisposed)

@@ -58,5 +58,31 @@ public static partial class SpriteLoader {
 			state = -1;
 			return false;
 		}
+
+		object IEnumerator.Current {
+			get {
+				return CurrentValue;
+			}
+		}
+
+		void IEnumerator.Reset() => Reset42();
+
+		/// <summary>
+		/// Holds the caller's callback and the sprite of the first load, so step 1 can fall back.
+		/// </summary>
+		private sealed class CallbackClosure {
+			internal SpriteLoadEnumerator4 owner;
+
+			internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
+
+			internal Sprite LoadedSprite;
+
+			internal void HandleSpriteLoaded03(ulong key, ResourceHandle handle, Sprite sprite) {
+				if (sprite != null) {
+					OnLoaded(key, handle, sprite);
+				}
+				LoadedSprite = sprite;
+			}
+		}
 	}
 }

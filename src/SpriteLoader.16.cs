@@ -94,5 +94,49 @@ public static partial class SpriteLoader {
             State = -1;
             return false;
         }
+
+        internal uint ItemId;
+
+        internal ulong AssetKey;
+
+        internal string ResourcePath;
+
+        internal System.Action<ulong, ResourceHandle, UnityEngine.Sprite> OnLoaded;
+
+        internal object CoroutineHandle;
+
+        internal bool IsFinished;
+
+        internal int State;
+
+        private LoadContext CallbackHolder;
+
+        object IEnumerator<object>.Current {
+            get {
+                return CoroutineHandle;
+            }
+        }
+
+        public void Reset() {
+            throw new System.NotSupportedException();
+        }
+
+        /// <summary>
+        /// Holds the caller's callback and the sprite of the first load, so step 1 can fall back.
+        /// </summary>
+        private sealed class LoadContext {
+            internal ResourceLoadCoroutine Owner;
+
+            internal System.Action<ulong, ResourceHandle, UnityEngine.Sprite> Callback;
+
+            internal UnityEngine.Sprite LoadedSprite;
+
+            internal void SpriteResultHandler06(ulong key, ResourceHandle handle, UnityEngine.Sprite sprite) {
+                if (sprite != null) {
+                    Callback(key, handle, sprite);
+                }
+                LoadedSprite = sprite;
+            }
+        }
     }
 }

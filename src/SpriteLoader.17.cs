@@ -798,5 +798,38 @@ public static partial class SpriteLoader
 				LoadedSprite = sprite;
 			}
 		}
+
+		internal string AssetName;
+
+		internal uint Index;
+
+		internal ulong Key;
+
+		internal string AssetPath;
+
+		internal Action<ulong, ResourceHandle, Sprite> Callback;
+
+		internal object CurrentValue;
+
+		internal bool DisposeRequested;
+
+		internal int State;
+
+		private SpriteCallbackContext Holder;
+
+		object IEnumerator<object>.Current
+		{
+			get
+			{
+				return CurrentValue;
+			}
+		}
+
+		[DebuggerHidden]
+		public void Dispose()
+		{
+			DisposeRequested = true;
+			State = -1;
+		}
 	}
 }

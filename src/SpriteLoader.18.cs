@@ -473,5 +473,38 @@ public static partial class SpriteLoader
         {
             return CoroutineHandle;
         }
+
+        object IEnumerator.Current
+        {
+            get
+            {
+                return CoroutineHandle;
+            }
+        }
+        object IEnumerator<object>.Current
+        {
+            get
+            {
+                return CoroutineHandle;
+            }
+        }
+        void IEnumerator.Reset() => Reset45();
+        /// <summary>
+        /// Carries the iterator, the caller's callback and the sprite of the first load.
+        /// </summary>
+        private sealed class LoadContext
+        {
+            internal SpriteLoadIterator2 Iterator;
+            internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
+            internal Sprite LoadedSprite;
+            internal void HandleSpriteLoaded20(ulong key, ResourceHandle handle, Sprite sprite)
+            {
+                if (sprite != null)
+                {
+                    OnLoaded(key, handle, sprite);
+                }
+                LoadedSprite = sprite;
+            }
+        }
     }
 }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 public static partial class SpriteLoader
 {
-    private sealed partial class ResourceLoadIterator2
+    private sealed partial class ResourceLoadIterator2 : IEnumerator, IDisposable, IEnumerator<object>
     {
         private sealed partial class SpriteCallbackHolder
         {
@@ -58,6 +58,88 @@ public static partial class SpriteLoader
                 }
                 loadedSprite = sprite;
             }
+
+            internal Action<ulong, ResourceHandle, Sprite> onSpriteLoaded;
+
+            internal Sprite loadedSprite;
+        }
+
+        internal uint Suffix;
+
+        internal ulong AssetKey;
+
+        internal string AssetPath;
+
+        internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
+
+        internal object CurrentValue;
+
+        internal bool IsDisposed;
+
+        internal int State;
+
+        private SpriteCallbackHolder Holder;
+
+        /// <summary>
+        /// Loads the picture of card Suffix; when none comes back, the picture of card 1 goes to the
+        /// caller instead.
+        /// </summary>
+        public bool MoveNext()
+        {
+            int previous = State;
+            State = -1;
+            switch (previous)
+            {
+                case 0:
+                    Holder = new SpriteCallbackHolder();
+                    Holder.onSpriteLoaded = OnLoaded;
+                    AssetKey = ResourceHandle.PackKeyLayoutD(23u, 2u, Suffix, 6u, 3u);
+                    AssetPath = "card/ca_" + Suffix.ToString("000000000");
+                    Holder.loadedSprite = null;
+                    CurrentValue = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetKey, Holder.RaiseSpriteLoaded));
+                    if (!IsDisposed)
+                    {
+                        State = 1;
+                    }
+                    return true;
+                case 1:
+                    if (Holder.loadedSprite == null)
+                    {
+                        Suffix = 1u;
+                        AssetKey = ResourceHandle.PackKeyLayoutD(23u, 2u, Suffix, 6u, 3u);
+                        AssetPath = "card/ca_" + Suffix.ToString("000000000");
+                        CurrentValue = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetKey, Holder.onSpriteLoaded));
+                        if (!IsDisposed)
+                        {
+                            State = 2;
+                        }
+                        return true;
+                    }
+                    return false;
+                default:
+                    return false;
+            }
+        }
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+            State = -1;
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        object IEnumerator.Current
+        {
+            get { return CurrentValue; }
+        }
+
+        object IEnumerator<object>.Current
+        {
+            get { return CurrentValue; }
         }
     }
 
@@ -192,6 +274,43 @@ public static partial class SpriteLoader
                     return false;
                 default:
                     return false;
+            }
+        }
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+            State = -1;
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        object IEnumerator<object>.Current
+        {
+            get { return CoroutineHandle; }
+        }
+
+        /// <summary>
+        /// Holds the caller's callback and the sprite of the first load, so state 1 can fall back.
+        /// </summary>
+        private sealed class IconCallbackHolder
+        {
+            internal AssetLoadEnumerator6 Owner;
+
+            internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
+
+            internal Sprite LoadedSprite;
+
+            internal void OnSpriteLoaded3(ulong key, ResourceHandle handle, Sprite sprite)
+            {
+                if (sprite != null)
+                {
+                    OnLoaded(key, handle, sprite);
+                }
+                LoadedSprite = sprite;
             }
         }
     }

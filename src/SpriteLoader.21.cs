@@ -191,7 +191,84 @@ public static partial class SpriteLoader {
         }
         LoadedSprite = sprite;
       }
+
+        internal Action<ulong, ResourceHandle, Sprite> LoadCompleted;
+
+        internal Sprite LoadedSprite;
     }
+
+      internal uint EntryIndex;
+
+      internal ulong AssetHash;
+
+      internal string AssetPath;
+
+      internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
+
+      internal object CoroutineHandle;
+
+      internal bool IsDisposed;
+
+      internal int State;
+
+      private SpriteCallbackClosure closure;
+
+      /// <summary>
+      /// Loads the thumbnail of item EntryIndex; when none comes back, the placeholder item 999999 goes
+      /// to the caller instead.
+      /// </summary>
+      public bool MoveNext() {
+        int previous = State;
+        State = -1;
+        switch (previous) {
+          case 0:
+            closure = new SpriteCallbackClosure();
+            closure.LoadCompleted = OnLoaded;
+            AssetHash = ResourceHandle.PackKeyLayoutD(30u, 11u, EntryIndex, 6u, 3u);
+            AssetPath = "item/item_thum_" + EntryIndex.ToString("D6");
+            closure.LoadedSprite = null;
+            CoroutineHandle = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHash, closure.RelaySpriteLoaded01));
+            if (!IsDisposed) {
+              State = 1;
+            }
+            return true;
+          case 1:
+            if (closure.LoadedSprite == null) {
+              EntryIndex = 999999u;
+              AssetHash = ResourceHandle.PackKeyLayoutD(30u, 11u, EntryIndex, 6u, 3u);
+              AssetPath = "item/item_thum_" + EntryIndex.ToString("D6");
+              CoroutineHandle = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHash, closure.LoadCompleted));
+              if (!IsDisposed) {
+                State = 2;
+              }
+              return true;
+            }
+            return false;
+          default:
+            return false;
+        }
+      }
+
+      public void Dispose() {
+        IsDisposed = true;
+        State = -1;
+      }
+
+      public void Reset() {
+        throw new NotSupportedException();
+      }
+
+      object IEnumerator.Current {
+        get {
+          return CoroutineHandle;
+        }
+      }
+
+      object IEnumerator<object>.Current {
+        get {
+          return CoroutineHandle;
+        }
+      }
   }
 
   private sealed partial class AssetLoadEnumerator7 : IEnumerator, IDisposable, IEnumerator<object> {
@@ -257,5 +334,20 @@ public static partial class SpriteLoader {
       // finished run.
       return false;
     }
+
+      public void Dispose() {
+        StopRequested = true;
+        State = -1;
+      }
+
+      public void Reset() {
+        throw new NotSupportedException();
+      }
+
+      object IEnumerator<object>.Current {
+        get {
+          return CoroutineHandle;
+        }
+      }
   }
 }

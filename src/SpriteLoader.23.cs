@@ -47,7 +47,7 @@ public static partial class SpriteLoader {
 				this.LoadKey = ResourceHandle.PackKeyLayoutD(33u, 15u, this.AssetId, 6u, 3u);
 				this.AssetPath = "still/" + this.AssetPath;
 				this.holder.LoadedSprite = null;
-				this.CoroutineHandle = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(this.AssetPath, this.LoadKey, new Action<ulong, ResourceHandle, Sprite>(this.holder.ReceiveGraySprite)));
+				this.CoroutineHandle = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(this.AssetPath, this.LoadKey, new Action<ulong, ResourceHandle, Sprite>(this.holder.ForwardSprite)));
 				// A Dispose during the started load keeps State at -1, so the next MoveNext ends
 				// instead of resuming.
 				if (!this.IsDisposed) {
@@ -76,6 +76,28 @@ public static partial class SpriteLoader {
 				break;
 			}
 			return false;
+		}
+
+		internal string AssetPath;
+
+		internal uint AssetId;
+
+		internal ulong LoadKey;
+
+		internal Action<ulong, ResourceHandle, Sprite> Callback;
+
+		internal object CoroutineHandle;
+
+		internal bool IsDisposed;
+
+		internal int State;
+
+		private CallbackHolder holder;
+
+		object IEnumerator.Current {
+			get {
+				return this.CoroutineHandle;
+			}
 		}
 	}
 }

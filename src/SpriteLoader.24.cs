@@ -27,26 +27,14 @@ public static partial class SpriteLoader {
                 }
                 LoadedSprite = sprite;
             }
+
+            internal AssetLoadIterator2 Owner;
+            internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
+            internal Sprite LoadedSprite;
         }
     }
 
     private sealed partial class ContentLoadIterator : IEnumerator<object>, IEnumerator, IDisposable {
-        private sealed partial class SpriteCallbackForwarder {
-            internal Action<ulong, ResourceHandle, Sprite> Callback;
-            internal Sprite ForwardedSprite;
-
-            /// <summary>
-            /// Only non-null sprites reach the caller; the result is still stored so the iterator
-            /// can detect a failed load.
-            /// </summary>
-            internal void OnSpriteLoaded26(ulong key, ResourceHandle handle, Sprite sprite) {
-                if (sprite != null) {
-                    Callback.Invoke(key, handle, sprite);
-                }
-                ForwardedSprite = sprite;
-            }
-        }
-
         internal ulong Key;
         internal uint ParsedId;
         internal string Suffix;

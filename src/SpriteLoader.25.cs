@@ -15,7 +15,7 @@ public static partial class SpriteLoader
 		/// check whether a fallback attempt is needed. The numbered handlers all behave the same;
 		/// each one is a separate method target for a different loader step.
 		/// </summary>
-		private sealed class SpriteCallbackForwarder
+		private sealed partial class SpriteCallbackForwarder
 		{
 			/// <summary>
 			/// Must be set before a non-null sprite arrives, or the call below throws

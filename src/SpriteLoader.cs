@@ -546,14 +546,42 @@ public static partial class SpriteLoader
 				// start step.
 				if (!IsDisposed)
 				{
-					State = 0;
+					State = 1;
 				}
 				return true;
 			case 1:
 				State = -1;
 				break;
 			}
-			return true;
+			return false;
+		}
+
+		bool IEnumerator.MoveNext() => MoveNext36();
+
+		object IEnumerator.Current
+		{
+			get
+			{
+				return Current;
+			}
+		}
+
+		/// <summary>
+		/// Turns the loaded json into an object for the user's callback, under the routine's key.
+		/// </summary>
+		private sealed class CardDataRequest
+		{
+			internal Action<ulong, ResourceHandle, object> Callback;
+
+			internal ulong Key;
+
+			internal void DispatchJson18(ResourceHandle handle, string json)
+			{
+				if (Callback != null)
+				{
+					Callback(Key, handle, MiniJSON.Json.Deserialize(json));
+				}
+			}
 		}
 
 		/// <summary>

@@ -64,7 +64,7 @@ public static partial class SpriteLoader {
                 // The first load reports through the context handler rather than OnLoaded
                 // directly, which lets step 1 inspect the result and decide whether to try the
                 // fallback.
-                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded19)));
+                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded20)));
                 if (!this.IsDisposed) {
                     this.State = 1;
                 }
@@ -128,7 +128,7 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutD(4294967168u, 2u, this.CardId, 2u, 2u);
                 this.AssetPath = "purchaseToken" + this.CardId.ToString("count");
                 this.Context.LoadedSprite = null;
-                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded08)));
+                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded20)));
                 if (!this.IsDisposed) {
                     this.State = 1;
                 }
@@ -184,7 +184,7 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutA(4294967184u, 5u, this.CardId, 1u, 6u);
                 this.AssetPath = "lotsID" + this.CardId.ToString("PopupCardSort");
                 this.Context.LoadedSprite = null;
-                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded23)));
+                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded20)));
                 if (!this.IsDisposed) {
                     this.State = 1;
                 }
@@ -223,7 +223,7 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutA(117u, 8u, this.CardId, 1u, 2u);
                 this.AssetPath = "effectResouse : " + this.CardId.ToString("chara");
                 this.Context.LoadedSprite = null;
-                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded25)));
+                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded20)));
                 if (!this.IsDisposed) {
                     this.State = 1;
                 }
@@ -308,7 +308,7 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutA(61u, 2u, this.CardId, 8u, 3u);
                 this.AssetPath = "friendType" + this.CardId.ToString("cardLevel");
                 this.Context.LoadedSprite = null;
-                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded06)));
+                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded20)));
                 if (!this.IsDisposed) {
                     this.State = 1;
                 }
@@ -365,7 +365,7 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutA(91u, 2u, this.CardId, 3u, 0u);
                 this.AssetPath = "presentList" + this.CardId.ToString("userData");
                 this.Context.LoadedSprite = null;
-                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded04)));
+                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded20)));
                 if (!this.IsDisposed) {
                     this.State = 1;
                 }
@@ -430,7 +430,7 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutB(4294967219u, 4u, this.CardId, 8u, 7u);
                 this.AssetPath = "mst_chara_message" + this.CardId.ToString("not applicable");
                 this.Context.LoadedSprite = null;
-                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded22)));
+                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded20)));
                 if (!this.IsDisposed) {
                     this.State = 1;
                 }
@@ -479,7 +479,7 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutD(2u, 7u, this.CardId, 6u, 7u);
                 this.AssetPath = "file_name" + this.CardId.ToString("mst_union_id");
                 this.Context.LoadedSprite = null;
-                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded28)));
+                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded20)));
                 if (!this.IsDisposed) {
                     // The first step sets State to 0 and returns false, so a further call repeats
                     // the first load instead of reaching the fallback step.
@@ -540,7 +540,7 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutD(29u, 2u, this.CardId, 3u, 3u);
                 this.AssetPath = "Up" + this.CardId.ToString("common_ask_use_really");
                 this.Context.LoadedSprite = null;
-                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded21)));
+                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded20)));
                 if (!this.IsDisposed) {
                     // State 0 makes the next call repeat the first load rather than move to the
                     // fallback check.
@@ -578,7 +578,7 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutA(4294967267u, 2u, this.CardId, 7u, 1u);
                 this.AssetPath = "back_menu" + this.CardId.ToString("st_a_00001");
                 this.Context.LoadedSprite = null;
-                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded07)));
+                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded20)));
                 if (!this.IsDisposed) {
                     this.State = 1;
                 }
@@ -639,7 +639,7 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutC(38u, 3u, this.CardId, 6u, 0u);
                 this.AssetPath = "skinshipPoint4" + this.CardId.ToString("biteMarkScript");
                 this.Context.LoadedSprite = null;
-                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded03)));
+                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded20)));
                 if (!this.IsDisposed) {
                     this.State = 1;
                 }
@@ -676,7 +676,7 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutC(4294967212u, 6u, this.CardId, 0u, 0u);
                 this.AssetPath = "status_total_power" + this.CardId.ToString("1.0.0");
                 this.Context.LoadedSprite = null;
-                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded08)));
+                this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, new Action<ulong, ResourceHandle, Sprite>(this.Context.HandleSpriteLoaded20)));
                 if (!this.IsDisposed) {
                     this.State = 1;
                 }
