@@ -144,5 +144,32 @@ public static partial class SpriteLoader
             }
             return false;
         }
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+            CurrentState = -1;
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        object IEnumerator.Current
+        {
+            get
+            {
+                return CoroutineHandle;
+            }
+        }
+
+        object IEnumerator<object>.Current
+        {
+            get
+            {
+                return CoroutineHandle;
+            }
+        }
     }
 }

@@ -349,7 +349,7 @@ public static partial class SpriteLoader
 				// This is cleared before the load starts, so the null check after resuming
 				// reflects only this attempt.
 				Holder.LoadedSprite = null;
-				Current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHandle, Holder.ForwardSpriteF));
+				Current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHandle, Holder.ForwardSpriteE));
 				// The resume state is recorded only while the loader is inactive. When IsActive is
 				// true, State stays -1.
 				if (!IsActive)
@@ -401,7 +401,7 @@ public static partial class SpriteLoader
 				AssetHandle = ResourceHandle.PackKeyLayoutB(4294967191u, 45u, Index, 1u, 0u);
 				AssetPath = "leftBtnName" + LookupKey;
 				Holder.LoadedSprite = null;
-				Current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHandle, Holder.ForwardSpriteA));
+				Current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHandle, Holder.ForwardSpriteE));
 				if (!IsActive)
 				{
 					State = 0;
@@ -475,7 +475,7 @@ public static partial class SpriteLoader
 				AssetHandle = ResourceHandle.PackKeyLayoutC(29u, 29u, Index, 2u, 4u);
 				AssetPath = "not applicable" + LookupKey;
 				Holder.LoadedSprite = null;
-				Current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHandle, Holder.ForwardSpriteB));
+				Current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHandle, Holder.ForwardSpriteE));
 				if (!IsActive)
 				{
 					State = 1;
@@ -527,7 +527,7 @@ public static partial class SpriteLoader
 				AssetHandle = ResourceHandle.PackKeyLayoutD(31u, 4294967263u, Index, 7u, 4u);
 				AssetPath = "userID" + LookupKey;
 				Holder.LoadedSprite = null;
-				Current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHandle, Holder.ForwardSpriteC));
+				Current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHandle, Holder.ForwardSpriteE));
 				// Unlike the state-1 loaders, this one stores 0, so a later MoveNext runs the
 				// first step again with a new holder.
 				if (!IsActive)
@@ -575,7 +575,7 @@ public static partial class SpriteLoader
 				AssetHandle = ResourceHandle.PackKeyLayoutD(94u, 2u, Index, 2u, 3u);
 				AssetPath = "def" + LookupKey;
 				Holder.LoadedSprite = null;
-				Current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHandle, Holder.ForwardSpriteD));
+				Current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHandle, Holder.ForwardSpriteE));
 				if (!IsActive)
 				{
 					State = 1;

@@ -71,6 +71,76 @@ public static partial class SpriteLoader
                 }
                 LoadedSprite = sprite;
             }
+
+            internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
+
+            internal Sprite LoadedSprite;
+        }
+
+        internal string AssetName;
+
+        internal ulong AssetHash;
+
+        internal uint KeyNumber;
+
+        internal string AssetPath;
+
+        internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
+
+        internal object Coroutine;
+
+        internal bool IsDisposed;
+
+        internal int State;
+
+        private CallbackHolder holder;
+
+        object IEnumerator.Current
+        {
+            get
+            {
+                return Coroutine;
+            }
+        }
+
+        /// <summary>
+        /// Loads the list banner AssetName (its key number is the digits after the last underscore);
+        /// when none comes back, the default banner goes to the caller under the same key.
+        /// </summary>
+        public bool MoveNext()
+        {
+            int step = State;
+            State = -1;
+            switch (step)
+            {
+                case 0:
+                    holder = new CallbackHolder();
+                    holder.OnLoaded = OnLoaded;
+                    KeyNumber = uint.Parse(AssetName.Substring(AssetName.LastIndexOf("_") + 1));
+                    AssetHash = ResourceHandle.PackKeyLayoutD(35u, 27u, KeyNumber, 6u, 3u);
+                    AssetPath = "list_banner/" + AssetName;
+                    holder.LoadedSprite = null;
+                    Coroutine = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(AssetPath, AssetHash, holder.ForwardSpriteA));
+                    if (!IsDisposed)
+                    {
+                        State = 1;
+                    }
+                    return true;
+                case 1:
+                    if (holder.LoadedSprite == null)
+                    {
+                        AssetPath = "list_banner/list_0080201";
+                        Coroutine = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(AssetPath, AssetHash, holder.OnLoaded));
+                        if (!IsDisposed)
+                        {
+                            State = 2;
+                        }
+                        return true;
+                    }
+                    return false;
+                default:
+                    return false;
+            }
         }
     }
 
@@ -129,11 +199,11 @@ public static partial class SpriteLoader
                     // relay method can pass the picture on.
                     relay = new SpriteCallbackRelay();
                     relay.Owner = this;
-                    relay.OnLoaded = onLoaded;
+                    relay.Callback = onLoaded;
                     switch (kind)
                     {
                         case GameConfig.ResourceCategory.Card:
-                            coroutine = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByIdCached(index, relay.RelayCardSprite));
+                            coroutine = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByIdCached(index, relay.ForwardInvoke01));
                             // A Dispose during StartCoroutine keeps state at -1, and the following
                             // MoveNext returns false.
                             if (!isDisposed)
@@ -145,7 +215,7 @@ public static partial class SpriteLoader
                             return true;
                         case GameConfig.ResourceCategory.Billing:
                         case GameConfig.ResourceCategory.Item:
-                            coroutine = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByToken(index, relay.RelayTokenSprite));
+                            coroutine = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByToken(index, relay.ForwardInvoke01));
                             if (!isDisposed)
                             {
                                 state = 2;
@@ -154,7 +224,7 @@ public static partial class SpriteLoader
                         default:
                             // The category is cast to int and passed on, and index is not used on
                             // this path.
-                            coroutine = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByNumber((int)kind, relay.RelayNumberSprite));
+                            coroutine = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByNumber((int)kind, relay.ForwardInvoke01));
                             if (!isDisposed)
                             {
                                 state = 3;

@@ -12,7 +12,7 @@ public static partial class SpriteLoader {
 		/// for a non-null sprite, but LoadedSprite is always overwritten, so a failed load clears a
 		/// sprite recorded earlier.
 		/// </summary>
-		private sealed class SpriteCallbackHolder
+		private sealed partial class SpriteCallbackHolder
 		{
 			internal Action<ulong, ResourceHandle, Sprite> Callback;
 			

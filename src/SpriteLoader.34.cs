@@ -77,5 +77,20 @@ public static partial class SpriteLoader {
 				return this.CoroutineHandle;
 			}
 		}
+
+		/// <summary>
+		/// Holds the caller's callback and the sprite of the first load, so step 1 can fall back.
+		/// </summary>
+		private sealed class LoadContext {
+			internal SpriteLoader.SpriteLoadEnumerator5 Owner;
+			internal System.Action<System.UInt64, ResourceHandle, UnityEngine.Sprite> OnLoaded;
+			internal UnityEngine.Sprite LoadedSprite;
+			internal void RelaySpriteLoad23(System.UInt64 key, ResourceHandle handle, UnityEngine.Sprite sprite) {
+				if (sprite != null) {
+					this.OnLoaded(key, handle, sprite);
+				}
+				this.LoadedSprite = sprite;
+			}
+		}
 	}
 }

@@ -718,5 +718,21 @@ public static partial class SpriteLoader
 				LoadedSprite = sprite;
 			}
 		}
+
+		internal string AssetPath;
+
+		internal uint AssetId;
+
+		internal ulong AssetKey;
+
+		internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
+
+		internal object CoroutineHandle;
+
+		internal bool IsStarted;
+
+		internal int State;
+
+		private CardParamCallbackRelay LoadContext;
 	}
 }

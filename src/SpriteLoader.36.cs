@@ -104,5 +104,37 @@ public static partial class SpriteLoader
             IsCancelled = true;
             State = -1;
         }
+
+        /// <summary>
+        /// Hands the loaded object to the caller: file sources that hold the object itself give asset 0,
+        /// bundles give their asset named after the file.
+        /// </summary>
+        private sealed class AssetLoadCallbacks
+        {
+            internal AssetLoadIterator5 Owner;
+
+            internal System.Action<ulong, Object> OnLoaded;
+
+            internal ulong AssetId;
+
+            internal string SourcePath;
+
+            internal void DeliverInternalDataAsset0OrAsset0(ResourceHandle handle)
+            {
+                if (OnLoaded == null)
+                {
+                    return;
+                }
+                AssetBundle bundle = handle.GetAssetObject(0) as AssetBundle;
+                if (bundle == null)
+                {
+                    OnLoaded(AssetId, handle.GetAssetObject(0) as Object);
+                }
+                else
+                {
+                    OnLoaded(AssetId, bundle.LoadAsset(System.IO.Path.GetFileName(SourcePath)));
+                }
+            }
+        }
     }
 }

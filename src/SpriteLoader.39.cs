@@ -106,5 +106,42 @@ public static partial class SpriteLoader
 				return CurrentValue;
 			}
 		}
+
+		object IEnumerator.Current
+		{
+			get
+			{
+				return CurrentValue;
+			}
+		}
+
+		public void Dispose()
+		{
+			IsDisposed = true;
+			State = -1;
+		}
+
+		public void Reset()
+		{
+			throw new NotSupportedException();
+		}
+
+		/// <summary>
+		/// Hands the object of the loaded handle to the caller under the request's id.
+		/// </summary>
+		private sealed class LoadCallbackState
+		{
+			internal Action<ulong, UnityEngine.Object> Callback;
+
+			internal ulong ResourceId;
+
+			internal void ForwardAsset17(ResourceHandle handle)
+			{
+				if (Callback != null)
+				{
+					Callback(ResourceId, handle.GetAssetObject(0) as UnityEngine.Object);
+				}
+			}
+		}
 	}
 }

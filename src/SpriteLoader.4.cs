@@ -514,6 +514,24 @@ public static partial class SpriteLoader
 				OnLoaded(ResourceHash, handle, text);
 			}
 		}
+
+		internal uint Phase;
+
+		internal string BaseName;
+
+		internal string ResolvedPath;
+
+		internal string Label;
+
+		internal System.Action<ulong, ResourceHandle, string> Callback;
+
+		internal object CurrentValue;
+
+		internal bool IsStopped;
+
+		internal int State;
+
+		private LoadRequestContext Context;
 	}
 
 	private sealed partial class MasterPreloadSequence : IDisposable, IEnumerator, IEnumerator<object>
@@ -668,7 +686,7 @@ public static partial class SpriteLoader
 			{
 				// A single "s" is prepended to BaseName in place.
 				BaseName = "s" + BaseName;
-				CurrentValue = ResourceManagerInstance.StartCoroutine(LoadUserCardData(BaseName, Context.Handle, Context.ForwardCallback18));
+				CurrentValue = ResourceManagerInstance.StartCoroutine(LoadUserCardData(BaseName, Context.Handle, Context.ForwardCallback19));
 				if (!ShouldWait)
 				{
 					State = 1;
@@ -708,7 +726,7 @@ public static partial class SpriteLoader
 			if (!ResourceManager.IsRequest(Context.Handle))
 			{
 				BaseName = "userID" + BaseName;
-				CurrentValue = ResourceManagerInstance.StartCoroutine(LoadUserCardData(BaseName, Context.Handle, Context.ForwardCallback22));
+				CurrentValue = ResourceManagerInstance.StartCoroutine(LoadUserCardData(BaseName, Context.Handle, Context.ForwardCallback19));
 				if (!ShouldWait)
 				{
 					// State is set back to 0, so calling again repeats the load with "userID"
@@ -718,6 +736,34 @@ public static partial class SpriteLoader
 				return false;
 			}
 			return true;
+		}
+
+		object IEnumerator<object>.Current
+		{
+			get
+			{
+				return CurrentValue;
+			}
+		}
+
+		void IDisposable.Dispose() => Dispose32();
+
+		/// <summary>
+		/// Holds the request's key and the caller's callback, so the loaded text reaches the caller
+		/// under that key.
+		/// </summary>
+		private sealed class LoadContext
+		{
+			internal System.Action<ulong, ResourceHandle, string> OnLoaded;
+
+			internal ulong Handle;
+
+			internal MasterPreloadSequence Owner;
+
+			internal void ForwardCallback19(ResourceHandle handle, string text)
+			{
+				OnLoaded(Handle, handle, text);
+			}
 		}
 	}
 }

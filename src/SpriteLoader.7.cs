@@ -82,5 +82,14 @@ public static partial class SpriteLoader {
             internal UnityEngine.Object lastValue;
             internal SpriteLoader.ObjectLoader Owner;
         }
+
+        internal uint FrameIndex;
+        internal ulong AssetId;
+        internal string AssetKey;
+        internal System.Action<ulong, UnityEngine.Object> OnLoaded;
+        internal object CurrentValue;
+        internal bool IsCancelled;
+        internal int State;
+        private SpriteLoader.ObjectLoader.CallbackHolder Context;
     }
 }

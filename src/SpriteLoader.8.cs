@@ -908,5 +908,59 @@ public static partial class SpriteLoader
             return CurrentValue;
         }
 
+        bool IEnumerator.MoveNext() => LoadSpriteRoutine();
+
+        object IEnumerator.Current
+        {
+            get
+            {
+                return CurrentValue;
+            }
+        }
+
+        object IEnumerator<object>.Current
+        {
+            get
+            {
+                return CurrentValue;
+            }
+        }
+
+        public void Dispose()
+        {
+            IsAborted = true;
+            State = -1;
+        }
+
+        public void Reset()
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Holds the caller's callback and the sprite of the first load, so state 1 can fall back.
+        /// </summary>
+        private sealed class LoadCallbackHolder
+        {
+            internal SpriteLoadEnumerator2 Owner;
+
+            internal Action<ulong, ResourceHandle, Sprite> Callback;
+
+            internal Sprite LoadedSprite;
+
+            internal void HandleCharaThumbLoaded(ulong key, ResourceHandle handle, Sprite sprite)
+            {
+                if (sprite != null)
+                {
+                    Callback(key, handle, sprite);
+                }
+                LoadedSprite = sprite;
+            }
+
+            internal void ForwardCharaThumbFallback(ulong key, ResourceHandle handle, Sprite sprite)
+            {
+                Callback(key, handle, sprite);
+            }
+        }
     }
 }

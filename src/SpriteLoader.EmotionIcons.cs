@@ -325,6 +325,12 @@ public static partial class SpriteLoader
 				}
 				LoadedSprite = sprite;
 			}
+
+			internal BannerLoadIterator2 Owner;
+
+			internal Action<ulong, ResourceHandle, Sprite> Callback;
+
+			internal Sprite LoadedSprite;
 		}
 	}
 
@@ -401,6 +407,17 @@ public static partial class SpriteLoader
 			{
 				return this.CurrentValue;
 			}
+		}
+
+		public void Dispose()
+		{
+			this.IsStopped = true;
+			this.StepState = -1;
+		}
+
+		public void Reset()
+		{
+			throw new NotSupportedException();
 		}
 	}
 }

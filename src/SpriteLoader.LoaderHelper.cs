@@ -502,12 +502,6 @@ public static partial class SpriteLoader
 
 		private sealed partial class SpriteCallbackHolder
 		{
-			/// <summary>
-			/// Set on every call, including with null, so state 1 can tell a missing sprite from a
-			/// found one.
-			/// </summary>
-			internal Sprite LoadedSprite;
-
 			internal void HandleSpriteLoaded10(ulong key, ResourceHandle handle, Sprite sprite)
 			{
 				// Only a non-null sprite is forwarded to Callback. A null is recorded but kept
@@ -621,8 +615,6 @@ public static partial class SpriteLoader
 			public SpriteCallbackHolder()
 			{
 			}
-
-			internal Action<ulong, ResourceHandle, Sprite> Callback;
 
 			internal LoaderHelper Owner;
 		}

@@ -57,6 +57,26 @@ public static partial class SpriteLoader
 				return CoroutineHandle;
 			}
 		}
+
+		internal ulong AssetHash;
+
+		internal uint AssetIndex;
+
+		internal string AssetName;
+
+		internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
+
+		internal object CoroutineHandle;
+
+		internal bool IsDone;
+
+		internal int State;
+
+		public void Dispose()
+		{
+			IsDone = true;
+			State = -1;
+		}
 	}
 
 	private sealed partial class SpriteBatchEnumerator : IEnumerator, IDisposable, IEnumerator<object>
@@ -113,6 +133,17 @@ public static partial class SpriteLoader
 			{
 				return CurrentValue;
 			}
+		}
+
+		public void Dispose()
+		{
+			IsDone = true;
+			State = -1;
+		}
+
+		public void Reset()
+		{
+			throw new NotSupportedException();
 		}
 	}
 }

@@ -391,7 +391,7 @@ public static partial class SpriteLoader
 	public static IEnumerator LoadSpriteByDetail(uint id, Action<ulong, ResourceHandle, Sprite> callback)
 	{
 		LoaderHelper routine = new LoaderHelper();
-		routine.SpriteId = id;
+		routine.CharaId = id;
 		routine.OnLoaded = callback;
 		return routine;
 	}
