@@ -41,7 +41,7 @@ public static partial class SpriteLoader
 					// Current holds the Coroutine, so a Unity caller that yields this iterator
 					// waits for the download before asking for the next step. The download runs on
 					// ResourceManagerInstance, not on whatever drives this iterator.
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived03));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					// When cancelled, State stays -1. The download still runs, but no later step
 					// releases CacheKey.
 					if (!IsCancelled)
@@ -135,7 +135,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived13));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						// State 0 makes the next call run the load branch again, which builds a
@@ -184,7 +184,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived30));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						State = 0;
@@ -281,7 +281,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived21));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						State = 0;
@@ -329,7 +329,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived09));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						// After a cancel, State stays -1 and this still returns true. The next
@@ -389,7 +389,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived28));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						State = 0;
@@ -438,7 +438,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived01));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						State = 0;
@@ -476,7 +476,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived13));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						State = 1;
@@ -514,7 +514,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived19));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						State = 0;
@@ -552,7 +552,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived05));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						// State 1 is set, but the call returns false. A caller that stops on false
@@ -604,7 +604,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived12));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						State = 1;
@@ -642,7 +642,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived21));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						State = 1;
@@ -732,7 +732,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived13));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						State = 0;
@@ -820,7 +820,7 @@ public static partial class SpriteLoader
 				closure.Result = null;
 				if (ResourceManager.IsFileExists(ResolvedPath, CacheKey, Query))
 				{
-					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived12));
+					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
 						// State 0 is set even though the call returns false. Calling again would

@@ -85,6 +85,24 @@ public static partial class SpriteLoader
                 }
             }
         }
+
+        internal string SourcePath;
+
+        internal string ResolvedPath;
+
+        internal string Query;
+
+        internal ulong CacheKey;
+
+        internal Action<ResourceHandle, string> OnComplete;
+
+        internal object Current;
+
+        internal bool IsCancelled;
+
+        internal int State;
+
+        private SpriteLoader.UserCardDataKeyLoader.FormLoadClosure closure;
     }
 
     private sealed partial class SpriteLoadIterator5 : IEnumerator, IDisposable, IEnumerator<object>
@@ -162,7 +180,7 @@ public static partial class SpriteLoader
                     this.loadContext.Bundle = null;
                     if (ResourceManager.IsFileExists(this.ResolvedPath, this.loadContext.RequestId, this.Query))
                     {
-                        this.Handle = SpriteLoader.ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(this.ResolvedPath, this.loadContext.RequestId, this.Query, new Action<ResourceHandle>(this.loadContext.NotifyPrimarySprite3)));
+                        this.Handle = SpriteLoader.ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(this.ResolvedPath, this.loadContext.RequestId, this.Query, new Action<ResourceHandle>(this.loadContext.NotifyPrimarySprite)));
                         if (!this.IsDisposed)
                         {
                             this.State = 1;

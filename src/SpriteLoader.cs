@@ -444,18 +444,18 @@ public static partial class SpriteLoader
 	private static IEnumerator LoadUserCardData(string name, ulong resourceId, Action<ResourceHandle, string> callback)
 	{
 		UserCardDataKeyLoader routine = new UserCardDataKeyLoader();
-		routine.AssetName = name;
-		routine.ResourceId = resourceId;
-		routine.Callback = callback;
+		routine.SourcePath = name;
+		routine.CacheKey = resourceId;
+		routine.OnComplete = callback;
 		return routine;
 	}
 
 	public static IEnumerator LoadSpriteByHandleKey(string name, ulong resourceId, Action<ulong, ResourceHandle, Sprite> callback)
 	{
 		SpriteLoadIterator5 routine = new SpriteLoadIterator5();
-		routine.AssetName = name;
-		routine.ResourceId = resourceId;
-		routine.Callback = callback;
+		routine.SourcePath = name;
+		routine.CacheKey = resourceId;
+		routine.OnComplete = callback;
 		return routine;
 	}
 
