@@ -120,9 +120,9 @@ public class DownloadMenu : MonoBehaviour
 		MasterLoadManager.DataAllRelease();
 		MasterLoadManager.DataAllLoad();
 		yield return new WaitUntil(MasterLoadManager.IsDataLoadComplete);
-		TextLocalizer.GICMAGMDNHH();
-		TextLocalizer.DDNHGHNJBED();
-		yield return new WaitUntil(TextLocalizer.GJMJJGEHFAI);
+		TextLocalizer.ReleaseTexts();
+		TextLocalizer.LoadTexts();
+		yield return new WaitUntil(TextLocalizer.IsTextLoadComplete);
 		yield return new WaitForSeconds(1f);
 		Action onComplete = m_OnComplete;
 		if (onComplete != null)

@@ -117,7 +117,7 @@ public class DownloadOperator : MonoBehaviour
 					break;
 				}
 				DownloadRequest newRequest = new DownloadRequest(nextRequestIndex, downloadUrl, (Dictionary<string, object>)pendingItems[0], OnDownloaded, trackPartialProgress ? OnProgress : ((Action<float>)null), OnDownloadError);
-				newRequest.AAPOEJEGELP();
+				newRequest.StartNewDownload();
 				pendingItems.RemoveAt(0);
 				nextRequestIndex++;
 				activeCount++;
@@ -159,9 +159,9 @@ public class DownloadOperator : MonoBehaviour
 	{
 		// Removes the failed attempt's partial progress before restarting; maxProgressSum keeps
 		// its peak, so the reported bar never moves backwards.
-		currentProgressSum -= request.AGFPMGCBHIM;
-		DownloadRequest newRequest = new DownloadRequest(request.JBHEIIGAEOO, request.BFBELAAGAGC, request.JCPOGKFOCPH, OnDownloaded, trackPartialProgress ? OnProgress : ((Action<float>)null), OnDownloadError);
-		newRequest.AAPOEJEGELP();
+		currentProgressSum -= request.LastProgress;
+		DownloadRequest newRequest = new DownloadRequest(request.Category, request.BaseUrl, request.Parameters, OnDownloaded, trackPartialProgress ? OnProgress : ((Action<float>)null), OnDownloadError);
+		newRequest.StartNewDownload();
 	}
 
 	private void OnProcessed()
@@ -231,7 +231,7 @@ public class DownloadOperator : MonoBehaviour
 			// isProcessing blocks the next downloaded request until OnProcessed or OnPrepareError
 			// clears it, so handling stays strictly sequential.
 			isProcessing = true;
-			downloadedRequests[0].CCIAEJFEGIC(OnPrepared, OnPrepareError);
+			downloadedRequests[0].StartLoadingWithSound(OnPrepared, OnPrepareError);
 			downloadedRequests[0] = null;
 			downloadedRequests.RemoveAt(0);
 		}
@@ -278,13 +278,13 @@ public class DownloadOperator : MonoBehaviour
 	{
 		if (dataHandler != null)
 		{
-			dataHandler(request.JCPOGKFOCPH, OnProcessed, RetryDataHandler);
+			dataHandler(request.Parameters, OnProcessed, RetryDataHandler);
 		}
 		else
 		{
 			OnProcessed();
 		}
-		request.NIOJHNKDEAL();
+		request.ClearContent();
 		request = null;
 	}
 

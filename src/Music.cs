@@ -206,7 +206,7 @@ public class Music : MonoBehaviour
 		int num = 0;
 		foreach (MusicPlayer value2 in voicePlayers.Values)
 		{
-			if (value2.CueName == cueName)
+			if (value2.Path == cueName)
 			{
 				num++;
 			}
@@ -324,7 +324,7 @@ public class Music : MonoBehaviour
 		{
 			MusicPlayer musicPlayer = sePlayers[item];
 			// The group number is zero-padded to four digits, so number 12 matches cue "se_0012".
-			if (musicPlayer.CueName.Equals("se_" + number.ToString("0000")))
+			if (musicPlayer.Path.Equals("se_" + number.ToString("0000")))
 			{
 				if (isFade)
 				{
@@ -408,7 +408,7 @@ public class Music : MonoBehaviour
 			{
 				// Without a fade, a different cue replaces the current track on the same player.
 				// Any lingering previous track is stopped but not destroyed.
-				if (!bgmPlayer.CueName.Equals(cueName))
+				if (!bgmPlayer.Path.Equals(cueName))
 				{
 					if ((UnityEngine.Object)null != (UnityEngine.Object)prevBgmPlayer)
 					{
@@ -427,7 +427,7 @@ public class Music : MonoBehaviour
 			{
 				// Requesting the cue that is already playing only restores its volume unless
 				// forceRestart is set.
-				if (bgmPlayer.CueName.Equals(cueName) && !forceRestart)
+				if (bgmPlayer.Path.Equals(cueName) && !forceRestart)
 				{
 					bgmPlayer.SetVolume(BgmVolume);
 					return;
@@ -509,7 +509,7 @@ public class Music : MonoBehaviour
 		{
 			MusicPlayer musicPlayer = voicePlayers[item];
 			// Voice groups use the same "se_" naming as SE groups.
-			if (musicPlayer.CueName.Equals("se_" + number.ToString("0000")))
+			if (musicPlayer.Path.Equals("se_" + number.ToString("0000")))
 			{
 				musicPlayer.Stop();
 				DestroyPlayer(musicPlayer);
@@ -622,7 +622,7 @@ public class Music : MonoBehaviour
 		int num = 0;
 		foreach (MusicPlayer value2 in sePlayers.Values)
 		{
-			if (value2.CueName == cueName)
+			if (value2.Path == cueName)
 			{
 				num++;
 			}

@@ -35,6 +35,9 @@ public class ResourceDownloader
 		Short3 = 3,
 		Short4 = 4,
 		Voice = 5,
+		Full = 6,
+		Story = 8,
+		Event = 9,
 	}
 
 	public delegate void CompletionHandler (bool success);
@@ -158,7 +161,7 @@ public class ResourceDownloader
 		operatorObject.name = "areaReward";
 		UnityEngine.Object.DontDestroyOnLoad (operatorObject);
 		downloadOperator = operatorObject.AddComponent<DownloadOperator> ();
-		downloadOperator.InitializeBlockedSession (
+		downloadOperator.DownloadStart (
 			url,
 			version,
 			new DownloadOperator.FinishCallback (OnBlockedSessionFinished),
@@ -256,7 +259,7 @@ public class ResourceDownloader
 		operatorObject.name = "targetTeam";
 		UnityEngine.Object.DontDestroyOnLoad (operatorObject);
 		downloadOperator = operatorObject.AddComponent<DownloadOperator> ();
-		downloadOperator.InitializeStalledSession (
+		downloadOperator.DownloadStart (
 			url,
 			version,
 			new DownloadOperator.FinishCallback (OnBlockedSessionFinished),
@@ -333,13 +336,13 @@ public class ResourceDownloader
 
 	private void CheckFileVersions (DownloadManifest manifest)
 	{
-		List<object> changedFiles = FilterFileVersions (manifest.GetItemsIdentifier ());
+		List<object> changedFiles = FilterFileVersions (manifest.DownloadList);
 
 		if (changedFiles != null && changedFiles.Count > 0) {
 			// ゲーム更新が必要なら実行
-			StartBlockedSession (manifest.GetUrlName (), manifest.GetVersionRevision (), changedFiles);
+			StartBlockedSession (manifest.Url, manifest.Version, changedFiles);
 		} else {
-			ReportCardVersion (manifest.GetVersionTotal ());
+			ReportCardVersion (manifest.Version);
 		}
 	}
 
@@ -902,9 +905,9 @@ public class ResourceDownloader
 
 		if (changedFiles != null && changedFiles.Count > 0) {
 			// ゲーム更新が必要なら実行
-			StartStalledSession (manifest.GetUrlKey (), manifest.GetVersionId (), changedFiles);
+			StartStalledSession (manifest.Url, manifest.Version, changedFiles);
 		} else {
-			ReportUserUpdate (manifest.GetVersionStamp ());
+			ReportUserUpdate (manifest.Version);
 		}
 	}
 
@@ -1051,7 +1054,7 @@ public class ResourceDownloader
 		operatorObject.name = "gacha/gachaList";
 		UnityEngine.Object.DontDestroyOnLoad (operatorObject);
 		downloadOperator = operatorObject.AddComponent<DownloadOperator> ();
-		downloadOperator.InitializeBlockedSession (
+		downloadOperator.DownloadStart (
 			url,
 			version,
 			new DownloadOperator.FinishCallback (OnTermsSessionFinished),
@@ -1124,13 +1127,13 @@ public class ResourceDownloader
 
 	private void CheckTermsEntries (DownloadManifest manifest)
 	{
-		List<object> changedFiles = FilterTermsEntries (manifest.GetItemsCache ());
+		List<object> changedFiles = FilterTermsEntries (manifest.DownloadList);
 
 		if (changedFiles != null && changedFiles.Count > 0) {
 			// ゲーム更新が必要なら実行
-			StartTermsSession (manifest.GetUrlKey (), manifest.GetVersionStamp (), changedFiles);
+			StartTermsSession (manifest.Url, manifest.Version, changedFiles);
 		} else {
-			ReportAreaVersion (manifest.GetVersionId ());
+			ReportAreaVersion (manifest.Version);
 		}
 	}
 
@@ -1141,13 +1144,13 @@ public class ResourceDownloader
 
 	private void CheckFileListVersions (DownloadManifest manifest)
 	{
-		List<object> changedFiles = FilterFileVersions (manifest.GetItemsIdentifier ());
+		List<object> changedFiles = FilterFileVersions (manifest.DownloadList);
 
 		if (changedFiles != null && changedFiles.Count > 0) {
 			// ゲーム更新が必要なら実行
-			StartDownloadSession (manifest.GetUrlName (), manifest.GetVersionCount (), changedFiles);
+			StartDownloadSession (manifest.Url, manifest.Version, changedFiles);
 		} else {
-			ReportUserUpdate (manifest.GetVersionStamp ());
+			ReportUserUpdate (manifest.Version);
 		}
 	}
 

@@ -73,7 +73,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     {
         if (null != _music)
         {
-            _music.StopBGM ();
+            _music.StopBGM (false);
             _music.StopAllSE(false);
             _music.Uninstall ();
         }

@@ -47,8 +47,8 @@ public class Splash : MonoBehaviour
             ScreenManager.FadeActive = false;
             SoundManager.UninstallMusic();
             SoundManager.InstallMusic(false);
-            TextLocalizer.GICMAGMDNHH();
-            TextLocalizer.DDNHGHNJBED();
+            TextLocalizer.ReleaseTexts();
+            TextLocalizer.LoadTexts();
             MasterLoadManager.DataAllLoad();
             // The wait happens only if the data file exists; otherwise the splash goes on without
             // waiting for the load to finish.

@@ -17,7 +17,7 @@ public class TestResouseLoad : MonoBehaviour
         uint loadMode = 1;
         // The key passed on is this fixed hash, so every effect loaded here shares the same key
         // regardless of path.
-        uint ukey = (uint)ResourceHandle.HashKeyC(17, 0, loadMode, 3, 2);
+        uint ukey = (uint)ResourceHandle.PackKeyLayoutC(17, 0, loadMode, 3, 2);
         Debug.Log("ukey : " + ukey);
         path = "effect/" + path;
         yield return StartCoroutine(LoadResource(path, ukey, (p_loadKey, p_data, p_obj) =>

@@ -1,0 +1,177 @@
+using MiniJSON;
+using System.Collections.Generic;
+
+/// <summary>
+/// ダウンロード中のチップス (mst_dl_txt): a chara introduction (type 1: name, CV, illustrator,
+/// age, height, favourite food, text and union) or a hint (type 2: title and text).
+/// </summary>
+public class TipsData : MasterTable<TipsData>
+{
+	/// <summary>
+	/// チップスID
+	/// </summary>
+	public uint TipsId
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// 種類 (1: キャラ紹介, 2: ヒント)
+	/// </summary>
+	public int JPLJLOKKPDG
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// キャラID: the key of the chara picture
+	/// </summary>
+	public uint LLHMHEEPNAB
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// 勢力ID
+	/// </summary>
+	public uint JNKKBJBMGON
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// キャラ名
+	/// </summary>
+	public string HGHIFECOFEB
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// タイトル
+	/// </summary>
+	public string ONIFBAAGLPF
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// CV
+	/// </summary>
+	public string LIGHCIMJPMO
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// イラストレーター
+	/// </summary>
+	public string EBHDPECPFIK
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// 年齢
+	/// </summary>
+	public string CKPJHMIOFGM
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// 身長
+	/// </summary>
+	public string DMPHHNLMOOH
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// 好きな食べ物
+	/// </summary>
+	public string JEJMKIHAENF
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// キャラ紹介文
+	/// </summary>
+	public string POBKOPLMGNJ
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// ヒント文
+	/// </summary>
+	public string BFKMCJOEADH
+	{
+		get;
+		private set;
+	}
+
+	public TipsData(object data)
+	{
+		FAJPLCNAFAE(data);
+		TipsId = MasterTable<TipsData>.OHKLMINIGFA<uint>("mst_dl_txt_id");
+		JPLJLOKKPDG = MasterTable<TipsData>.OHKLMINIGFA<int>("dl_txt_type");
+		LLHMHEEPNAB = MasterTable<TipsData>.OHKLMINIGFA<uint>("mst_chara_id");
+		JNKKBJBMGON = MasterTable<TipsData>.OHKLMINIGFA<uint>("mst_union_id");
+		HGHIFECOFEB = MasterTable<TipsData>.OHKLMINIGFA<string>("chara_name");
+		ONIFBAAGLPF = MasterTable<TipsData>.OHKLMINIGFA<string>("title");
+		LIGHCIMJPMO = MasterTable<TipsData>.OHKLMINIGFA<string>("cv");
+		EBHDPECPFIK = MasterTable<TipsData>.OHKLMINIGFA<string>("illustrator");
+		CKPJHMIOFGM = MasterTable<TipsData>.OHKLMINIGFA<string>("age");
+		DMPHHNLMOOH = MasterTable<TipsData>.OHKLMINIGFA<string>("height");
+		JEJMKIHAENF = MasterTable<TipsData>.OHKLMINIGFA<string>("favorite_food");
+		POBKOPLMGNJ = MasterTable<TipsData>.OHKLMINIGFA<string>("introduction");
+		BFKMCJOEADH = MasterTable<TipsData>.OHKLMINIGFA<string>("text");
+	}
+
+	public TipsData()
+	{
+	}
+
+	protected override bool ParseRecords(string json)
+	{
+		// The JSON must be a top-level array of records.
+		List<object> list = Json.Deserialize(json) as List<object>;
+		for (int i = 0; i < list.Count; i++)
+		{
+			TipsData entity = new TipsData(list[i]);
+			GINDJFDGICB.Add(entity.TipsId.ToString(), entity);
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// The tips of the type, in id order. A copy: the caller may remove entries.
+	/// </summary>
+	public static List<TipsData> PAGOPAJBNNL(int type, bool ascending)
+	{
+		List<TipsData> list = new List<TipsData>();
+		foreach (TipsData data in OENLOOLKOLA.GINDJFDGICB.Values)
+		{
+			if (data.JPLJLOKKPDG == type)
+			{
+				list.Add(data);
+			}
+		}
+		list.Sort((left, right) => ascending ? left.TipsId.CompareTo(right.TipsId) : right.TipsId.CompareTo(left.TipsId));
+		return list;
+	}
+}
