@@ -149,7 +149,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             while (!Context.PlayerUiReady || !Context.EnemyUiReady);
 
             // Reached only after both readiness flags are true.
-            SoundManager.PlayQuestSE(96u, true);
+            SoundManager.PlaySE(96u, true);
             // Marks the routine finished, so any further call lands in the default branch.
             State = -1;
             return true;

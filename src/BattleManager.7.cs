@@ -112,6 +112,6 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
         } while (!m_moveOutPlayerUIEnd || !m_moveOutEnemyUIEnd);
 
         // This sound plays after the move-out, whether or not the presentation was skipped.
-        SoundManager.PlayQuestSE(4294967291u, false);
+        SoundManager.PlaySE(4294967291u, false);
     }
 }

@@ -268,7 +268,7 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
                     continue;
                 }			
             }
-            SoundManager.PlayQuestSE(102u, false);
+            SoundManager.PlaySE(102u, false);
             break;
         }
     }

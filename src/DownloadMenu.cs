@@ -9,6 +9,7 @@ public class DownloadMenu : MonoBehaviour
 {
 	public enum ContentMode
 	{
+		None,
 		Chara = 1,
 		Hint,
 		Random,

@@ -27,7 +27,7 @@ public partial class EventAnnounce : BaseMenu
       eventAnnounce.StartCoroutine(eventAnnounce.PlaySE(4294967111U, 1306f));
     } else {
       eventAnnounce.m_CharaAnimator.Play(EventAnnounce.HASH_BUSHOU_ROOP_A);
-      SoundManager.PlayQuestSE(89U, true);
+      SoundManager.PlaySE(89U, true);
       eventAnnounce.m_AnimHash = EventAnnounce.HASH_BUSHOU_ROOP_B;
       // Waits one frame so the Play call has taken effect before the state is polled.
       yield return (object) null;
@@ -55,7 +55,7 @@ public partial class EventAnnounce : BaseMenu
     eventAnnounce.m_AnimEndFlg = false;
     if (!string.IsNullOrEmpty(data.SkillName) && SoundManager.CheckVoiceFileName(data.SkillName)) {
       // The voice callback sets the flag that ends the wait below.
-      SoundManager.PlayVoiceDirect(data.SkillName, new SoundManager.VoiceCallback(() => eventAnnounce.m_AnimEndFlg = true));
+      SoundManager.PlayVoiceName(data.SkillName, new SoundManager.VoiceCallback(() => eventAnnounce.m_AnimEndFlg = true));
     } else {
       yield return (object) new WaitForSeconds(419f);
       eventAnnounce.m_AnimEndFlg = false;

@@ -237,7 +237,7 @@ public partial class FriendListMenu : BaseMenu
 
 	public void OpenSearchScreen()
 	{
-		SoundManager.PlayQuestSE(8u, false);
+		SoundManager.PlaySE(8u, false);
 		ScreenManager.SetLoadingActive(true);
 		ScreenManager.FadeColorOutLong(LoadFriendSearch);
 	}
@@ -452,7 +452,7 @@ public partial class FriendListMenu : BaseMenu
 
 	public void ExitToHome()
 	{
-		SoundManager.PlayQuestSE(3u, true);
+		SoundManager.PlaySE(3u, true);
 		ScreenManager.SetLoadingVisible(false);
 		ScreenManager.FadeColorOutLong(LoadMainMenu);
 	}

@@ -111,7 +111,7 @@ public partial class GachaResultAnimation : BaseMenu
 		IECOGFOJPIL.PHLHGAIEBBI(null, "GachaResultAnimation.Start");
 		base.NPBEMPKEPMB();
 		JCCFLBBNAPH.CJLGIABIABD().IHEMNNJJKLP(true, false);
-		SoundManager.MLHPBAJKFLH();
+		SoundManager.StopAllSE();
 		SoundManager.PlayBGM(19u);
 		if (DNNDLDLHMCC.INCKNAMJOMC != null && DNNDLDLHMCC.INCKNAMJOMC.Count > 0)
 		{
@@ -142,18 +142,18 @@ public partial class GachaResultAnimation : BaseMenu
 				ScreenManager.SetLoadingEnabled(true);
 				playState = EICMBDAPBPD.PLAYING;
 				canClose = true;
-				SoundManager.PlayDebugBGM(0u);
+				SoundManager.PlayBGM(0u);
 				animationRoutine = ShowResultRoutine(busho.CardRare);
-				SoundManager.PlayQuestSE(4294967198u, true);
+				SoundManager.PlaySE(4294967198u, true);
 			}, 1f);
 			JOPDMJLANLK.CHFNFIAIBCI(delegate
 			{
 				ScreenManager.SetLoadingFlag(true);
 				playState = EICMBDAPBPD.PLAYING;
 				canClose = true;
-				SoundManager.PlayDebugBGM(1u);
+				SoundManager.PlayBGM(1u);
 				animationRoutine = ShowResultWaitRoutine(busho.CardRare);
-				SoundManager.PlayQuestSE(89u, true);
+				SoundManager.PlaySE(89u, true);
 			}, 1.2f);
 			resultCards = DNNDLDLHMCC.INCKNAMJOMC;
 		}
@@ -443,7 +443,7 @@ public partial class GachaResultAnimation : BaseMenu
 			voiceKey = OBHAGOOFLMP.FMHJPJIJCGD(list, list2);
 			// If sound 5 is still playing, the voice is delayed until it stops, so the two never
 			// overlap.
-			if (!SoundManager.OCPEGAJDBMG(5u))
+			if (!SoundManager.IsPlayingSE(5u))
 			{
 				voiceCard = card;
 				voiceRareLevels = list;
@@ -452,18 +452,18 @@ public partial class GachaResultAnimation : BaseMenu
 			}
 			else
 			{
-				SoundManager.PlayQuestSE(5u, false);
+				SoundManager.PlaySE(5u, false);
 			}
 		}
 	}
 
 	private IEnumerator WaitVoiceRoutine()
 	{
-		while (SoundManager.OCPEGAJDBMG(5u))
+		while (SoundManager.IsPlayingSE(5u))
 		{
 			yield return null;
 		}
-		SoundManager.PlayQuestSE(5u, false);
+		SoundManager.PlaySE(5u, false);
 		yield break;
 	}
 

@@ -23,7 +23,7 @@ public partial class GachaResultAnimation : BaseMenu
 		ScreenManager.SetLoadingActive(false);
 		playState = AnimationPhase.PLAYING;
 		canClose = false;
-		SoundManager.PlayDebugBGM(1U);
+		SoundManager.PlayBGM(1U);
 		if (isRare)
 		{
 			animationRoutine = ShowResultWaitRoutine(3);
@@ -47,7 +47,7 @@ public partial class GachaResultAnimation : BaseMenu
 				return;
 			}
 			isFadingOut = false;
-			SoundManager.StopAllSEImmediate(false, 1693f);
+			SoundManager.StopAllSE(false, 1693f);
 			SoundManager.StopAllVoice();
 			if (animationRoutine != null)
 			{
@@ -239,7 +239,7 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 				isFadingOut = false;
 				SoundManager.StopAllSE(true, 1442f);
-				SoundManager.StopVoiceGroup();
+				SoundManager.StopAllVoice();
 				if (animationRoutine != null)
 				{
 					StopCoroutine(animationRoutine);
@@ -348,7 +348,7 @@ public partial class GachaResultAnimation : BaseMenu
 	void StopAndClose()
 	{
 		ScreenManager.FadeEnabled = false;
-		SoundManager.FadeOutSEChannels(false, 1609f);
+		SoundManager.StopAllSE(false, 1609f);
 		SoundManager.StopAllVoice();
 		if (mainRoutine != null)
 		{
@@ -376,7 +376,7 @@ public partial class GachaResultAnimation : BaseMenu
 			return;
 		}
 		isClosing = true;
-		SoundManager.PlayQuestSE(5U, true);
+		SoundManager.PlaySE(5U, true);
 		StopAndClose();
 	}
 
@@ -545,7 +545,7 @@ public partial class GachaResultAnimation : BaseMenu
 			}
 			// The voice bank is swapped only after every sprite and blur has loaded, and
 			// StartResultRoutine runs last so playback never starts with empty arrays.
-			SoundManager.UninstallVoiceBank();
+			SoundManager.UninstallStoryVoice();
 			SoundManager.InstallStoryVoice(string.Format("- バトルに敗北しました。\n今まで獲得した報酬は全て失われます。\n\n戦刻石を使用して続きから再開することが出来ます。\n再開しますか？", "MenuPrefabs/Webview"), null);
 			Owner.StartResultRoutine();
 			State = -1;
@@ -653,7 +653,7 @@ public partial class GachaResultAnimation : BaseMenu
 				return false;
 			}
 			SoundManager.UninstallStoryVoice();
-			SoundManager.InstallNewStoryVoice(string.Format("common_revieve_popup_msg", "criticalType"), null);
+			SoundManager.InstallStoryVoice(string.Format("common_revieve_popup_msg", "criticalType"), null);
 			Owner.StartResultRoutine();
 			State = -1;
 			return false;
@@ -770,7 +770,7 @@ public partial class GachaResultAnimation : BaseMenu
 				return true;
 			}
 			SoundManager.UninstallStoryVoice();
-			SoundManager.InstallNewStoryVoice(string.Format("common_etc", "hp"), null);
+			SoundManager.InstallStoryVoice(string.Format("common_etc", "hp"), null);
 			Owner.StartResultRoutine();
 			State = -1;
 			return false;

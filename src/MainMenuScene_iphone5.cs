@@ -17,7 +17,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		// The screen is opened before the music starts, so the track is chosen after the menu
 		// request.
 		UnitySceneManager.LoadLoginBonusMenu(ret, null, true);
-		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
 	public override void HandleFriendSearchPopup(Dictionary<string, object> data)
@@ -27,7 +27,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		// argument; keep the flag as it is when copying a handler.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "friend_search_result_popup_myId", (SceneId)(-47));
 		UnitySceneManager.LoadLoginBonusMenu(result, null, false);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
 	public override void HandleShopBanner(Dictionary<string, object> data)
@@ -35,7 +35,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "mst_shop_banner_id", (SceneId)121);
 		UnitySceneManager.IIHPONEOCNN(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
 	public override void HandleMenuRanking(Dictionary<string, object> data)
@@ -46,7 +46,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "/", SceneId.MenuRanking);
 		UnitySceneManager.KPGHPNKCIJH(result, null, true);
 		// This handler uses the Alt form of the delete-complete BGM call, not the plain one.
-		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
 	public override void HandleOpenStoryCount(Dictionary<string, object> data)
@@ -54,7 +54,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "open_story_count", (SceneId)78);
 		UnitySceneManager.LoadMenu(result, null, true);
-		SoundManager.PlayRaidBGMById(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
 	public override void HandlePurchaseNotice(Dictionary<string, object> data)
@@ -64,7 +64,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		// under exactly this text is read as the screen id.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "未処理の戦刻石を購入しました", (SceneId)(-128));
 		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
 	public override void HandleAreaSelect(Dictionary<string, object> data)
@@ -82,7 +82,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "freeStoneCount", (SceneId)(-114));
 		UnitySceneManager.LoadLoginBonusMenu(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
 	public override void HandleBackCardStatus(Dictionary<string, object> data)
@@ -90,7 +90,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "back_cardStatusFlg", (SceneId)(-12));
 		UnitySceneManager.OpenMenuAndLoadLogin(result, null, false);
-		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
 	public override void HandleMaintenance(Dictionary<string, object> data)
@@ -98,7 +98,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "maintenance", (SceneId)(-19));
 		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
-		SoundManager.PlayRaidBGMById((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
 	public override void HandleRarityLabel(Dictionary<string, object> data)
@@ -106,7 +106,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "SR", (SceneId)(-109));
 		UnitySceneManager.LoadMenuWithScreen(result, null, true);
-		SoundManager.PlayRaidBGMById(GameConfig.SceneId.Eventnotice);
+		SoundManager.PlayBGM(GameConfig.SceneId.Eventnotice);
 	}
 
 	public override void HandleFirstRewards(Dictionary<string, object> data)
@@ -114,7 +114,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "first_rewards", (SceneId)107);
 		UnitySceneManager.SwitchMenuScreen(result, null, false);
-		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
 	public override void HandlePreboxFilterStone(Dictionary<string, object> data)
@@ -130,7 +130,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "title", (SceneId)55);
 		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
-		SoundManager.PlayDeleteCompleteBGMAlt((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
 	public override void HandleAccessToken(Dictionary<string, object> data)
@@ -138,7 +138,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "access_token", (SceneId)54);
 		UnitySceneManager.KPGHPNKCIJH(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVUesugi);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVUesugi);
 	}
 
 	public override void HandleSkinshipPoint(Dictionary<string, object> data)
@@ -146,7 +146,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "skinshipPoint4", (SceneId)98);
 		UnitySceneManager.IIHPONEOCNN(result, null, true);
-		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVUesugi);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVUesugi);
 	}
 	public override void HandleUserId(Dictionary<string, object> data)
 	{
@@ -160,14 +160,14 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "multi_next", (SceneId)70);
 		UnitySceneManager.OpenMenuWithFlag(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 	public override void HandleCommonOk(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "common_ok", (SceneId)95);
 		UnitySceneManager.OpenMenuWithFlag(result, null, true);
-		SoundManager.PlayRaidBGMById(GameConfig.SceneId.MainMenu);
+		SoundManager.PlayBGM(GameConfig.SceneId.MainMenu);
 	}
 
 	public override void HandleItemIdMenu(Dictionary<string, object> data)
@@ -184,7 +184,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		// The key is a lone underscore.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "_", (SceneId)(-72));
 		UnitySceneManager.LoadLoginBonusMenu(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.Title);
+		SoundManager.PlayBGM(GameConfig.SceneId.Title);
 	}
 
 	public override void HandleOutlineColor(Dictionary<string, object> data)
@@ -192,7 +192,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "_OutlineColor", (SceneId)(-16));
 		UnitySceneManager.ShowMenuWithLoading(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
 	public override void HandleAppAccessToken(Dictionary<string, object> data)
@@ -200,7 +200,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "appAccessToken", (SceneId)94);
 		UnitySceneManager.KPGHPNKCIJH(result, null, true);
-		SoundManager.PlayRaidBGMById(GameConfig.SceneId.Title);
+		SoundManager.PlayBGM(GameConfig.SceneId.Title);
 	}
 
 	public override void HandleDeckIndexOutOfRange(Dictionary<string, object> data)
@@ -208,7 +208,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "deck index is out of range", (SceneId)86);
 		UnitySceneManager.LoadMenu(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVTakeda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
 
 	public override void HandleStoneGainDisplay(Dictionary<string, object> data)
@@ -226,7 +226,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "downloadFlg", SceneId.MenuEmpty);
 		UnitySceneManager.LoadMenuWithScreen(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
 	public override void HandleMainStorySelect(Dictionary<string, object> data)
@@ -234,7 +234,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "mst_personal", SceneId.MainStorySelect);
 		UnitySceneManager.LoadMenu(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.Eventnotice);
+		SoundManager.PlayBGM(GameConfig.SceneId.Eventnotice);
 	}
 
 	public override void HandleCharaFrameDark(Dictionary<string, object> data)
@@ -243,7 +243,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "com_chara_frame_dark", (SceneId)89);
 		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
 		// The track id is given as the raw number 3 rather than a named GameConfig.SceneId member.
-		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)3);
+		SoundManager.PlayBGM((GameConfig.SceneId)3);
 	}
 
 	public override void HandleVsCharaFace(Dictionary<string, object> data)
@@ -251,7 +251,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "vsChara_face", (SceneId)124);
 		UnitySceneManager.LoadLoginBonusMenu(result, null, false);
-		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 	public override void HandleSymbolLabel(Dictionary<string, object> data)
 	{
@@ -265,7 +265,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "line_text", SceneId.GachaResultAnimation);
 		UnitySceneManager.KPGHPNKCIJH(result, null, false);
-		SoundManager.PlayRaidBGMById((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
 	public override void HandleAreaDisplay(Dictionary<string, object> data)
@@ -274,7 +274,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		// The key is shared with HandleAreaSelect, so one "areaID" entry feeds both handlers.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "areaID", (SceneId)82);
 		UnitySceneManager.LoadMenuWithScreen(result, null, false);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.Title);
+		SoundManager.PlayBGM(GameConfig.SceneId.Title);
 	}
 
 	public override void Init(Dictionary<string, object> data)

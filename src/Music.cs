@@ -822,4 +822,19 @@ public class Music : MonoBehaviour
 		}
 		sePlayers = new Dictionary<uint, MusicPlayer>();
 	}
+
+	/// <summary>
+	/// True while an SE player of the cue is playing.
+	/// </summary>
+	public bool IsPlayingSE(string cueName)
+	{
+		foreach (MusicPlayer player in sePlayers.Values)
+		{
+			if (player.Path == cueName && player.PlaybackState != CriAtomSource.Status.Stop)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
 }

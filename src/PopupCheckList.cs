@@ -160,7 +160,7 @@ public class PopupCheckList : PopupBase
         }
         else
         {
-            SoundManager.PlayQuestSE(7u, false);
+            SoundManager.PlaySE(7u, false);
         }
         this.Close();
     }
@@ -198,12 +198,12 @@ public class PopupCheckList : PopupBase
         this.m_SelectedIndex = buttonIndex;
         if (this.m_SelectedIndex == 1)
         {
-            SoundManager.PlayQuestSE(7u, false);
+            SoundManager.PlaySE(7u, false);
         }
         else
         {
             // The second argument is true here, unlike the other branch.
-            SoundManager.PlayQuestSE(0u, true);
+            SoundManager.PlaySE(0u, true);
         }
         this.Close();
     }
@@ -220,7 +220,7 @@ public class PopupCheckList : PopupBase
         // every non-zero index.
         if (this.m_SelectedIndex == 0)
         {
-            SoundManager.PlayQuestSE(6u, false);
+            SoundManager.PlaySE(6u, false);
         }
         else
         {
@@ -260,7 +260,7 @@ public class PopupCheckList : PopupBase
         this.m_SelectedIndex = buttonIndex;
         if (this.m_SelectedIndex == 0)
         {
-            SoundManager.PlayQuestSE(5u, false);
+            SoundManager.PlaySE(5u, false);
         }
         else
         {
@@ -280,11 +280,11 @@ public class PopupCheckList : PopupBase
         this.m_SelectedIndex = buttonIndex;
         if (this.m_SelectedIndex == 1)
         {
-            SoundManager.PlayQuestSE(3u, false);
+            SoundManager.PlaySE(3u, false);
         }
         else
         {
-            SoundManager.PlayQuestSE(0u, true);
+            SoundManager.PlaySE(0u, true);
         }
         this.Close();
     }

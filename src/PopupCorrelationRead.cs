@@ -57,7 +57,7 @@ public class PopupCorrelationRead : PopupBase
 	protected override void OnOpenSeTwoLoopClose(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedFlag(true);
-		SoundManager.PlayQuestSE(2U, true);
+		SoundManager.PlaySE(2U, true);
 		base.Closing += this.OnClosingInvokeLoop;
 		base.Close();
 	}
@@ -65,7 +65,7 @@ public class PopupCorrelationRead : PopupBase
 	protected override void OnOpenSeSevenNoLoop(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedState(true);
-		SoundManager.PlayQuestSE(7U, true);
+		SoundManager.PlaySE(7U, true);
 		base.Closing += this.OnClosingInvokeSeven;
 		base.Close();
 	}
@@ -81,7 +81,7 @@ public class PopupCorrelationRead : PopupBase
 	protected override void OnOpenSeFiveClose(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedPending(true);
-		SoundManager.PlayQuestSE(5U, true);
+		SoundManager.PlaySE(5U, true);
 		base.Closing += this.OnClosingInvokeClose;
 		base.Close();
 	}
@@ -137,21 +137,21 @@ public class PopupCorrelationRead : PopupBase
 	public void CloseWithLoopSix()
 	{
 		this.m_ScrollRectSe.SetSeAllowedLast(true);
-		SoundManager.PlayQuestSE(6U, true);
+		SoundManager.PlaySE(6U, true);
 		base.Close();
 	}
 
 	public void CloseWithSeOneNoLoop()
 	{
 		this.m_ScrollRectSe.SetSeAllowedLatest(false);
-		SoundManager.PlayQuestSE(1U, true);
+		SoundManager.PlaySE(1U, true);
 		base.Close();
 	}
 
 	public void CloseWithSeSevenNoLoop()
 	{
 		this.m_ScrollRectSe.SetSeAllowedPending(false);
-		SoundManager.PlayQuestSE(7U, false);
+		SoundManager.PlaySE(7U, false);
 		base.Close();
 	}
 
@@ -196,7 +196,7 @@ public class PopupCorrelationRead : PopupBase
 	public void CloseWithSeOneScrollOff()
 	{
 		this.m_ScrollRectSe.SetSeAllowedFlag(false);
-		SoundManager.PlayQuestSE(1U, false);
+		SoundManager.PlaySE(1U, false);
 		base.Close();
 	}
 
@@ -330,7 +330,7 @@ public class PopupCorrelationRead : PopupBase
 	public void CloseWithSeSevenLoop()
 	{
 		this.m_ScrollRectSe.SetSeAllowedPending(true);
-		SoundManager.PlayQuestSE(7U, true);
+		SoundManager.PlaySE(7U, true);
 		base.Close();
 	}
 
@@ -345,7 +345,7 @@ public class PopupCorrelationRead : PopupBase
 	public void OnPopupDismissed()
 	{
 		this.m_ScrollRectSe.SetSeAllowedFlag(true);
-		SoundManager.PlayQuestSE(4U, false);
+		SoundManager.PlaySE(4U, false);
 		base.Close();
 	}
 
@@ -379,14 +379,14 @@ public class PopupCorrelationRead : PopupBase
 	public void CloseWithSeOneLoop()
 	{
 		this.m_ScrollRectSe.SetSeAllowedPending(true);
-		SoundManager.PlayQuestSE(1U, true);
+		SoundManager.PlaySE(1U, true);
 		base.Close();
 	}
 
 	public void CloseWithSeThreeLoop()
 	{
 		this.m_ScrollRectSe.SetSeAllowedLast(false);
-		SoundManager.PlayQuestSE(3U, false);
+		SoundManager.PlaySE(3U, false);
 		base.Close();
 	}
 
@@ -400,7 +400,7 @@ public class PopupCorrelationRead : PopupBase
 	public void CloseWithLoopTwo()
 	{
 		this.m_ScrollRectSe.SetSeAllowedLast(true);
-		SoundManager.PlayQuestSE(2U, true);
+		SoundManager.PlaySE(2U, true);
 		base.Close();
 	}
 
@@ -503,7 +503,7 @@ public class PopupCorrelationRead : PopupBase
 	protected override void OnOpenSeTwoScrollPulse(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedFlag(false);
-		SoundManager.PlayQuestSE(2U, false);
+		SoundManager.PlaySE(2U, false);
 		base.Closing += this.OnClosingInvokePulse;
 		base.Close();
 	}
@@ -526,7 +526,7 @@ public class PopupCorrelationRead : PopupBase
 	public void CloseWithLoopFour()
 	{
 		this.m_ScrollRectSe.SetSeAllowedQueued(false);
-		SoundManager.PlayQuestSE(4U, true);
+		SoundManager.PlaySE(4U, true);
 		base.Close();
 	}
 
@@ -565,7 +565,7 @@ public class PopupCorrelationRead : PopupBase
 	protected override void OnOpenSeSixNoLoop(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowed(false);
-		SoundManager.PlayQuestSE(6U, true);
+		SoundManager.PlaySE(6U, true);
 		base.Closing += this.OnClosingInvokeOff;
 		base.Close();
 	}
@@ -610,7 +610,7 @@ public class PopupCorrelationRead : PopupBase
 	protected override void OnOpenSeSevenScrollOff(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedQueued(false);
-		SoundManager.PlayQuestSE(7U, false);
+		SoundManager.PlaySE(7U, false);
 		base.Closing += this.OnClosingInvokeHold;
 		base.Close();
 	}
@@ -618,7 +618,7 @@ public class PopupCorrelationRead : PopupBase
 	protected override void OnOpenSeSevenScroll(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedLast(true);
-		SoundManager.PlayQuestSE(7U, true);
+		SoundManager.PlaySE(7U, true);
 		base.Closing += this.OnClosingInvokeQueued;
 		base.Close();
 	}
@@ -626,7 +626,7 @@ public class PopupCorrelationRead : PopupBase
 	protected override void OnOpenSeFourScrollOn(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedPending(true);
-		SoundManager.PlayQuestSE(4U, false);
+		SoundManager.PlaySE(4U, false);
 		base.Closing += this.OnClosingInvokeQueued;
 		base.Close();
 	}
@@ -704,7 +704,7 @@ public class PopupCorrelationRead : PopupBase
 	public void CloseWithSeTwoLoop()
 	{
 		this.m_ScrollRectSe.SetSeAllowedPending(true);
-		SoundManager.PlayQuestSE(2U, true);
+		SoundManager.PlaySE(2U, true);
 		base.Close();
 	}
 
@@ -804,7 +804,7 @@ public class PopupCorrelationRead : PopupBase
 	protected override void OnOpenSeTwoScroll(int buttonIndex)
 	{
 		this.m_ScrollRectSe.SetSeAllowedNow(true);
-		SoundManager.PlayQuestSE(2U, false);
+		SoundManager.PlaySE(2U, false);
 		base.Closing += this.OnClosingInvokeClose;
 		base.Close();
 	}

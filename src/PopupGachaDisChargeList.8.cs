@@ -72,7 +72,7 @@ public partial class PopupGachaDisChargeList : PopupBase{
 			case 0u:
 				this.Owner.m_ScrollRectSe.MBPNNIKDAAB(true);
 				ScreenManager.SetFadeOutFlag(false);
-				SoundManager.PlayQuestSE(8u, true);
+				SoundManager.PlaySE(8u, true);
 				this.CurrentValue = null;
 				// Stop or Dispose sets Finished, which keeps this step from re-arming state 0.
 				if (!this.Finished) {

@@ -29,38 +29,38 @@ public class PopupGachaUnionChange : PopupBase {
 	/// closes.
 	/// </summary>
 	protected override void OnUnionChangeRefreshed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(3U, true); Close(); }
-	protected override void OnUnionChangeSwapped(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(4U, true); Close(); }
-	protected override void OnUnionChangePrevious(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(4U, false); Close(); }
+	protected override void OnUnionChangeSwapped(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, true); Close(); }
+	protected override void OnUnionChangePrevious(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, false); Close(); }
 	protected override void OnUnionChangeNext(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(0U, true); Close(); }
 	protected override void OnUnionChangeRejected(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(6U, true); Close(); }
 	protected override void OnUnionChangeCommitted(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(7U, true); Close(); }
 	protected override void OnUnionChangeUnlocked(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, true); Close(); }
 	protected override void OnUnionChangeLocked(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, true); Close(); }
-	protected override void OnUnionChangeTimedOut(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(8U, true); Close(); }
+	protected override void OnUnionChangeTimedOut(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(8U, true); Close(); }
 	protected override void OnUnionChangeSelected(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, true); Close(); }
-	protected override void OnUnionChangePaused(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(4U, false); Close(); }
+	protected override void OnUnionChangePaused(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, false); Close(); }
 	protected override void OnUnionChangeClosed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(3U, false); Close(); }
-	protected override void OnUnionChangeLoaded(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(0U, true); Close(); }
+	protected override void OnUnionChangeLoaded(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(0U, true); Close(); }
 	protected override void OnUnionChangeResumed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(8U, true); Close(); }
 	protected override void OnUnionChangeRevealed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(0U, true); Close(); }
-	protected override void OnUnionChangeDragged(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(1U, false); Close(); }
+	protected override void OnUnionChangeDragged(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(1U, false); Close(); }
 	protected override void OnUnionChangeQueued(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(5U, true); Close(); }
-	protected override void OnUnionChangeDeclined(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(3U, false); Close(); }
-	protected override void OnUnionChangeFocused(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(1U, false); Close(); }
+	protected override void OnUnionChangeDeclined(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(3U, false); Close(); }
+	protected override void OnUnionChangeFocused(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(1U, false); Close(); }
 	/// <summary>
 	/// The plain button press also closes the popup after the base handler runs, so any button
 	/// press ends the popup.
 	/// </summary>
 	protected override void OnButtonPressed(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(2U, false); Close(); }
-	protected override void OnUnionChangeAccepted(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(1U, true); Close(); }
+	protected override void OnUnionChangeAccepted(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(1U, true); Close(); }
 	protected override void OnUnionChangeSlotTapped(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(8U, true); Close(); }
-	protected override void OnUnionChangeMerged(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(4U, true); Close(); }
+	protected override void OnUnionChangeMerged(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, true); Close(); }
 	protected override void OnUnionChangeCleared(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(3U, false); Close(); }
-	protected override void OnUnionChangeOpened(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(1U, true); Close(); }
+	protected override void OnUnionChangeOpened(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(1U, true); Close(); }
 	protected override void OnUnionChangeApplied(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(4U, false); Close(); }
-	protected override void OnUnionChangeHighlighted(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(8U, false); Close(); }
-	protected override void OnUnionChangeReleased(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(8U, false); Close(); }
-	protected override void OnUnionChangeRestored(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlayQuestSE(3U, true); Close(); }
+	protected override void OnUnionChangeHighlighted(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(8U, false); Close(); }
+	protected override void OnUnionChangeReleased(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(8U, false); Close(); }
+	protected override void OnUnionChangeRestored(int buttonIndex) { base.OnButtonPressed(buttonIndex); SoundManager.PlaySE(3U, true); Close(); }
 #endregion
 
 	/// <summary>
@@ -598,13 +598,13 @@ public class PopupGachaUnionChange : PopupBase {
 	/// </summary>
 	public void DismissUnionChangeRefresh() {
 		ScreenManager.SetLoadingVisible(false);
-		SoundManager.PlayQuestSE(2U, false);
+		SoundManager.PlaySE(2U, false);
 		Close();
 	}
 
 	public void CloseUnionChangeSummary() {
 		ScreenManager.SetLoadingActive(false);
-		SoundManager.PlayQuestSE(2U, false);
+		SoundManager.PlaySE(2U, false);
 		Close();
 	}
 
@@ -616,7 +616,7 @@ public class PopupGachaUnionChange : PopupBase {
 
 	public void ResumeUnionChangeFlow() {
 		ScreenManager.FadeEnabled = false;
-		SoundManager.PlayQuestSE(3U, true);
+		SoundManager.PlaySE(3U, true);
 		Close();
 	}
 
@@ -768,7 +768,7 @@ public class PopupGachaUnionChange : PopupBase {
 
 	public void OpenUnionChangeOverlay() {
 		ScreenManager.SetLoadingEnabled(true);
-		SoundManager.PlayQuestSE(4U, false);
+		SoundManager.PlaySE(4U, false);
 		Close();
 	}
 
@@ -841,7 +841,7 @@ public class PopupGachaUnionChange : PopupBase {
 	/// </summary>
 	public void ConfirmUnionChangeUnlock() {
 		ScreenManager.FadeEnabled = false;
-		SoundManager.PlayQuestSE(7U, true);
+		SoundManager.PlaySE(7U, true);
 		Close();
 	}
 
@@ -861,7 +861,7 @@ public class PopupGachaUnionChange : PopupBase {
 	/// </summary>
 	public void DismissUnionChangeOne() {
 		ScreenManager.SetLoadingVisible(false);
-		SoundManager.PlayQuestSE(3U, false);
+		SoundManager.PlaySE(3U, false);
 		Close();
 	}
 
@@ -909,7 +909,7 @@ public class PopupGachaUnionChange : PopupBase {
 
 	public void ResetUnionChangeSummary() {
 		ScreenManager.FadeEnabled = false;
-		SoundManager.PlayQuestSE(8U, true);
+		SoundManager.PlaySE(8U, true);
 		Close();
 	}
 
@@ -995,19 +995,19 @@ public class PopupGachaUnionChange : PopupBase {
 
 	public void ExitUnionChangeWithBack() {
 		ScreenManager.SetLoadingEnabled(true);
-		SoundManager.PlayQuestSE(8U, false);
+		SoundManager.PlaySE(8U, false);
 		Close();
 	}
 
 	public void CancelUnionChangeQuiet() {
 		ScreenManager.SetLoadingFlag(false);
-		SoundManager.PlayQuestSE(8U, true);
+		SoundManager.PlaySE(8U, true);
 		Close();
 	}
 
 	public void CloseUnionChangeIdle() {
 		ScreenManager.SetLoadingEnabled(true);
-		SoundManager.PlayQuestSE(0U, true);
+		SoundManager.PlaySE(0U, true);
 		Close();
 	}
 
@@ -1031,7 +1031,7 @@ public class PopupGachaUnionChange : PopupBase {
 
 	public void DeclineUnionChangeRequest() {
 		ScreenManager.SetLoadingVisible(false);
-		SoundManager.PlayQuestSE(5U, false);
+		SoundManager.PlaySE(5U, false);
 		Close();
 	}
 

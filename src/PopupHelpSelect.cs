@@ -56,7 +56,7 @@ public class PopupHelpSelect : PopupBase
 
 		base.OnButtonPressed(num);
 
-		SoundManager.PlayQuestSE(6u, true);
+		SoundManager.PlaySE(6u, true);
 
 		if (this.m_cbSelect != null)
 		{
@@ -124,7 +124,7 @@ public class PopupHelpSelect : PopupBase
 
 		base.OnButtonPressed(num);
 
-		SoundManager.PlayQuestSE(4u, true);
+		SoundManager.PlaySE(4u, true);
 
 		if (this.m_cbSelect != null)
 		{
@@ -144,7 +144,7 @@ public class PopupHelpSelect : PopupBase
 
 		base.OnButtonPressed(num);
 
-		SoundManager.PlayQuestSE(8u, true);
+		SoundManager.PlaySE(8u, true);
 
 		if (this.m_cbSelect != null)
 		{
@@ -221,7 +221,7 @@ public class PopupHelpSelect : PopupBase
 		Debug.Log(" MB");
 
 		Close();
-		SoundManager.PlayQuestSE(2u, true);
+		SoundManager.PlaySE(2u, true);
 	}
 
 	public void CloseWithFlagOn()

@@ -68,7 +68,7 @@ public class PopupLackCube : PopupBase
 
     public void DismissWithSound()
     {
-        SoundManager.PlayQuestSE(1, true);
+        SoundManager.PlaySE(1, true);
         Close();
     }
 
@@ -86,7 +86,7 @@ public class PopupLackCube : PopupBase
 
     public void CloseWithHighSound()
     {
-        SoundManager.PlayQuestSE(8, true);
+        SoundManager.PlaySE(8, true);
         Close();
     }
 
@@ -112,7 +112,7 @@ public class PopupLackCube : PopupBase
 
     protected override void ChooseZeroFinish(int buttonIndex)
     {
-        SoundManager.PlayQuestSE(3, false);
+        SoundManager.PlaySE(3, false);
         base.OnButtonPressed(buttonIndex);
         if (buttonIndex == 0)
         {
@@ -137,7 +137,7 @@ public class PopupLackCube : PopupBase
 
     protected override void ChooseOneCancelFade(int buttonIndex)
     {
-        SoundManager.PlayQuestSE(4, true);
+        SoundManager.PlaySE(4, true);
         base.OnButtonPressed(buttonIndex);
         if (buttonIndex == 1)
         {
@@ -164,7 +164,7 @@ public class PopupLackCube : PopupBase
 
     protected override void ChooseOneEnter(int buttonIndex)
     {
-        SoundManager.PlayQuestSE(3, false);
+        SoundManager.PlaySE(3, false);
         base.OnButtonPressed(buttonIndex);
         if (buttonIndex == 1)
         {

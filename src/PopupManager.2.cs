@@ -614,7 +614,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	{
 		// The sound starts before the action, so it still plays if the action throws; a null
 		// action throws NullReferenceException after the sound.
-		SoundManager.PlayQuestSE( 6u, true );
+		SoundManager.PlaySE( 6u, true );
 		action();
 	}
 

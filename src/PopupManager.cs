@@ -41,7 +41,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// </summary>
     private static void PlayConfirmSoundAndInvoke(Action callback)
     {
-        SoundManager.PlayQuestSE(1u, true);
+        SoundManager.PlaySE(1u, true);
         callback();
     }
 
@@ -51,7 +51,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// </summary>
     private static void PlayDecideSoundAndInvoke(Action callback)
     {
-        SoundManager.PlayQuestSE(4u, true);
+        SoundManager.PlaySE(4u, true);
         callback();
     }
 

@@ -22,7 +22,7 @@ public class PopupSkinShipParamUpResult : PopupBase {
         //開く
         Open(_charaIconDirPath, new Action(CloseAfterAwakingSe7));
 
-        SoundManager.PlayQuestSE(4294967209u, true);
+        SoundManager.PlaySE(4294967209u, true);
     }
     
     public void OpenHiddenPopupLkhkSe70(string _charaIconDirPath, string _desc, Action OnClose = null)
@@ -34,7 +34,7 @@ public class PopupSkinShipParamUpResult : PopupBase {
         //開く
         Open(_charaIconDirPath, new Action(CloseAfterSeparationSe2));
 
-        SoundManager.PlayQuestSE(70u, true);
+        SoundManager.PlaySE(70u, true);
     }
     
     public void OpenHiddenPopupLkhkSe53(string _charaIconDirPath, string _desc, Action OnClose = null)
@@ -117,7 +117,7 @@ public class PopupSkinShipParamUpResult : PopupBase {
         this.gameObject.SetActive(true);
         //開く
         Open(_charaIconDirPath, new Action(CloseAfterAwakingSe4));
-        SoundManager.PlayQuestSE(34u, true);
+        SoundManager.PlaySE(34u, true);
     }
 
     public void OpenHiddenPopupClosePopupCallback(string _charaIconDirPath, string _desc, Action OnClose = null)
@@ -139,7 +139,7 @@ public class PopupSkinShipParamUpResult : PopupBase {
         this.gameObject.SetActive(false);
         //開く
         Open(_charaIconDirPath, new Action(ClosePopup));
-        SoundManager.PlayQuestSE(34u, true);
+        SoundManager.PlaySE(34u, true);
     }
 
     /// <summary>
@@ -300,7 +300,7 @@ public class PopupSkinShipParamUpResult : PopupBase {
         this.gameObject.SetActive(true);
         //開く
         Open(_charaIconDirPath, new Action(CloseAfterSeparationSe3Prog82));
-        SoundManager.PlayQuestSE(114u, true);
+        SoundManager.PlaySE(114u, true);
     }
     /// <summary>
     /// The shared close handler for the generic openers. The close sound plays first, then the
@@ -341,7 +341,7 @@ public class PopupSkinShipParamUpResult : PopupBase {
         //開く
         Open(_charaIconDirPath, new Action(CloseAfterAwakingSe4));
 
-        SoundManager.PlayQuestSE(12u, true);
+        SoundManager.PlaySE(12u, true);
     }
 
     public void OpenHiddenPopupPlaySe(string _charaIconDirPath, string _desc, Action OnClose = null)
@@ -398,7 +398,7 @@ public class PopupSkinShipParamUpResult : PopupBase {
 
     public void CloseAfterAwakingSe4()
     {
-        SoundManager.PlayQuestSE(4u, false);
+        SoundManager.PlaySE(4u, false);
         //チュートリアル処理中はActionを登録しない
         if (TutorialManager.IsFirstProgress(TutorialManager.TutorialStep.SKINSHIP_AWAKING_RESULT))
         {
@@ -613,6 +613,6 @@ public class PopupSkinShipParamUpResult : PopupBase {
         //開く
         Open(_charaIconDirPath, new Action(CloseAfterSeparationSe5));
 
-        SoundManager.PlayQuestSE(4294967247u, true);
+        SoundManager.PlaySE(4294967247u, true);
     }
 }

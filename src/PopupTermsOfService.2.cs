@@ -107,14 +107,14 @@ public class PopupTermsOfService : PopupBase
 	/// </summary>
 	public void ToggleAgreeSwitches()
 	{
-		SoundManager.PlayQuestSE(0u, true);
+		SoundManager.PlaySE(0u, true);
 		m_CheckBox.IsOn = !m_CheckBox.IsOn;
 		m_YesButtonSwitchObject.IsOn = !m_YesButtonSwitchObject.IsOn;
 	}
 
 	public void DeclineTermsSe6()
 	{
-		SoundManager.PlayQuestSE(6u, false);
+		SoundManager.PlaySE(6u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewD();
 		Close();
@@ -122,7 +122,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void CancelTermsSe7()
 	{
-		SoundManager.PlayQuestSE(7u, false);
+		SoundManager.PlaySE(7u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewD();
 		Close();
@@ -144,7 +144,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void AcceptTermsSe5()
 	{
-		SoundManager.PlayQuestSE(5u, false);
+		SoundManager.PlaySE(5u, false);
 		m_Event = PopupResult.Enter;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewD();
 		Close();
@@ -295,7 +295,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void DeclineTermsSe8()
 	{
-		SoundManager.PlayQuestSE(8u, false);
+		SoundManager.PlaySE(8u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewC();
 		Close();
@@ -326,7 +326,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void AcceptTermsSe2Close()
 	{
-		SoundManager.PlayQuestSE(2u, false);
+		SoundManager.PlaySE(2u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.Delete();
 		Close();
@@ -393,7 +393,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void AcceptTermsSe5Close()
 	{
-		SoundManager.PlayQuestSE(5u, false);
+		SoundManager.PlaySE(5u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewA();
 		Close();
@@ -408,7 +408,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void ToggleCheckYesSe1Loop()
 	{
-		SoundManager.PlayQuestSE(1u, true);
+		SoundManager.PlaySE(1u, true);
 		m_CheckBox.IsOn = !m_CheckBox.IsOn;
 		m_YesButtonSwitchObject.IsOn = m_YesButtonSwitchObject.IsOn == true;
 	}
@@ -422,7 +422,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void DeclineTermsSe8Alt()
 	{
-		SoundManager.PlayQuestSE(8u, false);
+		SoundManager.PlaySE(8u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewA();
 		Close();
@@ -497,7 +497,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void DeclineTermsSe5()
 	{
-		SoundManager.PlayQuestSE(5u, true);
+		SoundManager.PlaySE(5u, true);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewB();
 		Close();
@@ -505,7 +505,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void AcceptTermsSe3()
 	{
-		SoundManager.PlayQuestSE(3u, true);
+		SoundManager.PlaySE(3u, true);
 		m_Event = PopupResult.Enter;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewD();
 		Close();
@@ -513,7 +513,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void DeclineTermsSe2()
 	{
-		SoundManager.PlayQuestSE(2u, true);
+		SoundManager.PlaySE(2u, true);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewC();
 		Close();
@@ -533,7 +533,7 @@ public class PopupTermsOfService : PopupBase
 	/// </summary>
 	public void AcceptTermsSe4()
 	{
-		SoundManager.PlayQuestSE(4u, true);
+		SoundManager.PlaySE(4u, true);
 		m_Event = PopupResult.Enter;
 		SingletonMonoBehaviour<WebviewManager>.Instance.Delete();
 		Close();
@@ -641,7 +641,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void DeclineTermsSe3Alt()
 	{
-		SoundManager.PlayQuestSE(3u, true);
+		SoundManager.PlaySE(3u, true);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewA();
 		Close();
@@ -746,7 +746,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void ToggleCheckYesSe0Sync()
 	{
-		SoundManager.PlayQuestSE(0u, false);
+		SoundManager.PlaySE(0u, false);
 		m_CheckBox.IsOn = m_CheckBox.IsOn == true;
 		m_YesButtonSwitchObject.IsOn = m_YesButtonSwitchObject.IsOn == true;
 	}
@@ -809,7 +809,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void AcceptTermsSe5Loop()
 	{
-		SoundManager.PlayQuestSE(5u, true);
+		SoundManager.PlaySE(5u, true);
 		m_Event = PopupResult.Enter;
 		SingletonMonoBehaviour<WebviewManager>.Instance.Delete();
 		Close();
@@ -838,7 +838,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void DeclineTermsSe1()
 	{
-		SoundManager.PlayQuestSE(1u, false);
+		SoundManager.PlaySE(1u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewD();
 		Close();
@@ -849,7 +849,7 @@ public class PopupTermsOfService : PopupBase
 	/// </summary>
 	public void DeclineTermsSe4()
 	{
-		SoundManager.PlayQuestSE(4u, false);
+		SoundManager.PlaySE(4u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewC();
 		Close();
@@ -857,7 +857,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void AcceptTermsSe5Jmld()
 	{
-		SoundManager.PlayQuestSE(5u, false);
+		SoundManager.PlaySE(5u, false);
 		m_Event = PopupResult.Enter;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewC();
 		Close();
@@ -930,7 +930,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void ToggleCheckYesSe1Match()
 	{
-		SoundManager.PlayQuestSE(1u, true);
+		SoundManager.PlaySE(1u, true);
 		m_CheckBox.IsOn = m_CheckBox.IsOn == true;
 		m_YesButtonSwitchObject.IsOn = m_YesButtonSwitchObject.IsOn == true;
 	}

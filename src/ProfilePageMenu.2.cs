@@ -108,7 +108,7 @@ public partial class ProfilePageMenu : BaseMenu
 		{
 			flag = true;
 		}
-		ImageExtensions.SetSprite(m_UserProfileUI.m_UserNameChangeBtnImg, m_CommonUIAtlas.LookUpSprite(string.Format("mainstory_story_num_format", flag ? "menu_coopmain" : "common_filter")), true);
+		ImageExtensions.SetSprite(m_UserProfileUI.m_UserNameChangeBtnImg, m_CommonUIAtlas.GetSprite(string.Format("mainstory_story_num_format", flag ? "menu_coopmain" : "common_filter")), true);
 		m_UserProfileUI.m_UserNameChangeBtnlbl.color = (flag ? DisabledColor : DisabledButtonColor);
 		m_UserProfileUI.m_UserNameChangeBtn.enabled = flag;
 	}
@@ -266,7 +266,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	public void ShowBlockFollowerPopup()
 	{
-		SoundManager.PlayQuestSE(1u, true);
+		SoundManager.PlaySE(1u, true);
 		// This uses the same title, message and callback as OnFollowerRelease but passes a
 		// different popup type (6) and sound.
 		PopupManager.ShowPopupCommonCustomeMessage(TextLocalizer.GetText(TextKeys.ReleaseFollowerTitle), string.Format(TextKeys.MessagePrefix + TextLocalizer.GetText(TextKeys.ReleaseFollowerMessage), TargetFriendCode), null, 6, null, RequestFollowRemoval, 1);

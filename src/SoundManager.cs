@@ -442,4 +442,54 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         }
         _voice.ResumeAllVoice ();
     }
+
+	/// <summary>
+	/// Numbers of the se_NNNN cues that callers name.
+	/// </summary>
+	public static class CursorSE
+	{
+	    public const uint CURSOR_OK = 2u;
+	    public const uint CURSOR_YES = 2u;
+	    public const uint CURSOR_NO = 3u;
+	}
+
+	public static class SystemSE
+	{
+	    public const uint PageMove = 6u;
+	}
+
+	public static class SE
+	{
+	    public const uint SE_WIN = 8u;
+	}
+
+	public static void PauseBGM(bool LocalOnly = false)
+	{
+	    if (null == _music)
+	    {
+	        return;
+	    }
+	    _music.PauseBGM();
+	}
+
+	public static void ResumeBGM(bool LocalOnly = false)
+	{
+	    if (null == _music)
+	    {
+	        return;
+	    }
+	    _music.ResumeBGM();
+	}
+
+	/// <summary>
+	/// True while SE number id (cue se_NNNN) plays.
+	/// </summary>
+	public static bool IsPlayingSE(uint id)
+	{
+	    if (null == _music)
+	    {
+	        return false;
+	    }
+	    return _music.IsPlayingSE("se_" + id.ToString("0000"));
+	}
 }

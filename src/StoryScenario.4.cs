@@ -123,22 +123,22 @@ public partial class StoryScenario : MonoBehaviour
                             SoundManager.InstallMainStoryVoice(Owner.m_ScenarioPathID, Owner.m_StoryID, Owner.m_scenario_Name, context.MarkUndone14);
                             break;
                         case StoryScene.StoryType.EVENT:
-                            SoundManager.InstallDatedVoice(Owner.m_ScenarioPathID, Owner.m_StoryID, Owner.m_scenario_Name, context.SetFlag19);
+                            SoundManager.InstallEventStoryVoice(Owner.m_ScenarioPathID, Owner.m_StoryID, Owner.m_scenario_Name, context.SetFlag19);
                             break;
                         case StoryScene.StoryType.CARD:
-                            SoundManager.InstallFirstStoryVoice(Owner.m_StoryID, Owner.m_scenario_Name, context.ClearFlag5);
+                            SoundManager.InstallCardStoryVoice(Owner.m_StoryID, Owner.m_scenario_Name, context.ClearFlag5);
                             break;
                         // Debug, awakening and tutorial stories share one loader keyed only by the
                         // scenario name.
                         case StoryScene.StoryType.DEBUG:
                         case StoryScene.StoryType.AWAKENING:
                         case StoryScene.StoryType.TUTORIAL:
-                            SoundManager.InstallTipsVoice(Owner.m_scenario_Name, context.MarkDone25);
+                            SoundManager.InstallStoryVoice(Owner.m_scenario_Name, context.MarkDone25);
                             break;
                         // Any other story type loads a fixed bank instead of one named after the
                         // scenario.
                         default:
-                            SoundManager.InstallTipsVoice("battle/result", context.SetFlag16);
+                            SoundManager.InstallStoryVoice("battle/result", context.SetFlag16);
                             break;
                     }
                     Current3 = new WaitUntil(context.IsDone42);
@@ -284,26 +284,26 @@ public partial class StoryScenario : MonoBehaviour
                 case 3u:
                     context.Flag = true;
                     // In this variant the voice bank is released before the type-specific install.
-                    SoundManager.UninstallVoiceBank();
+                    SoundManager.UninstallStoryVoice();
                     switch (Owner.m_StoryType)
                     {
                         case StoryScene.StoryType.MAIN:
                             SoundManager.InstallMainStoryVoice(Owner.m_ScenarioPathID, Owner.m_StoryID, Owner.m_scenario_Name, context.MarkDone40);
                             break;
                         case StoryScene.StoryType.EVENT:
-                            SoundManager.InstallDatedVoice(Owner.m_ScenarioPathID, Owner.m_StoryID, Owner.m_scenario_Name, context.SetFlag19);
+                            SoundManager.InstallEventStoryVoice(Owner.m_ScenarioPathID, Owner.m_StoryID, Owner.m_scenario_Name, context.SetFlag19);
                             break;
                         case StoryScene.StoryType.CARD:
                             // Card stories load through InstallLimitVoice in this variant.
-                            SoundManager.InstallLimitVoice(Owner.m_StoryID, Owner.m_scenario_Name, context.ClearFlag5);
+                            SoundManager.InstallCardStoryVoice(Owner.m_StoryID, Owner.m_scenario_Name, context.ClearFlag5);
                             break;
                         case StoryScene.StoryType.DEBUG:
                         case StoryScene.StoryType.AWAKENING:
                         case StoryScene.StoryType.TUTORIAL:
-                            SoundManager.InstallNewStoryVoice(Owner.m_scenario_Name, context.MarkUndone61);
+                            SoundManager.InstallStoryVoice(Owner.m_scenario_Name, context.MarkUndone61);
                             break;
                         default:
-                            SoundManager.InstallTipsVoice("point_receive_time", context.MarkUndone51);
+                            SoundManager.InstallStoryVoice("point_receive_time", context.MarkUndone51);
                             break;
                     }
                     Current3 = new WaitUntil(context.IsDone56);
@@ -441,7 +441,7 @@ public partial class StoryScenario : MonoBehaviour
                             SoundManager.InstallEventStoryVoice(Owner.m_ScenarioPathID, Owner.m_StoryID, Owner.m_scenario_Name, context.MarkDone46);
                             break;
                         case StoryScene.StoryType.CARD:
-                            SoundManager.InstallFirstStoryVoice(Owner.m_StoryID, Owner.m_scenario_Name, context.MarkDone32);
+                            SoundManager.InstallCardStoryVoice(Owner.m_StoryID, Owner.m_scenario_Name, context.MarkDone32);
                             break;
                         case StoryScene.StoryType.DEBUG:
                         case StoryScene.StoryType.AWAKENING:
@@ -590,13 +590,13 @@ public partial class StoryScenario : MonoBehaviour
                     {
                         case StoryScene.StoryType.MAIN:
                             // Main stories load through InstallActivityVoice in this variant.
-                            SoundManager.InstallActivityVoice(Owner.m_ScenarioPathID, Owner.m_StoryID, Owner.m_scenario_Name, context.MarkUndone43);
+                            SoundManager.InstallEventStoryVoice(Owner.m_ScenarioPathID, Owner.m_StoryID, Owner.m_scenario_Name, context.MarkUndone43);
                             break;
                         case StoryScene.StoryType.EVENT:
                             SoundManager.InstallEventStoryVoice(Owner.m_ScenarioPathID, Owner.m_StoryID, Owner.m_scenario_Name, context.SetFlag17);
                             break;
                         case StoryScene.StoryType.CARD:
-                            SoundManager.InstallFirstStoryVoice(Owner.m_StoryID, Owner.m_scenario_Name, context.ClearFlag4);
+                            SoundManager.InstallCardStoryVoice(Owner.m_StoryID, Owner.m_scenario_Name, context.ClearFlag4);
                             break;
                         case StoryScene.StoryType.DEBUG:
                         case StoryScene.StoryType.AWAKENING:

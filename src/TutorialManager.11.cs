@@ -499,7 +499,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		/// Uses PlayQuestSE instead of PlaySE for the cue.
 		/// </summary>
 		internal void PlayMusicAndStepNeg32() {
-			SoundManager.PlayQuestSE(8u, true);
+			SoundManager.PlaySE(8u, true);
 			Manager.DestroyCanvasComponents(Manager.CardObject);
 			Manager.AdvanceProgress((TutorialStep)(-32), (System.Action)delegate {
 				TutorialProcessRun();
@@ -531,7 +531,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			Manager.cardThumbKey = reader.ReadValue<int>("mstShopID");
 		}
 		internal void PlayMusicAndStepNeg70() {
-			SoundManager.PlayQuestSE(4u, true);
+			SoundManager.PlaySE(4u, true);
 			Manager.RemoveCanvasComponents(Manager.CardObject);
 			Manager.AdvanceProgress((TutorialStep)(-70), (System.Action)delegate {
 				TutorialProcessRun();

@@ -317,14 +317,14 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             this.Owner.ShowTutorialTarget(this.Labels[0], null, TutorialManager.ButtonSize.SpP);
             // PlayQuestSE and PlaySE are both used with the same ids; the id alone does not pick
             // the sound, the method does.
-            SoundManager.PlayQuestSE(8U, false);
+            SoundManager.PlaySE(8U, false);
         }
 
         internal void InvokeThenShowLevel5AndPlaySound0Loop(Action callback)
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[0], null, TutorialManager.ButtonSize.Normal);
-            SoundManager.PlayQuestSE(0U, true);
+            SoundManager.PlaySE(0U, true);
         }
 
         internal void InvokeThenShowLevel3AndPlaySe8Loop(Action callback)
@@ -338,7 +338,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[1], null, TutorialManager.ButtonSize.Middle);
-            SoundManager.PlayQuestSE(8U, true);
+            SoundManager.PlaySE(8U, true);
         }
 
         internal void InvokeThenShowLevel5AndPlaySe3Loop(Action callback)
@@ -352,14 +352,14 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[1], null, TutorialManager.ButtonSize.Middle);
-            SoundManager.PlayQuestSE(4U, false);
+            SoundManager.PlaySE(4U, false);
         }
 
         internal void InvokeThenShowLevel3AndPlaySound6Loop(Action callback)
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[0], null, TutorialManager.ButtonSize.Large);
-            SoundManager.PlayQuestSE(6U, true);
+            SoundManager.PlaySE(6U, true);
         }
 
         internal void InvokeThenShowBigAndPlaySe2(Action callback)
@@ -398,7 +398,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[1], null, TutorialManager.ButtonSize.Normal);
-            SoundManager.PlayQuestSE(0U, false);
+            SoundManager.PlaySE(0U, false);
         }
 
         internal void InvokeThenShowLevel4AndPlaySe7(Action callback)
@@ -440,7 +440,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[1], null, TutorialManager.ButtonSize.Mid);
-            SoundManager.PlayQuestSE(3U, true);
+            SoundManager.PlaySE(3U, true);
         }
 
         internal void InvokeThenShowLevel7AndPlaySe8Loop(Action callback)
@@ -461,7 +461,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[0], null, TutorialManager.ButtonSize.Small);
-            SoundManager.PlayQuestSE(4U, false);
+            SoundManager.PlaySE(4U, false);
         }
     }
 

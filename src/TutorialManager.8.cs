@@ -23,7 +23,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		/// </summary>
 		internal void RunTutorialStep01()
 		{
-			SoundManager.PlayQuestSE(6u, false);
+			SoundManager.PlaySE(6u, false);
 			Owner.DestroyCanvasComponents(Owner.CardObject);
 			// The step value is a raw integer cast. C# enums accept values with no named member,
 			// so this compiles for any int. The lambda is only run by SetFirstProgress, and it
@@ -43,7 +43,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep03()
 		{
-			SoundManager.PlayQuestSE(0u, true);
+			SoundManager.PlaySE(0u, true);
 			Owner.DestroyCanvasComponents(Owner.CardObject);
 			// AdvanceProgress differs from SetFirstProgress only in the method called. The
 			// callback is the same in both.
@@ -82,7 +82,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep09()
 		{
-			SoundManager.PlayQuestSE(0u, true);
+			SoundManager.PlaySE(0u, true);
 			// This handler uses RemoveCanvasComponents, and others use DestroyCanvasComponents.
 			// Both act on Owner.CardObject, so changing one call for the other changes only what
 			// happens to that object.
@@ -95,7 +95,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep10()
 		{
-			SoundManager.PlayQuestSE(0u, false);
+			SoundManager.PlaySE(0u, false);
 			Owner.RemoveCanvasComponents(Owner.CardObject);
 			Owner.AdvanceProgress((TutorialStep)(-135), () =>
 			{
@@ -110,7 +110,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep12()
 		{
-			SoundManager.PlayQuestSE(3u, false);
+			SoundManager.PlaySE(3u, false);
 			Owner.DestroyCanvasComponents(Owner.CardObject);
 			Owner.SetFirstProgress((TutorialStep)(-93), () =>
 			{
@@ -152,7 +152,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep17()
 		{
-			SoundManager.PlayQuestSE(6u, true);
+			SoundManager.PlaySE(6u, true);
 			Owner.RemoveCanvasComponents(Owner.CardObject);
 			Owner.SetFirstProgress((TutorialStep)(-90), () =>
 			{
@@ -266,7 +266,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep30()
 		{
-			SoundManager.PlayQuestSE(4u, true);
+			SoundManager.PlaySE(4u, true);
 			Owner.DestroyCanvasComponents(Owner.CardObject);
 			Owner.SetFirstProgress((TutorialStep)(-11), () =>
 			{
@@ -286,7 +286,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep32()
 		{
-			SoundManager.PlayQuestSE(6u, false);
+			SoundManager.PlaySE(6u, false);
 			Owner.DestroyCanvasComponents(Owner.CardObject);
 			Owner.AdvanceProgress((TutorialStep)(-103), () =>
 			{
@@ -296,7 +296,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep33()
 		{
-			SoundManager.PlayQuestSE(0u, true);
+			SoundManager.PlaySE(0u, true);
 			Owner.DestroyCanvasComponents(Owner.CardObject);
 			Owner.AdvanceProgress((TutorialStep)(-178), () =>
 			{
@@ -306,7 +306,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep34()
 		{
-			SoundManager.PlayQuestSE(3u, false);
+			SoundManager.PlaySE(3u, false);
 			Owner.DestroyCanvasComponents(Owner.CardObject);
 			Owner.SetFirstProgress((TutorialStep)59, () =>
 			{
@@ -316,7 +316,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep35()
 		{
-			SoundManager.PlayQuestSE(7u, false);
+			SoundManager.PlaySE(7u, false);
 			Owner.RemoveCanvasComponents(Owner.CardObject);
 			Owner.AdvanceProgress((TutorialStep)129, () =>
 			{
@@ -326,7 +326,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep36()
 		{
-			SoundManager.PlayQuestSE(3u, false);
+			SoundManager.PlaySE(3u, false);
 			Owner.RemoveCanvasComponents(Owner.CardObject);
 			Owner.AdvanceProgress((TutorialStep)(-184), () =>
 			{
@@ -361,7 +361,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep40()
 		{
-			SoundManager.PlayQuestSE(1u, false);
+			SoundManager.PlaySE(1u, false);
 			Owner.DestroyCanvasComponents(Owner.CardObject);
 			Owner.SetFirstProgress((TutorialStep)8, () =>
 			{
@@ -381,7 +381,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep42()
 		{
-			SoundManager.PlayQuestSE(0u, false);
+			SoundManager.PlaySE(0u, false);
 			Owner.DestroyCanvasComponents(Owner.CardObject);
 			Owner.AdvanceProgress((TutorialStep)22, () =>
 			{
@@ -411,7 +411,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		internal void RunTutorialStep45()
 		{
-			SoundManager.PlayQuestSE(3u, false);
+			SoundManager.PlaySE(3u, false);
 			Owner.RemoveCanvasComponents(Owner.CardObject);
 			Owner.AdvanceProgress((TutorialStep)(-92), () =>
 			{
