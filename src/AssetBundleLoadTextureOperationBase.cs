@@ -1,0 +1,6 @@
+/// <summary>
+/// A load of a texture started by XAssetBundleManager.LoadTextureAsync.
+/// </summary>
+public abstract class AssetBundleLoadTextureOperationBase : AssetBundleLoadAssetOperation
+{
+}
