@@ -127,26 +127,26 @@ public class TipsData : MasterTable<TipsData>
 	public TipsData(object data)
 	{
 		FAJPLCNAFAE(data);
-		TipsId = MasterTable<TipsData>.OHKLMINIGFA<uint>("mst_dl_txt_id");
-		JPLJLOKKPDG = MasterTable<TipsData>.OHKLMINIGFA<int>("dl_txt_type");
-		LLHMHEEPNAB = MasterTable<TipsData>.OHKLMINIGFA<uint>("mst_chara_id");
-		JNKKBJBMGON = MasterTable<TipsData>.OHKLMINIGFA<uint>("mst_union_id");
-		HGHIFECOFEB = MasterTable<TipsData>.OHKLMINIGFA<string>("chara_name");
-		ONIFBAAGLPF = MasterTable<TipsData>.OHKLMINIGFA<string>("title");
-		LIGHCIMJPMO = MasterTable<TipsData>.OHKLMINIGFA<string>("cv");
-		EBHDPECPFIK = MasterTable<TipsData>.OHKLMINIGFA<string>("illustrator");
-		CKPJHMIOFGM = MasterTable<TipsData>.OHKLMINIGFA<string>("age");
-		DMPHHNLMOOH = MasterTable<TipsData>.OHKLMINIGFA<string>("height");
-		JEJMKIHAENF = MasterTable<TipsData>.OHKLMINIGFA<string>("favorite_food");
-		POBKOPLMGNJ = MasterTable<TipsData>.OHKLMINIGFA<string>("introduction");
-		BFKMCJOEADH = MasterTable<TipsData>.OHKLMINIGFA<string>("text");
+		TipsId = OHKLMINIGFA<uint>("mst_dl_txt_id");
+		JPLJLOKKPDG = OHKLMINIGFA<int>("dl_txt_type");
+		LLHMHEEPNAB = OHKLMINIGFA<uint>("mst_chara_id");
+		JNKKBJBMGON = OHKLMINIGFA<uint>("mst_union_id");
+		HGHIFECOFEB = OHKLMINIGFA<string>("chara_name");
+		ONIFBAAGLPF = OHKLMINIGFA<string>("title");
+		LIGHCIMJPMO = OHKLMINIGFA<string>("cv");
+		EBHDPECPFIK = OHKLMINIGFA<string>("illustrator");
+		CKPJHMIOFGM = OHKLMINIGFA<string>("age");
+		DMPHHNLMOOH = OHKLMINIGFA<string>("height");
+		JEJMKIHAENF = OHKLMINIGFA<string>("favorite_food");
+		POBKOPLMGNJ = OHKLMINIGFA<string>("introduction");
+		BFKMCJOEADH = OHKLMINIGFA<string>("text");
 	}
 
 	public TipsData()
 	{
 	}
 
-	protected override bool ParseRecords(string json)
+	protected override bool CGFLPJMLKNC(string json)
 	{
 		// The JSON must be a top-level array of records.
 		List<object> list = Json.Deserialize(json) as List<object>;
