@@ -32,9 +32,9 @@ public class ResourceManager : SingletonMonoBehaviour<ResourceManager>
 	}
 
 	/// <summary>
-	/// The shipped game reads what the download jobs wrote.
+	/// Nothing sets it, so the game loads from the default source, Assets.
 	/// </summary>
-	public static LoadSource loadType = LoadSource.Downloaded;
+	public static LoadSource loadType;
 
 	private static readonly Dictionary<ulong, Entry> s_Loaded = new Dictionary<ulong, Entry>();
 
