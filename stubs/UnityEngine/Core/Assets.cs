@@ -327,6 +327,7 @@ namespace UnityEngine
         int m_State;
         float m_StateTime;
         public float speed { get; set; } = 1f;
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public static int StringToHash(string name)
         {
             unchecked { int h = (int)2166136261; foreach (var ch in name ?? "") h = (h ^ ch) * 16777619; return h; }
@@ -345,6 +346,8 @@ namespace UnityEngine
         public void SetTrigger(string name) => SetTrigger(StringToHash(name));
         public void SetTrigger(int id) { m_Parameters[id] = true; m_StateTime = Time.time; }
     }
+
+    public class RuntimeAnimatorController : Object { }
 
     // Legacy animation: a clip that is played runs for one second, then stops.
     public class Animation : Behaviour
@@ -382,6 +385,7 @@ namespace UnityEngine
         public GUIStyle(string styleName) { name = styleName; }
         public string name { get; set; }
         public int fontSize { get; set; }
+        public TextAnchor alignment { get; set; }
         public GUIStyleState normal { get; set; } = new GUIStyleState();
     }
     public sealed class GUIStyleState { public Color textColor { get; set; } }
