@@ -109,7 +109,7 @@ public class BattlePlayerManager : BattleCharaManager
 		List<int> no_list = new List<int>();
 		for (int no = 0; no < this.m_Chara.Count; ++no)
 		{
-			if (this.m_Chara[no].IsEmpty)
+			if (!this.m_Chara[no].IsEmpty)
 			{
 				no_list.Add(no);
 			}
