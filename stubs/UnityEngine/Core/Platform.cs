@@ -64,7 +64,7 @@ namespace UnityEngine
         public static void CancelQuit() => PlayerLoop.s_QuitRequested = false;
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
         public static void ExternalCall(string functionName, params object[] args) => Debug.Log("Application.ExternalCall: " + functionName);
-        public static void CaptureScreenshot(string filename) { }
+        public static void CaptureScreenshot(string filename, int superSize) { }
         public static bool HasUserAuthorization(UserAuthorization mode) => false;
         public static AsyncOperation RequestUserAuthorization(UserAuthorization mode) { var op = new AsyncOperation(); op.Finish(); return op; }
         public static AsyncOperation LoadLevelAsync(int index) => SceneManagement.SceneManager.LoadSceneAsync(index);
