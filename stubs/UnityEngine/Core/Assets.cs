@@ -15,7 +15,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<(string, Type), Object> s_Cache = new Dictionary<(string, Type), Object>();
         static readonly Dictionary<string, Type> s_Classes = new Dictionary<string, Type>();
-        const int MaxPlaceholderDepth = 2;
+        const int MaxPlaceholderDepth = 3;
 
         public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
@@ -75,7 +75,7 @@ namespace UnityEngine
                 var go = new GameObject(name);
                 if (component == null) return go.transform;
                 var c = go.AddComponent(component);
-                FillPlaceholders(c, 0);
+                FillPlaceholders(c);
                 return c;
             }
             finally { GameObject.s_CreatingAsset = outer; }
@@ -93,10 +93,13 @@ namespace UnityEngine
         }
 
         // Serialized fields of the game's own classes (public, or [SerializeField]) that hold no value get blank
-        // placeholders: a child GameObject, a component on its own child object, blank art; arrays and lists stay empty.
-        internal static void FillPlaceholders(Component c, int depth)
+        // placeholders: a child GameObject, a component on its own child object (or the owner itself, or the
+        // nearest owner above it, when that is of the field's type), blank art; arrays and lists stay empty.
+        internal static void FillPlaceholders(Component c) => Fill(c, new List<Component>());
+
+        static void Fill(Component c, List<Component> owners)
         {
-            if (c == null) return;
+            owners.Add(c);
             for (var t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
@@ -106,21 +109,25 @@ namespace UnityEngine
                     if (ft.IsArray) { if (value == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
                     if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { if (value == null) f.SetValue(c, Activator.CreateInstance(ft)); continue; }
                     if (!typeof(Object).IsAssignableFrom(ft) || (value is Object o && o)) continue;
-                    f.SetValue(c, Placeholder(c, ft, f.Name, depth));
+                    f.SetValue(c, Placeholder(c, ft, f.Name, owners));
                 }
+            owners.RemoveAt(owners.Count - 1);
         }
 
-        static Object Placeholder(Component owner, Type type, string name, int depth)
+        static Object Placeholder(Component owner, Type type, string name, List<Component> owners)
         {
             if (type == typeof(GameObject)) { var go = new GameObject(name); go.transform.SetParent(owner.transform, false); return go; }
             if (typeof(Component).IsAssignableFrom(type))
             {
-                if (type.IsAbstract || depth >= MaxPlaceholderDepth) return null;
+                var above = owners.LastOrDefault(type.IsInstanceOfType);
+                if (above != null && !typeof(Transform).IsAssignableFrom(type)) return above;
+                bool own = type.Assembly != typeof(Object).Assembly;
+                if (type.IsAbstract || (own && owners.Count > MaxPlaceholderDepth)) return null;
                 var child = new GameObject(name);
                 child.transform.SetParent(owner.transform, false);
                 if (typeof(Transform).IsAssignableFrom(type)) return child.transform;
                 var comp = child.AddComponent(type);
-                FillPlaceholders(comp, depth + 1);
+                if (own) Fill(comp, owners);
                 return comp;
             }
             return Blank(type, name);

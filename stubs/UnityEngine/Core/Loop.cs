@@ -382,7 +382,7 @@ namespace UnityEngine.SceneManagement
                 s_SceneOf[go] = scene.m_Handle;
                 go.SetActive(false);
                 var c = go.AddComponent(root);
-                Resources.FillPlaceholders(c, 0);
+                Resources.FillPlaceholders(c);
                 go.SetActive(true);
             }
         }

@@ -90,7 +90,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 if (type.IsAssignableFrom(typeof(GameObject))) return go;
                 foreach (var c in go.m_Components)
-                    if (type.IsInstanceOfType(c) && !(c is Behaviour b && !b.enabled)) return c;
+                    if (type.IsInstanceOfType(c)) return c;
             }
             return null;
         }
