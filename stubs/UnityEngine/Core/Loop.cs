@@ -105,10 +105,10 @@ namespace UnityEngine
         internal static void Send(MonoBehaviour mb, string message, params object[] args)
         {
             var m = FindMethod(mb.GetType(), message);
-            if (m == null) return;
+            if (m == null || m.GetParameters().Length != args.Length) return;
             try
             {
-                var r = m.Invoke(mb, m.GetParameters().Length == 0 ? null : args.Length == 0 ? new object[] { null } : args);
+                var r = m.Invoke(mb, args.Length == 0 ? null : args);
                 if (r is IEnumerator routine && mb && mb.gameObject.activeInHierarchy) StartCoroutine(mb, routine, message);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }

@@ -172,15 +172,15 @@ namespace UnityEngine
         public static Vector3 acceleration => new Vector3(0, -1, 0);
         public static int accelerationEventCount => 0;
         public static AccelerationEvent[] accelerationEvents => new AccelerationEvent[0];
-        public static DeviceOrientation deviceOrientation => DeviceOrientation.Portrait;
+        public static DeviceOrientation deviceOrientation => DeviceOrientation.LandscapeLeft;
     }
 
     public static class Screen
     {
-        // A phone's portrait screen; the settings UNITY_SCREEN_WIDTH / UNITY_SCREEN_HEIGHT change it.
+        // A phone held sideways at the game's design size (1334 x 750); the settings UNITY_SCREEN_WIDTH / UNITY_SCREEN_HEIGHT change it.
         static int Size(string setting, int fallback) => int.TryParse(Environment.GetEnvironmentVariable(setting), out var v) ? v : fallback;
-        public static int width => Size("UNITY_SCREEN_WIDTH", 640);
-        public static int height => Size("UNITY_SCREEN_HEIGHT", 1136);
+        public static int width => Size("UNITY_SCREEN_WIDTH", 1334);
+        public static int height => Size("UNITY_SCREEN_HEIGHT", 750);
         public static int sleepTimeout { get; set; } = -2;
     }
 
