@@ -157,10 +157,8 @@ namespace UnityEngine
         }
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public T[] GetComponents<T>() => m_Components.OfType<T>().ToArray();
-        public Component[] GetComponents(Type type) => m_Components.Where(type.IsInstanceOfType).ToArray();
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public Component GetComponentInChildren(Type type) => GetComponentsInChildren(type, false).FirstOrDefault();
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
@@ -188,12 +186,6 @@ namespace UnityEngine
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             }
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public static GameObject Find(string name)
-        {
-            if (name.Contains("/")) return s_Live.Where(g => g.activeInHierarchy && g.transform.parent == null).Select(g => g.transform.Find(name.TrimStart('/'))?.gameObject).FirstOrDefault(g => g != null);
-            return s_Live.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
 
         internal void RemoveComponent(Component c)
