@@ -77,7 +77,7 @@ namespace UnityEngine.UI
             get
             {
                 RectTransform rt = rectTransform;
-                float width = rt != null ? rt.sizeDelta.x : 0f;
+                float width = rt != null ? rt.rect.width : 0f;
                 bool wrap = width > 0;
                 int lines = 0;
                 foreach (string line in StripTags(m_Text).Split('\n'))

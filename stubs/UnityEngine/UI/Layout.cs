@@ -1,8 +1,9 @@
 // Stand-in for the Unity engine: UI layout (layout groups, LayoutElement, LayoutRebuilder).
-// A layout group places its active children from the group's top left corner, each child taken
-// as anchored there with its pivot at its centre: a grid fills rows of cellSize cells, a horizontal
-// group puts children side by side at their own widths. Layout runs when LayoutRebuilder is asked
-// (there is no end of frame to defer it to).
+// A layout group places its active children from the top left corner of its rect, as the engine's
+// groups do with their default upper-left alignment and no padding: a grid fills rows of cellSize
+// cells, a horizontal group puts children side by side at their own widths. Layout runs when
+// LayoutRebuilder is asked (there is no end of frame to defer it to).
+using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -12,9 +13,9 @@ namespace UnityEngine.UI
         /// <summary>Places the active children of this group.</summary>
         public abstract void SetLayout();
 
-        protected System.Collections.Generic.List<RectTransform> ActiveChildren()
+        protected List<RectTransform> ActiveChildren()
         {
-            var list = new System.Collections.Generic.List<RectTransform>();
+            var list = new List<RectTransform>();
             for (int i = 0; i < transform.childCount; i++)
             {
                 var child = transform.GetChild(i) as RectTransform;
@@ -22,6 +23,15 @@ namespace UnityEngine.UI
             }
             return list;
         }
+
+        // Puts a child's top left corner at (left, top) of this group's rect.
+        protected static void Place(RectTransform child, float left, float top)
+        {
+            Rect r = child.rect;
+            child.anchoredPosition = new Vector2(left - r.xMin, top - r.yMax);
+        }
+
+        protected Rect GroupRect { get { return ((RectTransform)transform).rect; } }
     }
 
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
@@ -34,12 +44,12 @@ namespace UnityEngine.UI
     {
         public override void SetLayout()
         {
-            float x = 0f;
+            Rect g = GroupRect;
+            float x = g.xMin;
             foreach (RectTransform child in ActiveChildren())
             {
-                Vector2 size = child.sizeDelta;
-                child.anchoredPosition = new Vector2(x + size.x / 2f, -size.y / 2f);
-                x += size.x + spacing;
+                Place(child, x, g.yMax);
+                x += child.rect.width + spacing;
             }
         }
     }
@@ -54,15 +64,14 @@ namespace UnityEngine.UI
         /// <summary>Rows as wide as the group's rect allows (at least one cell), filled left to right, top down.</summary>
         public override void SetLayout()
         {
-            var rect = transform as RectTransform;
-            float width = rect != null ? rect.sizeDelta.x : 0f;
+            Rect g = GroupRect;
             float pitchX = m_CellSize.x + m_Spacing.x, pitchY = m_CellSize.y + m_Spacing.y;
-            int columns = pitchX > 0 ? Mathf.Max(1, Mathf.FloorToInt((width + m_Spacing.x) / pitchX)) : 1;
+            int columns = pitchX > 0 ? Mathf.Max(1, Mathf.FloorToInt((g.width + m_Spacing.x) / pitchX)) : 1;
             var children = ActiveChildren();
             for (int i = 0; i < children.Count; i++)
             {
                 children[i].sizeDelta = m_CellSize;
-                children[i].anchoredPosition = new Vector2((i % columns) * pitchX + m_CellSize.x / 2f, -((i / columns) * pitchY + m_CellSize.y / 2f));
+                Place(children[i], g.xMin + (i % columns) * pitchX, g.yMax - (i / columns) * pitchY);
             }
         }
     }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: UnityEngine.UI controls (Selectable, Button, Toggle, ToggleGroup,
 // Slider, Scrollbar, ScrollRect, InputField, Dropdown). They keep the state the game sets and fire
-// their events as the engine does; input reaches them only through the handler methods (a test
-// clicks a Button by OnPointerClick or onClick.Invoke).
+// their events as the engine does. There is no input: a test clicks a Button by onClick.Invoke()
+// and drags a ScrollRect through its drag handlers.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -91,10 +91,10 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
-    /// Scrolls its content inside its own rect. The content is taken as anchored at the top left: its
-    /// anchoredPosition (0,0) shows the top left corner, normalizedPosition (0, 1).
-    /// A drag moves the content with the pointer along the enabled axes, within the scroll range;
-    /// there is no inertia or elastic overshoot.
+    /// Scrolls its content inside the view (the content's parent rect), measured as the engine does:
+    /// a normalized position of 0 shows the content's left or bottom edge, 1 its right or top edge.
+    /// A drag moves the content with the pointer along the enabled axes, within that range; an axis
+    /// whose content fits in the view does not move. There is no inertia or elastic overshoot.
     /// </summary>
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
@@ -125,33 +125,51 @@ namespace UnityEngine.UI
             m_Content = go.transform as RectTransform;
         }
 
-        // The part of the content that does not fit in the view, per axis.
-        Vector2 Hidden()
+        RectTransform View { get { return m_Content.parent as RectTransform ?? transform as RectTransform; } }
+
+        static float Normalized(float viewMin, float viewSize, float contentMin, float contentSize)
         {
-            RectTransform view = transform as RectTransform;
-            Vector2 viewSize = view != null ? view.sizeDelta : Vector2.zero;
-            return m_Content.sizeDelta - viewSize;
+            float hidden = contentSize - viewSize;
+            return hidden > 0 ? (viewMin - contentMin) / hidden : (viewMin > contentMin ? 1f : 0f);
         }
 
-        public float verticalNormalizedPosition
+        // The anchored position on one axis that shows normalized position n (kept within 0..1).
+        static float Place(float position, float viewMin, float viewSize, float contentRectMin, float contentSize, float n)
         {
-            get { float h = Hidden().y; return h > 0 ? 1f - m_Content.anchoredPosition.y / h : 0f; }
-            set { float h = Hidden().y; Vector2 p = m_Content.anchoredPosition; MoveContent(new Vector2(p.x, h > 0 ? (1f - value) * h : 0f)); }
+            float hidden = contentSize - viewSize;
+            return hidden > 0 ? viewMin - Mathf.Clamp01(n) * hidden - contentRectMin : position;
         }
 
         public Vector2 normalizedPosition
         {
-            get { float h = Hidden().x; return new Vector2(h > 0 ? -m_Content.anchoredPosition.x / h : 0f, verticalNormalizedPosition); }
-            set { Vector2 hidden = Hidden(); MoveContent(new Vector2(-value.x * hidden.x, (1f - value.y) * hidden.y)); }
+            get
+            {
+                Rect v = View.rect, c = m_Content.rect;
+                Vector2 p = m_Content.anchoredPosition;
+                return new Vector2(Normalized(v.xMin, v.width, p.x + c.xMin, c.width), Normalized(v.yMin, v.height, p.y + c.yMin, c.height));
+            }
+            set
+            {
+                Rect v = View.rect, c = m_Content.rect;
+                Vector2 p = m_Content.anchoredPosition;
+                MoveContent(new Vector2(Place(p.x, v.xMin, v.width, c.xMin, c.width, value.x), Place(p.y, v.yMin, v.height, c.yMin, c.height, value.y)));
+            }
         }
 
-        // Moves the content, kept within its scroll range (a content smaller than the view stays put).
+        public float verticalNormalizedPosition
+        {
+            get { return normalizedPosition.y; }
+            set { normalizedPosition = new Vector2(normalizedPosition.x, value); }
+        }
+
+        // Moves the content to an anchored position, kept within the scroll range; a change fires onValueChanged.
         void MoveContent(Vector2 position)
         {
-            if (m_Content == null) return;
-            Vector2 hidden = Hidden();
-            position = new Vector2(Mathf.Clamp(position.x, Math.Min(-hidden.x, 0f), 0f), Mathf.Clamp(position.y, 0f, Math.Max(hidden.y, 0f)));
-            if (m_Content.anchoredPosition == position) return;
+            Rect v = View.rect, c = m_Content.rect;
+            Vector2 p = m_Content.anchoredPosition;
+            float nx = Normalized(v.xMin, v.width, position.x + c.xMin, c.width), ny = Normalized(v.yMin, v.height, position.y + c.yMin, c.height);
+            position = new Vector2(Place(p.x, v.xMin, v.width, c.xMin, c.width, nx), Place(p.y, v.yMin, v.height, c.yMin, c.height, ny));
+            if (p == position) return;
             m_Content.anchoredPosition = position;
             m_OnValueChanged.Invoke(normalizedPosition);
         }
@@ -170,8 +188,7 @@ namespace UnityEngine.UI
         public virtual void OnDrag(PointerEventData eventData)
         {
             if (!m_Dragging || !IsActive() || m_Content == null) return;
-            Vector2 offset = eventData.position - m_PointerStart;
-            Vector2 p = m_ContentStart + offset;
+            Vector2 p = m_ContentStart + (eventData.position - m_PointerStart);
             if (!m_Horizontal) p.x = m_Content.anchoredPosition.x;
             if (!m_Vertical) p.y = m_Content.anchoredPosition.y;
             MoveContent(p);
