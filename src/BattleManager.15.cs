@@ -11,8 +11,13 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 {
 	private sealed partial class MoveSearchEnumerator
 	{
+		internal List<GameDataRecord> Rewards;
+
 		private sealed partial class MoveFilter
 		{
+			internal MoveSearchEnumerator Closure;
+			internal int Index;
+
 			internal bool MatchGroupAndCode(GameDataRecord record)
 			{
 				// A reward record matches only when both its type and its type value equal those
@@ -60,6 +65,24 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		public void Reset2()
 		{
 			throw new System.NotSupportedException();
+		}
+
+		void IEnumerator.Reset() => Reset2();
+
+		void IDisposable.Dispose() => Dispose9();
+
+		object IEnumerator<object>.Current => CurrentValue;
+
+		/// <summary>勝利カットインの終了待ち: isDone はカットインの終了コールバックで false になる.</summary>
+		private sealed class CutInClosure
+		{
+			internal AllWinRoutine sequence;
+			internal bool isDone;
+
+			internal void ClearCutInDone9()
+			{
+				isDone = false;
+			}
 		}
 
 		public bool MoveNext()

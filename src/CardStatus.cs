@@ -181,7 +181,7 @@ public partial class CardStatus : BaseMenu
         if (hash.ContainsKey("back_cardStatusFlg") && ((int)hash["back_cardStatusFlg"]) == 1){
             // 進化後カード詳細から戻る場合
             if (m_CardParam != null){
-                StartCoroutine(InitSetCardStatusCoroutine(m_CardParam,
+                StartCoroutine(InitMenu(m_CardParam,
                     () =>
                     {
                         ScreenManager.FadeIn
@@ -212,10 +212,10 @@ public partial class CardStatus : BaseMenu
                 m_CardParam = (CardData3)hash["cardParam"];
                 // A nonzero APIBBMNFNDC overrides the passed mstCardId, and m_MstCardId is the id
                 // later sent with the lock and album requests.
-                if (m_CardParam.APIBBMNFNDC != 0){
-                    m_MstCardId = m_CardParam.APIBBMNFNDC;
+                if (m_CardParam.CardId != 0){
+                    m_MstCardId = m_CardParam.CardId;
                 }
-                StartCoroutine(InitSetCardStatusCoroutine(m_CardParam,
+                StartCoroutine(InitMenu(m_CardParam,
                     () =>
                     {
                         ScreenManager.FadeIn
@@ -255,7 +255,7 @@ public partial class CardStatus : BaseMenu
                 //Step1 : カード情報
                 m_CardParam = new CardData3( dataObj.ReadValue<object>( "cardData"));
                 if( m_CardParam != null){
-                    StartCoroutine( InitSetCardStatusCoroutine( m_CardParam,
+                    StartCoroutine( InitMenu( m_CardParam,
                         ()=>{
                             ScreenManager.FadeIn( () => {
                                 ScreenManager.FadeEnabled = false;
@@ -286,7 +286,7 @@ public partial class CardStatus : BaseMenu
         // Starts at twice CARDINFO_OBJ_SCALE, e.g. 0.54 * 2 = 1.08 on x and y and 2 on z.
         cardInfoObj.transform.localScale = new Vector3( CARDINFO_OBJ_SCALE.x * 2, CARDINFO_OBJ_SCALE.y * 2, CARDINFO_OBJ_SCALE.z * 2);
         m_CardInfo = cardInfoObj.GetComponent<CardInfo>();
-        m_CardInfo.Init( cardParam.APIBBMNFNDC);
+        m_CardInfo.Init( cardParam.CardId);
 
         //カード所持可能数が6体以下の場合カードのLock設定ボタンを削除
         if ( CGFONALGLOI.EEBBJIBONCE < CGFONALGLOI.IJCGAOCNFHI.HGFAGLJMLOM() ) {

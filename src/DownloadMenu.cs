@@ -9,6 +9,7 @@ public class DownloadMenu : MonoBehaviour
 {
 	public enum ContentMode
 	{
+		None,
 		Chara = 1,
 		Hint,
 		Random,
@@ -120,9 +121,9 @@ public class DownloadMenu : MonoBehaviour
 		MasterLoadManager.DataAllRelease();
 		MasterLoadManager.DataAllLoad();
 		yield return new WaitUntil(MasterLoadManager.IsDataLoadComplete);
-		TextLocalizer.GICMAGMDNHH();
-		TextLocalizer.DDNHGHNJBED();
-		yield return new WaitUntil(TextLocalizer.GJMJJGEHFAI);
+		TextLocalizer.ReleaseTexts();
+		TextLocalizer.LoadTexts();
+		yield return new WaitUntil(TextLocalizer.IsTextLoadComplete);
 		yield return new WaitForSeconds(1f);
 		Action onComplete = m_OnComplete;
 		if (onComplete != null)

@@ -86,12 +86,18 @@ public partial class FriendListMenu : BaseMenu
 				return true;
 			}
 
-			CurrentValue2 = Owner.CreateTutorialRoutine(new Action(FadeInFriendList));
+			CurrentValue2 = Owner.CreateTutorialRoutine(new Action(ShowTitleAndFadeIn));
 			if (!Completed)
 			{
 				State = 3;
 			}
 			return true;
+		}
+
+		public void Dispose()
+		{
+			Completed = true;
+			State = -1;
 		}
 
 		public void Reset()

@@ -78,7 +78,7 @@ public partial class FriendListMenu : BaseMenu
 				break;
 			case 2u:
 				Owner.StartCoroutine(Owner.CreateAppendRoutine(-87, Owner.SortList(Owner.friendListData.GetFollowerItemsA())));
-				CurrentValue2 = Owner.CreateTutorialRoutine(RefreshAndOpenH);
+				CurrentValue2 = Owner.CreateTutorialRoutine(ShowTitleAndFadeIn);
 				if (!Completed)
 				{
 					State = 4;
@@ -98,7 +98,7 @@ public partial class FriendListMenu : BaseMenu
 				}
 				return false;
 			}
-			CurrentValue2 = Owner.CreateTutorialRoutine(RefreshAndOpenH);
+			CurrentValue2 = Owner.CreateTutorialRoutine(ShowTitleAndFadeIn);
 			if (!Completed)
 			{
 				State = 4;
@@ -237,7 +237,7 @@ public partial class FriendListMenu : BaseMenu
 
 	public void OpenSearchScreen()
 	{
-		SoundManager.PlayQuestSE(8u, false);
+		SoundManager.PlaySE(8u, false);
 		ScreenManager.SetLoadingActive(true);
 		ScreenManager.FadeColorOutLong(LoadFriendSearch);
 	}
@@ -257,7 +257,7 @@ public partial class FriendListMenu : BaseMenu
 		}
 	}
 
-	public override void ExitAndShowFooter()
+	public void ExitAndShowFooter()
 	{
 		base.OnExit();
 		CommonUI.ShowFooter();
@@ -423,7 +423,7 @@ public partial class FriendListMenu : BaseMenu
 		}
 	}
 
-	protected override void HandleBackPress()
+	protected void HandleBackPress()
 	{
 		base.OnBack();
 		ScreenManager.SetLoadingVisible(true);
@@ -452,7 +452,7 @@ public partial class FriendListMenu : BaseMenu
 
 	public void ExitToHome()
 	{
-		SoundManager.PlayQuestSE(3u, true);
+		SoundManager.PlaySE(3u, true);
 		ScreenManager.SetLoadingVisible(false);
 		ScreenManager.FadeColorOutLong(LoadMainMenu);
 	}

@@ -8,9 +8,47 @@ public partial class LoginBonusMenu : BaseMenu
 {
 	private sealed partial class LoginBonusRewardIterator : IDisposable, IEnumerator, IEnumerator<object>
 	{
+		// The routine's steps and what it yielded last.
+		internal IEnumerator Steps;
+
+		internal object Current;
+
 		[DebuggerHidden]
 		public LoginBonusRewardIterator()
 		{
+		}
+
+		public bool MoveNext()
+		{
+			bool running = Steps != null && Steps.MoveNext();
+			Current = running ? Steps.Current : null;
+			return running;
+		}
+
+		object IEnumerator.Current
+		{
+			get
+			{
+				return Current;
+			}
+		}
+
+		object IEnumerator<object>.Current
+		{
+			get
+			{
+				return Current;
+			}
+		}
+
+		public void Dispose()
+		{
+			Steps = null;
+		}
+
+		public void Reset()
+		{
+			throw new NotSupportedException();
 		}
 
 		private static bool IsMouseButtonDownWait()
@@ -50,7 +88,7 @@ public partial class LoginBonusMenu : BaseMenu
 				// Screen fading stays enabled until state 2, so disposing the sequence early
 				// leaves it enabled.
 				ScreenManager.FadeEnabled = true;
-				this.yieldValue = this.menu.StartCoroutine(TweenCoroutines.IAENOHHLJEI(1f, new Action<float>(this.fadeState.SetAlphaFromProgress), null));
+				this.yieldValue = this.menu.StartCoroutine(TweenCoroutines.Tween(1f, new Action<float>(this.fadeState.SetAlphaFromProgress), null));
 				if (!this.disposed)
 				{
 					this.state = 1;
@@ -133,6 +171,11 @@ public partial class LoginBonusMenu : BaseMenu
 			internal void ClearFadeFlagFromCallback()
 			{
 				this.Flag = false;
+			}
+
+			internal bool IsFlagSet8()
+			{
+				return this.Flag;
 			}
 
 			internal bool Flag;

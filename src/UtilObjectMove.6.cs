@@ -4,16 +4,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using SDAPI;
 
 [RequireComponent(typeof(CanvasGroup))]
 public partial class UtilObjectMove : MonoBehaviour
 {
-    /// <summary>
-    /// Every started fade or slide is added here and never removed, so the list grows with each
-    /// call.
-    /// </summary>
-    IList<Coroutine> m_nowCol = new List<Coroutine>();
     public IEnumerator EaseOutInCoroutine(float _time, Action _com)
     {
         if(m_CanvasGroup != null)
@@ -105,7 +99,7 @@ public partial class UtilObjectMove : MonoBehaviour
 
     public IEnumerator EaseLeftOutCoroutine(float _time, Action _com)
     {
-        if (m_RectTransform != null)
+        if (m_RectTra != null)
         {
             // The callback goes to the tween itself instead of being invoked here after the wait.
             var _col = StartCoroutine(TweenCoroutines.LeftEaseOut(this.GetComponent<RectTransform>(), _time, _com));
@@ -116,7 +110,7 @@ public partial class UtilObjectMove : MonoBehaviour
 
     public IEnumerator EaseLeftInCoroutine(float _time, Action _com)
     {
-        if (m_RectTransform != null)
+        if (m_RectTra != null)
         {
             // The method named Left uses RightEaseIn, and EaseRightInCoroutine uses LeftEaseIn;
             // the pairing is kept as the tweens define it.
@@ -128,7 +122,7 @@ public partial class UtilObjectMove : MonoBehaviour
 
     public IEnumerator EaseRightOutCoroutine(float _time, Action _com)
     {
-        if (m_RectTransform != null)
+        if (m_RectTra != null)
         {
             var _col = StartCoroutine(TweenCoroutines.RightEaseOut(this.GetComponent<RectTransform>(), _time, _com));
             m_nowCol.Add(_col);
@@ -138,38 +132,12 @@ public partial class UtilObjectMove : MonoBehaviour
 
     public IEnumerator EaseRightInCoroutine(float _time, Action _com)
     {
-        if (m_RectTransform != null)
+        if (m_RectTra != null)
         {
             var _col = StartCoroutine(TweenCoroutines.LeftEaseIn(this.GetComponent<RectTransform>(), _time, 0, _com));
             m_nowCol.Add(_col);
             yield return _col;
         }
-    }
-
-    public IEnumerator BlinkCoroutine(float _time, Action _com, bool _isReverse)
-    {
-        // m_isPlay is checked only when each half-cycle starts, so clearing it lets the current
-        // fade finish before blinking stops.
-        if (!m_isPlay)
-            yield break;
-
-        // Waits a frame at a time until a CanvasGroup is assigned instead of skipping the blink.
-        while (m_CanvasGroup == null)
-            yield return null;
-
-        // With _isReverse set, alpha runs from 1 toward 0 instead of 0 toward 1; each recursive
-        // call flips it so the panel fades back and forth.
-        var _col = StartCoroutine(TweenCoroutines.IAENOHHLJEI(_time, ((pos) => { m_CanvasGroup.alpha = _isReverse ? 1f - pos : pos; }), null));
-        m_nowCol.Add(_col);
-        yield return _col;
-
-        if (_com != null)
-            _com();
-
-        _isReverse = !_isReverse;
-        // The next half-cycle is started but not added to m_nowCol, so AllCoClear stops only
-        // coroutines already recorded.
-        StartCoroutine(BlinkCoroutine(_time, _com, _isReverse));
     }
 
 
