@@ -6,6 +6,17 @@ using UnityEngine;
 
 public partial class Api : SingletonMonoBehaviour<Api> {
    private sealed partial class RequestContext {
+      // What a request's handlers need, set by the Send*Request methods.
+      internal Api Owner;
+      internal string Endpoint;
+      internal Hashtable RequestParams;
+      internal Action<object> OnSuccess;
+      internal Func<IEnumerator> RetryRoutine;
+      internal bool ShowLoading;
+      internal bool ForceReload;
+      internal bool ForceReload2;
+      internal int RetryCount;
+
       /// <summary>
       /// Runs once per finished request. The loading counter is decremented first so every early
       /// return below still releases it.

@@ -7,6 +7,25 @@ public partial class Api : SingletonMonoBehaviour<Api>
 {
 	private sealed partial class ApiRequestEnumerator : IEnumerator, IDisposable, IEnumerator<object>
 	{
+		// Set by BuildRetryRoutine: the server's answer that asks for a dialog, and what to run
+		// after it.
+		internal Api Owner;
+		internal object SourceData;
+		internal ulong Mode;
+		internal Func<IEnumerator> BodyFactory;
+		internal Action OnComplete;
+		// The dialog read from the answer's "popupData", and the routine showing it.
+		private RequestState Context;
+		private SettingsReader RootDocument;
+		private SettingsReader ContentDocument;
+		private string Endpoint;
+		private string EndpointName;
+		private string DetailKey;
+		private string FallbackText;
+		private UnityEngine.Coroutine Coroutine;
+		private int State;
+		private bool IsStopped;
+
 		object IEnumerator<object>.Current
 		{
 			[DebuggerHidden]

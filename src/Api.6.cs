@@ -12,6 +12,14 @@ public partial class Api : SingletonMonoBehaviour<Api>
 	{
 		private sealed partial class RequestState
 		{
+			internal ApiRequestEnumerator Parent;
+			internal Func<IEnumerator> OnSuccess;
+			internal ulong StatusCodeValue;
+			internal bool ShouldNotify;
+			internal string FailureMessage;
+			internal string PrimaryKey;
+			internal string FallbackKey;
+
 			/// <summary>
 			/// Dialog callback: button 0 uses PrimaryKey and may reload Boot, button 1 uses
 			/// FallbackKey and never changes scene. Other indices do nothing.

@@ -98,35 +98,35 @@ public class CardMaster : MasterTable<CardMaster>
 	}
 
 	/// <summary>
-	/// Initialize must run before any LoadFieldValue call, because every field below is read from
+	/// FAJPLCNAFAE must run before any OHKLMINIGFA call, because every field below is read from
 	/// the row it receives.
 	/// </summary>
 	public CardMaster( object data )
 	{
-		Initialize( data );
-		CardId = LoadFieldValue<uint>( "mst_card_id" );
-		CardNo = LoadFieldValue<uint>( "card_no" );
-		CharaId = LoadFieldValue<uint>( "mst_chara_id" );
-		CardRare = LoadFieldValue<int>( "card_rare" );
-		EvolutionCardId = LoadFieldValue<uint>( "evolution_card_id" );
-		ElementId = LoadFieldValue<int>( "element_id" );
-		CardNickname = LoadFieldValue<string>( "card_nickname" );
-		CardName = LoadFieldValue<string>( "card_name" );
-		CardDescription = LoadFieldValue<string>( "card_description" );
-		CardSkillId = LoadFieldValue<uint>( "mst_card_skill_id" );
-		SelfSaleCount = LoadFieldValue<int>( "self_sale_count" );
+		FAJPLCNAFAE( data );
+		CardId = OHKLMINIGFA<uint>( "mst_card_id" );
+		CardNo = OHKLMINIGFA<uint>( "card_no" );
+		CharaId = OHKLMINIGFA<uint>( "mst_chara_id" );
+		CardRare = OHKLMINIGFA<int>( "card_rare" );
+		EvolutionCardId = OHKLMINIGFA<uint>( "evolution_card_id" );
+		ElementId = OHKLMINIGFA<int>( "element_id" );
+		CardNickname = OHKLMINIGFA<string>( "card_nickname" );
+		CardName = OHKLMINIGFA<string>( "card_name" );
+		CardDescription = OHKLMINIGFA<string>( "card_description" );
+		CardSkillId = OHKLMINIGFA<uint>( "mst_card_skill_id" );
+		SelfSaleCount = OHKLMINIGFA<int>( "self_sale_count" );
 		// sale_item_count is read as a string and split into ints by ParseIntArray, not read as a
 		// JSON array.
-		SaleItemCounts = ParseIntArray( LoadFieldValue<string>( "sale_item_count" ) );
-		CardEyePos = LoadFieldValue<float>( "card_eye_pos" );
-		CardSkillName = LoadFieldValue<string>( "card_skill_name" );
-		SkillEffectId = LoadFieldValue<uint>( "mst_skill_effect_id" );
-		Hp = LoadFieldValue<int>( "hp" );
-		Speed = LoadFieldValue<int>( "spd" );
-		Attack = LoadFieldValue<int>( "atk" );
-		Defense = LoadFieldValue<int>( "def" );
-		AttackType = LoadFieldValue<uint>( "atk_type" );
-		EvolutionType = LoadFieldValue<int>( "evolution_type" );
+		SaleItemCounts = ParseIntArray( OHKLMINIGFA<string>( "sale_item_count" ) );
+		CardEyePos = OHKLMINIGFA<float>( "card_eye_pos" );
+		CardSkillName = OHKLMINIGFA<string>( "card_skill_name" );
+		SkillEffectId = OHKLMINIGFA<uint>( "mst_skill_effect_id" );
+		Hp = OHKLMINIGFA<int>( "hp" );
+		Speed = OHKLMINIGFA<int>( "spd" );
+		Attack = OHKLMINIGFA<int>( "atk" );
+		Defense = OHKLMINIGFA<int>( "def" );
+		AttackType = OHKLMINIGFA<uint>( "atk_type" );
+		EvolutionType = OHKLMINIGFA<int>( "evolution_type" );
 
 		// These are the values of Slash01, Slash02, Slash03, Claw01 and Strike01 in AttackKind.
 		// Any other atk_type, including 0 for a missing field or 10 for Slash10, is replaced with

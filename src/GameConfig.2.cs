@@ -2,6 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using UnityEngine.UI;
 using UnityEngine;
+using Elnotec;
 
 /// <summary>
 /// Static holder for save-file names, page paths, size limits, category enums and

@@ -35,10 +35,20 @@ public class MasterTable<T> : SettingsReader where T : MasterTable<T>
 		}
 	}
 
-	/// <summary>Reads one field of the record bound by FAJPLCNAFAE.</summary>
-	protected V OHKLMINIGFA<V>(string key)
+	/// <summary>The row whose record FAJPLCNAFAE bound last (rows are read one at a time).</summary>
+	[ThreadStatic]
+	private static MasterTable<T> s_Reading;
+
+	public override void FAJPLCNAFAE(object source)
 	{
-		return ReadValue<V>(key);
+		base.FAJPLCNAFAE(source);
+		s_Reading = this;
+	}
+
+	/// <summary>Reads one field of the record that FAJPLCNAFAE bound last.</summary>
+	protected static V OHKLMINIGFA<V>(string key)
+	{
+		return s_Reading != null ? s_Reading.ReadValue<V>(key) : default(V);
 	}
 
 	/// <summary>Fills GINDJFDGICB from the table's JSON text; false when the text is no table.</summary>
