@@ -253,7 +253,7 @@ public class PersonalMapMenu : MonoBehaviour
             if (categoryTable[i].CardId == defaultParameter.CardId)
             {
                 //カテゴリスキンテーブルよりIDをセット
-                baseParameterIDList.Add(categoryTable[i].IJBIHDNBBCL);
+                baseParameterIDList.Add(categoryTable[i].PersonalId);
                 // MaxValue is the divisor of the percentage below. A zero makes the decimal
                 // division throw.
                 baseParameterList.Add(categoryTable[i].MaxValue);

@@ -430,7 +430,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       // Four setup entry points are used with identical arguments: BeginRunRoutine,
       // BeginRunRoutineQueued, BeginConfirmFlow and Open. Swapping one for another changes
       // behaviour only through the popup's own code.
-      ConfirmPopup.BeginRunRoutine(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       // The popup is recorded after setup. This keeps openPopups limited to popups that were fully
       // filled.
       PopupManager.openPopups.Add(ConfirmPopup);
@@ -438,31 +438,31 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
     internal void ShowEvilutionConfirm(PopupManager manager) {
       ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>("evilution", manager, true);
-      ConfirmPopup.BeginRunRoutineQueued(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       PopupManager.openPopups.Add(ConfirmPopup);
     }
 
     internal void ShowLockTypeConfirm(PopupManager manager) {
       ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>("lockType", manager, false);
-      ConfirmPopup.BeginConfirmFlow(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       PopupManager.openPopups.Add(ConfirmPopup);
     }
 
     internal void ShowZeroConfirm(PopupManager manager) {
       ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>("00", manager, true);
-      ConfirmPopup.BeginRunRoutineQueued(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       PopupManager.openPopups.Add(ConfirmPopup);
     }
 
     internal void ShowSortOldConfirm(PopupManager manager) {
       ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>("menu_prebox_btn_sort_old", manager, true);
-      ConfirmPopup.BeginRunRoutine(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       PopupManager.openPopups.Add(ConfirmPopup);
     }
 
     internal void ShowGameOptionConfirm(PopupManager manager) {
       ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>("OptionGameOption", manager, false);
-      ConfirmPopup.BeginConfirmFlow(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       PopupManager.openPopups.Add(ConfirmPopup);
     }
 
@@ -477,7 +477,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       // This key includes a multiplication sign and a placeholder, and is passed without
       // formatting.
       ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>("×{0}", manager, false);
-      ConfirmPopup.BeginConfirmFlow(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       PopupManager.openPopups.Add(ConfirmPopup);
     }
   }

@@ -37,7 +37,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "on", manager, true ) ;
 			// ConfirmPopup must be assigned before this call, because the call goes through the
 			// field rather than through a local.
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -55,7 +55,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "mst_unit_skill_id", manager, true ) ;
 			// This method matches ShowSelectedCardPopup, ShowUpPopup and others in both prefab
 			// flag and start mode; only the prefab name differs.
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -63,7 +63,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowAttackSePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "atkSeNo", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -73,7 +73,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "common_week_friday", manager, false ) ;
 			// The queued variant is one of four start modes used here. Which one a method uses is
 			// fixed per method and not derived from any field.
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -83,7 +83,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// "\\n" in C# source is the two characters backslash and n, not a line break. The name
 			// is passed to InstantiatePopup as those two characters.
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "\\n", manager, true ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -91,7 +91,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSelectedCardPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "selected_card_id", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -99,7 +99,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSettlementPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "settlementID", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -107,7 +107,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowTypePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "type", manager, true ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -115,7 +115,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowGrayPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "gray", manager, true ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -125,7 +125,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The prefab name is a non-ASCII string passed through unchanged. Renaming the asset
 			// requires changing this literal to match exactly.
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "ボイス", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -133,7 +133,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUpPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "Up", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -143,7 +143,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Same prefab flag as ShowSetFlagsPopup and ShowUserIdKeyPopup, with the same start
 			// mode.
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "com_btn_m_off_white", manager, false ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -151,7 +151,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSortPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "sort_no", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -159,7 +159,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "se_", manager, true ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -185,7 +185,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowArmySelectPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "ArmySelect", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -193,7 +193,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBackMenuPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "back_menu", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -211,7 +211,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowRewardDataPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "rewardData", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -219,7 +219,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUsmPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( ".usm", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -227,7 +227,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowRaidBossPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "mst_raid_boss_id", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -235,7 +235,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowNextScenePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "nextScene", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -243,7 +243,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowNextDataPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "next_data", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -251,7 +251,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowStartTimePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "start_time", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -259,7 +259,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowStoryScriptPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "story_script_name", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -267,7 +267,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUserIdPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "usrId", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -275,7 +275,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUserIdKeyPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "user_id", manager, false ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -291,7 +291,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowDeleteFilePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "DeleteFile", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -299,7 +299,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBillingFinishPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "billing_untreated_finish_message", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -315,7 +315,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSetFlagsPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "setFlags", manager, false ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//

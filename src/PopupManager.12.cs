@@ -352,7 +352,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("00", manager, true);
 			// The three open variants all take the same arguments in the same order: Message, then
 			// Info, then Priority. Only the method differs.
-			Popup.OpenKeyedAlt(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -375,14 +375,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateCardPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("mstCardID", manager, true);
-			Popup.OpenKeyed(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateAndPathPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("/and", manager, true);
-			Popup.OpenKeyed(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -403,14 +403,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateFavoriteCharaPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("correlation/favoriteChara", manager, true);
-			Popup.OpenKeyed(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void CreateCardPathPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("card/", manager, true);
-			Popup.OpenKeyedAlt(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -426,7 +426,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Same prefab name as CreateGachaZeroPopup, with a different flag and open variant.
 			// Changing one helper does not change the other.
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("00", manager, false);
-			Popup.OpenKeyed(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -447,7 +447,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateTypePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("type", manager, true);
-			Popup.OpenKeyed(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -461,7 +461,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateEnemyIdPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("mst_enemy_id", manager, false);
-			Popup.OpenKeyedAlt(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -484,7 +484,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The colour-like string goes to InstantiatePopup as the prefab name, the same as
 			// every other name.
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("#ffffffff", manager, true);
-			Popup.OpenKeyed(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -498,7 +498,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateNewFlagPopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("newflag", manager, false);
-			Popup.OpenKeyed(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -512,7 +512,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateScriptNamePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("scriptName", manager, false);
-			Popup.OpenKeyedAlt(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -534,7 +534,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void CreateBattleStatePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("battleState", manager, false);
-			Popup.OpenKeyed(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -542,7 +542,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// The space inside the name is part of the literal and is passed through unchanged.
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("Failed to ID", manager, false);
-			Popup.OpenKeyed(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -551,7 +551,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupGachaDisChargeList>("wait", manager, false);
 			// As in every helper, the popup is added to the shared openPopups collection only
 			// after OpenKeyed returns.
-			Popup.OpenKeyed(Message, Info, Priority);
+			Popup.Open(Message, Info, Priority);
 			PopupManager.openPopups.Add(Popup);
 		}
 	}

@@ -47,7 +47,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// including the leading, trailing and lone spaces in some other methods; trimming or
 			// retyping a key changes which popup is requested.
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("menu_prebox_btn_filter_all", manager, false);
-			Filter.OpenMenuFilterDialog(OnResult);
+			Filter.Open(OnResult);
 			// Registration comes after the dialog is opened, so if InstantiatePopup or the Open
 			// call throws, the popup never reaches openPopups.
 			PopupManager.openPopups.Add(Filter);
@@ -56,28 +56,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowQuestTypeFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("quest_type", manager, false);
-			Filter.OpenMessageDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowIdFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("id", manager, false);
-			Filter.OpenCountDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowZeroFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("0", manager, false);
-			Filter.OpenEnemyIdDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowHeapUsageFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("Used Prog Heap:", manager, false);
-			Filter.OpenCountDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
@@ -86,14 +86,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// One of the methods that pass true to InstantiatePopup; the others in this class pass
 			// false unless stated in the call.
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("、", manager, true);
-			Filter.OpenMessageDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowRetireMessageFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("battle_retire_message", manager, true);
-			Filter.OpenSpecialSkillDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
@@ -109,49 +109,49 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowObjectFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>(" Object", manager, false);
-			Filter.OpenEnemyIdDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowStoryIdFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("storyID", manager, false);
-			Filter.OpenCountDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowItemPathFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("item/", manager, true);
-			Filter.OpenEnemyIdDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowOkFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("OK", manager, false);
-			Filter.OpenCardExpDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowBackMenuFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("back_menu", manager, false);
-			Filter.OpenSpecialSkillDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowEndFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("end", manager, true);
-			Filter.OpenCardExpDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowStorageFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("storage", manager, true);
-			Filter.OpenSpecialSkillDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
@@ -165,35 +165,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowReceiveFlagFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("receiveFlg", manager, false);
-			Filter.OpenProgressDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowCoopReceiveFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("coop_item_receive_notachieve", manager, true);
-			Filter.OpenMessageDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowDeviceCodeFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("deviceCode", manager, false);
-			Filter.OpenProgressDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowVoiceManageFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("voice_manage_menu_title", manager, false);
-			Filter.OpenMessageDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowCrossFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("× ", manager, true);
-			Filter.OpenMenuFilterDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
@@ -207,7 +207,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowAttackEffectFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("atkEff", manager, true);
-			Filter.OpenProgressDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
@@ -221,21 +221,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUnitSkillFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("mst_unit_skill_id", manager, true);
-			Filter.OpenMessageDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowWaveFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("wave", manager, false);
-			Filter.OpenSpecialSkillDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowRedirectUriFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("redirect_uri", manager, false);
-			Filter.OpenEnemyIdDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
@@ -249,14 +249,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCardIdFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("mst_card_id", manager, false);
-			Filter.OpenCountDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowLogDeleteFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("Log Delete", manager, true);
-			Filter.OpenCardExpDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
@@ -270,7 +270,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowLimitFlagFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("limitFlg", manager, false);
-			Filter.OpenTutorialDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
@@ -285,14 +285,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			// The key is a single space; keep it exactly so.
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>(" ", manager, true);
-			Filter.OpenSkillInfoDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
 		internal void ShowUserIdListFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("userID", manager, false);
-			Filter.OpenMessageDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 
@@ -306,7 +306,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSkillIdFilter(PopupManager manager)
 		{
 			Filter = PopupManager.InstantiatePopup<PopupCharaFilter>("mst_skill_id", manager, false);
-			Filter.OpenProgressDialog(OnResult);
+			Filter.Open(OnResult);
 			PopupManager.openPopups.Add(Filter);
 		}
 	}
@@ -331,35 +331,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Sort is replaced on every call; earlier popups stay reachable only through
 			// openPopups.
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("/", manager, false);
-			Sort.ShowSortMenu(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
 		internal void ApplySortByNumber(PopupManager manager)
 		{
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("0.00", manager, false);
-			Sort.ShowMstCardSortError(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
 		internal void ApplySortByPresentMessage(PopupManager manager)
 		{
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("presentMsg", manager, false);
-			Sort.ShowWhiteSortPopup(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
 		internal void ApplySortByRaidBossHp(PopupManager manager)
 		{
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("raid_boss_hp_format", manager, false);
-			Sort.ShowPaymentResumeNotice(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
 		internal void ApplySortByEnemyWave(PopupManager manager)
 		{
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("battle_enemyappear_wave_", manager, false);
-			Sort.ShowZeroIdSortError(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
@@ -368,7 +368,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Same Show variant as ApplySortByNumber and ApplySortByBottleIcon, but this call
 			// passes true to InstantiatePopup.
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("storage", manager, true);
-			Sort.ShowMstCardSortError(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
@@ -382,7 +382,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ApplySortByCharaMessage(PopupManager manager)
 		{
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("chara_message", manager, false);
-			Sort.ShowGachaResultSort(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
@@ -391,14 +391,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Multi-line key with embedded newlines, used verbatim; any change to its characters
 			// changes the lookup.
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("- バトルに敗北しました。\n今まで獲得した報酬は全て失われます。\n\n戦刻石を使用して続きから再開することが出来ます。\n再開しますか？", manager, false);
-			Sort.ShowStorySortError(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
 		internal void ApplySortByEffectType(PopupManager manager)
 		{
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("effectType", manager, false);
-			Sort.ShowZeroIdSortError(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
@@ -407,7 +407,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The braces in this key are not formatted here; the string goes to InstantiatePopup
 			// unchanged.
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("skp_icon_bottle_{0}", manager, false);
-			Sort.ShowMstCardSortError(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
@@ -421,7 +421,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ApplySortByFileExists(PopupManager manager)
 		{
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("File not Exists[", manager, true);
-			Sort.ShowStorySortError(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
@@ -435,7 +435,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ApplySortByAreaId(PopupManager manager)
 		{
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("areaID", manager, false);
-			Sort.ShowSortNoPopup(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
@@ -456,7 +456,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ApplySortByBillingError(PopupManager manager)
 		{
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("billing_receipt_error", manager, true);
-			Sort.ShowStorySortError(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
@@ -470,7 +470,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ApplySortByItemPath(PopupManager manager)
 		{
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("item/", manager, true);
-			Sort.ShowSortNoPopup(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
@@ -484,14 +484,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ApplySortByBinaryCode(PopupManager manager)
 		{
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("1011001", manager, false);
-			Sort.ShowWhiteSortPopup(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 
 		internal void ApplySortByChara(PopupManager manager)
 		{
 			Sort = PopupManager.InstantiatePopup<PopupCardSort>("chara", manager, true);
-			Sort.ShowGachaSetError(Cards, OnSorted);
+			Sort.Open(Cards, OnSorted);
 			PopupManager.openPopups.Add(Sort);
 		}
 	}

@@ -526,21 +526,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenArea(PopupManager manager)
         {
             StillFilter = PopupManager.InstantiatePopup<PopupStillFilter>("areaID", manager, true);
-            StillFilter.ShowArmyFilter(FilterItems, ApplyCallback);
+            StillFilter.Open(FilterItems, ApplyCallback);
             PopupManager.openPopups.Add(StillFilter);
         }
 
         internal void OpenOptionText(PopupManager manager)
         {
             StillFilter = PopupManager.InstantiatePopup<PopupStillFilter>("option_text", manager, true);
-            StillFilter.ShowArmyFilter(FilterItems, ApplyCallback);
+            StillFilter.Open(FilterItems, ApplyCallback);
             PopupManager.openPopups.Add(StillFilter);
         }
 
         internal void OpenPos(PopupManager manager)
         {
             StillFilter = PopupManager.InstantiatePopup<PopupStillFilter>("pos", manager, true);
-            StillFilter.ShowCombinedFilter(FilterItems, ApplyCallback);
+            StillFilter.Open(FilterItems, ApplyCallback);
             PopupManager.openPopups.Add(StillFilter);
         }
 
@@ -556,7 +556,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenEnemyUserId(PopupManager manager)
         {
             StillFilter = PopupManager.InstantiatePopup<PopupStillFilter>("enemyUserID", manager, true);
-            StillFilter.ShowCombinedFilter(FilterItems, ApplyCallback);
+            StillFilter.Open(FilterItems, ApplyCallback);
             PopupManager.openPopups.Add(StillFilter);
         }
 
@@ -570,7 +570,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenRejectHeal(PopupManager manager)
         {
             StillFilter = PopupManager.InstantiatePopup<PopupStillFilter>("rejectHealCallback", manager, false);
-            StillFilter.ShowArmyAndKindFilter(FilterItems, ApplyCallback);
+            StillFilter.Open(FilterItems, ApplyCallback);
             PopupManager.openPopups.Add(StillFilter);
         }
 
@@ -584,7 +584,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenLoginBonus(PopupManager manager)
         {
             StillFilter = PopupManager.InstantiatePopup<PopupStillFilter>("common/loginBonus", manager, true);
-            StillFilter.ShowArmyFilterWithKinds(FilterItems, ApplyCallback);
+            StillFilter.Open(FilterItems, ApplyCallback);
             PopupManager.openPopups.Add(StillFilter);
         }
     }

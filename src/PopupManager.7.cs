@@ -309,13 +309,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBeforeLevel(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("beforeLevel", manager, true);
-			Popup.OpenDeferred(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowUserBp(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("user_bp", manager, true);
-			Popup.OpenDeferred(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowSkinshipItemTransferError(PopupManager manager)
@@ -323,19 +323,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("SkinshipItemTransfer_Error", manager, true);
 			// OpenInactive receives the same six values as the other Open variants. Only the
 			// variant decides how the dialog starts.
-			Popup.OpenInactive(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowOkButton(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("OK", manager, true);
-			Popup.OpenInactive(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowAdvLastContinue(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("adv_last_continue", manager, true);
-			Popup.OpenInactive(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowCoopPoint(PopupManager manager)
@@ -343,7 +343,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("coop_point_28", manager, true);
 			// OpenWithAtlasKeys also receives Icons unchanged. Nothing here converts the sprites
 			// into keys.
-			Popup.OpenWithAtlasKeys(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowPerfumeSlider(PopupManager manager)
@@ -357,19 +357,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBackButton(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("back", manager, false);
-			Popup.OpenWithAtlasKeys(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowMaxLevel(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("max_level", manager, true);
-			Popup.OpenDeferred(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowMedalOffButton(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("com_btn_m_off_red", manager, false);
-			Popup.OpenWithAtlasKeys(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowBattleContinueTitle(PopupManager manager)
@@ -383,25 +383,25 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The braces are passed literally. No string.Format is applied to this name before
 			// loading.
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("kamon_{0}", manager, false);
-			Popup.OpenWithAtlasKeys(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowDeckEmptyTitle(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("unitedit_deck_empty_title", manager, false);
-			Popup.OpenDeferred(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowAtkType(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("atk_type", manager, true);
-			Popup.OpenWithAtlasKeys(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowMainColor(PopupManager manager)
 		{
 			Popup	= PopupManager.InstantiatePopup<PopupTransferPerfumeSlider>("main_color", manager, true);
-			Popup.OpenDeferred(Text, Level, MaxLevel, Step, Icons, OnSelected);
+			Popup.Open(Text, Level, MaxLevel, Step, Icons, OnSelected);
 			PopupManager.openPopups.Add(Popup);
 		}
 		internal void ShowNameSelect(PopupManager manager)

@@ -18,7 +18,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // helper on the same instance replaces this reference, but the earlier popup stays in
             // openPopups.
             this.Popup = PopupManager.InstantiatePopup<PopupEvolutionConfirmation>("ef_battle_atk_op_{0}{1}", manager, true);
-            this.Popup.ShowAndConfirmChannel2(this.Title, this.Message, this.OnClose);
+            this.Popup.Open(this.Title, this.Message, this.OnClose);
             // openPopups is static, so every PopupManager shares this list. Adding the same popup
             // twice would record it twice.
             PopupManager.openPopups.Add(this.Popup);
@@ -32,35 +32,35 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowEndScenarioConfirmation(PopupManager manager)
         {
             this.Popup = PopupManager.InstantiatePopup<PopupEvolutionConfirmation>("end_scenario_id", manager, true);
-            this.Popup.ShowAndCancelChannel0(this.Title, this.Message, this.OnClose);
+            this.Popup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.Popup);
         }
 
         internal void ShowUnionSelectConfirmation(PopupManager manager)
         {
             this.Popup = PopupManager.InstantiatePopup<PopupEvolutionConfirmation>("unionSelectIndex", manager, false);
-            this.Popup.ShowAndConfirmQuiet(this.Title, this.Message, this.OnClose);
+            this.Popup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.Popup);
         }
 
         internal void ShowCrossSymbolConfirmation(PopupManager manager)
         {
             this.Popup = PopupManager.InstantiatePopup<PopupEvolutionConfirmation>("common_symbol_cross", manager, true);
-            this.Popup.HideAndCancelChannel0(this.Title, this.Message, this.OnClose);
+            this.Popup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.Popup);
         }
 
         internal void ShowPriceCountConfirmation(PopupManager manager)
         {
             this.Popup = PopupManager.InstantiatePopup<PopupEvolutionConfirmation>("price_count", manager, true);
-            this.Popup.HideAndConfirmSound4(this.Title, this.Message, this.OnClose);
+            this.Popup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.Popup);
         }
 
         internal void ShowGachaResultConfirmation(PopupManager manager)
         {
             this.Popup = PopupManager.InstantiatePopup<PopupEvolutionConfirmation>("gachaResultList", manager, false);
-            this.Popup.HideAndConfirmSoundFive(this.Title, this.Message, this.OnClose);
+            this.Popup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.Popup);
         }
 
@@ -76,14 +76,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowAttackTypeConfirmation(PopupManager manager)
         {
             this.Popup = PopupManager.InstantiatePopup<PopupEvolutionConfirmation>("atk_type", manager, true);
-            this.Popup.HideAndConfirmChannel2(this.Title, this.Message, this.OnClose);
+            this.Popup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.Popup);
         }
 
         internal void ShowStoryConfirmation(PopupManager manager)
         {
             this.Popup = PopupManager.InstantiatePopup<PopupEvolutionConfirmation>("story_id", manager, true);
-            this.Popup.HideAndCancelChannel0(this.Title, this.Message, this.OnClose);
+            this.Popup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.Popup);
         }
     }
@@ -114,21 +114,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowUnderscoreText(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("_", manager, false);
-            this.SkinPopup.ShowListLoadingNjog(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowHpMax(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("hp_max", manager, false);
-            this.SkinPopup.ShowListPjfpJfdp(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowBaseLayerInteract(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("Base Layer.Interact_02", manager, false);
-            this.SkinPopup.ShowListPpgjClosePopup(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
@@ -142,28 +142,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowCardSelectBase(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("cardSelectBase", manager, false);
-            this.SkinPopup.ShowListPpgjClosePopup(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowColor(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("color", manager, false);
-            this.SkinPopup.ShowListPjfpJfdp(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowUserHp(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("userHP", manager, false);
-            this.SkinPopup.ShowListPjfpJfdp(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowLogDelete(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("Log Delete", manager, false);
-            this.SkinPopup.ShowListPpgjClosePopup(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
@@ -172,14 +172,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The keys "0", "00" and "00000" are different strings, and each goes to its own
             // helper. Do not merge them.
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("0", manager, false);
-            this.SkinPopup.ShowListLoadingNjogB(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowAreaDisplayIcon(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("com_icon_areadisplay_other", manager, false);
-            this.SkinPopup.ShowListPjfpJfdp(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
@@ -190,28 +190,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowTermsAndPrivacy(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("利用規約・プライバシーポリシー", manager, true);
-            this.SkinPopup.ShowListPjfpJfdp(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowSnsUrlIosLine(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("option_sns_url_ios_line", manager, false);
-            this.SkinPopup.ShowListPpgjClose(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowCautionNotice(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("注意", manager, false);
-            this.SkinPopup.ShowListPpgjClose(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowTypeEntry(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("type", manager, true);
-            this.SkinPopup.ShowListPpgjSound(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
@@ -220,7 +220,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The braces in this key are passed unchanged. No string.Format call is applied to it
             // here.
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("{0}×{1}", manager, true);
-            this.SkinPopup.ShowListPpgjCloseB(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
@@ -228,7 +228,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The "{0}" placeholder in this key is never filled in by this helper.
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("cdf_icon_type_{0}", manager, true);
-            this.SkinPopup.ShowListPjfpGeo(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
@@ -250,14 +250,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowFriendFollowList(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("friend/followList", manager, true);
-            this.SkinPopup.ShowListPpgjClose(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowBackCardStatus(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("back_cardStatusFlg", manager, true);
-            this.SkinPopup.ShowListPjfp(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
@@ -271,21 +271,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowGachaResult(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("GachaResult", manager, true);
-            this.SkinPopup.ShowListPjfp(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowCharaMessage(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("chara_message", manager, false);
-            this.SkinPopup.ShowListPjfpClose(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowNullValue(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("null", manager, false);
-            this.SkinPopup.ShowListPjfpGeo(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
@@ -296,7 +296,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowMstItemId(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("mst_item_id", manager, true);
-            this.SkinPopup.ShowListLoadingA(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
@@ -304,42 +304,42 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The key includes the trailing " : " exactly as written, spaces included.
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("effectResouse : ", manager, true);
-            this.SkinPopup.ShowListPjfp(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowForm(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("form", manager, false);
-            this.SkinPopup.ShowListLoadingA(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowZeroCodeNotice(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("00", manager, false);
-            this.SkinPopup.ShowListLoadingNjogB(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowZeroRun(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("00000", manager, true);
-            this.SkinPopup.ShowListPjfp(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowLoginHash(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("login_hash", manager, false);
-            this.SkinPopup.ShowListLoadingA(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowEnemyCardDataList(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("enemyCardDataList", manager, true);
-            this.SkinPopup.ShowListLoadingNjogB(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
@@ -348,21 +348,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // This repeats the key from ShowMstItemId with the same third argument; only the show
             // variant differs.
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("mst_item_id", manager, true);
-            this.SkinPopup.ShowListPjfpClose(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowRCode(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("R", manager, true);
-            this.SkinPopup.ShowListLoadingNjogB(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
         internal void ShowEndFlag(PopupManager manager)
         {
             this.SkinPopup = PopupManager.InstantiatePopup<PopupSkinShipBreakAwayList>("end_flag", manager, true);
-            this.SkinPopup.ShowListLoadingNjogB(this.Title, this.Message, this.OnClose);
+            this.SkinPopup.Open(this.Title, this.Message, this.OnClose);
             PopupManager.openPopups.Add(this.SkinPopup);
         }
 
