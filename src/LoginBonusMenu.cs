@@ -113,7 +113,7 @@ public partial class LoginBonusMenu : BaseMenu {
 		ScreenManager.FadeEnabled = false;
 		Hashtable parameters = new Hashtable();
 		parameters["storage"] = UserSession.CurrentSession;
-		Api.RequestApiWithRetry("mst_chara_id", parameters, new Action<object>(OnMasterDataReceived), new Func<IEnumerator>(MasterDataFailureRoutine));
+		Api.RequestApiWithRetry("mst_chara_id", parameters, new Action<object>(OnMasterDataReceived), new Func<IEnumerator>(LoadMainMenuRoutine));
 	}
 
 	private void OnMasterDataReceived(object response) {
@@ -122,8 +122,8 @@ public partial class LoginBonusMenu : BaseMenu {
 		// Because && binds tighter than ||, this branch runs when data is null or when all three
 		// lists are null or empty. A single non-empty list is enough to continue.
 		if (data == null
-			|| CollectionUtil.IsNullOrEmpty<BonusData>(data.GetNormalList())
-			&& CollectionUtil.IsNullOrEmpty<BonusData>(data.GetBeginnerList())
+			|| CollectionUtil.IsNullOrEmpty<BonusData>(data.NormalList)
+			&& CollectionUtil.IsNullOrEmpty<BonusData>(data.BeginnerList)
 			&& CollectionUtil.IsNullOrEmpty<BonusData>(data.SpecialList)) {
 			// With no bonuses, this path goes back to the title scene and unlocks input.
 			UnitySceneManager.LoadSceneWithInputUnlock(SceneName.Title, null, true);
@@ -131,7 +131,7 @@ public partial class LoginBonusMenu : BaseMenu {
 			// The response is stored before the coroutine starts so that the routine can read it
 			// from the field.
 			pendingResponse = data;
-			StartCoroutine(EndSessionRoutine());
+			StartCoroutine(ShowLoginBonusesAndGoToMainMenu());
 		}
 	}
 
@@ -142,7 +142,7 @@ public partial class LoginBonusMenu : BaseMenu {
 		ScreenManager.FadeEnabled = true;
 		Hashtable parameters = new Hashtable();
 		parameters["userID"] = UserSession.CurrentSession;
-		Api.Request("common/loginBonus", parameters, new Action<object>(OnLoginBonusReceived), new Func<IEnumerator>(LoginFailureRoutine));
+		Api.Request("common/loginBonus", parameters, new Action<object>(OnLoginBonusReceived), new Func<IEnumerator>(LoadMainMenuRoutine));
 	}
 
 	private void OnLoginBonusReceived(object response) {
@@ -160,12 +160,12 @@ public partial class LoginBonusMenu : BaseMenu {
 			// The response is stored before the coroutine starts so that the routine can read it
 			// from the field.
 			pendingResponse = data;
-			StartCoroutine(ProceedRoutine());
+			StartCoroutine(ShowLoginBonusesAndGoToMainMenu());
 		}
 	}
 
 	//--デフォルト呼び出し
-	public override void OnEnter(Dictionary<string, object> args) {
+	public void OnEnter(Dictionary<string, object> args) {
 		//--共通
 		base.Init(args);
 
