@@ -80,9 +80,9 @@ public class PopupGachaUnionChange : PopupBase {
 				if (i == selectedIndex) {
 					// The selected entry is bound through a different Bind method than the rest,
 					// so it looks or acts differently from the others.
-					item.BindUnionDateButton(i, records[i].ReadNumericDefault(), records[i].ReadSingleMirror().NameId, onSelect, false);
+					item.Init(i, records[i].ReadNumericDefault(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
 				} else {
-					item.BindUnionLoginButton(i, records[i].ReadNumericCopy(), records[i].ReadSingleValue().GetNameId(), onSelect, true);
+					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleValue().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -108,9 +108,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionNextSceneButton(i, records[i].ReadNumericFallback(), records[i].SingleValue.NameId, onSelect, false);
+					item.Init(i, records[i].ReadNumericFallback(), records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.BindUnionRewardButton(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleMirror().GetNameId(), onSelect, false);
+					item.Init(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -130,9 +130,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionLoginButton(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleBackup().GetNameId(), onSelect, true);
+					item.Init(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleBackup().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionEnemyButton(i, records[i].ReadNumericCopy(), records[i].ReadSingleSnapshot().NameId, onSelect, true);
+					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleSnapshot().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -150,9 +150,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionFilterButton(i, records[i].ReadNumericFallback(), records[i].ReadSingleSnapshot().NameId, onSelect, true);
+					item.Init(i, records[i].ReadNumericFallback(), records[i].ReadSingleSnapshot().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionLoginButton(i, records[i].ReadNumericMirror(), records[i].ReadSingleBackup().GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleBackup().PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -170,9 +170,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionNewsButton(i, records[i].ReadNumericAlias(), records[i].FetchSingleValue().GetNameId(), onSelect, true);
+					item.Init(i, records[i].ReadNumericAlias(), records[i].FetchSingleValue().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionNewsButton(i, records[i].ReadNumericCopy(), records[i].ReadSingleBackup().NameId, onSelect, false);
+					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleBackup().PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -190,9 +190,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleMirror().GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
 				} else {
-					item.BindUnionCollectButton(i, records[i].ReadNumericAlias(), records[i].ReadSingleCopy().GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericAlias(), records[i].ReadSingleCopy().PriceValue, onSelect, false);
 				}
 			}
 
@@ -210,9 +210,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionCollectButton(i, records[i].ReadNumericMirror(), records[i].ReadSingleMirror().GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
 				} else {
-					item.BindUnionNextSceneButton(i, records[i].ReadNumericMirror(), records[i].ReadSingleMirror().GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -230,9 +230,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionDeviceButton(i, records[i].UnionId, records[i].FetchSingleValue().GetNameId(), onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].FetchSingleValue().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionMasterButton(i, records[i].ReadNumericFallback(), records[i].ReadSingleMirror().NameId, onSelect, false);
+					item.Init(i, records[i].ReadNumericFallback(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -250,9 +250,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionSortButton(i, records[i].ReadNumericSlot(), records[i].ReadSingleBackup().GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericSlot(), records[i].ReadSingleBackup().PriceValue, onSelect, false);
 				} else {
-					item.BindUnionCollectButton(i, records[i].ReadNumericDefault(), records[i].SingleValue.NameId, onSelect, false);
+					item.Init(i, records[i].ReadNumericDefault(), records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -270,9 +270,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].FetchNumericValue(), records[i].FetchSingleValue().GetNameId(), onSelect, true);
+					item.Init(i, records[i].FetchNumericValue(), records[i].FetchSingleValue().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionLeftButton(i, records[i].ReadNumericCopy(), records[i].ReadSingleMirror().NameId, onSelect, true);
+					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleMirror().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -290,9 +290,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionPopupButton(i, records[i].ReadNumericFallback(), records[i].FetchSingleValue().GetNameId(), onSelect, true);
+					item.Init(i, records[i].ReadNumericFallback(), records[i].FetchSingleValue().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionEnemyButton(i, records[i].ReadNumericSlot(), records[i].ReadSingleCopy().NameId, onSelect, false);
+					item.Init(i, records[i].ReadNumericSlot(), records[i].ReadSingleCopy().PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -310,9 +310,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionPopupButton(i, records[i].ReadNumericDefault(), records[i].ReadSingleBackup().GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericDefault(), records[i].ReadSingleBackup().PriceValue, onSelect, false);
 				} else {
-					item.BindUnionMasterButton(i, records[i].ReadNumericFallback(), records[i].ReadSingleMirror().NameId, onSelect, false);
+					item.Init(i, records[i].ReadNumericFallback(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -330,9 +330,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionLeftButton(i, records[i].ReadNumericSlot(), records[i].ReadSingleMirror().GetNameId(), onSelect, true);
+					item.Init(i, records[i].ReadNumericSlot(), records[i].ReadSingleMirror().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionReceiveButton(i, records[i].FetchNumericValue(), records[i].ReadSingleSnapshot().GetNameId(), onSelect, true);
+					item.Init(i, records[i].FetchNumericValue(), records[i].ReadSingleSnapshot().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -360,9 +360,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionStoryButton(i, records[i].FetchNumericValue(), records[i].ReadSingleSnapshot().NameId, onSelect, false);
+					item.Init(i, records[i].FetchNumericValue(), records[i].ReadSingleSnapshot().PriceValue, onSelect, false);
 				} else {
-					item.BindUnionNewsButton(i, records[i].ReadNumericCopy(), records[i].ReadSingleSnapshot().GetNameId(), onSelect, true);
+					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleSnapshot().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -380,9 +380,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionDateButton(i, records[i].UnionId, records[i].FetchSingleValue().GetNameId(), onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].FetchSingleValue().PriceValue, onSelect, false);
 				} else {
-					item.BindUnionSideButton(i, records[i].ReadNumericCopy(), records[i].FetchSingleValue().NameId, onSelect, true);
+					item.Init(i, records[i].ReadNumericCopy(), records[i].FetchSingleValue().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -400,9 +400,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionTutorialButton(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleCopy().NameId, onSelect, true);
+					item.Init(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleCopy().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionEnemyButton(i, records[i].UnionId, records[i].ReadSingleSnapshot().GetNameId(), onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].ReadSingleSnapshot().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -420,9 +420,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionStoryButton(i, records[i].ReadNumericFallback(), records[i].ReadSingleBackup().GetNameId(), onSelect, true);
+					item.Init(i, records[i].ReadNumericFallback(), records[i].ReadSingleBackup().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionFilterButton(i, records[i].ReadNumericAlias(), records[i].ReadSingleSnapshot().NameId, onSelect, false);
+					item.Init(i, records[i].ReadNumericAlias(), records[i].ReadSingleSnapshot().PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -440,9 +440,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionDeviceButton(i, records[i].ReadNumericMirror(), records[i].ReadSingleBackup().GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleBackup().PriceValue, onSelect, false);
 				} else {
-					item.BindUnionEnemyButton(i, records[i].FetchNumericSnapshot(), records[i].FetchSingleValue().GetNameId(), onSelect, true);
+					item.Init(i, records[i].FetchNumericSnapshot(), records[i].FetchSingleValue().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -460,9 +460,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionPopupButton(i, records[i].FetchNumericSnapshot(), records[i].SingleValue.GetNameId(), onSelect, true);
+					item.Init(i, records[i].FetchNumericSnapshot(), records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.BindUnionPopupButton(i, records[i].ReadNumericDefault(), records[i].SingleValue.GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericDefault(), records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -480,9 +480,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionSideButton(i, records[i].UnionId, records[i].ReadSingleCopy().NameId, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].ReadSingleCopy().PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericSlot(), records[i].ReadSingleCopy().GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericSlot(), records[i].ReadSingleCopy().PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -500,9 +500,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionTutorialButton(i, records[i].ReadNumericDefault(), records[i].SingleValue.GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericDefault(), records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.BindUnionMessageButton(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleBackup().NameId, onSelect, true);
+					item.Init(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleBackup().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -520,9 +520,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionLeftButton(i, records[i].ReadNumericSlot(), records[i].SingleValue.NameId, onSelect, false);
+					item.Init(i, records[i].ReadNumericSlot(), records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.BindUnionTutorialButton(i, records[i].ReadNumericCopy(), records[i].ReadSingleCopy().NameId, onSelect, true);
+					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleCopy().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -540,9 +540,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionNewsButton(i, records[i].ReadNumericDefault(), records[i].SingleValue.GetNameId(), onSelect, true);
+					item.Init(i, records[i].ReadNumericDefault(), records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.BindUnionStoryButton(i, records[i].ReadNumericDefault(), records[i].ReadSingleValue().GetNameId(), onSelect, true);
+					item.Init(i, records[i].ReadNumericDefault(), records[i].ReadSingleValue().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -560,9 +560,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionCollectButton(i, records[i].UnionId, records[i].ReadSingleCopy().GetNameId(), onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].ReadSingleCopy().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionReceiveButton(i, records[i].ReadNumericMirror(), records[i].ReadSingleCopy().GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleCopy().PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -580,9 +580,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionSideButton(i, records[i].FetchNumericSnapshot(), records[i].FetchSingleValue().GetNameId(), onSelect, false);
+					item.Init(i, records[i].FetchNumericSnapshot(), records[i].FetchSingleValue().PriceValue, onSelect, false);
 				} else {
-					item.BindUnionSortButton(i, records[i].ReadNumericMirror(), records[i].ReadSingleBackup().NameId, onSelect, true);
+					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleBackup().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -627,9 +627,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionToggleButton(i, records[i].ReadNumericSlot(), records[i].ReadSingleSnapshot().NameId, onSelect, true);
+					item.Init(i, records[i].ReadNumericSlot(), records[i].ReadSingleSnapshot().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionNewsButton(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleBackup().GetNameId(), onSelect, false);
+					item.Init(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleBackup().PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -647,9 +647,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionMasterButton(i, records[i].ReadNumericMirror(), records[i].SingleValue.GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericMirror(), records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.BindUnionDateButton(i, records[i].ReadNumericCopy(), records[i].ReadSingleCopy().GetNameId(), onSelect, true);
+					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleCopy().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -667,9 +667,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionMenuButton(i, records[i].FetchNumericValue(), records[i].ReadSingleCopy().NameId, onSelect, true);
+					item.Init(i, records[i].FetchNumericValue(), records[i].ReadSingleCopy().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionEnemyButton(i, records[i].ReadNumericAlias(), records[i].ReadSingleCopy().GetNameId(), onSelect, false);
+					item.Init(i, records[i].ReadNumericAlias(), records[i].ReadSingleCopy().PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -700,9 +700,9 @@ public class PopupGachaUnionChange : PopupBase {
 					// Each button gets its own index plus the shared onSelect, so the callback
 					// receives the index of the pressed button. With three records and
 					// selectedIndex 1, buttons 0, 1 and 2 are bound and only button 1 is marked.
-					item.Init(i, records[i].UnionId, records[i].SingleValue.NameId, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].UnionId, records[i].SingleValue.NameId, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -823,9 +823,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionMenuButton(i, records[i].ReadNumericMirror(), records[i].FetchSingleValue().NameId, onSelect, false);
+					item.Init(i, records[i].ReadNumericMirror(), records[i].FetchSingleValue().PriceValue, onSelect, false);
 				} else {
-					item.BindUnionNextSceneButton(i, records[i].ReadNumericFallback(), records[i].SingleValue.NameId, onSelect, true);
+					item.Init(i, records[i].ReadNumericFallback(), records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -920,9 +920,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionTutorialButton(i, records[i].ReadNumericDefault(), records[i].SingleValue.GetNameId(), onSelect, true);
+					item.Init(i, records[i].ReadNumericDefault(), records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.BindUnionSideButton(i, records[i].ReadNumericFallback(), records[i].SingleValue.NameId, onSelect, true);
+					item.Init(i, records[i].ReadNumericFallback(), records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -940,9 +940,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionCardButton(i, records[i].UnionId, records[i].ReadSingleCopy().GetNameId(), onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].ReadSingleCopy().PriceValue, onSelect, true);
 				} else {
-					item.BindUnionDateButton(i, records[i].ReadNumericMirror(), records[i].ReadSingleValue().NameId, onSelect, true);
+					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleValue().PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -960,9 +960,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionNextSceneButton(i, records[i].ReadNumericMirror(), records[i].ReadSingleMirror().NameId, onSelect, false);
+					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
 				} else {
-					item.BindUnionRewardButton(i, records[i].FetchNumericValue(), records[i].SingleValue.NameId, onSelect, true);
+					item.Init(i, records[i].FetchNumericValue(), records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -980,9 +980,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.BindUnionLoginButton(i, records[i].ReadNumericFallback(), records[i].ReadSingleSnapshot().NameId, onSelect, false);
+					item.Init(i, records[i].ReadNumericFallback(), records[i].ReadSingleSnapshot().PriceValue, onSelect, false);
 				} else {
-					item.BindUnionStoryButton(i, records[i].ReadNumericCopy(), records[i].ReadSingleBackup().NameId, onSelect, true);
+					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleBackup().PriceValue, onSelect, true);
 				}
 			}
 		}
