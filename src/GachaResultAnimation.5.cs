@@ -63,11 +63,11 @@ public partial class GachaResultAnimation : BaseMenu
 
 	public bool isReady;
 
-	private List<Texture2D> blurTextures;
+	private RenderTexture[] blurTextures;
 
-	private List<Sprite> standSprites;
+	private Sprite[] standSprites;
 
-	private List<Sprite> kamonSprites;
+	private Sprite[] kamonSprites;
 
 	private static readonly string KamonImageFormat;
 
@@ -93,9 +93,9 @@ public partial class GachaResultAnimation : BaseMenu
 
 	public void Awake()
 	{
-		blurTextures = new List<Texture2D>();
-		standSprites = new List<Sprite>();
-		kamonSprites = new List<Sprite>();
+		blurTextures = new RenderTexture[0];
+		standSprites = new Sprite[0];
+		kamonSprites = new Sprite[0];
 		BGNNHEFMIPI.ABJEKLFIKNK(DMHONKDEFKK.FFGKNIONGKF);
 	}
 
@@ -494,9 +494,9 @@ public partial class GachaResultAnimation : BaseMenu
 		LINMCJHBDMI.NGOPKJFPJKL(FGLCMHAIAPK.JPCINFMOHEI_FadeBlack, false, false);
 		yield return base.StartCoroutine(base.GHENJLCFGAN());
 		blurMaterial = ScreenManager.GetScreenBurrMaterialCopy(true);
-		blurTextures = new List<Texture2D>();
-		standSprites = new List<Sprite>();
-		kamonSprites = new List<Sprite>();
+		blurTextures = new RenderTexture[0];
+		standSprites = new Sprite[0];
+		kamonSprites = new Sprite[0];
 		MasterDataManager masterDataManager = MasterDataManager.JABOFFEHBKI();
 		string standPath = masterDataManager.JFLIPBJBMAI.HLNMNKDKMJA;
 		string blurPath = masterDataManager.JFLIPBJBMAI.FCHOEALMFBH;

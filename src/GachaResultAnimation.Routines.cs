@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The per-result routines of the gacha animation as enumerator objects (CardState,
@@ -68,12 +70,35 @@ public partial class GachaResultAnimation : BaseMenu
 		}
 	}
 
-	/// <summary>Sets the stand, name and crest images of one result.</summary>
+	/// <summary>Sets the stand, blur, name and crest images of one result.</summary>
 	private sealed partial class BushoImageIterator : IndexedRoutine
 	{
 		protected override IEnumerator Create()
 		{
-			return Owner.LoadBushoImages(Index, Owner.resultCharacterIds[Index]);
+			return Owner.SetBushoStandImages(Index);
 		}
 	}
+
+	/// <summary>Shared image that each stand picture is drawn into to capture its blurred copy.</summary>
+	[SerializeField]
+	private Image m_BushoStandBlurBaseImg;
+
+	/// <summary>Draw results and the banner drawn from, read from the menu arguments by MakeParam.</summary>
+	private ConfigLoader gachaResultList;
+
+	private GachaData2 gachaListParam;
+
+	/// <summary>Routine of the current playback (single or multi), kept so that a skip can stop it.</summary>
+	private IEnumerator mainRoutine;
+
+	private PlayMode drawMode;
+
+	private bool isAnimating;
+
+	private bool isFadingOut;
+
+	private bool isClosing;
+
+	/// <summary>Animator state last seen by the reveal, 0 before the first.</summary>
+	private int lastPlayedStateHash;
 }

@@ -89,9 +89,9 @@ public partial class GachaResultAnimation : BaseMenu
 	/// </summary>
 	public override void Init(Dictionary<string, object> arguments)
 	{
-		Init(arguments);
+		base.Init(arguments);
 		ShowSkinLayout();
-		StartCoroutine(GachaResultCoroutine(arguments));
+		StartCoroutine(MakeParam(arguments));
 	}
 
 	/// <summary>
