@@ -217,7 +217,7 @@ public partial class GachaResultAnimation : BaseMenu {
 
 		private bool StartFadeIn() {
 			Owner.m_GachaResultAnimator.enabled = true;
-			CurrentValue = ScreenManager.FadeIn(new Action(revealCallbacks.LJMOKEHGAHJ));
+			CurrentValue = ScreenManager.FadeIn(new Action(revealCallbacks.OnFadeInEnd));
 			if (!IsDisposed)
 				State = 3;
 			return true;

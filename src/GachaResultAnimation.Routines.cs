@@ -79,6 +79,19 @@ public partial class GachaResultAnimation : BaseMenu
 		}
 	}
 
+	/// <summary>State the reveal sequence shares with its callbacks: the revealed card.</summary>
+	private sealed class RevealCallbacks
+	{
+		internal ResultSequenceEnumerator Enumerator;
+		internal CardMaster Busho;
+
+		/// <summary>End of the fade-in that shows the revealed card.</summary>
+		internal void OnFadeInEnd()
+		{
+			ScreenManager.FadeEnabled = false;
+		}
+	}
+
 	/// <summary>Shared image that each stand picture is drawn into to capture its blurred copy.</summary>
 	[SerializeField]
 	private Image m_BushoStandBlurBaseImg;
