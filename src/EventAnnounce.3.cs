@@ -477,7 +477,7 @@ public partial class EventAnnounce : BaseMenu
 				// they started with, even if LoopScope.Index moves on before they run.
 				this.CallbackScope.CardIndex = this.LoopScope.Index;
 				this.CurrentEntry = this.Owner.m_DataAnnounce.GetAnnounceCards()[this.LoopScope.Index];
-				this.CurrentCoroutine = this.Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(this.CurrentEntry.GetCardId(), new Action<ulong, ResourceHandle, Sprite>(this.CallbackScope.OnCardSpriteReady)));
+				this.CurrentCoroutine = this.Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(this.CurrentEntry.CardId, new Action<ulong, ResourceHandle, Sprite>(this.CallbackScope.OnCardSpriteReady)));
 				if (!this.DisposeRequested)
 				{
 					this.State = 0;

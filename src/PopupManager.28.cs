@@ -906,7 +906,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			popupBase = InstantiatePopup<PopupUnionSelect>("btl_btn_area_choice_{0}", manager);
 			// The popup is recorded only after the labels and callback are set. The list therefore
 			// never holds a selection popup that has not been set up.
-			popupBase.ShowAttentionPopup(firstLabel, secondLabel, onSelected);
+			popupBase.Open(firstLabel, secondLabel, onSelected);
 			openPopups.Add(popupBase);
 		});
 		
@@ -920,7 +920,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			popupBase = InstantiatePopup<PopupUnionSelect>("download_url", manager, true);
 			// Same shape as OpenUnionAreaChoice. Only the prefab, the third argument, and the Show
 			// variant differ.
-			popupBase.ShowBattleDataPopup(firstLabel, secondLabel, onSelected);
+			popupBase.Open(firstLabel, secondLabel, onSelected);
 			openPopups.Add(popupBase);
 		});
 		

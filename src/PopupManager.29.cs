@@ -23,7 +23,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// stays reachable through this state, even when an earlier one is still listed in
 			// openPopups.
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("followList", manager, true);
-			Select.ShowFavoriteCharaPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
@@ -34,26 +34,26 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		/// </summary>
 		internal void OpenPasswordSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("password", manager, false);
-			Select.ShowSkinshipMenuTitlePopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenMstCardIdSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("mstCardID4", manager, true);
-			Select.ShowUserIdPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenPresentList (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("presentList", manager, false);
-			Select.ShowFirstRewardsPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenPinCodeSelect (PopupManager manager) {
 			// The layout name is passed to InstantiatePopup exactly as written.
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("0000", manager, false);
-			Select.ShowWavePopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
@@ -61,19 +61,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// The "{0}" in this name is not filled in here. InstantiatePopup receives the literal
 			// text including the braces.
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("com_btn_m_off_{0}", manager, true);
-			Select.ShowUserIdPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenMissionInfo (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("missionInfo", manager, false);
-			Select.ShowBackMenuPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenSixZeroSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("000000", manager, false);
-			Select.ShowCode00000Popup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
@@ -83,37 +83,37 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		/// </summary>
 		internal void OpenNumberFormatPopup (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("#,0", manager, false);
-			Select.ShowInfoListPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenCharaVoiceFileSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("chara_voice_file_name", manager, true);
-			Select.ShowRegistrationIdPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenBattleSpawnInfoSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("battlemenu_ereainfo_spawninfo", manager, false);
-			Select.ShowFavoriteCharaPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenSlashSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("/", manager, false);
-			Select.ShowBackMenuPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenGetCardSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("getCard", manager, false);
-			Select.ShowQuestTitlePopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenFollowResultTypeSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("followResultType", manager, false);
-			Select.ShowSkinshipMenuTitlePopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
@@ -127,19 +127,19 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 		internal void OpenTutorialCardListSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("tutorial/cardList", manager, true);
-			Select.ShowCardThumbPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenCommonAlertSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("common_alert", manager, false);
-			Select.ShowCode0000Popup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenTakeOverSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("PopupTakeOver", manager, false);
-			Select.ShowCommonFilterPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
@@ -148,51 +148,51 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 			// ShowBattleRetireConfirmPopup. The layout name alone does not identify which dialog
 			// variant appears.
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("#,0", manager, false);
-			Select.ShowBattleRetireConfirmPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenStatusLevelSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("status_lvl2", manager, false);
-			Select.ShowCode00000Popup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenCardStandSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("card_stand/ca_stand_", manager, false);
-			Select.ShowOnPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenMenuPrefabSelect (PopupManager manager) {
 			// As in OpenButtonOffSelect, the "{0}" placeholder is passed through unformatted.
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("MenuPrefabs/{0}", manager, true);
-			Select.ShowAttackSeNoPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenDotSelect (PopupManager manager) {
 			// A single "." is used as the layout name. It also reaches InstantiatePopup unchanged.
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> (".", manager, true);
-			Select.ShowWavePopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenTwitterUrlSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("option_sns_url_android_twitter", manager, false);
-			Select.ShowBackMenuPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenPvpGeneratorSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("pvp/generator", manager, true);
-			Select.ShowFirstRewardsPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenBannerDataListSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("bannerDataList", manager, true);
-			Select.ShowWavePopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
@@ -206,25 +206,25 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
 		internal void OpenUserGameDataSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("common/getUserGameData", manager, false);
-			Select.ShowCommonFilterPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenCharaFaceSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("chara_face", manager, false);
-			Select.ShowAttackSeNoPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenStorageSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("storage", manager, true);
-			Select.ShowInfoListPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 
 		internal void OpenProgressSelect (PopupManager manager) {
 			Select = PopupManager.InstantiatePopup<PopupUnionSelect> ("progress", manager, true);
-			Select.ShowAttackSeNoPopup (FirstLabel, SecondLabel, OnSelected);
+			Select.Open (FirstLabel, SecondLabel, OnSelected);
 			PopupManager.openPopups.Add (Select);
 		}
 	}
