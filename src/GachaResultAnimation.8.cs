@@ -33,6 +33,8 @@ public partial class GachaResultAnimation : BaseMenu
         /// Phases start at 1, so a default zero value matches neither.
         /// </summary>
         PLAYING = 1,
-        END = 2
+        END = 2,
+        /// <summary>The result is shown and waits for a tap.</summary>
+        WAIT = 3
     }
 }

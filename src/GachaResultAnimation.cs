@@ -111,7 +111,7 @@ public partial class GachaResultAnimation : BaseMenu
 			}
 			SkipToEnd2();
 		}
-		else if (drawMode == PlayMode.MonsterMulti)
+		else if (drawMode == PlayMode.Multi)
 		{
 			if (!isAnimating)
 			{
@@ -516,19 +516,19 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 				blurClosure = new GachaResultAnimation.GachaIconLoadEnumerator.BlurLoadClosure
 				{
-					Owner = this,
-					index = 0
+					Owner2 = this,
+					SlotIndex = 0
 				};
 			}
 			// The blur pass walks standSprites by blurClosure.index. The closure callback is
 			// expected to advance that index, because nothing in this method does.
-			if (blurClosure.index < Owner.standSprites.Length)
+			if (blurClosure.SlotIndex < Owner.standSprites.Length)
 			{
 				// The blur source is a shared Image. Its sprite is replaced before every render,
 				// so each render-texture capture must finish before the next index sets a new
 				// sprite.
-				ImageExtensions.SetSprite(Owner.m_BushoStandBlurBaseImg, Owner.standSprites[blurClosure.index], true);
-				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.StoreBlurTexture), true, null, true, 0, 77, -111);
+				ImageExtensions.SetSprite(Owner.m_BushoStandBlurBaseImg, Owner.standSprites[blurClosure.SlotIndex], true);
+				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.OnTextureLoaded01), true, null, true, 0, 77, -111);
 				if (!disposed)
 				{
 					State = 7;
@@ -630,14 +630,14 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 				blurClosure = new GachaResultAnimation.GachaIconLoadEnumerator.BlurLoadClosure
 				{
-					Owner = this,
-					index = 0
+					Owner2 = this,
+					SlotIndex = 0
 				};
 			}
-			if (blurClosure.index < Owner.standSprites.Length)
+			if (blurClosure.SlotIndex < Owner.standSprites.Length)
 			{
-				ImageExtensions.SetSprite(Owner.m_BushoStandBlurBaseImg, Owner.standSprites[blurClosure.index], false);
-				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.StoreBlurTexture), false, null, false, 1, -177, 67);
+				ImageExtensions.SetSprite(Owner.m_BushoStandBlurBaseImg, Owner.standSprites[blurClosure.SlotIndex], false);
+				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.OnTextureLoaded01), false, null, false, 1, -177, 67);
 				if (!disposed)
 				{
 					State = 1;
@@ -747,14 +747,14 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 				blurClosure = new GachaResultAnimation.GachaIconLoadEnumerator.BlurLoadClosure
 				{
-					Owner = this,
-					index = 1
+					Owner2 = this,
+					SlotIndex = 1
 				};
 			}
-			if (blurClosure.index < Owner.standSprites.Length)
+			if (blurClosure.SlotIndex < Owner.standSprites.Length)
 			{
-				ImageExtensions.SetSprite(Owner.m_BushoStandBlurBaseImg, Owner.standSprites[blurClosure.index], false);
-				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.StoreBlurTexture2), false, null, false, 0, -159, -112);
+				ImageExtensions.SetSprite(Owner.m_BushoStandBlurBaseImg, Owner.standSprites[blurClosure.SlotIndex], false);
+				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.OnTextureLoaded02), false, null, false, 0, -159, -112);
 				if (!disposed)
 				{
 					State = 6;
