@@ -449,7 +449,7 @@ public class CardGridItem : MonoBehaviour
 	{
 		if (m_SeEnable)
 		{
-			SoundManager.PlaySE(6u);
+			SoundManager.PlaySE(2u);
 		}
 		if (m_OnClickCallback != null)
 		{

@@ -737,7 +737,7 @@ public partial class GachaResultAnimation : BaseMenu
 					CurrentItemInfo = MasterTable<CardMaster>.Find(Owner.gachaResultList.GetRecordList()[spriteClosure.SpriteIndex].GetCardId().ToString());
 					if (CurrentItemInfo != null)
 					{
-						current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].GetItemId(), new Action<ulong, ResourceHandle, Sprite>(spriteClosure.StoreMainSprite6)));
+						current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].CardId, new Action<ulong, ResourceHandle, Sprite>(spriteClosure.StoreMainSprite6)));
 						if (!disposed)
 						{
 							State = 0;
