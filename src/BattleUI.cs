@@ -179,9 +179,9 @@ public class BattleUI : MonoBehaviour
 			return;
 		}
 		target.anchoredPosition = from;
-		StartCoroutine(UtilBattle.ChangeValue((Vector3)from, (Vector3)to, MOVE_TIME, (Vector3 value) =>
+		StartCoroutine(UtilBattle.ChangeValue(new Vector3(from.x, from.y, 0f), new Vector3(to.x, to.y, 0f), MOVE_TIME, (Vector3 value) =>
 		{
-			target.anchoredPosition = value;
+			target.anchoredPosition = new Vector2(value.x, value.y);
 		}, () => Done(callback)));
 	}
 
