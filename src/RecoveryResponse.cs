@@ -1,11 +1,44 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// 回復(コンティニュー)APIの応答.
+/// 回復(コンティニュー)APIの応答: 回復後のユーザー情報(回復に使う石の残り).
 /// </summary>
 public class RecoveryResponse : SettingsReader
 {
+	/// <summary>応答の userInfo.</summary>
+	public class UserInfo : SettingsReader
+	{
+		public uint m_StoneHeal;
+
+		public UserInfo()
+		{
+		}
+
+		public override void FAJPLCNAFAE(object source)
+		{
+			base.FAJPLCNAFAE(source);
+			m_StoneHeal = IsKeyPresent("stoneHeal") ? ReadValue<uint>("stoneHeal") : 0u;
+		}
+	}
+
+	public UserInfo m_UserInfo;
+
+	public RecoveryResponse()
+	{
+	}
+
+	public RecoveryResponse(object result) : base(result)
+	{
+	}
+
+	public override void FAJPLCNAFAE(object source)
+	{
+		base.FAJPLCNAFAE(source);
+		m_UserInfo = new UserInfo();
+		if (IsKeyPresent("userInfo"))
+		{
+			m_UserInfo.FAJPLCNAFAE(ReadValue<object>("userInfo"));
+		}
+	}
 }
