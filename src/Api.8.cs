@@ -242,6 +242,25 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 
 		private SelectCapture captureState;
 
+		/// <summary>The dialog as ShowConfirmPopup writes it out; the steps below are copies of it.</summary>
+		private IEnumerator wholeRoutine;
+
+		bool IEnumerator.MoveNext() {
+			if (Disposing) {
+				return false;
+			}
+			if (wholeRoutine == null) {
+				wholeRoutine = Api.Instance.ShowConfirmPopup(Title, Message, FirstLabel, SecondLabel, OnSelected);
+			}
+			bool running = wholeRoutine.MoveNext();
+			Result = running ? wholeRoutine.Current : null;
+			return running;
+		}
+
+		object IEnumerator.Current { get { return Result; } }
+		object IEnumerator<object>.Current { get { return Result; } }
+		void IEnumerator.Reset() { throw new NotSupportedException(); }
+
 		public void ThrowUnsupportedN() {
 			throw new NotSupportedException();
 		}
@@ -265,7 +284,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			// Null or empty labels are skipped. With both set there are two options in order
 			// FirstLabel then SecondLabel; with one set there is one option; with neither the
 			// popup gets an empty option array.
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -323,7 +342,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -372,7 +391,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -437,8 +456,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			// This variant checks HasBlockingPopup instead of HasAnotherPopup.
-			if (!PopupMultiSelect.HasBlockingPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -511,7 +529,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -544,7 +562,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			if (!PopupMultiSelect.HasBlockingPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -583,7 +601,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 				return true;
 			}
 			// Gated on HasOverlayPopup instead of the other popup checks.
-			if (!PopupMultiSelect.HasOverlayPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -663,7 +681,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return true;
 			}
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);

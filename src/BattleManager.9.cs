@@ -262,7 +262,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                     continue;
                 }			
             }
-            SoundManager.PlayQuestSE(102u, false);
+            SoundManager.PlaySE(102u, false);
             break;
         }
     }

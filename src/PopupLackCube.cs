@@ -68,7 +68,7 @@ public class PopupLackCube : PopupBase
 
     public void DismissWithSound()
     {
-        SoundManager.PlayQuestSE(1, true);
+        SoundManager.PlaySE(1, true);
         Close();
     }
 
@@ -86,7 +86,7 @@ public class PopupLackCube : PopupBase
 
     public void CloseWithHighSound()
     {
-        SoundManager.PlayQuestSE(8, true);
+        SoundManager.PlaySE(8, true);
         Close();
     }
 
@@ -110,9 +110,9 @@ public class PopupLackCube : PopupBase
         Open(title, new Action(this.Decline));
     }
 
-    protected override void ChooseZeroFinish(int buttonIndex)
+    protected virtual void ChooseZeroFinish(int buttonIndex)
     {
-        SoundManager.PlayQuestSE(3, false);
+        SoundManager.PlaySE(3, false);
         base.OnButtonPressed(buttonIndex);
         if (buttonIndex == 0)
         {
@@ -123,7 +123,7 @@ public class PopupLackCube : PopupBase
         this.CloseWithHighSound();
     }
 
-    protected override void ChooseOneCancel(int buttonIndex)
+    protected virtual void ChooseOneCancel(int buttonIndex)
     {
         SoundManager.PlaySE(3, false);
         base.OnButtonPressed(buttonIndex);
@@ -135,9 +135,9 @@ public class PopupLackCube : PopupBase
         this.CancelAndClose();
     }
 
-    protected override void ChooseOneCancelFade(int buttonIndex)
+    protected virtual void ChooseOneCancelFade(int buttonIndex)
     {
-        SoundManager.PlayQuestSE(4, true);
+        SoundManager.PlaySE(4, true);
         base.OnButtonPressed(buttonIndex);
         if (buttonIndex == 1)
         {
@@ -162,9 +162,9 @@ public class PopupLackCube : PopupBase
         this.OnEnter();
     }
 
-    protected override void ChooseOneEnter(int buttonIndex)
+    protected virtual void ChooseOneEnter(int buttonIndex)
     {
-        SoundManager.PlayQuestSE(3, false);
+        SoundManager.PlaySE(3, false);
         base.OnButtonPressed(buttonIndex);
         if (buttonIndex == 1)
         {
@@ -173,7 +173,7 @@ public class PopupLackCube : PopupBase
         this.OnEnter();
     }
 
-    protected override void ChooseZeroEnter(int buttonIndex)
+    protected virtual void ChooseZeroEnter(int buttonIndex)
     {
         SoundManager.PlaySE(5, true);
         base.OnButtonPressed(buttonIndex);
@@ -185,7 +185,7 @@ public class PopupLackCube : PopupBase
         this.OnEnter();
     }
 
-    protected override void ChooseZeroCancel(int buttonIndex)
+    protected virtual void ChooseZeroCancel(int buttonIndex)
     {
         SoundManager.PlaySE(0, false);
         base.OnButtonPressed(buttonIndex);

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using RestService;
 using UnityEngine.UI;
 
 public partial class ProfilePageMenu : BaseMenu
@@ -11,7 +10,7 @@ public partial class ProfilePageMenu : BaseMenu
 	private static readonly Color32 DisabledButtonColor = new Color32((byte)255, (byte)255, (byte)255, byte.MaxValue);
 	private static readonly Vector3 HiddenOffset = new Vector3(-408f, -70f, 0f);
 	private static readonly Vector3 ShownOffset = new Vector3(-408f, 0f, 0f);
-	public override void EnterWithPresent(Dictionary<string, object> parameters)
+	public void EnterWithPresent(Dictionary<string, object> parameters)
 	{
 		// Init and SetupCommonUI run before the key check, so both the fast path and the load path
 		// start from the same initialised state.
@@ -39,7 +38,7 @@ public partial class ProfilePageMenu : BaseMenu
 		}
 	}
 
-	protected override void CloseProfileScreen()
+	protected void CloseProfileScreen()
 	{
 		// OnBack runs before the fade starts, so its work is done before the scene callback can
 		// fire.
@@ -81,7 +80,7 @@ public partial class ProfilePageMenu : BaseMenu
 		m_UserProfileUI.m_UserNameChangeBtn.enabled = flag;
 	}
 
-	public override void LeaveProfileMenu()
+	public void LeaveProfileMenu()
 	{
 		OnExit();
 		CommonUI.ShowFooter();
@@ -108,12 +107,12 @@ public partial class ProfilePageMenu : BaseMenu
 		{
 			flag = true;
 		}
-		ImageExtensions.SetSprite(m_UserProfileUI.m_UserNameChangeBtnImg, m_CommonUIAtlas.LookUpSprite(string.Format("mainstory_story_num_format", flag ? "menu_coopmain" : "common_filter")), true);
+		ImageExtensions.SetSprite(m_UserProfileUI.m_UserNameChangeBtnImg, m_CommonUIAtlas.GetSprite(string.Format("mainstory_story_num_format", flag ? "menu_coopmain" : "common_filter")), true);
 		m_UserProfileUI.m_UserNameChangeBtnlbl.color = (flag ? DisabledColor : DisabledButtonColor);
 		m_UserProfileUI.m_UserNameChangeBtn.enabled = flag;
 	}
 
-	public override void EnterCharaListScreen(Dictionary<string, object> parameters)
+	public void EnterCharaListScreen(Dictionary<string, object> parameters)
 	{
 		Init(parameters);
 		SetupCommonUI();
@@ -163,7 +162,7 @@ public partial class ProfilePageMenu : BaseMenu
 		}
 	}
 
-	protected override void ExitToHomeScreen()
+	protected void ExitToHomeScreen()
 	{
 		OnBack();
 		// Shows the loading indicator before the fade, the opposite of CloseProfileScreen.
@@ -266,7 +265,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	public void ShowBlockFollowerPopup()
 	{
-		SoundManager.PlayQuestSE(1u, true);
+		SoundManager.PlaySE(1u, true);
 		// This uses the same title, message and callback as OnFollowerRelease but passes a
 		// different popup type (6) and sound.
 		PopupManager.ShowPopupCommonCustomeMessage(TextLocalizer.GetText(TextKeys.ReleaseFollowerTitle), string.Format(TextKeys.MessagePrefix + TextLocalizer.GetText(TextKeys.ReleaseFollowerMessage), TargetFriendCode), null, 6, null, RequestFollowRemoval, 1);
@@ -352,10 +351,6 @@ public partial class ProfilePageMenu : BaseMenu
 			return CurrentValue;
 		}
 
-		public void Dispose()
-		{
-		}
-
 		/// <summary>
 		/// State is set to -1 before the check. A second call therefore sends nothing, while still
 		/// returning true.
@@ -425,12 +420,12 @@ public partial class ProfilePageMenu : BaseMenu
 
 		internal void StartRoutineFromEndTime(object response)
 		{
-			Owner.StartCoroutine(Owner.LoadFriendCardRoutine(response));
+			Owner.StartCoroutine(Owner.GetProfilePageInfo(response));
 		}
 
 		internal void StartRoutineFromFriendList(object response)
 		{
-			Owner.StartCoroutine(Owner.LoadFriendCardRoutine(response));
+			Owner.StartCoroutine(Owner.GetProfilePageInfo(response));
 		}
 
 		public void ClearState()
@@ -636,7 +631,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 		internal void StartRoutineFromPresent(object response)
 		{
-			Owner.StartCoroutine(Owner.LoadFriendCardRoutine(response));
+			Owner.StartCoroutine(Owner.GetProfilePageInfo(response));
 		}
 
 		private object ReadCurrentEleven()
@@ -651,7 +646,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 		internal void StartRoutineFromStory(object response)
 		{
-			Owner.StartCoroutine(Owner.LoadFriendCardRoutine(response));
+			Owner.StartCoroutine(Owner.GetProfilePageInfo(response));
 		}
 
 		public void ResetProgress()
