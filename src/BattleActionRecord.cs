@@ -171,6 +171,8 @@ public class BattleActionRecord : SettingsReader
             AnnihilationType = this.ReadValue<uint>("annihilationType");
         }
 
+        IsLastAttack = IsKeyPresent("lastAttack") && this.ReadValue<uint>("lastAttack") != 0u;
+
         // TargetIds is never null after reading; with no "targetID" key it is an empty list.
         TargetIds = new System.Collections.Generic.List<uint>();
 
@@ -490,6 +492,33 @@ public class BattleActionRecord : SettingsReader
         private set
         {
             targetStates = value;
+        }
+    }
+
+    /// <summary>
+    /// この行動でバトルが決まる(最後の一撃). 演出はスローにし、最後の一撃のボイスを出す.
+    /// </summary>
+    public bool IsLastAttack { get; private set; }
+
+    public bool isActive { get { return IsLastAttack; } }
+
+    public bool isPlayback { get { return IsLastAttack; } }
+
+    public bool DPOJBPNBECG { get { return IsLastAttack; } }
+
+    /// <summary>この行動のあと、HP の残っている味方がいるか.</summary>
+    public bool HasSurviveInPlayer
+    {
+        get
+        {
+            for (int i = 0; UserHpValues != null && i < UserHpValues.Length; i++)
+            {
+                if (UserHpValues[i] > 0u)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
     }
 }

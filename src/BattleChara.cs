@@ -105,9 +105,9 @@ public class BattleChara : MonoBehaviour
 		gameObject.SetActive(false);
 	}
 
-	public void SetElementIcon(uint elementId)
+	public void SetElementIcon(int elementId)
 	{
-		if (m_ElementIcon != null && elementId < m_ElementSprites.Length)
+		if (m_ElementIcon != null && 0 <= elementId && elementId < m_ElementSprites.Length)
 		{
 			m_ElementIcon.sprite = m_ElementSprites[elementId];
 		}
@@ -173,9 +173,9 @@ public class BattleChara : MonoBehaviour
 	/// 被ダメージ: ダメージの数字を出し、HP ゲージを減らし、(iconShakeFlag なら)アイコンを揺らす.
 	/// 終わると endCallback.
 	/// </summary>
-	public virtual void DirectingDamage(long damage, uint target_state, bool iconShakeFlag, Action endCallback)
+	public virtual void DirectingDamage(long damage, uint target_state, bool isPlayer, Action endCallback)
 	{
-		StartCoroutine(_DirectingDamage(damage, target_state, iconShakeFlag, endCallback));
+		StartCoroutine(_DirectingDamage(damage, target_state, isPlayer, endCallback));
 	}
 
 	private IEnumerator _DirectingDamage(long damage, uint target_state, bool iconShakeFlag, Action endCallback)

@@ -7,6 +7,9 @@ using UnityEngine.EventSystems;
 /// </summary>
 public partial class BattleCutInHeal : BattleCutInBase
 {
+	[SerializeField]
+	private RectTransform m_CutInTrans;
+
 	/// <summary>
 	/// 回復用瞬殺演出。
 	/// フリックで回復を断り、長押しで回復を受ける。

@@ -8,12 +8,12 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
         int pendingSteps = 0;
         if (!this.WaitSkipCheck()) {
             pendingSteps++;
-            BattlePlayer player = this.m_BtPlayerManager.GetRandomChara();
+            BattlePlayer player = (BattlePlayer)this.m_BtPlayerManager.GetRandomChara();
             UtilBattle.PlayVoice(BattleConfig.VoiceId.EnemyAppearLast, player.GetMstChara().CharaId, null);
             Hashtable objValue = new Hashtable();
             // The current wave's sprite list must hold at least one entry.
             objValue["enemy_spr"] = this.m_EnemySprList[this.m_NowWaveNum][0];
-            objValue["battle_num"] = this.m_battleData.StageWaveDatas[this.m_NowWaveNum].BattleNum;
+            objValue["battle_num"] = this.m_battleData.Waves[this.m_NowWaveNum].BattleNum;
             SingletonMonoBehaviour<BattleCutInManager>.Instance.StartCutIn(BattleCutInManager.CutInType.BossStart, objValue, () => {
                 pendingSteps--;
             });

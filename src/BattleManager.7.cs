@@ -11,13 +11,13 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
     {
         if (!WaitSkipCheck())
         {
-            if (m_BattleType == BattleType.StoryBattle || m_BattleType == BattleType.CoopBattle)
+            if (m_BattleType == BattleType.StageBattle || m_BattleType == BattleType.CoopBattle)
             {
                 if (!WaitSkipCheck())
                 {
                     // The stored wave kind is cast to the enum. A kind that matches no case plays
                     // no entrance, but the short pause still follows.
-                    BattleConfig.EnemyWaveKind waveKind = (BattleConfig.EnemyWaveKind)m_battleData.WaveDataList[m_NowWaveNum]
+                    BattleConfig.EnemyWaveKind waveKind = (BattleConfig.EnemyWaveKind)m_battleData.Waves[m_NowWaveNum]
                             .WaveKind;
                     switch (waveKind)
                     {

@@ -32,7 +32,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				// 0, which releases case 1.
 				this.Context.step++;
 				this.CutInParams = new Hashtable();
-				this.CutInParams.Add("battle_num", this.Owner.m_battleData.WaveList[this.Owner.m_NowWaveNum].BattleNum);
+				this.CutInParams.Add("battle_num", this.Owner.m_battleData.Waves[this.Owner.m_NowWaveNum].BattleNum);
 				SingletonMonoBehaviour<BattleCutInManager>.Instance.StartCutIn(BattleCutInManager.CutInType.EnemyAppear, this.CutInParams, new Action(this.Context.DecrementStep02));
 				return this.YieldNull(1);
 			case 1:

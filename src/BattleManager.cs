@@ -1159,6 +1159,12 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		m_BattleMode = mode;
 	}
 
+	/// <summary>リザルトの応答をまだ受け取っていなければ true.</summary>
+	public bool IsNullResultData()
+	{
+		return m_ResultData == null;
+	}
+
 	/// <summary>
 	/// バトルのリソースを解放してメインメニューのシーンへ戻り、menuId のメニューを開く.
 	/// </summary>

@@ -11,7 +11,7 @@ internal class CircleRenderer : PatternRendererBase
 		// GL.LINES pairs vertices, so each loop pass emits one start/end pair; an unpaired vertex
 		// would shift every later segment.
 		GL.Begin(GL.LINES);
-		GL.Color(this.PCLNFHENMIA);
+		GL.Color(this.TintColor);
 		float angle = 0f;
 		// Twelve steps of 30 degrees cover 360, closing the outline back at the start.
 		float step = 30f;

@@ -36,6 +36,10 @@ public class CutInChild : MonoBehaviour
 
 	private float m_PlayStartTime;
 
+	private float m_PausedTime;
+
+	private string m_StateName;
+
 	public Animator AnimatorData
 	{
 		get { return m_Animator ?? (m_Animator = GetComponentInChildren<Animator>(true)); }
@@ -79,6 +83,7 @@ public class CutInChild : MonoBehaviour
 	public void PlayAnim(string stateName, float normalizedTime = 0f)
 	{
 		gameObject.SetActive(true);
+		m_StateName = stateName;
 		m_PlayStartTime = Time.time - m_PlayTime * Mathf.Clamp01(normalizedTime);
 		if (AnimatorData != null)
 		{
@@ -105,7 +110,28 @@ public class CutInChild : MonoBehaviour
 		{
 			AnimatorData.speed = 0f;
 		}
+		m_PausedTime = Time.time - m_PlayStartTime;
 		m_PlayStartTime = float.MaxValue;
+	}
+
+	/// <summary>Pause で止めたところから続ける.</summary>
+	public void Resume()
+	{
+		gameObject.SetActive(true);
+		if (AnimatorData != null)
+		{
+			AnimatorData.speed = 1f;
+		}
+		if (m_PlayStartTime == float.MaxValue)
+		{
+			m_PlayStartTime = Time.time - m_PausedTime;
+		}
+	}
+
+	/// <summary>stateName のステートが最後まで進んだか.</summary>
+	public bool CheckEndName(string stateName)
+	{
+		return m_StateName == stateName && CheckEnd();
 	}
 
 	/// <summary>再生が最後まで進んだか(非表示なら終わりとみなす).</summary>
@@ -115,9 +141,9 @@ public class CutInChild : MonoBehaviour
 		{
 			return true;
 		}
-		if (AnimatorData != null && AnimatorData.runtimeAnimatorController != null)
+		if (AnimatorData != null && AnimatorData.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f)
 		{
-			return AnimatorData.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f;
+			return true;
 		}
 		return Time.time - m_PlayStartTime >= m_PlayTime;
 	}

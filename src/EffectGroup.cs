@@ -16,22 +16,40 @@ public class EffectGroup : MonoBehaviour
 		transform.localScale = new Vector3(size, size, size);
 	}
 
+	private bool m_Loop;
+
 	/// <summary>子のエフェクトを頭から再生する. loop なら止めるまで繰り返す.</summary>
 	public void Play(bool loop)
 	{
+		m_Loop = loop;
 		gameObject.SetActive(true);
 		ParticleSystem[] particles = GetComponentsInChildren<ParticleSystem>(true);
 		for (int i = 0; i < particles.Length; i++)
 		{
-			ParticleSystem.MainModule main = particles[i].main;
-			main.loop = loop;
 			particles[i].Stop();
 			particles[i].Play();
 		}
 	}
 
+	void Update()
+	{
+		if (!m_Loop)
+		{
+			return;
+		}
+		ParticleSystem[] particles = GetComponentsInChildren<ParticleSystem>(true);
+		for (int i = 0; i < particles.Length; i++)
+		{
+			if (!particles[i].IsAlive())
+			{
+				particles[i].Play();
+			}
+		}
+	}
+
 	public void Stop()
 	{
+		m_Loop = false;
 		ParticleSystem[] particles = GetComponentsInChildren<ParticleSystem>(true);
 		for (int i = 0; i < particles.Length; i++)
 		{

@@ -11,26 +11,26 @@ public class PolygonalImage : PolygonalUIBase {
         // Each rim vertex is one step further round, so the rim spans Circumference of a full
         // turn. For example, with 3 sides and Circumference 1 the step is 120 degrees and the rim
         // angles are 0, 120, 240 and 360.
-        float angleStep = 360f * Circumference / PKALGMLBLAL;
+        float angleStep = 360f * Circumference / VertexCount;
         for (int n = 0; n < center; n++) {
             float angle = n * angleStep;
             int triangle = n * 3;
-            vertices[n] = PolygonalUIBase.IGHAEEJANNF(angle) * Radius;
+            vertices[n] = PolygonalUIBase.AngleToDirection(angle) * Radius;
             vertices[n].z = base.transform.position.z;
             triangles[triangle] = n % vertices.Length;
             triangles[triangle + 1] = center % vertices.Length;
             triangles[triangle + 2] = (n + 1) % vertices.Length;
             // The UV is the unit direction halved around the centre, so UVs stay within 0 to 1
             // whatever the Radius.
-            uvs[n] = uvCenter + PolygonalUIBase.IGHAEEJANNF(angle) * 0.5f;
+            uvs[n] = uvCenter + PolygonalUIBase.AngleToDirection(angle) * 0.5f;
         }
     }
     protected override void OnPopulateMesh(VertexHelper vertexHelper) {
         // Fewer than three sides cannot enclose an area, so the count is raised to at least 3.
-        PKALGMLBLAL = Mathf.Max(PKALGMLBLAL, 3);
+        VertexCount = Mathf.Max(VertexCount, 3);
         // One vertex per side, one more to close the slice, and the last slot for the centre.
-        Vector3[] vertices = new Vector3[PKALGMLBLAL + 1 + 1];
-        int[] triangles = new int[(PKALGMLBLAL + 1) * 3];
+        Vector3[] vertices = new Vector3[VertexCount + 1 + 1];
+        int[] triangles = new int[(VertexCount + 1) * 3];
         Vector2[] uvs = new Vector2[vertices.Length];
         BuildPolygon(vertices, triangles, uvs);
         System.Collections.Generic.List<UIVertex> stream = new System.Collections.Generic.List<UIVertex>();

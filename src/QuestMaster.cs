@@ -19,9 +19,9 @@ public class QuestMaster : MasterTable<QuestMaster>
 	public QuestMaster(Dictionary<string, object> data)
 	{
 		FAJPLCNAFAE(data);
-		QuestId = MasterTable<QuestMaster>.OHKLMINIGFA<uint>("mst_quest_id");
-		QuestName = MasterTable<QuestMaster>.OHKLMINIGFA<string>("quest_name");
-		SortNo = MasterTable<QuestMaster>.OHKLMINIGFA<int>("sort_no");
+		QuestId = OHKLMINIGFA<uint>("mst_quest_id");
+		QuestName = OHKLMINIGFA<string>("quest_name");
+		SortNo = OHKLMINIGFA<int>("sort_no");
 	}
 
 	/// <summary>このクエストのエリア(ステージ)の一覧.</summary>

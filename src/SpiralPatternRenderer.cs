@@ -9,7 +9,7 @@ internal class SpiralPatternRenderer : PatternRendererBase
 	public override void ApplyTint(Material material)
 	{
 		GL.Begin(GL.TRIANGLES);
-		GL.Color(PCLNFHENMIA);
+		GL.Color(TintColor);
 		float num = 0f;
 		// Twelve steps of 30 close the fan: 12 × 30 = 360, so the last edge meets the first.
 		float num2 = 30f;

@@ -418,7 +418,7 @@ public static class TweenCoroutines {
 
     private static IEnumerator SlideX( RectTransform rect, float fromX, float toX, float duration, System.Action onComplete ) {
         return Tween( duration, TweenCoroutines.EaseType.OutCubic, ( value ) => {
-            rect.anchoredPosition = new Vector2( Mathf.LerpUnclamped( fromX, toX, value ), rect.anchoredPosition.y );
+            rect.anchoredPosition = new Vector2( fromX + ( toX - fromX ) * value, rect.anchoredPosition.y );
         }, onComplete );
     }
 

@@ -56,7 +56,7 @@ public class UICrossFade : MonoBehaviour {
 		// down to 0.
 		var baseAlpha = SubImage.color.a;
 		this.fadeAlphaCoroutine = StartCoroutine(TweenCoroutines.Tween(duration, progress => {
-			SubImage.SetAlpha(Mathf.Lerp(baseAlpha, 0f, progress));
+			CollectionUtil.SetAlpha(SubImage, Mathf.Lerp(baseAlpha, 0f, progress));
 		}));
 		// Stopping the previous tween keeps two coroutines from writing the same alpha.
 		if (fadeColorCoroutine != null) {
@@ -64,7 +64,7 @@ public class UICrossFade : MonoBehaviour {
 		}
 		var nextColorAlpha = nextSpriteColor.a;
 		this.fadeColorCoroutine = StartCoroutine(TweenCoroutines.Tween(duration, progress => {
-			MainImage.SetAlpha(Mathf.Lerp(0f, nextColorAlpha, progress));
+			CollectionUtil.SetAlpha(MainImage, Mathf.Lerp(0f, nextColorAlpha, progress));
 		}, onComplete));
 	}
 }

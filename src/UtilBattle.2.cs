@@ -4,6 +4,14 @@ public partial class UtilBattle
 {
 	private sealed partial class SpriteCallbackHostC
 	{
+		internal UnityEngine.Sprite[] SpriteArray;
+
+		internal int SlotIndex;
+
+		internal System.Collections.Generic.List<ulong> CompletedKeys;
+
+		internal System.Action OnComplete;
+
 		/// <summary>
 		/// Stores the loaded sprite in its slot without checking it, so a null sprite clears the
 		/// slot. The id is recorded and OnComplete is called every time. The kind argument is not

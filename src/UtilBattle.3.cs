@@ -5,6 +5,8 @@ public partial class UtilBattle
 {
     private sealed partial class CallbackHolder
     {
+        internal System.Action Callback;
+
         /// <summary>
         /// Every entry point in this class has the same body: it runs Callback once when it is set
         /// and does nothing when it is null, so callers may use any of them without checking first.

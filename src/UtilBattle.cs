@@ -230,6 +230,14 @@ public partial class UtilBattle
         return lerpValue;
     }
 
+    /// <summary>
+    /// Converts a frame count of the 60 fps animation timeline to seconds, e.g. 30 gives 0.5.
+    /// </summary>
+    public static float JSToSec( int frames )
+    {
+        return frames / 60f;
+    }
+
     public static WaitForSeconds CreateWaitForSeconds( float seconds )
     {
         if ( BattleManager.masterTimeScale != 0f )
