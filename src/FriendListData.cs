@@ -111,4 +111,25 @@ public class FriendListData : SettingsReader
 		private set { followItems = value; }
 	}
 
+	// The friend list's other copies read the two lists under these names.
+	public System.Collections.Generic.List<UserProfileRecord> FollowList { get { return followItems; } }
+	public System.Collections.Generic.List<UserProfileRecord> Follows { get { return followItems; } }
+	public System.Collections.Generic.List<UserProfileRecord> TargetVillageList { get { return followItems; } }
+	public System.Collections.Generic.List<UserProfileRecord> FriendData { get { return followItems; } }
+	public System.Collections.Generic.List<UserProfileRecord> FollowerList { get { return followerItems; } }
+	public System.Collections.Generic.List<UserProfileRecord> Followers { get { return followerItems; } }
+	public System.Collections.Generic.List<UserProfileRecord> FriendVillageList { get { return followerItems; } }
+	public System.Collections.Generic.List<UserProfileRecord> FollowerData { get { return followerItems; } }
+	public System.Collections.Generic.List<UserProfileRecord> GetActiveFollowList() { return followItems; }
+	public System.Collections.Generic.List<UserProfileRecord> GetFollowList() { return followItems; }
+	public System.Collections.Generic.List<UserProfileRecord> GetFollowListSnapshot() { return followItems; }
+	public System.Collections.Generic.List<UserProfileRecord> GetFollowEntries() { return followItems; }
+	public System.Collections.Generic.List<UserProfileRecord> GetFollowing() { return followItems; }
+	public System.Collections.Generic.List<UserProfileRecord> GetFollows() { return followItems; }
+	public System.Collections.Generic.List<UserProfileRecord> GetFriendData() { return followItems; }
+	public System.Collections.Generic.List<UserProfileRecord> GetFriendListData() { return followItems; }
+	public System.Collections.Generic.List<UserProfileRecord> GetFollowerList() { return followerItems; }
+	public System.Collections.Generic.List<UserProfileRecord> GetFollowers() { return followerItems; }
+	public System.Collections.Generic.List<UserProfileRecord> GetFollowerData() { return followerItems; }
+	public System.Collections.Generic.List<UserProfileRecord> GetFriendRequestData() { return followerItems; }
 }

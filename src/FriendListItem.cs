@@ -77,4 +77,23 @@ public class FriendListItem : MonoBehaviour
 			m_OnClickCallback(m_UserId);
 		}
 	}
+
+	// The friend list's other bind copies call Init under these names.
+	public void BindFriendAway(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendBlocked(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendBusy(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendGuest(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendInvited(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendLocked(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendMember(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendModerator(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendMuted(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendOffline(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendOnline(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendPending(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendPrimary(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendRemote(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendRequester(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendSecondary(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
+	public void BindFriendTertiary(UserProfileRecord userData, Sprite thumbnail, int thumbnailIndex, Action<uint> onClick) { Init(userData, thumbnail, thumbnailIndex, onClick); }
 }

@@ -303,7 +303,7 @@ public partial class FriendListMenu : BaseMenu
 				if (Menu.friendData.Followers.Count != 0)
 				{
 					Menu.followerEntries = Menu.BuildFriendEntries(Menu.friendData.GetFollowers());
-					Menu.m_FollowerList.Setup(Menu.followerEntries.Count, Menu.m_FriendListRectItem, BindFollowerItem, null, true);
+					Menu.m_FollowerList.Setup(Menu.followerEntries.Count, Menu.m_FriendListRectItem, SetFollowerItem, null, true);
 				}
 				// Scroll sound is switched off on both lists here. The other MoveNext variants
 				// choose a different on/off pair.

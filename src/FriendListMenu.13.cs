@@ -133,13 +133,13 @@ public partial class FriendListMenu : BaseMenu
 					// FollowEntries must be assigned before the list is populated. The bind
 					// callback reads it by index while rows are created.
 					this.Menu.FollowEntries = this.Menu.SortEntries(this.Menu.FriendData.GetFollowListSnapshot());
-					this.Menu.m_FollowList.Populate(this.Menu.FollowEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.BindFollowItemInit), null, true);
+					this.Menu.m_FollowList.Populate(this.Menu.FollowEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.BindFriendSlotInit), null, true);
 				}
 				this.Menu.FollowerCountLabel = string.Format("FriendListMenu", this.Menu.FriendData.FollowerList.Count, UserSession.MaxFollowerCount);
 				if (this.Menu.FriendData.GetFollowerList().Count != 0)
 				{
 					this.Menu.FollowerEntries = this.Menu.SortEntries(this.Menu.FriendData.FollowerList);
-					this.Menu.m_FollowerList.Initialize(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.BindFollowerItemSkipFirst), null, true);
+					this.Menu.m_FollowerList.Initialize(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.SetFollowerItemSkipFirst), null, true);
 				}
 				// The scroll sound flags are set after both lists are built, so building rows does
 				// not trigger the follow list's sound.
@@ -216,7 +216,7 @@ public partial class FriendListMenu : BaseMenu
 				if (this.Menu.FriendData.FollowerList.Count != 0)
 				{
 					this.Menu.FollowerEntries = this.Menu.SortEntries(this.Menu.FriendData.FollowerList);
-					this.Menu.m_FollowerList.Build(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.BindFollowerItemSkipFirst), null, true);
+					this.Menu.m_FollowerList.Build(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.SetFollowerItemSkipFirst), null, true);
 				}
 				this.Menu.m_FollowListScrollSe.enabled = false;
 				this.Menu.m_FollowerListScrollSe.enabled = true;

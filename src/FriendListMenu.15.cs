@@ -240,7 +240,7 @@ public partial class FriendListMenu : BaseMenu
                 if (this.Menu.ctrlSocial.FollowerData.Count != 0)
                 {
                     this.Menu.dicFollowList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.GetFollowerData());
-                    this.Menu.m_FollowerList.InitRows(this.Menu.dicFollowList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.RenderFollowerItemRefresh), null, true);
+                    this.Menu.m_FollowerList.InitRows(this.Menu.dicFollowList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.SetFollowerItem), null, true);
                 }
                 // Only one list's scroll sound is left enabled, matching the tab selected below.
                 this.Menu.m_FollowListScrollSe.enabled = false;
@@ -383,7 +383,7 @@ public partial class FriendListMenu : BaseMenu
                 if (this.Menu.ctrlSocial.GetFollowerData().Count != 0)
                 {
                     this.Menu.dicFollowList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.GetFollowerData());
-                    this.Menu.m_FollowerList.Setup(this.Menu.dicFollowList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.RenderFollowerItemRefresh), null, true);
+                    this.Menu.m_FollowerList.Setup(this.Menu.dicFollowList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.SetFollowerItem), null, true);
                 }
                 this.Menu.m_FollowListScrollSe.enabled = true;
                 this.Menu.m_FollowerListScrollSe.enabled = false;
@@ -416,7 +416,7 @@ public partial class FriendListMenu : BaseMenu
                 if (this.Menu.ctrlSocial.GetFriendData().Count != 0)
                 {
                     this.Menu.dicFriendList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.GetFriendRequestData());
-                    this.Menu.m_FollowList.Setup(this.Menu.dicFriendList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.ShowFollowItemSkipFirst), null, true);
+                    this.Menu.m_FollowList.Setup(this.Menu.dicFriendList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.SetFriendItem), null, true);
                 }
                 this.Menu.followerCountText = string.Format("option_menu_button_datatakeover", this.Menu.ctrlSocial.FollowerData.Count, UserSession.FollowNumberMax);
                 if (this.Menu.ctrlSocial.FollowerData.Count != 0)
@@ -450,7 +450,7 @@ public partial class FriendListMenu : BaseMenu
                 if (this.Menu.ctrlSocial.GetFriendListData().Count != 0)
                 {
                     this.Menu.dicFriendList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.GetFriendData());
-                    this.Menu.m_FollowList.InitItems(this.Menu.dicFriendList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.HideFollowItemSkipFirst), null, true);
+                    this.Menu.m_FollowList.InitItems(this.Menu.dicFriendList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.HideFriendItemSkipFirst), null, true);
                 }
                 this.Menu.followerCountText = string.Format("common_alert", this.Menu.ctrlSocial.FollowerData.Count, UserSession.FollowNumberMax);
                 if (this.Menu.ctrlSocial.FollowerData.Count != 0)

@@ -22,6 +22,14 @@ public partial class FriendListMenu  : BaseMenu {
 			UnitySceneManager.OpenMenuWithFlag((SceneId)85, Parameters, true);
 		}
 
+		/// <summary>
+		/// Opens the chosen friend's profile page with the stored parameters.
+		/// </summary>
+		internal void NavigateLoadMenu8()
+		{
+			UnitySceneManager.LoadMenu(SceneId.ProfilePageMenu, Parameters, true);
+		}
+
 		internal void LoadSceneAsync()
 		{
 			UnitySceneManager.ShowMenuWithLoading((SceneId)(-43), Parameters, false);

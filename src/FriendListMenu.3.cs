@@ -108,7 +108,7 @@ public partial class FriendListMenu : BaseMenu
                 // The list view gets one row per entry in Friends, each built from
                 // m_FriendListRectItem and filled through the binder callback. A count of 0 gives
                 // an empty view.
-                Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.ShowPortraitOnEventFromOneAlt, null, false);
+                Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindItem, null, false);
                 // Terminal step. The false returned below tells Unity this coroutine is done.
                 State = -1;
                 break;
@@ -116,7 +116,7 @@ public partial class FriendListMenu : BaseMenu
                 // Follower counterpart of step 1: append routine first, then one row per entry
                 // through the follower callback.
                 Menu.StartCoroutine(Menu.CreateAppendRoutine(7, binder.Friends));
-                Menu.GetCurrentListCreator().LNMHEMHDFDA(binder.Friends.Count, Menu.m_FriendListRectItem, binder.ShowPrimaryFromZeroQueued, null, true);
+                Menu.GetCurrentListCreator().LNMHEMHDFDA(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindItem, null, true);
                 State = -1;
                 break;
             }
@@ -309,7 +309,7 @@ public partial class FriendListMenu : BaseMenu
                 break;
             case 2u:
                 Menu.StartCoroutine(Menu.CreateAppendRoutine(23, binder.Friends));
-                Menu.GetCurrentListCreator().BDFOEAIJGGH(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindHiddenItem, null, false);
+                Menu.GetCurrentListCreator().BDFOEAIJGGH(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindItem, null, false);
                 State = -1;
                 break;
             }

@@ -32,14 +32,14 @@ public partial class FriendListMenu : BaseMenu
 				binder.Friends = Friends;
 				// Tab 1 and the other tab keep separate icon arrays and callbacks, so each branch
 				// must clear and resize only its own pair.
-				if (Menu.EKAKABELOCM == 1)
+				if (Menu.currentTab == 1)
 				{
-					Menu.PANLBJGCPPO = null;
+					Menu.PageLoaded = null;
 					// The array is sized to the friend count because rows index it directly by
 					// friend index.
-					Menu.MANFIIFMFFN = new Sprite[binder.Friends.Count];
-					Menu.StopCoroutine(Menu.JMOBDJKMOMH(AFPKLGIFIKI, binder.Friends));
-					CurrentResult = Menu.StartCoroutine(Menu.CMJJDHBKAKJ(AFPKLGIFIKI, binder.Friends));
+					Menu.followListSprites = new Sprite[binder.Friends.Count];
+					Menu.StopCoroutine(Menu.CreateSelectRoutine(PageSize, binder.Friends));
+					CurrentResult = Menu.StartCoroutine(Menu.CreateRefreshRoutine(PageSize, binder.Friends));
 					// After Dispose the state stays -1, so the next MoveNext ends without starting
 					// list setup.
 					if (!IsDisposing)
@@ -48,22 +48,22 @@ public partial class FriendListMenu : BaseMenu
 					}
 					return true;
 				}
-				Menu.AGOILECMNLG = null;
-				Menu.LBAPJGFPJAN = new Sprite[binder.Friends.Count];
-				Menu.StopCoroutine(Menu.HNNEOPPCNBE(AFPKLGIFIKI, binder.Friends));
-				CurrentResult = Menu.StartCoroutine(Menu.GIBGKGOOEPP(AFPKLGIFIKI, binder.Friends));
+				Menu.ListRefreshed = null;
+				Menu.followerSprites = new Sprite[binder.Friends.Count];
+				Menu.StopCoroutine(Menu.CreateAppendRoutine(PageSize, binder.Friends));
+				CurrentResult = Menu.StartCoroutine(Menu.CreatePageRoutineAlt(PageSize, binder.Friends));
 				if (!IsDisposing)
 				{
 					State = 2;
 				}
 				return true;
 			case 1:
-				Menu.StartCoroutine(Menu.JMOBDJKMOMH(AFPKLGIFIKI, binder.Friends));
-				Menu.GPHLNCPEIEA().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindZeroHiddenInitLater, null, operationDone: true);
+				Menu.StartCoroutine(Menu.CreateSelectRoutine(PageSize, binder.Friends));
+				Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindItem, null, true);
 				break;
 			case 2:
-				Menu.StartCoroutine(Menu.HNNEOPPCNBE(AFPKLGIFIKI, binder.Friends));
-				Menu.GPHLNCPEIEA().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.ShowPrimaryFromZeroSubscribed, null, operationDone: true);
+				Menu.StartCoroutine(Menu.CreateAppendRoutine(PageSize, binder.Friends));
+				Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindItem, null, true);
 				break;
 			}
 			State = -1;
@@ -103,11 +103,11 @@ public partial class FriendListMenu : BaseMenu
 				refresher.Binder = this;
 				item.SetActive(value: true);
 				refresher.Row = item.GetComponent<FriendListItem>();
-				refresher.Row.Init(Friends[index], Populator.Menu.MANFIIFMFFN[index], index, Populator.Menu.CCPBEOMKGKM);
+				refresher.Row.Init(Friends[index], Populator.Menu.FriendIcons[index], index, Populator.Menu.OpenUserProfile);
 				// A row whose icon is still null subscribes to be refreshed once the icon arrives.
-				if (Populator.Menu.MANFIIFMFFN[index] == null)
+				if (Populator.Menu.FriendIcons[index] == null)
 				{
-					Populator.Menu.PANLBJGCPPO += refresher.IKCGHPLPPLD;
+					Populator.Menu.AddIconLoadedListener(refresher.IKCGHPLPPLD);
 				}
 			}
 		}

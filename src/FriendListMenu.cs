@@ -859,4 +859,75 @@ public partial class FriendListMenu : BaseMenu
 	{
 		CancelPendingImages();
 	}
+
+	// The list routines' other copies read the members above under these names.
+	private FriendListData FriendData { get { return friendListData; } }
+	private FriendListData friendData { get { return friendListData; } }
+	private FriendListData m_FriendListData { get { return friendListData; } }
+	private FriendListData ctrlSocial { get { return friendListData; } }
+	private Sprite[] FriendIcons { get { return (currentTab == 1) ? followListSprites : followerSprites; } }
+	private Sprite[] FriendPortraits { get { return (currentTab == 1) ? followListSprites : followerSprites; } }
+	private Sprite[] FriendSprites { get { return (currentTab == 1) ? followListSprites : followerSprites; } }
+	private Sprite[] FollowIcons { get { return followListSprites; } }
+	private Sprite[] itemIcons { get { return followListSprites; } }
+	private Sprite[] targetFriend { get { return followListSprites; } }
+	private Sprite[] FollowerIcons { get { return followerSprites; } }
+	private Sprite[] targetFollow { get { return followerSprites; } }
+	private List<UserProfileRecord> FollowEntries { get { return followListItems; } set { followListItems = value; } }
+	private List<UserProfileRecord> followEntries { get { return followListItems; } set { followListItems = value; } }
+	private List<UserProfileRecord> dicFriendList { get { return followListItems; } set { followListItems = value; } }
+	private List<UserProfileRecord> PersonalFriendList { get { return followListItems; } set { followListItems = value; } }
+	private List<UserProfileRecord> FollowerEntries { get { return followerListItems; } set { followerListItems = value; } }
+	private List<UserProfileRecord> followerEntries { get { return followerListItems; } set { followerListItems = value; } }
+	private List<UserProfileRecord> dicFollowList { get { return followerListItems; } set { followerListItems = value; } }
+	private List<UserProfileRecord> FollowerList { get { return followerListItems; } set { followerListItems = value; } }
+	private string FollowCountLabel { get { return followListCountText; } set { followListCountText = value; } }
+	private string FollowNumText { get { return followListCountText; } set { followListCountText = value; } }
+	private string friendCountText { get { return followListCountText; } set { followListCountText = value; } }
+	private string CurrentFriendCountText { get { return followListCountText; } set { followListCountText = value; } }
+	private string FollowerCountLabel { get { return followerListCountText; } set { followerListCountText = value; } }
+	private string FollowerNumText { get { return followerListCountText; } set { followerListCountText = value; } }
+	private string followerCountText { get { return followerListCountText; } set { followerListCountText = value; } }
+	private string CurrentFollowerText { get { return followerListCountText; } set { followerListCountText = value; } }
+	private event Action IconsLoaded { add { AddIconLoadedListener(value); } remove { PageLoaded -= value; ListRefreshed -= value; } }
+	private event Action PortraitsLoaded { add { AddIconLoadedListener(value); } remove { PageLoaded -= value; ListRefreshed -= value; } }
+	private event Action SpritesLoaded { add { AddIconLoadedListener(value); } remove { PageLoaded -= value; ListRefreshed -= value; } }
+	private event Action FollowIconsLoaded { add { PageLoaded += value; } remove { PageLoaded -= value; } }
+	private event Action updateIconLoadCount { add { PageLoaded += value; } remove { PageLoaded -= value; } }
+	private event Action FollowerIconsLoaded { add { ListRefreshed += value; } remove { ListRefreshed -= value; } }
+	private event Action updateFollowIconLoadCount { add { ListRefreshed += value; } remove { ListRefreshed -= value; } }
+
+	/// <summary>
+	/// A row waiting for its avatar listens for the open tab's avatars: PageLoaded for the follow
+	/// list, ListRefreshed for the follower list.
+	/// </summary>
+	private void AddIconLoadedListener(Action handler)
+	{
+		if (currentTab == 1)
+		{
+			PageLoaded += handler;
+		}
+		else
+		{
+			ListRefreshed += handler;
+		}
+	}
+
+	private void AddIconsLoadedListener(Action handler) { AddIconLoadedListener(handler); }
+	private void AddFollowIconLoadListener(Action handler) { PageLoaded += handler; }
+	private void EnqueueFollowerIconLoad(Action handler) { ListRefreshed += handler; }
+	private void OnFriendSelected(uint userId) { OpenUserProfile(userId); }
+	private void OnClickFriendList(uint userId) { OpenUserProfile(userId); }
+	private void OnFriendItemClicked(uint userId) { OpenUserProfile(userId); }
+	private List<UserProfileRecord> BuildFriendEntries(List<UserProfileRecord> friends) { return SortList(friends); }
+	private List<UserProfileRecord> SortEntries(List<UserProfileRecord> friends) { return SortList(friends); }
+	private List<UserProfileRecord> DestroyLongDistanceFriends(List<UserProfileRecord> friends) { return SortList(friends); }
+	private List<UserProfileRecord> GetDictionaryValue(List<UserProfileRecord> friends) { return SortList(friends); }
+	private void UpdateView() { RefreshView(); }
+	private void RefreshContent() { RefreshView(); }
+	private void RefreshLayout() { RefreshView(); }
+	private void RefreshListLayout() { RefreshView(); }
+	private void RefreshListView() { RefreshView(); }
+	private void OnClickFollowListTab() { OnFllowSelect(1); }
+	private void OnClickFollowerListTab() { OnFllowSelect(2); }
 }
