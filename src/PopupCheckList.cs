@@ -48,7 +48,7 @@ public class PopupCheckList : PopupBase
         base.Open(title, new Action(this.SelectYes));
     }
 
-    protected override void ReportChoiceOnDestroy()
+    protected virtual void ReportChoiceOnDestroy()
     {
         base.OnDestroy();
         if (this.m_OnClose != null)
@@ -150,7 +150,7 @@ public class PopupCheckList : PopupBase
     /// <summary>
     /// Follows the same store, play sound, close order as OnButtonPressed, but with different cues.
     /// </summary>
-    protected override void CompleteWithCueZero(int buttonIndex)
+    protected virtual void CompleteWithCueZero(int buttonIndex)
     {
         base.OnButtonPressed(buttonIndex);
         this.m_SelectedIndex = buttonIndex;
@@ -160,7 +160,7 @@ public class PopupCheckList : PopupBase
         }
         else
         {
-            SoundManager.PlayQuestSE(7u, false);
+            SoundManager.PlaySE(7u, false);
         }
         this.Close();
     }
@@ -174,7 +174,7 @@ public class PopupCheckList : PopupBase
         base.Open(title, new Action(this.SelectNoOnPick));
     }
 
-    public override void HandleOpenEndSecond()
+    public virtual void HandleOpenEndSecond()
     {
         base.OpenEnd();
     }
@@ -183,7 +183,7 @@ public class PopupCheckList : PopupBase
     /// Unlike OnDestroy, this reports true when index 0 was chosen, which inverts the meaning of
     /// the callback argument.
     /// </summary>
-    protected override void ReportDeclineOnDestroy()
+    protected virtual void ReportDeclineOnDestroy()
     {
         base.OnDestroy();
         if (this.m_OnClose != null)
@@ -192,18 +192,18 @@ public class PopupCheckList : PopupBase
         }
     }
 
-    protected override void CompleteWithCueSeven(int buttonIndex)
+    protected virtual void CompleteWithCueSeven(int buttonIndex)
     {
         base.OnButtonPressed(buttonIndex);
         this.m_SelectedIndex = buttonIndex;
         if (this.m_SelectedIndex == 1)
         {
-            SoundManager.PlayQuestSE(7u, false);
+            SoundManager.PlaySE(7u, false);
         }
         else
         {
             // The second argument is true here, unlike the other branch.
-            SoundManager.PlayQuestSE(0u, true);
+            SoundManager.PlaySE(0u, true);
         }
         this.Close();
     }
@@ -212,7 +212,7 @@ public class PopupCheckList : PopupBase
     {
     }
 
-    protected override void CompleteWithLoopCue(int buttonIndex)
+    protected virtual void CompleteWithLoopCue(int buttonIndex)
     {
         base.OnButtonPressed(buttonIndex);
         this.m_SelectedIndex = buttonIndex;
@@ -220,7 +220,7 @@ public class PopupCheckList : PopupBase
         // every non-zero index.
         if (this.m_SelectedIndex == 0)
         {
-            SoundManager.PlayQuestSE(6u, false);
+            SoundManager.PlaySE(6u, false);
         }
         else
         {
@@ -229,12 +229,12 @@ public class PopupCheckList : PopupBase
         this.Close();
     }
 
-    public override void HandleOpenEndThird()
+    public virtual void HandleOpenEndThird()
     {
         base.OpenEnd();
     }
 
-    protected override void CompleteWithLoopingAlert(int buttonIndex)
+    protected virtual void CompleteWithLoopingAlert(int buttonIndex)
     {
         base.OnButtonPressed(buttonIndex);
         this.m_SelectedIndex = buttonIndex;
@@ -249,18 +249,18 @@ public class PopupCheckList : PopupBase
         this.Close();
     }
 
-    public override void HandleOpenEndFourth()
+    public virtual void HandleOpenEndFourth()
     {
         base.OpenEnd();
     }
 
-    protected override void CompleteWithCueFive(int buttonIndex)
+    protected virtual void CompleteWithCueFive(int buttonIndex)
     {
         base.OnButtonPressed(buttonIndex);
         this.m_SelectedIndex = buttonIndex;
         if (this.m_SelectedIndex == 0)
         {
-            SoundManager.PlayQuestSE(5u, false);
+            SoundManager.PlaySE(5u, false);
         }
         else
         {
@@ -269,22 +269,22 @@ public class PopupCheckList : PopupBase
         this.Close();
     }
 
-    public override void HandleOpenEndFifth()
+    public virtual void HandleOpenEndFifth()
     {
         base.OpenEnd();
     }
 
-    protected override void CompleteWithCueThree(int buttonIndex)
+    protected virtual void CompleteWithCueThree(int buttonIndex)
     {
         base.OnButtonPressed(buttonIndex);
         this.m_SelectedIndex = buttonIndex;
         if (this.m_SelectedIndex == 1)
         {
-            SoundManager.PlayQuestSE(3u, false);
+            SoundManager.PlaySE(3u, false);
         }
         else
         {
-            SoundManager.PlayQuestSE(0u, true);
+            SoundManager.PlaySE(0u, true);
         }
         this.Close();
     }

@@ -1,4 +1,3 @@
-using SPFramework;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -41,7 +40,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// </summary>
     private static void PlayConfirmSoundAndInvoke(Action callback)
     {
-        SoundManager.PlayQuestSE(1u, true);
+        SoundManager.PlaySE(1u, true);
         callback();
     }
 
@@ -51,7 +50,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     /// </summary>
     private static void PlayDecideSoundAndInvoke(Action callback)
     {
-        SoundManager.PlayQuestSE(4u, true);
+        SoundManager.PlaySE(4u, true);
         callback();
     }
 
@@ -115,7 +114,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         popup.Init();
         // Registers RemovePopup2 on the popup's end-close event, so it runs once the close
         // finishes.
-        popup.onEndCloseEvent += RemovePopup2;
+        popup.Closing += RemovePopup2;
         // The newest popup becomes the last child of its root, so it draws above earlier popups on
         // the same root.
         popup.transform.SetAsLastSibling();

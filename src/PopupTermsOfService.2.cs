@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PopupTermsOfService : PopupBase
+public partial class PopupTermsOfService : PopupBase
 {
 	private enum PopupResult
 	{
@@ -107,14 +107,14 @@ public class PopupTermsOfService : PopupBase
 	/// </summary>
 	public void ToggleAgreeSwitches()
 	{
-		SoundManager.PlayQuestSE(0u, true);
+		SoundManager.PlaySE(0u, true);
 		m_CheckBox.IsOn = !m_CheckBox.IsOn;
 		m_YesButtonSwitchObject.IsOn = !m_YesButtonSwitchObject.IsOn;
 	}
 
 	public void DeclineTermsSe6()
 	{
-		SoundManager.PlayQuestSE(6u, false);
+		SoundManager.PlaySE(6u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewD();
 		Close();
@@ -122,7 +122,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void CancelTermsSe7()
 	{
-		SoundManager.PlayQuestSE(7u, false);
+		SoundManager.PlaySE(7u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewD();
 		Close();
@@ -144,7 +144,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void AcceptTermsSe5()
 	{
-		SoundManager.PlayQuestSE(5u, false);
+		SoundManager.PlaySE(5u, false);
 		m_Event = PopupResult.Enter;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewD();
 		Close();
@@ -190,7 +190,7 @@ public class PopupTermsOfService : PopupBase
 	/// Runs the handler only for a Close result, so a destroy after an accept does not trigger this
 	/// path.
 	/// </summary>
-	protected override void InvokeCloseCallbackA()
+	protected virtual void InvokeCloseCallbackA()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -244,7 +244,7 @@ public class PopupTermsOfService : PopupBase
 	/// Checks for Enter, mirroring the Close-result callbacks, so each result notifies the caller
 	/// through exactly one family of overrides.
 	/// </summary>
-	protected override void InvokeEnterCallbackA()
+	protected virtual void InvokeEnterCallbackA()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -253,7 +253,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeEnterCallbackB()
+	protected virtual void InvokeEnterCallbackB()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -262,7 +262,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeEnterCallbackC()
+	protected virtual void InvokeEnterCallbackC()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -271,7 +271,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeEnterCallbackD()
+	protected virtual void InvokeEnterCallbackD()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -284,7 +284,7 @@ public class PopupTermsOfService : PopupBase
 	/// Fires the handler on a dismissal only. The handler is the one stored by the most recent Show
 	/// call.
 	/// </summary>
-	protected override void InvokeCloseCallbackB()
+	protected virtual void InvokeCloseCallbackB()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -295,7 +295,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void DeclineTermsSe8()
 	{
-		SoundManager.PlayQuestSE(8u, false);
+		SoundManager.PlaySE(8u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewC();
 		Close();
@@ -308,7 +308,7 @@ public class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = !m_YesButtonSwitchObject.IsOn;
 	}
 
-	protected override void InvokeCloseCallbackC()
+	protected virtual void InvokeCloseCallbackC()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -326,7 +326,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void AcceptTermsSe2Close()
 	{
-		SoundManager.PlayQuestSE(2u, false);
+		SoundManager.PlaySE(2u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.Delete();
 		Close();
@@ -361,7 +361,7 @@ public class PopupTermsOfService : PopupBase
 		SingletonMonoBehaviour<WebviewManager>.Instance.LoadUrlBuiltInA(baseUrl + k_WebviewUrl, null);
 	}
 
-	protected override void InvokeEnterCallbackE()
+	protected virtual void InvokeEnterCallbackE()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -393,7 +393,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void AcceptTermsSe5Close()
 	{
-		SoundManager.PlayQuestSE(5u, false);
+		SoundManager.PlaySE(5u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewA();
 		Close();
@@ -408,7 +408,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void ToggleCheckYesSe1Loop()
 	{
-		SoundManager.PlayQuestSE(1u, true);
+		SoundManager.PlaySE(1u, true);
 		m_CheckBox.IsOn = !m_CheckBox.IsOn;
 		m_YesButtonSwitchObject.IsOn = m_YesButtonSwitchObject.IsOn == true;
 	}
@@ -422,13 +422,13 @@ public class PopupTermsOfService : PopupBase
 
 	public void DeclineTermsSe8Alt()
 	{
-		SoundManager.PlayQuestSE(8u, false);
+		SoundManager.PlaySE(8u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewA();
 		Close();
 	}
 
-	protected override void InvokeCloseCallbackD()
+	protected virtual void InvokeCloseCallbackD()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -497,7 +497,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void DeclineTermsSe5()
 	{
-		SoundManager.PlayQuestSE(5u, true);
+		SoundManager.PlaySE(5u, true);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewB();
 		Close();
@@ -505,7 +505,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void AcceptTermsSe3()
 	{
-		SoundManager.PlayQuestSE(3u, true);
+		SoundManager.PlaySE(3u, true);
 		m_Event = PopupResult.Enter;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewD();
 		Close();
@@ -513,13 +513,13 @@ public class PopupTermsOfService : PopupBase
 
 	public void DeclineTermsSe2()
 	{
-		SoundManager.PlayQuestSE(2u, true);
+		SoundManager.PlaySE(2u, true);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewC();
 		Close();
 	}
 
-	protected override void InvokeEnterCallbackF()
+	protected virtual void InvokeEnterCallbackF()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -533,13 +533,13 @@ public class PopupTermsOfService : PopupBase
 	/// </summary>
 	public void AcceptTermsSe4()
 	{
-		SoundManager.PlayQuestSE(4u, true);
+		SoundManager.PlaySE(4u, true);
 		m_Event = PopupResult.Enter;
 		SingletonMonoBehaviour<WebviewManager>.Instance.Delete();
 		Close();
 	}
 
-	protected override void InvokeCloseCallbackE()
+	protected virtual void InvokeCloseCallbackE()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -556,7 +556,7 @@ public class PopupTermsOfService : PopupBase
 		Close();
 	}
 
-	protected override void InvokeEnterCallbackG()
+	protected virtual void InvokeEnterCallbackG()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -641,7 +641,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void DeclineTermsSe3Alt()
 	{
-		SoundManager.PlayQuestSE(3u, true);
+		SoundManager.PlaySE(3u, true);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewA();
 		Close();
@@ -655,7 +655,7 @@ public class PopupTermsOfService : PopupBase
 		Close();
 	}
 
-	protected override void InvokeEnterCallbackH()
+	protected virtual void InvokeEnterCallbackH()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -715,7 +715,7 @@ public class PopupTermsOfService : PopupBase
 		SingletonMonoBehaviour<WebviewManager>.Instance.DirectLoadUrl(baseUrl + k_WebviewUrl, null);
 	}
 
-	protected override void InvokeCloseCallbackF()
+	protected virtual void InvokeCloseCallbackF()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -746,7 +746,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void ToggleCheckYesSe0Sync()
 	{
-		SoundManager.PlayQuestSE(0u, false);
+		SoundManager.PlaySE(0u, false);
 		m_CheckBox.IsOn = m_CheckBox.IsOn == true;
 		m_YesButtonSwitchObject.IsOn = m_YesButtonSwitchObject.IsOn == true;
 	}
@@ -764,7 +764,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeCloseCallbackG()
+	protected virtual void InvokeCloseCallbackG()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -773,7 +773,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeCloseCallbackH()
+	protected virtual void InvokeCloseCallbackH()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -798,7 +798,7 @@ public class PopupTermsOfService : PopupBase
 		Close();
 	}
 
-	protected override void InvokeEnterCallbackI()
+	protected virtual void InvokeEnterCallbackI()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -809,7 +809,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void AcceptTermsSe5Loop()
 	{
-		SoundManager.PlayQuestSE(5u, true);
+		SoundManager.PlaySE(5u, true);
 		m_Event = PopupResult.Enter;
 		SingletonMonoBehaviour<WebviewManager>.Instance.Delete();
 		Close();
@@ -838,7 +838,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void DeclineTermsSe1()
 	{
-		SoundManager.PlayQuestSE(1u, false);
+		SoundManager.PlaySE(1u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewD();
 		Close();
@@ -849,7 +849,7 @@ public class PopupTermsOfService : PopupBase
 	/// </summary>
 	public void DeclineTermsSe4()
 	{
-		SoundManager.PlayQuestSE(4u, false);
+		SoundManager.PlaySE(4u, false);
 		m_Event = PopupResult.Close;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewC();
 		Close();
@@ -857,13 +857,13 @@ public class PopupTermsOfService : PopupBase
 
 	public void AcceptTermsSe5Jmld()
 	{
-		SoundManager.PlayQuestSE(5u, false);
+		SoundManager.PlaySE(5u, false);
 		m_Event = PopupResult.Enter;
 		SingletonMonoBehaviour<WebviewManager>.Instance.DestroyWebviewC();
 		Close();
 	}
 
-	protected override void InvokeCloseCallbackI()
+	protected virtual void InvokeCloseCallbackI()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -880,7 +880,7 @@ public class PopupTermsOfService : PopupBase
 		Close();
 	}
 
-	protected override void InvokeEnterCallbackJ()
+	protected virtual void InvokeEnterCallbackJ()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Enter && m_ClosePopupHandler != null)
@@ -889,7 +889,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeCloseCallbackJ()
+	protected virtual void InvokeCloseCallbackJ()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -898,7 +898,7 @@ public class PopupTermsOfService : PopupBase
 		}
 	}
 
-	protected override void InvokeCloseCallbackK()
+	protected virtual void InvokeCloseCallbackK()
 	{
 		base.OnDestroy();
 		if (m_Event == PopupResult.Close && m_ClosePopupHandler != null)
@@ -930,7 +930,7 @@ public class PopupTermsOfService : PopupBase
 
 	public void ToggleCheckYesSe1Match()
 	{
-		SoundManager.PlayQuestSE(1u, true);
+		SoundManager.PlaySE(1u, true);
 		m_CheckBox.IsOn = m_CheckBox.IsOn == true;
 		m_YesButtonSwitchObject.IsOn = m_YesButtonSwitchObject.IsOn == true;
 	}
