@@ -393,7 +393,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public static void CancelNativeByIdD( int id )
 	{
-		NativeAttachManager.SetSelectedCardOne( id );
+		NativeAttachManager.DeleteNativeLocalNotificationWithId( id );
 		
 	}
 	
@@ -407,13 +407,13 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public static void CancelNativeById( int id )
 	{
-		NativeAttachManager.CancelLocalNotification( id );
+		NativeAttachManager.DeleteNativeLocalNotificationWithId( id );
 	}
 	
 	
 	public static void CancelNativeByIdB( int id )
 	{
-		NativeAttachManager.SetSelectedCardOne( id );
+		NativeAttachManager.DeleteNativeLocalNotificationWithId( id );
 		
 	}
 	
@@ -495,27 +495,27 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public static void CancelNativeNotificationsE()
 	{
-		NativeAttachManager.ApplyAllSelectedCards();
+		NativeAttachManager.DeleteNativeLocalNotification();
 	}
 	
 	public static void CancelNativeNotificationsC()
 	{
-		NativeAttachManager.ApplyAllSelectedCards();
+		NativeAttachManager.DeleteNativeLocalNotification();
 	}
 	
 	public static void CancelNativeNotificationsF()
 	{
-		NativeAttachManager.CancelAllLocalNotifications();
+		NativeAttachManager.DeleteNativeLocalNotification();
 	}
 	
 	public static void CancelNativeNotificationsA()
 	{
-		NativeAttachManager.SetSelectedCardForAll();
+		NativeAttachManager.DeleteNativeLocalNotification();
 	}
 	
 	public static void CancelNativeNotificationsG()
 	{
-		NativeAttachManager.SetSelectedCardForAll();
+		NativeAttachManager.DeleteNativeLocalNotification();
 	}
 	
 	public static void NoOpNotificationD( int id, string message, int seconds)

@@ -375,10 +375,10 @@ public class OptionGameOption : BaseMenu
 		// The new flag goes to the work copy only; it reaches the server after the decision button
 		// sends it.
 		m_LocalPushInfoWK.ReceiveFlag = val;
-		m_Flgs [(int)OnOffSliderKind.PushNoticeAdmin].Value = (float)val;
+		m_Flgs [(int)OnOffSliderKind.PushNoticeAdmin].OffValue = (float)val;
         val = PreferenceStore.DefaultThreshold;
 		Option.Threshold = val;
-		m_Flgs [(int)OnOffSliderKind.PushNoticeBp].Value = (float)val;
+		m_Flgs [(int)OnOffSliderKind.PushNoticeBp].OffValue = (float)val;
         Option.Mode = PreferenceStore.DefaultMode;
 		// This marks the default toggle to apply its click on init, so the colour and underline
 		// follow the reset mode.
@@ -439,7 +439,7 @@ public class OptionGameOption : BaseMenu
 		m_LocalPushInfoWK = m_LocalPushInfo = new MenuPanelData(result);
 		// The admin slider is given the server value here, overwriting the default set when it was
 		// built.
-		m_Flgs [(int)OnOffSliderKind.PushNoticeAdmin].Value = (float)m_LocalPushInfo.ReceiveFlag;
+		m_Flgs [(int)OnOffSliderKind.PushNoticeAdmin].OffValue = (float)m_LocalPushInfo.ReceiveFlag;
 
 		// フェードが終わったら動作を許可する
 		yield return ScreenManager.FadeIn(() =>

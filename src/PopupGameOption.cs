@@ -198,7 +198,7 @@ public class PopupGameOption : PopupBase
 	m_SoundSliders[2].Volume = (float)value;
 	value = PreferenceStore.DefaultRetries;
 	data.Retries = value;
-	m_EffectSlider.Volume = (float)value;
+	m_EffectSlider.OffValue = (float)value;
 	data.Mode = PreferenceStore.DefaultMode;
 	// Turning the default toggle on raises ToggleChanged, which writes Mode again through
 	// TextStepSliderSlider.

@@ -169,7 +169,7 @@ public partial class PopupRecovery : PopupBase
 	/// <param name="onComplete">報告後の処理</param>
 	private void ReportCubeUse(System.Action onComplete)
 	{
-		PurchaseFlow.ReportPurchaseResult(1u, ((recoveryType == GameConfig.BattlePointType.BattlePoint) ? PurchaseFlow.PurchaseStatus.RecoverBattlePoint : PurchaseFlow.PurchaseStatus.RecoverSkillPoint), onComplete);
+		PurchaseFlow.ReportPurchaseResult(1u, ((recoveryType == GameConfig.BattlePointType.BattlePoint) ? PurchaseFlow.PurchaseStatus.HealBP : PurchaseFlow.PurchaseStatus.HealSP), onComplete);
 	}
 
 	/// <summary>

@@ -20,7 +20,7 @@ public partial class ProfilePageMenu : BaseMenu
 		// once. Without the key, the data is loaded by LoadUserDataRoutine.
 		if (parameters.ContainsKey("present_text"))
 		{
-			if (ProfileType == ProfileMode.Chara)
+			if (ProfileType == ProfileMode.User)
 			{
 				CommonUI.ShowTitle(CommonUI.TitleKind.Story, TextLocalizer.GetText(TextKeys.MyProfileTitle));
 			}
@@ -34,7 +34,7 @@ public partial class ProfilePageMenu : BaseMenu
 		{
 			// With no "present_text" key this branch makes no ShowTitle or FadeIn call, so showing
 			// the title and fading in depend on what the routine does.
-			StartCoroutine(LoadUserDataRoutine(parameters));
+			StartCoroutine(CreateProfileLoadRoutine(parameters));
 		}
 	}
 
@@ -130,7 +130,7 @@ public partial class ProfilePageMenu : BaseMenu
 		}
 		else
 		{
-			StartCoroutine(LoadUserDataRoutine(parameters));
+			StartCoroutine(CreateProfileLoadRoutine(parameters));
 		}
 	}
 
@@ -169,7 +169,7 @@ public partial class ProfilePageMenu : BaseMenu
 		ScreenManager.SetLoadingActive(true);
 		// Only Distribution mode goes to the home/login flow. Every other mode takes the short
 		// colour fade to the main menu.
-		if (ProfileType == ProfileMode.Distribution)
+		if (ProfileType == ProfileMode.Friend)
 		{
 			ScreenManager.FadeOut(OpenHomeScene);
 		}
@@ -177,6 +177,35 @@ public partial class ProfilePageMenu : BaseMenu
 		{
 			ScreenManager.FadeColorOutShort(GoToMainMenuScene);
 		}
+	}
+
+	private static void ClearScreenBusy()
+	{
+		ScreenManager.FadeEnabled = false;
+	}
+
+	private static void GoToMainMenuScene()
+	{
+		UnitySceneManager.LoadMenu(SceneId.MainMenu, null, true);
+	}
+
+	/// <summary>
+	/// Sends the new user name or nickname; NameChangeRoutine applies the answer (simpleUserData)
+	/// and refreshes the input check.
+	/// </summary>
+	private void RequestNameChange(ChangeMode mode, string name)
+	{
+		Hashtable request = new Hashtable();
+		request["userID"] = UserSession.CurrentSession;
+		request[(mode == ChangeMode.USERNAME) ? "user_name" : "user_nickname"] = name;
+		Api.Request("friend/changeUserName", request, delegate(object response)
+		{
+			NameChangeRoutine routine = new NameChangeRoutine();
+			routine.ResponseData = response;
+			routine.InputField = mode;
+			routine.Owner = this;
+			StartCoroutine(routine);
+		}, CreateEmptyRoutine, true);
 	}
 
 	private static void OpenHomeScene()
@@ -193,7 +222,7 @@ public partial class ProfilePageMenu : BaseMenu
 		switch (followType)
 		{
 		case 1:
-			FollowState = FollowStateKind.Following;
+			FollowState = FollowStateKind.FollowRelease;
 			// The same object is turned off and then on, so only the last call counts and button 1
 			// ends up active.
 			m_FriendProfileUI.m_BtnImgs[1].gameObject.SetActive(false);
@@ -214,7 +243,7 @@ public partial class ProfilePageMenu : BaseMenu
 			m_FriendProfileUI.m_Labels[7].text = TextLocalizer.GetText(TextKeys.ReleaseFollowerTitle);
 			break;
 		case 3:
-			FollowState = FollowStateKind.Follower;
+			FollowState = FollowStateKind.FollowRelease;
 			// The follower state hides button 0 and button 6 and shows button 1, then relabels
 			// labels 0 and 1.
 			m_FriendProfileUI.m_BtnImgs[0].gameObject.SetActive(false);
@@ -376,14 +405,14 @@ public partial class ProfilePageMenu : BaseMenu
 				}
 				else
 				{
-					Owner.ProfileType = ProfileMode.Mine;
+					Owner.ProfileType = ProfileMode.User;
 					userId = UserSession.CurrentSession;
 					CommonUI.ShowTitle(CommonUI.TitleKind.Battle, TextLocalizer.GetText(TextKeys.MyProfileTitle));
 				}
 				// userId is either the friend's id or the current session's own id. It is never
 				// left at its initial 0 when a request is sent.
 				request["yellow"] = userId;
-				Api.Request("end_time", request, OnUserResponse, Owner.WaitBeforeExitRoutine, true);
+				Api.Request("end_time", request, StartRoutineFromEndTime, Owner.CreateEmptyRoutine, true);
 			}
 			return true;
 		}
@@ -399,7 +428,7 @@ public partial class ProfilePageMenu : BaseMenu
 				uint userId = 0u;
 				if (Params.ContainsKey("アプリを終了しますか？"))
 				{
-					Owner.ProfileType = ProfileMode.Distribution;
+					Owner.ProfileType = ProfileMode.Friend;
 					// The unboxing cast requires the stored value to be exactly a uint. A boxed
 					// int would throw here.
 					userId = (uint)Params["Base Layer.PersonalMAP"];
@@ -408,12 +437,12 @@ public partial class ProfilePageMenu : BaseMenu
 				}
 				else
 				{
-					Owner.ProfileType = ProfileMode.Present;
+					Owner.ProfileType = ProfileMode.User;
 					userId = UserSession.CurrentSession;
 					CommonUI.ShowTitle(CommonUI.TitleKind.Profile, TextLocalizer.GetText(TextKeys.MyProfileTitle));
 				}
 				request["#b4b4b4ff"] = userId;
-				Api.Request("not applicable", request, OnUserResponse, Owner.WaitBeforeCloseRoutine, true);
+				Api.Request("not applicable", request, StartRoutineFromEndTime, Owner.CreateEmptyRoutine, true);
 			}
 			return true;
 		}
@@ -468,12 +497,12 @@ public partial class ProfilePageMenu : BaseMenu
 				}
 				else
 				{
-					Owner.ProfileType = ProfileMode.Distribution;
+					Owner.ProfileType = ProfileMode.Friend;
 					userId = UserSession.CurrentSession;
 					CommonUI.ShowTitle(CommonUI.TitleKind.Relation, TextLocalizer.GetText(TextKeys.MyProfileTitle));
 				}
 				request["deckID"] = userId;
-				Api.Request("story_name", request, OnListResponse, Owner.WaitBeforeExitRoutine, true);
+				Api.Request("story_name", request, StartRoutineFromEndTime, Owner.CreateEmptyRoutine, true);
 			}
 			return true;
 		}
@@ -531,12 +560,12 @@ public partial class ProfilePageMenu : BaseMenu
 				}
 				else
 				{
-					Owner.ProfileType = ProfileMode.Mine;
+					Owner.ProfileType = ProfileMode.User;
 					userId = UserSession.CurrentSession;
 					CommonUI.ShowTitle(CommonUI.TitleKind.Story, TextLocalizer.GetText(TextKeys.MyProfileTitle));
 				}
 				request["cardStatus"] = userId;
-				Api.Request(ButtonSpriteFormat, request, OnDataResponse, Owner.WaitBeforeCloseRoutine, true);
+				Api.Request(ButtonSpriteFormat, request, StartRoutineFromEndTime, Owner.CreateEmptyRoutine, true);
 			}
 			return true;
 		}
@@ -566,21 +595,21 @@ public partial class ProfilePageMenu : BaseMenu
 				uint userId = 0u;
 				if (Params.ContainsKey("DeleteDirectory"))
 				{
-					Owner.ProfileType = ProfileMode.Distribution;
+					Owner.ProfileType = ProfileMode.Friend;
 					userId = (uint)Params["データ引き継ぎ"];
 					Owner.TargetUserId = userId;
 					CommonUI.ShowTitle(CommonUI.TitleKind.Gacha, TextLocalizer.GetText(TextKeys.FriendProfileTitle));
 				}
 				else
 				{
-					Owner.ProfileType = ProfileMode.Mine;
+					Owner.ProfileType = ProfileMode.User;
 					userId = UserSession.CurrentSession;
 					CommonUI.ShowTitle(CommonUI.TitleKind.Other, TextLocalizer.GetText(TextKeys.MyProfileTitle));
 				}
 				request["getAvailableBlocks"] = userId;
 				// Unlike the other Request* methods, this one passes false as the last argument
 				// and uses StartRoutineFromEndTime as its callback.
-				Api.Request("]", request, StartRoutineFromEndTime, Owner.WaitBeforeExitRoutine, false);
+				Api.Request("]", request, StartRoutineFromEndTime, Owner.CreateEmptyRoutine, false);
 			}
 			return true;
 		}
@@ -607,12 +636,12 @@ public partial class ProfilePageMenu : BaseMenu
 				}
 				else
 				{
-					Owner.ProfileType = ProfileMode.Quest;
+					Owner.ProfileType = ProfileMode.User;
 					userId = UserSession.CurrentSession;
 					CommonUI.ShowTitle(CommonUI.TitleKind.Battle, TextLocalizer.GetText(TextKeys.MyProfileTitle));
 				}
 				request["editing_card_List"] = userId;
-				Api.Request("min_level", request, OnListResponse, Owner.WaitBeforeCloseRoutine, true);
+				Api.Request("min_level", request, StartRoutineFromEndTime, Owner.CreateEmptyRoutine, true);
 			}
 			// This is the only Request* method that returns false, even on the call that sends the
 			// request.
@@ -672,12 +701,12 @@ public partial class ProfilePageMenu : BaseMenu
 				}
 				else
 				{
-					Owner.ProfileType = ProfileMode.Chara;
+					Owner.ProfileType = ProfileMode.User;
 					userId = UserSession.CurrentSession;
 					CommonUI.ShowTitle(CommonUI.TitleKind.Battle, TextLocalizer.GetText(TextKeys.MyProfileTitle));
 				}
 				request["skinship_magic_quartz_blue"] = userId;
-				Api.Request("nonce", request, OnDataResponse, Owner.WaitBeforeExitRoutine, true);
+				Api.Request("nonce", request, StartRoutineFromEndTime, Owner.CreateEmptyRoutine, true);
 			}
 			return true;
 		}

@@ -47,7 +47,7 @@ public partial class ProfilePageMenu : BaseMenu {
 						"friendUserID",
 						b
 					}
-				}, StartFriendCoroutine, Owner.WaitBeforeExitRoutine, true);
+				}, StartFriendCoroutine, Owner.CreateEmptyRoutine, true);
 			}
 			// This always returns false, so the iterator never yields; the reply is handled later
 			// through StartFriendCoroutine.

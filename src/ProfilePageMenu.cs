@@ -68,7 +68,7 @@ public partial class ProfilePageMenu : BaseMenu {
 			});
 		}
 		else {
-			StartCoroutine(LoadUserDataRoutine(parameters));
+			StartCoroutine(CreateProfileLoadRoutine(parameters));
 		}
 	}
 

@@ -593,7 +593,7 @@ public static partial class PurchaseFlow
 			case 0u:
 				callbacks = new PurchaseSyncWorker();
 				callbacks.purchases = purchases;
-				ShowBillingMessage(string.Empty, string.Empty, callbacks.SyncFromSecondStalledEnd11);
+				ShowBillingMessage(string.Empty, string.Empty, callbacks.SyncFromSecondSteppedEnd11);
 				current = SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(CreateCallbackRoutine(delegate
 				{
 				}, delegate

@@ -53,7 +53,7 @@ public static partial class PurchaseFlow
 				{
 					PurchaseFlow.loadingCoroutineFactory = new System.Func<System.Collections.IEnumerator>(PurchaseFlow.CreateFinishCheckRoutine);
 				}
-				this.CoroutineHandle = SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(PurchaseFlow.CreateVerifyRoutine(new System.Action<object>(this.CallScope.AssignHandle20), PurchaseFlow.loadingCoroutineFactory));
+				this.CoroutineHandle = SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(PurchaseFlow.CreateVerifyRoutine(new System.Action<object>(this.CallScope.SetPurchaseResult), PurchaseFlow.loadingCoroutineFactory));
 				if (!this.IsDisposed)
 				{
 					this.StateIndex = 2;

@@ -307,7 +307,7 @@ public static partial class PurchaseFlow
 					// In this variant the wait flag starts false. It is set true only just before
 					// the receipt request is sent.
 					PurchaseFlow.isWaitingForCheck = false;
-					Action<object> onVerified = new Action<object>(CallScope.AssignHandle8);
+					Action<object> onVerified = new Action<object>(CallScope.SetPurchaseResult);
 					if (PurchaseFlow.loadingCoroutineFactory == null)
 					{
 						PurchaseFlow.loadingCoroutineFactory = new Func<IEnumerator>(PurchaseFlow.CreateFinishCheckRoutine);
@@ -330,7 +330,7 @@ public static partial class PurchaseFlow
 							return true;
 						case ActionResponse.ResponseType.Failure:
 							ScreenManager.ResetLoadingState();
-							PurchaseFlow.ShowBillingMessage(TextLocalizer.GetText("result_reward_cammaformat", "id"), TextLocalizer.GetText("getPersonalBonusIDs", "userCardParamData"), new Action(CallScope.RunThenNotifyFalse4));
+							PurchaseFlow.ShowBillingMessage(TextLocalizer.GetText("result_reward_cammaformat", "id"), TextLocalizer.GetText("getPersonalBonusIDs", "userCardParamData"), new Action(CallScope.ReloadAndReportFailureOnDialog));
 							return true;
 						case ActionResponse.ResponseType.Pending:
 							// The settlement id is taken before branching, as in MoveNext3,

@@ -32,15 +32,21 @@ public static partial class PurchaseFlow
 
     static bool isBusy;
 
+    // Routine factories made once and handed on by the purchase routines (settlement deletion,
+    // loading and check steps).
+    static Func<IEnumerator> cancelCoroutineFactory;
+    static Func<IEnumerator> loadingCoroutineFactory;
+    static Func<IEnumerator> checkCoroutineFactory;
+
     /// <summary>
     /// The billing manager is installed only while its key is unset, so running this static
     /// constructor again does not install it a second time.
     /// </summary>
     static PurchaseFlow()
 	{
-		if (string.IsNullOrEmpty(BillingManager.DALPBAGLDCL))
+		if (string.IsNullOrEmpty(BillingManager.PublicKey))
 		{
-			BillingManager.DALPBAGLDCL = billingPublicKey;
+			BillingManager.PublicKey = billingPublicKey;
 			BillingManager.Install();
 		}
 	}
@@ -716,7 +722,7 @@ public static partial class PurchaseFlow
         {
             onFailure = () => { };
         }
-        SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(CreateRetryLoopRoutine(onSuccess, onFailure, retryCount));
+        SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(RestoreAsyncByCoroutine(retryCount, onSuccess, onFailure));
     }
 
     private static void RetryOrFail(string key, int retryCount, Action onSuccess, Action onFailure)
