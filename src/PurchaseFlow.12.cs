@@ -1010,7 +1010,7 @@ public static partial class PurchaseFlow
 				PurchaseFlow.isWaitingForCheck = true;
 				if (ContinueCallback == null)
 				{
-					ContinueCallback = new Action(SetFlagOnPause);
+					ContinueCallback = new Action(ClearWaitingFlag);
 				}
 				Action obj = ContinueCallback;
 				// The factory is created once and kept in a static field, so every later call

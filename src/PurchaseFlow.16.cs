@@ -2,18 +2,6 @@
 
 public static partial class PurchaseFlow {
     private sealed partial class InventoryQueryEnumerator : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object> {
-        internal int RequestId;
-        internal System.Action OnSuccess;
-        internal System.Action OnFailure;
-        internal BillingManager Manager;
-        internal string Sku;
-        internal ulong SupportFlags;
-        internal string[] Skus;
-        internal object CurrentItem;
-        internal bool IsDisposed;
-        internal int State;
-        private InventoryQueryContext Context;
-
         [System.Diagnostics.DebuggerHiddenAttribute]
         public InventoryQueryEnumerator() {
         }
@@ -84,12 +72,6 @@ public static partial class PurchaseFlow {
 
         object System.Collections.IEnumerator.Current {
             [System.Diagnostics.DebuggerHiddenAttribute]
-            get {
-                return CurrentItem;
-            }
-        }
-
-        object System.Collections.Generic.IEnumerator<object>.Current {
             get {
                 return CurrentItem;
             }

@@ -39,4 +39,45 @@ public static partial class PurchaseFlow
             onSuccess();
         }
     }
+
+    /// <summary>
+    /// Settles purchases the store still holds (paid, not yet consumed): each receipt goes to the
+    /// server's receipt check, and only a purchase the server accepted is consumed in the store.
+    /// A refused or failed check leaves the purchase in the store for a later restore.
+    /// </summary>
+    private static IEnumerator CreateRestoreItemsRoutine(List<GooglePurchase> purchases)
+    {
+        BillingManager manager = SingletonMonoBehaviour<BillingManager>.Instance;
+        foreach (GooglePurchase purchase in purchases)
+        {
+            bool answered = false;
+            bool accepted = false;
+            Hashtable parameters = new Hashtable();
+            parameters["userID"] = UserSession.CurrentSession;
+            parameters["deviceCd"] = GameConfig.SharedValue;
+            parameters["productID"] = purchase.productId;
+            parameters["settlementID"] = LoadTempSettlementId();
+            parameters["receipt"] = purchase.originalJson;
+            parameters["signature"] = purchase.signature;
+            ScreenManager.LoadingAddCount();
+            Api.Request("shop/receiptCheck", parameters, (response) =>
+            {
+                ScreenManager.LoadingSubCount();
+                answered = true;
+                accepted = true;
+            }, () =>
+            {
+                answered = true;
+                return CreateReceiptCheckRoutine();
+            });
+            while (!answered) { yield return null; }
+            if (!accepted)
+            {
+                yield break;
+            }
+            bool consumed = false;
+            manager.ConsumePurchase(purchase.productId, (result) => { consumed = true; }, (error, flag) => { consumed = true; });
+            while (!consumed) { yield return null; }
+        }
+    }
 }

@@ -204,7 +204,7 @@ public static partial class PurchaseFlow
 					// later passes.
 					if (ContinuationCallback == null)
 					{
-						ContinuationCallback = new Action<object>(ReadBillingReceiptError);
+						ContinuationCallback = new Action<object>(SaveSettlementId);
 					}
 					// The leading argument is 0 here and 1 in the restore variant, so the two
 					// flows send different request kinds with the same receipt JSON.

@@ -697,6 +697,41 @@ public static partial class PurchaseFlow
         onComplete(false);
         yield break;
     }
+    // Consume the bought products in the store, one per product code; reports true when all were
+    // consumed. A failed consume cancels the settlement's consumption on the server.
+    private static IEnumerator CreateConsumeRoutine
+    (
+        UInt64 settlementId,
+        Dictionary<string, int> itemIndexes,
+        Action<bool> onComplete
+    )
+    {
+        bool allConsumed = true;
+        if (itemIndexes != null)
+        {
+            foreach (string productCode in itemIndexes.Keys)
+            {
+                bool answered = false;
+                SingletonMonoBehaviour<BillingManager>.Instance.ConsumePurchase(productCode, (result) =>
+                {
+                    answered = true;
+                }, (error, showError) =>
+                {
+                    allConsumed = false;
+                    answered = true;
+                });
+                while (!answered)
+                {
+                    yield return null;
+                }
+            }
+        }
+        if (!allConsumed)
+        {
+            CancelConsumption(settlementId, null, null);
+        }
+        if (onComplete != null) onComplete(allConsumed);
+    }
     #endregion
     #region 購入課金メソッド
 
