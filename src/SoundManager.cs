@@ -321,7 +321,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     }
 
     //ストーリー音声インストール.
-	public static void InstallStoryVoice(string filename, System.Action callback)
+	public static void InstallStoryVoice(string filename, System.Action callback = null)
 	{
 	// The voice player gets no CriAtom component of its own.
 	if (null == _voice)
