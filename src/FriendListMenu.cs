@@ -78,7 +78,7 @@ public partial class FriendListMenu : BaseMenu
 				break;
 			case 2u:
 				Owner.StartCoroutine(Owner.CreateAppendRoutine(-87, Owner.SortList(Owner.friendListData.GetFollowerItemsA())));
-				CurrentValue2 = Owner.CreateTutorialRoutine(RefreshAndOpenH);
+				CurrentValue2 = Owner.CreateTutorialRoutine(ShowTitleAndFadeIn);
 				if (!Completed)
 				{
 					State = 4;
@@ -98,7 +98,7 @@ public partial class FriendListMenu : BaseMenu
 				}
 				return false;
 			}
-			CurrentValue2 = Owner.CreateTutorialRoutine(RefreshAndOpenH);
+			CurrentValue2 = Owner.CreateTutorialRoutine(ShowTitleAndFadeIn);
 			if (!Completed)
 			{
 				State = 4;
@@ -257,7 +257,7 @@ public partial class FriendListMenu : BaseMenu
 		}
 	}
 
-	public override void ExitAndShowFooter()
+	public void ExitAndShowFooter()
 	{
 		base.OnExit();
 		CommonUI.ShowFooter();
@@ -423,7 +423,7 @@ public partial class FriendListMenu : BaseMenu
 		}
 	}
 
-	protected override void HandleBackPress()
+	protected void HandleBackPress()
 	{
 		base.OnBack();
 		ScreenManager.SetLoadingVisible(true);

@@ -41,8 +41,6 @@ public partial class GachaResultAnimation : BaseMenu
 
 	private int playIndex = 0;
 
-	private EICMBDAPBPD playState;
-
 	private bool canClose;
 
 	private Material blurMaterial;
@@ -56,8 +54,6 @@ public partial class GachaResultAnimation : BaseMenu
 	private static readonly int MultiStartTrigger;
 
 	private static readonly int ResultHash;
-
-	private List<int> resultCharacterIds;
 
 	private int resultIndex;
 
@@ -249,7 +245,7 @@ public partial class GachaResultAnimation : BaseMenu
 		}
 	}
 
-	public override void CDLNDDGHHPM()
+	public void CDLNDDGHHPM()
 	{
 		if (ACCDFFIAFEE || (!PPPEIJKHOLF && base.NDJMBDJFHAG))
 		{
@@ -284,7 +280,7 @@ public partial class GachaResultAnimation : BaseMenu
 		}
 	}
 
-	public override void MMPJCBGDDGN()
+	public void MMPJCBGDDGN()
 	{
 		if (ScreenManager.AnyAnimationPlaying)
 		{

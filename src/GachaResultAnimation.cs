@@ -87,19 +87,11 @@ public partial class GachaResultAnimation : BaseMenu
 	/// Init must run before the skin layout and the result coroutine, which read the arguments it
 	/// sets up.
 	/// </summary>
-	public override void Initialize(Dictionary<string, object> arguments)
+	public override void Init(Dictionary<string, object> arguments)
 	{
 		Init(arguments);
 		ShowSkinLayout();
 		StartCoroutine(GachaResultCoroutine(arguments));
-	}
-
-	IEnumerator CreateRevealRoutine(int index)
-	{
-		GachaResultAnimation.CardState routine = new GachaResultAnimation.CardState();
-		routine.Index = index;
-		routine.Owner = this;
-		return routine;
 	}
 
 	/// <summary>
@@ -786,5 +778,11 @@ public partial class GachaResultAnimation : BaseMenu
 		{
 			throw new NotSupportedException();
 		}
+
+		bool IEnumerator.MoveNext() => MoveNext2();
+		object IEnumerator.Current => current;
+		object IEnumerator<object>.Current => current;
+		void IEnumerator.Reset() => RequireReset();
+		void IDisposable.Dispose() => Dispose19();
 	}
 }

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// <summary>
 /// PopupOptionMain. オプション メイン メニュー ポップアップ.
 /// </summary>
-public class PopupOptionMain : PopupBase
+public partial class PopupOptionMain : PopupBase
 {
     /// <summary>
     /// 定数.
@@ -280,6 +280,15 @@ public class PopupOptionMain : PopupBase
         }
     }
 
+    /// <summary>
+    /// Open under the name PopupManager's show variants call; the in-review visibility of the
+    /// buttons is set by Open.
+    /// </summary>
+    public void OpenWithBuildVisibility( Action callback )
+    {
+        Open( callback );
+    }
+
     #endregion
 
     /// <summary>
@@ -527,7 +536,7 @@ public class PopupOptionMain : PopupBase
     /// <summary>
     /// The on オープン.
     /// </summary>
-    public override void OnPopupOpenEnd()
+    public virtual void OnPopupOpenEnd()
     {
         // This calls base.OpenEnd rather than base.OnPopupOpenEnd, so the base open-end work runs
         // here too.
@@ -616,7 +625,7 @@ public class PopupOptionMain : PopupBase
     /// <summary>
     /// The チュートリアル オープン 終了.
     /// </summary>
-    public override void OnTutorialOpenEnd()
+    public virtual void OnTutorialOpenEnd()
     {
         base.OpenEnd();
 
