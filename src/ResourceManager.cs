@@ -47,14 +47,17 @@ public class ResourceManager : SingletonMonoBehaviour<ResourceManager>
 	{
 		get
 		{
-			try
+			string path = Path.GetFullPath(Application.persistentDataPath);
+			DriveInfo found = null;
+			foreach (DriveInfo drive in DriveInfo.GetDrives())
 			{
-				return new DriveInfo(Path.GetFullPath(Application.persistentDataPath)).AvailableFreeSpace / (1024L * 1024L);
+				string root = drive.RootDirectory.FullName;
+				if (drive.IsReady && path.StartsWith(root, StringComparison.Ordinal) && (found == null || root.Length > found.RootDirectory.FullName.Length))
+				{
+					found = drive;
+				}
 			}
-			catch (Exception)
-			{
-				return long.MaxValue;
-			}
+			return found == null ? long.MaxValue : found.AvailableFreeSpace / (1024L * 1024L);
 		}
 	}
 
