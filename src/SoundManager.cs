@@ -492,4 +492,21 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 	    }
 	    return _music.IsPlayingSE("se_" + id.ToString("0000"));
 	}
+
+	/// <summary>
+	/// Plays the story voice vname and waits until it ends (at once when nothing plays). The speaker's
+	/// kind and CV name stay with the story side, which drives the lip sync from them.
+	/// </summary>
+	public static System.Collections.IEnumerator PlayVoice<TActor>(string vname, TActor actor, string cv)
+	{
+	    bool ended = false;
+	    if (PlayStoryVoice(vname, () => ended = true) == 0)
+	    {
+	        yield break;
+	    }
+	    while (!ended)
+	    {
+	        yield return null;
+	    }
+	}
 }
