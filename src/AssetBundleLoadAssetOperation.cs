@@ -1,9 +1,12 @@
 /// <summary>
-/// アセット読み込み：読み込んだアセット（立ち絵プレハブ）。
+/// One asset load started by XAssetBundleManager: done once the load has ended, with the loaded
+/// asset (null when missing) and the handle that holds it.
 /// </summary>
-public class AssetBundleLoadAssetOperation : UnityEngine.CustomYieldInstruction
+public class AssetBundleLoadAssetOperation
 {
+	public bool IsDone { get; internal set; }
+
 	public UnityEngine.Object LoadedAsset { get; internal set; }
 
-	public override bool keepWaiting { get { return false; } }
+	internal ResourceHandle Handle;
 }

@@ -1,7 +1,15 @@
+using UnityEngine;
+
 /// <summary>
-/// テクスチャ読み込み：読み込んだテクスチャ（アイコン）。
+/// A texture load: Texture is the loaded asset as a Texture2D.
 /// </summary>
 public class AssetBundleLoadTextureOperation : AssetBundleLoadTextureOperationBase
 {
-	public UnityEngine.Texture2D Texture { get; internal set; }
+	public Texture2D Texture
+	{
+		get
+		{
+			return LoadedAsset as Texture2D;
+		}
+	}
 }

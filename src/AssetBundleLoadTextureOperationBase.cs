@@ -1,7 +1,6 @@
 /// <summary>
-/// テクスチャ読み込みの基底。
+/// A load of a texture started by XAssetBundleManager.LoadTextureAsync.
 /// </summary>
-public abstract class AssetBundleLoadTextureOperationBase : UnityEngine.CustomYieldInstruction
+public abstract class AssetBundleLoadTextureOperationBase : AssetBundleLoadAssetOperation
 {
-	public override bool keepWaiting { get { return false; } }
 }

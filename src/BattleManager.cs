@@ -859,10 +859,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	/// </summary>
 	private IEnumerator _ModeStart(System.Action endCallback)
 	{
-		WaveDirectionIterator iterator = new WaveDirectionIterator();
-		iterator.OnFinished = endCallback;
-		iterator.Owner = this;
-		return iterator;
+		return DirectingWave(endCallback);
 	}
 	/// <summary>
 	/// スキップか考慮して動きの停止を行う
@@ -924,27 +921,21 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	/// ワールドボスでのボス演出予定
 	/// </summary>
 	private IEnumerator DirectingEnemyAppearBoss(){
-		WaveIntroSequence iterator = new WaveIntroSequence();
-		iterator.owner = this;
-		return iterator;
+		return WaveIntroSequence();
 	}
 
 	/// <summary>
 	/// ワールドボス討伐演出(このタイミングで入れたｱｲﾃﾑ報酬取得演出を行う)
 	/// </summary>
 	private IEnumerator DirectingGetItemOnly(){
-		GetItemOnlyRoutine iterator = new GetItemOnlyRoutine();
-		iterator.Manager = this;
-		return iterator;
+		return GetItemOnlyRoutine();
 	}
 
 	/// <summary>
 	/// PvP開始演出.
 	/// </summary>
 	private IEnumerator DirectiongPvPStart(){
-		BattleIntroRoutine iterator = new BattleIntroRoutine();
-		iterator.Owner = this;
-		return iterator;
+		return BattleIntroRoutine();
 	}
 	#endregion
 
@@ -1159,4 +1150,30 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	}
 	#endregion
 	#endregion
+
+	/// <summary>
+	/// 動作モードを切り替える. BattleUpdate が次にそのモードの処理を回す.
+	/// </summary>
+	private void ChangeBattleMode(BattleMode mode)
+	{
+		m_BattleMode = mode;
+	}
+
+	/// <summary>リザルトの応答をまだ受け取っていなければ true.</summary>
+	public bool IsNullResultData()
+	{
+		return m_ResultData == null;
+	}
+
+	/// <summary>
+	/// バトルのリソースを解放してメインメニューのシーンへ戻り、menuId のメニューを開く.
+	/// </summary>
+	private void LoadMenuSceneAndAllReleaseResource(SceneId menuId, Dictionary<string, object> param)
+	{
+		AllReleaseResource();
+		Resources.UnloadUnusedAssets();
+		Dictionary<string, object> args = param ?? new Dictionary<string, object>();
+		args["open_menu"] = menuId;
+		UnitySceneManager.LoadScene(SceneName.MainMenu, args, false);
+	}
 }

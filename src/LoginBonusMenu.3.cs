@@ -1,5 +1,4 @@
 using App;
-using GameHelper;
 using UnityEngine;
 using System;
 using System.Collections;
@@ -10,6 +9,25 @@ public partial class LoginBonusMenu : BaseMenu
 {
     private sealed partial class SceneLoadRoutine : IEnumerator, IDisposable, IEnumerator<object>
     {
+        // The routine's steps and what it yielded last.
+        internal IEnumerator Steps;
+        internal object Current;
+
+        public bool MoveNext()
+        {
+            bool running = Steps != null && Steps.MoveNext();
+            Current = running ? Steps.Current : null;
+            return running;
+        }
+
+        object IEnumerator<object>.Current
+        {
+            get
+            {
+                return Current;
+            }
+        }
+
         object IEnumerator.Current
         {
             get
@@ -49,6 +67,14 @@ public partial class LoginBonusMenu : BaseMenu
             }
         }
 
+        object IEnumerator.Current
+        {
+            get
+            {
+                return Current;
+            }
+        }
+
         public bool MoveNext()
         {
             // State is cleared to -1 before dispatch, so a throw inside a step or a second call
@@ -73,7 +99,7 @@ public partial class LoginBonusMenu : BaseMenu
                     // Yielding the started coroutine makes the outer routine wait for the whole
                     // reveal before fading out.
                     Current = Owner.StartCoroutine(
-                        Owner.BuildGroupDebugRoutine(Groups[Index], Animation));
+                        Owner.ReceiveBonusRoutine(Groups[Index], Animation));
                     if (!Disposed)
                         State = 3;
                     return true;

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class MainMenuScene_iphone5 : BaseScene
 {
-	public override void HandleDeckId(Dictionary<string, object> data)
+	public void HandleDeckId(Dictionary<string, object> data)
 	{
 		// The base Init runs first so the base scene has taken in the parameters before any screen
 		// is opened.
@@ -17,28 +17,28 @@ public class MainMenuScene_iphone5 : BaseScene
 		// The screen is opened before the music starts, so the track is chosen after the menu
 		// request.
 		UnitySceneManager.LoadLoginBonusMenu(ret, null, true);
-		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
-	public override void HandleFriendSearchPopup(Dictionary<string, object> data)
+	public void HandleFriendSearchPopup(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// Only this handler, HandleBackCardStatus and a few others pass false as the third
 		// argument; keep the flag as it is when copying a handler.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "friend_search_result_popup_myId", (SceneId)(-47));
 		UnitySceneManager.LoadLoginBonusMenu(result, null, false);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandleShopBanner(Dictionary<string, object> data)
+	public void HandleShopBanner(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "mst_shop_banner_id", (SceneId)121);
 		UnitySceneManager.IIHPONEOCNN(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandleMenuRanking(Dictionary<string, object> data)
+	public void HandleMenuRanking(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// The key here is "/" rather than a parameter name, and the fallback is the named
@@ -46,28 +46,28 @@ public class MainMenuScene_iphone5 : BaseScene
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "/", SceneId.MenuRanking);
 		UnitySceneManager.KPGHPNKCIJH(result, null, true);
 		// This handler uses the Alt form of the delete-complete BGM call, not the plain one.
-		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandleOpenStoryCount(Dictionary<string, object> data)
+	public void HandleOpenStoryCount(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "open_story_count", (SceneId)78);
 		UnitySceneManager.LoadMenu(result, null, true);
-		SoundManager.PlayRaidBGMById(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandlePurchaseNotice(Dictionary<string, object> data)
+	public void HandlePurchaseNotice(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// The lookup key is a Japanese message string, used as it stands; any dictionary entry
 		// under exactly this text is read as the screen id.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "未処理の戦刻石を購入しました", (SceneId)(-128));
 		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandleAreaSelect(Dictionary<string, object> data)
+	public void HandleAreaSelect(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// HandleAreaDisplay reads the same "areaID" key with a different fallback (82 against -74)
@@ -77,47 +77,47 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVToyotomi);
 	}
 
-	public override void HandleFreeStoneCount(Dictionary<string, object> data)
+	public void HandleFreeStoneCount(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "freeStoneCount", (SceneId)(-114));
 		UnitySceneManager.LoadLoginBonusMenu(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandleBackCardStatus(Dictionary<string, object> data)
+	public void HandleBackCardStatus(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "back_cardStatusFlg", (SceneId)(-12));
 		UnitySceneManager.OpenMenuAndLoadLogin(result, null, false);
-		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 
-	public override void HandleMaintenance(Dictionary<string, object> data)
+	public void HandleMaintenance(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "maintenance", (SceneId)(-19));
 		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
-		SoundManager.PlayRaidBGMById((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
-	public override void HandleRarityLabel(Dictionary<string, object> data)
+	public void HandleRarityLabel(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "SR", (SceneId)(-109));
 		UnitySceneManager.LoadMenuWithScreen(result, null, true);
-		SoundManager.PlayRaidBGMById(GameConfig.SceneId.Eventnotice);
+		SoundManager.PlayBGM(GameConfig.SceneId.Eventnotice);
 	}
 
-	public override void HandleFirstRewards(Dictionary<string, object> data)
+	public void HandleFirstRewards(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "first_rewards", (SceneId)107);
 		UnitySceneManager.SwitchMenuScreen(result, null, false);
-		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
-	public override void HandlePreboxFilterStone(Dictionary<string, object> data)
+	public void HandlePreboxFilterStone(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "menu_prebox_btn_filter_stone", (SceneId)(-44));
@@ -125,52 +125,52 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
 
-	public override void HandleTitle(Dictionary<string, object> data)
+	public void HandleTitle(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "title", (SceneId)55);
 		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
-		SoundManager.PlayDeleteCompleteBGMAlt((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
-	public override void HandleAccessToken(Dictionary<string, object> data)
+	public void HandleAccessToken(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "access_token", (SceneId)54);
 		UnitySceneManager.KPGHPNKCIJH(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVUesugi);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVUesugi);
 	}
 
-	public override void HandleSkinshipPoint(Dictionary<string, object> data)
+	public void HandleSkinshipPoint(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "skinshipPoint4", (SceneId)98);
 		UnitySceneManager.IIHPONEOCNN(result, null, true);
-		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVUesugi);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVUesugi);
 	}
-	public override void HandleUserId(Dictionary<string, object> data)
+	public void HandleUserId(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "userID", (SceneId)67);
 		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
-	public override void HandleMultiNext(Dictionary<string, object> data)
+	public void HandleMultiNext(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "multi_next", (SceneId)70);
 		UnitySceneManager.OpenMenuWithFlag(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
-	public override void HandleCommonOk(Dictionary<string, object> data)
+	public void HandleCommonOk(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "common_ok", (SceneId)95);
 		UnitySceneManager.OpenMenuWithFlag(result, null, true);
-		SoundManager.PlayRaidBGMById(GameConfig.SceneId.MainMenu);
+		SoundManager.PlayBGM(GameConfig.SceneId.MainMenu);
 	}
 
-	public override void HandleItemIdMenu(Dictionary<string, object> data)
+	public void HandleItemIdMenu(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "mst_item_id", SceneId.ProfilePageMenu);
@@ -178,40 +178,40 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
 
-	public override void HandleUnderscoreKey(Dictionary<string, object> data)
+	public void HandleUnderscoreKey(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// The key is a lone underscore.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "_", (SceneId)(-72));
 		UnitySceneManager.LoadLoginBonusMenu(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.Title);
+		SoundManager.PlayBGM(GameConfig.SceneId.Title);
 	}
 
-	public override void HandleOutlineColor(Dictionary<string, object> data)
+	public void HandleOutlineColor(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "_OutlineColor", (SceneId)(-16));
 		UnitySceneManager.ShowMenuWithLoading(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
-	public override void HandleAppAccessToken(Dictionary<string, object> data)
+	public void HandleAppAccessToken(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "appAccessToken", (SceneId)94);
 		UnitySceneManager.KPGHPNKCIJH(result, null, true);
-		SoundManager.PlayRaidBGMById(GameConfig.SceneId.Title);
+		SoundManager.PlayBGM(GameConfig.SceneId.Title);
 	}
 
-	public override void HandleDeckIndexOutOfRange(Dictionary<string, object> data)
+	public void HandleDeckIndexOutOfRange(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "deck index is out of range", (SceneId)86);
 		UnitySceneManager.LoadMenu(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVTakeda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
 
-	public override void HandleStoneGainDisplay(Dictionary<string, object> data)
+	public void HandleStoneGainDisplay(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// The key is a rich-text format string; it is matched literally, including the leading
@@ -221,60 +221,60 @@ public class MainMenuScene_iphone5 : BaseScene
 		SoundManager.PlayBGM(GameConfig.SceneId.MainMenu);
 	}
 
-	public override void HandleDownloadFlag(Dictionary<string, object> data)
+	public void HandleDownloadFlag(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "downloadFlg", SceneId.MenuEmpty);
 		UnitySceneManager.LoadMenuWithScreen(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
-	public override void HandleMainStorySelect(Dictionary<string, object> data)
+	public void HandleMainStorySelect(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "mst_personal", SceneId.MainStorySelect);
 		UnitySceneManager.LoadMenu(result, null, true);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.Eventnotice);
+		SoundManager.PlayBGM(GameConfig.SceneId.Eventnotice);
 	}
 
-	public override void HandleCharaFrameDark(Dictionary<string, object> data)
+	public void HandleCharaFrameDark(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "com_chara_frame_dark", (SceneId)89);
 		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
 		// The track id is given as the raw number 3 rather than a named GameConfig.SceneId member.
-		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)3);
+		SoundManager.PlayBGM((GameConfig.SceneId)3);
 	}
 
-	public override void HandleVsCharaFace(Dictionary<string, object> data)
+	public void HandleVsCharaFace(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "vsChara_face", (SceneId)124);
 		UnitySceneManager.LoadLoginBonusMenu(result, null, false);
-		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVOda);
+		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
-	public override void HandleSymbolLabel(Dictionary<string, object> data)
+	public void HandleSymbolLabel(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "com_symbol_{0}", (SceneId)123);
 		UnitySceneManager.LoadMenuWithScreen(result, null, false);
 		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
-	public override void HandleLineText(Dictionary<string, object> data)
+	public void HandleLineText(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "line_text", SceneId.GachaResultAnimation);
 		UnitySceneManager.KPGHPNKCIJH(result, null, false);
-		SoundManager.PlayRaidBGMById((GameConfig.SceneId)0);
+		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 
-	public override void HandleAreaDisplay(Dictionary<string, object> data)
+	public void HandleAreaDisplay(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		// The key is shared with HandleAreaSelect, so one "areaID" entry feeds both handlers.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "areaID", (SceneId)82);
 		UnitySceneManager.LoadMenuWithScreen(result, null, false);
-		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.Title);
+		SoundManager.PlayBGM(GameConfig.SceneId.Title);
 	}
 
 	public override void Init(Dictionary<string, object> data)

@@ -204,7 +204,7 @@ public static partial class PurchaseFlow
 					// later passes.
 					if (ContinuationCallback == null)
 					{
-						ContinuationCallback = new Action<object>(ReadBillingReceiptError);
+						ContinuationCallback = new Action<object>(SaveSettlementId);
 					}
 					// The leading argument is 0 here and 1 in the restore variant, so the two
 					// flows send different request kinds with the same receipt JSON.
@@ -307,7 +307,7 @@ public static partial class PurchaseFlow
 					// In this variant the wait flag starts false. It is set true only just before
 					// the receipt request is sent.
 					PurchaseFlow.isWaitingForCheck = false;
-					Action<object> onVerified = new Action<object>(CallScope.AssignHandle8);
+					Action<object> onVerified = new Action<object>(CallScope.SetPurchaseResult);
 					if (PurchaseFlow.loadingCoroutineFactory == null)
 					{
 						PurchaseFlow.loadingCoroutineFactory = new Func<IEnumerator>(PurchaseFlow.CreateFinishCheckRoutine);
@@ -330,7 +330,7 @@ public static partial class PurchaseFlow
 							return true;
 						case ActionResponse.ResponseType.Failure:
 							ScreenManager.ResetLoadingState();
-							PurchaseFlow.ShowBillingMessage(TextLocalizer.GetText("result_reward_cammaformat", "id"), TextLocalizer.GetText("getPersonalBonusIDs", "userCardParamData"), new Action(CallScope.RunThenNotifyFalse4));
+							PurchaseFlow.ShowBillingMessage(TextLocalizer.GetText("result_reward_cammaformat", "id"), TextLocalizer.GetText("getPersonalBonusIDs", "userCardParamData"), new Action(CallScope.ReloadAndReportFailureOnDialog));
 							return true;
 						case ActionResponse.ResponseType.Pending:
 							// The settlement id is taken before branching, as in MoveNext3,
@@ -508,6 +508,38 @@ public static partial class PurchaseFlow
 		private object GetCurrentCoroutine()
 		{
 			return CoroutineHandle;
+		}
+
+		/// <summary>
+		/// Holds the answer of the consume step's callback; the routine reads Flag on its next step.
+		/// </summary>
+		private sealed class BuyContext
+		{
+			internal bool Flag;
+
+			internal PurchaseCoroutine2 Owner;
+
+			internal void SetFlag1(bool value) { Flag = value; }
+
+			internal void SetFlag16(bool value) { Flag = value; }
+
+			internal void SetFlag20(bool value) { Flag = value; }
+		}
+
+		/// <summary>
+		/// Holds the answer of the validate step's callback; the routine reads Flag on its next step.
+		/// </summary>
+		private sealed class LoadContext
+		{
+			internal bool Flag;
+
+			internal PurchaseCoroutine2 Owner;
+
+			internal void SetToggle1(bool value) { Flag = value; }
+
+			internal void SetToggle5(bool value) { Flag = value; }
+
+			internal void SetToggle9(bool value) { Flag = value; }
 		}
 
 		private sealed partial class PurchaseContext

@@ -391,7 +391,7 @@ public static partial class SpriteLoader
 	public static IEnumerator LoadSpriteByDetail(uint id, Action<ulong, ResourceHandle, Sprite> callback)
 	{
 		LoaderHelper routine = new LoaderHelper();
-		routine.SpriteId = id;
+		routine.CharaId = id;
 		routine.OnLoaded = callback;
 		return routine;
 	}
@@ -444,18 +444,18 @@ public static partial class SpriteLoader
 	private static IEnumerator LoadUserCardData(string name, ulong resourceId, Action<ResourceHandle, string> callback)
 	{
 		UserCardDataKeyLoader routine = new UserCardDataKeyLoader();
-		routine.AssetName = name;
-		routine.ResourceId = resourceId;
-		routine.Callback = callback;
+		routine.SourcePath = name;
+		routine.CacheKey = resourceId;
+		routine.OnComplete = callback;
 		return routine;
 	}
 
 	public static IEnumerator LoadSpriteByHandleKey(string name, ulong resourceId, Action<ulong, ResourceHandle, Sprite> callback)
 	{
 		SpriteLoadIterator5 routine = new SpriteLoadIterator5();
-		routine.AssetName = name;
-		routine.ResourceId = resourceId;
-		routine.Callback = callback;
+		routine.SourcePath = name;
+		routine.CacheKey = resourceId;
+		routine.OnComplete = callback;
 		return routine;
 	}
 
@@ -546,14 +546,42 @@ public static partial class SpriteLoader
 				// start step.
 				if (!IsDisposed)
 				{
-					State = 0;
+					State = 1;
 				}
 				return true;
 			case 1:
 				State = -1;
 				break;
 			}
-			return true;
+			return false;
+		}
+
+		bool IEnumerator.MoveNext() => MoveNext36();
+
+		object IEnumerator.Current
+		{
+			get
+			{
+				return Current;
+			}
+		}
+
+		/// <summary>
+		/// Turns the loaded json into an object for the user's callback, under the routine's key.
+		/// </summary>
+		private sealed class CardDataRequest
+		{
+			internal Action<ulong, ResourceHandle, object> Callback;
+
+			internal ulong Key;
+
+			internal void DispatchJson18(ResourceHandle handle, string json)
+			{
+				if (Callback != null)
+				{
+					Callback(Key, handle, MiniJSON.Json.Deserialize(json));
+				}
+			}
 		}
 
 		/// <summary>

@@ -320,14 +320,14 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             this.Owner.ShowTutorialTarget(this.Labels[0], null, TutorialManager.ButtonSize.SpP);
             // PlayQuestSE and PlaySE are both used with the same ids; the id alone does not pick
             // the sound, the method does.
-            SoundManager.PlayQuestSE(8U, false);
+            SoundManager.PlaySE(8U, false);
         }
 
         internal void InvokeThenShowLevel5AndPlaySound0Loop(Action callback)
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[0], null, TutorialManager.ButtonSize.Normal);
-            SoundManager.PlayQuestSE(0U, true);
+            SoundManager.PlaySE(0U, true);
         }
 
         internal void InvokeThenShowLevel3AndPlaySe8Loop(Action callback)
@@ -341,7 +341,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[1], null, TutorialManager.ButtonSize.Middle);
-            SoundManager.PlayQuestSE(8U, true);
+            SoundManager.PlaySE(8U, true);
         }
 
         internal void InvokeThenShowLevel5AndPlaySe3Loop(Action callback)
@@ -355,14 +355,14 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[1], null, TutorialManager.ButtonSize.Middle);
-            SoundManager.PlayQuestSE(4U, false);
+            SoundManager.PlaySE(4U, false);
         }
 
         internal void InvokeThenShowLevel3AndPlaySound6Loop(Action callback)
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[0], null, TutorialManager.ButtonSize.Large);
-            SoundManager.PlayQuestSE(6U, true);
+            SoundManager.PlaySE(6U, true);
         }
 
         internal void InvokeThenShowBigAndPlaySe2(Action callback)
@@ -401,7 +401,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[1], null, TutorialManager.ButtonSize.Normal);
-            SoundManager.PlayQuestSE(0U, false);
+            SoundManager.PlaySE(0U, false);
         }
 
         internal void InvokeThenShowLevel4AndPlaySe7(Action callback)
@@ -443,7 +443,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[1], null, TutorialManager.ButtonSize.Mid);
-            SoundManager.PlayQuestSE(3U, true);
+            SoundManager.PlaySE(3U, true);
         }
 
         internal void InvokeThenShowLevel7AndPlaySe8Loop(Action callback)
@@ -464,7 +464,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             callback.Invoke();
             this.Owner.ShowTutorialTarget(this.Labels[0], null, TutorialManager.ButtonSize.Small);
-            SoundManager.PlayQuestSE(4U, false);
+            SoundManager.PlaySE(4U, false);
         }
     }
 
@@ -487,7 +487,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // Master rows are keyed by string, so the numeric master card id is converted with
             // ToString before the lookup; a missing row gives null rather than an exception, which
             // is why the fallback below exists.
-            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardDataValue().MasterCardId.ToString());
+            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardDataValue().CardId.ToString());
             // Fallback lookup: when the user's card has no master row, a fixed key is tried
             // instead. If that key is also absent, cardMaster stays null and reading its stats
             // throws.
@@ -511,7 +511,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             // Unlike the loader above, this reads the UserCardData property directly instead of
             // GetUserCardDataValue; the id source differs per loader and should not be unified
             // without checking what each returns.
-            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.UserCardData.MasterCardId.ToString());
+            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.UserCardData.CardId.ToString());
             if (cardMaster == null)
             {
                 // Each loader has its own fallback key, so a missing master row resolves to a
@@ -525,7 +525,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void LoadEventMovieDataThenNotify(object data)
         {
             SkinshipResponse skinshipResponse = new SkinshipResponse(data);
-            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardDataValue().MasterCardId.ToString());
+            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardDataValue().CardId.ToString());
             if (cardMaster == null)
             {
                 cardMaster = MasterTable<CardMaster>.Get("eventMovieData");
@@ -538,7 +538,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void LoadBackMenuDataThenNotify(object data)
         {
             SkinshipResponse skinshipResponse = new SkinshipResponse(data);
-            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardData().MasterCardId.ToString());
+            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardData().CardId.ToString());
             if (cardMaster == null)
             {
                 cardMaster = MasterTable<CardMaster>.Get("back_menu");
@@ -610,7 +610,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void LoadVoiceOptionDataThenNotify(object data)
         {
             SkinshipResponse skinshipResponse = new SkinshipResponse(data);
-            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardData().MasterCardId.ToString());
+            CardMaster cardMaster = MasterTable<CardMaster>.Get(skinshipResponse.GetUserCardData().CardId.ToString());
             if (cardMaster == null)
             {
                 cardMaster = MasterTable<CardMaster>.Get("option_gameoption_section_voice");
