@@ -304,4 +304,13 @@ public partial class TutorialManager
 			ProgressStep145();
 		}
 	}
+
+	private sealed partial class TutorialFlowEnumerator
+	{
+		/// <summary>ダウンロードが終わったか（読み込み中フラグが下りたか）</summary>
+		private bool IsPanelReadyD()
+		{
+			return !Owner.IsDownloadMenuOpen;
+		}
+	}
 }
