@@ -123,7 +123,7 @@ public partial class FriendListMenu : BaseMenu
 
 		private static void RunSecondFriendTutorial()
 		{
-			TutorialManager.SeccondTutorialRun(TutorialManager.GuardStep.FriendSeccond, null);
+			TutorialManager.SeccondTutorialRun(TutorialManager.GuardStep.Friend, null);
 		}
 
 		private static void RunFriendTutorial()

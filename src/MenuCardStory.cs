@@ -214,7 +214,7 @@ public class MenuCardStory : BaseMenu
 		SoundManager.PlaySE ( 2u, false );
 		Hashtable hashtable = new Hashtable ( );
 		hashtable [ "cardNo" ] = this.m_Data.CardNumber;
-		hashtable [ "mstCardStoryID" ] = this.m_Data.CardStories [ _num ].Id;
+		hashtable [ "mstCardStoryID" ] = this.m_Data.CardStories [ _num ].StoryId;
 		hashtable [ "masterVersion" ] = UserSession.MasterVersion;
 		Api.Request ( "story/selectCard", hashtable,
 			( obj ) =>

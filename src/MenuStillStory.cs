@@ -284,7 +284,7 @@ public class MenuStillStory : BaseMenu
         }
         else
         {
-            param.Add("type", item.Kind == StillData.StillKind.Awakeing ? StoryScene.StoryType.AWAKENED : StoryScene.StoryType.EVENT);
+            param.Add("type", item.Kind == StillData.StillKind.Awakeing ? StoryScene.StoryType.AWAKENING : StoryScene.StoryType.EVENT);
             ScreenManager.FadeOut(() => { SoundManager.StopBGM(false); UnitySceneManager.LoadScene(SceneName.Story, param, true); });
         }
 

@@ -91,7 +91,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		state.Message = message;
 		state.Callback = callback;
 		state.CurrentPopup = null;
-		Access( state.AddSimplePopup12 );
+		Access( state.AddSimplePopup02 );
 		return state.CurrentPopup;
 	}
 
@@ -171,7 +171,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		state.Icons = spriteDictionary;
 		state.Callback = onClickHelp;
 		state.Popup = null;
-		Access( state.ShowStoneCountRaidHelp );
+		Access( state.ShowRaidHelpSelect );
 		return state.Popup;
 	}
 
@@ -188,7 +188,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupManager.AutoUnitEditState state = new PopupManager.AutoUnitEditState();
 		state.onItemsChosen = fixCallback;
 		state.popup = null;
-		Access( state.ShowLinkUrlEdit );
+		Access( state.ShowDefaultUnitEdit );
 		return state.popup;
 	}
 
@@ -203,7 +203,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		state.Subtitle = message;
 		state.Data = mst;
 		state.Popup = null;
-		Access( state.ShowMainStoryUnlockReward );
+		Access( state.ShowReward );
 		return state.Popup;
 	}
 
@@ -233,7 +233,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		state.Subtitle = message;
 		state.Data = mst;
 		state.Popup = null;
-		Access( state.ShowMainStoryUnlockReward );
+		Access( state.ShowReward );
 		return state.Popup;
 	}
 
@@ -294,7 +294,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		state.Priority = priority;
 		state.Popup = null;
 		// Priority is copied into the state for that opener to use.
-		Access( state.ShowCommonNo );
+		Access( state.CreateGachaDisChargeListPopup );
 		return state.Popup;
 	}
 
@@ -327,7 +327,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		state.OnConfirm = onConfirm;
 		state.OnCancel = onCancel;
 		state.Menu = null;
-		Access( state.ShowTitleMenu );
+		Access( state.ShowBattleMenu );
 		return state.Menu;
 	}
 
@@ -338,7 +338,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		state.OnConfirm = onConfirm;
 		state.OnCancel = onCancel;
 		state.Menu = null;
-		Access( state.ShowZeroMenu );
+		Access( state.ShowBattleMenu );
 		return state.Menu;
 	}
 
@@ -361,7 +361,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		state.Ids = filterCardIds;
 		state.OnSelected = callback;
 		state.Filter = null;
-		Access( state.ShowFileNameFilter );
+		Access( state.ShowDefaultCardFilter );
 		return state.Filter;
 	}
 
@@ -373,7 +373,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		state.Items = unionNameList;
 		state.OnSelected = callback;
 		state.UnionPopup = null;
-		Access( state.ShowCommonStartPopup );
+		Access( state.ShowUnionChangePopup );
 		return state.UnionPopup;
 	}
 
@@ -420,7 +420,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		state.Message = upUnitName;
 		state.Caption = extraUpUnitName;
 		state.Popup = null;
-		Access( state.ShowMainTex );
+		Access( state.ShowDetail );
 		return state.Popup;
 	}
 
@@ -491,7 +491,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		state.Message = message;
 		state.OnClose = callback;
 		state.Popup = null;
-		Access( state.ShowOutlinePopup );
+		Access( state.ShowEvolutionConfirmPopup );
 		return state.Popup;
 	}
 
@@ -578,7 +578,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		state.Message = slideCharaName;
 		state.OnClose = callback;
 		state.Popup = null;
-		Access( state.ShowBaseLayerTitlePopup );
+		Access( state.ShowSkinShipParamUpPopup );
 		return state.Popup;
 	}
 

@@ -60,5 +60,15 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		/// </summary>
 		internal Action OnConfirm;
 		internal Action OnCancel;
+
+		/// <summary>
+		/// バトルメニューを開く：戦闘種別と決定・キャンセルの処理を渡して登録する。
+		/// </summary>
+		internal void ShowBattleMenu(PopupManager manager)
+		{
+			Menu = PopupManager.InstantiatePopup<PopupBattleMenu>("PopupBattleMenu", manager, false);
+			Menu.Open(BattleStart, OnConfirm, OnCancel);
+			PopupManager.openPopups.Add(Menu);
+		}
 	}
 }

@@ -121,7 +121,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		state.Popup = null;
 		// The two-option boolean callback is wrapped as an index-based handler, because the
 		// multi-select popup reports the chosen index and a continuation.
-		state.OnSelect = new System.Action<int, System.Action>(state.InvokeConfirmFlagSet23);
+		state.OnSelect = new System.Action<int, System.Action>(state.ForwardPositiveResult);
 		CommonBehaviour<PopupManager>.Access(new System.Action<PopupManager>(state.ShowOpenPopup));
 		return state.Popup;
 	}
@@ -131,7 +131,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 		state.Ids = ids;
 		state.OnSelected = onSelected;
 		state.Filter = null;
-		CommonBehaviour<PopupManager>.Access(new System.Action<PopupManager>(state.ShowSnsUrlFilter));
+		CommonBehaviour<PopupManager>.Access(new System.Action<PopupManager>(state.ShowDefaultCardFilter));
 		return state.Filter;
 	}
 

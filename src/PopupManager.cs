@@ -157,7 +157,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             OnCancel = onCancel,
             Layer = layer
         };
-        Access(state.OpenConfirmForActivity);
+        Access(state.ShowCriticalTypePopup);
         return state.Popup;
     }
     #endregion
@@ -206,7 +206,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     public static PopupRewardItem ShowPopupRewardItemDeferred(string title, string subtitle, GameDataRecord data)
     {
         var state = new RewardItemState { Title = title, Subtitle = subtitle, Data = data };
-        Access(state.ShowUserMaxBpReward);
+        Access(state.ShowReward);
         return state.Popup;
     }
 
@@ -315,7 +315,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     public static PopupBattleMenu ShowPopupBattleMenuDeferred(BattleManager.BattleType battleStart, Action onConfirm, Action onCancel)
     {
         var state = new BattleMenuState { BattleStart = battleStart, OnConfirm = onConfirm, OnCancel = onCancel };
-        Access(state.ShowCommonNoMenu);
+        Access(state.ShowBattleMenu);
         return state.Menu;
     }
 
@@ -390,14 +390,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     public static PopupAutoUnitEdit ShowPopupAutoUnitEdit2(Action<List<CardData3>> onItemsChosen)
     {
         var state = new AutoUnitEditState { onItemsChosen = onItemsChosen };
-        Access(state.ShowCoopBattleDataEdit);
+        Access(state.ShowDefaultUnitEdit);
         return state.popup;
     }
 
     public static PopupAutoUnitEdit ShowPopupAutoUnitEditDeferred(Action<List<CardData3>> onItemsChosen)
     {
         var state = new AutoUnitEditState { onItemsChosen = onItemsChosen };
-        Access(state.ShowEffectEdit);
+        Access(state.ShowDefaultUnitEdit);
         return state.popup;
     }
 
@@ -432,7 +432,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     public static PopupCardFilter ShowPopupCardFilter2(List<uint> ids, Action<List<uint>> onSelected)
     {
         var state = new CardFilterState { Ids = ids, OnSelected = onSelected };
-        Access(state.ShowWindowFilter);
+        Access(state.ShowDefaultCardFilter);
         return state.Filter;
     }
 
@@ -467,7 +467,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             OnResult = onResult,
             OnClose = onClose
         };
-        Access(state.ShowSearchResultDefault);
+        Access(state.ShowDefaultResult);
         return state.Popup;
     }
 
@@ -571,7 +571,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         // is routed through it to ConfirmCallback.
         state.OnSelect = state.RelayPositiveResult4;
 
-        Access(state.ShowMultiSelectDefaultPopup);
+        Access(state.OpenImagePathPopup);
 
         return state.Popup;
     }

@@ -891,5 +891,6 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     Mid = Middle,
     Large = Big,
     SpP = Big,
+    Small2 = Small,
   };
 }

@@ -491,12 +491,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		TutorialManager.ResponseHandlers handlers = new TutorialManager.ResponseHandlers();
 		handlers.Arguments = args;
 		handlers.Manager = this;
-		Api.Request("story/selectEvent", null, new Action<object>(handlers.ApplyTintOffResponse), null, false);
+		Api.Request("story/selectEvent", null, new Action<object>(handlers.ApplyFirstResponse), null, false);
 		this.RefreshResourceUI();
 		// Arguments[1] is the object whose press triggers the alternate progress. The
 		// story/selectEvent response handler runs separately and may finish in either order
 		// relative to the description.
-		base.StartCoroutine(this.WaitThenInvoke(handlers.Arguments[1], new Action(handlers.StartAlternateProgressWithSound1)));
+		base.StartCoroutine(this.WaitThenInvoke(handlers.Arguments[1], new Action(handlers.PlaySoundAndStepNeg40)));
 		this.ShowTutorialDescription(new Action(handlers.ProcessSlot0Step6));
 	}
 

@@ -799,7 +799,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 
 		RefreshResourceUI();
 
-		StartCoroutine(WaitThenInvoke(handlers.Arguments[0], handlers.StartProgressWithSound2));
+		StartCoroutine(WaitThenInvoke(handlers.Arguments[0], handlers.PlaySoundAndStartStep5));
 
 		ShowTutorialDescription(handlers.ProcessSlot0Big);
 	}
