@@ -18,7 +18,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 	{
 		// The touch guard is shown only during the tutorial and only while the AreaReward battle
 		// check is not yet done.
-		if( TutorialManager.IsTutorialPending2() && ( !SingletonMonoBehaviour<TutorialManager>.Instance.IsBattleCheck(TutorialManager.BattleCheckKind.AreaReward)))
+		if( TutorialManager.IsTutorialPending && ( !SingletonMonoBehaviour<TutorialManager>.Instance.IsBattleCheck(TutorialManager.BattleCheckKind.AreaReward)))
 		{
 			SingletonMonoBehaviour<TutorialManager>.Instance.ShowTouchGuard();
 		}
@@ -235,7 +235,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 	{
 		
 		// Same guard as the other variants, but keyed on the Recovery check.
-		if( TutorialManager.IsTutorialPending2() && ( !SingletonMonoBehaviour<TutorialManager>.Instance.IsBattleCheck(TutorialManager.BattleCheckKind.Recovery)))
+		if( TutorialManager.IsTutorialPending && ( !SingletonMonoBehaviour<TutorialManager>.Instance.IsBattleCheck(TutorialManager.BattleCheckKind.Recovery)))
 		{
 			SingletonMonoBehaviour<TutorialManager>.Instance.ShowTouchGuard();
 		}
@@ -296,7 +296,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 		this.m_StartAnimCutInChild.StopAnim();
 		this.m_StartAnimCutInChild.AnimatorData.enabled = true;
 		
-		if( TutorialManager.IsTutorialPending2())
+		if( TutorialManager.IsTutorialPending)
 		{
 			SingletonMonoBehaviour<TutorialManager>.Instance.TutorialBattleDesc(TutorialManager.BattleCheckKind.Recovery);
 		}
@@ -421,7 +421,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 	/// </summary>
 	public IEnumerator PlayFriendBreakIn()
 	{
-		if( TutorialManager.IsTutorialPending2() && ( !SingletonMonoBehaviour<TutorialManager>.Instance.IsBattleCheck(TutorialManager.BattleCheckKind.AreaReward)))
+		if( TutorialManager.IsTutorialPending && ( !SingletonMonoBehaviour<TutorialManager>.Instance.IsBattleCheck(TutorialManager.BattleCheckKind.AreaReward)))
 		{
 			SingletonMonoBehaviour<TutorialManager>.Instance.ShowTouchGuard();
 		}

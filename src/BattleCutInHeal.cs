@@ -307,7 +307,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 		((Behaviour)m_StartAnimCutInChild.AnimatorData).enabled = true; // アニメーターのが3D用なので
 
 		//チュートリアルの場合
-		if ( TutorialManager.IsTutorialPending2() )
+		if ( TutorialManager.IsTutorialPending )
 		{
 			SingletonMonoBehaviour<TutorialManager>.Instance.TutorialBattleDesc( TutorialManager.BattleCheckKind.Recovery );
 		}

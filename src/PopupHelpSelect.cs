@@ -283,7 +283,7 @@ public class PopupHelpSelect : PopupBase
 
 	public void OpenFromStatusRequest(string title, int freeStone, Action<FriendUser> select, Action cancel)
 	{
-		Api.Request((TutorialManager.IsTutorialPending2()) ? "GroupRoot" : "status", new Hashtable()
+		Api.Request((TutorialManager.IsTutorialPending) ? "GroupRoot" : "status", new Hashtable()
 		{
 			{ "menu_prebox_btn_filter_card", 0 },
 			{ "cardNo", freeStone },
@@ -305,7 +305,7 @@ public class PopupHelpSelect : PopupBase
 
 			ButtonGroup.ResetChildReference();
 
-			Open(title, (TutorialManager.IsTutorialPending2()) ? null : cancel);
+			Open(title, (TutorialManager.IsTutorialPending) ? null : cancel);
 
 			StartCoroutine(
 				SetupSelectItemWithSprite()
@@ -351,7 +351,7 @@ public class PopupHelpSelect : PopupBase
 
 	public void OpenFromRedirectRequest(string title, int freeStone, Action<FriendUser> select, Action cancel)
 	{
-		Api.RequestArmySelectDefault((TutorialManager.IsTutorialPending2()) ? "type" : "redirect_uri", new Hashtable()
+		Api.RequestArmySelectDefault((TutorialManager.IsTutorialPending) ? "type" : "redirect_uri", new Hashtable()
 		{
 			{ "?p=", 0 },
 			{ "]", freeStone },
@@ -373,7 +373,7 @@ public class PopupHelpSelect : PopupBase
 
 			ButtonGroup.ResetChildReference();
 
-			Open(title, (TutorialManager.IsTutorialPending2()) ? null : cancel);
+			Open(title, (TutorialManager.IsTutorialPending) ? null : cancel);
 
 			StartCoroutine(
 				SetupSelectItemWithSprite()
@@ -385,7 +385,7 @@ public class PopupHelpSelect : PopupBase
 
 	public void OpenFromIapRequest(string title, int freeStone, Action<FriendUser> select, Action cancel)
 	{
-		Api.RequestArmySelectDefault((TutorialManager.IsTutorialPending2()) ? "common_ok" : "データ連携", new Hashtable()
+		Api.RequestArmySelectDefault((TutorialManager.IsTutorialPending) ? "common_ok" : "データ連携", new Hashtable()
 		{
 			{ "ミッション達成", 0 },
 			{ "silver", freeStone },
@@ -419,7 +419,7 @@ public class PopupHelpSelect : PopupBase
 
 	public void OpenFromFriendRequest(string title, int freeStone, Action<FriendUser> select, Action cancel)
 	{
-		Api.Request((TutorialManager.IsTutorialPending2()) ? "friend_follow_success" : "skinship_evolution_confirm_popup_title", new Hashtable()
+		Api.Request((TutorialManager.IsTutorialPending) ? "friend_follow_success" : "skinship_evolution_confirm_popup_title", new Hashtable()
 		{
 			{ "00", 0 },
 			{ "start_time", freeStone },
@@ -641,7 +641,7 @@ public class PopupHelpSelect : PopupBase
 	public virtual void HandleBackKeyPressed()
 	{
 		//チュートリアル
-		if (TutorialManager.IsTutorialPending2())
+		if (TutorialManager.IsTutorialPending)
 		{
 			m_Scroll.enabled = false;
 			object[] argv = new object[1];
@@ -659,7 +659,7 @@ public class PopupHelpSelect : PopupBase
 	public virtual void HandleTutorialCancel()
 	{
 		//チュートリアル
-		if (TutorialManager.IsTutorialPending2())
+		if (TutorialManager.IsTutorialPending)
 		{
 			m_Scroll.enabled = false;
 			object[] argv = new object[1];

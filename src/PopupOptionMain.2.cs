@@ -630,7 +630,7 @@ public partial class PopupOptionMain : PopupBase
         base.OpenEnd();
 
         // チュートリアル中
-        if ( TutorialManager.IsTutorialPending2() )
+        if ( TutorialManager.IsTutorialPending )
         {
             // This path checks IsTutorialPending2 instead of IsTutorialPending but passes the same
             // credit button.
