@@ -632,8 +632,6 @@ public partial class PopupOptionMain : PopupBase
         // チュートリアル中
         if ( TutorialManager.IsTutorialPending )
         {
-            // This path checks IsTutorialPending2 instead of IsTutorialPending but passes the same
-            // credit button.
             TutorialManager.TutorialProcessRun( new object[] { this.m_CreditButton } );
         }
     }
