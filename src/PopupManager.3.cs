@@ -441,7 +441,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         return popup;
     }
 
-	public static PopupDataConfirm ShowPopupData(string title, string message, int firstCount, int secondCount, System.Action onConfirm, System.Action onCancel)
+	public static PopupDataConfirm ShowPopupData(string title, string message, int firstCount, int secondCount, System.Action onConfirm, System.Action onCancel = null)
 	{
 		PopupDataConfirm popup = null;
         Access((PopupManager manager) =>

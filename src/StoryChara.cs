@@ -127,7 +127,7 @@ public class StoryChara : MonoBehaviour
 	/// <summary>
 	/// 表示（カットイン）。表情・位置・描画順を指定して出す。fade が false ならその場で表示。
 	/// </summary>
-	public void Show(int _face, Vector3 _position, int _depth, bool _fade)
+	public void Show(int _face, Vector3 _position, int _depth, bool _fade = false)
 	{
 		SetFace(_face);
 		m_BasePosition = _position;
@@ -162,7 +162,7 @@ public class StoryChara : MonoBehaviour
 	/// <summary>
 	/// ポーズ変更。同じポーズでも _force なら表情と目パチを付け直す。
 	/// </summary>
-	public void SetForm(int _form, bool _force)
+	public void SetForm(int _form, bool _force = false)
 	{
 		if (m_Form == _form && !_force)
 		{
