@@ -882,6 +882,15 @@ public partial class StoryScenario : MonoBehaviour
 
 		m_Menu.OnTouchTextEnd();
 
+		// 表示し終わったテキストのタップで次のコマンドへ
+		if (m_TextState == TextState.End)
+		{
+			CommandWaitSequence next = new CommandWaitSequence();
+			next.Owner = this;
+			StartCoroutine(next);
+			return;
+		}
+
 		m_isTouchPeekTime = true;
 		
 
