@@ -29,7 +29,6 @@ namespace UnityEngine
         }
         internal static void Reset() => s_Cache.Clear();
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
-        public static void UnloadAsset(Object assetToUnload) { }
 
         static Object Make(string path, Type type)
         {
@@ -92,8 +91,8 @@ namespace UnityEngine
             return o;
         }
 
-        // Serialized fields of the game's own classes (public, or [SerializeField]) that hold no value get blank
-        // placeholders: a child GameObject, a component on its own child object (or the owner itself, or the
+        // Serialized fields of the game's own classes (public, or [SerializeField]) that hold no value get what the
+        // engine's serializer would give them ("" for a string, a new serializable object) or blank placeholders: a child GameObject, a component on its own child object (or the owner itself, or the
         // nearest owner above it, when that is of the field's type), blank art; arrays and lists stay empty.
         internal static void FillPlaceholders(Component c) => Fill(c, new List<Component>());
 
@@ -106,8 +105,11 @@ namespace UnityEngine
                     if (!Cloner.IsSerialized(f)) continue;
                     var ft = f.FieldType;
                     var value = f.GetValue(c);
+                    if (value == null && ft == typeof(string)) { f.SetValue(c, ""); continue; }
                     if (ft.IsArray) { if (value == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
                     if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { if (value == null) f.SetValue(c, Activator.CreateInstance(ft)); continue; }
+                    if (value == null && ft.IsClass && !typeof(Object).IsAssignableFrom(ft) && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null)
+                    { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
                     if (!typeof(Object).IsAssignableFrom(ft) || (value is Object o && o)) continue;
                     f.SetValue(c, Placeholder(c, ft, f.Name, owners));
                 }
@@ -270,7 +272,7 @@ namespace UnityEngine
         public static Camera main => (Camera)FindObjectOfType(typeof(Camera));
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public RenderTexture targetTexture { get; set; }
-        public float orthographicSize { get; set; } = 5f;
+        const float orthographicSize = 5f;
         // An orthographic camera looking down +z, its view filling the screen (or its target texture).
         Vector2 PixelSize => targetTexture != null ? new Vector2(targetTexture.width, targetTexture.height) : new Vector2(Screen.width * rect.width, Screen.height * rect.height);
         public Vector3 WorldToScreenPoint(Vector3 position)

@@ -312,7 +312,7 @@ namespace UnityEngine.SceneManagement
         internal int m_Handle;
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool IsValid() => m_Handle != 0;
+        internal bool IsValid() => m_Handle != 0;
         public override bool Equals(object o) => o is Scene s && s.m_Handle == m_Handle;
         public override int GetHashCode() => m_Handle;
         public static bool operator ==(Scene a, Scene b) => a.m_Handle == b.m_Handle;
