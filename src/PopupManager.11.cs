@@ -36,7 +36,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "on", manager, true ) ;
 			// ConfirmPopup must be assigned before this call, because the call goes through the
 			// field rather than through a local.
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -54,7 +54,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "mst_unit_skill_id", manager, true ) ;
 			// This method matches ShowSelectedCardPopup, ShowUpPopup and others in both prefab
 			// flag and start mode; only the prefab name differs.
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -62,7 +62,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowAttackSePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "atkSeNo", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -72,7 +72,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "common_week_friday", manager, false ) ;
 			// The queued variant is one of four start modes used here. Which one a method uses is
 			// fixed per method and not derived from any field.
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -82,7 +82,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// "\\n" in C# source is the two characters backslash and n, not a line break. The name
 			// is passed to InstantiatePopup as those two characters.
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "\\n", manager, true ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -90,7 +90,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSelectedCardPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "selected_card_id", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -98,7 +98,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSettlementPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "settlementID", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -106,7 +106,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowTypePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "type", manager, true ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -114,7 +114,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowGrayPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "gray", manager, true ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -124,7 +124,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The prefab name is a non-ASCII string passed through unchanged. Renaming the asset
 			// requires changing this literal to match exactly.
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "ボイス", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -132,7 +132,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUpPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "Up", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -142,7 +142,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Same prefab flag as ShowSetFlagsPopup and ShowUserIdKeyPopup, with the same start
 			// mode.
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "com_btn_m_off_white", manager, false ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -150,7 +150,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSortPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "sort_no", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -158,7 +158,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "se_", manager, true ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -184,7 +184,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowArmySelectPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "ArmySelect", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -192,7 +192,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBackMenuPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "back_menu", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -210,7 +210,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowRewardDataPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "rewardData", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -218,7 +218,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUsmPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( ".usm", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -226,7 +226,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowRaidBossPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "mst_raid_boss_id", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -234,7 +234,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowNextScenePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "nextScene", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -242,7 +242,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowNextDataPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "next_data", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -250,7 +250,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowStartTimePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "start_time", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -258,7 +258,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowStoryScriptPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "story_script_name", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -266,7 +266,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUserIdPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "usrId", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -274,7 +274,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUserIdKeyPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "user_id", manager, false ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -290,7 +290,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowDeleteFilePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "DeleteFile", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -298,7 +298,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBillingFinishPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "billing_untreated_finish_message", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -314,7 +314,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSetFlagsPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "setFlags", manager, false ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//

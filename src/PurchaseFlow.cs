@@ -32,15 +32,21 @@ public static partial class PurchaseFlow
 
     static bool isBusy;
 
+    // Routine factories made once and handed on by the purchase routines (settlement deletion,
+    // loading and check steps).
+    static Func<IEnumerator> cancelCoroutineFactory;
+    static Func<IEnumerator> loadingCoroutineFactory;
+    static Func<IEnumerator> checkCoroutineFactory;
+
     /// <summary>
     /// The billing manager is installed only while its key is unset, so running this static
     /// constructor again does not install it a second time.
     /// </summary>
     static PurchaseFlow()
 	{
-		if (string.IsNullOrEmpty(BillingManager.DALPBAGLDCL))
+		if (string.IsNullOrEmpty(BillingManager.PublicKey))
 		{
-			BillingManager.DALPBAGLDCL = billingPublicKey;
+			BillingManager.PublicKey = billingPublicKey;
 			BillingManager.Install();
 		}
 	}
@@ -691,6 +697,41 @@ public static partial class PurchaseFlow
         onComplete(false);
         yield break;
     }
+    // Consume the bought products in the store, one per product code; reports true when all were
+    // consumed. A failed consume cancels the settlement's consumption on the server.
+    private static IEnumerator CreateConsumeRoutine
+    (
+        UInt64 settlementId,
+        Dictionary<string, int> itemIndexes,
+        Action<bool> onComplete
+    )
+    {
+        bool allConsumed = true;
+        if (itemIndexes != null)
+        {
+            foreach (string productCode in itemIndexes.Keys)
+            {
+                bool answered = false;
+                SingletonMonoBehaviour<BillingManager>.Instance.ConsumePurchase(productCode, (result) =>
+                {
+                    answered = true;
+                }, (error, showError) =>
+                {
+                    allConsumed = false;
+                    answered = true;
+                });
+                while (!answered)
+                {
+                    yield return null;
+                }
+            }
+        }
+        if (!allConsumed)
+        {
+            CancelConsumption(settlementId, null, null);
+        }
+        if (onComplete != null) onComplete(allConsumed);
+    }
     #endregion
     #region 購入課金メソッド
 
@@ -716,7 +757,7 @@ public static partial class PurchaseFlow
         {
             onFailure = () => { };
         }
-        SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(CreateRetryLoopRoutine(onSuccess, onFailure, retryCount));
+        SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(RestoreAsyncByCoroutine(retryCount, onSuccess, onFailure));
     }
 
     private static void RetryOrFail(string key, int retryCount, Action onSuccess, Action onFailure)
