@@ -162,7 +162,7 @@ namespace UnityEngine
             if (routine == null) return null;
             if (!owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
             var co = new Coroutine { m_Owner = owner, m_Root = routine, m_MethodName = name };
@@ -260,8 +260,8 @@ namespace UnityEngine
         // Adds a scene; its build index is the order of registration. Loading it creates a root object carrying rootComponent.
         public static void RegisterScene(string name, Type rootComponent)
         {
-            s_Scenes.RemoveAll(s => s.name == name);
-            s_Scenes.Add((name, rootComponent));
+            int index = s_Scenes.FindIndex(s => s.name == name);
+            if (index >= 0) s_Scenes[index] = (name, rootComponent); else s_Scenes.Add((name, rootComponent));
         }
 
         public static bool QuitRequested => PlayerLoop.s_QuitRequested;
