@@ -250,7 +250,8 @@ namespace UnityEngine
         }
     }
 
-    // The host's and the tests' entry: the scene table, and running frames (about 60 a second, real clock).
+    // The host's and the tests' entry: the scene table, and running frames on the real clock (60 a second, or
+    // Application.targetFrameRate when the game sets one).
     public static class EngineHost
     {
         internal static readonly List<(string name, Type root)> s_Scenes = new List<(string, Type)>();
@@ -295,7 +296,8 @@ namespace UnityEngine
 
         static void OneFrame()
         {
-            double wait = FrameSeconds - s_Pace.Elapsed.TotalSeconds;
+            double frame = Application.targetFrameRate > 0 ? 1.0 / Application.targetFrameRate : FrameSeconds;
+            double wait = frame - s_Pace.Elapsed.TotalSeconds;
             if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
             s_Pace.Restart();
             PlayerLoop.Frame();
