@@ -32,7 +32,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			}
 			// The load is reached from two paths: directly in step 0 when the fade is already
 			// done, or on a later call with state 1.
-			UnitySceneManager.OJFFBOAMPEN(SceneName.Length, null, false);
+			UnitySceneManager.LoadScene(SceneName.Length, null, false);
 			return false;
 		}
 

@@ -473,7 +473,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Owner.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneArgs.Add("gch_btn_tab_{0}", (object)Payload);
-            UnitySceneManager.OJFFBOAMPEN(SceneName.TestIphone5MainMenu, SceneArgs, true);
+            UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, SceneArgs, true);
         }
 
         internal void GoLengthCharaForm()
@@ -483,7 +483,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             // GoLengthCharaFormReload adds this same key, so running both handlers on one
             // SceneArgs throws on the second Add.
             SceneArgs.Add("chara_form", (object)Payload);
-            UnitySceneManager.OJFFBOAMPEN(SceneName.Length, SceneArgs, true);
+            UnitySceneManager.LoadScene(SceneName.Length, SceneArgs, true);
         }
 
         internal void GoBattleProgressPercent()
@@ -541,7 +541,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Owner.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneArgs.Add("menu_prebox_title", (object)Payload);
-            UnitySceneManager.OJFFBOAMPEN(SceneName.Title, SceneArgs, true);
+            UnitySceneManager.LoadScene(SceneName.Title, SceneArgs, true);
         }
 
         internal void GoScene8BattleContinueTitle()
@@ -605,7 +605,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Owner.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneArgs.Add("userID", (object)Payload);
-            UnitySceneManager.OJFFBOAMPEN(SceneName.MainMenu, SceneArgs, true);
+            UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, true);
         }
 
         internal void GoBootHashFormat()
@@ -637,7 +637,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Owner.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneArgs.Add("chara_name", (object)Payload);
-            UnitySceneManager.OJFFBOAMPEN((SceneName)8, SceneArgs, false);
+            UnitySceneManager.LoadScene((SceneName)8, SceneArgs, false);
         }
 
         internal void GoDownloadIsInfoFlag()
@@ -645,7 +645,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Owner.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneArgs.Add("isInfoFlg", (object)Payload);
-            UnitySceneManager.OJFFBOAMPEN(SceneName.Download, SceneArgs, false);
+            UnitySceneManager.LoadScene(SceneName.Download, SceneArgs, false);
         }
 
         internal void LoadBootDeviceCode()
@@ -661,7 +661,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Owner.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneArgs.Add("000", (object)Payload);
-            UnitySceneManager.OJFFBOAMPEN(SceneName.Battle, SceneArgs, true);
+            UnitySceneManager.LoadScene(SceneName.Battle, SceneArgs, true);
         }
 
         internal void GoBootPoint()
@@ -782,7 +782,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             Owner.AllReleaseResource();
             Resources.UnloadUnusedAssets();
             SceneArgs.Add("selected_card_id", (object)Payload);
-            UnitySceneManager.OJFFBOAMPEN(SceneName.Story, SceneArgs, false);
+            UnitySceneManager.LoadScene(SceneName.Story, SceneArgs, false);
         }
 
         internal void LoadMainMenuOpenMenu()

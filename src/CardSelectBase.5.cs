@@ -25,17 +25,17 @@ public partial class CardSelectBase : CharaSelectBase {
     {
       // SceneArgs is read when the launcher runs, so whatever it holds at that moment is what the
       // scene receives.
-      UnitySceneManager.SwitchMenuScreen (SceneId.StoryMenuSelect, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.StoryMenuSelect, SceneArgs, false);
     }
 
     internal void SkinShipTransferBackPlain()
     {
-      UnitySceneManager.OpenMenuWithFlag (SceneId.SkinShipTransferPerfume, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.SkinShipTransferPerfume, SceneArgs, false);
     }
 
     internal void ArmySelectDirectFlagged()
     {
-      UnitySceneManager.SwitchMenuScreen (SceneId.ArmySelect, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.ArmySelect, SceneArgs, true);
     }
 
     internal void CardStorySelectMenuPlain()
@@ -45,7 +45,7 @@ public partial class CardSelectBase : CharaSelectBase {
 
     internal void SkinShipCardStatusPushFlagged()
     {
-      UnitySceneManager.PushMenuScreen (SceneId.SkinShipCardStatus, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.SkinShipCardStatus, SceneArgs, true);
     }
 
     /// <summary>
@@ -55,27 +55,27 @@ public partial class CardSelectBase : CharaSelectBase {
     /// </summary>
     internal void ArmySelectReplaceFlagged()
     {
-      UnitySceneManager.OpenMenuAndLoadLogin (SceneId.ArmySelect, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.ArmySelect, SceneArgs, true);
     }
 
     internal void ArmySelectDirectPlain()
     {
-      UnitySceneManager.SwitchMenuScreen (SceneId.ArmySelect, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.ArmySelect, SceneArgs, false);
     }
 
     internal void SkinShipCardStatusDirectFlagged()
     {
-      UnitySceneManager.SwitchMenuScreen (SceneId.SkinShipCardStatus, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.SkinShipCardStatus, SceneArgs, true);
     }
 
     internal void StageBattleSelectPushFlagged()
     {
-      UnitySceneManager.PushMenuScreen (SceneId.MenuStageBattleSelect, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.MenuStageBattleSelect, SceneArgs, true);
     }
 
     internal void MainMenuBackPlain()
     {
-      UnitySceneManager.OpenMenuWithFlag (SceneId.MainMenu, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.MainMenu, SceneArgs, false);
     }
 
     /// <summary>
@@ -84,39 +84,39 @@ public partial class CardSelectBase : CharaSelectBase {
     /// </summary>
     internal void ArmySelectReplacePlain()
     {
-      UnitySceneManager.OpenMenuAndLoadLogin (SceneId.ArmySelect, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.ArmySelect, SceneArgs, false);
     }
 
     internal void LoginBonusAlphaPlain()
     {
-      UnitySceneManager.OpenMenuWithAlpha (SceneId.LoginBonus, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.LoginBonus, SceneArgs, false);
     }
 
     internal void SkinShipTransferPushFlagged()
     {
-      UnitySceneManager.PushMenuScreen (SceneId.SkinShipTransferPerfume, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.SkinShipTransferPerfume, SceneArgs, true);
     }
 
     internal void MainStorySelectPushPlain()
     {
-      UnitySceneManager.PushMenuScreen (SceneId.MainStorySelect, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.MainStorySelect, SceneArgs, false);
     }
 
     internal void LoginBonusPushPlain()
     {
-      UnitySceneManager.PushMenuScreen (SceneId.LoginBonus, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.LoginBonus, SceneArgs, false);
     }
 
     internal void CardStorySelectAlphaFlagged()
     {
       // Makes the same call as CardStorySelectAlphaFlaggedAlt. Keep them in step if both stay in
       // use.
-      UnitySceneManager.OpenMenuWithAlpha (SceneId.MenuCardStorySelect, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.MenuCardStorySelect, SceneArgs, true);
     }
 
     internal void CardStorySelectAlphaFlaggedAlt()
     {
-      UnitySceneManager.OpenMenuWithAlpha (SceneId.MenuCardStorySelect, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.MenuCardStorySelect, SceneArgs, true);
     }
 
     /// <summary>
@@ -124,7 +124,7 @@ public partial class CardSelectBase : CharaSelectBase {
     /// </summary>
     internal void SkinShipTransferStackFlagged()
     {
-      UnitySceneManager.LoadLoginBonusMenu (SceneId.SkinShipTransferPerfume, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.SkinShipTransferPerfume, SceneArgs, true);
     }
 
     internal void MainMenuResetFlagged()
@@ -136,7 +136,7 @@ public partial class CardSelectBase : CharaSelectBase {
 
     internal void SkinShipCardStatusPushPlain()
     {
-      UnitySceneManager.PushMenuScreen (SceneId.SkinShipCardStatus, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.SkinShipCardStatus, SceneArgs, false);
     }
 
     /// <summary>
@@ -144,7 +144,7 @@ public partial class CardSelectBase : CharaSelectBase {
     /// </summary>
     internal void CardStorySelectDirectPlain()
     {
-      UnitySceneManager.SwitchMenuScreen (SceneId.MenuCardStorySelect, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.MenuCardStorySelect, SceneArgs, false);
     }
 
     /// <summary>
@@ -153,22 +153,22 @@ public partial class CardSelectBase : CharaSelectBase {
     /// </summary>
     internal void LoginBonusPushPlainAlt()
     {
-      UnitySceneManager.PushMenuScreen (SceneId.LoginBonus, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.LoginBonus, SceneArgs, false);
     }
 
     internal void ArmySelectReplacePlainAlt()
     {
-      UnitySceneManager.OpenMenuAndLoadLogin (SceneId.ArmySelect, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.ArmySelect, SceneArgs, false);
     }
 
     internal void SkinShipTransferDirectFlagged()
     {
-      UnitySceneManager.SwitchMenuScreen (SceneId.SkinShipTransferPerfume, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.SkinShipTransferPerfume, SceneArgs, true);
     }
 
     internal void LoginBonusDirectPlain()
     {
-      UnitySceneManager.SwitchMenuScreen (SceneId.LoginBonus, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.LoginBonus, SceneArgs, false);
     }
 
     internal void SkinShipCardStatusSwapPlain()
@@ -178,7 +178,7 @@ public partial class CardSelectBase : CharaSelectBase {
 
     internal void MainMenuStackFlagged()
     {
-      UnitySceneManager.LoadLoginBonusMenu (SceneId.MainMenu, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.MainMenu, SceneArgs, true);
     }
 
     internal void UnitEditMenuPlain()
@@ -188,7 +188,7 @@ public partial class CardSelectBase : CharaSelectBase {
 
     internal void ArmySelectStackPlain()
     {
-      UnitySceneManager.LoadLoginBonusMenu (SceneId.ArmySelect, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.ArmySelect, SceneArgs, false);
     }
 
     internal void PresentBoxMenuPlain()
@@ -198,12 +198,12 @@ public partial class CardSelectBase : CharaSelectBase {
 
     internal void PresentBoxAlphaFlagged()
     {
-      UnitySceneManager.OpenMenuWithAlpha (SceneId.PresentBox, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.PresentBox, SceneArgs, true);
     }
 
     internal void MainStorySelectReplacePlain()
     {
-      UnitySceneManager.OpenMenuAndLoadLogin (SceneId.MainStorySelect, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.MainStorySelect, SceneArgs, false);
     }
 
     /// <summary>
@@ -216,7 +216,7 @@ public partial class CardSelectBase : CharaSelectBase {
 
     internal void PresentBoxPushPlain()
     {
-      UnitySceneManager.PushMenuScreen (SceneId.PresentBox, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.PresentBox, SceneArgs, false);
     }
 
     internal void ArmySelectMenuPlain()
@@ -226,7 +226,7 @@ public partial class CardSelectBase : CharaSelectBase {
 
     internal void LoginBonusPushPlainRepeat()
     {
-      UnitySceneManager.PushMenuScreen (SceneId.LoginBonus, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.LoginBonus, SceneArgs, false);
     }
 
     internal void SkinShipCardStatusMenuPlain()
@@ -249,12 +249,12 @@ public partial class CardSelectBase : CharaSelectBase {
     /// </summary>
     internal void TestIphone5MainMenuStackFlagged()
     {
-      UnitySceneManager.LoadLoginBonusMenu (SceneId.TestIphone5MainMenu, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.TestIphone5MainMenu, SceneArgs, true);
     }
 
     internal void SkinShipTransferStackFlaggedAlt()
     {
-      UnitySceneManager.LoadLoginBonusMenu (SceneId.SkinShipTransferPerfume, SceneArgs, true);
+      UnitySceneManager.LoadMenu (SceneId.SkinShipTransferPerfume, SceneArgs, true);
     }
 
     internal void LoginBonusSwapPlainAlt()
@@ -269,17 +269,17 @@ public partial class CardSelectBase : CharaSelectBase {
 
     internal void CardStorySelectDirectPlainAlt()
     {
-      UnitySceneManager.SwitchMenuScreen (SceneId.MenuCardStorySelect, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.MenuCardStorySelect, SceneArgs, false);
     }
 
     internal void LoginBonusBackPlain()
     {
-      UnitySceneManager.OpenMenuWithFlag (SceneId.LoginBonus, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.LoginBonus, SceneArgs, false);
     }
 
     internal void CardStorySelectPushPlain()
     {
-      UnitySceneManager.PushMenuScreen (SceneId.MenuCardStorySelect, SceneArgs, false);
+      UnitySceneManager.LoadMenu (SceneId.MenuCardStorySelect, SceneArgs, false);
     }
 
     internal void SkinShipTransferSwapPlain()

@@ -91,17 +91,17 @@ public partial class CardStatus : BaseMenu
 		internal void NavigateBackAgain()
 		{
 			owner.CardInfoDelete();
-			UnitySceneManager.OpenMenuWithFlag(owner.m_BackMenu, sceneArgs, false);
+			UnitySceneManager.LoadMenu(owner.m_BackMenu, sceneArgs, false);
 		}
 		internal void NavigateBackFast()
 		{
 			owner.CardInfoDelete();
-			UnitySceneManager.OpenMenuWithFlag(owner.m_BackMenu, sceneArgs, true);
+			UnitySceneManager.LoadMenu(owner.m_BackMenu, sceneArgs, true);
 		}
 		internal void NavigateBackSlow()
 		{
 			owner.CardInfoDelete();
-			UnitySceneManager.OpenMenuWithFlag(owner.m_BackMenu, sceneArgs, true);
+			UnitySceneManager.LoadMenu(owner.m_BackMenu, sceneArgs, true);
 		}
 		internal void NavigateBackKeep()
 		{
@@ -121,7 +121,7 @@ public partial class CardStatus : BaseMenu
 		internal void NavigateBackSingle()
 		{
 			owner.CardInfoDelete();
-			UnitySceneManager.OpenMenuWithFlag(owner.m_BackMenu, sceneArgs, true);
+			UnitySceneManager.LoadMenu(owner.m_BackMenu, sceneArgs, true);
 		}
 		internal void NavigateBackStacked()
 		{
@@ -131,17 +131,17 @@ public partial class CardStatus : BaseMenu
 		internal void NavigateBackDeferred()
 		{
 			owner.CardInfoDelete();
-			UnitySceneManager.OpenMenuWithFlag(owner.m_BackMenu, sceneArgs, true);
+			UnitySceneManager.LoadMenu(owner.m_BackMenu, sceneArgs, true);
 		}
 		internal void NavigateBackImmediate()
 		{
 			owner.CardInfoDelete();
-			UnitySceneManager.KPGHPNKCIJH(owner.m_BackMenu, sceneArgs, false);
+			UnitySceneManager.LoadMenu(owner.m_BackMenu, sceneArgs, false);
 		}
 		internal void NavigateBackQueued()
 		{
 			owner.CardInfoDelete();
-			UnitySceneManager.KPGHPNKCIJH(owner.m_BackMenu, sceneArgs, false);
+			UnitySceneManager.LoadMenu(owner.m_BackMenu, sceneArgs, false);
 		}
 		internal void NavigateBackForced()
 		{
@@ -161,22 +161,22 @@ public partial class CardStatus : BaseMenu
 		internal void NavigateBackPreserved()
 		{
 			owner.CardInfoDelete();
-			UnitySceneManager.IIHPONEOCNN(owner.m_BackMenu, sceneArgs, false);
+			UnitySceneManager.LoadMenu(owner.m_BackMenu, sceneArgs, false);
 		}
 		internal void NavigateBackReloaded()
 		{
 			owner.CardInfoDelete();
-			UnitySceneManager.KPGHPNKCIJH(owner.m_BackMenu, sceneArgs, false);
+			UnitySceneManager.LoadMenu(owner.m_BackMenu, sceneArgs, false);
 		}
 		internal void NavigateBackPrepared()
 		{
 			owner.CardInfoDelete();
-			UnitySceneManager.SwitchMenuScreen(owner.m_BackMenu, sceneArgs, false);
+			UnitySceneManager.LoadMenu(owner.m_BackMenu, sceneArgs, false);
 		}
 		internal void NavigateBackFinal()
 		{
 			owner.CardInfoDelete();
-			UnitySceneManager.IIHPONEOCNN(owner.m_BackMenu, sceneArgs, true);
+			UnitySceneManager.LoadMenu(owner.m_BackMenu, sceneArgs, true);
 		}
 		public BackClosure()
 		{

@@ -17,12 +17,12 @@ public partial class FriendListMenu  : BaseMenu {
 		{
 			// The last argument is false, so this open skips the fade that LoadSceneWithFade
 			// requests.
-			UnitySceneManager.OpenMenuWithFlag((SceneId)(-31), Parameters, false);
+			UnitySceneManager.LoadMenu((SceneId)(-31), Parameters, false);
 		}
 
 		internal void LoadSceneWithFade()
 		{
-			UnitySceneManager.OpenMenuWithFlag((SceneId)85, Parameters, true);
+			UnitySceneManager.LoadMenu((SceneId)85, Parameters, true);
 		}
 
 		internal void LoadSceneAsync()

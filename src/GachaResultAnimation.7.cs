@@ -121,7 +121,7 @@ public partial class GachaResultAnimation : BaseMenu
 			// opens.
 			RenderTextureCreate.DeleteRenderTexture();
 			UnityEngine.Object.Destroy(SingletonMonoBehaviour<RenderTextureCreate>.Instance.gameObject);
-			UnitySceneManager.OpenMenuWithFlag(SceneId.MenuEventBattleSelect, Arguments, true);
+			UnitySceneManager.LoadMenu(SceneId.MenuEventBattleSelect, Arguments, true);
 		}
 	}
 }

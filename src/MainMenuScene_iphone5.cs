@@ -16,7 +16,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		SceneId ret = ParamReader.DNEIPADMFPB<SceneId>(data, "deckID", (SceneId)(-10));
 		// The screen is opened before the music starts, so the track is chosen after the menu
 		// request.
-		UnitySceneManager.LoadLoginBonusMenu(ret, null, true);
+		UnitySceneManager.LoadMenu(ret, null, true);
 		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
 	}
 
@@ -26,7 +26,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		// Only this handler, HandleBackCardStatus and a few others pass false as the third
 		// argument; keep the flag as it is when copying a handler.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "friend_search_result_popup_myId", (SceneId)(-47));
-		UnitySceneManager.LoadLoginBonusMenu(result, null, false);
+		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
 	}
 
@@ -34,7 +34,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "mst_shop_banner_id", (SceneId)121);
-		UnitySceneManager.IIHPONEOCNN(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
 	}
 
@@ -44,7 +44,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		// The key here is "/" rather than a parameter name, and the fallback is the named
 		// MenuRanking id.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "/", SceneId.MenuRanking);
-		UnitySceneManager.KPGHPNKCIJH(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		// This handler uses the Alt form of the delete-complete BGM call, not the plain one.
 		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVOda);
 	}
@@ -63,7 +63,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		// The lookup key is a Japanese message string, used as it stands; any dictionary entry
 		// under exactly this text is read as the screen id.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "未処理の戦刻石を購入しました", (SceneId)(-128));
-		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
 	}
 
@@ -73,7 +73,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		// HandleAreaDisplay reads the same "areaID" key with a different fallback (82 against -74)
 		// and opens a different loader.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "areaID", (SceneId)(-74));
-		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVToyotomi);
 	}
 
@@ -81,7 +81,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "freeStoneCount", (SceneId)(-114));
-		UnitySceneManager.LoadLoginBonusMenu(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
 	}
 
@@ -89,7 +89,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "back_cardStatusFlg", (SceneId)(-12));
-		UnitySceneManager.OpenMenuAndLoadLogin(result, null, false);
+		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVOda);
 	}
 
@@ -97,7 +97,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "maintenance", (SceneId)(-19));
-		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayRaidBGMById((GameConfig.SceneId)0);
 	}
 
@@ -113,7 +113,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "first_rewards", (SceneId)107);
-		UnitySceneManager.SwitchMenuScreen(result, null, false);
+		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)0);
 	}
 
@@ -121,7 +121,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "menu_prebox_btn_filter_stone", (SceneId)(-44));
-		UnitySceneManager.OpenMenuWithFlag(result, null, false);
+		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
 
@@ -129,7 +129,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "title", (SceneId)55);
-		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayDeleteCompleteBGMAlt((GameConfig.SceneId)0);
 	}
 
@@ -137,7 +137,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "access_token", (SceneId)54);
-		UnitySceneManager.KPGHPNKCIJH(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVUesugi);
 	}
 
@@ -145,7 +145,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "skinshipPoint4", (SceneId)98);
-		UnitySceneManager.IIHPONEOCNN(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVUesugi);
 	}
 	public void HandleUserId(Dictionary<string, object> data)
@@ -159,14 +159,14 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "multi_next", (SceneId)70);
-		UnitySceneManager.OpenMenuWithFlag(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.ADVOda);
 	}
 	public void HandleCommonOk(Dictionary<string, object> data)
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "common_ok", (SceneId)95);
-		UnitySceneManager.OpenMenuWithFlag(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayRaidBGMById(GameConfig.SceneId.MainMenu);
 	}
 
@@ -183,7 +183,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		// The key is a lone underscore.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "_", (SceneId)(-72));
-		UnitySceneManager.LoadLoginBonusMenu(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayDeleteCompleteBGM(GameConfig.SceneId.Title);
 	}
 
@@ -199,7 +199,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "appAccessToken", (SceneId)94);
-		UnitySceneManager.KPGHPNKCIJH(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayRaidBGMById(GameConfig.SceneId.Title);
 	}
 
@@ -217,7 +217,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		// The key is a rich-text format string; it is matched literally, including the leading
 		// space.
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, " <color=#ff3c3cff><size=20>(+{0})</size></color>", (SceneId)(-50));
-		UnitySceneManager.IIHPONEOCNN(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.MainMenu);
 	}
 
@@ -241,7 +241,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "com_chara_frame_dark", (SceneId)89);
-		UnitySceneManager.OpenMenuAndLoadLogin(result, null, true);
+		UnitySceneManager.LoadMenu(result, null, true);
 		// The track id is given as the raw number 3 rather than a named GameConfig.SceneId member.
 		SoundManager.PlayDeleteCompleteBGM((GameConfig.SceneId)3);
 	}
@@ -250,7 +250,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "vsChara_face", (SceneId)124);
-		UnitySceneManager.LoadLoginBonusMenu(result, null, false);
+		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayDeleteCompleteBGMAlt(GameConfig.SceneId.ADVOda);
 	}
 	public void HandleSymbolLabel(Dictionary<string, object> data)
@@ -264,7 +264,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "line_text", SceneId.GachaResultAnimation);
-		UnitySceneManager.KPGHPNKCIJH(result, null, false);
+		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayRaidBGMById((GameConfig.SceneId)0);
 	}
 

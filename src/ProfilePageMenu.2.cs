@@ -182,7 +182,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private static void OpenHomeScene()
 	{
-			UnitySceneManager.OpenMenuAndLoadLogin(SceneId.None);
+			UnitySceneManager.LoadMenu(SceneId.None);
 	}
 
 	/// <summary>
@@ -293,7 +293,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private static void OpenLoginBonusScene()
 	{
-		UnitySceneManager.ChangeScene(SceneId.LoginBonus);
+		UnitySceneManager.LoadMenu(SceneId.LoginBonus);
 	}
 
 	private void HandleScreenClosed()

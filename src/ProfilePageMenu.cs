@@ -289,7 +289,7 @@ public partial class ProfilePageMenu : BaseMenu {
 	}
 
 	static void GoToOptionCredit() {
-		UnitySceneManager.SwitchMenuScreen(SceneId.OptionCredit, null, false);
+		UnitySceneManager.LoadMenu(SceneId.OptionCredit, null, false);
 	}
 	#endregion
 

@@ -96,13 +96,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			Manager.SetFirstProgress((TutorialStep)176, null, false);
 			System.Collections.Generic.Dictionary<string, object> parameters = new System.Collections.Generic.Dictionary<string, object>();
 			parameters["friendType"] = global::SceneId.SkinShipTransferPerfume;
-			UnitySceneManager.ChangeScene(SceneName.Length, parameters, false);
+			UnitySceneManager.LoadScene(SceneName.Length, parameters, false);
 		}
 		internal void ShowSizedLabelScene() {
 			Manager.SetFirstProgress((TutorialStep)(-155), null, true);
 			System.Collections.Generic.Dictionary<string, object> parameters = new System.Collections.Generic.Dictionary<string, object>();
 			parameters["{0}/<size=24>{1}</size>"] = global::SceneId.ArmySelect;
-			UnitySceneManager.ChangeScene(SceneName.Title, parameters, false);
+			UnitySceneManager.LoadScene(SceneName.Title, parameters, false);
 		}
 		internal void InvokeCompletion05() {
 			OnComplete.Invoke();
@@ -165,7 +165,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			Manager.SetFirstProgress((TutorialStep)106, null, true);
 			System.Collections.Generic.Dictionary<string, object> parameters = new System.Collections.Generic.Dictionary<string, object>();
 			parameters["user_id"] = global::SceneId.SkinShipCardStatus;
-			UnitySceneManager.ChangeScene(SceneName.Story, parameters, true);
+			UnitySceneManager.LoadScene(SceneName.Story, parameters, true);
 		}
 		internal void InvokeCompletion22() {
 			OnComplete.Invoke();
@@ -221,7 +221,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			Manager.SetFirstProgress((TutorialStep)(-106), null, true);
 			System.Collections.Generic.Dictionary<string, object> parameters = new System.Collections.Generic.Dictionary<string, object>();
 			parameters["user_card_id"] = global::SceneId.PresentBox;
-			UnitySceneManager.ChangeScene((SceneName)8, parameters, true);
+			UnitySceneManager.LoadScene((SceneName)8, parameters, true);
 		}
 		internal void ReloadBootOnZeros() {
 			Manager.SetFirstProgress((TutorialStep)(-28), null, true);
@@ -269,7 +269,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			Manager.SetFirstProgress((TutorialStep)(-130), null, true);
 			System.Collections.Generic.Dictionary<string, object> parameters = new System.Collections.Generic.Dictionary<string, object>();
 			parameters["cardstory_release_config"] = global::SceneId.MainMenu;
-			UnitySceneManager.ChangeScene(SceneName.Battle, parameters, true);
+			UnitySceneManager.LoadScene(SceneName.Battle, parameters, true);
 		}
 		internal void InvokeCompletion28() {
 			OnComplete.Invoke();

@@ -554,7 +554,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void HideGuardThenOpenScreenB()
         {
             owner.HideTouchGuard();
-            UnitySceneManager.LoadLoginBonusMenu((global::SceneId)(-117), sceneParams, false);
+            UnitySceneManager.LoadMenu((global::SceneId)(-117), sceneParams, false);
         }
 
         internal void HideGuardThenOpenScreenC()
@@ -566,7 +566,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void HideGuardThenOpenScreenD()
         {
             owner.HideTouchGuard();
-            UnitySceneManager.SwitchMenuScreen((global::SceneId)(-24), sceneParams, true);
+            UnitySceneManager.LoadMenu((global::SceneId)(-24), sceneParams, true);
         }
 
         internal void HideGuardThenOpenScreenE()
@@ -603,19 +603,19 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void HideGuardThenOpenScreenG()
         {
             owner.HideTouchGuard();
-            UnitySceneManager.OpenMenuScreen((global::SceneId)(-11), sceneParams, false);
+            UnitySceneManager.LoadMenu((global::SceneId)(-11), sceneParams, false);
         }
 
         internal void HideGuardThenOpenScreenH()
         {
             owner.HideTouchGuard();
-            UnitySceneManager.OpenMenuScreen((global::SceneId)103, sceneParams, true);
+            UnitySceneManager.LoadMenu((global::SceneId)103, sceneParams, true);
         }
 
         internal void HideGuardThenOpenScreenI()
         {
             owner.HideTouchGuard();
-            UnitySceneManager.LoadLoginBonusMenu((global::SceneId)55, sceneParams, false);
+            UnitySceneManager.LoadMenu((global::SceneId)55, sceneParams, false);
         }
 
         internal void HideGuardThenLoadMenuB()
@@ -627,13 +627,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void HideGuardThenOpenScreenJ()
         {
             owner.HideTouchGuard();
-            UnitySceneManager.OpenMenuAndLoadLogin((global::SceneId)(-16), sceneParams, false);
+            UnitySceneManager.LoadMenu((global::SceneId)(-16), sceneParams, false);
         }
 
         internal void HideGuardThenOpenScreenK()
         {
             owner.HideTouchGuard();
-            UnitySceneManager.OpenMenuWithFlag((global::SceneId)(-38), sceneParams, true);
+            UnitySceneManager.LoadMenu((global::SceneId)(-38), sceneParams, true);
         }
 
         internal void HideGuardThenOpenScreenL()
@@ -646,19 +646,19 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             owner.HideTouchGuard();
             // SceneId.Length is passed as the target exactly like any other member.
-            UnitySceneManager.OpenMenuScreen(global::SceneId.Length, sceneParams, true);
+            UnitySceneManager.LoadMenu(global::SceneId.Length, sceneParams, true);
         }
 
         internal void HideGuardThenOpenSpecialBattle()
         {
             owner.HideTouchGuard();
-            UnitySceneManager.OpenMenuScreen(global::SceneId.NotUse_MenuSpecialBattleSelect, sceneParams, true);
+            UnitySceneManager.LoadMenu(global::SceneId.NotUse_MenuSpecialBattleSelect, sceneParams, true);
         }
 
         internal void HideGuardThenOpenScreenN()
         {
             owner.HideTouchGuard();
-            UnitySceneManager.OpenMenuAndLoadLogin((global::SceneId)66, sceneParams, true);
+            UnitySceneManager.LoadMenu((global::SceneId)66, sceneParams, true);
         }
 
         internal void HideGuardThenOpenScreenO()
@@ -670,13 +670,13 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         internal void HideGuardThenOpenScreenP()
         {
             owner.HideTouchGuard();
-            UnitySceneManager.OpenMenuWithFlag((global::SceneId)110, sceneParams, false);
+            UnitySceneManager.LoadMenu((global::SceneId)110, sceneParams, false);
         }
 
         internal void HideGuardThenOpenScreenQ()
         {
             owner.HideTouchGuard();
-            UnitySceneManager.OpenMenuAndLoadLogin((global::SceneId)119, sceneParams, true);
+            UnitySceneManager.LoadMenu((global::SceneId)119, sceneParams, true);
         }
 
         internal void HideGuardThenOpenBattleSelect()
@@ -723,7 +723,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
         {
             // The third argument differs between otherwise identical calls, so two methods with
             // the same scene and loader are still not interchangeable.
-            UnitySceneManager.StartSceneTransition(SceneName.Boot, sceneParams, true);
+            UnitySceneManager.LoadScene(SceneName.Boot, sceneParams, true);
         }
 
         internal void OpenBootScreenB()
@@ -743,7 +743,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void OpenStoryScreenB()
         {
-            UnitySceneManager.StartSceneTransition(SceneName.Story, sceneParams, false);
+            UnitySceneManager.LoadScene(SceneName.Story, sceneParams, false);
         }
 
         internal void OpenDownloadScreenA()
@@ -774,7 +774,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void OpenDownloadScreenC()
         {
-            UnitySceneManager.StartSceneTransition(SceneName.Download, sceneParams, false);
+            UnitySceneManager.LoadScene(SceneName.Download, sceneParams, false);
         }
 
         /// <summary>
@@ -856,7 +856,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
         internal void OpenMainMenuIphone5D()
         {
-            UnitySceneManager.StartSceneTransition(SceneName.TestIphone5MainMenu, sceneParams, false);
+            UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, sceneParams, false);
         }
 
         internal void OpenDownloadScreenF()

@@ -12,7 +12,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     /// </summary>
     internal void ReturnToMainMenu()
     {
-      UnitySceneManager.LoadSceneDirect(SceneName.MainMenu, SceneArgs, false);
+      UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, false);
     }
 
     internal void GoToDownload()
@@ -42,7 +42,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     {
       // The UI is hidden before the load call, so the hide happens even if the load is deferred.
       CommonUI.HideAll();
-      UnitySceneManager.LoadSceneDirect(SceneName.Download, SceneArgs, true);
+      UnitySceneManager.LoadScene(SceneName.Download, SceneArgs, true);
     }
 
     internal void ShowAndSwitchDownload()
@@ -54,7 +54,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     internal void ShowAndReplaceDownload()
     {
       CommonUI.HideAll();
-      UnitySceneManager.LoadSceneDirect(SceneName.Download, SceneArgs, false);
+      UnitySceneManager.LoadScene(SceneName.Download, SceneArgs, false);
     }
 
     internal void ShowAndStackMainMenu()
@@ -599,7 +599,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
       }
       else
       {
-        UnitySceneManager.LoadSceneDirect(SceneName.TestIphone5MainMenu, SceneArgs, true);
+        UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, SceneArgs, true);
       }
     }
 

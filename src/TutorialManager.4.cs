@@ -838,7 +838,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             param["common/infolist"] = default(DownloadMenu.ContentMode);
             ExtraData["OptionFriend"] = Payload;
             param["client_id"] = ExtraData;
-            UnitySceneManager.OJFFBOAMPEN(SceneName.Battle, param, false);
+            UnitySceneManager.LoadScene(SceneName.Battle, param, false);
         }
 
         internal void LoadDownloadSceneWithFlag()
@@ -923,7 +923,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
             param["battleData"] = ExtraData;
             // The target is the Story scene, even though the method name mentions battle data and
             // the value stored is the Download scene name.
-            UnitySceneManager.OJFFBOAMPEN(SceneName.Story, param, true);
+            UnitySceneManager.LoadScene(SceneName.Story, param, true);
         }
     }
 }

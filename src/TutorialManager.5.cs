@@ -60,7 +60,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			param["PopupEventRule"] = ExtraData;
 			// Goes through a different UnitySceneManager entry point from the first loaders. Each
 			// loader picks its own transition method along with the target scene.
-			UnitySceneManager.BeginSceneTransition(SceneName.Length, param, false);
+			UnitySceneManager.LoadScene(SceneName.Length, param, false);
 		}
 
 		internal void LoadBootSceneWithTutorialParams()
@@ -249,7 +249,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			param["item_oneday_used"] = DownloadMenu.ContentMode.None;
 			ExtraData["0.00"] = Payload;
 			param["downloadList"] = ExtraData;
-			UnitySceneManager.BeginSceneTransition(SceneName.TestIphone5MainMenu, param, true);
+			UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, param, true);
 		}
 
 		internal void LoadMainMenuWithUnionParams()
@@ -330,7 +330,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			param["img_thum_{0:D2}"] = DownloadMenu.ContentMode.None;
 			ExtraData["tutorialProgress"] = Payload;
 			param["/webview/help/"] = ExtraData;
-			UnitySceneManager.BeginSceneTransition(SceneName.Tutorial, param, false);
+			UnitySceneManager.LoadScene(SceneName.Tutorial, param, false);
 		}
 
 		internal void LoadTitleSceneWithDeckParams()
@@ -341,7 +341,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			param["card_story_number"] = DownloadMenu.ContentMode.None;
 			ExtraData["deckID"] = Payload;
 			param["albumListIndex"] = ExtraData;
-			UnitySceneManager.BeginSceneTransition(SceneName.Title, param, false);
+			UnitySceneManager.LoadScene(SceneName.Title, param, false);
 		}
 
 		internal void LoadMainMenuWithPatternParams()
@@ -365,7 +365,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			param["personal_value_total"] = DownloadMenu.ContentMode.Chara;
 			ExtraData["end_time"] = Payload;
 			param["https://dev-cdn-app.example"] = ExtraData;
-			UnitySceneManager.BeginSceneTransition(SceneName.TestIphone5MainMenu, param, false);
+			UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, param, false);
 		}
 
 		internal void LoadMainMenuWithQuestParams()

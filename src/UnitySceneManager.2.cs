@@ -221,7 +221,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 
 		// The outer coroutine clears the menus first, and only then starts the load coroutine. The
 		// load coroutine's handle is stored in s_LoadSceneCorou so the stop helpers can cancel it.
-		manager.StartCoroutine( ChangeSceneRoutine( animate, () => manager.s_LoadSceneCorou = manager.StartCoroutine( RunSceneRoutineA( scene, parameters ) ) ) );
+		manager.StartCoroutine( RunSceneLoadRoutine( animate, () => manager.s_LoadSceneCorou = manager.StartCoroutine( GoToBaseScene( scene, parameters ) ) ) );
 	}
 
 	/// <summary>
@@ -351,8 +351,12 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		ScreenManager.ScrollEnable( menuId != SceneId.MainMenu && menuId != SceneId.MenuEmpty );
 
 		// The menu is looked up by the SceneId's index into MenuNames, so the enum order must
-		// match that array entry by entry. The parameters argument is not passed on.
-		manager.StartCoroutine( ChangeSceneRoutine( animate, () => CreateMenuByNameAlt( MenuNames[(int)menuId] ) ) );
+		// match that array entry by entry. OpenMenu creates (or shows again) the menu and hands it
+		// the parameters through Init.
+		var actions = new MenuActions();
+		actions.MenuId = menuId;
+		actions.Parameters = parameters;
+		manager.StartCoroutine( RunSceneLoadRoutine( animate, actions.OpenMenu ) );
 	}
 
 	/// <summary>
@@ -371,7 +375,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 
 		ScreenManager.SetTutorialTapGuardEnabled( true );
 
-		manager.StartCoroutine( ChangeSceneRoutine( animate, () => CreateMenuByNameAlt( MenuNames[(int)menuId] ) ) );
+		manager.StartCoroutine( RunSceneLoadRoutine( animate, () => CreateMenuByNameAlt( MenuNames[(int)menuId] ) ) );
 	}
 
 	/// <summary>

@@ -529,7 +529,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
             {
                 // MenuNames is indexed by the numeric SceneId. An id outside the array's range
                 // throws IndexOutOfRangeException before anything is created.
-                baseMenu = UnitySceneManager.CreateMenuAfterExp(UnitySceneManager.MenuNames[(int)this.MenuId]);
+                baseMenu = UnitySceneManager.LoadMenu(UnitySceneManager.MenuNames[(int)this.MenuId]);
             }
             // A null Parameters is replaced with an empty dictionary so that Init always receives
             // a non-null map.
@@ -554,7 +554,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
             }
             else
             {
-                baseMenu = UnitySceneManager.CreateMenuAcb(UnitySceneManager.MenuNames[(int)this.MenuId]);
+                baseMenu = UnitySceneManager.LoadMenu(UnitySceneManager.MenuNames[(int)this.MenuId]);
             }
             this.Parameters = (this.Parameters ?? new Dictionary<string, object>());
             this.Parameters.Add("Failed to ID", this.MenuId);
@@ -596,7 +596,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
             }
             else
             {
-                baseMenu = UnitySceneManager.CreateRewardPackMenu(UnitySceneManager.MenuNames[(int)this.MenuId]);
+                baseMenu = UnitySceneManager.LoadMenu(UnitySceneManager.MenuNames[(int)this.MenuId]);
             }
             this.Parameters = (this.Parameters ?? new Dictionary<string, object>());
             this.Parameters.Add("load_menu", this.MenuId);
@@ -612,7 +612,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
             }
             else
             {
-                baseMenu = UnitySceneManager.CreateMenuAfterExp(UnitySceneManager.MenuNames[(int)this.MenuId]);
+                baseMenu = UnitySceneManager.LoadMenu(UnitySceneManager.MenuNames[(int)this.MenuId]);
             }
             this.Parameters = (this.Parameters ?? new Dictionary<string, object>());
             this.Parameters.Add("id", this.MenuId);
@@ -628,7 +628,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
             }
             else
             {
-                baseMenu = UnitySceneManager.CreateMenuNum(UnitySceneManager.MenuNames[(int)this.MenuId]);
+                baseMenu = UnitySceneManager.LoadMenu(UnitySceneManager.MenuNames[(int)this.MenuId]);
             }
             this.Parameters = (this.Parameters ?? new Dictionary<string, object>());
             this.Parameters.Add("skinshipStatus", this.MenuId);
@@ -646,7 +646,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
             }
             else
             {
-                baseMenu = UnitySceneManager.CreateMenuPrefab(UnitySceneManager.MenuNames[(int)this.MenuId]);
+                baseMenu = UnitySceneManager.LoadMenu(UnitySceneManager.MenuNames[(int)this.MenuId]);
             }
             this.Parameters = (this.Parameters ?? new Dictionary<string, object>());
             this.Parameters.Add("on", this.MenuId);

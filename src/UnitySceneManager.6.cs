@@ -14,7 +14,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		/// </summary>
 		internal bool MatchesMenuId(BaseMenu menu)
 		{
-			return menu.MenuId == MenuId;
+			return menu.MenuType == MenuId;
 		}
 
 		/// <summary>
@@ -35,20 +35,19 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			{
 				// Only reached when no active menu matched. MenuId is used as an index into
 				// MenuNames, so its value must fall inside that array.
-				baseMenu = UnitySceneManager.CreateRewardPackMenu(UnitySceneManager.MenuNames[(int)MenuId]);
+				baseMenu = UnitySceneManager.LoadMenu(UnitySceneManager.MenuNames[(int)MenuId]);
 			}
 			// Reuses the caller's dictionary when one was given, so the caller sees the added
 			// entry too, and the menu receives the same dictionary.
 			Parameters = ((Parameters != null) ? Parameters : new System.Collections.Generic.Dictionary<string, object>());
-			// Dictionary.Add throws if the key is already present, so running this twice on the
-			// same Parameters fails before Init is reached.
-			Parameters.Add("_", MenuId);
+			// The id goes where BaseMenu.Init reads it; an earlier id under that key is replaced.
+			Parameters["menu_type"] = MenuId;
 			baseMenu.Init(Parameters);
 		}
 
 		internal bool MatchesSelectedMenu(BaseMenu menu)
 		{
-			return menu.MenuId == MenuId;
+			return menu.MenuType == MenuId;
 		}
 
 		internal void OpenServerMenu()
@@ -61,7 +60,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			}
 			else
 			{
-				baseMenu = UnitySceneManager.CreateMenuAfterExp(UnitySceneManager.MenuNames[(int)MenuId]);
+				baseMenu = UnitySceneManager.LoadMenu(UnitySceneManager.MenuNames[(int)MenuId]);
 			}
 			Parameters = ((Parameters != null) ? Parameters : new System.Collections.Generic.Dictionary<string, object>());
 			Parameters.Add("https://dev-cdn.app.example", MenuId);
@@ -117,7 +116,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			// run on this owner at once.
 			if (Owner.s_LoadSceneCorou != null)
 			{
-				UnitySceneManager.StopLoadSceneCoroutine();
+				UnitySceneManager.StopSceneCoroutines();
 			}
 			// The handle is stored so the next scene request can see a load is still running and
 			// stop it first.
@@ -145,7 +144,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			}
 			if (Owner.s_LoadSceneCorou != null)
 			{
-				UnitySceneManager.StopSceneCoroutinesB();
+				UnitySceneManager.StopSceneCoroutines();
 			}
 			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.RunSceneRoutineA(Request, Parameters));
 		}
@@ -158,7 +157,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			}
 			if (Owner.s_LoadSceneCorou != null)
 			{
-				UnitySceneManager.StopSceneCoroutinesAlt();
+				UnitySceneManager.StopSceneCoroutines();
 			}
 			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.RunSceneRoutineC(Request, Parameters));
 		}
@@ -171,7 +170,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			}
 			if (Owner.s_LoadSceneCorou != null)
 			{
-				UnitySceneManager.StopSceneCoroutinesC();
+				UnitySceneManager.StopSceneCoroutines();
 			}
 			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.RunSceneRoutineA(Request, Parameters));
 		}
@@ -197,9 +196,9 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			}
 			if (Owner.s_LoadSceneCorou != null)
 			{
-				UnitySceneManager.StopSceneCoroutinesAlt();
+				UnitySceneManager.StopSceneCoroutines();
 			}
-			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.SceneLoadEnumeratorAlt(Request, Parameters));
+			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.CreateSceneLoadRoutine(Request, Parameters));
 		}
 
 		internal void StartSceneLoadWithRestart()
@@ -210,7 +209,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			}
 			if (Owner.s_LoadSceneCorou != null)
 			{
-				UnitySceneManager.StopLoadSceneCoroutine();
+				UnitySceneManager.StopSceneCoroutines();
 			}
 			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.RunSceneRoutineC(Request, Parameters));
 		}
@@ -223,7 +222,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			}
 			if (Owner.s_LoadSceneCorou != null)
 			{
-				UnitySceneManager.CancelSceneLoad();
+				UnitySceneManager.StopSceneCoroutines();
 			}
 			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.RunSceneRoutineD(Request, Parameters));
 		}
@@ -277,7 +276,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			{
 				UnitySceneManager.ResetSceneCoroutines();
 			}
-			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.SceneLoadEnumeratorAlt(Request, Parameters));
+			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.CreateSceneLoadRoutine(Request, Parameters));
 		}
 
 		internal void StartSceneLoadWithPause()
@@ -288,7 +287,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			}
 			if (Owner.s_LoadSceneCorou != null)
 			{
-				UnitySceneManager.StopSceneCoroutinesB();
+				UnitySceneManager.StopSceneCoroutines();
 			}
 			Owner.s_LoadSceneCorou = Owner.StartCoroutine(UnitySceneManager.RunSceneRoutineD(Request, Parameters));
 		}

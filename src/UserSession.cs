@@ -116,10 +116,21 @@ public partial class UserSession
 		return instance;
 	}
 
-	/// <summary>The master data holder (the master tables themselves are static).</summary>
-	public static UserSession GetMaster()
+	/// <summary>The master data (the master tables themselves are static).</summary>
+	public sealed class MasterData
 	{
-		return instance;
+		/// <summary>Drops any loaded table, so the next load reads the current files.</summary>
+		public void Initialize()
+		{
+			MasterLoadManager.DataAllRelease();
+		}
+	}
+
+	private static readonly MasterData s_Master = new MasterData();
+
+	public static MasterData GetMaster()
+	{
+		return s_Master;
 	}
 
 	/// <summary>Prepares the instance data after the stores are loaded.</summary>
@@ -131,12 +142,6 @@ public partial class UserSession
 		}
 		CurrentSession = s_Store.Revision;
 		DownloadVersion = s_Store.Priority;
-	}
-
-	/// <summary>Prepares the master tables' holders (loading starts with MasterLoadManager).</summary>
-	public void Initialize()
-	{
-		MasterLoadManager.DataAllRelease();
 	}
 
 	/// <summary>
