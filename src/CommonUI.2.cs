@@ -36,6 +36,35 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
 	}
 
 	/// <summary>
+	/// SP経過時間を設定
+	/// </summary>
+	public static void SetSpElapsed( TimeSpan elapsed ) {
+		SpRecoverySpan = elapsed;
+	}
+
+	// The header actions that the static show/hide calls hand to Access, created on first use.
+	private static Action<CommonUI> ShowHeaderAction;
+	private static Action<CommonUI> OnTitleShown;
+	private static Action<CommonUI> HideSpRoot;
+	private static Action<CommonUI> OnHeaderShown;
+
+	private static void ShowHeader2( CommonUI self ) {
+		self.m_Header.SetActive( true );
+	}
+
+	private static void ShowMagicQuartzItemView( CommonUI self ) {
+		self.m_MagicQuartzItem.SetActive( true );
+	}
+
+	private static void HideSpRootAction( CommonUI self ) {
+		self.m_SPRoot.SetActive( false );
+	}
+
+	private static void HideRoot( CommonUI self ) {
+		self.m_Root.SetActive( false );
+	}
+
+	/// <summary>
 	/// BP比率
 	/// </summary>
 	public static float BpRate {

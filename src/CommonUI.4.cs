@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class CommonUI : CommonBehaviour<CommonUI> {
     private sealed partial class MenuIconBinder {
+        internal CommonUI.MenuKind MenuIndex;
+
         /// <summary>
         /// Each method here sets three things: the header root's active state, which accessor on
         /// the menu entry supplies the sprite, and the final flag passed to SetSpriteFromAtlas.
@@ -22,7 +24,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
             // The trailing flag is passed through unchanged. Its meaning belongs to
             // SetSpriteFromAtlas, and it varies independently of the show or hide choice: this
             // method passes true, while the otherwise identical ShowMenuPanelIcon04 passes false.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond46(), true);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, true);
         }
         internal void HideMenuPanelIcon02(CommonUI ui) {
             // The icon is still written even though the header is being hidden. Later code that
@@ -30,83 +32,83 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
             // sprite rather than an older one.
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond58(), true);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, true);
         }
         internal void HideMenuPanelIcon03(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond9(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void ShowMenuPanelIcon04(CommonUI ui) {
             ui.m_Root.SetActive(true);
             // This has the same accessor as ShowMenuPanelIcon01 but passes false instead of true.
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond46(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void HideMenuPanelIcon05(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond2(), true);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, true);
         }
         internal void HideMenuPanelIcon06(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
             // This matches HideMenuPanelIcon11 exactly: hidden, ReadSecond2, flag false.
             // HideMenuPanelIcon05 differs only in passing true.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond2(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void HideMenuPanelIcon07(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
             // This matches HideMenuPanelIcon23: hidden, ReadSecond32, flag false.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond32(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void HideMenuPanelIcon08(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond9(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void HideMenuPanelIcon09(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
             // This is the only method that uses ReadSecond53, with the root hidden and the flag
             // true.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond53(), true);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, true);
         }
         internal void HideMenuPanelIcon10(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
             // This has the same accessor as HideMenuPanelIcon24, which differs only in passing
             // false.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond44(), true);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, true);
         }
         internal void HideMenuPanelIcon11(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond2(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void HideMenuPanelIcon12(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
             // ReadSecond4 appears only here.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond4(), true);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, true);
         }
         internal void ShowMenuPanelIcon13(CommonUI ui) {
             ui.m_Root.SetActive(true);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
             // This is the only method that uses ReadSecond59, and the root is shown.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond59(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void HideMenuPanelIcon14(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
             // ReadSecond5 appears only here.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond5(), true);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, true);
         }
         internal void HideMenuPanelIcon15(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond34(), true);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, true);
         }
         internal void ShowMenuPanelIcon16(CommonUI ui) {
             ui.m_Root.SetActive(true);
@@ -114,7 +116,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
             // This has the same combination as ShowMenuPanelIcon20: shown, ReadSecond9, flag
             // false. HideMenuPanelIcon03 and HideMenuPanelIcon08 use the same accessor and flag
             // but hide the root.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond9(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void HideMenuPanelIcon17(CommonUI ui) {
             ui.m_Root.SetActive(false);
@@ -129,17 +131,17 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
             // This has the same accessor as HideMenuPanelIcon25, which differs only in passing
             // false.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond30(), true);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, true);
         }
         internal void HideMenuPanelIcon19(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond34(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void ShowMenuPanelIcon20(CommonUI ui) {
             ui.m_Root.SetActive(true);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond9(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void ShowMenuPanelIcon21(CommonUI ui) {
             ui.m_Root.SetActive(true);
@@ -147,40 +149,40 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
             // This has the same root state, accessor and flag as ShowMenuPanelIcon22, so the two
             // have identical effects. Callers can tell them apart only by the method they were
             // bound to.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond41(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void ShowMenuPanelIcon22(CommonUI ui) {
             ui.m_Root.SetActive(true);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond41(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void HideMenuPanelIcon23(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond32(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void HideMenuPanelIcon24(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond44(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void HideMenuPanelIcon25(CommonUI ui) {
             ui.m_Root.SetActive(false);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond30(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void ShowMenuPanelIcon26(CommonUI ui) {
             ui.m_Root.SetActive(true);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
             // This is the only method that uses ReadSecond16, and the root is shown.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond16(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void ShowMenuPanelIcon27(CommonUI ui) {
             ui.m_Root.SetActive(true);
             CommonUI.MenuEntry entry = CommonUI.MenuTitleEntries[(int)MenuIndex];
             // This has the same accessor as HideMenuPanelIcon19 but shows the root.
             // HideMenuPanelIcon15 uses the same accessor with the flag set to true.
-            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.ReadSecond34(), false);
+            ImageExtensions.SetSpriteFromAtlas(ui.m_MenuTitleIcon, ui.m_Atlas, entry.Second, false);
         }
         internal void ShowMenuPanelIcon28(CommonUI ui) {
             ui.m_Root.SetActive(true);

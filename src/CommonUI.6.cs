@@ -80,6 +80,8 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
 
 	private sealed partial class BpTimeCapture
 	{
+		internal string CachedBpTimeText;
+
 		/// <summary>
 		/// Each CaptureBpTimeText method copies the current m_BPTimeText text into
 		/// CachedBpTimeText. A later call overwrites an earlier one, so the field only ever holds
