@@ -284,7 +284,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			// Null or empty labels are skipped. With both set there are two options in order
 			// FirstLabel then SecondLabel; with one set there is one option; with neither the
 			// popup gets an empty option array.
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -342,7 +342,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -391,7 +391,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -456,8 +456,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			// This variant checks HasBlockingPopup instead of HasAnotherPopup.
-			if (!PopupMultiSelect.HasBlockingPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -530,7 +529,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -563,7 +562,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return false;
 			}
-			if (!PopupMultiSelect.HasBlockingPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -602,7 +601,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 				return true;
 			}
 			// Gated on HasOverlayPopup instead of the other popup checks.
-			if (!PopupMultiSelect.HasOverlayPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);
@@ -682,7 +681,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			} else if (step != 1) {
 				return true;
 			}
-			if (!PopupMultiSelect.HasAnotherPopup()) {
+			if (!PopupMultiSelect.IsAnyPopupOpen) {
 				OptionLabels = new List<string>();
 				if (!string.IsNullOrEmpty(FirstLabel)) {
 					OptionLabels.Add(FirstLabel);

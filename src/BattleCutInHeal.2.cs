@@ -1,13 +1,15 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using enums;
 
 /// <summary>
 /// 回復用瞬殺演出。
 /// </summary>
 public partial class BattleCutInHeal : BattleCutInBase
 {
+	[SerializeField]
+	private RectTransform m_CutInTrans;
+
 	/// <summary>
 	/// 回復用瞬殺演出。
 	/// フリックで回復を断り、長押しで回復を受ける。

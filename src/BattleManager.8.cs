@@ -32,7 +32,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				// 0, which releases case 1.
 				this.Context.step++;
 				this.CutInParams = new Hashtable();
-				this.CutInParams.Add("battle_num", this.Owner.m_battleData.WaveList[this.Owner.m_NowWaveNum].BattleNum);
+				this.CutInParams.Add("battle_num", this.Owner.m_battleData.Waves[this.Owner.m_NowWaveNum].BattleNum);
 				SingletonMonoBehaviour<BattleCutInManager>.Instance.StartCutIn(BattleCutInManager.CutInType.EnemyAppear, this.CutInParams, new Action(this.Context.DecrementStep02));
 				return this.YieldNull(1);
 			case 1:
@@ -58,6 +58,38 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			default:
 				return false;
 			}
+		}
+
+		internal BattleManager Owner;
+		internal int State;
+		internal object Current;
+		internal bool IsDisposed;
+		private Hashtable CutInParams;
+		private IntroContext Context;
+		private Action PlayerUiMoveOutDone;
+		private Action EnemyUiMoveOutDone;
+		private static Action CachedFadeInCallback;
+
+		object IEnumerator<object>.Current => this.Current;
+
+		public void Dispose()
+		{
+			this.IsDisposed = true;
+			this.State = -1;
+		}
+
+		/// <summary>カットインとUI移動の終了コールバックが書き込む状態.</summary>
+		private sealed class IntroContext
+		{
+			internal BattleSequenceEnumerator sequence;
+			internal int step;
+			internal bool playerMoved;
+			internal bool enemyMoved;
+
+			internal void DecrementStep02() { step--; }
+			internal void DecrementStep05() { step--; }
+			internal void SetPlayerMoved02() { playerMoved = true; }
+			internal void SetEnemyMoved07() { enemyMoved = true; }
 		}
 
 		private bool YieldNull(int nextState)

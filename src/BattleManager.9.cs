@@ -1,16 +1,10 @@
 using System.Collections.Generic;
 using System.Collections;
-using DateCtrlerNS;
 using System;
-using Enemy;
 using UnityEngine;
 using UnityEngine.UI;
-using BattleConfig;
-using DetailedDataNS;
-using P31RestKit;
-using BattleBuff;
 
-public class BattleManager : SingletonMonoBehaviour<BattleManager>
+public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 {
     /// <summary>
     /// Plays the player attack cut-in showing the current wave's story face, then fades and slides
@@ -268,7 +262,7 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
                     continue;
                 }			
             }
-            SoundManager.PlayQuestSE(102u, false);
+            SoundManager.PlaySE(102u, false);
             break;
         }
     }

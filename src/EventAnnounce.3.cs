@@ -9,6 +9,20 @@ public partial class EventAnnounce : BaseMenu
 
 	private sealed partial class CardLoadEnumerator : IEnumerator, IDisposable, System.Collections.Generic.IEnumerator<object>
 	{
+		internal EventAnnounce Owner;
+		internal int State;
+		internal bool DisposeRequested;
+		internal object CurrentCoroutine;
+		internal CardInfo2 CurrentEntry;
+		internal CardMaster CachedEntry;
+		private LoopState LoopScope;
+		private CallbackCapture CallbackScope;
+		bool IEnumerator.MoveNext() { return !MoveNext21(); }
+		void IEnumerator.Reset() { Reset2(); }
+		void IDisposable.Dispose() { DisposeRequested = true; }
+		object IEnumerator.Current { get { return CurrentCoroutine; } }
+		object IEnumerator<object>.Current { get { return CurrentCoroutine; } }
+
 		private sealed class LoopState
 		{
 			internal int Index;
@@ -463,7 +477,7 @@ public partial class EventAnnounce : BaseMenu
 				// they started with, even if LoopScope.Index moves on before they run.
 				this.CallbackScope.CardIndex = this.LoopScope.Index;
 				this.CurrentEntry = this.Owner.m_DataAnnounce.GetAnnounceCards()[this.LoopScope.Index];
-				this.CurrentCoroutine = this.Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(this.CurrentEntry.GetCardId(), new Action<ulong, ResourceHandle, Sprite>(this.CallbackScope.OnCardSpriteReady)));
+				this.CurrentCoroutine = this.Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(this.CurrentEntry.CardId, new Action<ulong, ResourceHandle, Sprite>(this.CallbackScope.OnCardSpriteReady)));
 				if (!this.DisposeRequested)
 				{
 					this.State = 0;

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SmartLocalization;
-using Prime31;
-using P31RestKit;
 
 public partial class FriendListMenu  : BaseMenu {
 	private sealed class SceneLoadContext
@@ -23,6 +20,14 @@ public partial class FriendListMenu  : BaseMenu {
 		internal void LoadSceneWithFade()
 		{
 			UnitySceneManager.LoadMenu((SceneId)85, Parameters, true);
+		}
+
+		/// <summary>
+		/// Opens the chosen friend's profile page with the stored parameters.
+		/// </summary>
+		internal void NavigateLoadMenu8()
+		{
+			UnitySceneManager.LoadMenu(SceneId.ProfilePageMenu, Parameters, true);
 		}
 
 		internal void LoadSceneAsync()

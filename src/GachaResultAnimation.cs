@@ -23,7 +23,7 @@ public partial class GachaResultAnimation : BaseMenu
 		ScreenManager.SetLoadingActive(false);
 		playState = AnimationPhase.PLAYING;
 		canClose = false;
-		SoundManager.PlayDebugBGM(1U);
+		SoundManager.PlayBGM(1U);
 		if (isRare)
 		{
 			animationRoutine = ShowResultWaitRoutine(3);
@@ -47,7 +47,7 @@ public partial class GachaResultAnimation : BaseMenu
 				return;
 			}
 			isFadingOut = false;
-			SoundManager.StopAllSEImmediate(false, 1693f);
+			SoundManager.StopAllSE(false, 1693f);
 			SoundManager.StopAllVoice();
 			if (animationRoutine != null)
 			{
@@ -89,17 +89,9 @@ public partial class GachaResultAnimation : BaseMenu
 	/// </summary>
 	public override void Init(Dictionary<string, object> arguments)
 	{
-		Init(arguments);
+		base.Init(arguments);
 		ShowSkinLayout();
-		StartCoroutine(GachaResultCoroutine(arguments));
-	}
-
-	IEnumerator CreateRevealRoutine(int index)
-	{
-		GachaResultAnimation.CardState routine = new GachaResultAnimation.CardState();
-		routine.Index = index;
-		routine.Owner = this;
-		return routine;
+		StartCoroutine(MakeParam(arguments));
 	}
 
 	/// <summary>
@@ -119,7 +111,7 @@ public partial class GachaResultAnimation : BaseMenu
 			}
 			SkipToEnd2();
 		}
-		else if (drawMode == PlayMode.MonsterMulti)
+		else if (drawMode == PlayMode.Multi)
 		{
 			if (!isAnimating)
 			{
@@ -239,7 +231,7 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 				isFadingOut = false;
 				SoundManager.StopAllSE(true, 1442f);
-				SoundManager.StopVoiceGroup();
+				SoundManager.StopAllVoice();
 				if (animationRoutine != null)
 				{
 					StopCoroutine(animationRoutine);
@@ -348,7 +340,7 @@ public partial class GachaResultAnimation : BaseMenu
 	void StopAndClose()
 	{
 		ScreenManager.FadeEnabled = false;
-		SoundManager.FadeOutSEChannels(false, 1609f);
+		SoundManager.StopAllSE(false, 1609f);
 		SoundManager.StopAllVoice();
 		if (mainRoutine != null)
 		{
@@ -376,7 +368,7 @@ public partial class GachaResultAnimation : BaseMenu
 			return;
 		}
 		isClosing = true;
-		SoundManager.PlayQuestSE(5U, true);
+		SoundManager.PlaySE(5U, true);
 		StopAndClose();
 	}
 
@@ -524,19 +516,19 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 				blurClosure = new GachaResultAnimation.GachaIconLoadEnumerator.BlurLoadClosure
 				{
-					Owner = this,
-					index = 0
+					Owner2 = this,
+					SlotIndex = 0
 				};
 			}
 			// The blur pass walks standSprites by blurClosure.index. The closure callback is
 			// expected to advance that index, because nothing in this method does.
-			if (blurClosure.index < Owner.standSprites.Length)
+			if (blurClosure.SlotIndex < Owner.standSprites.Length)
 			{
 				// The blur source is a shared Image. Its sprite is replaced before every render,
 				// so each render-texture capture must finish before the next index sets a new
 				// sprite.
-				ImageExtensions.SetSprite(Owner.m_BushoStandBlurBaseImg, Owner.standSprites[blurClosure.index], true);
-				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.StoreBlurTexture), true, null, true, 0, 77, -111);
+				ImageExtensions.SetSprite(Owner.m_BushoStandBlurBaseImg, Owner.standSprites[blurClosure.SlotIndex], true);
+				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.OnTextureLoaded01), true, null, true, 0, 77, -111);
 				if (!disposed)
 				{
 					State = 7;
@@ -545,7 +537,7 @@ public partial class GachaResultAnimation : BaseMenu
 			}
 			// The voice bank is swapped only after every sprite and blur has loaded, and
 			// StartResultRoutine runs last so playback never starts with empty arrays.
-			SoundManager.UninstallVoiceBank();
+			SoundManager.UninstallStoryVoice();
 			SoundManager.InstallStoryVoice(string.Format("- バトルに敗北しました。\n今まで獲得した報酬は全て失われます。\n\n戦刻石を使用して続きから再開することが出来ます。\n再開しますか？", "MenuPrefabs/Webview"), null);
 			Owner.StartResultRoutine();
 			State = -1;
@@ -638,14 +630,14 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 				blurClosure = new GachaResultAnimation.GachaIconLoadEnumerator.BlurLoadClosure
 				{
-					Owner = this,
-					index = 0
+					Owner2 = this,
+					SlotIndex = 0
 				};
 			}
-			if (blurClosure.index < Owner.standSprites.Length)
+			if (blurClosure.SlotIndex < Owner.standSprites.Length)
 			{
-				ImageExtensions.SetSprite(Owner.m_BushoStandBlurBaseImg, Owner.standSprites[blurClosure.index], false);
-				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.StoreBlurTexture), false, null, false, 1, -177, 67);
+				ImageExtensions.SetSprite(Owner.m_BushoStandBlurBaseImg, Owner.standSprites[blurClosure.SlotIndex], false);
+				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.OnTextureLoaded01), false, null, false, 1, -177, 67);
 				if (!disposed)
 				{
 					State = 1;
@@ -653,7 +645,7 @@ public partial class GachaResultAnimation : BaseMenu
 				return false;
 			}
 			SoundManager.UninstallStoryVoice();
-			SoundManager.InstallNewStoryVoice(string.Format("common_revieve_popup_msg", "criticalType"), null);
+			SoundManager.InstallStoryVoice(string.Format("common_revieve_popup_msg", "criticalType"), null);
 			Owner.StartResultRoutine();
 			State = -1;
 			return false;
@@ -745,7 +737,7 @@ public partial class GachaResultAnimation : BaseMenu
 					CurrentItemInfo = MasterTable<CardMaster>.Find(Owner.gachaResultList.GetRecordList()[spriteClosure.SpriteIndex].GetCardId().ToString());
 					if (CurrentItemInfo != null)
 					{
-						current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].GetItemId(), new Action<ulong, ResourceHandle, Sprite>(spriteClosure.StoreMainSprite6)));
+						current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].CardId, new Action<ulong, ResourceHandle, Sprite>(spriteClosure.StoreMainSprite6)));
 						if (!disposed)
 						{
 							State = 0;
@@ -755,14 +747,14 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 				blurClosure = new GachaResultAnimation.GachaIconLoadEnumerator.BlurLoadClosure
 				{
-					Owner = this,
-					index = 1
+					Owner2 = this,
+					SlotIndex = 1
 				};
 			}
-			if (blurClosure.index < Owner.standSprites.Length)
+			if (blurClosure.SlotIndex < Owner.standSprites.Length)
 			{
-				ImageExtensions.SetSprite(Owner.m_BushoStandBlurBaseImg, Owner.standSprites[blurClosure.index], false);
-				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.StoreBlurTexture2), false, null, false, 0, -159, -112);
+				ImageExtensions.SetSprite(Owner.m_BushoStandBlurBaseImg, Owner.standSprites[blurClosure.SlotIndex], false);
+				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.OnTextureLoaded02), false, null, false, 0, -159, -112);
 				if (!disposed)
 				{
 					State = 6;
@@ -770,7 +762,7 @@ public partial class GachaResultAnimation : BaseMenu
 				return true;
 			}
 			SoundManager.UninstallStoryVoice();
-			SoundManager.InstallNewStoryVoice(string.Format("common_etc", "hp"), null);
+			SoundManager.InstallStoryVoice(string.Format("common_etc", "hp"), null);
 			Owner.StartResultRoutine();
 			State = -1;
 			return false;
@@ -786,5 +778,11 @@ public partial class GachaResultAnimation : BaseMenu
 		{
 			throw new NotSupportedException();
 		}
+
+		bool IEnumerator.MoveNext() => MoveNext2();
+		object IEnumerator.Current => current;
+		object IEnumerator<object>.Current => current;
+		void IEnumerator.Reset() => RequireReset();
+		void IDisposable.Dispose() => Dispose19();
 	}
 }

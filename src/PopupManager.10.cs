@@ -1,5 +1,4 @@
 using System;
-using Cute;
 using UnityEngine;
 
 public partial class PopupManager : CommonBehaviour<PopupManager> {
@@ -15,7 +14,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("password", manager, true);
       // Title, Description, Options and OnClose are read when this runs. Set them before calling,
       // because later changes to the fields do not reach a popup that is already filled.
-      AdvRewardPopup.DAILFJNMLOF(Title, Description, Options, OnClose);
+      AdvRewardPopup.Open(Title, Description, Options, OnClose);
       // This adds with no duplicate check. Each call appends a new entry, even when a popup with
       // the same key is already open.
       PopupManager.openPopups.Add(AdvRewardPopup);
@@ -23,13 +22,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
     internal void ShowCorrelationReadReward(PopupManager manager) {
       AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("PopupCorrelationRead", manager, true);
-      AdvRewardPopup.IMAHCJCFCPI(Title, Description, Options, OnClose);
+      AdvRewardPopup.Open(Title, Description, Options, OnClose);
       PopupManager.openPopups.Add(AdvRewardPopup);
     }
 
     internal void ShowUserIdReward(PopupManager manager) {
       AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("userID", manager, true);
-      AdvRewardPopup.CDGFGEJCINP(Title, Description, Options, OnClose);
+      AdvRewardPopup.Open(Title, Description, Options, OnClose);
       PopupManager.openPopups.Add(AdvRewardPopup);
     }
 
@@ -37,7 +36,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       // Unlike the password, correlation-read, user-ID and formatted variants, this passes false
       // as the third argument. Keep that flag as it is when copying the pattern.
       AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("bgm_play", manager, false);
-      AdvRewardPopup.GFHLNCKLHNO(Title, Description, Options, OnClose);
+      AdvRewardPopup.Open(Title, Description, Options, OnClose);
       PopupManager.openPopups.Add(AdvRewardPopup);
     }
 
@@ -45,13 +44,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       // The key contains format placeholders and a size tag, but it is passed literally here. No
       // string.Format is applied before instantiation.
       AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("{0}<size=20>{1}</size>", manager, true);
-      AdvRewardPopup.AJCBMBNBGEM(Title, Description, Options, OnClose);
+      AdvRewardPopup.Open(Title, Description, Options, OnClose);
       PopupManager.openPopups.Add(AdvRewardPopup);
     }
 
     internal void ShowSkinshipReward(PopupManager manager) {
       AdvRewardPopup = PopupManager.InstantiatePopup<PopupADVReward>("skinshipPoint4", manager, false);
-      AdvRewardPopup.OKIMDHOPOEH(Title, Description, Options, OnClose);
+      AdvRewardPopup.Open(Title, Description, Options, OnClose);
       PopupManager.openPopups.Add(AdvRewardPopup);
     }
   }
@@ -430,7 +429,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       // Four setup entry points are used with identical arguments: BeginRunRoutine,
       // BeginRunRoutineQueued, BeginConfirmFlow and Open. Swapping one for another changes
       // behaviour only through the popup's own code.
-      ConfirmPopup.BeginRunRoutine(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       // The popup is recorded after setup. This keeps openPopups limited to popups that were fully
       // filled.
       PopupManager.openPopups.Add(ConfirmPopup);
@@ -438,31 +437,31 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
     internal void ShowEvilutionConfirm(PopupManager manager) {
       ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>("evilution", manager, true);
-      ConfirmPopup.BeginRunRoutineQueued(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       PopupManager.openPopups.Add(ConfirmPopup);
     }
 
     internal void ShowLockTypeConfirm(PopupManager manager) {
       ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>("lockType", manager, false);
-      ConfirmPopup.BeginConfirmFlow(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       PopupManager.openPopups.Add(ConfirmPopup);
     }
 
     internal void ShowZeroConfirm(PopupManager manager) {
       ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>("00", manager, true);
-      ConfirmPopup.BeginRunRoutineQueued(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       PopupManager.openPopups.Add(ConfirmPopup);
     }
 
     internal void ShowSortOldConfirm(PopupManager manager) {
       ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>("menu_prebox_btn_sort_old", manager, true);
-      ConfirmPopup.BeginRunRoutine(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       PopupManager.openPopups.Add(ConfirmPopup);
     }
 
     internal void ShowGameOptionConfirm(PopupManager manager) {
       ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>("OptionGameOption", manager, false);
-      ConfirmPopup.BeginConfirmFlow(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       PopupManager.openPopups.Add(ConfirmPopup);
     }
 
@@ -477,7 +476,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       // This key includes a multiplication sign and a placeholder, and is passed without
       // formatting.
       ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>("×{0}", manager, false);
-      ConfirmPopup.BeginConfirmFlow(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
+      ConfirmPopup.Open(Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags);
       PopupManager.openPopups.Add(ConfirmPopup);
     }
   }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using Cute;
 
 //
 // PopupManager
@@ -37,7 +36,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "on", manager, true ) ;
 			// ConfirmPopup must be assigned before this call, because the call goes through the
 			// field rather than through a local.
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -55,7 +54,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "mst_unit_skill_id", manager, true ) ;
 			// This method matches ShowSelectedCardPopup, ShowUpPopup and others in both prefab
 			// flag and start mode; only the prefab name differs.
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -63,7 +62,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowAttackSePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "atkSeNo", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -73,7 +72,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "common_week_friday", manager, false ) ;
 			// The queued variant is one of four start modes used here. Which one a method uses is
 			// fixed per method and not derived from any field.
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -83,7 +82,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// "\\n" in C# source is the two characters backslash and n, not a line break. The name
 			// is passed to InstantiatePopup as those two characters.
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "\\n", manager, true ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -91,7 +90,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSelectedCardPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "selected_card_id", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -99,7 +98,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSettlementPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "settlementID", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -107,7 +106,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowTypePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "type", manager, true ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -115,7 +114,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowGrayPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "gray", manager, true ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -125,7 +124,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The prefab name is a non-ASCII string passed through unchanged. Renaming the asset
 			// requires changing this literal to match exactly.
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "ボイス", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -133,7 +132,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUpPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "Up", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -143,7 +142,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Same prefab flag as ShowSetFlagsPopup and ShowUserIdKeyPopup, with the same start
 			// mode.
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "com_btn_m_off_white", manager, false ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -151,7 +150,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSortPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "sort_no", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -159,7 +158,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "se_", manager, true ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -185,7 +184,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowArmySelectPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "ArmySelect", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -193,7 +192,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBackMenuPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "back_menu", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -211,7 +210,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowRewardDataPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "rewardData", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -219,7 +218,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUsmPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( ".usm", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -227,7 +226,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowRaidBossPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "mst_raid_boss_id", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -235,7 +234,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowNextScenePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "nextScene", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -243,7 +242,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowNextDataPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "next_data", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -251,7 +250,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowStartTimePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "start_time", manager, true ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -259,7 +258,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowStoryScriptPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "story_script_name", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -267,7 +266,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUserIdPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "usrId", manager, false ) ;
-			ConfirmPopup.BeginConfirmFlow( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -275,7 +274,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUserIdKeyPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "user_id", manager, false ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -291,7 +290,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowDeleteFilePopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "DeleteFile", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -299,7 +298,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowBillingFinishPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "billing_untreated_finish_message", manager, false ) ;
-			ConfirmPopup.BeginRunRoutineQueued( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -315,7 +314,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowSetFlagsPopup( PopupManager manager )
 		{
 			ConfirmPopup = PopupManager.InstantiatePopup<PopupGachaConsumeConfirm>( "setFlags", manager, false ) ;
-			ConfirmPopup.BeginRunRoutine( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
+			ConfirmPopup.Open( Title, ConsumeType, Cost, ItemCount, Rarity, Level, Description, Duration, OnConfirm, Caption, Flags ) ;
 			PopupManager.openPopups.Add( ConfirmPopup ) ;
 		}
 		//
@@ -369,7 +368,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "ID", manager, true ) ;
 			// OpenWithIdHidden is shared by ShowIdPopup and ShowCreditButtonPopup, which differ
 			// only in prefab name and flag.
-			Popup.OpenWithIdHidden( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -377,7 +376,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCreditButtonPopup( PopupManager manager )
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "option_menu_button_credit", manager, false ) ;
-			Popup.OpenWithIdHidden( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -387,7 +386,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "story/openMain", manager, false ) ;
 			// ShowStoryMainPopup and ShowUnionIdPopup both use this variant but pass different
 			// flags to InstantiatePopup.
-			Popup.OpenWithProgressHiddenAgain( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -395,7 +394,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCardThumbPopup( PopupManager manager )
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "card_thum/ca_thum_", manager, false ) ;
-			Popup.OpenWithChapterShown( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -405,7 +404,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The name contains a real line break, written as the escape sequence \n, plus a
 			// trailing space. Both are part of the exact string that is looked up.
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "カードデータがありません！\nMasterId : ", manager, true ) ;
-			Popup.OpenWithSubmitShown( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -413,7 +412,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowUnionIdPopup( PopupManager manager )
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "mstUnionID", manager, true ) ;
-			Popup.OpenWithProgressHiddenAgain( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -431,7 +430,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "mst_union_id", manager, false ) ;
 			// OpenWithUnionShown is also used by ShowCardStoryPopup, which pairs it with the
 			// opposite InstantiatePopup flag.
-			Popup.OpenWithUnionShown( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -449,7 +448,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowCardStoryPopup( PopupManager manager )
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "card_story_number", manager, true ) ;
-			Popup.OpenWithUnionShown( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -457,7 +456,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowOffRegistPopup( PopupManager manager )
 		{
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( "off", manager, true ) ;
-			Popup.OpenWithChapterShown( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 		//
@@ -467,7 +466,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// A single comma is used as the prefab name and is passed through as is, with the same
 			// start mode as ShowMissingCardPopup.
 			Popup = PopupManager.InstantiatePopup<PopupUserRegist>( ",", manager, true ) ;
-			Popup.OpenWithSubmitShown( Message, Callback ) ;
+			Popup.Open( Message, Callback ) ;
 			PopupManager.openPopups.Add( Popup ) ;
 		}
 	}

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// <summary>
 /// 回復系のアイテム使用ポップアップ
 /// </summary>
-public class PopupRecovery : PopupBase
+public partial class PopupRecovery : PopupBase
 {
 	[SerializeField]
 	[Header("--メッセージ")]
@@ -169,7 +169,7 @@ public class PopupRecovery : PopupBase
 	/// <param name="onComplete">報告後の処理</param>
 	private void ReportCubeUse(System.Action onComplete)
 	{
-		PurchaseFlow.ReportPurchaseResult(1u, ((recoveryType == GameConfig.BattlePointType.BattlePoint) ? PurchaseFlow.PurchaseStatus.RecoverBattlePoint : PurchaseFlow.PurchaseStatus.RecoverSkillPoint), onComplete);
+		PurchaseFlow.ReportPurchaseResult(1u, ((recoveryType == GameConfig.BattlePointType.BattlePoint) ? PurchaseFlow.PurchaseStatus.HealBP : PurchaseFlow.PurchaseStatus.HealSP), onComplete);
 	}
 
 	/// <summary>

@@ -23,8 +23,6 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 	//チュートリアル進行を整数型で保持
 	private int CurrentProgress;
 
-	//１周目の進行フラグ
-	private bool[] StepFlags = null;
 	//初心者ミッション確認済みか
 	private bool BeginnerMissionDone = false;
 	//アイテム受け渡し用オブジェクト
@@ -252,7 +250,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 
 			Hashtable parameters = new Hashtable { { "mst_union_id", context.MinimumProgress } };
 			Api.Request("mission1_complete_flg", parameters,
-				missionContext.CompleteStepSeven,
+				missionContext.OnStepCompletedSetTrue,
 				missionContext.ClearCompletedFlag, true);
 
 			// When the mission request is sent, CurrentProgress is not set here and onComplete is

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-public class UtilBattle
+public partial class UtilBattle
 {
     /// <summary>
     /// Advances on BattleManager.masterDeltaTime, so the tween follows battle speed and halts while
@@ -228,6 +228,14 @@ public class UtilBattle
         float tmep      = ( -Mathf.Pow( 2, -10 * time / maxTime ) + 1 );
         Vector3 lerpValue = Vector3.Lerp( startVal, endVal, tmep );
         return lerpValue;
+    }
+
+    /// <summary>
+    /// Converts a frame count of the 60 fps animation timeline to seconds, e.g. 30 gives 0.5.
+    /// </summary>
+    public static float JSToSec( int frames )
+    {
+        return frames / 60f;
     }
 
     public static WaitForSeconds CreateWaitForSeconds( float seconds )
