@@ -127,7 +127,7 @@ public partial class GachaResultAnimation : BaseMenu
 			JOPDMJLANLK.CHFNFIAIBCI(delegate
 			{
 				ScreenManager.SetLoadingActive(true);
-				playState = EICMBDAPBPD.PLAYING;
+				playState = AnimationPhase.PLAYING;
 				canClose = true;
 				SoundManager.PlayJingle(0u);
 				animationRoutine = ShowResultWaitRoutine(busho.GetCardRare());
@@ -136,7 +136,7 @@ public partial class GachaResultAnimation : BaseMenu
 			JOPDMJLANLK.CHFNFIAIBCI(delegate
 			{
 				ScreenManager.SetLoadingEnabled(true);
-				playState = EICMBDAPBPD.PLAYING;
+				playState = AnimationPhase.PLAYING;
 				canClose = true;
 				SoundManager.PlayBGM(0u);
 				animationRoutine = ShowResultRoutine(busho.CardRare);
@@ -145,7 +145,7 @@ public partial class GachaResultAnimation : BaseMenu
 			JOPDMJLANLK.CHFNFIAIBCI(delegate
 			{
 				ScreenManager.SetLoadingFlag(true);
-				playState = EICMBDAPBPD.PLAYING;
+				playState = AnimationPhase.PLAYING;
 				canClose = true;
 				SoundManager.PlayBGM(1u);
 				animationRoutine = ShowResultWaitRoutine(busho.CardRare);
@@ -172,7 +172,7 @@ public partial class GachaResultAnimation : BaseMenu
 	{
 		switch (playState)
 		{
-		case EICMBDAPBPD.PLAYING:
+		case AnimationPhase.PLAYING:
 			if (base.JFEHAIOLFKJ != 0f)
 			{
 				base.JFEHAIOLFKJ -= Time.deltaTime;
@@ -182,10 +182,10 @@ public partial class GachaResultAnimation : BaseMenu
 			// first.
 			resultCharacterIds.Sort((int a, int b) => b - a);
 			playIndex = 0;
-			playState = EICMBDAPBPD.PLAYING_ANIM;
+			playState = AnimationPhase.PLAYING_ANIM;
 			StartCoroutine(KHNBKBJOLKP());
 			break;
-		case EICMBDAPBPD.PLAYING_ANIM:
+		case AnimationPhase.PLAYING_ANIM:
 			// The result state is only checked once the screen's animation has stopped playing.
 			if (ScreenManager.OHOIBLJAIEK != null && !ScreenManager.OHOIBLJAIEK.isPlaying)
 			{
@@ -198,15 +198,15 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 				if (isReady)
 				{
-					playState = EICMBDAPBPD.END;
+					playState = AnimationPhase.END;
 				}
 			}
 			break;
 		// Skipping stops every running coroutine, including the pending voice wait, then restarts
 		// the reveal.
-		case EICMBDAPBPD.NEXT_ANIM:
+		case AnimationPhase.NEXT_ANIM:
 			StopAllCoroutines();
-			playState = EICMBDAPBPD.PLAYING_ANIM;
+			playState = AnimationPhase.PLAYING_ANIM;
 			StartCoroutine(KHNBKBJOLKP());
 			break;
 		}
@@ -255,7 +255,7 @@ public partial class GachaResultAnimation : BaseMenu
 		// it reaches about zero, it restarts from the first card.
 		if (animationRoutine > 0f && CJLGIABIABD.IIHKKPJOHOP != null)
 		{
-			if (CJLGIABIABD.IIHKKPJOHOP.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f || playState == EICMBDAPBPD.PLAYING)
+			if (CJLGIABIABD.IIHKKPJOHOP.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f || playState == AnimationPhase.PLAYING)
 			{
 				animationRoutine -= Time.deltaTime;
 				if (animationRoutine <= 0.0001f)
@@ -265,16 +265,16 @@ public partial class GachaResultAnimation : BaseMenu
 				return;
 			}
 		}
-		if (playState == EICMBDAPBPD.PLAYING)
+		if (playState == AnimationPhase.PLAYING)
 		{
-			if (playState == EICMBDAPBPD.END)
+			if (playState == AnimationPhase.END)
 			{
 				PPPEIJKHOLF = false;
 				OnBackKeyPress(false, false);
 			}
 			else
 			{
-				playState = EICMBDAPBPD.NEXT_ANIM;
+				playState = AnimationPhase.NEXT_ANIM;
 				SoundManager.PlaySE(137u, false);
 			}
 		}
@@ -655,7 +655,7 @@ public partial class GachaResultAnimation : BaseMenu
 			yield return null;
 		}
 		while (!isReady);
-		playState = EICMBDAPBPD.END;
+		playState = AnimationPhase.END;
 	}
 
 	/// <summary>

@@ -35,6 +35,10 @@ public partial class GachaResultAnimation : BaseMenu
         PLAYING = 1,
         END = 2,
         /// <summary>The result is shown and waits for a tap.</summary>
-        WAIT = 3
+        WAIT = 3,
+        /// <summary>A result's reveal animation is playing.</summary>
+        PLAYING_ANIM = 4,
+        /// <summary>A skip asked for the next result's reveal.</summary>
+        NEXT_ANIM = 5
     }
 }

@@ -87,7 +87,7 @@ public partial class GachaResultAnimation : BaseMenu
                 if (ResultRarity == 5) {
                     // The cue comes from the owning menu, so Owner must be set before the sequence
                     // reaches state 6.
-                    SoundManager.PlayVoiceName(Owner.voiceCueId, null);
+                    SoundManager.PlayVoiceName(Owner.voiceKey, null);
                 }
                 CurrentValue = new WaitForSeconds(1.9f);
                 if (!IsPaused) State = 7;
