@@ -90,7 +90,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 if (type.IsAssignableFrom(typeof(GameObject))) return go;
                 foreach (var c in go.m_Components)
-                    if (type.IsInstanceOfType(c) && !(c is Behaviour b && !b.enabled)) return c;
+                    if (type.IsInstanceOfType(c)) return c;
             }
             return null;
         }
@@ -157,10 +157,8 @@ namespace UnityEngine
         }
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public T[] GetComponents<T>() => m_Components.OfType<T>().ToArray();
-        public Component[] GetComponents(Type type) => m_Components.Where(type.IsInstanceOfType).ToArray();
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public Component GetComponentInChildren(Type type) => GetComponentsInChildren(type, false).FirstOrDefault();
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
@@ -188,12 +186,6 @@ namespace UnityEngine
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             }
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public static GameObject Find(string name)
-        {
-            if (name.Contains("/")) return s_Live.Where(g => g.activeInHierarchy && g.transform.parent == null).Select(g => g.transform.Find(name.TrimStart('/'))?.gameObject).FirstOrDefault(g => g != null);
-            return s_Live.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
 
         internal void RemoveComponent(Component c)
@@ -290,6 +282,7 @@ namespace UnityEngine
             set => m_LocalPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value);
         }
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
+        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             var s = lossyScale;
