@@ -36,7 +36,7 @@ public partial class CardSelectBase : CharaSelectBase
             m_EditingCardsAll.AddRange(UserSession.DeckList[i].user_card_id.ToArray());
         }
         userCardList = PopupCardSort.Sort(UserSession.UserCardList);
-        Filtering(PopupCardFilter.Filtering(UserSession.UserCardList.Select(c => c.user_card_id).ToList()));
+        Filtering(PopupCardFilter.Filtering(UserSession.UserCardList.Select(c => c.UserCardId).ToList()));
         m_FilterInit = false;
         isSelectMode = false;
 

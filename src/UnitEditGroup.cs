@@ -128,7 +128,7 @@ public class UnitEditGroup : MonoBehaviour
         //部隊編集するカード情報を最新状態で再取得しておく
         for (var i = 0; i < m_EditingCards.Count; i++)
         {
-            var loadEditedCard = UserSession.UserCardList.FirstOrDefault((item) => item.MstCardId == m_EditingCards[i].CardId);
+            var loadEditedCard = UserSession.UserCardList.FirstOrDefault((item) => item.CardId == m_EditingCards[i].CardId);
             m_EditingCards[i] = loadEditedCard ?? new CardData3();
         }
         
