@@ -496,7 +496,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		{
 			// Only BattleType 0 and DekaCleared slide the player in; every other battle type ends
 			// the presentation here.
-			if (Owner.m_BattleType != 0 && Owner.m_BattleType != BattleType.DekaCleared)
+			if (Owner.m_BattleType != 0 && Owner.m_BattleType != BattleType.CoopBattle)
 			{
 				return EndDirecting();
 			}

@@ -67,7 +67,7 @@ public partial class BattleManager
 			}
 
 			// 協力戦時のみ
-			if ( m_BattleType == BattleType.CoopFreeBattle || m_BattleType == BattleType.CoopBattle )
+			if ( m_BattleType == BattleType.CoopBattle || m_BattleType == BattleType.CoopBattle )
 			{
 				m_BattleUIMgr.InitMove();
 

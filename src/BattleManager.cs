@@ -848,10 +848,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	/// </summary>
 	private IEnumerator DirectingFirstStart(System.Action endCallback)
 	{	
-		BattleFlowIterator iterator = new BattleFlowIterator();
-		iterator.OnComplete = endCallback;
-		iterator.Owner = this;
-		return iterator;
+		return BattleAutoDirecting(endCallback);
 	}
 
 	/// <summary>

@@ -33,6 +33,12 @@ public class BattleUnit : SettingsReader
 
 	public bool IsBossWave { get; private set; }
 
+	/// <summary>ウェーブ開始時の画面効果(battleEffect).</summary>
+	public EO_BATTLE_EFFECT BattleEffect { get; set; }
+
+	/// <summary>このウェーブを抜けたときの報酬(rewardList).</summary>
+	public List<GameDataRecord> RewardList { get; set; }
+
 	/// <summary>このウェーブのバトルログ.</summary>
 	public List<BattleActionRecord> BattleLog { get; set; }
 
@@ -84,6 +90,8 @@ public class BattleUnit : SettingsReader
 		PvPEnemyCardList = ReadObjectList<UserCardRecord>("enemyCardList", null);
 		UnitSkillList = ReadObjectList<ApiRequestModel>("unitSkillList", null);
 		OpponentSkillList = ReadObjectList<ApiRequestModel>("enemyUnitSkillList", null);
+		BattleEffect = (EO_BATTLE_EFFECT)ReadOptional<int>("battleEffect");
+		RewardList = ReadObjectList<GameDataRecord>("rewardList", null);
 	}
 
 	private void Clear()
@@ -95,12 +103,17 @@ public class BattleUnit : SettingsReader
 		PvPEnemyCardList = new List<UserCardRecord>();
 		UnitSkillList = new List<ApiRequestModel>();
 		OpponentSkillList = new List<ApiRequestModel>();
+		RewardList = new List<GameDataRecord>();
 	}
 
 	private T ReadOptional<T>(string key)
 	{
 		return IsKeyPresent(key) ? ReadValue<T>(key) : default(T);
 	}
+
+	public EO_BATTLE_EFFECT KBFACIILKNN() { return BattleEffect; }
+
+	public List<GameDataRecord> PNBCPDGPLNP() { return RewardList; }
 
 	public void SetEnemyCards(List<UserCardRecord> cards) { EnemyCards = cards; }
 

@@ -79,7 +79,26 @@ public class QuestStage : SettingsReader
 		{
 			EnemyUserName = ReadValue<string>("enemyUserName");
 		}
+		ResultData = IsKeyPresent("resultData") ? new QuestDataResponse(ReadValue<object>("resultData")) : null;
+		UserData = new RecoveryResponse(source);
 	}
+
+	/// <summary>バトル結果の応答(resultData). 結果の通信でだけ入る.</summary>
+	public QuestDataResponse ResultData { get; private set; }
+
+	/// <summary>応答のユーザー情報(userInfo).</summary>
+	public RecoveryResponse UserData { get; private set; }
+
+	// Waves と LeadWaveEnemies の別名(呼び出し側の各所で使われている名前).
+	public List<BattleUnit> GCJDBAJJIHK() { return Waves; }
+
+	public List<BattleUnit> KDNJELNAJHI() { return Waves; }
+
+	public List<BattleUnit> currentWaveEnemyList { get { return Waves; } }
+
+	public List<UserCardRecord> MFMKHNGIGBL { get { return LeadWaveEnemies; } }
+
+	public List<UserCardRecord> otherUnit { get { return LeadWaveEnemies; } }
 
 	public uint MaxRecoveryPoint
 	{
