@@ -1156,6 +1156,24 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		m_BattleMode = mode;
 	}
 
+	/// <summary>
+	/// リタイア: 演出を止め、バトルのリソースを解放してバトルを選んだメニューへ戻る.
+	/// </summary>
+	public void Retire()
+	{
+		StopAllCoroutines();
+		SceneId menu = SceneId.MenuStageBattleSelect;
+		if (m_BattleType == BattleType.PvPBattle)
+		{
+			menu = SceneId.MenuPvPBattleSelect;
+		}
+		else if (m_BattleType == BattleType.CoopBattle)
+		{
+			menu = SceneId.MenuCoopRaid;
+		}
+		LoadMenuSceneAndAllReleaseResource(menu, null);
+	}
+
 	/// <summary>リザルトの応答をまだ受け取っていなければ true.</summary>
 	public bool IsNullResultData()
 	{

@@ -148,7 +148,7 @@ public class BattleUI : MonoBehaviour
 		Slide("MoveOutPlayerUI", m_PlayerUI, m_PlayerMainPos, m_PlayerMainPos + new Vector2(0f, -m_OutDistance), callback, isSkip);
 	}
 
-	public void MoveOutEnemyUI(Action callback, bool isSkip)
+	public void MoveOutEnemyUI(Action callback = null, bool isSkip = false)
 	{
 		Slide("MoveOutEnemyUI", m_EnemyUI, m_EnemyMainPos, m_EnemyMainPos + new Vector2(0f, m_OutDistance), callback, isSkip);
 	}
@@ -158,7 +158,7 @@ public class BattleUI : MonoBehaviour
 		Slide("MoveInPlayerUI", m_PlayerUI, m_PlayerMainPos + new Vector2(0f, -m_OutDistance), m_PlayerMainPos, callback, isSkip);
 	}
 
-	public void MoveInEnemyUI(Action callback, bool isSkip)
+	public void MoveInEnemyUI(Action callback = null, bool isSkip = false)
 	{
 		Slide("MoveInEnemyUI", m_EnemyUI, m_EnemyMainPos + new Vector2(0f, m_OutDistance), m_EnemyMainPos, callback, isSkip);
 	}

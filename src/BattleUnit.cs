@@ -115,6 +115,8 @@ public class BattleUnit : SettingsReader
 
 	public List<GameDataRecord> PNBCPDGPLNP() { return RewardList; }
 
+	public List<GameDataRecord> CIJJEOOOFMO() { return RewardList; }
+
 	public void SetEnemyCards(List<UserCardRecord> cards) { EnemyCards = cards; }
 
 	public void AssignEnemyCards(List<UserCardRecord> cards) { EnemyCards = cards; }

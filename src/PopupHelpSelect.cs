@@ -182,7 +182,7 @@ public class PopupHelpSelect : PopupBase
 
 	public void CloseKeepingScroll()
 	{
-		m_ScrollSe.SetSeAllowedState(true);
+		m_ScrollSe.SeAllowed = true;
 
 		Close();
 	}
@@ -196,7 +196,7 @@ public class PopupHelpSelect : PopupBase
 
 	public void CloseDisablingScroll()
 	{
-		m_ScrollSe.SetSeAllowed(false);
+		m_ScrollSe.SeAllowed = false;
 
 		Close();
 	}
@@ -226,7 +226,7 @@ public class PopupHelpSelect : PopupBase
 
 	public void CloseWithFlagOn()
 	{
-		m_ScrollSe.SetSeAllowedNow(true);
+		m_ScrollSe.SeAllowed = true;
 
 		Close();
 	}
@@ -234,7 +234,7 @@ public class PopupHelpSelect : PopupBase
 	//閉じる
 	public void CloseWithScrollOff()
 	{
-		m_ScrollSe.SetSeAllowedQueued(false);
+		m_ScrollSe.SeAllowed = false;
 
 		Close();
 	}
@@ -488,7 +488,7 @@ public class PopupHelpSelect : PopupBase
 	public void OpenPersonal(int freeStone, System.Action<FriendUser> select, Action cancel)
 	{
 		// Scroll sounds are turned off before the request for the same reason as in Init.
-		m_ScrollSe.SetSeAllowedQueued(false);
+		m_ScrollSe.SeAllowed = false;
 
 		base.Init();
 		OpenFromGachaRequest(TextLocalizer.GetText("personal", string.Empty), freeStone, select, cancel);
@@ -496,7 +496,7 @@ public class PopupHelpSelect : PopupBase
 
 	public void OpenRare(int freeStone, System.Action<FriendUser> select, Action cancel)
 	{
-		m_ScrollSe.SetSeAllowedDeferred(false);
+		m_ScrollSe.SeAllowed = false;
 
 		base.Init();
 		Open(TextLocalizer.GetText("rare", string.Empty), freeStone, select, cancel);
@@ -504,7 +504,7 @@ public class PopupHelpSelect : PopupBase
 
 	public void OpenFriendFlow(int freeStone, System.Action<FriendUser> select, Action cancel)
 	{
-		m_ScrollSe.SetSeAllowedDeferred(false);
+		m_ScrollSe.SeAllowed = false;
 
 		base.Init();
 		OpenFromFriendRequest(TextLocalizer.GetText("000", string.Empty), freeStone, select, cancel);
@@ -560,21 +560,21 @@ public class PopupHelpSelect : PopupBase
 
 	public virtual void ShowWithScrollEnabled()
 	{
-		m_ScrollSe.SetSeAllowedLatest(true);
+		m_ScrollSe.SeAllowed = true;
 
 		base.Init();
 	}
 
 	public virtual void ShowWithScrollOn()
 	{
-		m_ScrollSe.SetSeAllowedLatest(true);
+		m_ScrollSe.SeAllowed = true;
 
 		base.Init();
 	}
 
 	public virtual void ShowWithScrollReady()
 	{
-		m_ScrollSe.SetSeAllowedLast(true);
+		m_ScrollSe.SeAllowed = true;
 
 		base.Init();
 	}
@@ -588,14 +588,14 @@ public class PopupHelpSelect : PopupBase
 
 	public virtual void EnableScrollAndInit()
 	{
-		m_ScrollSe.SetSeAllowedFlag(true);
+		m_ScrollSe.SeAllowed = true;
 
 		base.Init();
 	}
 
 	public virtual void HideScrollAndInit()
 	{
-		m_ScrollSe.SetSeAllowedState(false);
+		m_ScrollSe.SeAllowed = false;
 
 		base.Init();
 	}

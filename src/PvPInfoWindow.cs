@@ -41,7 +41,7 @@ public class PvPInfoWindow : MonoBehaviour
     public void Init(BattleParticipant data, MenuPvPBattleConfirm.PlayerSide playerEnemye)
     {
         //フレーム画像
-        if (playerEnemye == MenuPvPBattleConfirm.PlayerSide.PLAYER)
+        if (playerEnemye == MenuPvPBattleConfirm.PlayerSide.Player)
         {
             // Only the player side swaps the frame; the enemy keeps the prefab's frame sprite.
             m_Frame.sprite = m_Atlas.GetSprite(FrameName);
