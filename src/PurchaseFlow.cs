@@ -344,9 +344,10 @@ public static partial class PurchaseFlow
 		FileUtility.KPDMGMKLFCK(Path.Combine(billingDirectory, fileBaseName + suffix), (FileHelper.IDataWriter writer) =>
 		{
 			// Temporarily save information
-			writer.NMLFJHMIAPC = new BOAHAEJNNKG();
-			writer.NMLFJHMIAPC.AJPIMMEGJEO = settlementId;
-			writer.NMLFJHMIAPC.AMGLLDEKGLO = purchase;
+			PurchaseWriter record = new PurchaseWriter();
+			record.RequestId = settlementId;
+			record.Purchase = purchase;
+			record.WritePurchase01(writer);
 		}, null, null, false);
 	}
 
@@ -363,8 +364,9 @@ public static partial class PurchaseFlow
         pendingSettlementId = 0;
         FileUtility.MJECOEMKBBB(key, (FileHelper.IDataReader reader) =>
         {
-            object data = reader.MCFEBLPKJBC;
-            purchase = data;
+            PurchaseCapture record = new PurchaseCapture();
+            record.BuildPurchase14(reader);
+            purchase = record.Purchase;
 
         }, (FileHelper.FileError error) =>
         {

@@ -95,7 +95,7 @@ public class ShopManager : MonoBehaviour
         {
             isWeb = !isWeb;
 
-            SingletonMonoBehaviour<WebviewManager>.Instance2.CreatePopup(WebpopupSize, WebpopupPos, TextLocalizer.GetText(TextKeys.SettlementTitle, string.Empty), GameConfig.WebviewCommonPrefabPath, null, () =>
+            SingletonMonoBehaviour<WebviewManager>.Instance.CreatePopup(WebpopupSize, WebpopupPos, TextLocalizer.GetText(TextKeys.SettlementTitle, string.Empty), GameConfig.WebviewCommonPrefabPath, null, () =>
             {
                 // When the web popup closes, the flag is reset and the shop list is rebuilt from
                 // the last loaded result.
@@ -105,12 +105,12 @@ public class ShopManager : MonoBehaviour
                     ShowShopContentsList(result.ShopItems, result.Banners);
                 }
             });
-            SingletonMonoBehaviour<WebviewManager>.Instance2.DirectLoadUrl(WebviewManager.CdnBaseUrl + GameConfig.LegalHtmlPath, ht);
+            SingletonMonoBehaviour<WebviewManager>.Instance.DirectLoadUrl(WebviewManager.CdnBaseUrl + GameConfig.LegalHtmlPath, ht);
         }
         else
         {
             isWeb = !isWeb;
-            SingletonMonoBehaviour<WebviewManager>.Instance2.Delete();
+            SingletonMonoBehaviour<WebviewManager>.Instance.Delete();
         }
     }
     /// <summary>
@@ -126,7 +126,7 @@ public class ShopManager : MonoBehaviour
         {
             isWeb = !isWeb;
 
-            SingletonMonoBehaviour<WebviewManager>.Instance2.CreatePopup(WebpopupSize, WebpopupPos, TextLocalizer.GetText(TextKeys.SpecifiedCommercialTitle, string.Empty), GameConfig.WebviewCommonPrefabPath, null, () =>
+            SingletonMonoBehaviour<WebviewManager>.Instance.CreatePopup(WebpopupSize, WebpopupPos, TextLocalizer.GetText(TextKeys.SpecifiedCommercialTitle, string.Empty), GameConfig.WebviewCommonPrefabPath, null, () =>
             {
                 isWeb = !isWeb;
                 if (result != null)
@@ -134,12 +134,12 @@ public class ShopManager : MonoBehaviour
                     ShowShopContentsList(result.ShopItems, result.Banners);
                 }
             });
-            SingletonMonoBehaviour<WebviewManager>.Instance2.DirectLoadUrl(WebviewManager.CdnBaseUrl + GameConfig.ShikinHtmlPath, ht);
+            SingletonMonoBehaviour<WebviewManager>.Instance.DirectLoadUrl(WebviewManager.CdnBaseUrl + GameConfig.ShikinHtmlPath, ht);
         }
         else
         {
             isWeb = !isWeb;
-            SingletonMonoBehaviour<WebviewManager>.Instance2.Delete();
+            SingletonMonoBehaviour<WebviewManager>.Instance.Delete();
         }
     }
     /// <summary>
