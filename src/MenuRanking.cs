@@ -87,7 +87,7 @@ public partial class MenuRanking : BaseMenu
 		Api.Request(
 			API_NAME[(int)m_Type],
 			ht,
-			endCall
+			endCall, null
 		);
 	}
 
@@ -308,7 +308,8 @@ public partial class MenuRanking : BaseMenu
 				// finished.
 				isInitEnd = false;
 				ApiSuccess(result);
-			}
+			},
+			null
 		);
 	}
 

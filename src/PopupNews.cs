@@ -127,7 +127,7 @@ public class PopupNews : PopupBase
 		}
 		// The list creator calls OnCreateNewsItem by index into m_NewsList, so m_NewsList must be
 		// replaced before this call and not changed while items exist.
-		this.m_NewsItemListCreator.Init(this.m_NewsList.Count, this.m_NewsItem.GetComponent<UnityEngine.RectTransform>(), new System.Action<int, UnityEngine.GameObject>(this.OnCreateNewsItem), null, 0f);
+		this.m_NewsItemListCreator.Init(this.m_NewsList.Count, this.m_NewsItem.GetComponent<UnityEngine.RectTransform>(), new System.Action<int, UnityEngine.GameObject>(this.OnCreateNewsItem), null, true);
 		// Rebuilt items need fresh references in the button group, otherwise click indices would
 		// point at the old rows.
 		this.m_ScrollListBtnGroup.ResetChildReference();

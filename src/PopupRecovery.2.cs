@@ -184,7 +184,7 @@ public partial class PopupRecovery : PopupBase
 		param["mstItemID"] = idToken[select];
 		// 1 marks a cube recovery and 2 an item recovery.
 		param["recoveryItemType"] = ((select == CubeIndex) ? 1 : 2);
-		Api.Request("common/recovery", param, OnRecoveryResponse);
+		Api.Request("common/recovery", param, OnRecoveryResponse, null);
 	}
 
 	/// <summary>
