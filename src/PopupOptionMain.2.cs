@@ -1,3 +1,4 @@
+using Elnotec;
 using System;
 using System.Collections.Generic;
 
