@@ -848,10 +848,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	/// </summary>
 	private IEnumerator DirectingFirstStart(System.Action endCallback)
 	{	
-		BattleFlowIterator iterator = new BattleFlowIterator();
-		iterator.OnComplete = endCallback;
-		iterator.Owner = this;
-		return iterator;
+		return BattleAutoDirecting(endCallback);
 	}
 
 	/// <summary>
@@ -1157,6 +1154,24 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	private void ChangeBattleMode(BattleMode mode)
 	{
 		m_BattleMode = mode;
+	}
+
+	/// <summary>
+	/// リタイア: 演出を止め、バトルのリソースを解放してバトルを選んだメニューへ戻る.
+	/// </summary>
+	public void Retire()
+	{
+		StopAllCoroutines();
+		SceneId menu = SceneId.MenuStageBattleSelect;
+		if (m_BattleType == BattleType.PvPBattle)
+		{
+			menu = SceneId.MenuPvPBattleSelect;
+		}
+		else if (m_BattleType == BattleType.CoopBattle)
+		{
+			menu = SceneId.MenuCoopRaid;
+		}
+		LoadMenuSceneAndAllReleaseResource(menu, null);
 	}
 
 	/// <summary>リザルトの応答をまだ受け取っていなければ true.</summary>

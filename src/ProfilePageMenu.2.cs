@@ -210,7 +210,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private static void OpenHomeScene()
 	{
-			UnitySceneManager.OpenMenuAndLoadLogin(SceneId.None);
+			UnitySceneManager.LoadMenu(SceneId.None);
 	}
 
 	/// <summary>
@@ -321,7 +321,7 @@ public partial class ProfilePageMenu : BaseMenu
 
 	private static void OpenLoginBonusScene()
 	{
-		UnitySceneManager.ChangeScene(SceneId.LoginBonus);
+		UnitySceneManager.LoadMenu(SceneId.LoginBonus);
 	}
 
 	private void HandleScreenClosed()
