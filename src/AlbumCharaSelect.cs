@@ -13,11 +13,11 @@ public class AlbumCharaSelect : BaseMenu {
 
 			var result = PopupCharaFilter.Filtering(albumList, (a) => a.Title);
 			m_LastList = result;
-			ScreenManager.IsPopupShown = true;
+			ScreenManager.FadeActive = true;
 			// IsPopupShown stays set until the roll reports its initialisation done, blocking
 			// other popups meanwhile.
 			m_CharaRoll.Init(result, ()	=> {
-				ScreenManager.IsPopupShown = false;
+				ScreenManager.FadeActive = false;
 			});
 		});
 	}

@@ -24,7 +24,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 
     private IEnumerator FadeWaitAndBootRoutine()
     {
-        if (ScreenManager.GetFadeStateCurrent() != ScreenManager.FadeState2.FadeIn)
+        if (ScreenManager.FadeState != ScreenManager.FadeState2.FadeIn)
         {
             yield return ScreenManager.FadeOutMedium(null);
         }

@@ -18,7 +18,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			// return.
 			state = -1;
 			if (step == 0) {
-				if (ScreenManager.GetFadeStateCurrent() != ScreenManager.FadeState2.FinishFadeOutTimed) {
+				if (ScreenManager.FadeState != ScreenManager.FadeState2.FinishFadeOutTimed) {
 					current = ScreenManager.FadeOutTimed(null);
 					// The next state is stored only while the routine is not disposing, so a
 					// Dispose during the fade is not undone here.
@@ -65,8 +65,8 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			int step = state;
 			state = -1;
 			if (step == 0) {
-				if (ScreenManager.GetFadeStateValue() != ScreenManager.FadeState2.FinishFadeColorOut) {
-					current = ScreenManager.FadeColorOutExtraLong(null);
+				if (ScreenManager.FadeState != ScreenManager.FadeState2.FinishFadeColorOut) {
+					current = ScreenManager.FadeOut(null);
 					if (!disposing) {
 						state = 1;
 					}
@@ -88,8 +88,8 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			int step = state;
 			state = -1;
 			if (step == 0) {
-				if (ScreenManager.GetFadeStateAlt() != ScreenManager.FadeState2.FinishFadeOut) {
-					current = ScreenManager.FadeColorOutShort(null);
+				if (ScreenManager.FadeState != ScreenManager.FadeState2.FinishFadeOut) {
+					current = ScreenManager.FadeOut(null);
 					if (!disposing) {
 						state = 0;
 					}
@@ -209,7 +209,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
 			int step = state;
 			state = -1;
 			if (step == 0) {
-				if (ScreenManager.GetFadeStateCurrent() != ScreenManager.FadeState2.FadeIn) {
+				if (ScreenManager.FadeState != ScreenManager.FadeState2.FadeIn) {
 					current = ScreenManager.FadeOutMedium(null);
 					if (!disposing) {
 						state = 1;

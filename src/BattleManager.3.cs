@@ -373,14 +373,14 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				callbackScope.Sequence = this;
 				callbackScope.Counter = pendingCounter;
 				CurrentUnit = Owner.m_battleData.GCJDBAJJIHK()[1];
-				ScreenManager.SetLoadingEnabled(false);
+				ScreenManager.FadeEnabled = false;
 				callbackScope.IsWaiting = true;
 				// IsWaiting is cleared only when a ScreenManager instance exists to run the fade
 				// and call back; otherwise it stays true.
-				if (ScreenManager.HasInstance())
+				if (ScreenManager.IsHaveInstance())
 				{
 					callbackScope.IsWaiting = false;
-					ScreenManager.FadeToBlackLong(new System.Action(callbackScope.SetWaitTrue01));
+					ScreenManager.FadeOut(new System.Action(callbackScope.SetWaitTrue01));
 				}
 				return YieldNull(0);
 			case 1:
@@ -531,7 +531,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			// The menu is closed and the back key unlocked before OnComplete, so the completion
 			// handler already sees input restored.
 			Owner.m_BattleMenu.ChangeActive(false);
-			InputManager.SetBackKeyLockState(false);
+			InputManager.BackKeyEventLock(false);
 			return Complete();
 		}
 

@@ -24,7 +24,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			if (ScreenManager.IsFade())
 			{
 				IsWaiting = false;
-				ScreenManager.FadeToColorExtended(new Action(delegate
+				ScreenManager.FadeOut(new Action(delegate
 				{
 					IsWaiting = true;
 				}));
@@ -88,7 +88,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 			}
 			m_BattleMenu.ChangeActive(true);
-			InputManager.SetBackKeyLockState(false);
+			InputManager.BackKeyEventLock(false);
 		}
 		// Called on every wave, including waves that play no intro, so the caller's sequence
 		// always continues.
@@ -106,12 +106,12 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		{
 			// Throws if GetEnemyTurnData() is empty.
 			BattleUnit CurrentUnit = m_battleData.GetEnemyTurnData()[0];
-			ScreenManager.SetLoadingVisible(false);
+			ScreenManager.FadeEnabled = false;
 			bool IsWaiting = false;
 			if (ScreenManager.IsFade())
 			{
 				IsWaiting = false;
-				ScreenManager.FadeInBlack(new Action(delegate
+				ScreenManager.FadeIn(new Action(delegate
 				{
 					IsWaiting = false;
 				}));
@@ -164,7 +164,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 			}
 			m_BattleMenu.ChangeActive(true);
-			InputManager.SetBackKeyEnabled(false);
+			InputManager.BackKeyEventLock(false);
 		}
 		OnComplete();
 	}
@@ -180,12 +180,12 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		{
 			// Throws if GetReinforcementTurnData() is empty.
 			BattleUnit CurrentUnit = m_battleData.GetReinforcementTurnData()[0];
-			ScreenManager.SetLoadingVisible(false);
+			ScreenManager.FadeEnabled = false;
 			bool IsWaiting = true;
 			if (ScreenManager.IsFade())
 			{
 				IsWaiting = false;
-				ScreenManager.FadeInBlack(new Action(delegate
+				ScreenManager.FadeIn(new Action(delegate
 				{
 					IsWaiting = false;
 				}));
@@ -253,7 +253,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		if (m_NowWaveNum == 0)
 		{
 			BattleUnit CurrentUnit = m_battleData.GetTurnData()[0];
-			ScreenManager.SetLoadingFlag(true);
+			ScreenManager.FadeEnabled = true;
 			bool IsWaiting = false;
 			if (ScreenManager.IsFade())
 			{
@@ -314,7 +314,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 			}
 			m_BattleMenu.ChangeActive(true);
-			InputManager.SetBackKeyEnabled(true);
+			InputManager.BackKeyEventLock(true);
 		}
 		OnComplete();
 	}
@@ -328,14 +328,14 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		if (m_NowWaveNum == 0)
 		{
 			BattleUnit CurrentUnit = m_battleData.GetTurnData()[0];
-			ScreenManager.SetLoadingFlag(false);
+			ScreenManager.FadeEnabled = false;
 			bool IsWaiting = true;
 			// When no ScreenManager instance exists, IsWaiting keeps its initial true value and no
 			// fade is started.
-			if (ScreenManager.HasInstance())
+			if (ScreenManager.IsHaveInstance())
 			{
 				IsWaiting = false;
-				ScreenManager.FadeToBlackLong(new Action(delegate
+				ScreenManager.FadeOut(new Action(delegate
 				{
 					IsWaiting = true;
 				}));
@@ -388,7 +388,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 			}
 			m_BattleMenu.ChangeActive(false);
-			InputManager.SetBackKeyEnabled(true);
+			InputManager.BackKeyEventLock(true);
 		}
 		OnComplete();
 	}

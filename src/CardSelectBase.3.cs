@@ -78,7 +78,7 @@ public partial class CardSelectBase : CharaSelectBase
                 else
                 {
                     PopupBreakAwayList();
-                    InputManager.SetBackKeyLockState(true);
+                    InputManager.BackKeyEventLock(true);
                 }
             }
         });

@@ -14,7 +14,7 @@ public class DownloadManager
 
 	private static void SetLoadingGaugeProgress(float progress)
 	{
-		ScreenManager.GetLoadingInstance().SetProgress(progress);
+		ScreenManager.LoadingInstance.SetProgress(progress);
 	}
 
 	public static void StartLoginFlow()

@@ -238,8 +238,8 @@ public partial class FriendListMenu : BaseMenu
 	public void OpenSearchScreen()
 	{
 		SoundManager.PlaySE(8u, false);
-		ScreenManager.SetLoadingActive(true);
-		ScreenManager.FadeColorOutLong(LoadFriendSearch);
+		ScreenManager.FadeEnabled = true;
+		ScreenManager.FadeOut(LoadFriendSearch);
 	}
 
 	/// <summary>
@@ -426,7 +426,7 @@ public partial class FriendListMenu : BaseMenu
 	protected void HandleBackPress()
 	{
 		base.OnBack();
-		ScreenManager.SetLoadingVisible(true);
+		ScreenManager.FadeEnabled = true;
 		ScreenManager.FadeOutMedium(LoadMainMenuFromBack);
 	}
 
@@ -453,8 +453,8 @@ public partial class FriendListMenu : BaseMenu
 	public void ExitToHome()
 	{
 		SoundManager.PlaySE(3u, true);
-		ScreenManager.SetLoadingVisible(false);
-		ScreenManager.FadeColorOutLong(LoadMainMenu);
+		ScreenManager.FadeEnabled = false;
+		ScreenManager.FadeOut(LoadMainMenu);
 	}
 
 	private void OpenUserProfile(uint userId)

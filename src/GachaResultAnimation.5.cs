@@ -112,9 +112,9 @@ public partial class GachaResultAnimation : BaseMenu
 		if (DNNDLDLHMCC.INCKNAMJOMC != null && DNNDLDLHMCC.INCKNAMJOMC.Count > 0)
 		{
 			CardMaster busho = DNNDLDLHMCC.INCKNAMJOMC[0];
-			ScreenManager.SetLoadingActive(false);
-			ScreenManager.SetFadeOutFlag(false);
-			ScreenManager.SetLoadingFlag(false);
+			ScreenManager.FadeEnabled = false;
+			ScreenManager.FadeEnabled = false;
+			ScreenManager.FadeEnabled = false;
 			// Drawing six or more cards copies this material's main texture, offset and scale into
 			// the shared screen blur material.
 			if (DNNDLDLHMCC.INCKNAMJOMC.Count >= 6)
@@ -126,7 +126,7 @@ public partial class GachaResultAnimation : BaseMenu
 			}
 			JOPDMJLANLK.CHFNFIAIBCI(delegate
 			{
-				ScreenManager.SetLoadingActive(true);
+				ScreenManager.FadeEnabled = true;
 				playState = EICMBDAPBPD.PLAYING;
 				canClose = true;
 				SoundManager.PlayJingle(0u);
@@ -135,7 +135,7 @@ public partial class GachaResultAnimation : BaseMenu
 			}, 0.8f);
 			JOPDMJLANLK.CHFNFIAIBCI(delegate
 			{
-				ScreenManager.SetLoadingEnabled(true);
+				ScreenManager.FadeEnabled = true;
 				playState = EICMBDAPBPD.PLAYING;
 				canClose = true;
 				SoundManager.PlayBGM(0u);
@@ -144,7 +144,7 @@ public partial class GachaResultAnimation : BaseMenu
 			}, 1f);
 			JOPDMJLANLK.CHFNFIAIBCI(delegate
 			{
-				ScreenManager.SetLoadingFlag(true);
+				ScreenManager.FadeEnabled = true;
 				playState = EICMBDAPBPD.PLAYING;
 				canClose = true;
 				SoundManager.PlayBGM(1u);

@@ -20,7 +20,7 @@ public partial class GachaResultAnimation : BaseMenu
 	/// </summary>
 	void BeginResultPlayback(bool isRare)
 	{
-		ScreenManager.SetLoadingActive(false);
+		ScreenManager.FadeEnabled = false;
 		playState = AnimationPhase.PLAYING;
 		canClose = false;
 		SoundManager.PlayBGM(1U);
@@ -53,7 +53,7 @@ public partial class GachaResultAnimation : BaseMenu
 			{
 				StopCoroutine(animationRoutine);
 			}
-			ScreenManager.SetFadeOutFlag(true);
+			ScreenManager.FadeEnabled = true;
 			m_FadeObject.FadeIn(79f, new Action(ResetToIdle));
 			return;
 		}
@@ -80,7 +80,7 @@ public partial class GachaResultAnimation : BaseMenu
 
 	static void ResetScreenState()
 	{
-		ScreenManager.SetFadeOutFlag(false);
+		ScreenManager.FadeEnabled = false;
 	}
 
 	/// <summary>
@@ -236,7 +236,7 @@ public partial class GachaResultAnimation : BaseMenu
 				{
 					StopCoroutine(animationRoutine);
 				}
-				ScreenManager.SetLoadingVisible(false);
+				ScreenManager.FadeEnabled = false;
 				m_FadeObject.FadeIn(143f, new Action(FadeOutAndClose));
 				return;
 			}

@@ -117,7 +117,7 @@ public partial class LoginBonusMenu : BaseMenu {
 	}
 
 	private void OnMasterDataReceived(object response) {
-		ScreenManager.SetLoadingEnabled(true);
+		ScreenManager.FadeEnabled = true;
 		LoginBonusResponse data = new LoginBonusResponse(response);
 		// Because && binds tighter than ||, this branch runs when data is null or when all three
 		// lists are null or empty. A single non-empty list is enough to continue.

@@ -102,12 +102,12 @@ public class MissionMenuBeginner : MissionMenuBase
 
         // Marks a popup as shown for the whole request; both callbacks clear it again before
         // anything else runs.
-        ScreenManager.IsPopupShown = true;
+        ScreenManager.FadeActive = true;
 
         Api.Request("mission/receiveBeginnerMissionReward", hashtable, (object result) =>
         {
             OnSuccessReceiveReward(result);
-            ScreenManager.IsPopupShown = false;
+            ScreenManager.FadeActive = false;
             // Runs only on success, after the list has been refreshed from the response, so
             // callers read the updated missionList.
             onFinish?.Invoke();
@@ -115,7 +115,7 @@ public class MissionMenuBeginner : MissionMenuBase
             isWaitResponse = false;
         }, () =>
         {
-            ScreenManager.IsPopupShown = false;
+            ScreenManager.FadeActive = false;
             isWaitResponse = false;
 
             return null;

@@ -79,7 +79,7 @@ public class PopupFriendListSort : PopupBase
         this.m_SortType = sortType;
         this.m_Callback = callback;
         this.UpdateButtons();
-        ScreenManager.IsPopupShown = true;
+        ScreenManager.FadeActive = true;
         base.gameObject.SetActive(true);
         // Closing through the base popup routes to ClosePopup, so it plays the close sound and
         // records Close.

@@ -75,7 +75,7 @@ public partial class PopupGachaDisChargeList : PopupBase{
 			switch (currentState) {
 			case 0u:
 				this.Owner.m_ScrollRectSe.MBPNNIKDAAB(true);
-				ScreenManager.SetFadeOutFlag(false);
+				ScreenManager.FadeEnabled = false;
 				SoundManager.PlaySE(8u, true);
 				this.CurrentValue = null;
 				// Stop or Dispose sets Finished, which keeps this step from arming state 1.

@@ -89,7 +89,7 @@ public class PopupGachaUnionChange : PopupBase {
 
 		// Set before Open so the overlay state is in place while the popup opens.
 		// RevertUnionChangeSlot changes the loading state when it closes.
-		ScreenManager.SetFadeOutFlag(true);
+		ScreenManager.FadeEnabled = true;
 
 		base.gameObject.SetActive(false);
 		// The close handler passed here decides which screen state is written back and which sound
@@ -117,7 +117,7 @@ public class PopupGachaUnionChange : PopupBase {
 
 		// The handler passed to Open below does not undo this loading state; that is left to the
 		// caller.
-		ScreenManager.SetLoadingEnabled(true);
+		ScreenManager.FadeEnabled = true;
 
 		base.gameObject.SetActive(true);
 		Open(title, ResetUnionChangeFlag);
@@ -137,7 +137,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingFlag(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(false);
 		Open(title, ToggleUnionChangeFlagOn);
@@ -157,7 +157,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingActive(true);
+		ScreenManager.FadeEnabled = true;
 
 		base.gameObject.SetActive(false);
 		Open(title, ContinueUnionChangeSlot);
@@ -177,7 +177,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingEnabled(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(false);
 		Open(title, ConfirmUnionChangeRoster);
@@ -197,7 +197,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 
 		}
-		ScreenManager.SetLoadingEnabled(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(true);
 		Open(title, ResetUnionChangeFlag);
@@ -217,7 +217,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingActive(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(true);
 		Open(title, CloseUnionChangeHelp);
@@ -237,7 +237,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingEnabled(true);
+		ScreenManager.FadeEnabled = true;
 
 		base.gameObject.SetActive(true);
 		Open(title, ExitUnionChangeSlot);
@@ -257,7 +257,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingVisible(true);
+		ScreenManager.FadeEnabled = true;
 
 		base.gameObject.SetActive(true);
 		Open(title, ApproveUnionChangeRoster);
@@ -277,7 +277,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingActive(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(false);
 		Open(title, ResetUnionChangeScreen);
@@ -297,7 +297,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingEnabled(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(false);
 		Open(title, DismissUnionChangeBanner);
@@ -317,7 +317,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingFlag(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(true);
 		Open(title, ReturnUnionChangeRoster);
@@ -337,7 +337,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingVisible(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(false);
 		Open(title, ToggleUnionChangeFlagOn);
@@ -387,7 +387,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingVisible(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(false);
 		Open(title, ActivateUnionChangeFlag);
@@ -407,7 +407,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingVisible(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(false);
 		Open(title, AcceptUnionChangeRequest);
@@ -427,7 +427,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetFadeOutFlag(true);
+		ScreenManager.FadeEnabled = true;
 
 		base.gameObject.SetActive(true);
 		Open(title, RevertUnionChangeSlot);
@@ -447,7 +447,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetFadeOutFlag(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(true);
 		Open(title, CloseUnionChangeDialog);
@@ -467,7 +467,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetFadeOutFlag(true);
+		ScreenManager.FadeEnabled = true;
 
 		base.gameObject.SetActive(false);
 		Open(title, CloseUnionChangeHelp);
@@ -487,7 +487,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingFlag(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(false);
 		Open(title, DismissUnionChangeOne);
@@ -507,7 +507,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetFadeOutFlag(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(true);
 		Open(title, ExitUnionChangeSlot);
@@ -527,7 +527,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetFadeOutFlag(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(true);
 		Open(title, DismissUnionChangeRefresh);
@@ -547,7 +547,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingEnabled(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(true);
 		Open(title, PreviewUnionChangeSlot);
@@ -587,7 +587,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetFadeOutFlag(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(false);
 		Open(title, CloseUnionChangeHelp);
@@ -597,19 +597,19 @@ public class PopupGachaUnionChange : PopupBase {
 	/// Close handler for ShowUnionChangeRefresh. It hides the loading display before closing.
 	/// </summary>
 	public void DismissUnionChangeRefresh() {
-		ScreenManager.SetLoadingVisible(false);
+		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(2U, false);
 		Close();
 	}
 
 	public void CloseUnionChangeSummary() {
-		ScreenManager.SetLoadingActive(false);
+		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(2U, false);
 		Close();
 	}
 
 	public void SkipUnionChangeAnimation() {
-		ScreenManager.SetLoadingEnabled(false);
+		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(5U, true);
 		Close();
 	}
@@ -634,7 +634,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingActive(true);
+		ScreenManager.FadeEnabled = true;
 
 		base.gameObject.SetActive(true);
 		Open(title, DismissUnionChangeOne);
@@ -654,7 +654,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetFadeOutFlag(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(true);
 		Open(title, ClearUnionChangeFlag);
@@ -733,7 +733,7 @@ public class PopupGachaUnionChange : PopupBase {
 	/// closing.
 	/// </summary>
 	public void ShowUnionChangeTips() {
-		ScreenManager.SetLoadingActive(true);
+		ScreenManager.FadeEnabled = true;
 		SoundManager.PlaySE(7U, false);
 		Close();
 	}
@@ -742,7 +742,7 @@ public class PopupGachaUnionChange : PopupBase {
 	/// Close handler for ShowUnionChangeResult. It makes the loading display visible, then closes.
 	/// </summary>
 	public void ReopenUnionChangeResult() {
-		ScreenManager.SetLoadingVisible(true);
+		ScreenManager.FadeEnabled = true;
 		SoundManager.PlaySE(0U, true);
 		Close();
 	}
@@ -752,7 +752,7 @@ public class PopupGachaUnionChange : PopupBase {
 	/// flag on open, and this handler turns the loading state off.
 	/// </summary>
 	public void RevertUnionChangeSlot() {
-		ScreenManager.SetLoadingEnabled(false);
+		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(6U, true);
 		Close();
 	}
@@ -761,13 +761,13 @@ public class PopupGachaUnionChange : PopupBase {
 	/// Close handler for ShowUnionChangeLeader. It sets the fade-out flag as the popup closes.
 	/// </summary>
 	public void ReturnUnionChangeRoster() {
-		ScreenManager.SetFadeOutFlag(true);
+		ScreenManager.FadeEnabled = true;
 		SoundManager.PlaySE(4U, true);
 		Close();
 	}
 
 	public void OpenUnionChangeOverlay() {
-		ScreenManager.SetLoadingEnabled(true);
+		ScreenManager.FadeEnabled = true;
 		SoundManager.PlaySE(4U, false);
 		Close();
 	}
@@ -783,25 +783,25 @@ public class PopupGachaUnionChange : PopupBase {
 	}
 
 	public void ResetUnionChangeScreen() {
-		ScreenManager.SetLoadingActive(false);
+		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(5U, false);
 		Close();
 	}
 
 	public void ConfirmUnionChangeRoster() {
-		ScreenManager.SetLoadingVisible(true);
+		ScreenManager.FadeEnabled = true;
 		SoundManager.PlaySE(6U, false);
 		Close();
 	}
 
 	public void ContinueUnionChangeSlot() {
-		ScreenManager.SetLoadingActive(false);
+		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(2U, false);
 		Close();
 	}
 
 	public void DismissUnionChangeBanner() {
-		ScreenManager.SetLoadingVisible(false);
+		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(3U, true);
 		Close();
 	}
@@ -811,7 +811,7 @@ public class PopupGachaUnionChange : PopupBase {
 	/// the fade-out flag.
 	/// </summary>
 	public void ExitUnionChangeSlot() {
-		ScreenManager.SetFadeOutFlag(false);
+		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(5U, false);
 		Close();
 	}
@@ -860,7 +860,7 @@ public class PopupGachaUnionChange : PopupBase {
 	/// loading display.
 	/// </summary>
 	public void DismissUnionChangeOne() {
-		ScreenManager.SetLoadingVisible(false);
+		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(3U, false);
 		Close();
 	}
@@ -882,7 +882,7 @@ public class PopupGachaUnionChange : PopupBase {
 	}
 
 	public void AcceptUnionChangeRequest() {
-		ScreenManager.SetLoadingVisible(true);
+		ScreenManager.FadeEnabled = true;
 		SoundManager.PlaySE(8U, false);
 		Close();
 	}
@@ -892,7 +892,7 @@ public class PopupGachaUnionChange : PopupBase {
 	/// enabled fading.
 	/// </summary>
 	public void ApplyUnionChangePreview() {
-		ScreenManager.SetLoadingFlag(true);
+		ScreenManager.FadeEnabled = true;
 		SoundManager.PlaySE(6U, true);
 		Close();
 	}
@@ -902,7 +902,7 @@ public class PopupGachaUnionChange : PopupBase {
 	/// loading state off.
 	/// </summary>
 	public void CloseUnionChangeDialog() {
-		ScreenManager.SetLoadingActive(false);
+		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(1U, true);
 		Close();
 	}
@@ -927,7 +927,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingFlag(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(false);
 		Open(title, OpenUnionChangeOverlay);
@@ -947,7 +947,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingEnabled(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(false);
 		Open(title, ActivateUnionChangeFlag);
@@ -967,7 +967,7 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingVisible(true);
+		ScreenManager.FadeEnabled = true;
 
 		base.gameObject.SetActive(false);
 		Open(title, CloseUnionChangeDialog);
@@ -987,26 +987,26 @@ public class PopupGachaUnionChange : PopupBase {
 			}
 		}
 
-		ScreenManager.SetLoadingActive(false);
+		ScreenManager.FadeEnabled = false;
 
 		base.gameObject.SetActive(false);
 		Open(title, ShowUnionChangeTips);
 	}
 
 	public void ExitUnionChangeWithBack() {
-		ScreenManager.SetLoadingEnabled(true);
+		ScreenManager.FadeEnabled = true;
 		SoundManager.PlaySE(8U, false);
 		Close();
 	}
 
 	public void CancelUnionChangeQuiet() {
-		ScreenManager.SetLoadingFlag(false);
+		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(8U, true);
 		Close();
 	}
 
 	public void CloseUnionChangeIdle() {
-		ScreenManager.SetLoadingEnabled(true);
+		ScreenManager.FadeEnabled = true;
 		SoundManager.PlaySE(0U, true);
 		Close();
 	}
@@ -1018,25 +1018,25 @@ public class PopupGachaUnionChange : PopupBase {
 	}
 
 	public void ApproveUnionChangeRoster() {
-		ScreenManager.SetFadeOutFlag(true);
+		ScreenManager.FadeEnabled = true;
 		SoundManager.PlaySE(0U, true);
 		Close();
 	}
 
 	public void ConfirmUnionChangeFree() {
-		ScreenManager.SetLoadingActive(true);
+		ScreenManager.FadeEnabled = true;
 		SoundManager.PlaySE(4U, false);
 		Close();
 	}
 
 	public void DeclineUnionChangeRequest() {
-		ScreenManager.SetLoadingVisible(false);
+		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(5U, false);
 		Close();
 	}
 
 	public void PreviewUnionChangeSlot() {
-		ScreenManager.SetFadeOutFlag(true);
+		ScreenManager.FadeEnabled = true;
 		SoundManager.PlaySE(5U, true);
 		Close();
 	}

@@ -634,7 +634,7 @@ public class PopupHelpSelect : PopupBase
 		}
 		else
 		{
-			InputManager.SetBackKeyEnabled(false);
+			InputManager.BackKeyEventLock(false);
 		}
 	}
 
@@ -669,7 +669,7 @@ public class PopupHelpSelect : PopupBase
 		}
 		else
 		{
-			InputManager.SetBackKeyEnabled(false);
+			InputManager.BackKeyEventLock(false);
 		}
 	}
 
@@ -685,7 +685,7 @@ public class PopupHelpSelect : PopupBase
 		}
 		else
 		{
-			InputManager.SetBackKeyEnabled(false);
+			InputManager.BackKeyEventLock(false);
 		}
 	}
 

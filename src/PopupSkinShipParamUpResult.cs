@@ -490,18 +490,18 @@ public class PopupSkinShipParamUpResult : PopupBase {
     /// Closed handler signature.
     /// </summary>
     private static void EnableBackKey(PopupBase popup) {
-        InputManager.SetBackKeyEnabled(true);
+        InputManager.BackKeyEventLock(true);
     }
 
     /// <summary>
     /// LockBackKey and LockBackKeyOnAwaking both set the lock state to true.
     /// </summary>
     private static void LockBackKey(PopupBase popup) {
-        InputManager.SetBackKeyLockState(true);
+        InputManager.BackKeyEventLock(true);
     }
 
     private static void UnlockBackKey(PopupBase popup) {
-        InputManager.SetBackKeyLockState(false);
+        InputManager.BackKeyEventLock(false);
     }
 
     /// <summary>
@@ -529,7 +529,7 @@ public class PopupSkinShipParamUpResult : PopupBase {
     }
 
     private static void LockBackKeyOnAwaking(PopupBase popup) {
-        InputManager.SetBackKeyLockState(true);
+        InputManager.BackKeyEventLock(true);
     }
 
     /// <summary>
@@ -551,7 +551,7 @@ public class PopupSkinShipParamUpResult : PopupBase {
     }
 
     private static void EnableBackKeyOnSeparation(PopupBase popup) {
-        InputManager.SetBackKeyEnabled(true);
+        InputManager.BackKeyEventLock(true);
     }
 
     public void CloseAfterSeparationSe7()

@@ -148,7 +148,7 @@ public class PresentBoxList : MonoBehaviour
     private void CreatePresentBoxList(Action succes = null)
     {
         // Raised while the list request is in flight and lowered at the end of APISucsess.
-        ScreenManager.IsPopupShown = true;
+        ScreenManager.FadeActive = true;
         // Enum values are sent as their numbers, for example eHistory as 2 and eOldSort as 2.
         this.m_RequestHash["mode"] = (uint)this.m_eListMode;
         this.m_RequestHash["sort"] = (uint)this.m_eSort;
@@ -203,7 +203,7 @@ public class PresentBoxList : MonoBehaviour
         {
             succes();
         }
-        ScreenManager.IsPopupShown = false;
+        ScreenManager.FadeActive = false;
         yield return null;
     }
     private IEnumerator Failed()
@@ -255,7 +255,7 @@ public class PresentBoxList : MonoBehaviour
     {
         SoundManager.PlaySE(2u, false);
         // Stays raised through the claim request until the result popup is closed.
-        ScreenManager.IsPopupShown = true;
+        ScreenManager.FadeActive = true;
         base.StartCoroutine(PurchaseFlow.CreateWaitRoutine(delegate
         {
             this.m_RequestHash_Receive["receiveType"] = receiveType;
@@ -273,7 +273,7 @@ public class PresentBoxList : MonoBehaviour
         SoundManager.PlaySE(1u, false);
         // Reloads the list so claimed gifts no longer show as pending.
         this.CreatePresentBoxList(null);
-        ScreenManager.IsPopupShown = false;
+        ScreenManager.FadeActive = false;
     }
     private IEnumerator APIReceiveSucsess(object result)
     {

@@ -44,7 +44,7 @@ public partial class ProfilePageMenu : BaseMenu
 		// fire.
 		OnBack();
 		// Turns the loading indicator off, whereas ExitToHomeScreen turns it on before fading.
-		ScreenManager.SetLoadingActive(false);
+		ScreenManager.FadeEnabled = false;
 		// Only Friend mode fades out to GoToOptionCredit. Every other mode takes the long black
 		// fade to the main menu.
 		if (ProfileType == ProfileMode.Friend)
@@ -53,7 +53,7 @@ public partial class ProfilePageMenu : BaseMenu
 		}
 		else
 		{
-			ScreenManager.FadeOutBlackLong(GoToMainMenuScene);
+			ScreenManager.FadeOut(GoToMainMenuScene);
 		}
 	}
 
@@ -166,7 +166,7 @@ public partial class ProfilePageMenu : BaseMenu
 	{
 		OnBack();
 		// Shows the loading indicator before the fade, the opposite of CloseProfileScreen.
-		ScreenManager.SetLoadingActive(true);
+		ScreenManager.FadeEnabled = true;
 		// Only Distribution mode goes to the home/login flow. Every other mode takes the short
 		// colour fade to the main menu.
 		if (ProfileType == ProfileMode.Friend)
@@ -175,7 +175,7 @@ public partial class ProfilePageMenu : BaseMenu
 		}
 		else
 		{
-			ScreenManager.FadeColorOutShort(GoToMainMenuScene);
+			ScreenManager.FadeOut(GoToMainMenuScene);
 		}
 	}
 

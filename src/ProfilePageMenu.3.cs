@@ -71,7 +71,7 @@ public partial class ProfilePageMenu : BaseMenu {
 			ImageExtensions.SetSprite(Owner.m_CardStandTexture, sprite, false);
 		}
 		private static void EnableScreenManager() {
-			ScreenManager.SetLoadingFlag(true);
+			ScreenManager.FadeEnabled = true;
 		}
 		object System.Collections.IEnumerator.Current {
 			[System.Diagnostics.DebuggerHiddenAttribute]
@@ -80,7 +80,7 @@ public partial class ProfilePageMenu : BaseMenu {
 			}
 		}
 		private static void ShowScreenRefresh() {
-			ScreenManager.SetFadeOutFlag(true);
+			ScreenManager.FadeEnabled = true;
 		}
 		private static void ClearScreenLock() {
 			ScreenManager.FadeEnabled = false;

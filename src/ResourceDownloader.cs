@@ -150,10 +150,10 @@ public class ResourceDownloader
 	{
 		int shortFlag = 0;
 		if (downloadMode == DownloadMode.Short) {
-			ScreenManager.GetLoadingCopy ().FOFINEPGIFJ ();
-			ScreenManager.GetLoadingFlagged ().BIKDDFHGFHK ();
-			ScreenManager.GetLoadingFlagged ().LCJHKKPICEJ (1350f);
-			ScreenManager.SetLoadingActive (true);
+			ScreenManager.LoadingInstance.FOFINEPGIFJ ();
+			ScreenManager.LoadingInstance.BIKDDFHGFHK ();
+			ScreenManager.LoadingInstance.LCJHKKPICEJ (1350f);
+			ScreenManager.FadeEnabled = true;
 			shortFlag = 1;
 		}
 
@@ -248,10 +248,10 @@ public class ResourceDownloader
 	{
 		int shortFlag = 1;
 		if (downloadMode == DownloadMode.Short) {
-			ScreenManager.GetLoadingFlagged ().CMMJDBMOMCE ();
-			ScreenManager.GetLoadingFlagged ().GGAACJJCCNL ();
-			ScreenManager.GetLoadingFlagged ().CPHIKLGLABG (1810f);
-			ScreenManager.SetFadeOutFlag (false);
+			ScreenManager.LoadingInstance.CMMJDBMOMCE ();
+			ScreenManager.LoadingInstance.GGAACJJCCNL ();
+			ScreenManager.LoadingInstance.CPHIKLGLABG (1810f);
+			ScreenManager.FadeEnabled = false;
 			shortFlag = 1;
 		}
 
@@ -1043,10 +1043,10 @@ public class ResourceDownloader
 	{
 		int shortFlag = 6;
 		if (downloadMode == DownloadMode.Short) {
-			ScreenManager.GetLoadingCopy ().KKMGAKCGBJD ();
+			ScreenManager.LoadingInstance.KKMGAKCGBJD ();
 			ScreenManager.LoadingInstance.HBLACBCKEKI ();
 			ScreenManager.LoadingInstance.CHANEAFNAKE (1979f);
-			ScreenManager.SetLoadingEnabled (false);
+			ScreenManager.FadeEnabled = false;
 			shortFlag = 1;
 		}
 

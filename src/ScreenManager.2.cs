@@ -6,12 +6,12 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 	{
 		// Each FadeOut variant fixes only the duration and the black color; the duration units are
 		// whatever FadeToColor expects.
-		return FadeToColor(1726f, Color.black, onComplete);
+		return FadeOut(1726f, Color.black, onComplete);
 	}
 
 	public static UnityEngine.YieldInstruction FadeOutShort(System.Action onComplete = null)
 	{
-		return FadeToColorInstant(626f, Color.black, onComplete);
+		return FadeOut(626f, Color.black, onComplete);
 	}
 
 	public static void LoadingSubCount()
@@ -21,12 +21,12 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 
 	public static UnityEngine.YieldInstruction FadeOutMedium(System.Action onComplete = null)
 	{
-		return FadeColorIn(1048f, Color.black, onComplete);
+		return FadeIn(1048f, Color.black, onComplete);
 	}
 
 	public static UnityEngine.YieldInstruction FadeOutNormal(System.Action onComplete = null)
 	{
-		return FadeToColorInstant(848f, Color.black, onComplete);
+		return FadeOut(848f, Color.black, onComplete);
 	}
 
 	public static void SetTouchGuardEnabled(bool enabled)
@@ -82,7 +82,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 
 	public static UnityEngine.YieldInstruction FadeOutExtended(System.Action onComplete = null)
 	{
-		return FadeColorOut(1593f, Color.black, onComplete);
+		return FadeOut(1593f, Color.black, onComplete);
 	}
 
 	public static UnityEngine.YieldInstruction FadeOutTimed(System.Action onComplete = null)
@@ -92,7 +92,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 
 	public static void ClearLoadingScreen()
 	{
-		GetLoadingInstance().Clear();
+		LoadingInstance.Clear();
 	}
 
 	public static void SetFadeBoardVisible(bool enabled)
@@ -160,7 +160,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 
 	private static void SetCurrentFade(FadeState2 value)
 	{
-		currentFade = value;
+		FadeState = value;
 	}
 
 	public static bool ProbeTouchGuardOff()
@@ -201,7 +201,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 
 	public static FadeState2 GetCurrentFade()
 	{
-		return currentFade;
+		return FadeState;
 	}
 
 	public static void SetFadeVisibleImmediate(bool enabled)
@@ -218,15 +218,15 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 	{
 		// The backup fade state is set before Access, so it changes even when no instance exists
 		// to draw the board.
-		SetFadeStateBackup(enabled ? FadeState2.Black : FadeState2.None);
+		SetCurrentFade(enabled ? FadeState2.Black : FadeState2.None);
 		CommonBehaviour<ScreenManager>.Access(delegate(ScreenManager manager)
 		{
-			manager.Disp(enabled, color);
+			DispFadeBoad(enabled, color);
 		});
 	}
 
 	public static void ResetLoadingProgress()
 	{
-		GetLoadingCache().ResetProgress();
+		LoadingInstance.ResetProgress();
 	}
 }

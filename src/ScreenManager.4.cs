@@ -6,6 +6,11 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 {
     private sealed partial class FadeColorCapture
     {
+        internal Color FadeColor;
+        internal float FadeDuration;
+        internal Action OnComplete;
+        internal YieldInstruction FadeCoroutine;
+
         /// <summary>
         /// Sets the tint before the coroutine starts. StartCoroutine runs the routine at once up to
         /// its first yield, so the routine's first frame already sees this color. Swapping the two
@@ -29,7 +34,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
             manager.m_FadeImage.color = FadeColor;
             // OnComplete is handed over as it is now. Assigning a new delegate later does not
             // reach a routine that has already started.
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineWithCallback(false, FadeDuration, OnComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(false, FadeDuration, OnComplete));
         }
 
         /// <summary>
@@ -40,7 +45,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
         internal void ApplyFadeColorTertiaryIn1(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineOnce(true, FadeDuration, OnComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(true, FadeDuration, OnComplete));
         }
 
         internal void ApplyFadeColorPrimaryIn2(ScreenManager manager)
@@ -56,7 +61,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
         internal void ApplyFadeColorTertiaryOut1(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineOnce(false, FadeDuration, OnComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(false, FadeDuration, OnComplete));
         }
 
         internal void ApplyFadeColorPrimaryIn3(ScreenManager manager)
@@ -68,13 +73,13 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
         internal void ApplyFadeColorTertiaryIn2(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineOnce(true, FadeDuration, OnComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(true, FadeDuration, OnComplete));
         }
 
         internal void ApplyFadeColorSecondaryOut2(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineWithCallback(false, FadeDuration, OnComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(false, FadeDuration, OnComplete));
         }
     }
 
@@ -113,13 +118,13 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
         internal void ApplyFadeColorTertiaryOut1(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineOnce(false, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(false, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorTertiaryIn1(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineOnce(true, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(true, FadeDuration, OnFadeComplete));
         }
 
         /// <summary>
@@ -138,7 +143,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
         internal void ApplyFadeColorSecondaryIn1(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineWithCallback(true, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(true, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorPrimaryIn1(ScreenManager manager)
@@ -160,7 +165,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
         internal void ApplyFadeColorTertiaryOut2(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineOnce(false, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(false, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorPrimaryIn2(ScreenManager manager)
@@ -190,37 +195,37 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
         internal void ApplyFadeColorTertiaryIn2(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineOnce(true, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(true, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorSecondaryIn2(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineWithCallback(true, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(true, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorSecondaryIn3(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineWithCallback(true, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(true, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorSecondaryOut1(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineWithCallback(false, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(false, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorSecondaryIn4(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineWithCallback(true, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(true, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorSecondaryOut2(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineWithCallback(false, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(false, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorPrimaryIn4(ScreenManager manager)
@@ -232,13 +237,13 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
         internal void ApplyFadeColorSecondaryOut3(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineWithCallback(false, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(false, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorTertiaryIn3(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineOnce(true, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(true, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorPrimaryIn5(ScreenManager manager)
@@ -274,19 +279,19 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
         internal void ApplyFadeColorSecondaryOut4(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineWithCallback(false, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(false, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorTertiaryIn4(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineOnce(true, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(true, FadeDuration, OnFadeComplete));
         }
 
         internal void ApplyFadeColorTertiaryOut3(ScreenManager manager)
         {
             manager.m_FadeImage.color = FadeColor;
-            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutineOnce(false, FadeDuration, OnFadeComplete));
+            FadeCoroutine = manager.StartCoroutine(manager.FadeRoutine(false, FadeDuration, OnFadeComplete));
         }
     }
 

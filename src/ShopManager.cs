@@ -85,7 +85,7 @@ public class ShopManager : MonoBehaviour
     public static void SettlementPopup()
     {
         // This is set on both the open and the close path.
-        ScreenManager.IsPopupShown = true;
+        ScreenManager.FadeActive = true;
         Hashtable ht = new Hashtable();
         ht["userID"] = UserSession.CurrentSession;
 
@@ -118,7 +118,7 @@ public class ShopManager : MonoBehaviour
     /// </summary>
     public static void SpecifiedCommercialPopup()
     {
-        ScreenManager.IsPopupShown = true;
+        ScreenManager.FadeActive = true;
         Hashtable ht = new Hashtable();
         ht["userID"] = UserSession.CurrentSession;
 

@@ -170,9 +170,9 @@ public partial class StoryScenario : MonoBehaviour
 
 		Run();
 
-		ScreenManager.GetLoadingCache().AddCountEnd();
+		ScreenManager.LoadingInstance.AddCountEnd();
 		ScreenManager.LoadingInstance.SetFadeOut();
-		ScreenManager.SetLoadingEnabled(true);
+		ScreenManager.FadeEnabled = true;
 	}
 
 	private void Update()

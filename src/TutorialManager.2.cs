@@ -628,7 +628,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	private void StartBgmTutorial()
 	{
 		this.ShowTouchGuard();
-		ScreenManager.FadeToBlackShort(new Action(ReturnToMainMenuAfterReview));
+		ScreenManager.FadeOut(new Action(ReturnToMainMenuAfterReview));
 	}
 
 	private void StartUnionSelectDescStep()

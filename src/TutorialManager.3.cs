@@ -179,7 +179,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		if (isFade == true)
 		{
 			// 画面暗転（コールバックで画面遷移）
-			ScreenManager.FadeToBlackShort(callable);
+			ScreenManager.FadeOut(callable);
 		}
 		else
 		{

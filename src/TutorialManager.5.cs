@@ -672,7 +672,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 							// the one left on screen.
 							UnitySceneManager.ClearOpenMenusA();
 							Owner.DownloadMenuInstance.Show();
-							Current = ScreenManager.FadeToColorHoldLong(null);
+							Current = ScreenManager.FadeOut(null);
 							if (!IsDisposed)
 							{
 								State = 1;
@@ -693,7 +693,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 					case 2:
 						if (ScreenManager.GetCurrentFade() != ScreenManager.FadeState2.Black)
 						{
-							Current = ScreenManager.FadeToBlackShort(null);
+							Current = ScreenManager.FadeOut(null);
 							if (!IsDisposed)
 							{
 								State = 2;

@@ -240,10 +240,10 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 
 		if( scene != SceneName.Boot )
 		{
-			ScreenManager.SetBgScroll(true);
+			ScreenManager.ScrollEnable(true);
 		}
 
-		InputManager.ClearBackKeyHandlers();
+		InputManager.BackKeyEventClear();
 		InputManager.BackKeyEventLock( true );
 
 		// The outer coroutine clears the menus first. The load coroutine's handle is kept in
@@ -270,8 +270,8 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			ScreenManager.SetTutorialTapGuardEnabled(false);
 		}
 
-		InputManager.ClearBackKeyEvents();
-		InputManager.SetBackKeyLockState( false );
+		InputManager.BackKeyEventClear();
+		InputManager.BackKeyEventLock( false );
 
 		// The outer coroutine clears the menus first. The load coroutine's handle is kept in
 		// s_LoadSceneCorou so it can be stopped later.
@@ -297,8 +297,8 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			ScreenManager.SetTutorialTapGuardEnabledQueued(true);
 		}
 
-		InputManager.ClearBackKeyEvents();
-		InputManager.SetBackKeyLockState( true );
+		InputManager.BackKeyEventClear();
+		InputManager.BackKeyEventLock( true );
 
 		// The outer coroutine clears the menus first. The load coroutine's handle is kept in
 		// s_LoadSceneCorou so it can be stopped later.
@@ -324,8 +324,8 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			ScreenManager.SetTutorialTapGuardEnabled(true);
 		}
 
-		InputManager.ClearBackKeyCallbacks();
-		InputManager.SetBackKeyLockState( false );
+		InputManager.BackKeyEventClear();
+		InputManager.BackKeyEventLock( false );
 
 		// The outer coroutine clears the menus first. The load coroutine's handle is kept in
 		// s_LoadSceneCorou so it can be stopped later.

@@ -68,13 +68,13 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 
 		// Battle is the only request that leaves the scroll state untouched.
 		if (state.Request != SceneName.Battle) {
-			ScreenManager.SetScrollEnabled(true);
+			ScreenManager.ScrollEnable(true);
 		}
 
 		// Pending back key events are cleared before the lock is set, so none queued earlier fire
 		// during the change.
-		InputManager.ClearBackKeyEvents ();
-		InputManager.SetBackKeyLockState (true);
+		InputManager.BackKeyEventClear();
+		InputManager.BackKeyEventLock(true);
 
 		state.Owner.StartCoroutine (MenuLoadRoutine (animate, state.StartSceneLoadWithPause));
 	}

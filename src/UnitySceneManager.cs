@@ -144,11 +144,11 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		}
 		if (state.Request != SceneName.MainMenu)
 		{
-			ScreenManager.SetScrollEnabled(true);
+			ScreenManager.ScrollEnable(true);
 		}
 		// Back-key callbacks are cleared and locked before the transition starts, so a back press
 		// cannot act during the change.
-		InputManager.ClearBackKeyCallbacks();
+		InputManager.BackKeyEventClear();
 		InputManager.BackKeyEventLock(true);
 		state.Owner.StartCoroutine(CreateMenuSwitchRoutine(isAccessWaitOff, new Action(state.StartSceneLoadWithRelease)));
 	}
@@ -220,7 +220,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		}
 		if (state.Request != SceneName.Length)
 		{
-			ScreenManager.SetBgScroll(true);
+			ScreenManager.ScrollEnable(true);
 		}
 		InputManager.BackKeyEventClear();
 		InputManager.BackKeyEventLock(true);
@@ -306,8 +306,8 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		{
 			ScreenManager.SetTutorialTapGuardEnabledQueued(false);
 		}
-		InputManager.ClearBackKeyEvents();
-		InputManager.SetBackKeyEnabled(false);
+		InputManager.BackKeyEventClear();
+		InputManager.BackKeyEventLock(false);
 		state.Owner.StartCoroutine(RunSceneTransitionRoutineC(isAccessWaitOff, new Action(state.StartSceneLoadWithStage)));
 	}
 	private static BaseMenu LoadMenu(string menu_name)

@@ -58,7 +58,7 @@ public class UtilWebViewPopup : UtilWebViewBase
 		m_TitleLbl.text = title;
 		// This path registers OnClose through PushBackKeyCallback, unlike the other open methods,
 		// which use BackKeyEventPush.
-		InputManager.PushBackKeyCallback(OnClose);
+		InputManager.BackKeyEventPush(OnClose);
 		InputManager.BackKeyEventLock_WebViewPopup(false);
 	}
 
@@ -77,24 +77,24 @@ public class UtilWebViewPopup : UtilWebViewBase
 	public void CloseIdPopup()
 	{
 		Debug.logger.Log("id");
-		InputManager.ClearBackKeyStackEntries();
-		InputManager.SetBackKeyHandling(false);
+		InputManager.BackKeyEventClear();
+		InputManager.BackKeyEventLock(false);
 		DismissToMenu();
 	}
 
 	public void CloseMissionRewardPopup()
 	{
 		Debug.logger.Log("result_mission_title_reward");
-		InputManager.ClearBackKeyStackEntries();
-		InputManager.SetBackKeyHandling(false);
+		InputManager.BackKeyEventClear();
+		InputManager.BackKeyEventLock(false);
 		DismissAndRestore();
 	}
 
 	public void CloseSkillPopup()
 	{
 		Debug.logger.Log("cad_base_skill_yellow");
-		InputManager.PopBackKeyCallbackTop();
-		InputManager.SetBackKeyLockFlag(true);
+		InputManager.BackKeyEventPop();
+		InputManager.BackKeyEventLock(true);
 		DismissAndReturn();
 	}
 
