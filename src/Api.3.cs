@@ -61,7 +61,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
                 if (RetryCount <= 0) {
                     Owner.ShowConfirmPopupFront(Api.GetSkinshipPointText());
                 } else {
-                    Owner.StartCoroutine(Owner.BuildRetryRoutine(Api.ResourceVersion, Api.LastResponse, RetryIfBackgroundMissing, RetryRoutine));
+                    Owner.StartCoroutine(Owner.BuildRetryRoutine(Api.ResourceVersion, Api.LastResponse, RetryIfRetryFlagSet, RetryRoutine));
                 }
             } else if (OnSuccess != null) {
                 OnSuccess(Api.LastResponse);
@@ -96,7 +96,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
             }
 
             SettingsReader reader = new SettingsReader(dict);
-            Api.UpdateResourceVersion(reader.ReadValue<uint>("error_connect_retry_title"));
+            Api.SetResourceVersion(reader.ReadValue<uint>("error_connect_retry_title"));
             Api.BundleVersion = reader.ReadValue<uint>("000");
             Api.ServerTime = reader.ReadValue<DateTime>(" s (");
             Api.AssetVersion = reader.ReadValue<uint>("mstCardID");
@@ -126,7 +126,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
                 if (RetryCount <= 0) {
                     Owner.ShowConfirmPopup(Api.GetEventIdText());
                 } else {
-                    Owner.StartCoroutine(Owner.BuildRetryRoutine(Api.GetResourceVersion(), Api.LastResponse, RetryIfBackgroundMissing, RetryRoutine));
+                    Owner.StartCoroutine(Owner.BuildRetryRoutine(Api.GetResourceVersion(), Api.LastResponse, RetryIfRetryFlagSet, RetryRoutine));
                 }
             } else if (OnSuccess != null) {
                 OnSuccess(Api.LastResponse);
@@ -185,7 +185,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
             }
 
             SettingsReader reader = new SettingsReader(dict);
-            Api.UpdateResourceVersion(reader.ReadValue<uint>(".acb"));
+            Api.SetResourceVersion(reader.ReadValue<uint>(".acb"));
             Api.BundleVersion = reader.ReadValue<uint>("id");
             Api.ServerTime = reader.ReadValue<DateTime>("mstCardID3");
             Api.SetAssetVersion(reader.ReadValue<uint>("friend_sort_popup_title"));
@@ -355,7 +355,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
             }
 
             SettingsReader reader = new SettingsReader(dict);
-            Api.UpdateResourceVersion(reader.ReadValue<uint>("tutorial/main"));
+            Api.SetResourceVersion(reader.ReadValue<uint>("tutorial/main"));
             Api.BundleVersion = reader.ReadValue<uint>("unit/unitSave");
             Api.ServerTime = reader.ReadValue<DateTime>("enemyCardDataList");
             Api.SetAssetVersion(reader.ReadValue<uint>("end_time"));
@@ -442,7 +442,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
                 if (RetryCount <= 1) {
                     Owner.ShowConfirmPopup(Api.GetEventIdText());
                 } else {
-                    Owner.StartCoroutine(Owner.BuildRetryRoutine(Api.GetResourceVersion(), Api.LastResponse, RetryIfZeroCode, RetryRoutine));
+                    Owner.StartCoroutine(Owner.BuildRetryRoutine(Api.GetResourceVersion(), Api.LastResponse, RetryIfRetryFlagSet, RetryRoutine));
                 }
             } else if (OnSuccess != null) {
                 OnSuccess(Api.LastResponse);
@@ -469,7 +469,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
             }
 
             SettingsReader reader = new SettingsReader(dict);
-            Api.UpdateResourceVersion(reader.ReadValue<uint>("common/registPushToken"));
+            Api.SetResourceVersion(reader.ReadValue<uint>("common/registPushToken"));
             Api.BundleVersion = reader.ReadValue<uint>("tutorial/battleGenerator");
             Api.ServerTime = reader.ReadValue<DateTime>("In");
             Api.SetAssetVersion(reader.ReadValue<uint>("option_credit_title"));
@@ -499,7 +499,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
                 if (RetryCount <= 0) {
                     Owner.ShowConfirmPopupFront(Api.GetUserLevelText());
                 } else {
-                    Owner.StartCoroutine(Owner.BuildRetryRoutine(Api.GetResourceVersion(), Api.LastResponse, RetryIfEmpty, RetryRoutine));
+                    Owner.StartCoroutine(Owner.BuildRetryRoutine(Api.GetResourceVersion(), Api.LastResponse, RetryIfRetryFlagSet, RetryRoutine));
                 }
             } else if (OnSuccess != null) {
                 OnSuccess(Api.LastResponse);
@@ -564,7 +564,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
                 if (RetryCount <= 1) {
                     Owner.ShowConfirmPopup(Api.GetSkinshipPointText());
                 } else {
-                    Owner.StartCoroutine(Owner.BuildRetryRoutine(Api.ResourceVersion, Api.LastResponse, RetryIfZeroCode, RetryRoutine));
+                    Owner.StartCoroutine(Owner.BuildRetryRoutine(Api.ResourceVersion, Api.LastResponse, RetryIfRetryFlagSet, RetryRoutine));
                 }
             } else if (OnSuccess != null) {
                 OnSuccess(Api.LastResponse);

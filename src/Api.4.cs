@@ -93,6 +93,17 @@ public partial class Api : SingletonMonoBehaviour<Api> {
          }
       }
 
+      /// <summary>
+      /// After the dialog of a failed request: sends the request again when the server's answer
+      /// asks for it ("retry" is 1), with one retry less.
+      /// </summary>
+      internal void RetryIfRetryFlagSet() {
+         SettingsReader reader = new SettingsReader(Api.LastResponse);
+         if (reader.ReadValue<int>("retry") == 1) {
+            Owner.SendApiRequest(Endpoint, RequestParams, OnSuccess, RetryRoutine, ShowLoading, ForceReload2, ForceReload, RetryCount - 1);
+         }
+      }
+
       internal IEnumerator CreateRequestRoutine(string message) {
          if (ShowLoading) {
             ScreenManager.ResetLoadingState();

@@ -70,7 +70,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 				this.Context.ShouldNotify = true;
 				if (this.Context.StatusCodeValue != 0ul)
 				{
-					this.Coroutine = this.Owner.StartCoroutine(this.Owner.CreateRequest(this.EndpointName, this.Endpoint, new Action<int>(this.Context.HandleTitleLoadResult), this.FallbackText, this.DetailKey));
+					this.Coroutine = this.Owner.StartCoroutine(this.Owner.BuildConfirmDialogRoutine(this.EndpointName, this.Endpoint, new Action<int>(this.Context.HandleBootChoice), this.FallbackText, this.DetailKey));
 					if (!this.IsStopped)
 					{
 						this.State = 1;

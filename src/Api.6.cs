@@ -268,7 +268,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 			case 0:
 				// Yielding the inner Coroutine makes the outer coroutine wait until the alert
 				// request completes.
-				current = owner.StartCoroutine(owner.CreateRequest(Api.AlertTitle, requestKey, null, "OK", ""));
+				current = owner.StartCoroutine(owner.BuildConfirmDialogRoutine(Api.AlertTitle, requestKey, null, "OK", ""));
 				// When disposed during the first step, state stays -1 and the next MoveNext
 				// returns false.
 				if (!isDisposed)

@@ -15,7 +15,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
         SettingsReader args = new SettingsReader(paramSource);
         string title = args.ReadValue<string>("title");
         string message = args.ReadValue<string>("message");
-        StartCoroutine(CreateRequest(title, message, delegate (int result)
+        StartCoroutine(BuildConfirmDialogRoutine(title, message, delegate (int result)
         {
             UnitySceneManager.LoadScene(SceneName.Title, null, true);
         }, "OK", string.Empty));

@@ -6,6 +6,10 @@ using System.Diagnostics;
 
 public partial class Api : SingletonMonoBehaviour<Api> {
 	private sealed partial class FadeWaitIterator : IEnumerator, IDisposable, IEnumerator<object> {
+		private int state;
+		private object current;
+		private bool disposing;
+
 		/// <summary>
 		/// Resumable step: the caller sets the state before the first call. State 0 starts a
 		/// fade-out only when the screen is not already at FinishFadeOutTimed, and the scene load

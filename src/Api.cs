@@ -295,7 +295,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
         // The key checked here is not the key written, so the session value is written whenever
         // the checked key is missing, whatever the caller put under the written key.
         if (!context.RequestParams.ContainsKey("menu_prebox_name")) context.RequestParams["/"] = UserSession.CurrentSession;
-        if (TutorialManager.IsTutorialPending2()) context.RequestParams["common_item_count_mai"] = UserSession.MasterVersion;
+        if (TutorialManager.IsTutorialPending) context.RequestParams["common_item_count_mai"] = UserSession.MasterVersion;
         PreferenceStore tokenInfo = UserSession.GetTokenInfo();
         if (!string.IsNullOrEmpty(tokenInfo.Footer)) context.RequestParams["OnAutoEditEnd : "] = tokenInfo.Footer;
         if (!string.IsNullOrEmpty(tokenInfo.Origin)) context.RequestParams["UseID={0}"] = tokenInfo.Origin;
@@ -336,7 +336,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
         if (requestCallback == null) requestCallback = OnRequestFinished;
         // Unlike the other two senders, this call passes false and 0u where they pass true and 1u,
         // and completes through HandleFollowersResponse.
-        Server.Request(url, context.RequestParams, requestCallback, context.HandleFollowersResponse, context.BeginLoadingRequest, false, 0u, true, "item_oneday_used");
+        Server.Request(url, context.RequestParams, requestCallback, context.HandleResponse, context.BeginLoadingRequest, false, 0u, true, "item_oneday_used");
     }
 
     private void SendApiRequest(string route, Hashtable data, Action<object> successed, Func<IEnumerator> coroutine, bool isLoading, bool isPost, bool isShowErrorPopup, int httpRetryMax = 3)

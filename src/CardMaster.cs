@@ -115,9 +115,9 @@ public class CardMaster : MasterTable<CardMaster>
 		CardDescription = OHKLMINIGFA<string>( "card_description" );
 		CardSkillId = OHKLMINIGFA<uint>( "mst_card_skill_id" );
 		SelfSaleCount = OHKLMINIGFA<int>( "self_sale_count" );
-		// sale_item_count is read as a string and split into ints by ParseIntArray, not read as a
+		// sale_item_count is read as a string and split into ints at the commas, not read as a
 		// JSON array.
-		SaleItemCounts = ParseIntArray( OHKLMINIGFA<string>( "sale_item_count" ) );
+		SaleItemCounts = ParseOffsetIntsComma( "sale_item_count" );
 		CardEyePos = OHKLMINIGFA<float>( "card_eye_pos" );
 		CardSkillName = OHKLMINIGFA<string>( "card_skill_name" );
 		SkillEffectId = OHKLMINIGFA<uint>( "mst_skill_effect_id" );

@@ -87,7 +87,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
 		m_KeyNumText.text = NumberFormatter.Format( UserSession.UserId );
 
 		// メニューボタン管理を登録
-		m_ButtonGroup.onClickEvent += this.PlayButtonSound;
+		m_ButtonGroup.onClickEvent += PlayButtonSound;
 
 		// リダイレクト処理登録
 		ButtonCallbacks[ 3 ] = ShowBpRecoveryPopup;     // 魔結晶

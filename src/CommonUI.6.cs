@@ -22,6 +22,9 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
 		/// entries above it.
 		/// </summary>
 		Length,
+
+		/// <summary>The home button: the top button's slot (after Length, so the count stays).</summary>
+		Home = Top,
 	}
 
 	/// <summary>
@@ -35,6 +38,8 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
 		Other,
 		Relation,
 		Story,
+		/// <summary>The battle areas' title; it shares the battle icon.</summary>
+		Area = Battle,
 	}
 
 	/// <summary>

@@ -506,7 +506,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
     {
         var binder = new MenuIconBinder();
         binder.MenuIndex = menuKind;
-        Access(binder.ShowMenuAndSetIconQuindenary);
+        Access(binder.ShowMenuPanelIcon01);
     }
 
     public static void ShowMenuView(CommonUI.MenuKind menuKind)
@@ -560,7 +560,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
     private void RefreshCounts()
     {
         SetGachaPointNum(UserSession.CMLJKNCLGIP);
-        SetKeyNum(UserSession.UserId);
+        SetKeyNum((int)UserSession.UserId);
         SetMagicQuartz1(UserSession.HGOMHKEEMNC);
         SetMagicQuartz2(UserSession.ELFLLDLNHCH);
         SetMagicQuartz3(UserSession.FGAKBFFAPPG);

@@ -265,7 +265,7 @@ public class MainMenu : BaseMenu
         else
         {
             //メニューボタンを挙動設定
-            MissionButtonSet(resultData.MissionData.IKGFBBDDGOI, resultData.MissionData.JGEIJPGMABD);
+            MissionButtonSet(resultData.MissionData.TypeCode, resultData.MissionData.CountValue);
             m_PresentBadge.SetActive(resultData.PresentFlag);
             List<Banner2> benefitBanner = new List<Banner2>();
             List<Banner2> topBanner = new List<Banner2>();

@@ -274,7 +274,7 @@ public class TitleMenu : BaseMenu
         }
         else if( UserSession.HNCODANKPCN() )
         {
-            PopupManager.ShowPopupData( TextKeys.FEBJOGENCLJ, TextKeys.KEBJAJMIOBN, 1, 1, LoadUserKey );
+            PopupManager.ShowPopupData( TextKeys.FEBJOGENCLJ, TextKeys.KEBJAJMIOBN, 1, 1, LoadUserKey, null );
         }
         else
         {
@@ -297,7 +297,7 @@ public class TitleMenu : BaseMenu
             }
             else
             {
-                PopupManager.ShowPopupData( TextKeys.DCPFPLBLJAE, TextKeys.LIAICKOHCGE, 2, 2, ShowUserRegist );
+                PopupManager.ShowPopupData( TextKeys.DCPFPLBLJAE, TextKeys.LIAICKOHCGE, 2, 2, ShowUserRegist, null );
             }
         } );
     }
@@ -348,7 +348,7 @@ public class TitleMenu : BaseMenu
                 {
                     GoToDownloadScene();
                 }
-            } );
+            }, null );
     }
 
     /// <summary>

@@ -450,7 +450,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	{
 		for( int i = 0; i < menus.Length; i++ )
 		{
-			IFFEKFEFBKM( menus[i] );
+			DestroyMenu( menus[i] );
 		}
 	}
 
@@ -482,7 +482,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	{
 		// Every registered menu is destroyed before the list is cleared. A null entry in the list
 		// would throw here.
-		activeMenus.ForEach( DisposeMenuView );
+		activeMenus.ForEach( DestroyMenuObject );
 		// The list is cleared so that it holds no references to destroyed menus.
 		activeMenus.Clear();
 	}
@@ -492,7 +492,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	/// </summary>
 	public	static	void ClearOpenMenusA()
 	{
-		activeMenus.ForEach( ReleaseMenuObject );
+		activeMenus.ForEach( DestroyMenuObject );
 		activeMenus.Clear();
 	}
 
@@ -519,7 +519,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	/// </summary>
 	public	static	void ClearOpenMenusD()
 	{
-		activeMenus.ForEach( ReleaseMenuObject );
+		activeMenus.ForEach( DestroyMenuObject );
 		activeMenus.Clear();
 	}
 
@@ -528,7 +528,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	/// </summary>
 	public	static	void ClearOpenMenusE()
 	{
-		activeMenus.ForEach( ReleaseMenuObject );
+		activeMenus.ForEach( DestroyMenuObject );
 		activeMenus.Clear();
 	}
 
@@ -537,7 +537,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	/// </summary>
 	public	static	void ClearOpenMenusF()
 	{
-		activeMenus.ForEach( DisposeMenuView );
+		activeMenus.ForEach( DestroyMenuObject );
 		activeMenus.Clear();
 	}
 

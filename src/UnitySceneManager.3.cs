@@ -53,7 +53,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		ScreenManager.SetTutorialTapGuardEnabledDeferred (actions.MenuId == SceneId.MainMenu || 
 			actions.MenuId != SceneId.Battle);
 
-		sceneManager.StartCoroutine (RunSceneTransitionRoutineB (animate, actions.ShowRankingListMenu));
+		sceneManager.StartCoroutine (RunSceneTransitionRoutineB (animate, actions.OpenMenu));
 	}
 
 	/// <summary>
@@ -76,7 +76,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		InputManager.BackKeyEventClear();
 		InputManager.BackKeyEventLock(true);
 
-		state.Owner.StartCoroutine (MenuLoadRoutine (animate, state.StartSceneLoadWithPause));
+		state.Owner.StartCoroutine (RunSceneLoadRoutine (animate, state.StartSceneLoadWithPause));
 	}
 
 	/// <summary>
@@ -159,7 +159,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		ScreenManager.SetTutorialTapGuardEnabledQueued (actions.MenuId == SceneId.LoginBonus || 
 			actions.MenuId == SceneId.PartyEdit);
 
-		sceneManager.StartCoroutine (RunSceneTransitionRoutineA (animate, actions.HideTutorialStartTitleMenu));
+		sceneManager.StartCoroutine (RunSceneTransitionRoutineA (animate, actions.OpenMenu));
 	}
 
 	/// <summary>

@@ -519,8 +519,8 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
         /// </summary>
         internal void OpenReceiveMenu()
         {
-            UnitySceneManager.PushMenuHistoryUnbounded(this.MenuId);
-            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.IsSameMenuId26));
+            UnitySceneManager.UpdateMenuHistory(this.MenuId);
+            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.MatchesEntryId1));
             if (baseMenu != null)
             {
                 baseMenu.gameObject.SetActive(true);
@@ -546,8 +546,8 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
         {
             // This helper uses a different history function than OpenReceiveMenu, so the history
             // behaviour differs between the two.
-            UnitySceneManager.PushMenuHistory(this.MenuId);
-            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.IsSameMenuId26));
+            UnitySceneManager.UpdateMenuHistory(this.MenuId);
+            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.MatchesEntryId1));
             if (baseMenu != null)
             {
                 baseMenu.gameObject.SetActive(true);
@@ -570,8 +570,8 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
         }
         internal void OpenVsCharaFormMenu()
         {
-            UnitySceneManager.PushMenuHistoryUnbounded(this.MenuId);
-            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.IsSameMenuId05));
+            UnitySceneManager.UpdateMenuHistory(this.MenuId);
+            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.MatchesEntryId1));
             if (baseMenu != null)
             {
                 baseMenu.gameObject.SetActive(true);
@@ -589,7 +589,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
             // History is recorded before the lookup. The entry is therefore written even if
             // creation or Init fails afterwards.
             UnitySceneManager.PushMenuLogAt0Cap5(this.MenuId);
-            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.IsSameMenuId11));
+            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.MatchesEntryId1));
             if (baseMenu != null)
             {
                 baseMenu.gameObject.SetActive(true);
@@ -604,8 +604,8 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
         }
         internal void OpenIdMenu()
         {
-            UnitySceneManager.PushMenuHistoryUnbounded(this.MenuId);
-            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.IsSameMenuId26));
+            UnitySceneManager.UpdateMenuHistory(this.MenuId);
+            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.MatchesEntryId1));
             if (baseMenu != null)
             {
                 baseMenu.gameObject.SetActive(true);
@@ -621,7 +621,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
         internal void OpenSkinshipStatusMenu()
         {
             UnitySceneManager.PushMenuLogAt0Cap1(this.MenuId);
-            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.IsSameMenuId06));
+            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.MatchesEntryId1));
             if (baseMenu != null)
             {
                 baseMenu.gameObject.SetActive(true);
@@ -679,7 +679,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
             // The menu id is added to history first. Lookup, creation and Init follow in that
             // order.
             UnitySceneManager.PushMenuLogAt1Cap7(this.MenuId);
-            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.IsSameMenuId05));
+            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.MatchesEntryId1));
             if (baseMenu != null)
             {
                 baseMenu.gameObject.SetActive(true);
@@ -697,7 +697,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
         internal void CloseSkinshipItemTransferErrorMenu()
         {
             UnitySceneManager.PushMenuLogAt1Cap7(this.MenuId);
-            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.IsSameMenuId25));
+            BaseMenu baseMenu = UnitySceneManager.activeMenus.FirstOrDefault(new Func<BaseMenu, bool>(this.MatchesEntryId1));
             if (baseMenu != null)
             {
                 // As in CloseShopSubNameMenu, a found menu is hidden, while a missing one is

@@ -72,7 +72,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			// This one logs through a different history call from the other two open methods, so
 			// this menu is recorded apart from them.
 			UnitySceneManager.PushMenuLogAt1Cap7(MenuId);
-			BaseMenu baseMenu = System.Linq.Enumerable.FirstOrDefault<BaseMenu>(UnitySceneManager.activeMenus, new Func<BaseMenu, bool>(IsSameMenuId22));
+			BaseMenu baseMenu = System.Linq.Enumerable.FirstOrDefault<BaseMenu>(UnitySceneManager.activeMenus, new Func<BaseMenu, bool>(MatchesEntryId1));
 			if (baseMenu != null)
 			{
 				baseMenu.gameObject.SetActive(true);

@@ -21,4 +21,27 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			SpawnedMenu = Instantiate(MenuPrefab, manager.m_Root, false) as BaseMenu;
 		}
 	}
+
+	/// <summary>
+	/// Creates an empty child object under the iPhone 5 root and hands it to onCreated.
+	/// </summary>
+	private void AddChildStart(System.Action<GameObject> onCreated)
+	{
+		AddChild(m_Iphone5_Root, onCreated);
+	}
+
+	/// <summary>
+	/// Creates an empty child object under the menu root and hands it to onCreated.
+	/// </summary>
+	private void AddChildAwake(System.Action<GameObject> onCreated)
+	{
+		AddChild(m_Root, onCreated);
+	}
+
+	private static void AddChild(Transform parent, System.Action<GameObject> onCreated)
+	{
+		GameObject child = new GameObject("Menu");
+		child.transform.SetParent(parent, false);
+		onCreated(child);
+	}
 }

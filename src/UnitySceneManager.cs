@@ -187,7 +187,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		}
 		// The tap guard is on only for MainMenu and MenuCoopMain, and off for every other menu.
 		ScreenManager.SetTutorialTapGuardEnabledDeferred(actions.MenuId == SceneId.MainMenu || actions.MenuId == SceneId.MenuCoopMain);
-		unitySceneManager.StartCoroutine(RunSceneTransitionRoutineB(isAccessWaitOff, new Action(actions.ShowUserMaxBpMenu)));
+		unitySceneManager.StartCoroutine(RunSceneTransitionRoutineB(isAccessWaitOff, new Action(actions.OpenMenu)));
 	}
 	public static SceneName GetSceneLog(int log_idx)
 	{
