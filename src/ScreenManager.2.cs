@@ -92,7 +92,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 
 	public static void ClearLoadingScreen()
 	{
-		LoadingInstance.Clear();
+		LoadingInstance.Reset();
 	}
 
 	public static void SetFadeBoardVisible(bool enabled)
@@ -227,6 +227,6 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 
 	public static void ResetLoadingProgress()
 	{
-		LoadingInstance.ResetProgress();
+		LoadingInstance.Reset();
 	}
 }

@@ -179,10 +179,10 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 	{ ScreenManager.LoadingInstance.AddCount(); }
 
 	public static void ResetLoading()
-	{ ScreenManager.LoadingInstance.HideRootIfDone(); }
+	{ ScreenManager.LoadingInstance.SubCount(); }
 
 	public static void ResetLoadingState()
-	{ ScreenManager.LoadingInstance.ZeroCountCheckShow(); }
+	{ ScreenManager.LoadingInstance.AddCount(); }
 
 	/// <summary>
 	/// ロードの演出有効状態
