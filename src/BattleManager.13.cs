@@ -35,7 +35,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				for (int i = 0; i < rewardList.Count; i++) {
 					// The total keeps one entry per REWARD_TYPE. For example, 3 of a type followed
 					// by 2 of the same type gives a single entry of 5.
-					int index=m_GetRewardData.FindIndex(val => val.REWARD_TYPE==rewardList[i].REWARD_TYPE);
+					int index=m_GetRewardData.FindIndex(val => val.RewardType==rewardList[i].RewardType);
 					if(index!=-1){
 						// GameDataRecord must be a reference type for the indexer += further down
 						// to compile, so res is the stored entry and this sum stays in the list.
@@ -64,7 +64,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 				
 				for (int i = 0; i < rewardList.Count; i++) {
-					int index=m_GetRewardData.FindIndex(val => val.REWARD_TYPE==rewardList[i].REWARD_TYPE);
+					int index=m_GetRewardData.FindIndex(val => val.RewardType==rewardList[i].RewardType);
 					if(index!=-1){
 						GameDataRecord res=m_GetRewardData[index];
 						res.RewardCount=res.RewardCount+rewardList[i].RewardCount;
@@ -89,7 +89,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 
 				for (int i = 0; i < rewardList.Count; i++) {
-					int index=m_GetRewardData.FindIndex(val => val.REWARD_TYPE==rewardList[i].REWARD_TYPE);
+					int index=m_GetRewardData.FindIndex(val => val.RewardType==rewardList[i].RewardType);
 					if(index!=-1){
 						GameDataRecord res=m_GetRewardData[index];
 						res.RewardCount=res.RewardCount+rewardList[i].RewardCount;
@@ -115,7 +115,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 				
 				for (int i = 0; i < rewardList.Count; i++) {
-					int index=m_GetRewardData.FindIndex(val => val.REWARD_TYPE==rewardList[i].REWARD_TYPE);
+					int index=m_GetRewardData.FindIndex(val => val.RewardType==rewardList[i].RewardType);
 					if(index!=-1){
 						m_GetRewardData[index].RewardCount+=rewardList[i].RewardCount;
 					}else{
@@ -142,7 +142,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 				
 				for (int i = 0; i < rewardList.Count; i++) {
-					int index=m_GetRewardData.FindIndex(val => val.REWARD_TYPE==rewardList[i].REWARD_TYPE);
+					int index=m_GetRewardData.FindIndex(val => val.RewardType==rewardList[i].RewardType);
 					if(index!=-1){
 						GameDataRecord res=m_GetRewardData[index];
 						res.RewardCount=res.RewardCount+rewardList[i].RewardCount;
@@ -167,7 +167,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 				
 				for (int i = 0; i < rewardList.Count; i++) {
-					int index=m_GetRewardData.FindIndex(val => val.REWARD_TYPE==rewardList[i].REWARD_TYPE);
+					int index=m_GetRewardData.FindIndex(val => val.RewardType==rewardList[i].RewardType);
 					if(index!=-1){
 						GameDataRecord res=m_GetRewardData[index];
 						res.RewardCount=res.RewardCount+rewardList[i].RewardCount;
@@ -195,7 +195,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 				
 				for (int i = 0; i < rewardList.Count; i++) {
-					int index=m_GetRewardData.FindIndex(val => val.REWARD_TYPE==rewardList[i].REWARD_TYPE);
+					int index=m_GetRewardData.FindIndex(val => val.RewardType==rewardList[i].RewardType);
 					if(index!=-1){
 						GameDataRecord res=m_GetRewardData[index];
 						res.RewardCount=res.RewardCount+rewardList[i].RewardCount;
@@ -220,7 +220,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 				
 				for (int i = 0; i < rewardList.Count; i++) {
-					int index=m_GetRewardData.FindIndex(val => val.REWARD_TYPE==rewardList[i].REWARD_TYPE);
+					int index=m_GetRewardData.FindIndex(val => val.RewardType==rewardList[i].RewardType);
 					if(index!=-1){
 						m_GetRewardData[index].RewardCount+=rewardList[i].RewardCount;
 					}else{

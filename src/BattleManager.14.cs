@@ -27,11 +27,11 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			{
 				GameDataRecord reward = rewards[i];
 				// Entries count as the same kind when both reward type and type value match.
-				int index = m_GetRewardData.FindIndex( x => x.GetRewardType() == reward.GetRewardType() && x.GetRewardTypeValue() == reward.GetRewardTypeValue() );
+				int index = m_GetRewardData.FindIndex( x => x.RewardType == reward.RewardType && x.RewardTypeValue == reward.RewardTypeValue );
 				if( index != -1 )
 				{
 					GameDataRecord data = m_GetRewardData[index];
-					data.SetRewardCount2( data.GetRewardCount2() + reward.GetRewardCount2() );
+					data.RewardCount = data.RewardCount + reward.RewardCount;
 				}else
 				{
 					// The added record is kept in the list, so later same-kind rewards add their

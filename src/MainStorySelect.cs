@@ -79,7 +79,7 @@ public class MainStorySelect : BaseMenu
 			{
 				TutorialManager.TutorialProcessRun(m_PageItem.chapterGroup.storyGroup.Items[0].gameObject);
 			}
-			StartCoroutine(StoryUnlockPopups.UnlockStoryCoroutine(storyItem.mainStory.Id, storyItem.storyData.MstMainStoryId, delegate
+			StartCoroutine(StoryUnlockPopups.UnlockStoryCoroutine(storyItem.mainStory.UnionId, storyItem.storyData.MstMainStoryId, delegate
 			{
 				if (TutorialManager.IsTutorialPending)
 				{
@@ -101,7 +101,7 @@ public class MainStorySelect : BaseMenu
 		m_SelectStory = storyItem;
 		// The returned yield instruction is ignored here; the scene change happens from the
 		// success callback instead.
-		ReqStartStory(storyItem.mainStory.Id, storyItem.storyData.MstMainStoryId, OnSuccessStartStory);
+		ReqStartStory(storyItem.mainStory.UnionId, storyItem.storyData.MstMainStoryId, OnSuccessStartStory);
 	}
 
 	private static CustomYieldInstruction ReqStartStory(uint mstUnionID, uint mstMainStoryID, Action<object> onSuccess)
@@ -150,7 +150,7 @@ public class MainStorySelect : BaseMenu
 		dictionary.Add("back_menu", SceneId.MainStorySelect);
 		dictionary.Add("first_rewards", rewards);
 		dictionary.Add("story_id", m_SelectStory.chapterItem.chapterData.EpisodeId);
-		dictionary.Add("id", m_SelectStory.mainStory.Id);
+		dictionary.Add("id", m_SelectStory.mainStory.UnionId);
 		VoiceFileUtility.CheckDownloadable(voiceList, delegate(bool exists)
 		{
 			if (exists)

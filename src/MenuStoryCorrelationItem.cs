@@ -216,8 +216,8 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 	{
 		// The favourite mark shows and the button is disabled only when this character is already
 		// the session favourite, so the two always stay opposite.
-		m_FavoImage.enabled = (m_NowCharaData.Master.ILFALCEBGMA == UserSession.NILIDPKIOPO);
-		m_ButtonFavo.enabled = (m_NowCharaData.Master.ILFALCEBGMA != UserSession.NILIDPKIOPO);
+		m_FavoImage.enabled = (m_NowCharaData.Master.CharaId == UserSession.NILIDPKIOPO);
+		m_ButtonFavo.enabled = (m_NowCharaData.Master.CharaId != UserSession.NILIDPKIOPO);
 	}
 
 	public void OnClickFavo()
@@ -229,11 +229,11 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 		}
 		SoundManager.PlaySE(1U, false);
 		Hashtable hashtable = new Hashtable();
-		hashtable["mstCharaID"] = m_NowCharaData.Master.ILFALCEBGMA;
+		hashtable["mstCharaID"] = m_NowCharaData.Master.CharaId;
 		Api.Request("correlation/favoriteChara", hashtable, delegate(object result)
 		{
 			// The session favourite and the display change only on a successful response.
-			UserSession.NILIDPKIOPO = m_NowCharaData.Master.ILFALCEBGMA;
+			UserSession.NILIDPKIOPO = m_NowCharaData.Master.CharaId;
 			this.FavoChanged();
 		}, null);
 	}

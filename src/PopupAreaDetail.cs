@@ -51,11 +51,11 @@ public class PopupAreaDetail : PopupBase
         m_ItemEntityIds = new List<ulong>();
         // The sprite loads asynchronously, so the reward item is created only when the callback
         // runs, possibly after Open returns; its entity id is kept so OnDestroy can release it.
-        StartCoroutine(SpriteLoader.LoadSpriteByKind(areaData.DataStore.ItemId, (GameConfig.ResourceCategory)areaData.DataStore.ItemType, (entityId, handle, sprite) =>
+        StartCoroutine(SpriteLoader.LoadSpriteByKind(areaData.DataStore.RewardTypeValue, (GameConfig.ResourceCategory)areaData.DataStore.RewardType, (entityId, handle, sprite) =>
         {
             var rewardItem = Instantiate<GameObject>(m_Item);
             NumberFormatter.ItemObjAdd(m_ItemParent, rewardItem);
-            rewardItem.GetComponent<RewardItem>().Init(sprite, areaData.DataStore.ItemCount, (GameConfig.ResourceCategory)areaData.DataStore.ItemType, areaData.DataStore.ItemId);
+            rewardItem.GetComponent<RewardItem>().Init(sprite, areaData.DataStore.RewardCount, (GameConfig.ResourceCategory)areaData.DataStore.RewardType, areaData.DataStore.RewardTypeValue);
 
             m_ItemEntityIds.Add(entityId);
         }));

@@ -169,7 +169,7 @@ public class PopupCorrelationRead : PopupBase
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionKey().ToString());
 		if (union != null)
 		{
-			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.LoadUnionName());
+			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
 		this.m_Message.text = record.GetText();
 		// The title comes from the record. OnEnter runs as the popup's action.
@@ -286,7 +286,7 @@ public class PopupCorrelationRead : PopupBase
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.ReadUnionId().ToString());
 		if (union != null)
 		{
-			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.LoadUnionName());
+			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
 		this.m_Message.text = record.GetTextValue();
 		this.Open(record.GetHeading(), new Action(this.CloseWithSeTwoCoin));
@@ -415,7 +415,7 @@ public class PopupCorrelationRead : PopupBase
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionCode().ToString());
 		if (union != null)
 		{
-			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.PeekUnionName());
+			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
 		this.m_Message.text = record.GetText();
 		this.Open(record.Title, new Action(this.OnEnter));
@@ -429,7 +429,7 @@ public class PopupCorrelationRead : PopupBase
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.ReadUnionId().ToString());
 		if (union != null)
 		{
-			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.FetchUnionName());
+			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
 		this.m_Message.text = record.GetBodyText();
 		this.Open(record.Title, new Action(this.CloseWithSeThreeLoop));
@@ -443,7 +443,7 @@ public class PopupCorrelationRead : PopupBase
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.ReadUnionId().ToString());
 		if (union != null)
 		{
-			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.ReadUnionName());
+			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
 		this.m_Message.text = record.GetTextValue();
 		this.Open(record.GetTitleLabel(), new Action(this.CloseWithSeSevenLoop));
@@ -656,7 +656,7 @@ public class PopupCorrelationRead : PopupBase
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionValue().ToString());
 		if (union != null)
 		{
-			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.FetchUnionName());
+			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
 		this.m_Message.text = record.GetBodyText();
 		this.Open(record.Title, new Action(this.OnPopupDismissed));
@@ -673,7 +673,7 @@ public class PopupCorrelationRead : PopupBase
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionKey().ToString());
 		if (union != null)
 		{
-			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.PeekUnionName());
+			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
 		this.m_Message.text = record.GetBodyText();
 		this.Open(record.GetTitleCopy(), new Action(this.CloseWithSeThreeNoLoop));
@@ -695,7 +695,7 @@ public class PopupCorrelationRead : PopupBase
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionId().ToString());
 		if (union != null)
 		{
-			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.ReadUnionName());
+			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
 		this.m_Message.text = record.GetTextValue();
 		this.Open(record.GetTitleText(), new Action(this.CloseWithScrollOn));
@@ -817,7 +817,7 @@ public class PopupCorrelationRead : PopupBase
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionIdCopy().ToString());
 		if (union != null)
 		{
-			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.PeekUnionName());
+			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
 		this.m_Message.text = record.GetBodyText();
 		this.Open(record.GetTitleLabel(), new Action(this.CloseWithSeOneNoLoop));

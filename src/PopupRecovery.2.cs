@@ -101,7 +101,7 @@ public partial class PopupRecovery : PopupBase
 		int itemType = ((type == GameConfig.BattlePointType.BattlePoint) ? 7 : 8);
 		for (int i = 0; i < UserSession.ItemList.Count; i++)
 		{
-			ItemMaster master = MasterTable<ItemMaster>.Get(UserSession.ItemList[i].MasterId.ToString());
+			ItemMaster master = MasterTable<ItemMaster>.Get(UserSession.ItemList[i].MstItemId.ToString());
 			// Only items of the matching type that are inside their start/end window right now are
 			// listed; expired or future items are skipped.
 			if (master != null && itemType == master.ItemType && master.StartDate < System.DateTime.Now && master.EndDate > System.DateTime.Now)
@@ -109,8 +109,8 @@ public partial class PopupRecovery : PopupBase
 				PopupRecoveryItem item = Instantiate<PopupRecoveryItem>(m_Item, m_Item.transform.parent);
 				// The row index equals idToken.Count before the add, so row index and idToken
 				// position stay aligned.
-				item.Init(idToken.Count, UserSession.ItemList[i].MasterId, UserSession.ItemList[i].Count, false);
-				idToken.Add(UserSession.ItemList[i].MasterId);
+				item.Init(idToken.Count, UserSession.ItemList[i].MstItemId, UserSession.ItemList[i].Count, false);
+				idToken.Add(UserSession.ItemList[i].MstItemId);
 			}
 		}
 		// Called after the clones are created so the group's buttons include the new rows.

@@ -143,7 +143,7 @@ public class PopupTroopSelect : MonoBehaviour
 		QuestAreaMaster questAreaMaster = MasterTable<QuestAreaMaster>.Find(data.AreaId.ToString());
 		if (questAreaMaster != null && this.m_AreaData.DataStore != null)
 		{
-			base.StartCoroutine(SpriteLoader.LoadSpriteByKind(this.m_AreaData.DataStore.ItemId, (GameConfig.ResourceCategory)this.m_AreaData.DataStore.ItemType, delegate(ulong ukey, ResourceHandle resObj, Sprite sprite)
+			base.StartCoroutine(SpriteLoader.LoadSpriteByKind(this.m_AreaData.DataStore.RewardTypeValue, (GameConfig.ResourceCategory)this.m_AreaData.DataStore.RewardType, delegate(ulong ukey, ResourceHandle resObj, Sprite sprite)
 			{
 				// The reward object is created once and reused, so a second load callback attaches
 				// the same instance again instead of adding another.
@@ -154,16 +154,16 @@ public class PopupTroopSelect : MonoBehaviour
 				NumberFormatter.AttachChild(this.m_RewardParent, this.m_ItemObj);
 				// Item type 3 is the only one given a tap handler that opens the card detail view.
 				// All other types get the plain Init.
-				if (this.m_AreaData.DataStore.ItemType == 3)
+				if (this.m_AreaData.DataStore.RewardType == 3)
 				{
-					this.m_ItemObj.GetComponent<RewardItem>().Init(sprite, this.m_AreaData.DataStore.ItemCount, (GameConfig.ResourceCategory)this.m_AreaData.DataStore.ItemType, this.m_AreaData.DataStore.ItemId, 0u, delegate(uint mstCardId, uint cardUserId)
+					this.m_ItemObj.GetComponent<RewardItem>().Init(sprite, this.m_AreaData.DataStore.RewardCount, (GameConfig.ResourceCategory)this.m_AreaData.DataStore.RewardType, this.m_AreaData.DataStore.RewardTypeValue, 0u, delegate(uint mstCardId, uint cardUserId)
 					{
 						UserSession.ShowCardDetail(mstCardId, cardUserId, SceneId.MenuStageBattleSelect, null, null);
 					});
 				}
 				else
 				{
-					this.m_ItemObj.GetComponent<RewardItem>().Init(sprite, this.m_AreaData.DataStore.ItemCount, (GameConfig.ResourceCategory)this.m_AreaData.DataStore.ItemType, this.m_AreaData.DataStore.ItemId);
+					this.m_ItemObj.GetComponent<RewardItem>().Init(sprite, this.m_AreaData.DataStore.RewardCount, (GameConfig.ResourceCategory)this.m_AreaData.DataStore.RewardType, this.m_AreaData.DataStore.RewardTypeValue);
 				}
 				this.m_uKeyList.Add(ukey);
 			}));
