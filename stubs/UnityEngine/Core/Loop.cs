@@ -162,7 +162,7 @@ namespace UnityEngine
             if (routine == null) return null;
             if (!owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
             var co = new Coroutine { m_Owner = owner, m_Root = routine, m_MethodName = name };
@@ -250,7 +250,8 @@ namespace UnityEngine
         }
     }
 
-    // The host's and the tests' entry: the scene table, and running frames (about 60 a second, real clock).
+    // The host's and the tests' entry: the scene table, and running frames on the real clock (60 a second, or
+    // Application.targetFrameRate when the game sets one).
     public static class EngineHost
     {
         internal static readonly List<(string name, Type root)> s_Scenes = new List<(string, Type)>();
@@ -260,8 +261,8 @@ namespace UnityEngine
         // Adds a scene; its build index is the order of registration. Loading it creates a root object carrying rootComponent.
         public static void RegisterScene(string name, Type rootComponent)
         {
-            s_Scenes.RemoveAll(s => s.name == name);
-            s_Scenes.Add((name, rootComponent));
+            int index = s_Scenes.FindIndex(s => s.name == name);
+            if (index >= 0) s_Scenes[index] = (name, rootComponent); else s_Scenes.Add((name, rootComponent));
         }
 
         public static bool QuitRequested => PlayerLoop.s_QuitRequested;
@@ -295,7 +296,8 @@ namespace UnityEngine
 
         static void OneFrame()
         {
-            double wait = FrameSeconds - s_Pace.Elapsed.TotalSeconds;
+            double frame = Application.targetFrameRate > 0 ? 1.0 / Application.targetFrameRate : FrameSeconds;
+            double wait = frame - s_Pace.Elapsed.TotalSeconds;
             if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
             s_Pace.Restart();
             PlayerLoop.Frame();
@@ -312,7 +314,7 @@ namespace UnityEngine.SceneManagement
         internal int m_Handle;
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool IsValid() => m_Handle != 0;
+        internal bool IsValid() => m_Handle != 0;
         public override bool Equals(object o) => o is Scene s && s.m_Handle == m_Handle;
         public override int GetHashCode() => m_Handle;
         public static bool operator ==(Scene a, Scene b) => a.m_Handle == b.m_Handle;
