@@ -229,7 +229,7 @@ public class MenuCoopMain : BaseMenu
                 = new System.Collections.Generic.Dictionary<string, object>();
             // When the story ends it returns to this menu with the same raid id, so Init can
             // request the same event again.
-            d["id"] = m_Data.EventRaidValue.Id;
+            d["id"] = m_Data.EventRaidValue.RaidEventId;
 
             nextHash["back_data"] = d;
 
@@ -294,7 +294,7 @@ public class MenuCoopMain : BaseMenu
         // 戻りメニュー引数
         System.Collections.Generic.Dictionary<string, object> d
             = new System.Collections.Generic.Dictionary<string, object>();
-        d["id"] = m_Data.EventRaidValue.Id;
+        d["id"] = m_Data.EventRaidValue.RaidEventId;
 
         nextHash["back_data"] = d;
 
@@ -303,7 +303,7 @@ public class MenuCoopMain : BaseMenu
         // story_id and id let the story scene report completion for this event and come back to
         // it.
         nextHash["story_id"] = m_Data.UserPointKey.StoryId;
-        nextHash["id"] = m_Data.EventRaidValue.Id;
+        nextHash["id"] = m_Data.EventRaidValue.RaidEventId;
 
         // ボイスのダウンロード確認後にストーリーへ遷移
         System.Action onInitialize = () =>
@@ -397,8 +397,8 @@ public class MenuCoopMain : BaseMenu
         // placeholders are replaced in place. Each instance can fill it only once; after that the
         // placeholders are gone.
         m_EventPeriodText.text = string.Format(m_EventPeriodText.text,
-            m_Data.EventRaidValue.StartDate.ToString(format),
-            m_Data.EventRaidValue.EndDate.ToString(format));
+            m_Data.EventRaidValue.StartTime.ToString(format),
+            m_Data.EventRaidValue.EndTime.ToString(format));
         //--------------------------------------------------------------
 
         //--------------------------------------------------------------
@@ -464,7 +464,7 @@ public class MenuCoopMain : BaseMenu
 
         //--------------------------------------------------------------
         // @背景画像の読み込み
-        StartCoroutine(SpriteLoader.LoadSpriteByFile(m_Data.EventRaidValue.BackgroundFile,
+        StartCoroutine(SpriteLoader.LoadSpriteByFile(m_Data.EventRaidValue.BackgroundImage,
             (key, type, vdd) =>
             {
                 // 背景画像
@@ -478,7 +478,7 @@ public class MenuCoopMain : BaseMenu
         if (IsBattlePriodCheck())
         {
             // バナー読み込み
-            StartCoroutine(SpriteLoader.LoadSpriteByGuid(m_Data.EventRaidValue.BannerGuid,
+            StartCoroutine(SpriteLoader.LoadSpriteByGuid(m_Data.EventRaidValue.BannerImage,
             (key, type, vdd) =>
             {
                 m_BannerImage.sprite = vdd;
@@ -534,13 +534,13 @@ public class MenuCoopMain : BaseMenu
         {
             // @ルール説明
             case ButtonId.Rule:
-                PopupManager.ShowPopupEventRule(m_Data.EventRaidValue.RuleId);
+                PopupManager.ShowPopupEventRule(m_Data.EventRaidValue.RuleImages);
                 break;
             // @ストーリー画面遷移
             case ButtonId.Story:
                 // Event stories are requested with event type 3u and this raid's id.
                 hash.Add("event_type", 3u);
-                hash.Add("mst_event_id", m_Data.EventRaidValue.Id);
+                hash.Add("mst_event_id", m_Data.EventRaidValue.RaidEventId);
                 ScreenManager.FadeEnabled = true;
                 ScreenManager.FadeOut(() =>
                 {
@@ -572,7 +572,7 @@ public class MenuCoopMain : BaseMenu
                     break;
                 }
 
-                hash.Add("id", m_Data.EventRaidValue.Id);
+                hash.Add("id", m_Data.EventRaidValue.RaidEventId);
 
                 // Boss and OverallReward fade out without setting FadeEnabled, so they keep
                 // whatever fade state was set earlier.
@@ -593,7 +593,7 @@ public class MenuCoopMain : BaseMenu
                 break;
             // @個人のプレゼント案内
             case ButtonId.PersonReward:
-                hash.Add("id", m_Data.EventRaidValue.Id);
+                hash.Add("id", m_Data.EventRaidValue.RaidEventId);
                 ScreenManager.FadeEnabled = true;
                 ScreenManager.FadeOut(() =>
                 {
@@ -602,7 +602,7 @@ public class MenuCoopMain : BaseMenu
                 break;
             // @ランキング案内
             case ButtonId.PersonRanking:
-                hash.Add("id", m_Data.EventRaidValue.Id);
+                hash.Add("id", m_Data.EventRaidValue.RaidEventId);
                 hash.Add("type", MenuRanking.MenuCategory.Coop);
                 ScreenManager.FadeEnabled = true;
                 ScreenManager.FadeOut(() =>
@@ -654,15 +654,15 @@ public class MenuCoopMain : BaseMenu
     bool IsBattlePriodCheck()
     {
         // EndDate marks the end of the battle period. It is compared to local device time.
-        return System.DateTime.Now < m_Data.EventRaidValue.EndDate;
+        return System.DateTime.Now < m_Data.EventRaidValue.EndTime;
     }
 
     // イベント期間チェック
     bool IsPriodCheck()
     {
-        // CloseDate marks the end of the whole event, after which the screen can no longer be
+        // ViewEndTime marks the end of the whole event, after which the screen can no longer be
         // used. It is also compared to local device time.
-        return System.DateTime.Now < m_Data.EventRaidValue.CloseDate;
+        return System.DateTime.Now < m_Data.EventRaidValue.ViewEndTime;
     }
 
     //-------------------------------------------------------

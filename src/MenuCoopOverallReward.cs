@@ -36,7 +36,7 @@ public class MenuCoopOverallReward : BaseMenu
 
 		// レイド全体報酬情報取得
 		Hashtable request = new Hashtable ();
-		request.Add ("mstEventRaidID", m_CoopData.EventRaidValue.EventRaidId); 	// 有効なイベントレイドID
+		request.Add ("mstEventRaidID", m_CoopData.EventRaidValue.RaidEventId); 	// 有効なイベントレイドID
 
 		Api.Request ("eventRaid/allReward", request, (result) => {
 
@@ -50,7 +50,7 @@ public class MenuCoopOverallReward : BaseMenu
 			m_List.Init (m_Data.Count, m_ListItem, (index,obj) => {
 				// Each row gets the raid ID and the record at its index; ReceiveReward is the
 				// callback.
-				obj.GetComponent<MenuRewardListItem> ().Init (m_CoopData.EventRaidValue.EventRaidId, m_Data [index], MenuRewardListItem.RewardFilter.All, ReceiveReward);
+				obj.GetComponent<MenuRewardListItem> ().Init (m_CoopData.EventRaidValue.RaidEventId, m_Data [index], MenuRewardListItem.RewardFilter.All, ReceiveReward);
 			});
 
 			// The "no rewards" text shows only when the server list is empty.
@@ -69,7 +69,7 @@ public class MenuCoopOverallReward : BaseMenu
 		// the date format text.
 		m_PeriodText.text = string.Format(TextLocalizer.GetText (TXT_KEY_PERIOD_FORMAT, string.Empty), new object[]{ m_CoopData.EventRaidValue.StartTime.ToString (timeFmt),m_CoopData.EventRaidValue.EndTime.ToString (timeFmt)});
 
-		StartCoroutine (SpriteLoader.LoadSpriteByFile(m_CoopData.EventRaidValue.KeyVisualFile, (uKey,ojb,sp)=>{
+		StartCoroutine (SpriteLoader.LoadSpriteByFile(m_CoopData.EventRaidValue.BannerImage, (uKey,ojb,sp)=>{
 			m_KeyImage.sprite = sp;
 			// Keep the key so OnExit can release the loaded sprite.
 			m_uKey = uKey;
@@ -92,7 +92,7 @@ public class MenuCoopOverallReward : BaseMenu
         ScreenManager.FadeEnabled = true;
 
 		// The raid ID is passed so the co-op main menu opens on the same raid.
-		var hash = new Dictionary<string, object>(){ {"id", m_CoopData.EventRaidValue.EventRaidId} };
+		var hash = new Dictionary<string, object>(){ {"id", m_CoopData.EventRaidValue.RaidEventId} };
 
 		ScreenManager.FadeOut (() => {
 			UnitySceneManager.LoadMenu(SceneId.MenuCoopMain, hash,true);

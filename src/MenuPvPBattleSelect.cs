@@ -130,11 +130,11 @@ public class MenuPvPBattleSelect : BaseMenu
         #endregion
 
         #region 自身のデッキ確認
-        for (int iCnt = 0; iCnt < m_PvPData.BattleUserData.Deck.Count; iCnt++)
+        for (int iCnt = 0; iCnt < m_PvPData.BattleUserData.Records.Count; iCnt++)
         {
-            for (int iCntChara = 0; iCntChara < m_PvPData.BattleUserData.Deck[iCnt].CardIds.Count; iCntChara++)
+            for (int iCntChara = 0; iCntChara < m_PvPData.BattleUserData.Records[iCnt].CardIds.Count; iCntChara++)
             {
-                uint cardId = m_PvPData.BattleUserData.Deck[iCnt].CardIds[iCntChara];
+                uint cardId = m_PvPData.BattleUserData.Records[iCnt].CardIds[iCntChara];
                 if (!m_CardList.ContainsKey(cardId))
                 {
                     yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(cardId,
@@ -155,18 +155,18 @@ public class MenuPvPBattleSelect : BaseMenu
                 }
             }
         }
-        m_Icon.Init((int)m_PvPData.BattleUserData.Deck.Count);
+        m_Icon.Init((int)m_PvPData.BattleUserData.Records.Count);
 
         // A saved index larger than this deck list is not clamped here, so the lookup at 156 would
         // throw; the same page feeds m_UserDeck so both show one deck.
         int selectedPage = PlayerPrefsStore.GetIntPref(CacheDownloadKind.SelectingDeckIndex, 0);
-        m_UserDeck.Init(m_PvPData.BattleUserData.Deck, null, m_CardList, selectedPage, PageShift, delegate (uint cardSelectIndex, uint cardPage)
+        m_UserDeck.Init(m_PvPData.BattleUserData.Records, null, m_CardList, selectedPage, PageShift, delegate (uint cardSelectIndex, uint cardPage)
         {
             UserSession.ShowCardParameter(cardSelectIndex, cardPage, SceneId.MenuPvPBattleSelect, null, null);
         });
         // m_CharaList holds only each deck's first card, so this lookup needs CardIds[0] of the
         // selected page to have been loaded in the loop above.
-        m_CharaImage.sprite = m_CharaList[m_PvPData.BattleUserData.Deck[selectedPage].CardIds[0]];
+        m_CharaImage.sprite = m_CharaList[m_PvPData.BattleUserData.Records[selectedPage].CardIds[0]];
 
         m_BtnTexUnit.text = TextLocalizer.GetText(TXT_KEY_UNIT, string.Empty);
         #endregion
@@ -224,9 +224,9 @@ public class MenuPvPBattleSelect : BaseMenu
         SoundManager.PlaySE(2u);
         ScreenManager.FadeEnabled = true;
         BattleParticipant userData = new BattleParticipant();
-        userData.Name = m_PvPData.BattleUserData.UserName;
-        userData.Level = m_PvPData.BattleUserData.UserLevel;
-        userData.Deck = m_PvPData.BattleUserData.Deck[m_UnitSelect];
+        userData.Name = m_PvPData.BattleUserData.Name;
+        userData.Level = m_PvPData.BattleUserData.Rank;
+        userData.Records = m_PvPData.BattleUserData.Records[m_UnitSelect];
         // The deck index is passed as Flag so the next screen knows which deck was used.
         userData.Flag = (uint)m_UnitSelect;
 
@@ -251,6 +251,6 @@ public class MenuPvPBattleSelect : BaseMenu
         // post 選択したデッキ
         PlayerPrefsStore.SetIntPref(CacheDownloadKind.SelectingDeckIndex, page);
 
-        m_CharaImage.sprite = m_CharaList[m_PvPData.BattleUserData.Deck[m_UnitSelect].CardIds[0]];
+        m_CharaImage.sprite = m_CharaList[m_PvPData.BattleUserData.Records[m_UnitSelect].CardIds[0]];
     }
 }

@@ -14,11 +14,11 @@ public class PopupRaidHelpSelect : PopupBase
 		m_List.Init(friends.Count, m_ListItem, delegate(int index, GameObject item)
 		{
 			Sprite sprite = null;
-			// The icon is looked up by the first entry of the deck's JKNMLLOOFCI; when that key is
+			// The icon is looked up by the first entry of the deck's CardIds; when that key is
 			// absent the item gets a null sprite.
-			if (sprites.ContainsKey(friends[index].DeckData.JKNMLLOOFCI[0]))
+			if (sprites.ContainsKey(friends[index].DeckData.CardIds[0]))
 			{
-				sprite = sprites[friends[index].DeckData.JKNMLLOOFCI[0]];
+				sprite = sprites[friends[index].DeckData.CardIds[0]];
 			}
 			item.GetComponent<MenuCoopRaidHelpItem>().Init(friends[index], sprite, index, delegate(int selected)
 			{
