@@ -190,7 +190,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 		// again under the thank-you voice.
 		if(this.m_HealTHANKMsg != null)
 		{
-			this.ChangeMessage(this.m_HealTHANKMsg.ho_serif );
+			this.ChangeMessage(this.m_HealTHANKMsg.Message );
 		}
 		else
 		{
@@ -382,7 +382,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 		
 		if(this.m_HealTHANKMsg != null)
 		{
-			this.ChangeMessage(this.m_HealTHANKMsg.ho_serif );
+			this.ChangeMessage(this.m_HealTHANKMsg.Message );
 		}
 		else
 		{
@@ -567,7 +567,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 		if(this.m_HealTHANKMsg != null)
 		{
 			// The break variant shows the breakThanks text instead of ho_serif.
-			this.ChangeMessage(this.m_HealTHANKMsg.breakThanks );
+			this.ChangeMessage(this.m_HealTHANKMsg.Message );
 		}
 		else
 		{

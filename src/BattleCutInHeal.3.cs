@@ -154,7 +154,7 @@ public partial class BattleCutInHeal : BattleCutInBase
         UtilBattle.PlayVoice(BattleConfig.VoiceId.HealThanks, m_CharaID, null);
 
         if (m_HealTHANKMsg != null)
-            ChangeMessage(m_HealTHANKMsg.ThanksMessage);
+            ChangeMessage(m_HealTHANKMsg.Message);
         else
             ChangeMessage(string.Empty);
 

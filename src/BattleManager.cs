@@ -885,8 +885,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	        if (cardList[i] != null)
 	        {
 	            ++num;
-				eyeList [i] = (float)cardList[i].Card.eyePositionX;
-				mstCharaIdList [i] = cardList[i].Chara.mstCharacterI;
+				eyeList [i] = (float)cardList[i].Card.CardEyePos;
+				mstCharaIdList [i] = cardList[i].Chara.CharaId;
 	        }
 	        else
 	        {

@@ -166,7 +166,7 @@ public partial class GachaResultAnimation : BaseMenu
 				CharacterMaster chara = MasterTable<CharacterMaster>.Find(card.GetCharaId().ToString());
 				if (chara != null)
 				{
-					kamonIds.Add(chara.GetUnionIdRaw());
+					kamonIds.Add(chara.UnionId);
 				}
 			}
 		}

@@ -162,7 +162,7 @@ public partial class MenuStoryCorrelation : BaseMenu
 				charaData.Icon = standTex;
 				--loadCount;
 			} ) );
-			this.StartCoroutine(LoadCharaIcon(master.IconCharaId, (texture) =>
+			this.StartCoroutine(LoadCharaIcon(master.CharaId, (texture) =>
 			{
 				charaData.Portrait = texture;
 				--loadCount;

@@ -181,8 +181,8 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 	{
 		m_NowCharaData = m_GetCharaData(m_DataList[m_PageIndex].CharaList[_index].LLHMHEEPNAB);
 		m_CharaImage.sprite = m_NowCharaData.Icon;
-		m_CharaName.text = m_NowCharaData.Master.BFPKIFBLPGK;
-		m_CharaDesc.text = m_NowCharaData.Master.BBLBAKEDAFP;
+		m_CharaName.text = m_NowCharaData.Master.CharaName;
+		m_CharaDesc.text = m_NowCharaData.Master.CharaDescription;
 		FavoChanged();
 		// Relation icons are pooled the same way; surplus ones are hidden after the loop.
 		for (int i = 0; i < m_NowCharaData.Unions.Count; i++)
@@ -203,7 +203,7 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 			// The icon's faction is looked up by the related character's union value minus one, so
 			// that value is treated as 1-based into m_UnionMasterList; 0 or a value past the list
 			// count throws.
-			charaIcon.Init(i, charaData.Portrait, m_UnionMasterList[(int)charaData.Master.JLHDKGIMEGA - 1], m_NowCharaData.Unions[i].APDONNGHGOO);
+			charaIcon.Init(i, charaData.Portrait, m_UnionMasterList[(int)charaData.Master.UnionId - 1], m_NowCharaData.Unions[i].APDONNGHGOO);
 		}
 		m_RelationIconPare.ResetChildReference();
 		for (int j = m_NowCharaData.Unions.Count; j < m_CorreIconList.Count; j++)
