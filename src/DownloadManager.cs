@@ -9,7 +9,7 @@ public class DownloadManager
 
 	private static void SetLoadingProgress(float progress)
 	{
-		ScreenManager.LoadingInstance.Progress = progress;
+		ScreenManager.LoadingInstance.GaugeValue = progress;
 	}
 
 	private static void SetLoadingGaugeProgress(float progress)

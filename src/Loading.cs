@@ -33,6 +33,12 @@ public class Loading : MonoBehaviour
 		}
 	}
 
+	/// <summary>Sets the gauge to value (0 empty, 1 full).</summary>
+	public void SetProgress(float value)
+	{
+		GaugeValue = value;
+	}
+
 	public void ShowGauge()
 	{
 		m_BlackBoard.SetActive(false);

@@ -150,9 +150,9 @@ public class ResourceDownloader
 	{
 		int shortFlag = 0;
 		if (downloadMode == DownloadMode.Short) {
-			ScreenManager.LoadingInstance.FOFINEPGIFJ ();
-			ScreenManager.LoadingInstance.BIKDDFHGFHK ();
-			ScreenManager.LoadingInstance.LCJHKKPICEJ (1350f);
+			ScreenManager.LoadingInstance.AddCount ();
+			ScreenManager.LoadingInstance.ShowGauge ();
+			ScreenManager.LoadingInstance.SetProgress (1350f);
 			ScreenManager.FadeEnabled = true;
 			shortFlag = 1;
 		}
@@ -248,9 +248,9 @@ public class ResourceDownloader
 	{
 		int shortFlag = 1;
 		if (downloadMode == DownloadMode.Short) {
-			ScreenManager.LoadingInstance.CMMJDBMOMCE ();
-			ScreenManager.LoadingInstance.GGAACJJCCNL ();
-			ScreenManager.LoadingInstance.CPHIKLGLABG (1810f);
+			ScreenManager.LoadingInstance.AddCount ();
+			ScreenManager.LoadingInstance.ShowGauge ();
+			ScreenManager.LoadingInstance.SetProgress (1810f);
 			ScreenManager.FadeEnabled = false;
 			shortFlag = 1;
 		}
@@ -392,7 +392,7 @@ public class ResourceDownloader
 		if (downloadMode == DownloadMode.Short) {
 			ScreenManager.LoadingInstance.AddCount ();
 			ScreenManager.LoadingInstance.ShowGauge ();
-			ScreenManager.LoadingInstance.EKMEACJNFBD = 0f;
+			ScreenManager.LoadingInstance.GaugeValue = 0f;
 			ScreenManager.FadeEnabled = true;
 			shortFlag = 1;
 		}
@@ -1043,9 +1043,9 @@ public class ResourceDownloader
 	{
 		int shortFlag = 6;
 		if (downloadMode == DownloadMode.Short) {
-			ScreenManager.LoadingInstance.KKMGAKCGBJD ();
-			ScreenManager.LoadingInstance.HBLACBCKEKI ();
-			ScreenManager.LoadingInstance.CHANEAFNAKE (1979f);
+			ScreenManager.LoadingInstance.AddCount ();
+			ScreenManager.LoadingInstance.ShowGauge ();
+			ScreenManager.LoadingInstance.SetProgress (1979f);
 			ScreenManager.FadeEnabled = false;
 			shortFlag = 1;
 		}

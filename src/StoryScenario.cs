@@ -170,8 +170,8 @@ public partial class StoryScenario : MonoBehaviour
 
 		Run();
 
-		ScreenManager.LoadingInstance.AddCountEnd();
-		ScreenManager.LoadingInstance.SetFadeOut();
+		ScreenManager.LoadingInstance.SubCount();
+		ScreenManager.LoadingInstance.HideGauge();
 		ScreenManager.FadeEnabled = true;
 	}
 

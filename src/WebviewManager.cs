@@ -469,7 +469,7 @@ public class WebviewManager : SingletonMonoBehaviour<WebviewManager>
 		string apiUrl = Api.GetWebviewURL (url);
 
 		// パラメータつける
-		string tmpUrl = Server.AppendWebParameters(apiUrl, urlParams);
+		string tmpUrl = Server.WebParameterAdd(apiUrl, urlParams);
 
 		webview.NavigateToPage(url, tmpUrl);
 	}
