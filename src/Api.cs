@@ -336,7 +336,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
         if (requestCallback == null) requestCallback = OnRequestFinished;
         // Unlike the other two senders, this call passes false and 0u where they pass true and 1u,
         // and completes through HandleFollowersResponse.
-        Server.Request(url, context.RequestParams, requestCallback, context.HandleFollowersResponse, context.BeginLoadingRequest, false, 0u, true, "item_oneday_used");
+        Server.Request(url, context.RequestParams, requestCallback, context.HandleResponse, context.BeginLoadingRequest, false, 0u, true, "item_oneday_used");
     }
 
     private void SendApiRequest(string route, Hashtable data, Action<object> successed, Func<IEnumerator> coroutine, bool isLoading, bool isPost, bool isShowErrorPopup, int httpRetryMax = 3)

@@ -9,12 +9,12 @@ public class DownloadManager
 
 	private static void SetLoadingProgress(float progress)
 	{
-		ScreenManager.LoadingInstance.Progress = progress;
+		ScreenManager.LoadingInstance.GaugeValue = progress;
 	}
 
 	private static void SetLoadingGaugeProgress(float progress)
 	{
-		ScreenManager.GetLoadingInstance().SetProgress(progress);
+		ScreenManager.LoadingInstance.SetProgress(progress);
 	}
 
 	public static void StartLoginFlow()

@@ -170,9 +170,9 @@ public partial class StoryScenario : MonoBehaviour
 
 		Run();
 
-		ScreenManager.GetLoadingCache().AddCountEnd();
-		ScreenManager.LoadingInstance.SetFadeOut();
-		ScreenManager.SetLoadingEnabled(true);
+		ScreenManager.LoadingInstance.SubCount();
+		ScreenManager.LoadingInstance.HideGauge();
+		ScreenManager.FadeEnabled = true;
 	}
 
 	private void Update()
