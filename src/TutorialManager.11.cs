@@ -381,7 +381,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			// PendingCount is read from UserSession after SetInventory runs, so it reflects
 			// session state at that point.
 			UserSession.SetInventory(records);
-			Manager.PendingCount = UserSession.UserId;
+			Manager.PendingCount = (int)UserSession.UserId;
 			// These three reads run in order on the same reader. If one throws, the later Manager
 			// fields keep their previous values.
 			Manager.PendingIndex = reader.ReadValue<int>("バトル演出");
@@ -392,7 +392,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			SettingsReader reader = new SettingsReader(response);
 			System.Collections.Generic.List<InventoryRecord> records = reader.ReadObjectList<InventoryRecord>("skinshipResult", null);
 			UserSession.SetInventory(records);
-			Manager.PendingCount = UserSession.UserId;
+			Manager.PendingCount = (int)UserSession.UserId;
 			Manager.PendingIndex = reader.ReadValue<int>("chara_face");
 			Manager.loginTableKey = reader.ReadValue<int>("chara_message");
 			Manager.cardThumbKey = reader.ReadValue<int>("gacha/gachaEmissions");
@@ -420,7 +420,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			SettingsReader reader = new SettingsReader(response);
 			System.Collections.Generic.List<InventoryRecord> records = reader.ReadObjectList<InventoryRecord>("helpCardID", null);
 			UserSession.SetInventory(records);
-			Manager.PendingCount = UserSession.UserId;
+			Manager.PendingCount = (int)UserSession.UserId;
 			Manager.PendingIndex = reader.ReadValue<int>("raid_boss_image");
 			Manager.loginTableKey = reader.ReadValue<int>("story_id");
 			Manager.cardThumbKey = reader.ReadValue<int>("message");
@@ -429,7 +429,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			SettingsReader reader = new SettingsReader(response);
 			System.Collections.Generic.List<InventoryRecord> records = reader.ReadObjectList<InventoryRecord>("userItemDataList", null);
 			UserSession.SetInventory(records);
-			Manager.PendingCount = UserSession.UserId;
+			Manager.PendingCount = (int)UserSession.UserId;
 			Manager.PendingIndex = reader.ReadValue<int>("stone");
 			Manager.loginTableKey = reader.ReadValue<int>("user_max_bp");
 			Manager.cardThumbKey = reader.ReadValue<int>("user_bp");
@@ -451,7 +451,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			SettingsReader reader = new SettingsReader(response);
 			System.Collections.Generic.List<InventoryRecord> records = reader.ReadObjectList<InventoryRecord>("APPver={0}", null);
 			UserSession.SetInventory(records);
-			Manager.PendingCount = UserSession.UserId;
+			Manager.PendingCount = (int)UserSession.UserId;
 			Manager.PendingIndex = reader.ReadValue<int>("status_lvl2");
 			Manager.loginTableKey = reader.ReadValue<int>("password");
 			Manager.cardThumbKey = reader.ReadValue<int>("lock_flg");
@@ -466,7 +466,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			SettingsReader reader = new SettingsReader(response);
 			System.Collections.Generic.List<InventoryRecord> records = reader.ReadObjectList<InventoryRecord>("00", null);
 			UserSession.SetInventory(records);
-			Manager.PendingCount = UserSession.UserId;
+			Manager.PendingCount = (int)UserSession.UserId;
 			Manager.PendingIndex = reader.ReadValue<int>("turnID");
 			Manager.loginTableKey = reader.ReadValue<int>("result_mission_title_reward");
 			Manager.cardThumbKey = reader.ReadValue<int>("atkSeNo");
@@ -516,7 +516,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			SettingsReader reader = new SettingsReader(response);
 			System.Collections.Generic.List<InventoryRecord> records = reader.ReadObjectList<InventoryRecord>("effectResouse : ", null);
 			UserSession.SetInventory(records);
-			Manager.PendingCount = UserSession.UserId;
+			Manager.PendingCount = (int)UserSession.UserId;
 			Manager.PendingIndex = reader.ReadValue<int>("card_status_takeout_album_content");
 			Manager.loginTableKey = reader.ReadValue<int>("friend_type");
 			Manager.cardThumbKey = reader.ReadValue<int>("followType");
@@ -525,7 +525,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 			SettingsReader reader = new SettingsReader(response);
 			System.Collections.Generic.List<InventoryRecord> records = reader.ReadObjectList<InventoryRecord>("enemyUserName", null);
 			UserSession.SetInventory(records);
-			Manager.PendingCount = UserSession.UserId;
+			Manager.PendingCount = (int)UserSession.UserId;
 			Manager.PendingIndex = reader.ReadValue<int>("common_stamina_recovery_title");
 			Manager.loginTableKey = reader.ReadValue<int>("mstCardID4");
 			Manager.cardThumbKey = reader.ReadValue<int>("mstShopID");

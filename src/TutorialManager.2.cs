@@ -520,7 +520,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			UserSession.SetItemList(itemList);
 			// The key counter is fed from UserSession.UserId, and the stone counter from the
 			// response's "stone" value.
-			this.PendingCount = UserSession.UserId;
+			this.PendingCount = (int)UserSession.UserId;
 			this.PendingIndex = reader.ReadValue<int>("stone");
 			this.RefreshResourceUI();
 			ScreenManager.FadeOut(delegate
@@ -681,7 +681,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 			SettingsReader reader = new SettingsReader(response);
 			List<InventoryRecord> itemList = reader.ReadObjectList<InventoryRecord>("userItemDataList", null);
 			UserSession.SetItemList(itemList);
-			this.PendingCount = UserSession.UserId;
+			this.PendingCount = (int)UserSession.UserId;
 			this.PendingIndex = reader.ReadValue<int>("stone");
 			this.loginTableKey = reader.ReadValue<int>("user_max_bp");
 			this.cardThumbKey = reader.ReadValue<int>("user_bp");

@@ -248,7 +248,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 		var users = _tmp.ReadObjectList<InventoryRecord>("user_id", null);
 		UserSession.SetUserList(users);
-		PendingCount = UserSession.UserId;
+		PendingCount = (int)UserSession.UserId;
 
 		PendingIndex = _tmp.ReadValue<int>("?");
 		loginTableKey = _tmp.ReadValue<int>("common/userLogin");
