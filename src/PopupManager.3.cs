@@ -12,9 +12,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupCommonConfirmMessage popup = null;
         Access((PopupManager manager) =>
         {
-            // Every dialog here opens with the same mode and the same two flags. Only the prefab
-            // path and the type argument vary.
-            popup = InstantiatePopup<PopupCommonConfirmMessage>("PopupCommonConfirmMessage", manager);
+            // Every dialog here opens on the front root. Only the prefab name and the type
+            // argument vary.
+            popup = InstantiatePopup<PopupCommonConfirmMessage>("PopupCommonConfirmMessage", manager, true);
             // Passing null here gives this dialog no cancel action. Only the single OK button
             // below is set up.
             popup.SetNoAction(null);
@@ -39,7 +39,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupCardFilter popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupCardFilter>("PopupCardFilter", manager);
+            popup = InstantiatePopup<PopupCardFilter>("PopupCardFilter", manager, true);
             popup.Open(ids, onSelected);
             openPopups.Add(popup);
         });
@@ -74,7 +74,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupGachaDisChargeDetail popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupGachaDisChargeDetail>("PopupGachaDisChargeDetail", manager);
+            popup = InstantiatePopup<PopupGachaDisChargeDetail>("PopupGachaDisChargeDetail", manager, true);
             popup.Open(title, id, message, caption);
             openPopups.Add(popup);
         });
@@ -86,7 +86,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupCharaFilter popup = null;
 		Access((PopupManager manager) =>
        {
-           popup = InstantiatePopup<PopupCharaFilter>("PopupCharaFilter", manager);
+           popup = InstantiatePopup<PopupCharaFilter>("PopupCharaFilter", manager, true);
            popup.Open(onResult);
            openPopups.Add(popup);
        });
@@ -98,7 +98,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupCorrelationRead popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupCorrelationRead>("PopupCorrelationRead", manager);
+            popup = InstantiatePopup<PopupCorrelationRead>("PopupCorrelationRead", manager, true);
             popup.Open(info, callback);
             openPopups.Add(popup);
         });
@@ -110,7 +110,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupRecovery popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupRecovery>("PopupRecovery", manager);
+            popup = InstantiatePopup<PopupRecovery>("PopupRecovery", manager, true);
             popup.Open(target, onSelected);
             openPopups.Add(popup);
         });
@@ -122,7 +122,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupOptionHelp popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupOptionHelp>("PopupOptionHelp", manager);
+            popup = InstantiatePopup<PopupOptionHelp>("PopupOptionHelp", manager, true);
             popup.Open();
             openPopups.Add(popup);
         });
@@ -138,7 +138,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupMultiSelect popup = null;
         Access(delegate(PopupManager manager)
         {
-            popup = InstantiatePopup<PopupMultiSelect>("PopupMultiSelect", manager);
+            popup = InstantiatePopup<PopupMultiSelect>("PopupMultiSelect", manager, true);
             // Hooked before the fill call, so the closing dialog leaves the open list when it
             // closes.
             popup.Closing += delegate(PopupBase closed)
@@ -187,7 +187,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupDescription popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupDescription>("PopupDescription", manager);
+            popup = InstantiatePopup<PopupDescription>("PopupDescription", manager, true);
             popup.Open(message, closeCallback, arguments);
             openPopups.Add(popup);
         });
@@ -231,7 +231,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupNews popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupNews>("PopupNews", manager);
+            popup = InstantiatePopup<PopupNews>("PopupNews", manager, true);
             popup.Open(); popup.Closing += delegate(PopupBase closed) { if (closeCallback != null) closeCallback(); };
             openPopups.Add(popup);
         });
@@ -243,7 +243,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupSkinShipBreakAwayConfirm popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupSkinShipBreakAwayConfirm>("PopupSkinShipBreakAwayConfirm", manager);
+            popup = InstantiatePopup<PopupSkinShipBreakAwayConfirm>("PopupSkinShipBreakAwayConfirm", manager, true);
             popup.Open(title, message, onClose);
             openPopups.Add(popup);
         });
@@ -255,7 +255,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupOptionHelp popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupOptionHelp>("PopupOptionHelp", manager);
+            popup = InstantiatePopup<PopupOptionHelp>("PopupOptionHelp", manager, true);
             popup.Open();
             openPopups.Add(popup);
         });
@@ -296,7 +296,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupNameList popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupNameList>("PopupNameList", manager);
+            popup = InstantiatePopup<PopupNameList>("PopupNameList", manager, true);
             popup.Open(string.Empty, message, string.Empty, callback, false);
             openPopups.Add(popup);
         });
@@ -308,7 +308,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupOptionSnsRecieved popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupOptionSnsRecieved>("PopupOptionSnsRecieved", manager);
+            popup = InstantiatePopup<PopupOptionSnsRecieved>("PopupOptionSnsRecieved", manager, true);
             popup.Open();
             openPopups.Add(popup);
         });
@@ -320,7 +320,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupStillFilter popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupStillFilter>("PopupStillFilter", manager);
+            popup = InstantiatePopup<PopupStillFilter>("PopupStillFilter", manager, true);
             popup.Open(filterItems, applyCallback);
             openPopups.Add(popup);
         });
@@ -332,7 +332,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupAutoUnitEdit popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupAutoUnitEdit>("PopupAutoUnitEdit", manager);
+            popup = InstantiatePopup<PopupAutoUnitEdit>("PopupAutoUnitEdit", manager, true);
             popup.Open(onItemsChosen);
             openPopups.Add(popup);
         });
@@ -353,7 +353,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupRaidHelpSelect popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupRaidHelpSelect>("PopupRaidHelpSelect", manager);
+            popup = InstantiatePopup<PopupRaidHelpSelect>("PopupRaidHelpSelect", manager, true);
             popup.Open(helpers, icons, callback);
             openPopups.Add(popup);
         });
@@ -368,7 +368,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupNameList popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupNameList>("PopupNameList", manager);
+            popup = InstantiatePopup<PopupNameList>("PopupNameList", manager, true);
              if(formatArgument == 5)
             {
              popup.Open(string.Empty, defaultText, string.Empty, onResult, false);               
@@ -383,13 +383,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     }
 
 	/// <summary>
-	/// Closing runs through Access, like the show methods, and then closes the dialog itself.
+	/// Like ClosePopup, this runs through Access and moves the shown dialog onto the front root, above
+	/// every other popup; the caller then waits for the dialog to close.
 	/// </summary>
 	public static void ClosePopup2(PopupBase popup)
 	{
         Access((PopupManager manager) =>
         {
-            popup.Close();
+            new ClosePopupState { Popup = popup }.AttachToFrontRoot(manager);
         });
     }
 
@@ -398,7 +399,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupRaidHelpSelect popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupRaidHelpSelect>("PopupRaidHelpSelect", manager);
+            popup = InstantiatePopup<PopupRaidHelpSelect>("PopupRaidHelpSelect", manager, true);
             popup.Open(helpers, icons, callback);
             openPopups.Add(popup);
         });
@@ -410,7 +411,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupGachaUnionChange popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupGachaUnionChange>("PopupGachaUnionChange", manager);
+            popup = InstantiatePopup<PopupGachaUnionChange>("PopupGachaUnionChange", manager, true);
             popup.Open(text, index, items, onSelected);
             openPopups.Add(popup);
         });
@@ -422,7 +423,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupTakeOver popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupTakeOver>("PopupTakeOver", manager);
+            popup = InstantiatePopup<PopupTakeOver>("PopupTakeOver", manager, true);
             popup.Open(caption, message, onConfirm, onCancel2, onCancel);
             openPopups.Add(popup);
         });
@@ -434,7 +435,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupGachaDisChargeList popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupGachaDisChargeList>("PopupGachaDisChargeList", manager);
+            popup = InstantiatePopup<PopupGachaDisChargeList>("PopupGachaDisChargeList", manager, true);
             popup.Open(message, info,priority);
             openPopups.Add(popup);
         });
@@ -446,7 +447,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupDataConfirm popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupDataConfirm>("PopupDataConfirm", manager);
+            popup = InstantiatePopup<PopupDataConfirm>("PopupDataConfirm", manager, true);
             popup.Open(title, message, firstCount, secondCount, onConfirm, onCancel);
             openPopups.Add(popup);
         });
@@ -458,7 +459,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupUnionSelect popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupUnionSelect>("PopupUnionSelect", manager);
+            popup = InstantiatePopup<PopupUnionSelect>("PopupUnionSelect", manager, true);
             popup.Open(firstLabel, secondLabel, onSelected);
             openPopups.Add(popup);
         });
@@ -470,7 +471,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupSelectPeriod popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupSelectPeriod>("PopupSelectPeriod", manager);
+            popup = InstantiatePopup<PopupSelectPeriod>("PopupSelectPeriod", manager, true);
             popup.Open(label, periodItems, completeCallback);
             openPopups.Add(popup);
         });
@@ -482,7 +483,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupBattleMissionDic popup = null;
         Access(delegate(PopupManager manager)
         {
-            popup = InstantiatePopup<PopupBattleMissionDic>("PopupBattleMissionDic", manager);
+            popup = InstantiatePopup<PopupBattleMissionDic>("PopupBattleMissionDic", manager, true);
             popup.Open(text, options);
             openPopups.Add(popup);
         });
@@ -494,7 +495,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupOptionMain popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupOptionMain>("PopupOptionMain", manager);
+            popup = InstantiatePopup<PopupOptionMain>("PopupOptionMain", manager, true);
             popup.Open(onConfirm);
             openPopups.Add(popup);
         });
@@ -506,7 +507,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupGachaUnionChange popup = null;
         Access(delegate(PopupManager manager)
         {
-            popup = InstantiatePopup<PopupGachaUnionChange>("PopupGachaUnionChange", manager);
+            popup = InstantiatePopup<PopupGachaUnionChange>("PopupGachaUnionChange", manager, true);
             popup.Open(text, index, items, onSelected);
             openPopups.Add(popup);
         });
@@ -518,7 +519,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupSkinShipParamUpResult popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupSkinShipParamUpResult>("PopupSkinShipParamUpResult", manager);
+            popup = InstantiatePopup<PopupSkinShipParamUpResult>("PopupSkinShipParamUpResult", manager, true);
             popup.Open(title, message, onClose);
             openPopups.Add(popup);
         });
@@ -530,7 +531,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupCardFilter popup = null;
 		Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupCardFilter>("PopupCardFilter", manager);
+            popup = InstantiatePopup<PopupCardFilter>("PopupCardFilter", manager, true);
             popup.Open(ids, onSelected);
             openPopups.Add(popup);
         });
@@ -547,7 +548,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupCommonConfirmMessage popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupCommonConfirmMessage>("PopupCommonConfirmMessage", manager);
+            popup = InstantiatePopup<PopupCommonConfirmMessage>("PopupCommonConfirmMessage", manager, true);
             // Unlike the fixed OK variant, the cancel action here is whatever the caller passes
             // in, and that may be null.
             popup.SetNoAction(onCancel);
@@ -594,7 +595,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupHelpSelect popup = null;
         Access(delegate(PopupManager manager)
         {
-            popup = InstantiatePopup<PopupHelpSelect>("PopupHelpSelect", manager);
+            popup = InstantiatePopup<PopupHelpSelect>("PopupHelpSelect", manager, true);
             popup.OpenPersonal(selectedIndex, onSelected, onCancel);
             openPopups.Add(popup);
         });
@@ -606,7 +607,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupRecovery popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupRecovery>("PopupRecovery", manager);
+            popup = InstantiatePopup<PopupRecovery>("PopupRecovery", manager, true);
             popup.Open(target, onSelected);
             openPopups.Add(popup);
         });
@@ -618,7 +619,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupNews popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupNews>("PopupNews", manager);
+            popup = InstantiatePopup<PopupNews>("PopupNews", manager, true);
             popup.Open(); popup.Closing += delegate(PopupBase closed) { if (closeCallback != null) closeCallback(); };
             openPopups.Add(popup);
         });
@@ -630,7 +631,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupNameList popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupNameList>("PopupNameList", manager);
+            popup = InstantiatePopup<PopupNameList>("PopupNameList", manager, true);
             popup.Open(string.Empty, message, string.Empty, callback, false);
             openPopups.Add(popup);
         });
@@ -642,7 +643,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupTakeOver popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupTakeOver>("PopupTakeOver", manager);
+            popup = InstantiatePopup<PopupTakeOver>("PopupTakeOver", manager, true);
             popup.Open(caption, message, onConfirm, onCancel2, onCancel);
             openPopups.Add(popup);
         });
@@ -654,7 +655,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupEventRule popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupEventRule>("PopupEventRule", manager);
+            popup = InstantiatePopup<PopupEventRule>("PopupEventRule", manager, true);
             popup.Init(keys);
             openPopups.Add(popup);
         });
@@ -666,7 +667,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupTransferPerfumeSlider popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupTransferPerfumeSlider>("PopupTransferPerfumeSlider", manager);
+            popup = InstantiatePopup<PopupTransferPerfumeSlider>("PopupTransferPerfumeSlider", manager, true);
             popup.Open(text, level, maxLevel, step, icons, onSelected);
             openPopups.Add(popup);
         });
@@ -690,7 +691,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupRewardItem popup = null;
         Access(delegate(PopupManager manager)
         {
-            popup = InstantiatePopup<PopupRewardItem>("PopupRewardItem", manager);
+            popup = InstantiatePopup<PopupRewardItem>("PopupRewardItem", manager, true);
             popup.Open(title, subtitle, data);
             openPopups.Add(popup);
         });
@@ -711,7 +712,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupStillFilter popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupStillFilter>("PopupStillFilter", manager);
+            popup = InstantiatePopup<PopupStillFilter>("PopupStillFilter", manager, true);
             popup.Open(filterItems, applyCallback);
             openPopups.Add(popup);
         });
@@ -727,7 +728,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupShopList popup = null;
         Access(delegate(PopupManager manager)
         {
-            popup = InstantiatePopup<PopupShopList>("PopupShopList", manager);
+            popup = InstantiatePopup<PopupShopList>("PopupShopList", manager, true);
             popup.Open(text, items, onSelected, entries, onClose);
             openPopups.Add(popup);
         });
@@ -739,7 +740,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupUnlockStory popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupUnlockStory>("PopupUnlockStory", manager);
+            popup = InstantiatePopup<PopupUnlockStory>("PopupUnlockStory", manager, true);
             popup.Open(layer, order, onConfirm, onCancel);
             openPopups.Add(popup);
         });
@@ -751,7 +752,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupSkinShipParamUpResult popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupSkinShipParamUpResult>("PopupSkinShipParamUpResult", manager);
+            popup = InstantiatePopup<PopupSkinShipParamUpResult>("PopupSkinShipParamUpResult", manager, true);
             popup.Open(title, message, onClose);
             openPopups.Add(popup);
         });
@@ -763,7 +764,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         PopupShopAgeCheck popup = null;
         Access((PopupManager manager) =>
         {
-            popup = InstantiatePopup<PopupShopAgeCheck>("PopupShopAgeCheck", manager);
+            popup = InstantiatePopup<PopupShopAgeCheck>("PopupShopAgeCheck", manager, true);
             popup.Open(caption, intCallback, callback);
             openPopups.Add(popup);
         });
