@@ -5,27 +5,21 @@ using UnityEngine.UI;
 /// <summary>
 /// 読み込んだスプライトを表示する画像. 使い終わったら FNIFDIFGICL で手放す.
 /// </summary>
-public class AsyncUIImage : MonoBehaviour
+public class AsyncUIImage : Image
 {
-	[SerializeField]
-	private Image m_Image;
-
 	public Image Image
 	{
-		get { return m_Image ?? (m_Image = GetComponent<Image>()); }
+		get { return this; }
 	}
 
 	public void SetSprite(Sprite sprite)
 	{
-		Image.sprite = sprite;
+		this.sprite = sprite;
 	}
 
 	/// <summary>表示中のスプライトを手放す.</summary>
 	public void FNIFDIFGICL()
 	{
-		if (Image != null)
-		{
-			Image.sprite = null;
-		}
+		sprite = null;
 	}
 }

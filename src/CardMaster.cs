@@ -52,7 +52,7 @@ public class CardMaster : MasterTable<CardMaster>
 	public int CardRare
 	{
 		get { return cardRare; }
-		private set { cardRare = value; }
+		set { cardRare = value; }
 	}
 
 	public uint CharaId
@@ -410,7 +410,7 @@ public class CardMaster : MasterTable<CardMaster>
 	public uint CardId
 	{
 		get { return cardId; }
-		private set { cardId = value; }
+		set { cardId = value; }
 	}
 
 	public int ReadElementIdRaw()

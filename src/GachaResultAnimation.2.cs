@@ -60,7 +60,7 @@ public partial class GachaResultAnimation : BaseMenu
 		}
 		// The previous voice set is removed before the new one is installed.
 		SoundManager.UninstallStoryVoice();
-		SoundManager.InstallStoryVoice(string.Format(ElnotecMovieFormat, ZeroSuffix), null);
+		SoundManager.InstallStoryVoice(string.Format(ElnotecMovieFormat, 0.ToString(ZeroSuffix)), null);
 		StartResultRoutine();
 	}
 }

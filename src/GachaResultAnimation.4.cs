@@ -189,7 +189,7 @@ public partial class GachaResultAnimation : BaseMenu {
 				// Without a character record the card display is skipped and the fade-in starts in
 				// the same step.
 				if (DetailRecord != null) {
-					CurrentValue = Owner.ShowCardRoutine(0, DetailRecord.UnionId);
+					CurrentValue = Owner.LoadBushoImages(0, DetailRecord.UnionId);
 					if (!IsDisposed)
 						State = 2;
 					return true;

@@ -104,7 +104,7 @@ public partial class GachaResultAnimation : BaseMenu
 		lateUpdateCount = 0;
 		ScreenManager.MLHPBAJKFLH();
 		MenuManager.CGGBELEPIBI = true;
-		IECOGFOJPIL.PHLHGAIEBBI(null, "GachaResultAnimation.Start");
+		Debug.Log("GachaResultAnimation.Start", null);
 		base.NPBEMPKEPMB();
 		JCCFLBBNAPH.CJLGIABIABD().IHEMNNJJKLP(true, false);
 		SoundManager.StopAllSE();
@@ -159,8 +159,8 @@ public partial class GachaResultAnimation : BaseMenu
 			// empty.
 			CardMaster card = new CardMaster
 			{
-				LAJDBNJMEGK = 1,
-				APPFEANFANE = 2251204321u
+				CardRare = 1,
+				CardId = 2251204321u
 			};
 			resultCards = new List<CardMaster>();
 			resultCards.Add(card);
@@ -180,10 +180,10 @@ public partial class GachaResultAnimation : BaseMenu
 			}
 			// Ids are sorted descending before the sequence starts, so the highest id is revealed
 			// first.
-			resultCharacterIds.Sort((int a, int b) => b - a);
+			resultCharacterIds.Sort((uint a, uint b) => b.CompareTo(a));
 			playIndex = 0;
 			playState = AnimationPhase.PLAYING_ANIM;
-			StartCoroutine(KHNBKBJOLKP());
+			StartCoroutine(PlayResultRoutine(playIndex));
 			break;
 		case AnimationPhase.PLAYING_ANIM:
 			// The result state is only checked once the screen's animation has stopped playing.
@@ -207,7 +207,7 @@ public partial class GachaResultAnimation : BaseMenu
 		case AnimationPhase.NEXT_ANIM:
 			StopAllCoroutines();
 			playState = AnimationPhase.PLAYING_ANIM;
-			StartCoroutine(KHNBKBJOLKP());
+			StartCoroutine(PlayResultRoutine(playIndex));
 			break;
 		}
 	}
@@ -247,15 +247,15 @@ public partial class GachaResultAnimation : BaseMenu
 
 	public void CDLNDDGHHPM()
 	{
-		if (ACCDFFIAFEE || (!PPPEIJKHOLF && base.NDJMBDJFHAG))
+		if (isClosing || (!canClose && base.NDJMBDJFHAG))
 		{
 			return;
 		}
 		// While a wait is pending, input only counts it down and never advances the sequence. Once
 		// it reaches about zero, it restarts from the first card.
-		if (animationRoutine > 0f && CJLGIABIABD.IIHKKPJOHOP != null)
+		if (animationRoutine > 0f && m_GachaResultAnimator != null)
 		{
-			if (CJLGIABIABD.IIHKKPJOHOP.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f || playState == AnimationPhase.PLAYING)
+			if (m_GachaResultAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f || playState == AnimationPhase.PLAYING)
 			{
 				animationRoutine -= Time.deltaTime;
 				if (animationRoutine <= 0.0001f)
@@ -269,8 +269,8 @@ public partial class GachaResultAnimation : BaseMenu
 		{
 			if (playState == AnimationPhase.END)
 			{
-				PPPEIJKHOLF = false;
-				OnBackKeyPress(false, false);
+				canClose = false;
+				OnBack();
 			}
 			else
 			{
@@ -289,11 +289,11 @@ public partial class GachaResultAnimation : BaseMenu
 		// Nothing is released while any screen animation is still playing.
 		m_BushoStandMaskImg.FNIFDIFGICL();
 		m_BushoStandImge.FNIFDIFGICL();
-		if (blurTextures != null && blurTextures.Count > 0)
+		if (blurTextures != null && blurTextures.Length > 0)
 		{
 			// The loaded blur textures are released before the raw images drop their references to
 			// them.
-			foreach (Texture2D item in blurTextures)
+			foreach (RenderTexture item in blurTextures)
 			{
 				AsyncResourceLoader.HPDHLGCFCJG(item);
 			}
@@ -312,7 +312,7 @@ public partial class GachaResultAnimation : BaseMenu
 	/// </summary>
 	private List<int> CollectResultIds(List<int> resultIds)
 	{
-		if (!resultIds.Contains(5) && resultCards.Exists((CardMaster c) => c.FIKGJECODJN == 3))
+		if (!resultIds.Contains(5) && resultCards.Exists((CardMaster c) => c.CardRare == 3))
 		{
 			resultIds.Add(5);
 		}
@@ -326,42 +326,42 @@ public partial class GachaResultAnimation : BaseMenu
 		// nothing.
 		for (int i = 0; i < resultCards.Count; i++)
 		{
-			if (resultIds.Contains(resultCards[i].FIKGJECODJN))
+			if (resultIds.Contains(resultCards[i].CardRare))
 			{
 				continue;
 			}
-			if (!resultIds.Contains(3) && resultCards[i].FIKGJECODJN == 3)
+			if (!resultIds.Contains(3) && resultCards[i].CardRare == 3)
 			{
 				resultIds.Add(3);
 				continue;
 			}
-			if (!resultIds.Contains(2) && resultCards[i].FIKGJECODJN == 2)
+			if (!resultIds.Contains(2) && resultCards[i].CardRare == 2)
 			{
 				resultIds.Add(2);
 				continue;
 			}
-			if (!resultIds.Contains(1) && resultCards[i].FIKGJECODJN == 1)
+			if (!resultIds.Contains(1) && resultCards[i].CardRare == 1)
 			{
 				resultIds.Add(1);
 				continue;
 			}
-			if (!resultIds.Contains(4) && resultCards[i].FIKGJECODJN == 4)
+			if (!resultIds.Contains(4) && resultCards[i].CardRare == 4)
 			{
 				resultIds.Add(4);
 			}
-			else if (!resultIds.Contains(0) && resultCards[i].FIKGJECODJN == 0)
+			else if (!resultIds.Contains(0) && resultCards[i].CardRare == 0)
 			{
 				resultIds.Add(0);
 			}
-			else if (!resultIds.Contains(6) && resultCards[i].FIKGJECODJN == 6)
+			else if (!resultIds.Contains(6) && resultCards[i].CardRare == 6)
 			{
 				resultIds.Add(6);
 			}
 		}
-		BGAEGMJGEFP.CJLGIABIABD(null, "result_screen_outlist:");
+		Debug.Log("result_screen_outlist:", null);
 		foreach (int item in resultIds)
 		{
-			BGAEGMJGEFP.CJLGIABIABD(null, ECFMJEBJPKB.IAENAJCFEKH(StringBuilderPool.EICJEJJLMDI, item, "(", CBIOHJOGEMD.OIFJJKCPELP((byte)item).AKOFBMNPLMC.GLIGMJJDLEB, ")"));
+			Debug.Log(string.Concat(item, "(", GetRarityKey(item), ")"), null);
 		}
 		return resultIds;
 	}
@@ -399,23 +399,23 @@ public partial class GachaResultAnimation : BaseMenu
 	/// </summary>
 	private void ApplyStandVoice(CardMaster card)
 	{
-		LINMCJHBDMI.NGOPKJFPJKL(FGLCMHAIAPK.JPCINFMOHEI_FadeBlack, false, false);
+		ScreenManager.DispFadeBoad(false, Color.black);
 		if (card != null)
 		{
 			int[] array = new int[resultCards.Count];
 			for (int i = 0; i < resultCards.Count; i++)
 			{
-				uint cardId = resultCards[i].HCGNEIFIBLA();
-				if (resultCards[i].FIKGJECODJN == 3)
+				uint cardId = resultCards[i].GetCardId();
+				if (resultCards[i].CardRare == 3)
 				{
 					array[i] = 3;
 				}
 				else
 				{
-					array[i] = (int)MasterTable<DLMGAIGLBNP>.PHLHGAIEBBI(cardId.ToString()).OFGJFLNJNPL.GPHLKEFKJNL.HID_KakuhouLevel;
+					array[i] = MasterTable<CardMaster>.PHLHGAIEBBI(cardId.ToString()).CardRare;
 				}
 			}
-			int[] array2 = AIAODFBIGCA.HOLKFKIFPPM(array, card.APPFEANFANE, card.FIKGJECODJN);
+			int[] array2 = AIAODFBIGCA.HOLKFKIFPPM(array, card.CardId, card.CardRare);
 			// A null result ends the voice setup, so no voice plays for this draw.
 			if (array2 == null)
 			{
@@ -430,9 +430,9 @@ public partial class GachaResultAnimation : BaseMenu
 				if (num != -1)
 				{
 					list2.Add(num + 1);
-					if (!list.Contains(resultCards[num].FIKGJECODJN))
+					if (!list.Contains(resultCards[num].CardRare))
 					{
-						list.Add(resultCards[num].FIKGJECODJN);
+						list.Add(resultCards[num].CardRare);
 					}
 				}
 			}
@@ -465,91 +465,23 @@ public partial class GachaResultAnimation : BaseMenu
 
 	private IEnumerator CreateRevealRoutine(int index)
 	{
-		BGAEGMJGEFP.CJLGIABIABD(null, ECFMJEBJPKB.IAENAJCFEKH(StringBuilderPool.EICJEJJLMDI, "Look index:", ValueTypePool.FJHIMCIKDKE.INIGPBLKJon(index)));
+		Debug.Log(string.Concat("Look index:", index.ToString()), null);
 		m_GachaResultAnimator.SetTrigger(PlayingTrueTrigger);
 		m_GachaResultAnimator.enabled = true;
 		yield return new WaitForSeconds(0.2f);
 		m_GachaResultAnimator.SetTrigger(NextTrigger);
 		float startTime = 0f;
-		while (m_GachaResultAnimator.OFHDLHHHIKD(startTime, 0.5f))
+		while (!UserSession.IBIBJPEIHHO(m_GachaResultAnimator, MultiStartTrigger, 0.5f + startTime))
 		{
 			yield return null;
 		}
-		BGAEGMJGEFP.CJLGIABIABD(null, "Look end");
+		Debug.Log("Look end", null);
 		yield break;
 	}
 
 	public void StartEffett()
 	{
 		OnMsgAnimEnded();
-	}
-
-	private IEnumerator ShowRareEffectRoutine(int index)
-	{
-		if (index == 0)
-		{
-			JCCFLBBNAPH.CJLGIABIABD().IHEMNNJJKLP(true, false);
-		}
-		BGAEGMJGEFP.CJLGIABIABD(null, "GachaResultAnimation.ResultRequest");
-		LINMCJHBDMI.NGOPKJFPJKL(FGLCMHAIAPK.JPCINFMOHEI_FadeBlack, false, false);
-		yield return base.StartCoroutine(base.GHENJLCFGAN());
-		blurMaterial = ScreenManager.GetScreenBurrMaterialCopy(true);
-		blurTextures = new RenderTexture[0];
-		standSprites = new Sprite[0];
-		kamonSprites = new Sprite[0];
-		MasterDataManager masterDataManager = MasterDataManager.JABOFFEHBKI();
-		string standPath = masterDataManager.JFLIPBJBMAI.HLNMNKDKMJA;
-		string blurPath = masterDataManager.JFLIPBJBMAI.FCHOEALMFBH;
-		string kamonPath = masterDataManager.JFLIPBJBMAI.FPEPOJEEPHP;
-		string standMaskPath = masterDataManager.JFLIPBJBMAI.EJIFGFIHMNH;
-		for (int i = 0; i < resultCharacterIds.Count; i++)
-		{
-			CardMaster card = MasterTable<CardMaster>.PHLHGAIEBBI(resultCharacterIds[i].ToString());
-			// Ids of 100000 or more are looked up with 100000 taken off. Example: 100123 reads the
-			// entry for 123, but the blur path below still uses the full id.
-			PIHJDLOLMMF bushoData = ((card.FMKAENDFMIM >= 100000) ? MasterTable<PIHJDLOLMMF>.PHLHGAIEBBI((card.FMKAENDFMIM - 100000).ToString()) : MasterTable<PIHJDLOLMMF>.PHLHGAIEBBI(card.FMKAENDFMIM.ToString()));
-			standSprites.Add(AsyncResourceLoader.CBNJPCJGKOB(standPath));
-			// "D2" pads to at least two digits. Example: 7 becomes "07", while 123 stays "123".
-			Texture2D item = CABHIPPFLLI.CJLGIABIABD(blurPath + string.Format("{0}/{1}.png", card.FMKAENDFMIM.ToString(ZeroSuffix), bushoData.FCFFJCHBIKL.PJLGIFDLHKJ.ToString(ZeroSuffix)));
-			blurTextures.Add(item);
-			// This rarity array is rebuilt the same way for every character. If the lookup returns
-			// null, the loop stops early and later characters get no sprites.
-			int[] array = new int[resultCards.Count];
-			for (int j = 0; j < resultCards.Count; j++)
-			{
-				uint cardId = resultCards[j].HCGNEIFIBLA();
-				if (resultCards[j].FIKGJECODJN == 3)
-				{
-					array[j] = 3;
-				}
-				else
-				{
-					array[j] = (int)MasterTable<DLMGAIGLBNP>.PHLHGAIEBBI(cardId.ToString()).OFGJFLNJNPL.GPHLKEFKJNL.HID_KakuhouLevel;
-				}
-			}
-			int[] array2 = AIAODFBIGCA.HOLKFKIFPPM(array, card.APPFEANFANE, card.FIKGJECODJN);
-			if (array2 == null)
-			{
-				break;
-			}
-			int[] array3 = array2;
-			foreach (int num in array3)
-			{
-				// Mask and crest sprites are only added for the character whose index appears in
-				// the result. This means standSprites and kamonSprites can hold a different count
-				// than resultCharacterIds.
-				if (num == i)
-				{
-					standSprites.Add(AsyncResourceLoader.CBNJPCJGKOB(standMaskPath));
-					kamonSprites.Add(AsyncResourceLoader.CBNJPCJGKOB(kamonPath));
-				}
-			}
-		}
-		// All queued sprites are awaited before the reveal uses them, so LoadBushoImages does not
-		// read unloaded assets.
-		yield return CLKJKPCAKLD.CJLGIABIABD(standSprites);
-		yield return CLKJKPCAKLD.CJLGIABIABD(kamonSprites);
-		PCELOBCBGON.CJLGIABIABD(index, resultCharacterIds[index]);
 	}
 
 	private IEnumerator LoadBushoImages(int index, uint bushoId)
@@ -605,7 +537,7 @@ public partial class GachaResultAnimation : BaseMenu
 			bool isWaiting = false;
 			do
 			{
-				if (IsStateActive(TenRenTransitionHash))
+				if (IsStateInProgress(TenRenTransitionHash, 0))
 				{
 					isWaiting = true;
 				}
@@ -621,7 +553,7 @@ public partial class GachaResultAnimation : BaseMenu
 		else
 		{
 			m_GachaResultAnimator.SetTrigger(MultiStartTrigger);
-			yield return ShowRareEffectRoutine(index);
+			yield return SetBushoStandImages(index);
 		}
 		for (int i = 0; i < m_RareIcons.Length; i++)
 		{

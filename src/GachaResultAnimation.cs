@@ -49,17 +49,17 @@ public partial class GachaResultAnimation : BaseMenu
 			isFadingOut = false;
 			SoundManager.StopAllSE(false, 1693f);
 			SoundManager.StopAllVoice();
-			if (animationRoutine != null)
+			if (animationCoroutine != null)
 			{
-				StopCoroutine(animationRoutine);
+				StopCoroutine(animationCoroutine);
 			}
 			ScreenManager.SetFadeOutFlag(true);
-			m_FadeObject.FadeIn(79f, new Action(ResetToIdle));
+			m_FadeObject.FadeIn(79f, new Action(FadeOutAndClose));
 			return;
 		}
 		else if (playState == AnimationPhase.WAIT)
 		{
-			SkipToMenu();
+			StopAndClose();
 		}
 	}
 
@@ -75,7 +75,7 @@ public partial class GachaResultAnimation : BaseMenu
 	{
 		m_GachaResultAnimator.Play(IdleResultHash);
 		currentStateHash = IdleResultHash;
-		m_FadeObject.FadeOut(832f, ResetScreenFlagAlt);
+		m_FadeObject.FadeOut(832f, ResetScreenState);
 	}
 
 	static void ResetScreenState()
@@ -106,7 +106,7 @@ public partial class GachaResultAnimation : BaseMenu
 			{
 				isAnimating = false;
 				m_GachaResultAnimator.SetBool(StartParameter, false);
-				StartCoroutine(animationRoutine);
+				StartCoroutine(animationCoroutine);
 				return;
 			}
 			SkipToEnd2();
@@ -117,7 +117,7 @@ public partial class GachaResultAnimation : BaseMenu
 			{
 				isAnimating = true;
 				m_GachaResultAnimator.SetBool(StartParameter, false);
-				StartCoroutine(animationRoutine);
+				StartCoroutine(animationCoroutine);
 				return;
 			}
 			AdvanceResult();
@@ -132,7 +132,7 @@ public partial class GachaResultAnimation : BaseMenu
 			{
 				isAnimating = true;
 				m_GachaResultAnimator.SetBool(StartParameter, false);
-				StartCoroutine(animationRoutine);
+				StartCoroutine(animationCoroutine);
 				return;
 			}
 			SkipToEnd2();
@@ -143,10 +143,10 @@ public partial class GachaResultAnimation : BaseMenu
 			{
 				isAnimating = true;
 				m_GachaResultAnimator.SetBool(StartParameter, true);
-				StartCoroutine(animationRoutine);
+				StartCoroutine(animationCoroutine);
 				return;
 			}
-			HandleRoutineEnd();
+			AdvanceResult();
 		}
 	}
 
@@ -166,7 +166,7 @@ public partial class GachaResultAnimation : BaseMenu
 				CharacterMaster chara = MasterTable<CharacterMaster>.Find(card.GetCharaId().ToString());
 				if (chara != null)
 				{
-					kamonIds.Add(chara.GetUnionIdRaw());
+					kamonIds.Add(chara.UnionId);
 				}
 			}
 		}
@@ -190,7 +190,7 @@ public partial class GachaResultAnimation : BaseMenu
 		if (resultCharacterIds.Count > 1)
 		{
 			drawMode = PlayMode.Multi;
-			mainRoutine = PlayStateSequence(0);
+			mainRoutine = CreateMultiRoutine(0);
 			StartCoroutine(mainRoutine);
 			return;
 		}
@@ -232,9 +232,9 @@ public partial class GachaResultAnimation : BaseMenu
 				isFadingOut = false;
 				SoundManager.StopAllSE(true, 1442f);
 				SoundManager.StopAllVoice();
-				if (animationRoutine != null)
+				if (animationCoroutine != null)
 				{
-					StopCoroutine(animationRoutine);
+					StopCoroutine(animationCoroutine);
 				}
 				ScreenManager.SetLoadingVisible(false);
 				m_FadeObject.FadeIn(143f, new Action(FadeOutAndClose));
@@ -247,7 +247,7 @@ public partial class GachaResultAnimation : BaseMenu
 				resultIndex++;
 				if (resultIndex < resultCharacterIds.Count)
 				{
-					PlayTriggerAndAdvance(MultiTrigger);
+					PlayTriggerAndAdvance(MultiStartTrigger);
 					return;
 				}
 			}
@@ -257,10 +257,10 @@ public partial class GachaResultAnimation : BaseMenu
 			resultIndex++;
 			if (resultIndex < resultCharacterIds.Count)
 			{
-				PlayTriggerWithSequence(MultiNextTrigger);
+				PlayTriggerWithSequence(NextTrigger);
 				return;
 			}
-			FinishAndReturn();
+			StopAndClose();
 		}
 	}
 
@@ -286,17 +286,17 @@ public partial class GachaResultAnimation : BaseMenu
 
 	void PlayOpenAnimation()
 	{
-		animationRoutine = IdleRoutine();
-		StartCoroutine(animationRoutine);
-		currentStateHash = TenRenResultHash;
+		animationCoroutine = IdleRoutine();
+		StartCoroutine(animationCoroutine);
+		currentStateHash = ResultHash;
 		waitSeconds = 335f;
 	}
 
 	void PlayCloseAnimation()
 	{
-		animationRoutine = IdleRoutine();
-		StartCoroutine(animationRoutine);
-		currentStateHash = TenRenResultHash;
+		animationCoroutine = IdleRoutine();
+		StartCoroutine(animationCoroutine);
+		currentStateHash = ResultHash;
 		waitSeconds = 1784f;
 	}
 
@@ -326,11 +326,11 @@ public partial class GachaResultAnimation : BaseMenu
 		{
 			StopCoroutine(mainRoutine);
 		}
-		if (animationRoutine != null)
+		if (animationCoroutine != null)
 		{
-			StopCoroutine(animationRoutine);
+			StopCoroutine(animationCoroutine);
 		}
-		ShowResultMenu();
+		OpenResultMenu();
 	}
 
 	/// <summary>
@@ -346,9 +346,9 @@ public partial class GachaResultAnimation : BaseMenu
 		{
 			StopCoroutine(mainRoutine);
 		}
-		if (animationRoutine != null)
+		if (animationCoroutine != null)
 		{
-			StopCoroutine(animationRoutine);
+			StopCoroutine(animationCoroutine);
 		}
 		OpenResultMenu();
 	}
@@ -386,7 +386,7 @@ public partial class GachaResultAnimation : BaseMenu
 			return;
 		}
 		drawMode = PlayMode.None;
-		mainRoutine = WaitForInputRoutine();
+		mainRoutine = WaitForResultRoutine();
 		StartCoroutine(mainRoutine);
 	}
 
@@ -454,7 +454,7 @@ public partial class GachaResultAnimation : BaseMenu
 				// With zero records the arrays are empty, the sprite loop and the blur pass are
 				// both skipped, and the routine goes straight to voice setup and
 				// StartResultRoutine.
-				itemCount = Owner.gachaResultList.GetRecordLimit().Count;
+				itemCount = Owner.gachaResultList.Records.Count;
 				Owner.standSprites = new Sprite[itemCount];
 				Owner.kamonSprites = new Sprite[itemCount];
 				Owner.blurTextures = new RenderTexture[itemCount];
@@ -496,13 +496,13 @@ public partial class GachaResultAnimation : BaseMenu
 			{
 				// Records with no CardMaster entry still add their id to resultCharacterIds but
 				// get no sprite, which leaves a null slot in standSprites at that index.
-				while (spriteClosure.SpriteIndex < Owner.gachaResultList.GetRecordList().Count)
+				while (spriteClosure.SpriteIndex < Owner.gachaResultList.Records.Count)
 				{
 					// resultCharacterIds is appended to and never cleared here, so running this
 					// enumerator twice on one Owner doubles the list. That would push
 					// StartResultRoutine into Multi mode for a single result.
-					Owner.resultCharacterIds.Add(Owner.gachaResultList.GetRecordBatch()[spriteClosure.SpriteIndex].GetCardId());
-					CurrentItemInfo = MasterTable<CardMaster>.Find(Owner.gachaResultList.GetRecordTotal()[spriteClosure.SpriteIndex].CardId.ToString());
+					Owner.resultCharacterIds.Add(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].CardId);
+					CurrentItemInfo = MasterTable<CardMaster>.Find(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].CardId.ToString());
 					if (CurrentItemInfo != null)
 					{
 						current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].CardId, new Action<ulong, ResourceHandle, Sprite>(spriteClosure.StoreMainSprite6)));
@@ -575,7 +575,7 @@ public partial class GachaResultAnimation : BaseMenu
 				{
 					Owner.selectedIndex = (int)arguments["skillName"];
 				}
-				itemCount = Owner.gachaResultList.GetRecordLimit().Count;
+				itemCount = Owner.gachaResultList.Records.Count;
 				Owner.standSprites = new Sprite[itemCount];
 				Owner.kamonSprites = new Sprite[itemCount];
 				Owner.blurTextures = new RenderTexture[itemCount];
@@ -614,13 +614,13 @@ public partial class GachaResultAnimation : BaseMenu
 			{
 				// In this variant nothing inside the loop advances SpriteIndex, so a record
 				// without a CardMaster keeps the loop on the same index.
-				while (spriteClosure.SpriteIndex < Owner.gachaResultList.GetRecordLimit().Count)
+				while (spriteClosure.SpriteIndex < Owner.gachaResultList.Records.Count)
 				{
-					Owner.resultCharacterIds.Add(Owner.gachaResultList.GetRecordTotal()[spriteClosure.SpriteIndex].GetItemId());
-					CurrentItemInfo = MasterTable<CardMaster>.Find(Owner.gachaResultList.GetRecordLimit()[spriteClosure.SpriteIndex].GetItemId().ToString());
+					Owner.resultCharacterIds.Add(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].CardId);
+					CurrentItemInfo = MasterTable<CardMaster>.Find(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].CardId.ToString());
 					if (CurrentItemInfo != null)
 					{
-						current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(Owner.gachaResultList.GetRecordBatch()[spriteClosure.SpriteIndex].GetCardId(), new Action<ulong, ResourceHandle, Sprite>(spriteClosure.StoreMainSprite2)));
+						current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].CardId, new Action<ulong, ResourceHandle, Sprite>(spriteClosure.StoreMainSprite2)));
 						if (!disposed)
 						{
 							State = 0;
@@ -696,7 +696,7 @@ public partial class GachaResultAnimation : BaseMenu
 				{
 					Owner.selectedIndex = (int)arguments["Blank"];
 				}
-				itemCount = Owner.gachaResultList.GetRecords().Count;
+				itemCount = Owner.gachaResultList.Records.Count;
 				Owner.standSprites = new Sprite[itemCount];
 				Owner.kamonSprites = new Sprite[itemCount];
 				Owner.blurTextures = new RenderTexture[itemCount];
@@ -731,10 +731,10 @@ public partial class GachaResultAnimation : BaseMenu
 			if (!loadBlur)
 			{
 				// Same hazard as MoveNextIcons: SpriteIndex is never incremented inside this loop.
-				while (spriteClosure.SpriteIndex < Owner.gachaResultList.GetRecordTotal().Count)
+				while (spriteClosure.SpriteIndex < Owner.gachaResultList.Records.Count)
 				{
-					Owner.resultCharacterIds.Add(Owner.gachaResultList.GetRecordLimitAlt()[spriteClosure.SpriteIndex].GetCardId());
-					CurrentItemInfo = MasterTable<CardMaster>.Find(Owner.gachaResultList.GetRecordList()[spriteClosure.SpriteIndex].GetCardId().ToString());
+					Owner.resultCharacterIds.Add(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].CardId);
+					CurrentItemInfo = MasterTable<CardMaster>.Find(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].CardId.ToString());
 					if (CurrentItemInfo != null)
 					{
 						current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(Owner.gachaResultList.Records[spriteClosure.SpriteIndex].CardId, new Action<ulong, ResourceHandle, Sprite>(spriteClosure.StoreMainSprite6)));

@@ -1,0 +1,15 @@
+/// <summary>
+/// Keeps the screen mode that the shown menu asks for. GachaResultAnimation asks for its mode in
+/// Awake and again in its first 30 LateUpdates, so that a mode set by the menu it replaced does
+/// not stay.
+/// </summary>
+public static class BGNNHEFMIPI
+{
+	/// <summary>The mode asked for last.</summary>
+	public static DMHONKDEFKK Current { get; private set; }
+
+	public static void ABJEKLFIKNK(DMHONKDEFKK mode)
+	{
+		Current = mode;
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>Screen modes that BGNNHEFMIPI keeps.</summary>
+public enum DMHONKDEFKK
+{
+	None,
+	FFGKNIONGKF
+}

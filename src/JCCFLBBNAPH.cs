@@ -1,0 +1,30 @@
+/// <summary>
+/// Two switches of the draw screen that GachaResultAnimation sets: on (true, false) when the
+/// reveal starts and for its first card, off (false, false) when the draw holds a top rarity.
+/// CJLGIABIABD gives the one instance.
+/// </summary>
+public class JCCFLBBNAPH
+{
+	private static JCCFLBBNAPH s_Instance;
+
+	/// <summary>First switch, as last set.</summary>
+	public bool First { get; private set; }
+
+	/// <summary>Second switch, as last set.</summary>
+	public bool Second { get; private set; }
+
+	public static JCCFLBBNAPH CJLGIABIABD()
+	{
+		if (s_Instance == null)
+		{
+			s_Instance = new JCCFLBBNAPH();
+		}
+		return s_Instance;
+	}
+
+	public void IHEMNNJJKLP(bool first, bool second)
+	{
+		First = first;
+		Second = second;
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Runs an action after a delay in seconds (GachaResultAnimation.Start queues its jingle steps at
+/// 0.8, 1 and 1.2 s). The waits run as coroutines on one hidden object that survives scene loads.
+/// </summary>
+public class JOPDMJLANLK : MonoBehaviour
+{
+	private static JOPDMJLANLK s_Runner;
+
+	public static void CHFNFIAIBCI(Action action, float delay)
+	{
+		if (s_Runner == null)
+		{
+			GameObject obj = new GameObject("JOPDMJLANLK");
+			UnityEngine.Object.DontDestroyOnLoad(obj);
+			s_Runner = obj.AddComponent<JOPDMJLANLK>();
+		}
+		s_Runner.StartCoroutine(s_Runner.Run(action, delay));
+	}
+
+	private IEnumerator Run(Action action, float delay)
+	{
+		yield return new WaitForSeconds(delay);
+		if (action != null)
+		{
+			action();
+		}
+	}
+}
