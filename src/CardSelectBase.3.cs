@@ -58,7 +58,7 @@ public partial class CardSelectBase : CharaSelectBase
         {
             if (m_CardList != null)
             {
-                m_CardList.GetScrollRectSe.SetInertia(true);
+                m_CardList.GetScrollRectSe.SeAllowed = true;
             }
 
             if (m_Type== CardSelectMode.SkinShip)

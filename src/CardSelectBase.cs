@@ -195,7 +195,7 @@ public partial class CardSelectBase : CharaSelectBase
 
 		if (m_CardList != null)
 		{
-			m_CardList.GetScrollRectSe.IsSePlaying = false;
+			m_CardList.GetScrollRectSe.SeAllowed = false;
 		}
 
 		m_LeaveSwitchObject.IsOn = false;
@@ -454,7 +454,7 @@ public partial class CardSelectBase : CharaSelectBase
 		}
 
 		// The scroll sound is switched off when there is nothing to scroll.
-		m_CardList.GetScrollRectSe.IsSeEnabled = (userCardList.Count > 0);
+		m_CardList.GetScrollRectSe.SeAllowed = (userCardList.Count > 0);
 
 		List<Action<CardGridItem>> onLongClickCard = new List<Action<CardGridItem>>();
 		// During the tutorial every long-press entry is null, so long-pressing cannot leave for

@@ -155,7 +155,7 @@ public partial class CardStatus : BaseMenu
             {
                 var lstMapPointData = new List<Vector2>();
                 lstMapPointData = UserSession.GetPersonalMapPoints(CardData.PersonalValueList);
-                m_PersonalMap.SetMapPoints(lstMapPointData);
+                m_PersonalMap.SetVertices(lstMapPointData);
             }
 
             // Scales the score by 993/450 and floors it, e.g. a score of 450 gives 993 and 225

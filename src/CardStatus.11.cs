@@ -190,7 +190,7 @@ public partial class CardStatus : BaseMenu
                 {
                     List<Vector2> _PosList = new List<Vector2>();
                     _PosList = UserSession.GetPersonalMapPosList(this.CardData.PersonalValueList);
-                    this.Owner.m_PersonalMap.CardInfoStartDisp(_PosList);
+                    this.Owner.m_PersonalMap.SetVertices(_PosList);
                 }
 
                 // The float cast makes this real division before flooring. For example,
@@ -405,7 +405,7 @@ public partial class CardStatus : BaseMenu
                 {
                     List<Vector2> _PosList = new List<Vector2>();
                     _PosList = UserSession.GetPersonalMapPosList(this.CardData.PersonalValueList);
-                    this.Owner.m_PersonalMap.StartDisp(_PosList);
+                    this.Owner.m_PersonalMap.SetVertices(_PosList);
                 }
 
                 // Example: ResistValue 186 gives 186 / 93 * 1760 = 3520 after flooring.

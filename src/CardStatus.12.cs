@@ -168,7 +168,7 @@ public partial class CardStatus : BaseMenu
             {
                 List<Vector2> mapzukeirlist = new List<Vector2>();
                 mapzukeirlist = UserSession.ADADNKGGDJD(CardData.PersonalValueList);
-                m_PersonalMap.ILFNFELFMCC(mapzukeirlist);
+                m_PersonalMap.SetVertices(mapzukeirlist);
             }
 
             // The division is in float, so an int field is not truncated first. Example: 398 / 796
@@ -381,7 +381,7 @@ public partial class CardStatus : BaseMenu
             {
                 List<Vector2> mapzukeirlist = new List<Vector2>();
                 mapzukeirlist = UserSession.KPMEOIOAFHI(CardData.PersonalValueList);
-                m_PersonalMap.OLHBOECNOAF(mapzukeirlist);
+                m_PersonalMap.SetVertices(mapzukeirlist);
             }
 
             // Example: 1363 / 1363 * 822 = 822, and half of 1363 (681.5) gives 411.

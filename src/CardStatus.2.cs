@@ -158,7 +158,7 @@ public partial class CardStatus : BaseMenu
             if (!CollectionUtil.IsNullOrEmpty<int>(CardData.PersonalValueList) )
             {
                 List<Vector2> vec2s = UserSession.ToPersonalMapVectors(CardData.PersonalValueList);
-                m_PersonalMap.SetValues(vec2s);
+                m_PersonalMap.SetVertices(vec2s);
             }
 
             // Float division, then floor. For example, a score of 537 gives 537 / 1074 * 1573 =

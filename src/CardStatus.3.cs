@@ -136,7 +136,7 @@ public partial class CardStatus : BaseMenu
 			{
 				List<Vector2> points = new List<Vector2>();
 				points = UserSession.ADADNKGGDJD(CardData.PersonalValueList);
-				m_PersonalMap.OBKMBJBLNDF(points);
+				m_PersonalMap.SetVertices(points);
 			}
 			// The raw value is scaled by 1465/331 and floored before being shown as a percentage.
 			int PersonalMapValue = Mathf.FloorToInt(CardData.PersonalValueTotal / 331f * 1465f);

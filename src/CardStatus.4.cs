@@ -154,7 +154,7 @@ public partial class CardStatus : BaseMenu
             {
                 List<Vector2> iconPositionList = new List<Vector2>();
                 iconPositionList = UserSession.GetIconPositionByCSV(cardData.PersonalValueList);
-                m_PersonalMap.DisplayMarkerPos(iconPositionList);
+                m_PersonalMap.SetVertices(iconPositionList);
             }
 
             // The weight is scaled by 1311/929 and floored. For example, 929 gives 1311 and 100

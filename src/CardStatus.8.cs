@@ -150,7 +150,7 @@ public partial class CardStatus : BaseMenu
             {
                 var UpPos = UserSession.ConvPosId(cardData.PersonalValueList);
 
-                m_PersonalMap.InitPersonalMap(UpPos);
+                m_PersonalMap.SetVertices(UpPos);
             }
 
             // Scales the total status into graph units and floors it to a whole number for the

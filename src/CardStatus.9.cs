@@ -178,7 +178,7 @@ public partial class CardStatus : BaseMenu {
 				if (!CollectionUtil.IsNullOrEmpty<int>(this.CardData.PersonalValueList)) {
 					List<Vector2> points = new List<Vector2>();
 					points = UserSession.GetPersonalMapPoints(this.CardData.PersonalValueList);
-					this.Owner.m_PersonalMap.SetPoints(points);
+					this.Owner.m_PersonalMap.SetVertices(points);
 				}
 				// The value is scaled by a fixed ratio and then floored. For example, 100 points
 				// gives floor(100 / 1369 * 1309) = floor(95.6) = 95.
@@ -368,7 +368,7 @@ public partial class CardStatus : BaseMenu {
 				if (!CollectionUtil.IsNullOrEmpty<int>(this.CardData.PersonalValueList)) {
 					List<Vector2> points = new List<Vector2>();
 					points = UserSession.GetPersonalMapPoints(this.CardData.PersonalValueList);
-					this.Owner.m_PersonalMap.SetPoints(points);
+					this.Owner.m_PersonalMap.SetVertices(points);
 				}
 				// Same scaling with a different ratio. For example, 100 points gives floor(100 /
 				// 669 * 276) = floor(41.26) = 41.

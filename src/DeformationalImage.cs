@@ -94,6 +94,36 @@ public class DeformationalImage : Graphic
     }
 
 
+    private GameObject m_Clone;
+
+    /// <summary>
+    /// マップの上に画像(報酬など)を重ねる子を作り、sprite を出す. show が false なら作るだけで隠す.
+    /// </summary>
+    public void Create( Sprite sprite, bool show = true )
+    {
+        if ( m_Clone == null )
+        {
+            m_Clone = new GameObject( "Clone" );
+            m_Clone.transform.SetParent( transform, false );
+            m_Clone.AddComponent<Image>();
+        }
+        imageSetReq( sprite );
+        m_Clone.SetActive( show );
+    }
+
+    /// <summary>Create で作った子(まだなければ null).</summary>
+    public GameObject getClone()
+    {
+        return m_Clone;
+    }
+
+    /// <summary>重ねている画像を sprite に替えて出す.</summary>
+    public void imageSetReq( Sprite sprite )
+    {
+        m_Clone.GetComponent<Image>().sprite = sprite;
+        m_Clone.SetActive( true );
+    }
+
     public void IsSetUpdate( bool States )
     {
         IsSetFlag = States;

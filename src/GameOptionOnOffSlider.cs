@@ -58,17 +58,17 @@ public class GameOptionOnOffSlider : MonoBehaviour
 
     public void SetSliderValue2(float value)
     {
-        m_Slider.SetValueSilentlyAlt(value);
+        m_Slider.SeOffValueChange(value);
     }
 
     public void SetSliderValue3(float value)
     {
-        m_Slider.SetValueSilently(value);
+        m_Slider.SeOffValueChange(value);
     }
 
     public void SetSliderValue1(float value)
     {
-        m_Slider.SetValueAndEnableSound(value);
+        m_Slider.SeOffValueChange(value);
     }
 
     public void ConfigureOption2(string titleKey, bool isOn, Action<float> callback, string defaultTitle = "")
@@ -95,12 +95,12 @@ public class GameOptionOnOffSlider : MonoBehaviour
 
     public void SetSliderValue4(float value)
     {
-        m_Slider.SetValueAndEnableSound(value);
+        m_Slider.SeOffValueChange(value);
     }
 
     public void SetSliderValue5(float value)
     {
-        m_Slider.SetValueMuted(value);
+        m_Slider.SeOffValueChange(value);
     }
 
     public void ConfigureOption3(string titleKey, bool isOn, Action<float> callback, string defaultTitle = "")

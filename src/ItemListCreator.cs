@@ -191,5 +191,19 @@ public class ItemListCreator : MonoBehaviour
 	public void OPKOBFGMOON(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 	public void NPHOIMEMNOH(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 	public void PEIKPNFGNIB(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt2(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt3(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt4(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt5(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt6(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt7(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void FillList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void PopulateList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void RebuildList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void RefreshList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void ReloadList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void ResetList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void UpdateList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 	public void OEFIPPIHKBM(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 }

@@ -97,7 +97,7 @@ public class MainStorySelect : BaseMenu
 	{
 		// Army IDs are one-based while page indices are zero-based, so page 0 is stored as army 1;
 		// InitCoroutine subtracts one again when restoring.
-		s_LastArmyID = m_ArmyPage.CurrentPageIndex + 1;
+		s_LastArmyID = m_ArmyPage.CurrentPage + 1;
 		m_SelectStory = storyItem;
 		// The returned yield instruction is ignored here; the scene change happens from the
 		// success callback instead.
@@ -167,7 +167,7 @@ public class MainStorySelect : BaseMenu
 	private void OnClickArmyIcon(int index)
 	{
 		// Ignored while a scroll is running or when the icon for the current page is tapped.
-		if (!m_PageItem.isScrollEffecting && m_ArmyPage.CurrentPageIndex != index)
+		if (!m_PageItem.isScrollEffecting && m_ArmyPage.CurrentPage != index)
 		{
 			SoundManager.PlaySE(1u);
 			MovePage(index);
@@ -191,7 +191,7 @@ public class MainStorySelect : BaseMenu
 		m_ArmyPage.ShiftPage(direction);
 		// Compared before OnArmyShift updates m_PrevPageIndex, so the sound plays only when the
 		// flick actually moved to another page.
-		if (m_PrevPageIndex != m_ArmyPage.CurrentPageIndex)
+		if (m_PrevPageIndex != m_ArmyPage.CurrentPage)
 		{
 			SoundManager.PlaySE(4u);
 		}
@@ -200,7 +200,7 @@ public class MainStorySelect : BaseMenu
 
 	private void OnArmyShift()
 	{
-		int currentPageIndex = m_ArmyPage.CurrentPageIndex;
+		int currentPageIndex = m_ArmyPage.CurrentPage;
 		s_LastArmyID = currentPageIndex + 1;
 		// Skipped when the page did not change, so flicking at the first or last page does not
 		// restart the army music.
@@ -219,12 +219,12 @@ public class MainStorySelect : BaseMenu
 	{
 		for (int i = 0; i < m_ArmyIcons.Length; i++)
 		{
-			m_ArmyIcons[i].ImageSet(i == m_ArmyPage.CurrentPageIndex);
+			m_ArmyIcons[i].ImageSet(i == m_ArmyPage.CurrentPage);
 		}
 		for (int j = 0; j < m_ArmyIconGroup.contentsCount; j++)
 		{
 			// The current army's button is disabled so it cannot be tapped again.
-			m_ArmyIconGroup.GetContent(j).button.enabled = j != m_ArmyPage.CurrentPageIndex;
+			m_ArmyIconGroup.GetContent(j).button.enabled = j != m_ArmyPage.CurrentPage;
 		}
 	}
 

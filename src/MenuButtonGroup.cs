@@ -62,6 +62,33 @@ public class MenuButtonGroup : MonoBehaviour
 		}
 	}
 
+	/// <summary>buttonNums の番号(enum でもよい)のボタンを押せるようにする.</summary>
+	public void MenuButtonActivate(System.Collections.IEnumerable buttonNums)
+	{
+		SetInteractable(buttonNums, true);
+	}
+
+	/// <summary>buttonNums の番号(enum でもよい)のボタンを押せなくする.</summary>
+	public void MenuButtonInactivate(System.Collections.IEnumerable buttonNums)
+	{
+		SetInteractable(buttonNums, false);
+	}
+
+	private void SetInteractable(System.Collections.IEnumerable buttonNums, bool interactable)
+	{
+		foreach (object buttonNum in buttonNums)
+		{
+			int num = Convert.ToInt32(buttonNum);
+			for (int i = 0; i < Contents.Length; i++)
+			{
+				if (Contents[i].buttonNum == num && Contents[i].button != null)
+				{
+					Contents[i].button.interactable = interactable;
+				}
+			}
+		}
+	}
+
 	public MenuButtonContents GetContent(int index)
 	{
 		return Contents[index];

@@ -53,7 +53,7 @@ public class MenuCoopRaidHelpItem : MonoBehaviour
 	public void Init(FriendUser _data, Sprite _card, int num, System.Action<int> onClickCallback, System.Action onLongPressCallback)
 	{
 		// Assumes UnitIds has at least one entry; the first unit is the card shown.
-		CardThum.Init(_card, false, UserSession.GetUnitName(_data.DeckData.UnitIds[0]), _data.DeckData.UnitIds[0], _data.UserId, 0, delegate(uint id, uint subId)
+		CardThum.Init(_card, false, UserSession.GetUnitName(_data.DeckData.CardIds[0]), _data.DeckData.CardIds[0], _data.UserId, 0, delegate(uint id, uint subId)
 		{
 			UserSession.PushMenu(id, subId, SceneId.MenuCoopRaid, null, null);
 			onLongPressCallback();

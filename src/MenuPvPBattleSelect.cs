@@ -234,7 +234,7 @@ public class MenuPvPBattleSelect : BaseMenu
         var hash = new System.Collections.Generic.Dictionary<string, object>();
         hash.Add(DataKey.eUserData.ToString(), userData);
         // id indexes EnemyUserDataList in the order the items were built at 117.
-        hash.Add(DataKey.eEnemyData.ToString(), m_PvPData.EnemyUserDataList[id].UserData);
+        hash.Add(DataKey.eEnemyData.ToString(), m_PvPData.EnemyUserDataList[id].EnemyInfo);
         hash.Add(DataKey.eMstIdData.ToString(), m_PvPData.MstPvpId);
 
         ScreenManager.FadeOut(() =>

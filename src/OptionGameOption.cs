@@ -172,10 +172,10 @@ public class OptionGameOption : BaseMenu
 	private void ChangeValueGroup_TextSpeed(bool Arg_enable, bool Arg_isInit, int Arg_id)
 	{
 		// テキストボタンの状態を反映する
-		if (m_ToggleGroupContents.Contents [Arg_id].Text)
+		if (m_ToggleGroupContents.Contents [Arg_id].LabelText)
 		{
 			// 状態に合わせて色合いを変更する
-			m_ToggleGroupContents.Contents [Arg_id].Text.color = Arg_enable ? Color.white : DisableColor;
+			m_ToggleGroupContents.Contents [Arg_id].LabelText.color = Arg_enable ? Color.white : DisableColor;
 			// テキストボタン下線表示
 			if (m_ToggleGroupContents.Contents [Arg_id].UnderLine) 
 			{

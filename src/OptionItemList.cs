@@ -55,7 +55,7 @@ public class OptionItemList : BaseMenu
         // early return above covers it.
         for (int num = m_ItemListItemInfos.Length, num2 = 0; num2 < num; num2++)
         {
-            m_ItemListItemInfos[num2].ShowItemIdAlt();
+            m_ItemListItemInfos[num2].ShowItemId();
         }
     }
 
@@ -104,7 +104,7 @@ public class OptionItemList : BaseMenu
         for (int i = 0; i < count; i++)
         {
             m_ItemListItemInfos[i] = new ItemListPanel();
-            StartCoroutine(m_ItemListItemInfos[i].BeginLoadBattles(m_UserItemListData.UserItemList[i]));
+            StartCoroutine(m_ItemListItemInfos[i].SetItemData(m_UserItemListData.UserItemList[i]));
         }
 
         // Rows are built only after every panel exists, because the row callback indexes

@@ -16,7 +16,7 @@ public class PopupCorrelationRead : PopupBase
 	/// </summary>
 	public void CloseWithSeZeroLoop()
 	{
-		this.m_ScrollRectSe.SetSeAllowedLatest(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(0U, true);
 		base.Close();
 	}
@@ -56,7 +56,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeTwoLoopClose(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedFlag(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(2U, true);
 		base.Closing += this.OnClosingInvokeLoop;
 		base.Close();
@@ -64,7 +64,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeSevenNoLoop(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedState(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(7U, true);
 		base.Closing += this.OnClosingInvokeSeven;
 		base.Close();
@@ -72,7 +72,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeSevenClose(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedState(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(7U, true);
 		base.Closing += this.OnClosingInvokeState;
 		base.Close();
@@ -80,7 +80,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeFiveClose(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedPending(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(5U, true);
 		base.Closing += this.OnClosingInvokeClose;
 		base.Close();
@@ -112,7 +112,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeTwoCoinOff(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowed(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(2U, true);
 		base.Closing += this.OnClosingInvokeOff;
 		base.Close();
@@ -120,7 +120,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeEightScrollOff(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedQueued(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(8U, false);
 		base.Closing += this.OnClosingInvokeEight;
 		base.Close();
@@ -128,7 +128,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeFiveScrollPulse(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedState(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(5U, true);
 		base.Closing += this.OnClosingInvokeCoin;
 		base.Close();
@@ -136,21 +136,21 @@ public class PopupCorrelationRead : PopupBase
 
 	public void CloseWithLoopSix()
 	{
-		this.m_ScrollRectSe.SetSeAllowedLast(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(6U, true);
 		base.Close();
 	}
 
 	public void CloseWithSeOneNoLoop()
 	{
-		this.m_ScrollRectSe.SetSeAllowedLatest(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(1U, true);
 		base.Close();
 	}
 
 	public void CloseWithSeSevenNoLoop()
 	{
-		this.m_ScrollRectSe.SetSeAllowedPending(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(7U, false);
 		base.Close();
 	}
@@ -161,7 +161,7 @@ public class PopupCorrelationRead : PopupBase
 	/// </summary>
 	public void ShowWithScrollEnabled(DisplayRecord record, Action onClosed = null)
 	{
-		this.m_ScrollRectSe.SetSeAllowedQueued(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		base.Init();
 		this.m_OnClosed = onClosed;
 		// When the union lookup returns null, the button text is left unchanged rather than
@@ -195,7 +195,7 @@ public class PopupCorrelationRead : PopupBase
 
 	public void CloseWithSeOneScrollOff()
 	{
-		this.m_ScrollRectSe.SetSeAllowedFlag(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(1U, false);
 		base.Close();
 	}
@@ -217,7 +217,7 @@ public class PopupCorrelationRead : PopupBase
 
 	public void CloseWithSeTwoCoin()
 	{
-		this.m_ScrollRectSe.SetSeAllowedNow(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(2U, true);
 		base.Close();
 	}
@@ -229,25 +229,25 @@ public class PopupCorrelationRead : PopupBase
 	public virtual void OnOpenEndCoinOnAlt()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedLast(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 	}
 
 	public virtual void OnOpenEndCoinOn()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedLast(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 	}
 
 	public virtual void OnOpenEndScrollOffPulse()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedPending(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 	}
 
 	public virtual void OnOpenEndScrollOnDeferred()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedDeferred(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 	}
 
 	private void OnClosingInvokeOff(PopupBase popup)
@@ -280,7 +280,7 @@ public class PopupCorrelationRead : PopupBase
 	/// </summary>
 	public void ShowWithScrollLinked(DisplayRecord record, Action onClosed = null)
 	{
-		this.m_ScrollRectSe.SetSeAllowedLatest(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		base.Init();
 		this.m_OnClosed = onClosed;
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.ReadUnionId().ToString());
@@ -294,14 +294,14 @@ public class PopupCorrelationRead : PopupBase
 
 	public void CloseWithSeThreeNoLoop()
 	{
-		this.m_ScrollRectSe.SetSeAllowedLast(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(3U, false);
 		base.Close();
 	}
 
 	protected virtual void OnOpenSeSixClose(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedDeferred(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(6U, true);
 		base.Closing += this.OnClosingInvoke;
 		base.Close();
@@ -309,7 +309,7 @@ public class PopupCorrelationRead : PopupBase
 
 	public void ShowWithScrollOff(DisplayRecord record, Action onClosed = null)
 	{
-		this.m_ScrollRectSe.SetSeAllowedState(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		base.Init();
 		this.m_OnClosed = onClosed;
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionId().ToString());
@@ -324,19 +324,19 @@ public class PopupCorrelationRead : PopupBase
 	public virtual void OnOpenEndScrollOnLinked()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedQueued(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 	}
 
 	public void CloseWithSeSevenLoop()
 	{
-		this.m_ScrollRectSe.SetSeAllowedPending(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(7U, true);
 		base.Close();
 	}
 
 	protected virtual void OnOpenSeFourClose(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedDeferred(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(4U, false);
 		base.Closing += this.OnClosingInvokeHold;
 		base.Close();
@@ -344,14 +344,14 @@ public class PopupCorrelationRead : PopupBase
 
 	public void OnPopupDismissed()
 	{
-		this.m_ScrollRectSe.SetSeAllowedFlag(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(4U, false);
 		base.Close();
 	}
 
 	public void CloseWithSeSevenNoLoopAlt()
 	{
-		this.m_ScrollRectSe.SetSeAllowedFlag(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(7U, true);
 		base.Close();
 	}
@@ -378,28 +378,28 @@ public class PopupCorrelationRead : PopupBase
 
 	public void CloseWithSeOneLoop()
 	{
-		this.m_ScrollRectSe.SetSeAllowedPending(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(1U, true);
 		base.Close();
 	}
 
 	public void CloseWithSeThreeLoop()
 	{
-		this.m_ScrollRectSe.SetSeAllowedLast(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(3U, false);
 		base.Close();
 	}
 
 	public void CloseWithSeFiveNoLoop()
 	{
-		this.m_ScrollRectSe.SetSeAllowedState(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(5U, true);
 		base.Close();
 	}
 
 	public void CloseWithLoopTwo()
 	{
-		this.m_ScrollRectSe.SetSeAllowedLast(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(2U, true);
 		base.Close();
 	}
@@ -409,7 +409,7 @@ public class PopupCorrelationRead : PopupBase
 	/// </summary>
 	public void ShowWithScrollHold(DisplayRecord record, Action onClosed = null)
 	{
-		this.m_ScrollRectSe.SetSeAllowedState(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		base.Init();
 		this.m_OnClosed = onClosed;
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionCode().ToString());
@@ -423,7 +423,7 @@ public class PopupCorrelationRead : PopupBase
 
 	public void ShowWithScrollHeld(DisplayRecord record, Action onClosed = null)
 	{
-		this.m_ScrollRectSe.SetSeAllowedNow(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		base.Init();
 		this.m_OnClosed = onClosed;
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.ReadUnionId().ToString());
@@ -437,7 +437,7 @@ public class PopupCorrelationRead : PopupBase
 
 	public void ShowWithScrollToggledOff(DisplayRecord record, Action onClosed = null)
 	{
-		this.m_ScrollRectSe.SetSeAllowedQueued(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		base.Init();
 		this.m_OnClosed = onClosed;
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.ReadUnionId().ToString());
@@ -451,7 +451,7 @@ public class PopupCorrelationRead : PopupBase
 
 	public void ShowWithCoinOff(DisplayRecord record, Action onClosed = null)
 	{
-		this.m_ScrollRectSe.SetSeAllowedLast(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		base.Init();
 		this.m_OnClosed = onClosed;
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionValue().ToString());
@@ -473,7 +473,7 @@ public class PopupCorrelationRead : PopupBase
 	public virtual void OnOpenEndScrollOnArmed()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedQueued(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 	}
 
 	private void OnClosingInvokeEight(PopupBase popup)
@@ -486,7 +486,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeFiveScrollOff(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedQueued(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(5U, false);
 		base.Closing += this.OnClosingInvokeOff;
 		base.Close();
@@ -502,7 +502,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeTwoScrollPulse(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedFlag(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(2U, false);
 		base.Closing += this.OnClosingInvokePulse;
 		base.Close();
@@ -510,7 +510,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeSevenCoin(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedLast(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(7U, true);
 		base.Closing += this.OnClosingInvokeCoin;
 		base.Close();
@@ -518,14 +518,14 @@ public class PopupCorrelationRead : PopupBase
 
 	public void CloseWithSeSevenCoin()
 	{
-		this.m_ScrollRectSe.SetSeAllowedState(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(7U, true);
 		base.Close();
 	}
 
 	public void CloseWithLoopFour()
 	{
-		this.m_ScrollRectSe.SetSeAllowedQueued(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(4U, true);
 		base.Close();
 	}
@@ -533,30 +533,30 @@ public class PopupCorrelationRead : PopupBase
 	public virtual void OnOpenEndScrollOffDeferred()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedDeferred(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 	}
 
 	public virtual void OnOpenEndScrollOnHold()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedQueued(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 	}
 
 	public virtual void OnOpenEndScrollOnCoin()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedDeferred(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 	}
 
 	public virtual void OnOpenEndScrollOffHold()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedFlag(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 	}
 
 	protected virtual void OnOpenSeThreeScroll(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedLast(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(3U, false);
 		base.Closing += this.OnClosingInvokeScroll;
 		base.Close();
@@ -564,7 +564,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeSixNoLoop(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowed(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(6U, true);
 		base.Closing += this.OnClosingInvokeOff;
 		base.Close();
@@ -572,7 +572,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeEightClose(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedNow(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(8U, true);
 		base.Closing += this.OnClosingInvokeScroll;
 		base.Close();
@@ -581,12 +581,12 @@ public class PopupCorrelationRead : PopupBase
 	public virtual void OnOpenEndScrollOn()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedState(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 	}
 
 	protected virtual void OnOpenSeEightScrollOn(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedPending(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(8U, false);
 		base.Closing += this.OnClosingInvokeOff;
 		base.Close();
@@ -598,18 +598,18 @@ public class PopupCorrelationRead : PopupBase
 	public virtual void FinishOpenAndHideScroll()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedLatest(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 	}
 
 	public virtual void FinishOpenAndHideScrollAlt()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedState(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 	}
 
 	protected virtual void OnOpenSeSevenScrollOff(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedQueued(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(7U, false);
 		base.Closing += this.OnClosingInvokeHold;
 		base.Close();
@@ -617,7 +617,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeSevenScroll(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedLast(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(7U, true);
 		base.Closing += this.OnClosingInvokeQueued;
 		base.Close();
@@ -625,7 +625,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeFourScrollOn(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedPending(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(4U, false);
 		base.Closing += this.OnClosingInvokeQueued;
 		base.Close();
@@ -633,7 +633,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeFiveScrollOn(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedLatest(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(5U, true);
 		base.Closing += this.OnClosingInvokeFive;
 		base.Close();
@@ -642,7 +642,7 @@ public class PopupCorrelationRead : PopupBase
 	public virtual void OnOpenEndScrollOffLinked()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedFlag(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 	}
 
 	/// <summary>
@@ -650,7 +650,7 @@ public class PopupCorrelationRead : PopupBase
 	/// </summary>
 	public void ShowAndRestoreScroll(DisplayRecord record, Action onClosed = null)
 	{
-		this.m_ScrollRectSe.SetSeAllowedPending(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		base.Init();
 		this.m_OnClosed = onClosed;
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionValue().ToString());
@@ -689,7 +689,7 @@ public class PopupCorrelationRead : PopupBase
 
 	public void ShowWithScrollPulseAlt(DisplayRecord record, Action onClosed = null)
 	{
-		this.m_ScrollRectSe.SetSeAllowedPending(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		base.Init();
 		this.m_OnClosed = onClosed;
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionId().ToString());
@@ -703,14 +703,14 @@ public class PopupCorrelationRead : PopupBase
 
 	public void CloseWithSeTwoLoop()
 	{
-		this.m_ScrollRectSe.SetSeAllowedPending(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(2U, true);
 		base.Close();
 	}
 
 	public void CloseWithSeZeroNoLoop()
 	{
-		this.m_ScrollRectSe.SetSeAllowed(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(0U, true);
 		base.Close();
 	}
@@ -718,7 +718,7 @@ public class PopupCorrelationRead : PopupBase
 	public virtual void OnOpenEndScrollOffArmed()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedQueued(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 	}
 
 	/// <summary>
@@ -771,7 +771,7 @@ public class PopupCorrelationRead : PopupBase
 
 	protected virtual void OnOpenSeThreeClose(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedLatest(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 		SoundManager.PlaySE(3U, true);
 		base.Closing += this.OnClosingInvokeOff;
 		base.Close();
@@ -780,30 +780,30 @@ public class PopupCorrelationRead : PopupBase
 	public virtual void OnOpenEndScrollOnSeven()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedQueued(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 	}
 
 	public virtual void OnOpenEndScrollOffAlt()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedLatest(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 	}
 
 	public virtual void OnOpenEndScrollOffCoin()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedLatest(false);
+		this.m_ScrollRectSe.SeAllowed = false;
 	}
 
 	public virtual void OnOpenEndScrollOnPulse()
 	{
 		base.OpenEnd();
-		this.m_ScrollRectSe.SetSeAllowedFlag(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 	}
 
 	protected virtual void OnOpenSeTwoScroll(int buttonIndex)
 	{
-		this.m_ScrollRectSe.SetSeAllowedNow(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		SoundManager.PlaySE(2U, false);
 		base.Closing += this.OnClosingInvokeClose;
 		base.Close();
@@ -811,7 +811,7 @@ public class PopupCorrelationRead : PopupBase
 
 	public void ShowWithScrollPulse(DisplayRecord record, Action onClosed = null)
 	{
-		this.m_ScrollRectSe.SetSeAllowedFlag(true);
+		this.m_ScrollRectSe.SeAllowed = true;
 		base.Init();
 		this.m_OnClosed = onClosed;
 		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionIdCopy().ToString());

@@ -42,7 +42,7 @@ public partial class PopupGachaDisChargeList : PopupBase
     public virtual void OnCloseStart()
     {
         base.OpenEnd();
-        m_ScrollRectSe.SetSeAllowedLast(false);
+        m_ScrollRectSe.SeAllowed = false;
     }
 
     private IEnumerator CreateOpenRoutine(ResponseParser param)

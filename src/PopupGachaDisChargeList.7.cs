@@ -5,7 +5,7 @@ public partial class PopupGachaDisChargeList : PopupBase
 {
 	IEnumerator CloseSequence()
 	{
-		m_ScrollRectSe.IsPlayClean = false;
+		m_ScrollRectSe.SeAllowed = false;
 		ScreenManager.FadeEnabled = false;
 		SoundManager.PlaySE(6u, false);
 		// Waits one frame so the sound and flag changes above take effect before the list's

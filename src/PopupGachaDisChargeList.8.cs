@@ -74,7 +74,7 @@ public partial class PopupGachaDisChargeList : PopupBase{
 			this.State = -1;
 			switch (currentState) {
 			case 0u:
-				this.Owner.m_ScrollRectSe.MBPNNIKDAAB(true);
+				this.Owner.m_ScrollRectSe.SeAllowed = true;
 				ScreenManager.SetFadeOutFlag(false);
 				SoundManager.PlaySE(8u, true);
 				this.CurrentValue = null;

@@ -16,9 +16,9 @@ public class PopupRaidHelpSelect : PopupBase
 			Sprite sprite = null;
 			// The icon is looked up by the first entry of the deck's JKNMLLOOFCI; when that key is
 			// absent the item gets a null sprite.
-			if (sprites.ContainsKey(friends[index].DeckData.JKNMLLOOFCI[0]))
+			if (sprites.ContainsKey(friends[index].DeckData.CardIds[0]))
 			{
-				sprite = sprites[friends[index].DeckData.JKNMLLOOFCI[0]];
+				sprite = sprites[friends[index].DeckData.CardIds[0]];
 			}
 			item.GetComponent<MenuCoopRaidHelpItem>().Init(friends[index], sprite, index, delegate(int selected)
 			{

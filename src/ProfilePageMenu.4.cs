@@ -50,7 +50,7 @@ public partial class ProfilePageMenu : BaseMenu
 
             // The "#,0" format groups thousands with no decimals, e.g. 1234567 becomes
             // "1,234,567", using the current culture's separator.
-            m_TotalPowerLbl.text = sendData.Deck.DBOGHFMJJNG.ToString("#,0");
+            m_TotalPowerLbl.text = sendData.Deck.TotalPower.ToString("#,0");
 
             // Awaited, so the avatar lookup below starts only after the cards are released.
             yield return ReleaseCardsRoutine(sendData.Deck.JKNMLLOOFCI, sendData.UserId);

@@ -87,12 +87,12 @@ public class PvPListItem : MonoBehaviour
         m_TxtUserName.text = _pvpEnemyData.EnemyName;
         m_TxtRank.text = TextLocalizer.GetText(TEXT_KEY_RANK, string.Empty);
         m_TxtRankPoint.text = _pvpEnemyData.EnemyLevel.ToString();
-        m_TxtTotalPoint.text = string.Format(TextLocalizer.GetText(TEXT_KEY_TOTALPOWER_FORMAT, string.Empty), _pvpEnemyData.Deck.totalHp);
+        m_TxtTotalPoint.text = string.Format(TextLocalizer.GetText(TEXT_KEY_TOTALPOWER_FORMAT, string.Empty), _pvpEnemyData.Deck.TotalPower);
 
         var card = GameObject.Instantiate<BattleCardThum>(m_Card);
         NumberFormatter.SetParentAndAjust(m_CardParent, card.transform);
         // The leading card is lucky[0], so a deck with an empty lucky array throws here.
-        card.Init(_card, true, UserSession.GetCardRare(_pvpEnemyData.Deck.lucky[0]), _pvpEnemyData.Deck.lucky[0], 0);
+        card.Init(_card, true, UserSession.GetCardRare(_pvpEnemyData.Deck.CardIds[0]), _pvpEnemyData.Deck.CardIds[0], 0);
         // Any BattleState other than 1 or 2 falls to default, which hides the badge and leaves the
         // entry selectable.
         switch((ResultKind)_pvpEnemyData.BattleState)

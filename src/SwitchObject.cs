@@ -39,6 +39,8 @@ public class SwitchObject : MonoBehaviour
 
 	public bool SwitchEnable { get { return IsOn; } set { IsOn = value; } }
 
+	public bool IsOpponentsCard { get { return IsOn; } set { IsOn = value; } }
+
 	/// <summary>オンのとき表示するオブジェクト.</summary>
 	public GameObject[] TNALIPMMIAJ { get { return GetOnObjects(); } }
 
@@ -69,6 +71,16 @@ public class SwitchObject : MonoBehaviour
 	}
 
 	public void SetStatus(bool isOn)
+	{
+		IsOn = isOn;
+	}
+
+	public void SetIsOn(bool isOn)
+	{
+		IsOn = isOn;
+	}
+
+	public void SetOpponentsCard(bool isOn)
 	{
 		IsOn = isOn;
 	}

@@ -38,6 +38,29 @@ public class ToggleContents : MonoBehaviour
 
 	private bool m_Flag = false;
 
+	[SerializeField]
+	private Image m_UnderLine;
+
+	/// <summary>文字の下線(なければ null).</summary>
+	public Image UnderLine
+	{
+		get { return m_UnderLine; }
+	}
+
+	/// <summary>true にすると、このトグルをオンにしてクリックしたときと同じ処理を行う.</summary>
+	public bool DoInitOnClicked
+	{
+		get { return IsOn; }
+		set
+		{
+			if (value)
+			{
+				IsOn = true;
+				OnValueChanged(true);
+			}
+		}
+	}
+
 	public CircleOutline Outline
 	{
 		get

@@ -107,7 +107,7 @@ public class UnitEdit : BaseMenu
 	}
 	public void ShiftPage(int direction)
 	{
-		if (m_UnitPage.OEMNMKNPGFD) return;
+		if (m_UnitPage.IsMoving) return;
 
 		// The page turn runs only through CheckUnitSave's callback, so unsaved edits are handled
 		// before the view changes.
@@ -128,8 +128,8 @@ public class UnitEdit : BaseMenu
 
 		// The group is moved to the new page only while it is fully transparent, between the
 		// fade-out and the fade-in.
-		m_UnitGroup.transform.SetParent(UnitGoupRoots[m_UnitPage.FOMJGPPLANL], false);
-		m_UnitGroup.SwitchUnit(m_UnitPage.FOMJGPPLANL, null);
+		m_UnitGroup.transform.SetParent(UnitGoupRoots[m_UnitPage.CurrentPage], false);
+		m_UnitGroup.SwitchUnit(m_UnitPage.CurrentPage, null);
 		yield return StartCoroutine(TweenCoroutines.Tween(m_UnitPage.m_CenteringTime / 2f, delegate(float val) {
 			m_UnitGroup.alpha = val;
 		}, null));

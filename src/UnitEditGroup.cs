@@ -369,7 +369,7 @@ public class UnitEditGroup : MonoBehaviour
         if (m_CardList[deckIndex] == null)
         {
             CardList cardList = Instantiate(m_CardListPrefab);
-            cardList.GetScrollRectSe.isStartPlay = false;
+            cardList.GetScrollRectSe.SeAllowed = false;
             m_CardList[deckIndex] = cardList;
             newCreate = true;
         }

@@ -33,6 +33,8 @@ public partial class UtilObjectMove : MonoBehaviour
 	bool m_isPlay;
 	bool isShake;
 	private System.Action m_EndCall;
+	/// <summary>この演出と一緒に扱うオブジェクト(呼び出し側が設定する).</summary>
+	public GameObject m_Obj;
 	List<Coroutine> m_nowCol = new List<Coroutine>();
 	/// <summary>
 	/// Start this instance.
