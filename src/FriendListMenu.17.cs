@@ -14,12 +14,20 @@ public partial class FriendListMenu  : BaseMenu {
 		{
 			// The last argument is false, so this open skips the fade that LoadSceneWithFade
 			// requests.
-			UnitySceneManager.OpenMenuWithFlag((SceneId)(-31), Parameters, false);
+			UnitySceneManager.LoadMenu((SceneId)(-31), Parameters, false);
 		}
 
 		internal void LoadSceneWithFade()
 		{
-			UnitySceneManager.OpenMenuWithFlag((SceneId)85, Parameters, true);
+			UnitySceneManager.LoadMenu((SceneId)85, Parameters, true);
+		}
+
+		/// <summary>
+		/// Opens the chosen friend's profile page with the stored parameters.
+		/// </summary>
+		internal void NavigateLoadMenu8()
+		{
+			UnitySceneManager.LoadMenu(SceneId.ProfilePageMenu, Parameters, true);
 		}
 
 		internal void LoadSceneAsync()

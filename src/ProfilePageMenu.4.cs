@@ -53,7 +53,7 @@ public partial class ProfilePageMenu : BaseMenu
             m_TotalPowerLbl.text = sendData.Deck.TotalPower.ToString("#,0");
 
             // Awaited, so the avatar lookup below starts only after the cards are released.
-            yield return ReleaseCardsRoutine(sendData.Deck.JKNMLLOOFCI, sendData.UserId);
+            yield return CardListRoutine(sendData.Deck.CardIds, sendData.UserId);
 
             {
                 // avata card

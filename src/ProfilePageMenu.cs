@@ -68,7 +68,7 @@ public partial class ProfilePageMenu : BaseMenu {
 			});
 		}
 		else {
-			StartCoroutine(LoadUserDataRoutine(parameters));
+			StartCoroutine(CreateProfileLoadRoutine(parameters));
 		}
 	}
 
@@ -289,7 +289,7 @@ public partial class ProfilePageMenu : BaseMenu {
 	}
 
 	static void GoToOptionCredit() {
-		UnitySceneManager.SwitchMenuScreen(SceneId.OptionCredit, null, false);
+		UnitySceneManager.LoadMenu(SceneId.OptionCredit, null, false);
 	}
 	#endregion
 

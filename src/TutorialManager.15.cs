@@ -11,7 +11,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     /// </summary>
     internal void ReturnToMainMenu()
     {
-      UnitySceneManager.LoadSceneDirect(SceneName.MainMenu, SceneArgs, false);
+      UnitySceneManager.LoadScene(SceneName.MainMenu, SceneArgs, false);
     }
 
     internal void GoToDownload()
@@ -41,7 +41,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     {
       // The UI is hidden before the load call, so the hide happens even if the load is deferred.
       CommonUI.HideAll();
-      UnitySceneManager.LoadSceneDirect(SceneName.Download, SceneArgs, true);
+      UnitySceneManager.LoadScene(SceneName.Download, SceneArgs, true);
     }
 
     internal void ShowAndSwitchDownload()
@@ -53,7 +53,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     internal void ShowAndReplaceDownload()
     {
       CommonUI.HideAll();
-      UnitySceneManager.LoadSceneDirect(SceneName.Download, SceneArgs, false);
+      UnitySceneManager.LoadScene(SceneName.Download, SceneArgs, false);
     }
 
     internal void ShowAndStackMainMenu()
@@ -598,7 +598,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
       }
       else
       {
-        UnitySceneManager.LoadSceneDirect(SceneName.TestIphone5MainMenu, SceneArgs, true);
+        UnitySceneManager.LoadScene(SceneName.TestIphone5MainMenu, SceneArgs, true);
       }
     }
 
@@ -713,6 +713,133 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     ReviewMenuStart = 701001,
     ReviewMenuDesc = 701002,
     /// <summary>
+    /// Group 800 holds the steps that the tutorial handlers name beyond the review steps; they sit
+    /// after ReviewMenuDesc and before End.
+    /// </summary>
+    AbilityPanel = 800001,
+    AchievementInfoTutorial1 = 800002,
+    AchievementInfoTutorial2 = 800003,
+    AutoBattleSetting = 800004,
+    BattleEndBoost = 800005,
+    BattleIntroduceWD1 = 800006,
+    BattleIntroduceWD2 = 800007,
+    BattleIntroduceWD3 = 800008,
+    BattleIntroduceWD4 = 800009,
+    BattleIntroduceWD5 = 800010,
+    BattleIntroduceWD6 = 800011,
+    BattleIntroduceWD6_2_Finished = 800012,
+    BattleIntroduceWD7_MovieFinished = 800013,
+    BattleIntroduceWD8_TutorialBattleStart = 800014,
+    BattleStart1_moveCamera = 800015,
+    BattleStart2_moveCamera = 800016,
+    BattleStart3_moveCamera = 800017,
+    BattleTypeSelectEnd = 800018,
+    BattleTypeSelectStart = 800019,
+    BossStartPerformanceSkip = 800020,
+    CHARA_LEVEL_UP = 800021,
+    CHARA_SLOT_UP = 800022,
+    CharacterMix1 = 800023,
+    CharacterRoomGimmickComplete = 800024,
+    ClearReward = 800025,
+    ComBoTutorial_ComBoExecuted = 800026,
+    ComBoTutorial_Initial = 800027,
+    ComBoTutorial_OnlyTwoCharacterUnit = 800028,
+    ComveilsForceGetItem = 800029,
+    ComveilsForceOpen = 800030,
+    ComveilsForceOpenShortStory = 800031,
+    ComveilsForceUnlock = 800032,
+    ComveilsGetSpecialMission = 800033,
+    ComveilsPartyMissionUnlock = 800034,
+    ComveilsSignObject = 800035,
+    ComveilsSlot = 800036,
+    Comveils_Start = 800037,
+    CountDownSkipPermission = 800038,
+    DeadCharacter1 = 800039,
+    DeadCharacter1_2_talk = 800040,
+    DeadCharacter1_3_talk = 800041,
+    DeadCharacter1_talk = 800042,
+    DeadCharacter2 = 800043,
+    DeadCharacter2_3_talk = 800044,
+    DeadCharacter2_talk = 800045,
+    DownloadComplete = 800046,
+    Error = 800047,
+    FusionTutorialFinish = 800048,
+    GachaAnimationFinished = 800049,
+    GachaBattleSkip = 800050,
+    GachaDesc = 800051,
+    GachaEnd = 800052,
+    GachaEvent = 800053,
+    GachaSelectIntroduce = 800054,
+    GvgGraphModeReward = 800055,
+    HowToDefeatTheBoss = 800056,
+    Initial = 800057,
+    ItemTutorialFinish = 800058,
+    KeyTutorialEnd = 800059,
+    LIMIT_BREAK_CHARA_SELECT = 800060,
+    MainMenu3SkipAnymation = 800061,
+    MoveCamera_OK = 800062,
+    MoveCamera_Wait = 800063,
+    PlayerInGoldCardPlusBoost = 800064,
+    PresentBoxMissionTip1 = 800065,
+    ProceedCountDown = 800066,
+    RaidBossRankingReward = 800067,
+    RaidSelectIntroduce = 800068,
+    RankUpTutorialStart = 800069,
+    RecoverTipsTutorial = 800070,
+    RemoteRecruit = 800071,
+    SKINSHIP_AWAKING_RESULT = 800072,
+    SKINSHIP_END_SEPARATION = 800073,
+    SKINSHIP_LEVEL = 800074,
+    SKINSHIP_PARAM_UP = 800075,
+    SKINSHIP_SEPARATION_RESULT = 800076,
+    SKINSHIP_SET = 800077,
+    SKINSHIP_SKIP_PRESS = 800078,
+    SKINSHIP_STAMP_BONUS = 800079,
+    SKINSHIP_TOUCH_BUTTON = 800080,
+    Showcharalist2 = 800081,
+    Showcharalist3 = 800082,
+    Showcharalist4 = 800083,
+    SkinshipEnd = 800084,
+    SkinshipEndLab = 800085,
+    SkinshipEndRankup = 800086,
+    SkinshipIntimateUp = 800087,
+    SkinshipItemTransferBef_2 = 800088,
+    SkinshipMemorize = 800089,
+    SkinshipMission = 800090,
+    SkinshipMissionDesc = 800091,
+    SkinshipRank = 800092,
+    SkinshipRankUpUnlock = 800093,
+    SkinshipUnitSelect = 800094,
+    StartBossHP_Wait = 800095,
+    StartMethodIntroduce = 800096,
+    StartTutorial = 800097,
+    StoryCompleteReward = 800098,
+    StoryDesc = 800099,
+    StoryEnd = 800100,
+    StoryLastEnd = 800101,
+    StoryStart = 800102,
+    SuggestParty = 800103,
+    SummonSkipAnimation = 800104,
+    Timenotch = 800105,
+    TowerRankingReward = 800106,
+    TrainingRanking = 800107,
+    TrainingRankingReward = 800108,
+    Tutorial_Fusion_Introduce = 800109,
+    Tutorial_Fusion_baha = 800110,
+    Tutorial_Initial_Introduce = 800111,
+    Tutorial_Initial_baha = 800112,
+    Tutorial_Item_use_Introduce = 800113,
+    Tutorial_Item_use_baha = 800114,
+    Tutorial_Mechanic_rush_Introduce = 800115,
+    Tutorial_Mechanic_rush_baha = 800116,
+    Tutorial_Mechanic_start_Introduce = 800117,
+    Tutorial_Mechanic_start_baha = 800118,
+    Tutorial_Revive_affinity = 800119,
+    Tutorial_Revive_affinity_Introduce = 800120,
+    UserBattleComplete = 800121,
+    UserBattleSkipReward = 800122,
+    WaitFriendMessageRead = 800123,
+    /// <summary>
     /// 999999 is larger than every other step, so it sorts after all of them.
     /// </summary>
     End = 999999,
@@ -757,6 +884,12 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
   {
     Small,
     Middle,
-    Big
+    Big,
+    /// <summary>Other names of the three sizes used by the step handlers.</summary>
+    SmallMini = Small,
+    Normal = Middle,
+    Mid = Middle,
+    Large = Big,
+    SpP = Big,
   };
 }
