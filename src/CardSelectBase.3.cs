@@ -33,7 +33,7 @@ public partial class CardSelectBase : CharaSelectBase
         m_EditingCardsAll = new List<uint>();
         for (int i = 0; i < UserSession.DeckList.Count; i++)
         {
-            m_EditingCardsAll.AddRange(UserSession.DeckList[i].user_card_id.ToArray());
+            m_EditingCardsAll.AddRange(UserSession.DeckList[i].CardIds.ToArray());
         }
         userCardList = PopupCardSort.Sort(UserSession.UserCardList);
         Filtering(PopupCardFilter.Filtering(UserSession.UserCardList.Select(c => c.UserCardId).ToList()));

@@ -50,6 +50,25 @@ public class RewardItem : MonoBehaviour
 		}
 	}
 
+	/// <summary>個数の欄に text をそのまま出す.</summary>
+	public void SetNumText(string text)
+	{
+		if (m_Count != null)
+		{
+			m_Count.gameObject.SetActive(true);
+			m_Count.text = text;
+		}
+	}
+
+	/// <summary>個数の欄の文字の大きさ.</summary>
+	public void SetTextSize(int size)
+	{
+		if (m_Count != null)
+		{
+			m_Count.fontSize = size;
+		}
+	}
+
 	/// <summary>長押し(インスペクタから登録).</summary>
 	public void OnLongPress()
 	{
