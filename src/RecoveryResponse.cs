@@ -9,7 +9,7 @@ public class RecoveryResponse : SettingsReader
 	/// <summary>応答の userInfo.</summary>
 	public class UserInfo : SettingsReader
 	{
-		public uint m_StoneHeal;
+		public int m_StoneHeal;
 
 		public UserInfo()
 		{
@@ -18,7 +18,7 @@ public class RecoveryResponse : SettingsReader
 		public override void FAJPLCNAFAE(object source)
 		{
 			base.FAJPLCNAFAE(source);
-			m_StoneHeal = IsKeyPresent("stoneHeal") ? ReadValue<uint>("stoneHeal") : 0u;
+			m_StoneHeal = IsKeyPresent("stoneHeal") ? ReadValue<int>("stoneHeal") : 0;
 		}
 	}
 
