@@ -96,7 +96,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
     /// Same rule as OnItemInit: hide slots beyond eventList, show the rest with their cached
     /// sprite, and always call onComplete exactly once before finishing.
     /// </summary>
-    protected override IEnumerator CreateItemInitRoutineJ(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineJ(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
@@ -118,7 +118,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
     /// Same as OnItemInit. The early yield break stops the routine after onComplete, so it is not
     /// called a second time.
     /// </summary>
-    protected override IEnumerator CreateItemInitRoutineD(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineD(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
@@ -133,7 +133,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
         onComplete();
     }
 
-    protected override IEnumerator CreateItemInitRoutineK(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineK(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
@@ -151,7 +151,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
         yield break;
     }
 
-    protected override IEnumerator CreateItemInitRoutineI(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineI(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
@@ -169,7 +169,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
         yield break;
     }
 
-    protected override IEnumerator CreateItemInitRoutineM(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineM(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
@@ -208,7 +208,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
         yield break;
     }
 
-    protected override IEnumerator CreateItemInitRoutineE(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineE(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
@@ -226,7 +226,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
         yield break;
     }
 
-    protected override IEnumerator CreateItemInitRoutineF(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineF(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
@@ -244,7 +244,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
         yield break;
     }
 
-    protected override IEnumerator CreateItemInitRoutineH(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineH(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
@@ -262,7 +262,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
         yield break;
     }
 
-    protected override IEnumerator CreateItemInitRoutineL(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineL(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
@@ -280,7 +280,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
         yield break;
     }
 
-    protected override IEnumerator CreateItemInitRoutineA(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineA(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
@@ -298,7 +298,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
         yield break;
     }
 
-    protected override IEnumerator CreateItemInitRoutineB(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineB(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
@@ -316,7 +316,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
         yield break;
     }
 
-    protected override IEnumerator CreateItemInitRoutineC(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineC(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
@@ -334,7 +334,7 @@ public class EventStoryBannerList : PagingListBase<MenuEventSelectItem>
         yield break;
     }
 
-    protected override IEnumerator CreateItemInitRoutineG(int index, MenuEventSelectItem item, System.Action onComplete)
+    protected IEnumerator CreateItemInitRoutineG(int index, MenuEventSelectItem item, System.Action onComplete)
     {
         item.gameObject.SetActive(index < eventList.Count);
         if (index >= eventList.Count)
