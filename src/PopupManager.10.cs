@@ -156,31 +156,31 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("size", manager, false);
       // Text and Options are passed exactly as stored. No empty or null check on them happens in
       // this class.
-      MissionPopup.ShowMissionsOnConfirm(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowGachaDischargeMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("gacha_discharge", manager, false);
-      MissionPopup.HideMissionsOnFive(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowMultiSelectMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("PopupMultiSelect", manager, false);
-      MissionPopup.HideMissionsOnSe5Sound(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowActivityMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("currentActivity", manager, true);
-      MissionPopup.HideMissionsOnCloseZero(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowOfficialSiteMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("option_menu_button_officialsite", manager, false);
-      MissionPopup.HideMissionsOnSe5Sound(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
@@ -188,38 +188,38 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       // The key "userID" is shared with ShowUserIdReward and ShowUserIdMission. This method and
       // ShowUserIdMission differ only in the setup call they make.
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("userID", manager, true);
-      MissionPopup.ShowMissionsOnDecision(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowPayMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("common_pay_sengokuishi", manager, false);
-      MissionPopup.ShowMissionsOnDecision(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowGachaListMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("gachaListParam", manager, false);
-      MissionPopup.ShowMissionsOnEnterDefault(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowSimpleUserMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("simpleUserData", manager, true);
-      MissionPopup.HideMissionsOnEnter(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowFileMission(PopupManager manager) {
       // This key is a format string with placeholders and is passed without formatting.
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("FileIO::{0}(path={1})", manager, false);
-      MissionPopup.HideMissionsOnConfirm(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowBillingMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("gacha_consume_confirm_popup_not_billing_item", manager, true);
-      MissionPopup.HideMissionsOnSoundThree(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
@@ -227,85 +227,85 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
       // This key is a literal non-ASCII string and is passed exactly as written. Changing its text
       // changes which popup is instantiated.
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("チップスマスタは読み込まれていない", manager, false);
-      MissionPopup.ShowMissionsDeferred(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowLimitBreakMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("limit_break_num", manager, false);
-      MissionPopup.ShowMissionsOnDecision(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowUnionSelectMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("unionSelectIndex", manager, false);
-      MissionPopup.HideMissionsOnConfirm(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowWeekMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("common_week_monday", manager, true);
-      MissionPopup.ShowMissionsOnEnterDefault(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowReceiveAllMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("menu_prebox_btn_recieve_all", manager, false);
-      MissionPopup.HideMissionsOnSoundThree(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowBattleDataMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("battleData", manager, false);
-      MissionPopup.HideMissionsOnDecision(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowMasterMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("master/", manager, true);
-      MissionPopup.HideMissionsOnSe5Sound(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowOffMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("off", manager, true);
-      MissionPopup.ShowMissionsFromIndexOne(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowLineTextMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("line_text", manager, true);
-      MissionPopup.ShowMissionsOnDecision(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowAttackTypeMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("atk_type", manager, true);
-      MissionPopup.HideMissionsOnCloseZero(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowIconTypeMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("cad_icon_type_{0}", manager, true);
-      MissionPopup.ShowMissionsOnEnter(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowBlurMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("ef_adv_blur", manager, true);
-      MissionPopup.ShowMissionsOnEnterDefault(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowRareDischargeMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("gacha_discharge_rare_item", manager, false);
-      MissionPopup.ShowMissionsOnCloseZero(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowTypeMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("type", manager, true);
-      MissionPopup.HideMissionsOnDecision(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
@@ -319,7 +319,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
     internal void ShowSnsMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("option_sns_popuptitle", manager, false);
-      MissionPopup.ShowMissionsDeferred(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
@@ -328,13 +328,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
     /// </summary>
     internal void ShowUserIdMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("userID", manager, true);
-      MissionPopup.HideMissionsOnCloseZero(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowStoryMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("story_id", manager, true);
-      MissionPopup.HideMissionsOnDecision(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
@@ -346,13 +346,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
     internal void ShowAlbumMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("unitedit_addalbum_popup_title", manager, true);
-      MissionPopup.ShowMissionsOnEnter(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowRareRateMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("rare_rate", manager, true);
-      MissionPopup.ShowMissionsFromIndexOne(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
@@ -364,26 +364,26 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 
     internal void ShowPngMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>(".png", manager, false);
-      MissionPopup.HideMissionsOnSe5Sound(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowSkpLabelMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("skp_label_number_{0}", manager, false);
-      MissionPopup.ShowMissionsOnEnter(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowStartTimeMission(PopupManager manager) {
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("start_time", manager, true);
-      MissionPopup.HideMissionsOnEnter(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
 
     internal void ShowNullMission(PopupManager manager) {
       // "null" here is a literal key string, not a null reference.
       MissionPopup = PopupManager.InstantiatePopup<PopupBattleMissionDic>("null", manager, true);
-      MissionPopup.HideMissionsOnDecision(Text, Options);
+      MissionPopup.Open(Text, Options);
       PopupManager.openPopups.Add(MissionPopup);
     }
   }
