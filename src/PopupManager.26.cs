@@ -304,7 +304,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("mst_chara_id", manager, false);
             Popup.Init();
-            Popup.OpenWebviewDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -312,7 +312,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("friendType", manager, false);
             Popup.Init();
-            Popup.OpenFileNameDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -320,7 +320,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("reward_count", manager, false);
             Popup.Init();
-            Popup.OpenGachaConsumeDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -339,7 +339,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("detailUrl", manager, true);
             Popup.Init();
-            Popup.OpenCadBaseTypeDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -348,7 +348,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // "0%" is passed as a plain key string.
             Popup = InstantiatePopup<PopupAreaDetail>("0%", manager, true);
             Popup.Init();
-            Popup.OpenColorDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -356,7 +356,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("select_army_id", manager, false);
             Popup.Init();
-            Popup.OpenCadBaseTypeDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -364,7 +364,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("waveID", manager, false);
             Popup.Init();
-            Popup.OpenGachaConsumeDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -372,7 +372,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("vsChara", manager, true);
             Popup.Init();
-            Popup.OpenGachaConsumeDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -389,7 +389,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("common_week_saturday", manager, true);
             Popup.Init();
-            Popup.OpenSingleDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -398,7 +398,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The key is a Japanese literal and must match exactly.
             Popup = InstantiatePopup<PopupAreaDetail>("バトル演出", manager, false);
             Popup.Init();
-            Popup.OpenCharaFaceDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -406,7 +406,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("loop_time", manager, false);
             Popup.Init();
-            Popup.OpenColorDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -416,7 +416,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // as-is along with the path.
             Popup = InstantiatePopup<PopupAreaDetail>("eventRaid/bossGenerator", manager, true);
             Popup.Init();
-            Popup.OpenWebviewDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -424,7 +424,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("option_help_title", manager, true);
             Popup.Init();
-            Popup.OpenColorDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -432,7 +432,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("00", manager, false);
             Popup.Init();
-            Popup.OpenColorDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -440,7 +440,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("option_gameoption_button_fast", manager, true);
             Popup.Init();
-            Popup.OpenSpecialSkillDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -448,7 +448,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("id", manager, false);
             Popup.Init();
-            Popup.OpenMenuDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -456,7 +456,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("beforeLevel", manager, true);
             Popup.Init();
-            Popup.OpenGachaConsumeDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -464,7 +464,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("leftBtnName", manager, false);
             Popup.Init();
-            Popup.OpenGachaConsumeDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -475,7 +475,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // ShowUserIdAreaInfoPopup.
             Popup = InstantiatePopup<PopupAreaDetail>("userID", manager, false);
             Popup.Init();
-            Popup.OpenWebviewDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -492,7 +492,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The key begins with a space. Trimming it would make it a different key.
             Popup = InstantiatePopup<PopupAreaDetail>(" MB", manager, false);
             Popup.Init();
-            Popup.OpenMenuDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -500,7 +500,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("tutorial/skinshipProcess", manager, false);
             Popup.Init();
-            Popup.OpenDamageListDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -508,7 +508,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("correlationList", manager, true);
             Popup.Init();
-            Popup.OpenCadBaseTypeDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -516,7 +516,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("type", manager, false);
             Popup.Init();
-            Popup.OpenWebviewDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -525,7 +525,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The trailing slash is part of the key and must be kept.
             Popup = InstantiatePopup<PopupAreaDetail>("chapter_bg/", manager, true);
             Popup.Init();
-            Popup.OpenCommonReceiveDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -533,7 +533,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("subCharaList", manager, true);
             Popup.Init();
-            Popup.OpenSpecialSkillDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -541,7 +541,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("card_description", manager, true);
             Popup.Init();
-            Popup.OpenMenuDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -549,7 +549,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("userID", manager, false);
             Popup.Init();
-            Popup.OpenWaveCountDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -565,7 +565,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("battleData", manager, false);
             Popup.Init();
-            Popup.OpenMenuDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -574,7 +574,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The key is a single "/".
             Popup = InstantiatePopup<PopupAreaDetail>("/", manager, true);
             Popup.Init();
-            Popup.OpenGachaConsumeDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -582,7 +582,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("eventMovieData", manager, false);
             Popup.Init();
-            Popup.OpenCommonReceiveDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -590,7 +590,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("skinshipStatus", manager, true);
             Popup.Init();
-            Popup.OpenWaveCountDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
 
@@ -598,7 +598,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             Popup = InstantiatePopup<PopupAreaDetail>("CheckFilePathError", manager, false);
             Popup.Init();
-            Popup.OpenSingleDetail(string.Empty, AreaDetailData, OnComplete);
+            Popup.Open(string.Empty, AreaDetailData, OnComplete);
             openPopups.Add(Popup);
         }
     }

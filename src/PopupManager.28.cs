@@ -45,7 +45,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("option_news_date_format_close", manager);
 			// The three callbacks go straight to the popup. Each defaults to null, so a caller may
 			// leave out any of them.
-			popupBase.OpenWithReceipt(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 		
@@ -63,7 +63,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             popupBase = InstantiatePopup<PopupBattleRetireConf>("tutorial/cardList", manager, true);
             // The Open variant is picked per dialog. Two openers that load the same prefab can
             // still set it up differently through the variant they call.
-            popupBase.OpenWithSilver(onConfirm, onCancel, onClose);
+            popupBase.Open(onConfirm, onCancel, onClose);
             openPopups.Add(popupBase);
         });
 
@@ -75,7 +75,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupBattleRetireConf popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("skinship_personal_map_change_btn", manager);
-			popupBase.OpenWithRanking(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 
@@ -89,7 +89,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// This prefab name is also used in OpenReTryConf and OpenPopupTakeOverPassword, each
 			// with a different setup call. Changing the asset affects all three dialogs.
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("userID", manager, true);
-			popupBase.OpenWithMultiLabel(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 		
@@ -105,7 +105,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("決済処理が完了できませんでした。\n時間をおいて再度、同額の「購入」ボタンをタップしてください。\n※決済処理再開による新たな課金は発生いたしません。", manager, true);
 			// The blank line after this call has no effect. Recording in openPopups still happens
 			// only after setup returns.
-			popupBase.OpenWithEmissions(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 
 			openPopups.Add(popupBase);
 		});
@@ -118,7 +118,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupBattleRetireConf popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("PopupDescription", manager);
-			popupBase.OpenWithRecovery(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 		
@@ -130,7 +130,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupBattleRetireConf popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("UnitEdit", manager);
-			popupBase.OpenWithReceipt(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 		
@@ -142,7 +142,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupBattleRetireConf popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("open_menu", manager);
-			popupBase.OpenWithRanking(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 		
@@ -172,7 +172,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Returns a PopupBattleRetireConf like the other confirm openers, so callers can treat
 			// all of these dialogs alike.
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("off", manager, true);
-			popupBase.OpenWithSilver(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 		
@@ -184,7 +184,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupBattleRetireConf popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("back", manager);
-			popupBase.OpenWithSilver(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 		
@@ -196,7 +196,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupBattleRetireConf popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("beforeMaxBp", manager);
-			popupBase.OpenWithMenuEventStory(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 		
@@ -213,7 +213,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// Loads the same prefab as OpenUserTransferPassword but calls OpenWithRanking instead
 			// of OpenWithMultiLabel. The two share an asset but not their setup.
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("userID", manager, true);
-			popupBase.OpenWithRanking(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 
@@ -229,7 +229,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupBattleRetireConf popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("option_menu_button_datatakeover", manager);
-			popupBase.OpenWithMenuEventStory(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 
@@ -243,7 +243,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("param2_name", manager, true);
 			// The third argument, true, matches the other openers that pass it. Everything else
 			// follows the common confirm pattern.
-			popupBase.OpenWithMulti(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 		return	popupBase;
@@ -270,7 +270,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupBattleRetireConf popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("name", manager);
-			popupBase.OpenWithRanking(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 		
@@ -285,7 +285,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupBattleRetireConf popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("0.00", manager);
-			popupBase.OpenWithRanking(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 		
@@ -297,7 +297,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		PopupBattleRetireConf popupBase = null;
 		Access(delegate(PopupManager manager){
 			popupBase = InstantiatePopup<PopupBattleRetireConf>("area_no", manager);
-			popupBase.OpenWithRanking(onConfirm, onCancel, onClose);
+			popupBase.Open(onConfirm, onCancel, onClose);
 			openPopups.Add(popupBase);
 		});
 		
