@@ -73,11 +73,11 @@ public class MissionItemBeginner : MonoBehaviour
 		m_OnClick = _onClick ?? ((Action<MissionItemBeginner>)delegate
 		{
 		});
-		m_MissionDescription.text = missionData.AOHEGIOOPHL;
+		m_MissionDescription.text = missionData.MissionName;
 		// RewardReceived counts as cleared too; only Cleared without the reward leaves the claim
 		// button showing.
-		isGotReward = (missionData.AKLEOCEGOGL == MissionStatus.RewardReceived);
-		isCleared = (missionData.AKLEOCEGOGL == MissionStatus.Cleared || isGotReward);
+		isGotReward = (missionData.ReceiveType == MissionStatus.RewardReceived);
+		isCleared = (missionData.ReceiveType == MissionStatus.Cleared || isGotReward);
 		UpdateShowState();
 		// The "×" prefix gives, for example, "×5" for a count of 5.
 		m_RewardNum.text = "×" + missionData.RewardData.RewardCount;

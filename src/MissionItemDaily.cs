@@ -38,7 +38,7 @@ public class MissionItemDaily : MonoBehaviour
 
 	public DailyMissionRecord missionData { get; private set; }
 
-	public bool canGetReward => missionData.AKLEOCEGOGL == MissionStatus.Cleared;
+	public bool canGetReward => missionData.ReceiveType == MissionStatus.Cleared;
 
 	public string itemName { get; private set; }
 
@@ -107,6 +107,6 @@ public class MissionItemDaily : MonoBehaviour
 		m_ProgressNum.text = string.Format(TextLocalizer.GetText(TextCategory.Menu, "mission_percent_complete") + ":{0}/{1}", missionData.Count, missionData.MaxCount);
 		// The switch index is the status value minus one, so the first status value shows the
 		// first child object.
-		m_GetButtonSwitch.Switch((int)(missionData.AKLEOCEGOGL - 1));
+		m_GetButtonSwitch.Switch((int)(missionData.ReceiveType - 1));
 	}
 }

@@ -29,7 +29,7 @@ public class MissionMenuBeginner : MissionMenuBase
         yield return ReqMissionList();
 
         if (m_BGImage.sprite == null)
-            yield return Api.DLWebTexture(missionList.SubRecord.m_ReferenceImageUrl, (Texture2D tex) =>
+            yield return Api.DLWebTexture(missionList.SubRecord.Label, (Texture2D tex) =>
             {
                 m_BGImage.sprite = Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), Vector2.one * 0.5f);
             }, true);
@@ -169,7 +169,7 @@ public class MissionMenuBeginner : MissionMenuBase
 
         // The popup, the stamp on the item and the completion check all wait until the server
         // reply has arrived.
-        ReqReceiveReward(item.missionData.m_MissionDetailID, ReceiveType.Simple, () =>
+        ReqReceiveReward(item.missionData.MissionDetailId, ReceiveType.Simple, () =>
         {
             ShowGetRewardPopup(missionList.Text, () =>
             {
@@ -190,7 +190,7 @@ public class MissionMenuBeginner : MissionMenuBase
         ReqReceiveReward(0, ReceiveType.Complete, () =>
         {
             //コンプリート
-            if (missionList.SubRecord.m_RecieveStatus == MissionStatus.RewardReceived)
+            if (missionList.SubRecord.ResultCode == MissionStatus.RewardReceived)
             {
                 //コンプリートメッセージポップアップ
                 PopupManager.ShowMessage(TextLocalizer.GetText(TextCategory.Menu, "mission_all_complete_title", string.Empty), missionList.Text, (System.Action c) => c(), null).Closed += _ =>
