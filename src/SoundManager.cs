@@ -321,7 +321,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     }
 
     //ストーリー音声インストール.
-	public static void InstallStoryVoice(string filename, System.Action callback)
+	public static void InstallStoryVoice(string filename, System.Action callback = null)
 	{
 	// The voice player gets no CriAtom component of its own.
 	if (null == _voice)
@@ -491,5 +491,22 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 	        return false;
 	    }
 	    return _music.IsPlayingSE("se_" + id.ToString("0000"));
+	}
+
+	/// <summary>
+	/// Plays the story voice vname and waits until it ends (at once when nothing plays). The speaker's
+	/// kind and CV name stay with the story side, which drives the lip sync from them.
+	/// </summary>
+	public static System.Collections.IEnumerator PlayVoice<TActor>(string vname, TActor actor, string cv)
+	{
+	    bool ended = false;
+	    if (PlayStoryVoice(vname, () => ended = true) == 0)
+	    {
+	        yield break;
+	    }
+	    while (!ended)
+	    {
+	        yield return null;
+	    }
 	}
 }
