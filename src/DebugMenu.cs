@@ -145,7 +145,7 @@ public class DebugMenu : MonoBehaviour
     /// <summary> WebView </summary>
     private void DebugMenu_WebView()
     {
-        uint id = UserSession.DFHKOPMBMEE().GEHIGCPNMJO;
+        uint id = UserSession.DFHKOPMBMEE().Revision;
         string url = Api.GetWebviewURL("admin/debuglist");
 
         // 表示中ならば再表示せずに閉じる
@@ -195,7 +195,7 @@ public class DebugMenu : MonoBehaviour
     private void DebugMenu_DeletePurchase()
     {
 		System.Collections.Hashtable p = new System.Collections.Hashtable();
-		p["userID"] = UserSession.DFHKOPMBMEE().GEHIGCPNMJO;
+		p["userID"] = UserSession.DFHKOPMBMEE().Revision;
 
 		// The error callback is null, and success only writes a log line.
 		Api.Request("shop/deleteSettlement", p, OnDeletePurchaseSuccess, null);

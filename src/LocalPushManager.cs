@@ -165,7 +165,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	}
 	public void ApplyTimedFlags()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().CFDDHMJLNDF))
+		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Threshold))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 8u);
 		}
@@ -174,7 +174,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 6u);
 			CancelNativeByIdB(7);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().HJAJKFJAJHO))
+		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Delay))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 7u);
 		}
@@ -187,7 +187,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public void ApplyTimedFlagsB()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().CFDDHMJLNDF))
+		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Threshold))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 7u);
 		}
@@ -196,7 +196,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 2u);
 			CancelNativeByIdC(7);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().HJAJKFJAJHO))
+		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Delay))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 7u);
 		}
@@ -210,7 +210,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public void ApplyFlagsByState()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().CFDDHMJLNDF))
+		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Threshold))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 0u);
 		}
@@ -219,7 +219,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 6u);
 			DeleteNativeNotificationById(1);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().HJAJKFJAJHO))
+		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Delay))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 3u);
 		}
@@ -232,7 +232,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public void ApplyNotificationFlagsB()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().CFDDHMJLNDF))
+		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Threshold))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 8u);
 		}
@@ -241,7 +241,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 8u);
 			DeleteLocalNotificationWithId(1);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().HJAJKFJAJHO))
+		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Delay))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 2u);
 		}
@@ -256,7 +256,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	{
 		// For each kind, the bit stays set while the matching session value passes the check;
 		// otherwise the bit is cleared and that kind's pending reminder is removed.
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().CFDDHMJLNDF))
+		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Threshold))
 		{
 			// These bits are the PushKind values, so the ids removed below are the same ids
 			// ScheduleIfEnabled uses.
@@ -267,7 +267,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 2u);
 			DeleteLocalNotificationWithId(2);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().HJAJKFJAJHO))
+		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Delay))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 4u);
 		}
@@ -281,7 +281,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public void ApplyNotificationFlags()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().CFDDHMJLNDF))
+		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Threshold))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 0u);
 		}
@@ -290,7 +290,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 8u);
 			CancelNativeByIdD(4);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().HJAJKFJAJHO))
+		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Delay))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 2u);
 		}

@@ -218,7 +218,7 @@ public class MarvelousConnect : MonoBehaviour
                     }
                 }
             }
-        });
+        }, null);
     }
 
     /// <summary>
@@ -277,6 +277,6 @@ public class MarvelousConnect : MonoBehaviour
                     }
                 }
             }
-        });
+        }, null);
     }
 }

@@ -549,7 +549,7 @@ public static partial class PurchaseFlow
 
         // Request a list of purchased items.
         Hashtable parameters = new Hashtable();
-        parameters["userID"] = UserSession.DFHKOPMBMEE().GEHIGCPNMJO;
+        parameters["userID"] = UserSession.DFHKOPMBMEE().Revision;
 
         Api.Request("shop/nonReceipt", parameters, (response) =>
         {
@@ -674,7 +674,7 @@ public static partial class PurchaseFlow
         }
         // The user ID always overwrites any value the caller set, so every settlement request
         // carries the current user.
-        parameters["userID"] = UserSession.DFHKOPMBMEE().GEHIGCPNMJO;
+        parameters["userID"] = UserSession.DFHKOPMBMEE().Revision;
         Api.Request(apiPath, parameters, (response) =>
         {
             if (onComplete != null) onComplete();
