@@ -39,7 +39,7 @@ public partial class MenuRanking : BaseMenu
                 // APIRANKINGNUM) and the sort's TopRecordId. For example, with RecordId 250 and
                 // APIRANKINGNUM 100 the candidate is 150. With TopRecordId 120 the request uses
                 // 120; with TopRecordId 200 it uses 150.
-                RequestParams["recordID"] = Owner.m_UserDataList[0].RecordId - APIRANKINGNUM < Owner.GetNowSort().TopRecordId ? Owner.m_UserDataList[0].RecordId - APIRANKINGNUM : Owner.GetNowSort().TopRecordId;
+                RequestParams["recordID"] = Owner.m_UserDataList[0].RecordId - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].RecordId - APIRANKINGNUM : Owner.GetNowSort().Start;
                 // The merge and scroll happen in MergeInitializedAscending once the response
                 // arrives. Until then the list is not re-initialised here.
                 Api.Request(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeInitializedAscending), null);
@@ -78,7 +78,7 @@ public partial class MenuRanking : BaseMenu
             }
             else
             {
-                Owner.m_List.InitAlt(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
+                Owner.m_List.Init(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
             }
             Owner.DispUpdate();
         }
@@ -103,7 +103,7 @@ public partial class MenuRanking : BaseMenu
             }
             else
             {
-                Owner.m_List.InitAlt(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
+                Owner.m_List.Init(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
             }
             Owner.DispUpdate();
         }
@@ -126,7 +126,7 @@ public partial class MenuRanking : BaseMenu
             }
             else
             {
-                Owner.m_List.InitAlt(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, true);
+                Owner.m_List.Init(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, true);
             }
             Owner.DispUpdate();
         }
@@ -144,7 +144,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.GetRankingEntries()[1];
                 RequestParams["mission1_complete_flg"] = Owner.m_EventId;
-                RequestParams["birthday"] = Owner.m_UserDataList[0].ReadRecordId() - APIRANKINGNUM < Owner.GetNowSort().TopRecordId ? Owner.m_UserDataList[0].ReadRecordIdAlt4() - APIRANKINGNUM : Owner.GetNowSort().GetFirstRecordId();
+                RequestParams["birthday"] = Owner.m_UserDataList[0].ReadRecordId() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].ReadRecordIdAlt4() - APIRANKINGNUM : Owner.GetNowSort().GetFirstRecordId();
                 Api.RequestApiWithRetry(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeRankedDescending), null);
             }
             else
@@ -173,7 +173,7 @@ public partial class MenuRanking : BaseMenu
             }
             else
             {
-                Owner.m_List.InitAlt2(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
+                Owner.m_List.Init(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
             }
             Owner.DispUpdate();
         }
@@ -191,12 +191,12 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.RankingEntries[0];
                 RequestParams["criticalType"] = Owner.m_EventId;
-                RequestParams["/"] = Owner.m_UserDataList[0].ReadRecordIdAlt2() - APIRANKINGNUM < Owner.GetNowSort().TopRecordId ? Owner.m_UserDataList[0].RecordId - APIRANKINGNUM : Owner.GetNowSort().GetBottomRecordId();
+                RequestParams["/"] = Owner.m_UserDataList[0].ReadRecordIdAlt2() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].RecordId - APIRANKINGNUM : Owner.GetNowSort().GetBottomRecordId();
                 Api.RequestArmySelectDefault(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeSortedAscending), null);
             }
             else
             {
-                Owner.m_List.InitAlt3(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, true);
+                Owner.m_List.Init(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, true);
             }
             Owner.DispUpdate();
         }
@@ -219,7 +219,7 @@ public partial class MenuRanking : BaseMenu
             }
             else
             {
-                Owner.m_List.InitAlt4(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
+                Owner.m_List.Init(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
             }
             Owner.DispUpdate();
         }
@@ -242,7 +242,7 @@ public partial class MenuRanking : BaseMenu
             }
             else
             {
-                Owner.m_List.InitAlt5(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, true);
+                Owner.m_List.Init(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, true);
             }
             Owner.DispUpdate();
         }
@@ -265,7 +265,7 @@ public partial class MenuRanking : BaseMenu
             }
             else
             {
-                Owner.m_List.InitAlt5(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
+                Owner.m_List.Init(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
             }
             Owner.DispUpdate();
         }
@@ -288,7 +288,7 @@ public partial class MenuRanking : BaseMenu
             }
             else
             {
-                Owner.m_List.InitAlt5(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, true);
+                Owner.m_List.Init(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, true);
             }
             Owner.DispUpdate();
         }
@@ -306,12 +306,12 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.RankingEntries[1];
                 RequestParams["correlation/correlationList"] = Owner.m_EventId;
-                RequestParams["point_receive_time"] = Owner.m_UserDataList[0].ReadRecordIdAlt3() - APIRANKINGNUM < Owner.GetNowSort().TopRecordId ? Owner.m_UserDataList[0].ReadRecordIdAlt() - APIRANKINGNUM : Owner.GetNowSort().GetTopRecordId();
+                RequestParams["point_receive_time"] = Owner.m_UserDataList[0].ReadRecordIdAlt3() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].ReadRecordIdAlt() - APIRANKINGNUM : Owner.GetNowSort().GetTopRecordId();
                 Api.RequestApiWithRetry(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.OnSelectedRankingLoaded), null);
             }
             else
             {
-                Owner.m_List.InitAlt6(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
+                Owner.m_List.Init(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
             }
             Owner.DispUpdate();
         }
@@ -334,7 +334,7 @@ public partial class MenuRanking : BaseMenu
             }
             else
             {
-                Owner.m_List.InitAlt(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, true);
+                Owner.m_List.Init(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, true);
             }
             Owner.DispUpdate();
         }
@@ -357,7 +357,7 @@ public partial class MenuRanking : BaseMenu
             }
             else
             {
-                Owner.m_List.InitAlt6(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
+                Owner.m_List.Init(Owner.m_UserDataList.Count, Owner.m_ListItem, Owner.OnUpdate, null, false);
             }
             Owner.DispUpdate();
         }
@@ -389,7 +389,7 @@ public partial class MenuRanking : BaseMenu
                 state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
                 // The count passed here is taken after the merge, so rows added by CombineList are
                 // included.
-                Callbacks.Owner.m_List.InitAlt6(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.FocusItem, false);
+                Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.FocusItem, false);
             }
 
             /// <summary>
@@ -403,7 +403,7 @@ public partial class MenuRanking : BaseMenu
                 var page = new RankingListPage(_data);
                 Callbacks.Owner.CombineList(false, page);
                 state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-                Callbacks.Owner.m_List.InitAlt7(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ShowItemAlt2, false);
+                Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ShowItemAlt2, false);
             }
 
             /// <summary>

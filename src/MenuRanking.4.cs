@@ -34,7 +34,7 @@ public partial class MenuRanking : BaseMenu
 				// example, 20 shown rows plus a merged page of 10 gives a count of 30. The state's
 				// method is passed as a delegate bound to this state, so its fields must be set
 				// before this call.
-				Callbacks.Owner.m_List.RebuildList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ClearItemAlt2, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ClearItemAlt2, true);
 			}
 
 			/// <summary>
@@ -48,7 +48,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.ReloadList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.HideItemAlt, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.HideItemAlt, true);
 			}
 
 			/// <summary>
@@ -64,7 +64,7 @@ public partial class MenuRanking : BaseMenu
 				// False means the shown list is replaced by this page alone.
 				Callbacks.Owner.CombineList(false, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.ResetList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ShowItemAlt, false);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ShowItemAlt, false);
 			}
 
 			/// <summary>
@@ -78,7 +78,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.RefreshList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.RefreshItemAlt, false);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.RefreshItemAlt, false);
 			}
 
 			/// <summary>
@@ -93,7 +93,7 @@ public partial class MenuRanking : BaseMenu
 				// Replace, so the count passed below is this page's size alone.
 				Callbacks.Owner.CombineList(false, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.UpdateList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.RemoveItemAlt3, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.RemoveItemAlt3, true);
 			}
 
 			/// <summary>
@@ -108,7 +108,7 @@ public partial class MenuRanking : BaseMenu
 				// Replace, so the count passed below is this page's size alone.
 				Callbacks.Owner.CombineList(false, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.RefreshList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.HideItem, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.HideItem, true);
 			}
 
 			/// <summary>
@@ -137,7 +137,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.UpdateList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.HideItemAlt, false);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.HideItemAlt, false);
 			}
 
 			internal void MergeScrolledDescendingSecondary(object data)
@@ -148,7 +148,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.UpdateList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.MoveItemTop, false);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.MoveItemTop, false);
 			}
 
 			internal void MergeRankedDescendingSecondary(object data)
@@ -187,7 +187,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.FillList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.MoveItemDown, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.MoveItemDown, true);
 			}
 
 			internal void MergeScrolledDescendingTertiary(object data)
@@ -198,7 +198,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.UpdateList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.MoveItemUp, false);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.MoveItemUp, false);
 			}
 
 			/// <summary>
@@ -212,7 +212,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.PopulateList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.SelectItem, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.SelectItem, true);
 			}
 
 			internal void MergeCachedAscendingSecondary(object data)
@@ -223,7 +223,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.PopulateList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.RefreshItemAlt3, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.RefreshItemAlt3, true);
 			}
 
 			/// <summary>
@@ -252,7 +252,7 @@ public partial class MenuRanking : BaseMenu
 				// Replace, so the count passed below is this page's size alone.
 				Callbacks.Owner.CombineList(false, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.FillList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.MoveItemAlt2, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.MoveItemAlt2, true);
 			}
 
 			internal void MergeSortedAscendingSecondary(object data)
@@ -263,7 +263,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.RebuildList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ClearItemAlt4, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ClearItemAlt4, true);
 			}
 
 			internal void MergeTiledDescending(object data)
@@ -274,7 +274,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.FillList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.RemoveItemAlt3, false);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.RemoveItemAlt3, false);
 			}
 
 			/// <summary>
@@ -302,7 +302,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(false, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.ReloadList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.RefreshItem, false);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.RefreshItem, false);
 			}
 
 			/// <summary>
@@ -316,7 +316,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(false, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.ResetList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.FocusItem, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.FocusItem, true);
 			}
 
 			/// <summary>
@@ -341,7 +341,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(false, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.ResetList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ReleaseItemAlt, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ReleaseItemAlt, true);
 			}
 
 			internal void MergeRankedDescendingTertiary(object data)
@@ -366,7 +366,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(false, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.RebuildList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.HideItemAlt, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.HideItemAlt, true);
 			}
 
 			/// <summary>
@@ -380,7 +380,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.UpdateList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ClearItemSlot, false);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ClearItemSlot, false);
 			}
 
 			/// <summary>
@@ -394,7 +394,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.RefreshList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.MoveItemUp, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.MoveItemUp, true);
 			}
 		}
 	}
