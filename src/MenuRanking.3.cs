@@ -73,7 +73,7 @@ public partial class MenuRanking : BaseMenu
                 // Picks between an offset record ID and a bound from the current sort. The
                 // comparison reads index 1 of m_UserDataList, so the merged list needs at least
                 // two entries.
-                RequestParams["userCardDataList"] = Owner.m_UserDataList[1].ReadRecordIdAlt5() - APIRANKINGNUM < Owner.GetNowSort().GetTopRecordId() ? Owner.m_UserDataList[0].ReadRecordIdAlt3() - APIRANKINGNUM : Owner.GetNowSort().GetTopRecordId();
+                RequestParams["userCardDataList"] = Owner.m_UserDataList[1].ReadRecordIdAlt5() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].ReadRecordIdAlt3() - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.Request(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.OnSelectedRankingAppended), null);
             }
             else
@@ -98,7 +98,7 @@ public partial class MenuRanking : BaseMenu
                 RequestParams["{0}<size=30>軍</size>"] = Owner.m_EventId;
                 // The comparison and the result read index 1 of m_UserDataList, so two entries
                 // must already be present.
-                RequestParams["result_reward_title_reward"] = Owner.m_UserDataList[1].ReadRecordIdAlt2() - APIRANKINGNUM < Owner.GetNowSort().GetCenterRecordId() ? Owner.m_UserDataList[1].ReadRecordId() - APIRANKINGNUM : Owner.GetNowSort().GetBottomRecordId();
+                RequestParams["result_reward_title_reward"] = Owner.m_UserDataList[1].ReadRecordIdAlt2() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[1].ReadRecordId() - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.RequestArmySelectWithRetry(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeRankedAscending), null);
             }
             else
@@ -121,7 +121,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.RankingEntries[1];
                 RequestParams["アプリを終了しますか？"] = Owner.m_EventId;
-                RequestParams["friend_follower_count"] = Owner.m_UserDataList[0].ReadRecordIdAlt2() - APIRANKINGNUM < Owner.GetNowSort().GetFirstRecordId() ? Owner.m_UserDataList[1].ReadRecordIdAlt3() - APIRANKINGNUM : Owner.GetNowSort().GetTopRecordId();
+                RequestParams["friend_follower_count"] = Owner.m_UserDataList[0].ReadRecordIdAlt2() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[1].ReadRecordIdAlt3() - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.RequestApiWithRetry(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeSortedAscendingSecondary), null);
             }
             else
@@ -144,7 +144,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.GetRankingEntries()[1];
                 RequestParams["mission1_complete_flg"] = Owner.m_EventId;
-                RequestParams["birthday"] = Owner.m_UserDataList[0].ReadRecordId() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].ReadRecordIdAlt4() - APIRANKINGNUM : Owner.GetNowSort().GetFirstRecordId();
+                RequestParams["birthday"] = Owner.m_UserDataList[0].ReadRecordId() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].ReadRecordIdAlt4() - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.RequestApiWithRetry(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeRankedDescending), null);
             }
             else
@@ -168,7 +168,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.GetRankingEntries()[0];
                 RequestParams["userID"] = Owner.m_EventId;
-                RequestParams["albumListIndex"] = Owner.m_UserDataList[1].ReadRecordId() - APIRANKINGNUM < Owner.GetNowSort().GetLastRecordId() ? Owner.m_UserDataList[0].ReadRecordIdAlt5() - APIRANKINGNUM : Owner.GetNowSort().GetCenterRecordId();
+                RequestParams["albumListIndex"] = Owner.m_UserDataList[1].ReadRecordId() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].ReadRecordIdAlt5() - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.RequestApiWithRetry(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeRankedDescending), null);
             }
             else
@@ -191,7 +191,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.RankingEntries[0];
                 RequestParams["criticalType"] = Owner.m_EventId;
-                RequestParams["/"] = Owner.m_UserDataList[0].ReadRecordIdAlt2() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].RecordId - APIRANKINGNUM : Owner.GetNowSort().GetBottomRecordId();
+                RequestParams["/"] = Owner.m_UserDataList[0].ReadRecordIdAlt2() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].RecordId - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.RequestArmySelectDefault(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeSortedAscending), null);
             }
             else
@@ -214,7 +214,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.GetRankingEntries()[0];
                 RequestParams["0000"] = Owner.m_EventId;
-                RequestParams["tutorial/battleResult"] = Owner.m_UserDataList[1].ReadRecordIdAlt3() - APIRANKINGNUM < Owner.GetNowSort().GetStartRecordId() ? Owner.m_UserDataList[0].RecordId - APIRANKINGNUM : Owner.GetNowSort().GetCenterRecordId();
+                RequestParams["tutorial/battleResult"] = Owner.m_UserDataList[1].ReadRecordIdAlt3() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].RecordId - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.Request(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeInitializedAscending), null);
             }
             else
@@ -237,7 +237,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.RankingEntries[0];
                 RequestParams["status_total_power"] = Owner.m_EventId;
-                RequestParams["{0}/<size=26>{1}</size>"] = Owner.m_UserDataList[1].ReadRecordIdAlt2() - APIRANKINGNUM < Owner.GetNowSort().GetEndRecordId() ? Owner.m_UserDataList[1].RecordId - APIRANKINGNUM : Owner.GetNowSort().GetCenterRecordId();
+                RequestParams["{0}/<size=26>{1}</size>"] = Owner.m_UserDataList[1].ReadRecordIdAlt2() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[1].RecordId - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.Request(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeInitializedAscending), null);
             }
             else
@@ -260,7 +260,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.RankingEntries[1];
                 RequestParams["FPS:"] = Owner.m_EventId;
-                RequestParams["simpleUserData"] = Owner.m_UserDataList[1].ReadRecordIdAlt4() - APIRANKINGNUM < Owner.GetNowSort().GetBaseRecordId() ? Owner.m_UserDataList[1].RecordId - APIRANKINGNUM : Owner.GetNowSort().GetTopRecordId();
+                RequestParams["simpleUserData"] = Owner.m_UserDataList[1].ReadRecordIdAlt4() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[1].RecordId - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.Request(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeCachedAscending), null);
             }
             else
@@ -283,7 +283,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.GetRankingEntries()[1];
                 RequestParams["voiceDownloadData"] = Owner.m_EventId;
-                RequestParams["white"] = Owner.m_UserDataList[0].ReadRecordId() - APIRANKINGNUM < Owner.GetNowSort().GetBaseRecordId() ? Owner.m_UserDataList[0].RecordId - APIRANKINGNUM : Owner.GetNowSort().GetEndRecordId();
+                RequestParams["white"] = Owner.m_UserDataList[0].ReadRecordId() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].RecordId - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.Request(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.OnSelectedRankingAppended), null);
             }
             else
@@ -306,7 +306,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.RankingEntries[1];
                 RequestParams["correlation/correlationList"] = Owner.m_EventId;
-                RequestParams["point_receive_time"] = Owner.m_UserDataList[0].ReadRecordIdAlt3() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].ReadRecordIdAlt() - APIRANKINGNUM : Owner.GetNowSort().GetTopRecordId();
+                RequestParams["point_receive_time"] = Owner.m_UserDataList[0].ReadRecordIdAlt3() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[0].ReadRecordIdAlt() - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.RequestApiWithRetry(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.OnSelectedRankingLoaded), null);
             }
             else
@@ -329,7 +329,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.QueryRankingEntries()[1];
                 RequestParams["link_url"] = Owner.m_EventId;
-                RequestParams["Play"] = Owner.m_UserDataList[0].ReadRecordIdAlt3() - APIRANKINGNUM < Owner.GetNowSort().GetStartRecordId() ? Owner.m_UserDataList[1].ReadRecordIdAlt3() - APIRANKINGNUM : Owner.GetNowSort().GetBottomRecordId();
+                RequestParams["Play"] = Owner.m_UserDataList[0].ReadRecordIdAlt3() - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[1].ReadRecordIdAlt3() - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.Request(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.MergeRankedAscending), null);
             }
             else
@@ -352,7 +352,7 @@ public partial class MenuRanking : BaseMenu
                 actions.Callbacks = this;
                 actions.Entry = Owner.m_Data.QueryRankingEntries()[1];
                 RequestParams["n"] = Owner.m_EventId;
-                RequestParams["event_id"] = Owner.m_UserDataList[1].RecordId - APIRANKINGNUM < Owner.GetNowSort().GetStartRecordId() ? Owner.m_UserDataList[1].ReadRecordIdAlt3() - APIRANKINGNUM : Owner.GetNowSort().GetEndRecordId();
+                RequestParams["event_id"] = Owner.m_UserDataList[1].RecordId - APIRANKINGNUM < Owner.GetNowSort().Start ? Owner.m_UserDataList[1].ReadRecordIdAlt3() - APIRANKINGNUM : Owner.GetNowSort().Start;
                 Api.Request(API_NAME[(int)Owner.m_Type], RequestParams, new Action<object>(actions.ReplaceTiledAscending), null);
             }
             else
