@@ -77,7 +77,7 @@ public static partial class PurchaseFlow
 				case 2u:
 					// The verify callback has already stored its wrapped response in Handle by the
 					// time this state runs.
-					CurrentResult = CallScope.Handle.GetResponse();
+					CurrentResult = CallScope.Handle.Response;
 					switch (CurrentResult)
 					{
 						case ActionResponse.ResponseType.Failure:
@@ -90,9 +90,9 @@ public static partial class PurchaseFlow
 							// The settlement id is copied to the static field before branching,
 							// because the consume and cancel calls below read it from there.
 							PurchaseFlow.currentSettlementId = CallScope.Handle.SettlementId;
-							if (CallScope.Handle.GetPhase() == ActionResponse.Phase.None)
+							if (CallScope.Handle.CurrentPhase == ActionResponse.Phase.None)
 							{
-								if (CallScope.Handle.GetProcessType() == ActionResponse.ProcessType.None)
+								if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.None)
 								{
 									RestoreCallbackScope = new BuyContext();
 									RestoreCallbackScope.Owner = this;
@@ -107,12 +107,12 @@ public static partial class PurchaseFlow
 									}
 									return true;
 								}
-								if (CallScope.Handle.GetProcessType() == ActionResponse.ProcessType.None)
+								if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.None)
 								{
 									PurchaseFlow.CancelConsumption(PurchaseFlow.currentSettlementId, null, null);
 								}
 							}
-							else if (CallScope.Handle.GetCurrentProcess() == ActionResponse.ProcessType.None)
+							else if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.None)
 							{
 								// A restore is started only when stored purchases exist. Otherwise
 								// the step falls through to the report routine.
@@ -126,7 +126,7 @@ public static partial class PurchaseFlow
 									return true;
 								}
 							}
-							else if (CallScope.Handle.GetCurrentProcess() == ActionResponse.ProcessType.Buy)
+							else if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.Buy)
 							{
 								PurchaseFlow.CancelConsumption(PurchaseFlow.currentSettlementId, null, null);
 							}
@@ -335,10 +335,10 @@ public static partial class PurchaseFlow
 						case ActionResponse.ResponseType.Pending:
 							// The settlement id is taken before branching, as in MoveNext3,
 							// because consume and cancel read the static copy.
-							PurchaseFlow.currentSettlementId = CallScope.Handle.GetSettlementId();
-							if (CallScope.Handle.GetPhase() == ActionResponse.Phase.Start)
+							PurchaseFlow.currentSettlementId = CallScope.Handle.SettlementId;
+							if (CallScope.Handle.CurrentPhase == ActionResponse.Phase.Start)
 							{
-								if (CallScope.Handle.GetCurrentProcess() == ActionResponse.ProcessType.Buy)
+								if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.Buy)
 								{
 									RestoreCallbackScope = new BuyContext();
 									RestoreCallbackScope.Owner = this;
@@ -350,7 +350,7 @@ public static partial class PurchaseFlow
 									}
 									return true;
 								}
-								if (CallScope.Handle.GetProcessType() == ActionResponse.ProcessType.Restore)
+								if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.Restore)
 								{
 									PurchaseFlow.CancelConsumption(PurchaseFlow.currentSettlementId, null, null);
 								}
@@ -367,7 +367,7 @@ public static partial class PurchaseFlow
 									return true;
 								}
 							}
-							else if (CallScope.Handle.GetProcessType() == ActionResponse.ProcessType.Consume)
+							else if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.Consume)
 							{
 								PurchaseFlow.CancelConsumption(PurchaseFlow.currentSettlementId, null, null);
 							}
