@@ -898,19 +898,14 @@ public partial class FriendListMenu : BaseMenu
 	private event Action updateFollowIconLoadCount { add { ListRefreshed += value; } remove { ListRefreshed -= value; } }
 
 	/// <summary>
-	/// A row waiting for its avatar listens for the open tab's avatars: PageLoaded for the follow
-	/// list, ListRefreshed for the follower list.
+	/// A row waiting for its avatar listens for both lists' avatar loads (PageLoaded for the follow
+	/// list, ListRefreshed for the follower list); each time it re-reads its own slot, and keeps
+	/// the first sprite that is there.
 	/// </summary>
 	private void AddIconLoadedListener(Action handler)
 	{
-		if (currentTab == 1)
-		{
-			PageLoaded += handler;
-		}
-		else
-		{
-			ListRefreshed += handler;
-		}
+		PageLoaded += handler;
+		ListRefreshed += handler;
 	}
 
 	private void AddIconsLoadedListener(Action handler) { AddIconLoadedListener(handler); }
