@@ -80,19 +80,19 @@ public static partial class PurchaseFlow
 					CurrentResult = CallScope.Handle.Response;
 					switch (CurrentResult)
 					{
-						case ActionResponse.ResponseType.Failure:
+						case ActionResponse.ResponseType.Error:
 							ScreenManager.ResetLoadingState();
 							// On failure the player sees a billing message. The dialog's callback
 							// deletes the settlement and then reports false to the caller.
 							PurchaseFlow.ShowBillingMessage(TextLocalizer.GetText("skinship_magic_quartz_yellow", "mst_event_story_id"), TextLocalizer.GetText("bpFullMessage", "story_name"), new Action(CallScope.ReloadAndReportFailureOnDialog));
 							return true;
-						case ActionResponse.ResponseType.Pending:
+						case ActionResponse.ResponseType.IsSettlement:
 							// The settlement id is copied to the static field before branching,
 							// because the consume and cancel calls below read it from there.
 							PurchaseFlow.currentSettlementId = CallScope.Handle.SettlementId;
-							if (CallScope.Handle.CurrentPhase == ActionResponse.Phase.None)
+							if (CallScope.Handle.CurrentPhase == ActionResponse.Phase.Start)
 							{
-								if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.None)
+								if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.Buy)
 								{
 									RestoreCallbackScope = new BuyContext();
 									RestoreCallbackScope.Owner = this;
@@ -107,12 +107,12 @@ public static partial class PurchaseFlow
 									}
 									return true;
 								}
-								if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.None)
+								if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.Buy)
 								{
 									PurchaseFlow.CancelConsumption(PurchaseFlow.currentSettlementId, null, null);
 								}
 							}
-							else if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.None)
+							else if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.Buy)
 							{
 								// A restore is started only when stored purchases exist. Otherwise
 								// the step falls through to the report routine.
@@ -325,14 +325,14 @@ public static partial class PurchaseFlow
 					CurrentResult = CallScope.Handle.Response;
 					switch (CurrentResult)
 					{
-						case ActionResponse.ResponseType.Success:
+						case ActionResponse.ResponseType.None:
 							PurchaseFlow.FinishCheck(CallScope.OnComplete);
 							return true;
-						case ActionResponse.ResponseType.Failure:
+						case ActionResponse.ResponseType.Error:
 							ScreenManager.ResetLoadingState();
 							PurchaseFlow.ShowBillingMessage(TextLocalizer.GetText("result_reward_cammaformat", "id"), TextLocalizer.GetText("getPersonalBonusIDs", "userCardParamData"), new Action(CallScope.ReloadAndReportFailureOnDialog));
 							return true;
-						case ActionResponse.ResponseType.Pending:
+						case ActionResponse.ResponseType.IsSettlement:
 							// The settlement id is taken before branching, as in MoveNext3,
 							// because consume and cancel read the static copy.
 							PurchaseFlow.currentSettlementId = CallScope.Handle.SettlementId;
@@ -350,12 +350,12 @@ public static partial class PurchaseFlow
 									}
 									return true;
 								}
-								if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.Restore)
+								if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.Buy)
 								{
 									PurchaseFlow.CancelConsumption(PurchaseFlow.currentSettlementId, null, null);
 								}
 							}
-							else if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.None)
+							else if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.Buy)
 							{
 								if (PurchaseFlow.HasStoredPurchases())
 								{
@@ -367,7 +367,7 @@ public static partial class PurchaseFlow
 									return true;
 								}
 							}
-							else if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.Consume)
+							else if (CallScope.Handle.CurrentProcess == ActionResponse.ProcessType.Use)
 							{
 								PurchaseFlow.CancelConsumption(PurchaseFlow.currentSettlementId, null, null);
 							}
