@@ -144,11 +144,11 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		}
 		if (state.Request != SceneName.MainMenu)
 		{
-			ScreenManager.SetScrollEnabled(true);
+			ScreenManager.ScrollEnable(true);
 		}
 		// Back-key callbacks are cleared and locked before the transition starts, so a back press
 		// cannot act during the change.
-		InputManager.ClearBackKeyCallbacks();
+		InputManager.BackKeyEventClear();
 		InputManager.BackKeyEventLock(true);
 		state.Owner.StartCoroutine(CreateMenuSwitchRoutine(isAccessWaitOff, new Action(state.StartSceneLoadWithRelease)));
 	}
@@ -187,7 +187,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		}
 		// The tap guard is on only for MainMenu and MenuCoopMain, and off for every other menu.
 		ScreenManager.SetTutorialTapGuardEnabledDeferred(actions.MenuId == SceneId.MainMenu || actions.MenuId == SceneId.MenuCoopMain);
-		unitySceneManager.StartCoroutine(RunSceneTransitionRoutineB(isAccessWaitOff, new Action(actions.ShowUserMaxBpMenu)));
+		unitySceneManager.StartCoroutine(RunSceneTransitionRoutineB(isAccessWaitOff, new Action(actions.OpenMenu)));
 	}
 	public static SceneName GetSceneLog(int log_idx)
 	{
@@ -220,7 +220,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		}
 		if (state.Request != SceneName.Length)
 		{
-			ScreenManager.SetBgScroll(true);
+			ScreenManager.ScrollEnable(true);
 		}
 		InputManager.BackKeyEventClear();
 		InputManager.BackKeyEventLock(true);
@@ -306,8 +306,8 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		{
 			ScreenManager.SetTutorialTapGuardEnabledQueued(false);
 		}
-		InputManager.ClearBackKeyEvents();
-		InputManager.SetBackKeyEnabled(false);
+		InputManager.BackKeyEventClear();
+		InputManager.BackKeyEventLock(false);
 		state.Owner.StartCoroutine(RunSceneTransitionRoutineC(isAccessWaitOff, new Action(state.StartSceneLoadWithStage)));
 	}
 	private static BaseMenu LoadMenu(string menu_name)
