@@ -1,0 +1,31 @@
+// Stand-in for the game's server: starts StandInServer on 127.0.0.1.
+// Usage: dotnet run --project stubs/GameServer -- [--port 5080] [--in-review 0|1]
+using System;
+using System.Threading;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            int port = 5080;
+            uint inReview = 0;
+            for (int i = 0; i + 1 < args.Length; i++)
+            {
+                if (args[i] == "--port") port = int.Parse(args[++i]);
+                else if (args[i] == "--in-review") inReview = uint.Parse(args[++i]);
+            }
+            using (var server = new StandInServer(port) { InReviewStatus = inReview })
+            {
+                server.Start();
+                Console.WriteLine("game server stand-in on http://127.0.0.1:" + port + "/ (in_review_status " + inReview + ")");
+                var stop = new ManualResetEventSlim();
+                Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+                AppDomain.CurrentDomain.ProcessExit += (s, e) => stop.Set();
+                stop.Wait();
+            }
+            return 0;
+        }
+    }
+}
