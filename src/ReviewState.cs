@@ -1,9 +1,10 @@
 /// <summary>
-/// Review state of this build on the store, as the server's "in_review_status" gives it (1: the
-/// build is under review and talks to the review server). Kept in the player prefs (ReviewFlow).
+/// Review state of this build on the store, kept in ReviewFlow. A session starts in review (the
+/// default), so an InReview build asks the server at start (Startup); the server's
+/// "in_review_status" 1 keeps it in review, any other value releases it.
 /// </summary>
 public enum ReviewState : uint
 {
-	Released = 0,
-	InReview = 1,
+	InReview = 0,
+	Released = 1,
 }

@@ -29,7 +29,7 @@ public class Startup:MonoBehaviour
 		
 		// 審査サーバーの場合は審査状態を確認する
 		if( serverCd == ServerEnvironment.InReview ) {
-			ReviewState	opt	= UserSession.GetPlayerPrefs().status;
+			ReviewState	opt	= UserSession.GetPlayerPrefs().Status;
 			// Only a device whose stored status is still in review asks the server; any other
 			// stored status boots straight into release.
 			if( opt == ReviewState.InReview ) {

@@ -180,10 +180,10 @@ public partial class UserSession
 		return s_ReviewFlow;
 	}
 
-	/// <summary>Keeps the server's review status (1: in review) and saves it.</summary>
+	/// <summary>Keeps the server's review status (1: in review, else released) and saves it.</summary>
 	public static void SetReviewStatus(uint status)
 	{
-		s_ReviewFlow.Status = (ReviewState)status;
+		s_ReviewFlow.Status = status == 1 ? ReviewState.InReview : ReviewState.Released;
 		s_ReviewFlow.FetchStatus(null);
 	}
 

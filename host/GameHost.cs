@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Elnotec;
+using UnityEngine;
+
+/// <summary>
+/// The engine's part of the start, shared by Program and the tests: the stand-in's settings, the
+/// scene table, and the first object carrying Startup.
+/// </summary>
+public static class GameHost
+{
+	/// <summary>
+	/// Sets the engine stand-in's settings: texts and master tables from the repository's data/
+	/// folder, the persistent folder (a new temp folder unless UNITY_PERSISTENT_DATA_PATH is set),
+	/// and GAME_SERVER, the address that every ".example" host of the game goes to.
+	/// </summary>
+	public static void Configure(string server)
+	{
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_RESOURCES_PATH")))
+		{
+			Environment.SetEnvironmentVariable("UNITY_RESOURCES_PATH", FindDataFolder());
+		}
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")))
+		{
+			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-host-").FullName);
+		}
+		if (!string.IsNullOrEmpty(server))
+		{
+			Environment.SetEnvironmentVariable("GAME_SERVER", server);
+		}
+	}
+
+	/// <summary>data/Resources of the repository, found above the program's folder or the current one.</summary>
+	public static string FindDataFolder()
+	{
+		foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+		{
+			for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+			{
+				string path = Path.Combine(dir.FullName, "data", "Resources");
+				if (Directory.Exists(path))
+				{
+					return path;
+				}
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The scene table: each scene the game loads and the game class at its root. The build index
+	/// is the order of registration: SceneName's values first (the scenes with no root class load
+	/// empty), then the scenes that the game loads by name only.
+	/// </summary>
+	public static void RegisterScenes()
+	{
+		EngineHost.RegisterScene("Boot", typeof(Boot));
+		EngineHost.RegisterScene("Title", typeof(TitleMenu));
+		EngineHost.RegisterScene("MainMenu", typeof(MainMenuScene));
+		EngineHost.RegisterScene("Story", typeof(StoryScene));
+		EngineHost.RegisterScene("Battle", typeof(BattleManager));
+		EngineHost.RegisterScene("Download", typeof(DownloadScene));
+		EngineHost.RegisterScene("MainMenu_iPhone5", typeof(MainMenuScene_iphone5));
+		EngineHost.RegisterScene("Tutorial", null);
+		EngineHost.RegisterScene("Bubble", null);
+		EngineHost.RegisterScene("GachaSupplyMenu", null);
+		EngineHost.RegisterScene("Splash", typeof(Splash));
+		EngineHost.RegisterScene("Blank", typeof(BlankScene));
+	}
+
+	/// <summary>Creates the first scene's object: Startup with its serverCd set to env.</summary>
+	public static Startup CreateStartup(ServerEnvironment env)
+	{
+		GameObject root = new GameObject("Startup");
+		Startup startup = root.AddComponent<Startup>();
+		typeof(Startup).GetField("serverCd", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(startup, env);
+		return startup;
+	}
+}

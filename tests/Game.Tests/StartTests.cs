@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Elnotec;
+using GameServer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The start as the host joins it: Startup (InReview build) -> common/checkInReview -> Boot -> Splash -> Title.
+public class StartTests : IDisposable
+{
+	static void Begin(int serverPort)
+	{
+		EngineHost.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-test-").FullName);
+		GameHost.Configure("http://127.0.0.1:" + serverPort);
+		GameHost.RegisterScenes();
+		// The scene object that Api's first use creates, gone with the previous test's objects.
+		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
+		GameHost.CreateStartup(ServerEnvironment.InReview);
+	}
+
+	static bool TitleStarted()
+	{
+		TitleMenu title = UnityEngine.Object.FindObjectOfType<TitleMenu>();
+		if (title == null) return false;
+		Text version = (Text)typeof(TitleMenu).GetField("m_AppVersionLbl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(title);
+		return !string.IsNullOrEmpty(version.text);
+	}
+
+	public void Dispose() => EngineHost.Reset();
+
+	[Fact]
+	public void InReviewBuildAsksTheServerAndReachesTheTitleOnRelease()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 })
+		{
+			server.Start();
+			Begin(server.Port);
+			Assert.True(EngineHost.RunUntil(TitleStarted, 60));
+			Assert.Equal("Title", SceneManager.GetActiveScene().name);
+			Assert.Equal(ServerEnvironment.Release, UserSession.CurrentEnvironment);
+			Assert.True(server.ReviewChecks.ContainsKey(GameConfig.GetVersionString()));
+		}
+	}
+
+	[Fact]
+	public void ServerDownShowsTheRetryPopupAndStaysAtTheStart()
+	{
+		Begin(StandInServer.FreePort());
+		Assert.True(EngineHost.RunUntil(() => PopupMultiSelect.IsAnyPopupOpen, 30));
+		Assert.NotEqual("Boot", SceneManager.GetActiveScene().name);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Boot>());
+	}
+}
