@@ -69,9 +69,13 @@ public static class GameHost
 		EngineHost.RegisterScene("Blank", typeof(BlankScene));
 	}
 
-	/// <summary>Creates the first scene's object: Startup with its serverCd set to env.</summary>
+	/// <summary>
+	/// Creates the first scene's objects: MainManager (which keeps itself across scenes and adds the
+	/// managers) and Startup with its serverCd set to env.
+	/// </summary>
 	public static Startup CreateStartup(ServerEnvironment env)
 	{
+		new GameObject("MainManager").AddComponent<MainManager>();
 		GameObject root = new GameObject("Startup");
 		Startup startup = root.AddComponent<Startup>();
 		typeof(Startup).GetField("serverCd", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(startup, env);
