@@ -20,6 +20,30 @@ namespace Prime31
         public string purchaseToken;
         public string signature;
         public string originalJson;
+
+        public GooglePurchase() { }
+
+        /// <summary>Reads the fields from a dictionary keyed by field name; numbers may come as text.</summary>
+        public GooglePurchase(Dictionary<string, object> dict)
+        {
+            packageName = Text(dict, "packageName");
+            orderId = Text(dict, "orderId");
+            productId = Text(dict, "productId");
+            developerPayload = Text(dict, "developerPayload");
+            type = Text(dict, "type");
+            long.TryParse(Text(dict, "purchaseTime"), out purchaseTime);
+            int state;
+            if (int.TryParse(Text(dict, "purchaseState"), out state)) purchaseState = (GooglePurchaseState)state;
+            purchaseToken = Text(dict, "purchaseToken");
+            signature = Text(dict, "signature");
+            originalJson = Text(dict, "originalJson");
+        }
+
+        static string Text(Dictionary<string, object> dict, string key)
+        {
+            object value;
+            return dict != null && dict.TryGetValue(key, out value) && value != null ? value.ToString() : null;
+        }
     }
 
     public class GoogleSkuInfo
