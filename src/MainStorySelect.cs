@@ -248,7 +248,7 @@ public class MainStorySelect : BaseMenu
 
 	private IEnumerator InitCoroutine(Dictionary<string, object> hash)
 	{
-		int selectArmyId = hash.GetValue<int>("select_army_id", s_LastArmyID);
+		int selectArmyId = ParamReader.GetValue<int>(hash, "select_army_id", s_LastArmyID);
 		yield return StoryListRequester.GetCacheOrRunAPI(0);
 		yield return m_PageItem.Load();
 		// Filled once; later Init calls reuse the cached icon array.

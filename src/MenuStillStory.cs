@@ -60,7 +60,7 @@ public class MenuStillStory : BaseMenu
 
         // The page index comes back from the story scene through the "page" entry of back_data, so
         // returning keeps the page the player left from.
-        m_NowPageIdx = hash.GetValue("page", 0);
+        m_NowPageIdx = ParamReader.GetValue(hash, "page", 0);
 
         m_StillList = new List<StillData>();
         m_StillItemList = new List<MenuStillStoryItem>();
