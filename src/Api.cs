@@ -416,7 +416,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
     /// <param name="data">Hashtable : 受け取り手に渡す情報</param>
     /// <param name="successed">通信成功時に受け取り手に情報</param>
     /// <param name="coroutine">通信完了時に呼ばれる処理</param>
-    public static void Request(string route, Hashtable data, Action<object> successed, Func<IEnumerator> coroutine)
+    public static void Request(string route, Hashtable data, Action<object> successed, Func<IEnumerator> coroutine = null)
     {
         SingletonMonoBehaviour<Api>.Instance.SendApiRequest(route, data, successed, coroutine, true, false, true, 3);
     }

@@ -40,6 +40,10 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
 		Story,
 		/// <summary>The battle areas' title; it shares the battle icon.</summary>
 		Area = Battle,
+		/// <summary>Profile pages share the relation icon; album and shop titles the other icon.</summary>
+		Profile = Relation,
+		Album = Other,
+		Purchase = Other,
 	}
 
 	/// <summary>
@@ -53,6 +57,10 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
 		LayoutC,
 		LayoutD,
 		LayoutE,
+
+		/// <summary>The card edit screen: in skinship mode with the crystal items (LayoutE), else LayoutA.</summary>
+		CardEditSkinshipOnlyBackAndHome = LayoutE,
+		CardEditSkinshipAbleOnlyBackAndHome = LayoutA,
 	}
 
 	/// <summary>

@@ -6,8 +6,8 @@ using System.Collections;
 /// checks and deletes hand on to FileHelper as they are; the typed reads and writes pick the
 /// reader/writer and the encryption for the kind of file:
 /// save files (PreferenceStore, ReviewFlow ...) are binary (PrimitiveReader/Writer) and encrypted
-/// with SaveKeyIndex; the cache lists of the downloader are plain text (TextStreamReader /
-/// StreamTextWriter); downloaded files are written as the download asks.
+/// with SaveKeyIndex; the cache lists of the downloader are read as plain text (TextStreamReader);
+/// downloaded files and the lists are written as the caller asks (WriteFile).
 /// </summary>
 public static class FileUtility
 {
@@ -80,10 +80,10 @@ public static class FileUtility
 		FileHelper.ReadFile<PrimitiveReader>(path, SaveKeyIndex, onRead, onError, onComplete, useThread);
 	}
 
-	/// <summary>Writes a plain text file.</summary>
-	public static void BKFKGGLHMGK(string path, Action<FileHelper.IDataWriter> onWrite, Action<FileHelper.FileError> onError, Action onComplete, bool useThread)
+	/// <summary>Writes a cache list of the downloader (the same choices as WriteFile).</summary>
+	public static void BKFKGGLHMGK(string path, Action<FileHelper.IDataWriter> onWrite, Action<FileHelper.FileError> onError, Action onComplete, bool encrypt, bool binary, bool useThread)
 	{
-		FileHelper.WriteFile<StreamTextWriter>(path, NoKey, onWrite, onError, onComplete, useThread);
+		WriteFile(path, onWrite, onError, onComplete, encrypt, binary, useThread);
 	}
 
 	/// <summary>Reads a plain text file.</summary>

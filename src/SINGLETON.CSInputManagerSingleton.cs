@@ -144,7 +144,7 @@ public class InputManager : SingletonMonoBehaviour<InputManager>
 		return SingletonMonoBehaviour<InputManager>.Instance.m_touch[touchId].IsDoubleTapReady();
 	}
 
-	public static VirtualJoystick.Direction GetFlickDir(int touchId)
+	public static VirtualJoystick.Direction GetFlickDir(int touchId = 0)
 	{
 		if (touchId < 0 || touchId >= MAX_TOUCH) {
 			return VirtualJoystick.Direction.None;
@@ -168,7 +168,7 @@ public class InputManager : SingletonMonoBehaviour<InputManager>
 		return SingletonMonoBehaviour<InputManager>.Instance.m_touch[touchId].IsPointInZone(rangeMin, rangeMax);
 	}
 
-	public static Vector2 GetTouchPos(int touchId)
+	public static Vector2 GetTouchPos(int touchId = 0)
 	{
 		if (touchId < 0 || touchId >= MAX_TOUCH) {
 			return Vector2.zero;

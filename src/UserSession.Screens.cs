@@ -67,14 +67,14 @@ public partial class UserSession
 	}
 
 	/// <summary>Opens the card at cardIndex of the user's deck deckIndex.</summary>
-	public static void ShowCardParameter(int cardIndex, int deckIndex, SceneId backMenu, Dictionary<string, object> backData = null, Action onOpen = null)
+	public static void ShowCardParameter(uint cardIndex, uint deckIndex, SceneId backMenu, Dictionary<string, object> backData = null, Action onOpen = null)
 	{
-		List<CardData3> cards = GetDeckCards(deckIndex);
-		if (cardIndex < 0 || cardIndex >= cards.Count || cards[cardIndex] == null)
+		List<CardData3> cards = GetDeckCards((int)deckIndex);
+		if (cardIndex >= cards.Count || cards[(int)cardIndex] == null)
 		{
 			return;
 		}
-		OpenCardDetail(cards[cardIndex].CardId, CurrentSession, backMenu, backData, onOpen);
+		OpenCardDetail(cards[(int)cardIndex].CardId, CurrentSession, backMenu, backData, onOpen);
 	}
 
 	#endregion
