@@ -560,7 +560,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
     private void RefreshCounts()
     {
         SetGachaPointNum(UserSession.CMLJKNCLGIP);
-        SetKeyNum((int)UserSession.UserId);
+        SetKeyNum(UserSession.UserId);
         SetMagicQuartz1(UserSession.HGOMHKEEMNC);
         SetMagicQuartz2(UserSession.ELFLLDLNHCH);
         SetMagicQuartz3(UserSession.FGAKBFFAPPG);

@@ -113,7 +113,7 @@ public static class FriendTypeText
 	}
 
 	/// <summary>Asks for the battle the player left (comeBackId) and hands its data to onLoaded.</summary>
-	public static void ResumeBattle(uint comeBackId, Action<object> onLoaded, Func<IEnumerator> onError)
+	public static void ResumeBattle(uint comeBackId, Action<uint, object> onLoaded, Func<IEnumerator> onError)
 	{
 		Hashtable args = new Hashtable();
 		args["battleComeBackID"] = comeBackId;
@@ -121,18 +121,18 @@ public static class FriendTypeText
 		{
 			if (onLoaded != null)
 			{
-				onLoaded(result);
+				onLoaded(comeBackId, result);
 			}
 		}, onError);
 	}
 
-	public static void RetryBattle(uint comeBackId, Action<object> onLoaded, Func<IEnumerator> onError)
+	public static void RetryBattle(uint comeBackId, Action<uint, object> onLoaded, Func<IEnumerator> onError)
 	{
 		ResumeBattle(comeBackId, onLoaded, onError);
 	}
 
 	/// <summary>Opens the battle scene with the resumed battle's data.</summary>
-	public static void OnResumeBattle(object battleData)
+	public static void OnResumeBattle(uint comeBackId, object battleData)
 	{
 		Dictionary<string, object> args = new Dictionary<string, object>();
 		args["battleData"] = battleData;

@@ -352,14 +352,14 @@ public class MenuCoopMain : BaseMenu
         m_AllPointText.text = string.Format(
             TextLocalizer.GetText(POINT_KEY, string.Empty),
         // 現在ポイント
-            NumberFormatter.Format(m_Data.AllPointPath.Point));
+            NumberFormatter.Format(m_Data.AllPointPath.SumPoint));
 
         // 次ポイント
         m_AllPointNextText.text =
-            0 != m_Data.AllPointPath.NextPoint
+            0 != m_Data.AllPointPath.NextRewardNecessaryPoint
             ? string.Format(
             TextLocalizer.GetText(POINT_KEY_28, string.Empty),
-            NumberFormatter.Format(m_Data.AllPointPath.NextPoint))
+            NumberFormatter.Format(m_Data.AllPointPath.NextRewardNecessaryPoint))
             : "-";
         //--------------------------------------------------------------
 
@@ -387,7 +387,7 @@ public class MenuCoopMain : BaseMenu
         // 次ポイント
         m_PersonNextPointText.text = string.Format(
         TextLocalizer.GetText(POINT_KEY_24, string.Empty),
-        NumberFormatter.Format(m_Data.UserPointKey.NextPoint));
+        NumberFormatter.Format(m_Data.UserPointKey.NextRewardNecessaryPoint));
         //--------------------------------------------------------------
         
         //--------------------------------------------------------------
@@ -405,7 +405,7 @@ public class MenuCoopMain : BaseMenu
         // ボタン機能割り当て
 
         // 全体報酬の未取得表示
-        m_AllRewardNotGet.gameObject.SetActive(m_Data.AllPointPath.HasUnreceivedReward);
+        m_AllRewardNotGet.gameObject.SetActive(m_Data.AllPointPath.ReceiveRewardFlag);
 
         // 個人報酬の未取得表示
         m_PersonRewardNotGet.gameObject.SetActive(m_Data.UserPointKey.HasUnreceivedReward);
@@ -427,7 +427,7 @@ public class MenuCoopMain : BaseMenu
             }
         }
         // 報酬なしの場合は名前を空欄に
-        if (0 == m_Data.UserPointKey.RewardId)
+        if (0 == m_Data.UserPointKey.PresentValue)
         {
             // A RewardId of zero means there is no next personal reward. The old reward objects
             // have already been cleared, so the slot stays empty.
@@ -440,8 +440,8 @@ public class MenuCoopMain : BaseMenu
 
             // 個人報酬情報取得
             UserSession.GetRewardInfo(
-                (GameConfig.ResourceCategory)m_Data.UserPointKey.RewardType,
-                m_Data.UserPointKey.RewardId,(name, key, sprite) =>
+                (GameConfig.ResourceCategory)m_Data.UserPointKey.PresentType,
+                m_Data.UserPointKey.PresentValue,(name, key, sprite) =>
             {
                 // テキストセット
                 m_PersonRewardNameText.text = name;
@@ -449,12 +449,12 @@ public class MenuCoopMain : BaseMenu
                 // a count of 1500 prints the reward name and then "×" plus 1500 as formatted by
                 // NumberFormatter.
                 m_PersonRewardNameText.text += "\n" + TextLocalizer.GetText(CROSS_KEY, string.Empty)
-                + NumberFormatter.Format(m_Data.UserPointKey.RewardCount);
+                + NumberFormatter.Format(m_Data.UserPointKey.PresentCount);
 
                 // 報酬表示初期化
                 item.Init(sprite, 0,
-                    (GameConfig.ResourceCategory)m_Data.UserPointKey.RewardType,
-                    m_Data.UserPointKey.RewardId);
+                    (GameConfig.ResourceCategory)m_Data.UserPointKey.PresentType,
+                    m_Data.UserPointKey.PresentValue);
 
                 // 保存スプライトキー登録
                 m_uKey.Add(key);

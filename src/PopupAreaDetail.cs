@@ -98,7 +98,7 @@ public class PopupAreaDetail : PopupBase
             var appearEnemyItem = Instantiate<AppearEnemyItem>(m_AppearEnemyItemPref);
             // The icon name is built from the type label, so a missing sprite name in the atlas
             // yields a null sprite.
-            var iconName = string.Format(ENEMY_TYPE_ICON_FORMAT, FriendTypeText.GetTypeLabel((int)areaData.Enemies[i].Type));
+            var iconName = string.Format(ENEMY_TYPE_ICON_FORMAT, FriendTypeText.GetTypeLabel((int)areaData.Enemies[i].ElementId));
 
             appearEnemyItem.Init(m_CommonAtlas.GetSprite(iconName), areaData.Enemies[i].Count);
 

@@ -94,7 +94,7 @@ public class InputManager : SingletonMonoBehaviour<InputManager>
 		SingletonMonoBehaviour<InputManager>.Instance.IsKeyboardOpen = false;
 	}
 
-	public static bool IsTouch(int touchId)
+	public static bool IsTouch(int touchId = 0)
 	{
 		// Only slots 0 to 3 exist. Other ids return the neutral value instead of throwing.
 		if (touchId < 0 || touchId >= MAX_TOUCH) {
@@ -104,7 +104,7 @@ public class InputManager : SingletonMonoBehaviour<InputManager>
 		return SingletonMonoBehaviour<InputManager>.Instance.m_touch[touchId].HasFlag2();
 	}
 
-	public static bool IsTouchDown(int touchId)
+	public static bool IsTouchDown(int touchId = 0)
 	{
 		if (touchId < 0 || touchId >= MAX_TOUCH) {
 			return false;
@@ -112,7 +112,7 @@ public class InputManager : SingletonMonoBehaviour<InputManager>
 		return SingletonMonoBehaviour<InputManager>.Instance.m_touch[touchId].IsHoldActive();
 	}
 
-	public static bool IsTouchUp(int touchId)
+	public static bool IsTouchUp(int touchId = 0)
 	{
 		if (touchId < 0 || touchId >= MAX_TOUCH) {
 			return false;
@@ -128,7 +128,7 @@ public class InputManager : SingletonMonoBehaviour<InputManager>
 		return SingletonMonoBehaviour<InputManager>.Instance.m_touch[touchId].HasFlag32();
 	}
 
-	public static bool IsFlick(int touchId)
+	public static bool IsFlick(int touchId = 0)
 	{
 		if (touchId < 0 || touchId >= MAX_TOUCH) {
 			return false;

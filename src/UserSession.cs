@@ -28,10 +28,11 @@ public partial class UserSession
 	/// <summary>The logged-in user's id, sent as "userID" with the requests.</summary>
 	public static uint CurrentSession { get; set; }
 
-	public static uint UserId
+	/// <summary>The same id as a number for the counters and labels.</summary>
+	public static int UserId
 	{
-		get { return CurrentSession; }
-		set { CurrentSession = value; }
+		get { return (int)CurrentSession; }
+		set { CurrentSession = (uint)value; }
 	}
 
 	/// <summary>The id other players search for (friend code).</summary>
