@@ -408,7 +408,7 @@ public class MenuCoopMain : BaseMenu
         m_AllRewardNotGet.gameObject.SetActive(m_Data.AllPointPath.ReceiveRewardFlag);
 
         // 個人報酬の未取得表示
-        m_PersonRewardNotGet.gameObject.SetActive(m_Data.UserPointKey.HasUnreceivedReward);
+        m_PersonRewardNotGet.gameObject.SetActive(m_Data.UserPointKey.ReceiveRewardFlag);
 
         // ボスボタン表示
         m_BossButton.SetActive(m_Data.AppearBossFlag);
