@@ -77,6 +77,8 @@ public partial class UserSession
 	public static void SetSaveIndex()
 	{
 		SaveIndex = (int)CurrentEnvironment;
+		// The review state is kept with the saves, so it is read again from the new folder.
+		s_ReviewFlow.SyncStatus(null);
 	}
 
 	public static bool IsDevelop()
