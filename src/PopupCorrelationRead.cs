@@ -166,14 +166,14 @@ public class PopupCorrelationRead : PopupBase
 		this.m_OnClosed = onClosed;
 		// When the union lookup returns null, the button text is left unchanged rather than
 		// cleared.
-		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionKey().ToString());
+		UnionMaster union = MasterTable<UnionMaster>.Get(record.UnionId.ToString());
 		if (union != null)
 		{
 			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
-		this.m_Message.text = record.GetText();
+		this.m_Message.text = record.Text;
 		// The title comes from the record. OnEnter runs as the popup's action.
-		this.Open(record.GetTitleText(), new Action(this.OnEnter));
+		this.Open(record.Title, new Action(this.OnEnter));
 	}
 
 	/// <summary>
@@ -184,13 +184,13 @@ public class PopupCorrelationRead : PopupBase
 		this.m_ScrollRectSe.SeAllowed = false;
 		base.Init();
 		this.m_OnClosed = onClosed;
-		UnionMaster union = MasterTable<UnionMaster>.Get(record.ReadUnionId().ToString());
+		UnionMaster union = MasterTable<UnionMaster>.Get(record.UnionId.ToString());
 		if (union != null)
 		{
 			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
-		this.m_Message.text = record.GetBodyText();
-		this.Open(record.GetCaption(), new Action(this.CloseWithSeSevenCoin));
+		this.m_Message.text = record.Text;
+		this.Open(record.Title, new Action(this.CloseWithSeSevenCoin));
 	}
 
 	public void CloseWithSeOneScrollOff()
@@ -283,13 +283,13 @@ public class PopupCorrelationRead : PopupBase
 		this.m_ScrollRectSe.SeAllowed = true;
 		base.Init();
 		this.m_OnClosed = onClosed;
-		UnionMaster union = MasterTable<UnionMaster>.Get(record.ReadUnionId().ToString());
+		UnionMaster union = MasterTable<UnionMaster>.Get(record.UnionId.ToString());
 		if (union != null)
 		{
 			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
-		this.m_Message.text = record.GetTextValue();
-		this.Open(record.GetHeading(), new Action(this.CloseWithSeTwoCoin));
+		this.m_Message.text = record.Text;
+		this.Open(record.Title, new Action(this.CloseWithSeTwoCoin));
 	}
 
 	public void CloseWithSeThreeNoLoop()
@@ -312,13 +312,13 @@ public class PopupCorrelationRead : PopupBase
 		this.m_ScrollRectSe.SeAllowed = false;
 		base.Init();
 		this.m_OnClosed = onClosed;
-		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionId().ToString());
+		UnionMaster union = MasterTable<UnionMaster>.Get(record.UnionId.ToString());
 		if (union != null)
 		{
 			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
-		this.m_Message.text = record.GetBodyText();
-		this.Open(record.GetCaption(), new Action(this.CloseWithSeSevenCoin));
+		this.m_Message.text = record.Text;
+		this.Open(record.Title, new Action(this.CloseWithSeSevenCoin));
 	}
 
 	public virtual void OnOpenEndScrollOnLinked()
@@ -412,12 +412,12 @@ public class PopupCorrelationRead : PopupBase
 		this.m_ScrollRectSe.SeAllowed = false;
 		base.Init();
 		this.m_OnClosed = onClosed;
-		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionCode().ToString());
+		UnionMaster union = MasterTable<UnionMaster>.Get(record.UnionId.ToString());
 		if (union != null)
 		{
 			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
-		this.m_Message.text = record.GetText();
+		this.m_Message.text = record.Text;
 		this.Open(record.Title, new Action(this.OnEnter));
 	}
 
@@ -426,12 +426,12 @@ public class PopupCorrelationRead : PopupBase
 		this.m_ScrollRectSe.SeAllowed = false;
 		base.Init();
 		this.m_OnClosed = onClosed;
-		UnionMaster union = MasterTable<UnionMaster>.Get(record.ReadUnionId().ToString());
+		UnionMaster union = MasterTable<UnionMaster>.Get(record.UnionId.ToString());
 		if (union != null)
 		{
 			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
-		this.m_Message.text = record.GetBodyText();
+		this.m_Message.text = record.Text;
 		this.Open(record.Title, new Action(this.CloseWithSeThreeLoop));
 	}
 
@@ -440,13 +440,13 @@ public class PopupCorrelationRead : PopupBase
 		this.m_ScrollRectSe.SeAllowed = false;
 		base.Init();
 		this.m_OnClosed = onClosed;
-		UnionMaster union = MasterTable<UnionMaster>.Get(record.ReadUnionId().ToString());
+		UnionMaster union = MasterTable<UnionMaster>.Get(record.UnionId.ToString());
 		if (union != null)
 		{
 			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
-		this.m_Message.text = record.GetTextValue();
-		this.Open(record.GetTitleLabel(), new Action(this.CloseWithSeSevenLoop));
+		this.m_Message.text = record.Text;
+		this.Open(record.Title, new Action(this.CloseWithSeSevenLoop));
 	}
 
 	public void ShowWithCoinOff(DisplayRecord record, Action onClosed = null)
@@ -454,13 +454,13 @@ public class PopupCorrelationRead : PopupBase
 		this.m_ScrollRectSe.SeAllowed = false;
 		base.Init();
 		this.m_OnClosed = onClosed;
-		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionValue().ToString());
+		UnionMaster union = MasterTable<UnionMaster>.Get(record.UnionId.ToString());
 		if (union != null)
 		{
 			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
-		this.m_Message.text = record.GetText();
-		this.Open(record.GetHeading(), new Action(this.CloseWithSeTwoLoop));
+		this.m_Message.text = record.Text;
+		this.Open(record.Title, new Action(this.CloseWithSeTwoLoop));
 	}
 
 	public void CloseWithSeFiveLoop()
@@ -653,12 +653,12 @@ public class PopupCorrelationRead : PopupBase
 		this.m_ScrollRectSe.SeAllowed = true;
 		base.Init();
 		this.m_OnClosed = onClosed;
-		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionValue().ToString());
+		UnionMaster union = MasterTable<UnionMaster>.Get(record.UnionId.ToString());
 		if (union != null)
 		{
 			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
-		this.m_Message.text = record.GetBodyText();
+		this.m_Message.text = record.Text;
 		this.Open(record.Title, new Action(this.OnPopupDismissed));
 	}
 
@@ -670,13 +670,13 @@ public class PopupCorrelationRead : PopupBase
 		this.m_ScrollRectSe.SeAllowed = true;
 		base.Init();
 		this.m_OnClosed = onClosed;
-		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionKey().ToString());
+		UnionMaster union = MasterTable<UnionMaster>.Get(record.UnionId.ToString());
 		if (union != null)
 		{
 			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
-		this.m_Message.text = record.GetBodyText();
-		this.Open(record.GetTitleCopy(), new Action(this.CloseWithSeThreeNoLoop));
+		this.m_Message.text = record.Text;
+		this.Open(record.Title, new Action(this.CloseWithSeThreeNoLoop));
 	}
 
 	private void OnClosingInvokeQueued(PopupBase popup)
@@ -692,13 +692,13 @@ public class PopupCorrelationRead : PopupBase
 		this.m_ScrollRectSe.SeAllowed = true;
 		base.Init();
 		this.m_OnClosed = onClosed;
-		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionId().ToString());
+		UnionMaster union = MasterTable<UnionMaster>.Get(record.UnionId.ToString());
 		if (union != null)
 		{
 			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
-		this.m_Message.text = record.GetTextValue();
-		this.Open(record.GetTitleText(), new Action(this.CloseWithScrollOn));
+		this.m_Message.text = record.Text;
+		this.Open(record.Title, new Action(this.CloseWithScrollOn));
 	}
 
 	public void CloseWithSeTwoLoop()
@@ -814,13 +814,13 @@ public class PopupCorrelationRead : PopupBase
 		this.m_ScrollRectSe.SeAllowed = true;
 		base.Init();
 		this.m_OnClosed = onClosed;
-		UnionMaster union = MasterTable<UnionMaster>.Get(record.GetUnionIdCopy().ToString());
+		UnionMaster union = MasterTable<UnionMaster>.Get(record.UnionId.ToString());
 		if (union != null)
 		{
 			this.m_ButtonText.text = string.Format(TextLocalizer.GetText(PopupCorrelationRead.ButtonFormatKey, string.Empty), union.UnionName);
 		}
-		this.m_Message.text = record.GetBodyText();
-		this.Open(record.GetTitleLabel(), new Action(this.CloseWithSeOneNoLoop));
+		this.m_Message.text = record.Text;
+		this.Open(record.Title, new Action(this.CloseWithSeOneNoLoop));
 	}
 
 	/// <summary>

@@ -164,7 +164,7 @@ public partial class UserSession
 	public static int JDIEGDGEEJA { get { return FreeStoneCount; } }
 
 	/// <summary>Stones the player holds for continuing a lost battle.</summary>
-	public static uint s_UserStoneHeal;
+	public static int s_UserStoneHeal;
 
 	/// <summary>Sets the bought stones ("paymentStoneCount").</summary>
 	public static void DHOCAIJGKEE(int count)
