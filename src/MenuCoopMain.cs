@@ -352,14 +352,14 @@ public class MenuCoopMain : BaseMenu
         m_AllPointText.text = string.Format(
             TextLocalizer.GetText(POINT_KEY, string.Empty),
         // 現在ポイント
-            NumberFormatter.Format(m_Data.AllPointPath.Point));
+            NumberFormatter.Format(m_Data.AllPointPath.SumPoint));
 
         // 次ポイント
         m_AllPointNextText.text =
-            0 != m_Data.AllPointPath.NextPoint
+            0 != m_Data.AllPointPath.NextRewardNecessaryPoint
             ? string.Format(
             TextLocalizer.GetText(POINT_KEY_28, string.Empty),
-            NumberFormatter.Format(m_Data.AllPointPath.NextPoint))
+            NumberFormatter.Format(m_Data.AllPointPath.NextRewardNecessaryPoint))
             : "-";
         //--------------------------------------------------------------
 
@@ -405,7 +405,7 @@ public class MenuCoopMain : BaseMenu
         // ボタン機能割り当て
 
         // 全体報酬の未取得表示
-        m_AllRewardNotGet.gameObject.SetActive(m_Data.AllPointPath.HasUnreceivedReward);
+        m_AllRewardNotGet.gameObject.SetActive(m_Data.AllPointPath.ReceiveRewardFlag);
 
         // 個人報酬の未取得表示
         m_PersonRewardNotGet.gameObject.SetActive(m_Data.UserPointKey.ReceiveRewardFlag);
