@@ -28,16 +28,16 @@ public class CardData : SettingsReader
     public override void FAJPLCNAFAE(object source)
     {
         base.FAJPLCNAFAE(source);
-        SettingsReader reader = new SettingsReader(base.ReadValue<object>("cardData", true));
-        this.CardMasterId = reader.ReadValue<uint>("mst_card_id", true);
-        this.CardNumber = reader.ReadValue<uint>("card_no", true);
-        this.Rarity = reader.ReadValue<int>("card_rare", true);
-        this.Nickname = reader.ReadValue<string>("card_nickname", true);
-        this.CardName = reader.ReadValue<string>("card_name", true);
-        this.CharaMasterId = reader.ReadValue<uint>("mst_chara_id", true);
-        this.PersonalValue = base.ReadValue<float>("personal", true);
-        this.SubCharaIds = this.ParseUIntsComma("subCharaList", false);
-        this.CardStories = base.ReadObjectList<StoryCardData>("cardStoryList", null, true);
+        SettingsReader reader = new SettingsReader(base.ReadValue<object>("cardData"));
+        this.CardMasterId = reader.ReadValue<uint>("mst_card_id");
+        this.CardNumber = reader.ReadValue<uint>("card_no");
+        this.Rarity = reader.ReadValue<int>("card_rare");
+        this.Nickname = reader.ReadValue<string>("card_nickname");
+        this.CardName = reader.ReadValue<string>("card_name");
+        this.CharaMasterId = reader.ReadValue<uint>("mst_chara_id");
+        this.PersonalValue = base.ReadValue<float>("personal");
+        this.SubCharaIds = this.ParseUIntsComma("subCharaList");
+        this.CardStories = base.ReadObjectList<StoryCardData>("cardStoryList", null);
     }
 
     public uint CardMasterId { get; private set; }
