@@ -15,7 +15,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
         SettingsReader args = new SettingsReader(paramSource);
         string title = args.ReadValue<string>("title");
         string message = args.ReadValue<string>("message");
-        StartCoroutine(CreateRequest(title, message, delegate (int result)
+        StartCoroutine(BuildConfirmDialogRoutine(title, message, delegate (int result)
         {
             UnitySceneManager.LoadScene(SceneName.Title, null, true);
         }, "OK", string.Empty));
@@ -24,7 +24,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 
     private IEnumerator FadeWaitAndBootRoutine()
     {
-        if (ScreenManager.GetFadeStateCurrent() != ScreenManager.FadeState2.FadeIn)
+        if (ScreenManager.FadeState != ScreenManager.FadeState2.FadeIn)
         {
             yield return ScreenManager.FadeOutMedium(null);
         }

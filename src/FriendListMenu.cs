@@ -123,7 +123,7 @@ public partial class FriendListMenu : BaseMenu
 
 		private static void RunSecondFriendTutorial()
 		{
-			TutorialManager.SeccondTutorialRun(TutorialManager.GuardStep.FriendSeccond, null);
+			TutorialManager.SeccondTutorialRun(TutorialManager.GuardStep.Friend, null);
 		}
 
 		private static void RunFriendTutorial()
@@ -238,8 +238,8 @@ public partial class FriendListMenu : BaseMenu
 	public void OpenSearchScreen()
 	{
 		SoundManager.PlaySE(8u, false);
-		ScreenManager.SetLoadingActive(true);
-		ScreenManager.FadeColorOutLong(LoadFriendSearch);
+		ScreenManager.FadeEnabled = true;
+		ScreenManager.FadeOut(LoadFriendSearch);
 	}
 
 	/// <summary>
@@ -426,7 +426,7 @@ public partial class FriendListMenu : BaseMenu
 	protected void HandleBackPress()
 	{
 		base.OnBack();
-		ScreenManager.SetLoadingVisible(true);
+		ScreenManager.FadeEnabled = true;
 		ScreenManager.FadeOutMedium(LoadMainMenuFromBack);
 	}
 
@@ -453,8 +453,8 @@ public partial class FriendListMenu : BaseMenu
 	public void ExitToHome()
 	{
 		SoundManager.PlaySE(3u, true);
-		ScreenManager.SetLoadingVisible(false);
-		ScreenManager.FadeColorOutLong(LoadMainMenu);
+		ScreenManager.FadeEnabled = false;
+		ScreenManager.FadeOut(LoadMainMenu);
 	}
 
 	private void OpenUserProfile(uint userId)
@@ -898,19 +898,14 @@ public partial class FriendListMenu : BaseMenu
 	private event Action updateFollowIconLoadCount { add { ListRefreshed += value; } remove { ListRefreshed -= value; } }
 
 	/// <summary>
-	/// A row waiting for its avatar listens for the open tab's avatars: PageLoaded for the follow
-	/// list, ListRefreshed for the follower list.
+	/// A row waiting for its avatar listens for both lists' avatar loads (PageLoaded for the follow
+	/// list, ListRefreshed for the follower list); each time it re-reads its own slot, and keeps
+	/// the first sprite that is there.
 	/// </summary>
 	private void AddIconLoadedListener(Action handler)
 	{
-		if (currentTab == 1)
-		{
-			PageLoaded += handler;
-		}
-		else
-		{
-			ListRefreshed += handler;
-		}
+		PageLoaded += handler;
+		ListRefreshed += handler;
 	}
 
 	private void AddIconsLoadedListener(Action handler) { AddIconLoadedListener(handler); }

@@ -74,8 +74,8 @@ public partial class PopupGachaDisChargeList : PopupBase{
 			this.State = -1;
 			switch (currentState) {
 			case 0u:
-				this.Owner.m_ScrollRectSe.MBPNNIKDAAB(true);
-				ScreenManager.SetFadeOutFlag(false);
+				this.Owner.m_ScrollRectSe.SeAllowed = true;
+				ScreenManager.FadeEnabled = false;
 				SoundManager.PlaySE(8u, true);
 				this.CurrentValue = null;
 				// Stop or Dispose sets Finished, which keeps this step from arming state 1.

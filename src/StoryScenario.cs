@@ -170,9 +170,9 @@ public partial class StoryScenario : MonoBehaviour
 
 		Run();
 
-		ScreenManager.GetLoadingCache().AddCountEnd();
-		ScreenManager.LoadingInstance.SetFadeOut();
-		ScreenManager.SetLoadingEnabled(true);
+		ScreenManager.LoadingInstance.SubCount();
+		ScreenManager.LoadingInstance.HideGauge();
+		ScreenManager.FadeEnabled = true;
 	}
 
 	private void Update()
@@ -881,6 +881,15 @@ public partial class StoryScenario : MonoBehaviour
 		}
 
 		m_Menu.OnTouchTextEnd();
+
+		// 表示し終わったテキストのタップで次のコマンドへ
+		if (m_TextState == TextState.End)
+		{
+			CommandWaitSequence next = new CommandWaitSequence();
+			next.Owner = this;
+			StartCoroutine(next);
+			return;
+		}
 
 		m_isTouchPeekTime = true;
 		

@@ -240,10 +240,10 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 
 		if( scene != SceneName.Boot )
 		{
-			ScreenManager.SetBgScroll(true);
+			ScreenManager.ScrollEnable(true);
 		}
 
-		InputManager.ClearBackKeyHandlers();
+		InputManager.BackKeyEventClear();
 		InputManager.BackKeyEventLock( true );
 
 		// The outer coroutine clears the menus first. The load coroutine's handle is kept in
@@ -270,8 +270,8 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			ScreenManager.SetTutorialTapGuardEnabled(false);
 		}
 
-		InputManager.ClearBackKeyEvents();
-		InputManager.SetBackKeyLockState( false );
+		InputManager.BackKeyEventClear();
+		InputManager.BackKeyEventLock( false );
 
 		// The outer coroutine clears the menus first. The load coroutine's handle is kept in
 		// s_LoadSceneCorou so it can be stopped later.
@@ -297,8 +297,8 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			ScreenManager.SetTutorialTapGuardEnabledQueued(true);
 		}
 
-		InputManager.ClearBackKeyEvents();
-		InputManager.SetBackKeyLockState( true );
+		InputManager.BackKeyEventClear();
+		InputManager.BackKeyEventLock( true );
 
 		// The outer coroutine clears the menus first. The load coroutine's handle is kept in
 		// s_LoadSceneCorou so it can be stopped later.
@@ -324,8 +324,8 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 			ScreenManager.SetTutorialTapGuardEnabled(true);
 		}
 
-		InputManager.ClearBackKeyCallbacks();
-		InputManager.SetBackKeyLockState( false );
+		InputManager.BackKeyEventClear();
+		InputManager.BackKeyEventLock( false );
 
 		// The outer coroutine clears the menus first. The load coroutine's handle is kept in
 		// s_LoadSceneCorou so it can be stopped later.
@@ -450,7 +450,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	{
 		for( int i = 0; i < menus.Length; i++ )
 		{
-			IFFEKFEFBKM( menus[i] );
+			DestroyMenu( menus[i] );
 		}
 	}
 
@@ -482,7 +482,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	{
 		// Every registered menu is destroyed before the list is cleared. A null entry in the list
 		// would throw here.
-		activeMenus.ForEach( DisposeMenuView );
+		activeMenus.ForEach( DestroyMenuObject );
 		// The list is cleared so that it holds no references to destroyed menus.
 		activeMenus.Clear();
 	}
@@ -492,7 +492,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	/// </summary>
 	public	static	void ClearOpenMenusA()
 	{
-		activeMenus.ForEach( ReleaseMenuObject );
+		activeMenus.ForEach( DestroyMenuObject );
 		activeMenus.Clear();
 	}
 
@@ -519,7 +519,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	/// </summary>
 	public	static	void ClearOpenMenusD()
 	{
-		activeMenus.ForEach( ReleaseMenuObject );
+		activeMenus.ForEach( DestroyMenuObject );
 		activeMenus.Clear();
 	}
 
@@ -528,7 +528,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	/// </summary>
 	public	static	void ClearOpenMenusE()
 	{
-		activeMenus.ForEach( ReleaseMenuObject );
+		activeMenus.ForEach( DestroyMenuObject );
 		activeMenus.Clear();
 	}
 
@@ -537,7 +537,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	/// </summary>
 	public	static	void ClearOpenMenusF()
 	{
-		activeMenus.ForEach( DisposeMenuView );
+		activeMenus.ForEach( DestroyMenuObject );
 		activeMenus.Clear();
 	}
 
