@@ -95,7 +95,7 @@ public partial class PopupGachaDisChargeList : PopupBase
             // The false argument keeps the prefab's local layout values under m_RootContent
             // instead of its world position.
             GachaDisChargeItem gachaDisChargeItem = Instantiate(m_GachaDisChargeItem, m_RootContent, false);
-            gachaDisChargeItem.Init(items[index].GetUnsignedMenu(), items[index].CardRate);
+            gachaDisChargeItem.Init(items[index].RewardValue, items[index].CardRate);
 
             // UI リストの生成処理
             if (kind == ItemKind.Normal)

@@ -10,14 +10,14 @@ public partial class PopupGachaDisChargeList : PopupBase
 	{
 		for (int group = startGroup; group < groups.Count; group++)
 		{
-			for (int item = startItem; item < groups[group].GetRewardEntries().Count; item++)
+			for (int item = startItem; item < groups[group].Emissions.Count; item++)
 			{
 				// Waiting on each load keeps slots in reward order; the callback's slotIndex++
 				// changes the captured local, so the next item takes the following slot.
-				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].GetRewardEntries()[item].MLOEIKEBCAF(), (id, handle, sprite) =>
+				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].Emissions[item].RewardValue, (id, handle, sprite) =>
 				{
 					rightLayout.Z = slotIndex;
-					rightItems[slotIndex].SetThumnail(sprite, groups[group].GetRewardEntries()[item].HLNMPJOENLN());
+					rightItems[slotIndex].SetThumnail(sprite, groups[group].Emissions[item].RewardValue);
 					thumbnailIds.Add(id);
 					slotIndex++;
 				}));
@@ -33,12 +33,12 @@ public partial class PopupGachaDisChargeList : PopupBase
 		{
 			firstCursor.X = group;
 
-			for (int item = startItem; item < groups[group].GetRewardList().Count; item++)
+			for (int item = startItem; item < groups[group].Emissions.Count; item++)
 			{
 				firstCursor.Y = item;
-				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].GetRewardRefs()[item].CAFIPDFBINC(), (id, handle, sprite) =>
+				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].Emissions[item].RewardValue, (id, handle, sprite) =>
 				{
-					rightItems[slotIndex].SetThumnail(sprite, groups[group].GetRewardRefs()[item].HLNMPJOENLN());
+					rightItems[slotIndex].SetThumnail(sprite, groups[group].Emissions[item].RewardValue);
 					thumbnailIds.Add(id);
 					slotIndex++;
 				}));

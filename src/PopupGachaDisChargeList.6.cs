@@ -21,11 +21,11 @@ public partial class PopupGachaDisChargeList : PopupBase
 				firstCursor.Y = j;
 				// Waiting for each load keeps callbacks in order, so imageCount follows the cell
 				// order.
-				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(list[i].Emissions[j].BICAPMBGLEH, (obj, asset, sprite) =>
+				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(list[i].Emissions[j].RewardValue, (obj, asset, sprite) =>
 				{
 					firstCursor.Z = imageCount;
 
-					firstColumnItems[imageCount].SetThumnail(sprite, list[i].Emissions[j].BICAPMBGLEH);
+					firstColumnItems[imageCount].SetThumnail(sprite, list[i].Emissions[j].RewardValue);
 					thumbnailIds.Add(obj);
 
 					imageCount++;
