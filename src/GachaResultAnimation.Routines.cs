@@ -177,7 +177,10 @@ public partial class GachaResultAnimation : BaseMenu
 		navigation.Arguments = new Dictionary<string, object>();
 		navigation.Arguments["gachaResultList"] = gachaResultList;
 		navigation.Arguments["gachaListParam"] = gachaListParam;
-		navigation.Arguments["unionSelectIndex"] = selectedIndex;
+		if (selectedIndex != -1)
+		{
+			navigation.Arguments["unionSelectIndex"] = selectedIndex;
+		}
 		navigation.OpenGachaResultMenu();
 	}
 
