@@ -145,7 +145,7 @@ public class SkinShipCardStatusMenu : BaseMenu
 		}
 		else if (s_isEvolutionResult)
 		{
-			m_UserCardParamData = s_SkinShipEvolutionResultData.UserCardData;
+			m_UserCardParamData = s_SkinShipEvolutionResultData.ObjectValue;
 		}
 		// Forces the personal map view on entry even though the field defaults to STATUS. 2 is the
 		// PERSONAL value of DisplayState.
@@ -474,12 +474,12 @@ public class SkinShipCardStatusMenu : BaseMenu
 	private void StartEvolutionStory()
 	{
 		Dictionary<string, object> dictionary = new Dictionary<string, object>();
-		dictionary.Add("story_name", s_SkinShipEvolutionResultData.StoryName);
+		dictionary.Add("story_name", s_SkinShipEvolutionResultData.TextValue);
 		dictionary.Add("type", StoryScene.StoryType.AWAKENING);
 		dictionary.Add("back_menu", SceneId.SkinShipEvolutionResult);
 		// Result data is handed to both screens before the story scene loads, so that returning
 		// via back_menu can rebuild this menu on the evolution path.
-		SkinShipEvolutionResult.SetSkinShipEvolutionResultData(s_SkinShipEvolutionResultData.UserCardData);
+		SkinShipEvolutionResult.SetSkinShipEvolutionResultData(s_SkinShipEvolutionResultData.ObjectValue);
 		SetEvolutionResultData(isEvolutionResult: true, s_SkinShipEvolutionResultData);
 		UnitySceneManager.LoadScene(SceneName.Story, dictionary, true);
 	}
