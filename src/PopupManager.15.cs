@@ -17,7 +17,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
    // The News field is overwritten on every call, so only the latest notice can be reached through
    // it. Earlier windows stay reachable only through openPopups.
    News = PopupManager.InstantiatePopup<PopupNews>( "detailUrl", manager, false );
-   News.OpenBattlePopup();
+   News.Open();
    // The handler runs CloseCallback. Subscribing twice to the same window would run it twice.
    News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
@@ -25,14 +25,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
   internal void ShowPresentValueNews( PopupManager manager )
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "present_value", manager, true );
-   News.OpenFriendTypePopup();
+   News.Open();
    News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
   internal void ShowMissionReceiveNews( PopupManager manager )
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "missionReceiveType", manager, false );
-   News.OpenNumberFormatPopup();
+   News.Open();
    News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
@@ -52,21 +52,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
   internal void ShowAlbumListNews( PopupManager manager )
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "album/albumList", manager, false );
-   News.OpenBattlePopup();
+   News.Open();
    News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
   internal void ShowSpeedNews( PopupManager manager )
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "speed", manager, false );
-   News.OpenNumberFormatPopup();
+   News.Open();
    News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
   internal void ShowTotalPowerNews( PopupManager manager )
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "totalPower", manager, false );
-   News.OpenNumberFormatPopup();
+   News.Open();
    News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
@@ -91,7 +91,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
   internal void ShowBlankNews( PopupManager manager )
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "\n", manager, true );
-   News.OpenDeckPopup();
+   News.Open();
    News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
@@ -109,7 +109,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
   internal void ShowSelectArmyNews( PopupManager manager )
   {
    News = PopupManager.InstantiatePopup<PopupNews>( "select_army_id", manager, false );
-   News.OpenAppIdTokenPopup();
+   News.Open();
    News.Closing += OnNewsClosed12;
    PopupManager.openPopups.Add( News );
   }
@@ -175,14 +175,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
    string text = string.Format( TextLocalizer.GetText( "tips/", string.Empty ), Target.ToString() );
    // The window must be filled before it is added to openPopups, so it is never recorded in a
    // half-built state.
-   RecoveryPopup.OpenRecoveryPopup13( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowAreaDisplayGachaPopup( PopupManager manager )
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "com_icon_areadisplay_gacha", manager, true );
    string text = string.Format( TextLocalizer.GetText( "userID", string.Empty ), Target.ToString() );
-   RecoveryPopup.OpenRecoveryPopup07( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowUserIdPopup( PopupManager manager )
@@ -196,21 +196,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "not applicable", manager, false );
    string text = string.Format( TextLocalizer.GetText( "x", string.Empty ), Target.ToString() );
-   RecoveryPopup.OpenRecoveryPopup07( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowUtf8Popup( PopupManager manager )
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "UTF-8", manager, true );
    string text = string.Format( TextLocalizer.GetText( "file_name", string.Empty ), Target.ToString() );
-   RecoveryPopup.OpenRecoveryPopup11( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowGachaResultPopup( PopupManager manager )
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "gachaResultList", manager, false );
    string text = string.Format( TextLocalizer.GetText( "#,0", string.Empty ), Target.ToString() );
-   RecoveryPopup.OpenRecoveryPopup13( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   /// <summary>
@@ -229,7 +229,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "userItemDataList", manager, true );
    string text = string.Format( TextLocalizer.GetText( "card_stand/ca_stand_", string.Empty ), Target.ToString() );
-   RecoveryPopup.OpenRecoveryPopup01( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
  }
@@ -252,7 +252,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
    // Target is boxed here, and the template is free to carry an enum format specifier such as
    // {0:D} to show the numeric value.
    string text = string.Format( TextLocalizer.GetText( "?", string.Empty ), Target );
-   RecoveryPopup.OpenRecoveryPopup09( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowPopupRecoveryText( PopupManager manager )
@@ -270,70 +270,70 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "downloadFlg", manager, false );
    string text = string.Format( TextLocalizer.GetText( "000", string.Empty ), Target );
-   RecoveryPopup.OpenRecoveryPopup13( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowBillingPopup( PopupManager manager )
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "billing", manager, true );
    string text = string.Format( TextLocalizer.GetText( "skinship_window_title", string.Empty ), Target );
-   RecoveryPopup.OpenRecoveryPopup08( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowEndFlagPopup( PopupManager manager )
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "end_flag", manager, true );
    string text = string.Format( TextLocalizer.GetText( "data_takeover_regist_faild_content", string.Empty ), Target );
-   RecoveryPopup.OpenRecoveryPopup07( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowStoryNoticePopup( PopupManager manager )
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "注意", manager, false );
    string text = string.Format( TextLocalizer.GetText( "mst_main_story", string.Empty ), Target );
-   RecoveryPopup.OpenRecoveryPopup04( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowShopPopup( PopupManager manager )
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "mst_shop_id", manager, false );
    string text = string.Format( TextLocalizer.GetText( "popupData", string.Empty ), Target );
-   RecoveryPopup.OpenRecoveryPopup08( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowCorrelationPopup( PopupManager manager )
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "FxnBywhS9Cy6HFaBy5SZxMxAWbQSaKz3", manager, false );
    string text = string.Format( TextLocalizer.GetText( "PopupCorrelationRead", string.Empty ), Target );
-   RecoveryPopup.OpenRecoveryPopup04( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowBackPopup( PopupManager manager )
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "back", manager, true );
    string text = string.Format( TextLocalizer.GetText( "wait", string.Empty ), Target );
-   RecoveryPopup.OpenRecoveryPopup06( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowTempBillingPopup( PopupManager manager )
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "TempBillingData_UserID", manager, false );
    string text = string.Format( TextLocalizer.GetText( "userID", string.Empty ), Target );
-   RecoveryPopup.OpenRecoveryPopup08( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowTypePopup( PopupManager manager )
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "type", manager, true );
    string text = string.Format( TextLocalizer.GetText( "type", string.Empty ), Target );
-   RecoveryPopup.OpenRecoveryPopup15( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
   internal void ShowCharaTypePopup( PopupManager manager )
   {
    RecoveryPopup = PopupManager.InstantiatePopup<PopupRecovery>( "chara_type", manager, true );
    string text = string.Format( TextLocalizer.GetText( "0.00", string.Empty ), Target );
-   RecoveryPopup.OpenRecoveryPopup05( text, Target, OnSelected );
+   RecoveryPopup.Open( text, Target, OnSelected );
    PopupManager.openPopups.Add( RecoveryPopup );
   }
  }

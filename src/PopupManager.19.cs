@@ -413,7 +413,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("profile_name_change_popup_success", manager, true);
             // The Open variant used is fixed per layout. Changing the method changes the dialog's
             // behaviour for this layout only.
-            CurrentPopup.OpenHiddenThenConfirmVoice6Looped(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             // The popup is recorded after opening, the same as in the other loaders.
             PopupManager.openPopups.Add(CurrentPopup);
         }
@@ -421,7 +421,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void AddCorrelationCharaPopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("correlation_chara_id", manager, true);
-            CurrentPopup.OpenHiddenThenDismissEffect8LoopedCopy(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -430,14 +430,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // "master/" is also instantiated by OpenMasterDataPopup, but with the flag true and a
             // different Open variant. The two helpers are not interchangeable.
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("master/", manager, false);
-            CurrentPopup.OpenShownThenConfirmVoice0Looped(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void AddUserDeckPopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("userDeckDataList", manager, true);
-            CurrentPopup.OpenShownThenDismissVoice2Once(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -460,49 +460,49 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("hp", manager, false);
             // This Open variant is shared with AddNullPopup.
-            CurrentPopup.OpenHiddenThenDismissEffect8Looped(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void AddRaidBossPopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("raidBossData", manager, true);
-            CurrentPopup.OpenShownThenDismissEffect5Once4(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void OpenMasterDataPopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("master/", manager, true);
-            CurrentPopup.OpenShownThenConfirmVoice6Looped(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void AddEnemyIdPopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("mst_enemy_id", manager, true);
-            CurrentPopup.OpenShownThenDismissEffect5Once3(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void AddBattleSelectTitlePopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("battleselect_title", manager, true);
-            CurrentPopup.OpenShownThenConfirmEffect7Once(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void AddVoiceEventPopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("voice/event/", manager, true);
-            CurrentPopup.OpenShownThenDismissVoice2Once(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void AddUserCardIdPopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("user_card_id", manager, true);
-            CurrentPopup.OpenHiddenThenDismissEffect8LoopedCopy2(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -510,28 +510,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // "null" here is a layout name string, not a null reference.
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("null", manager, true);
-            CurrentPopup.OpenHiddenThenDismissEffect8Looped(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void AddBgmPopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("bgm", manager, false);
-            CurrentPopup.OpenShownThenDismissVoice2Once(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void AddShopStoneBreakdownPopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("shop_stone_breakdown_popup_title", manager, false);
-            CurrentPopup.OpenShownThenDismissEffect5Once2(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void AddScriptNamePopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("scriptName", manager, false);
-            CurrentPopup.OpenHiddenThenConfirmVoice7Looped(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
     }

@@ -22,7 +22,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // Each Open variant takes the same three arguments and differs only in the method it
             // calls. Swapping in another variant changes how the popup behaves, even when the
             // prefab name stays the same.
-            CurrentPopup.OpenHiddenThenConfirmEffect2Looped(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -31,7 +31,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The name contains a literal "{0}" placeholder. It is passed through unformatted, so
             // the popup is created from this exact string.
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("btl_icon_s_mission_star_{0}", manager, true);
-            CurrentPopup.OpenShownThenDismissEffect5Once4(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -40,7 +40,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // ShowCardAgeCheckAlt uses the same prefab name. These two methods differ only in the
             // boolean argument and the Open variant they call.
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("card/", manager, true);
-            CurrentPopup.OpenShownThenConfirmEffect7Once(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
@@ -49,42 +49,42 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // This is one of the few age-check openers that passes false as the third argument to
             // InstantiatePopup.
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("mst_daily_mission_detail_id", manager, false);
-            CurrentPopup.OpenShownThenDismissEffect5Looped(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void ShowDefaultAgeCheck(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("1", manager, true);
-            CurrentPopup.OpenHiddenThenDismissEffect8Looped(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void ShowCardAgeCheckAlt(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("card/", manager, false);
-            CurrentPopup.OpenHiddenThenConfirmVoice0Looped(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void ShowMasterAgeCheck(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("master/", manager, true);
-            CurrentPopup.OpenHiddenThenDismissEffect5Once(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void ShowEventMovieAgeCheck(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("eventMovieData", manager, true);
-            CurrentPopup.OpenHiddenThenDismissEffect3Looped(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
 
         internal void ShowZeroIdAgeCheck(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("0000000", manager, true);
-            CurrentPopup.OpenShownThenDismissEffect6Looped(Caption, IntCallback, Callback);
+            CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
     }
@@ -131,14 +131,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowNextList(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopList>("next", manager, true);
-            popup.OpenVariantA(text, items, onSelected, entries, onClose);
+            popup.Open(text, items, onSelected, entries, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowWaitList(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopList>("wait", manager, true);
-            popup.OpenVariantB(text, items, onSelected, entries, onClose);
+            popup.Open(text, items, onSelected, entries, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -147,7 +147,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // ShowBillingList and ShowDamageList both call OpenVariantB with false. They differ
             // only in the prefab name.
             popup = PopupManager.InstantiatePopup<PopupShopList>("BillingManager", manager, false);
-            popup.OpenVariantB(text, items, onSelected, entries, onClose);
+            popup.Open(text, items, onSelected, entries, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -162,7 +162,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowUnitSellList(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopList>("unitedit_sell_popup_title", manager, true);
-            popup.OpenVariantC(text, items, onSelected, entries, onClose);
+            popup.Open(text, items, onSelected, entries, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -176,7 +176,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowDamageList(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopList>("damageList", manager, false);
-            popup.OpenVariantB(text, items, onSelected, entries, onClose);
+            popup.Open(text, items, onSelected, entries, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -190,14 +190,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowStandList(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopList>("stand/st_", manager, true);
-            popup.OpenVariantA(text, items, onSelected, entries, onClose);
+            popup.Open(text, items, onSelected, entries, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowTotalPowerList(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopList>("totalPower", manager, true);
-            popup.OpenVariantB(text, items, onSelected, entries, onClose);
+            popup.Open(text, items, onSelected, entries, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -211,7 +211,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowMenuEventAnnounceList(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopList>("MenuEventAnnounce", manager, true);
-            popup.OpenVariantB(text, items, onSelected, entries, onClose);
+            popup.Open(text, items, onSelected, entries, onClose);
             PopupManager.openPopups.Add(popup);
         }
     }
@@ -250,7 +250,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("raid_button_myunit_select", manager, true);
             // The suffix of the Visible or Hidden method selects the variant. Several prefab names
             // share a variant, so the variant is chosen per method and not per prefab.
-            popup.ShowBreakdownVisible04(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -259,63 +259,63 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The prefab name "wait" also appears in ShopListState. There it creates a
             // PopupShopList, while here it creates a PopupShopStoneBreakDown.
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("wait", manager, true);
-            popup.ShowBreakdownHidden02(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowCardStoryBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("cardstory_title", manager, true);
-            popup.ShowBreakdownVisible06(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowSingleBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("single", manager, false);
-            popup.ShowBreakdownVisible09(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowMainStoryIdBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("mstMainStoryID", manager, false);
-            popup.ShowBreakdownVisible06(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowRejectHealBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("rejectHealCallback", manager, true);
-            popup.ShowBreakdownVisible05(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowDllistBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("dllist/", manager, true);
-            popup.ShowBreakdownHidden02(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowKindBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("kind", manager, true);
-            popup.ShowBreakdownHidden08(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowUserApBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("userAp", manager, true);
-            popup.ShowBreakdownVisible05(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowPlayerIdBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("player_id", manager, false);
-            popup.ShowBreakdownVisible04(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -323,21 +323,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The name holds the literal text "{0} / {1}", which is not formatted before use.
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("{0} / {1}", manager, true);
-            popup.ShowBreakdownVisible09(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowUnitListBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("unit/unitList", manager, false);
-            popup.ShowBreakdownHidden04(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowHelpUserBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("helpUserData", manager, false);
-            popup.ShowBreakdownHidden05(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -345,21 +345,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The name is a single full-width character and is passed as it stands.
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("（", manager, true);
-            popup.ShowBreakdownVisible06(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowNameBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("name", manager, true);
-            popup.ShowBreakdownVisible06(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowDownloadBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("download/", manager, true);
-            popup.ShowBreakdownVisible08(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -381,7 +381,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowTargetStatesBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("target_states", manager, true);
-            popup.ShowBreakdownHidden04(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -395,14 +395,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowOnBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("on", manager, false);
-            popup.ShowBreakdownVisible04(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowServerTimeBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("serverTime", manager, false);
-            popup.ShowBreakdownHidden04(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
@@ -411,49 +411,49 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The prefab name is a string of zeros. It is a text name and is not parsed as a
             // number.
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("00000", manager, true);
-            popup.ShowBreakdownHidden05(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowCommonFilterBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("common_filter", manager, true);
-            popup.ShowBreakdownHidden04(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowMultiSelectBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("PopupMultiSelect", manager, false);
-            popup.ShowBreakdownHidden03(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowUserMaxBpBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("user_max_bp", manager, false);
-            popup.ShowBreakdownHidden03(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowGrayButtonBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("com_btn_m_gray", manager, true);
-            popup.ShowBreakdownHidden03(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowAccessTokenBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("access_token", manager, true);
-            popup.ShowBreakdownVisible04(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
 
         internal void ShowAddAlbumBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("unitedit_addalbum_popup_title", manager, true);
-            popup.ShowBreakdownVisible11(text, firstValue, secondValue, thirdValue, onClose);
+            popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
     }

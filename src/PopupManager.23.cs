@@ -31,7 +31,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			Popup = PopupManager.InstantiatePopup<PopupFriendSearchResult>("personal_bonus_ids", manager, false);
 			// Callbacks are handed over here, before registration, so the popup already has its
 			// handlers by the time it is counted as open.
-			Popup.ShowFriendCard22(Caption, Condition, Icon, OnResult, OnClose);
+			Popup.Open(Caption, Condition, Icon, OnResult, OnClose);
 			// Registration is the last step, so if loading or filling throws, nothing is added to
 			// openPopups for that attempt.
 			PopupManager.openPopups.Add(Popup);
@@ -40,14 +40,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowIdTokenResult(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupFriendSearchResult>("id_token", manager, false);
-			Popup.ShowFriendCard7(Caption, Condition, Icon, OnResult, OnClose);
+			Popup.Open(Caption, Condition, Icon, OnResult, OnClose);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowRankingResult(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupFriendSearchResult>("coop_main_ranking_rank", manager, false);
-			Popup.ShowFriendCard9(Caption, Condition, Icon, OnResult, OnClose);
+			Popup.Open(Caption, Condition, Icon, OnResult, OnClose);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -56,7 +56,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// This call passes true as the third argument where most siblings pass false; keep
 			// that flag as it is when copying a method.
 			Popup = PopupManager.InstantiatePopup<PopupFriendSearchResult>("mstCardID1", manager, true);
-			Popup.ShowFriendCard3(Caption, Condition, Icon, OnResult, OnClose);
+			Popup.Open(Caption, Condition, Icon, OnResult, OnClose);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -65,14 +65,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// The name is passed through exactly as written; InstantiatePopup gets this string
 			// unchanged.
 			Popup = PopupManager.InstantiatePopup<PopupFriendSearchResult>("4", manager, false);
-			Popup.ShowFriendCard18(Caption, Condition, Icon, OnResult, OnClose);
+			Popup.Open(Caption, Condition, Icon, OnResult, OnClose);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowTypeResult(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupFriendSearchResult>("type", manager, false);
-			Popup.ShowFriendCard15(Caption, Condition, Icon, OnResult, OnClose);
+			Popup.Open(Caption, Condition, Icon, OnResult, OnClose);
 			PopupManager.openPopups.Add(Popup);
 		}
 
@@ -81,21 +81,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 			// This uses the same fill method as ShowDefaultResult but passes true instead of false
 			// to InstantiatePopup, so the two differ only in that flag and the name.
 			Popup = PopupManager.InstantiatePopup<PopupFriendSearchResult>("atkEff", manager, true);
-			Popup.ShowFriendCard18(Caption, Condition, Icon, OnResult, OnClose);
+			Popup.Open(Caption, Condition, Icon, OnResult, OnClose);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowUserResult(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupFriendSearchResult>("userID", manager, false);
-			Popup.ShowFriendCard22(Caption, Condition, Icon, OnResult, OnClose);
+			Popup.Open(Caption, Condition, Icon, OnResult, OnClose);
 			PopupManager.openPopups.Add(Popup);
 		}
 
 		internal void ShowSlashResult(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupFriendSearchResult>("/", manager, false);
-			Popup.ShowFriendCard12(Caption, Condition, Icon, OnResult, OnClose);
+			Popup.Open(Caption, Condition, Icon, OnResult, OnClose);
 			PopupManager.openPopups.Add(Popup);
 		}
 

@@ -77,14 +77,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("common/userLogin", manager, true);
             // This setup runs after instantiation and before registration, so the list never holds
             // an unconfigured popup.
-            OptionSnsReceived.ShowCardStoryUnlockedPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenBattleResult(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("battle/result", manager, false);
-            OptionSnsReceived.ShowEffectWaitPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
@@ -92,28 +92,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The key is passed through unchanged as a literal.
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("三", manager, false);
-            OptionSnsReceived.ShowSpecialSkillPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenOptionSetting(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("option/getOptionSetting", manager, false);
-            OptionSnsReceived.ShowSengokuishiPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenMstUnionId(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("mstUnionID", manager, false);
-            OptionSnsReceived.ShowUserIdPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenSkinshipQuartz(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("skinship_magic_quartz_yellow", manager, false);
-            OptionSnsReceived.ShowStoryPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
@@ -121,70 +121,70 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("PopupRecovery", manager, false);
             // This uses the same setup call as the "三" opener but a different key and prefab.
-            OptionSnsReceived.ShowSpecialSkillPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenRightButtonName(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("rightBtnName", manager, false);
-            OptionSnsReceived.ShowNewlinePopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenName(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("name", manager, false);
-            OptionSnsReceived.ShowItemListPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenContinueFlag(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("enable_continue_flg", manager, false);
-            OptionSnsReceived.ShowTypePopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenIconKeyLock(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("cai_icon_key_lock", manager, true);
-            OptionSnsReceived.ShowNewlinePopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenCode(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("code", manager, true);
-            OptionSnsReceived.ShowSkillMapPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenMissionResult(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("result_mission_info", manager, true);
-            OptionSnsReceived.ShowCardStoryUnlockedPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenMissionStarOff(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("btl_icon_s_mission_star_off", manager, true);
-            OptionSnsReceived.ShowUserIdPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenOff(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("off", manager, false);
-            OptionSnsReceived.ShowFollowResultPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenMissionRequirement(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("mission_requirement_id", manager, false);
-            OptionSnsReceived.ShowStoryPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
@@ -192,21 +192,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The placeholder stays in the key because nothing formats it before instantiation.
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("com_btn_m_off_{0}", manager, false);
-            OptionSnsReceived.ShowTypePopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenFriendType(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("friendType", manager, true);
-            OptionSnsReceived.ShowCommonNoPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenType(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("type", manager, true);
-            OptionSnsReceived.ShowSkillMapPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
@@ -215,14 +215,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The literal key is passed through unchanged. Renaming the matching prefab means
             // changing this string too.
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("チップスマスタは読み込まれていない", manager, false);
-            OptionSnsReceived.ShowEffectWaitPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenRewardFormat(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("result_reward_cammaformat", manager, false);
-            OptionSnsReceived.ShowRightButtonPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
@@ -230,42 +230,42 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The key is passed as written. Nothing here derives or checks it.
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("MCDAKIGMHKA", manager, false);
-            OptionSnsReceived.ShowRenderPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenCoopAllReward(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("MenuCoopAllReward", manager, true);
-            OptionSnsReceived.ShowGachaTitlePopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenUserMaxFollow(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("user_max_follow", manager, false);
-            OptionSnsReceived.ShowItemListPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenPreboxFilterCard(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("menu_prebox_btn_filter_card", manager, false);
-            OptionSnsReceived.ShowDailyMissionPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenSkinshipPoint(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("skinshipPoint4", manager, true);
-            OptionSnsReceived.ShowUnionPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenQuest(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("quest/", manager, true);
-            OptionSnsReceived.ShowTutorialListEmptyPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
@@ -283,14 +283,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // The same key, "_", is also used by OpenUnderscoreAlt. The two differ only in the
             // flag (true here) and the setup call, so changing the key affects both.
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("_", manager, true);
-            OptionSnsReceived.ShowUserNamePopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenBillingFinish(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("billing_finish", manager, true);
-            OptionSnsReceived.ShowSlashFormatPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
@@ -299,28 +299,28 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // This shares the key "_" with OpenUnderscore but passes false and uses a different
             // setup call.
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("_", manager, false);
-            OptionSnsReceived.ShowDeviceCodePopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenElementId(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("element_id", manager, false);
-            OptionSnsReceived.ShowStoryPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenGachaEmissions(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("gacha/gachaEmissions", manager, true);
-            OptionSnsReceived.ShowNewlinePopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
 
         internal void OpenBannerType(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("banner_type", manager, true);
-            OptionSnsReceived.ShowItemListPopup();
+            OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
     }

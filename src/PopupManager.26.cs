@@ -187,21 +187,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The key is the literal "]" and must be kept exactly as written.
             Popup = InstantiatePopup<PopupOptionHelp>("]", manager, false);
-            Popup.OpenLockWebview();
+            Popup.Open();
             openPopups.Add(Popup);
         }
 
         internal void ShowUserIdHelpPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupOptionHelp>("user_id", manager, false);
-            Popup.OpenAfterMaxBp();
+            Popup.Open();
             openPopups.Add(Popup);
         }
 
         internal void ShowMissionCompletePopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupOptionHelp>("mission_all_complete_title", manager, true);
-            Popup.OpenReceiveReward();
+            Popup.Open();
             openPopups.Add(Popup);
         }
 
@@ -210,7 +210,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             Popup = InstantiatePopup<PopupOptionHelp>("mst_event_id", manager, true);
             // This uses the same OpenLockWebview mode as ShowBracketPopup, but with a different
             // key and a true third argument.
-            Popup.OpenLockWebview();
+            Popup.Open();
             openPopups.Add(Popup);
         }
 
@@ -218,14 +218,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // The key is the literal "、" (ideographic comma), not an ASCII comma.
             Popup = InstantiatePopup<PopupOptionHelp>("、", manager, true);
-            Popup.OpenPresentList();
+            Popup.Open();
             openPopups.Add(Popup);
         }
 
         internal void ShowSkinshipCardListPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupOptionHelp>("skinshipCardList", manager, false);
-            Popup.OpenPresentList();
+            Popup.Open();
             openPopups.Add(Popup);
         }
 
@@ -234,14 +234,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // A key with a path separator and a trailing underscore is passed unchanged. No suffix
             // is appended here.
             Popup = InstantiatePopup<PopupOptionHelp>("battle_effect/ef_battle_cardskill_", manager, true);
-            Popup.OpenReceiveReward();
+            Popup.Open();
             openPopups.Add(Popup);
         }
 
         internal void ShowStoryNamePopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupOptionHelp>("story_name", manager, true);
-            Popup.OpenAfterMaxBp();
+            Popup.Open();
             openPopups.Add(Popup);
         }
 
@@ -249,7 +249,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         {
             // "#,0" is passed as a plain key string, not applied as a number format.
             Popup = InstantiatePopup<PopupOptionHelp>("#,0", manager, false);
-            Popup.OpenAttackEffectPage();
+            Popup.Open();
             openPopups.Add(Popup);
         }
 
@@ -258,7 +258,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // "userID" is also used by ShowUserIdPopup and by two area-detail methods, each with a
             // different popup type or open mode.
             Popup = InstantiatePopup<PopupOptionHelp>("userID", manager, false);
-            Popup.OpenPvpBattle();
+            Popup.Open();
             openPopups.Add(Popup);
         }
     }

@@ -67,7 +67,7 @@ public partial class PopupTermsOfService : PopupBase
 		// it before Open.
 		base.gameObject.SetActive(value: false);
 		Open(TextKeys.Close, AcceptTermsSe7Enter);
-		string baseUrl = WebviewManager.PopupOptionKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		// With no base address there is no page to show, so the popup is finished at once instead
 		// of creating an empty web view.
 		if (string.IsNullOrEmpty(baseUrl))
@@ -91,7 +91,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = false;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, AcceptTermsSe2Close);
-		string baseUrl = WebviewManager.PopupOptionKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			DeclineTermsSe4();
@@ -161,7 +161,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = true;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, AcceptTermsSe4);
-		string baseUrl = WebviewManager.PopupOptionKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			AcceptTermsSe2Close();
@@ -210,7 +210,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = false;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, AcceptTermsSe4);
-		string baseUrl = WebviewManager.StorageKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			OnClosePopup();
@@ -351,7 +351,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = true;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, DeclineTermsSe2);
-		string baseUrl = WebviewManager.TypeKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			OnClosePopup();
@@ -381,7 +381,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = true;
 		base.gameObject.SetActive(value: false);
 		Open(TextKeys.Close, AcceptTermsSe4Elk);
-		string baseUrl = WebviewManager.PopupOptionKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			AcceptTermsSe5Jmld();
@@ -448,7 +448,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = false;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, CancelTermsSe7);
-		string baseUrl = WebviewManager.PopupOptionKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			AcceptTermsSe2Close();
@@ -622,7 +622,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = true;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, DeclineTermsSe5Fkij);
-		string baseUrl = WebviewManager.TypeKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			DeclineTermsSe4();
@@ -734,7 +734,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = false;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, DeclineTermsSe3);
-		string baseUrl = WebviewManager.StorageKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			DeclineTermsSe5Fkij();
@@ -826,7 +826,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = true;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, AcceptTermsSe4Elk);
-		string baseUrl = WebviewManager.TypeKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			AcceptTermsSe4Elk();
@@ -918,7 +918,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = true;
 		base.gameObject.SetActive(value: false);
 		Open(TextKeys.Close, AcceptTermsSe5Jmld);
-		string baseUrl = WebviewManager.TypeKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			AcceptTermsSe7Enter();
