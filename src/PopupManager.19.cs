@@ -411,8 +411,6 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void AddNameChangeSuccessPopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("profile_name_change_popup_success", manager, true);
-            // The Open variant used is fixed per layout. Changing the method changes the dialog's
-            // behaviour for this layout only.
             CurrentPopup.Open(Caption, IntCallback, Callback);
             // The popup is recorded after opening, the same as in the other loaders.
             PopupManager.openPopups.Add(CurrentPopup);
@@ -427,8 +425,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
         internal void AddMasterDataPopup(PopupManager manager)
         {
-            // "master/" is also instantiated by OpenMasterDataPopup, but with the flag true and a
-            // different Open variant. The two helpers are not interchangeable.
+            // "master/" is also instantiated by OpenMasterDataPopup, but with the flag true.
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("master/", manager, false);
             CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
@@ -459,7 +456,6 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void AddHpPopup(PopupManager manager)
         {
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("hp", manager, false);
-            // This Open variant is shared with AddNullPopup.
             CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }

@@ -19,9 +19,6 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             // list. If the open call throws, the new popup is never registered as open. This
             // sequence of create, open and then register repeats in every method of this file.
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("item/item_thum_", manager, true);
-            // Each Open variant takes the same three arguments and differs only in the method it
-            // calls. Swapping in another variant changes how the popup behaves, even when the
-            // prefab name stays the same.
             CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
         }
@@ -38,7 +35,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowCardAgeCheck(PopupManager manager)
         {
             // ShowCardAgeCheckAlt uses the same prefab name. These two methods differ only in the
-            // boolean argument and the Open variant they call.
+            // boolean argument.
             CurrentPopup = PopupManager.InstantiatePopup<PopupShopAgeCheck>("card/", manager, true);
             CurrentPopup.Open(Caption, IntCallback, Callback);
             PopupManager.openPopups.Add(CurrentPopup);
@@ -112,8 +109,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowPopupShopList3(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopList>("PopupShopList", manager, false);
-            // The five arguments are passed in the same order to Open, OpenVariantA, OpenVariantB
-            // and OpenVariantC. Reordering the fields at one call site would bind the wrong values
+            // The five arguments are passed in the same order to Open in every method. Reordering the fields at one call site would bind the wrong values
             // in silence.
             popup.Open(text, items, onSelected, entries, onClose);
             PopupManager.openPopups.Add(popup);
@@ -144,7 +140,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
         internal void ShowBillingList(PopupManager manager)
         {
-            // ShowBillingList and ShowDamageList both call OpenVariantB with false. They differ
+            // ShowBillingList and ShowDamageList both pass false. They differ
             // only in the prefab name.
             popup = PopupManager.InstantiatePopup<PopupShopList>("BillingManager", manager, false);
             popup.Open(text, items, onSelected, entries, onClose);
@@ -248,8 +244,6 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowRaidMyunitSelectBreakDown(PopupManager manager)
         {
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("raid_button_myunit_select", manager, true);
-            // The suffix of the Visible or Hidden method selects the variant. Several prefab names
-            // share a variant, so the variant is chosen per method and not per prefab.
             popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);
         }
@@ -365,7 +359,6 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
         internal void ShowStoneBreakDown(PopupManager manager)
         {
-            // This method and the two below it call plain Open, not a numbered Show variant.
             popup = PopupManager.InstantiatePopup<PopupShopStoneBreakDown>("PopupShopStoneBreakDown", manager, false);
             popup.Open(text, firstValue, secondValue, thirdValue, onClose);
             PopupManager.openPopups.Add(popup);

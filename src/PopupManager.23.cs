@@ -21,8 +21,8 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		/// <summary>
 		/// Every method in this class follows the same three steps: load a PopupFriendSearchResult
 		/// by name, fill it from this state's Caption, Condition, Icon, OnResult and OnClose, then
-		/// register it as open. The methods differ only in the name, the bool passed to
-		/// InstantiatePopup and which Show or Open variant fills it.
+		/// register it as open. The methods differ only in the name and the bool passed to
+		/// InstantiatePopup.
 		/// </summary>
 		internal void ShowBonusResult(PopupManager manager)
 		{
@@ -102,8 +102,6 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowRevievePopup(PopupManager manager)
 		{
 			Popup = PopupManager.InstantiatePopup<PopupFriendSearchResult>("common_revieve_popup_msg", manager, true);
-			// This is the only method in the class that fills the popup with Open rather than a
-			// ShowFriendCard variant, with the same five arguments.
 			Popup.Open(Caption, Condition, Icon, OnResult, OnClose);
 			PopupManager.openPopups.Add(Popup);
 		}

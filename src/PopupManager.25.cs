@@ -61,8 +61,8 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
     }
 
     /// <summary>
-    /// Opens PopupOptionSnsRecieved under many keys. Each method picks one Show... setup call, and
-    /// several keys share the same setup.
+    /// Opens PopupOptionSnsRecieved under many keys. Each method opens it with Open() under its
+    /// own key.
     /// </summary>
     private sealed class OptionSnsReceivedOpener
     {
@@ -120,7 +120,6 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenRecovery(PopupManager manager)
         {
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("PopupRecovery", manager, false);
-            // This uses the same setup call as the "三" opener but a different key and prefab.
             OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
         }
@@ -271,8 +270,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
         internal void OpenDefault(PopupManager manager)
         {
-            // This is the only opener in this class that uses the plain Open() call instead of a
-            // Show... setup. Its key matches the class name.
+            // Its key matches the class name.
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("PopupOptionSnsRecieved", manager, false);
             OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
@@ -281,7 +279,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void OpenUnderscore(PopupManager manager)
         {
             // The same key, "_", is also used by OpenUnderscoreAlt. The two differ only in the
-            // flag (true here) and the setup call, so changing the key affects both.
+            // flag (true here), so changing the key affects both.
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("_", manager, true);
             OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);
@@ -296,8 +294,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
         internal void OpenUnderscoreAlt(PopupManager manager)
         {
-            // This shares the key "_" with OpenUnderscore but passes false and uses a different
-            // setup call.
+            // This shares the key "_" with OpenUnderscore but passes false.
             OptionSnsReceived = PopupManager.InstantiatePopup<PopupOptionSnsRecieved>("_", manager, false);
             OptionSnsReceived.Open();
             PopupManager.openPopups.Add(OptionSnsReceived);

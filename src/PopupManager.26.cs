@@ -170,8 +170,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal PopupOptionHelp Popup;
 
         /// <summary>
-        /// Help popups take no message or callback. The open variant alone decides what the popup
-        /// shows.
+        /// Help popups take no message or callback: Open shows the help page.
         /// </summary>
         internal void ShowOptionHelpPopup(PopupManager manager)
         {
@@ -208,8 +207,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowMstEventIdPopup(PopupManager manager)
         {
             Popup = InstantiatePopup<PopupOptionHelp>("mst_event_id", manager, true);
-            // This uses the same OpenLockWebview mode as ShowBracketPopup, but with a different
-            // key and a true third argument.
+            // This opens like ShowBracketPopup, but with a different key and a true third argument.
             Popup.Open();
             openPopups.Add(Popup);
         }
@@ -256,7 +254,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
         internal void ShowUserIdDetailPopup(PopupManager manager)
         {
             // "userID" is also used by ShowUserIdPopup and by two area-detail methods, each with a
-            // different popup type or open mode.
+            // different popup type.
             Popup = InstantiatePopup<PopupOptionHelp>("userID", manager, false);
             Popup.Open();
             openPopups.Add(Popup);

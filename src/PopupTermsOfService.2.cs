@@ -200,7 +200,7 @@ public partial class PopupTermsOfService : PopupBase
 	}
 
 	/// <summary>
-	/// The base address comes from StorageKey instead of CdnBaseUrl. An empty result closes the
+	/// The base address comes from CdnBaseUrl. An empty result closes the
 	/// popup with a Close result.
 	/// </summary>
 	public void ShowTermsCheckedNoYesFallback(System.Action handler)
@@ -613,7 +613,7 @@ public partial class PopupTermsOfService : PopupBase
 	}
 
 	/// <summary>
-	/// The base address comes from TypeKey. An empty value ends in a decline.
+	/// The base address comes from CdnBaseUrl. An empty value ends in a decline.
 	/// </summary>
 	public void ShowTermsCheckedYesFallbackAlt(System.Action handler)
 	{
@@ -725,7 +725,7 @@ public partial class PopupTermsOfService : PopupBase
 	}
 
 	/// <summary>
-	/// Both switches start off. An empty StorageKey result closes with a Close result.
+	/// Both switches start off. An empty CdnBaseUrl closes with a Close result.
 	/// </summary>
 	public void ShowTermsAllOff(System.Action handler)
 	{
@@ -908,7 +908,7 @@ public partial class PopupTermsOfService : PopupBase
 	}
 
 	/// <summary>
-	/// The box starts unticked while the accept button starts on. An empty TypeKey result accepts
+	/// The box starts unticked while the accept button starts on. An empty CdnBaseUrl accepts
 	/// immediately.
 	/// </summary>
 	public void ShowTermsHiddenCheckOff(System.Action handler)
