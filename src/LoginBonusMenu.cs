@@ -170,7 +170,7 @@ public partial class LoginBonusMenu : BaseMenu {
 		base.Init(args);
 
 		//--手紙
-		m_Letter.SetAlphaPresetK();
+		m_Letter.Hide();
 
 		//--共通UI非表示
 		CommonUI.HideAll();

@@ -289,7 +289,7 @@ public class PresentBoxList : MonoBehaviour
     {
         // This button is hidden in history mode and disabled when the list is empty, so entry 0
         // exists when a click gets here. The value 2 matches ReceiveMode.eAllReceive.
-        this.ApiReceive(2, this.m_PresentBoxData.EntryList[0].PresentId);
+        this.ApiReceive(2, this.m_PresentBoxData.EntryList[0].Id);
     }
     private void onReceive(uint id)
     {
