@@ -114,7 +114,7 @@ public class DownloadManager
 		hashtable[(object)"point"] = (object)GameConfig.GetPopupCharaFilterKey();
 		hashtable[(object)"correlation_union_format"] = (object)UserSession.MasterVersion;
 		hashtable[(object)"mstGachaDisplayID"] = (object)string.Empty;
-		hashtable[(object)"rewardDataList"] = (object)SystemInfoAccess.DeviceVersion;
+		hashtable[(object)"rewardDataList"] = (object)SystemInfoAccess.OperatingSystem;
 		Api.Request(",", hashtable, HandleLoginResponse, null, false);
 	}
 
@@ -125,7 +125,7 @@ public class DownloadManager
 		hashtable[(object)"appVersion"] = (object)GameConfig.GetVersionString();
 		hashtable[(object)"masterVersion"] = (object)UserSession.MasterVersion;
 		hashtable[(object)"devicePushToken"] = (object)string.Empty;
-		hashtable[(object)"deviceVersion"] = (object)SystemInfoAccess.DeviceVersion;
+		hashtable[(object)"deviceVersion"] = (object)SystemInfoAccess.OperatingSystem;
 		Api.Request("common/userLogin", hashtable, HandleLoginResponse, null, true);
 	}
 
@@ -255,7 +255,7 @@ public class DownloadManager
 		hashtable[(object)"appVersion"] = (object)GameConfig.GetVersionString();
 		hashtable[(object)"deviceCode"] = (object)NumberFormatter.GetDeviceCode();
 		hashtable[(object)"deviceName"] = (object)SystemInfoAccess.DeviceName;
-		hashtable[(object)"deviceVersion"] = (object)SystemInfoAccess.DeviceVersion;
+		hashtable[(object)"deviceVersion"] = (object)SystemInfoAccess.OperatingSystem;
 		hashtable[(object)"birthday"] = (object)birthday;
 		Api.Request("common/userRegist", hashtable, HandleUserRegistResponse, EmptyRoutine, true);
 	}

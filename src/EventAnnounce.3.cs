@@ -465,7 +465,7 @@ public partial class EventAnnounce : BaseMenu
 			// The count comes from GetAnnounceCardList while the entry is read from
 			// GetAnnounceCards. Both must have the same length and order, or the indexing on the
 			// entry read goes out of range.
-			if (this.LoopScope.Index < this.Owner.m_DataAnnounce.GetAnnounceCardList().Count)
+			if (this.LoopScope.Index < this.Owner.m_DataAnnounce.CardList.Count)
 			{
 				// A new capture is made for each card so that the callbacks of one card never
 				// write into the capture of the next. The capture still shares LoopState with the
@@ -476,7 +476,7 @@ public partial class EventAnnounce : BaseMenu
 				// CardIndex is copied by value here. Card-art callbacks therefore keep the index
 				// they started with, even if LoopScope.Index moves on before they run.
 				this.CallbackScope.CardIndex = this.LoopScope.Index;
-				this.CurrentEntry = this.Owner.m_DataAnnounce.GetAnnounceCards()[this.LoopScope.Index];
+				this.CurrentEntry = this.Owner.m_DataAnnounce.CardList[this.LoopScope.Index];
 				this.CurrentCoroutine = this.Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(this.CurrentEntry.CardId, new Action<ulong, ResourceHandle, Sprite>(this.CallbackScope.OnCardSpriteReady)));
 				if (!this.DisposeRequested)
 				{

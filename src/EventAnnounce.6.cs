@@ -32,7 +32,7 @@ public partial class EventAnnounce : BaseMenu
 			default:
 				return false;
 			}
-			if (Index < Owner.m_DataAnnounce.CardInfoList.Count)
+			if (Index < Owner.m_DataAnnounce.CardList.Count)
 			{
 				// Each card's animation runs as its own coroutine and is yielded, so the next card
 				// starts only after this one completes.

@@ -145,11 +145,11 @@ public partial class EventAnnounce : BaseMenu
     private IEnumerator InitCoroutine()
     {
         // 各リソースを読み込む
-        m_CardList = new Sprite[m_DataAnnounce.GetCardList().Count];
+        m_CardList = new Sprite[m_DataAnnounce.CardList.Count];
         // All three arrays have one slot per card in the notice, e.g. 3 cards give 3 sprites, 3
         // name sprites and 3 render textures.
-        m_CardNameList = new Sprite[m_DataAnnounce.GetCardList().Count];
-        m_BushoBlurRenderTextures = new RenderTexture[m_DataAnnounce.GetCardList().Count];
+        m_CardNameList = new Sprite[m_DataAnnounce.CardList.Count];
+        m_BushoBlurRenderTextures = new RenderTexture[m_DataAnnounce.CardList.Count];
         // Every loaded resource key goes in this list so OnExit can release it, including keys
         // whose sprite came back null.
         m_uKetList = new List<ulong>();
@@ -166,7 +166,7 @@ public partial class EventAnnounce : BaseMenu
             // order of the loads decides which image shows.
             yield return StartCoroutine(
                 SpriteLoader.LoadSpriteByFile(
-                    m_DataAnnounce.GetKeyImageName12(),
+                    m_DataAnnounce.KeyImageName,
                     (ulong _key, ResourceHandle _type, Sprite _img) =>
                     {
                         m_KeyImg.sprite = _img;
@@ -180,7 +180,7 @@ public partial class EventAnnounce : BaseMenu
         {
             yield return StartCoroutine(
                 SpriteLoader.LoadSpriteByAlias(
-                    m_DataAnnounce.GetEventText(),
+                    m_DataAnnounce.EventText,
                     (ulong _key, ResourceHandle _type, Sprite _img) =>
                     {
                         // If the text image is missing, the material keeps its current texture,

@@ -169,7 +169,7 @@ public class GachaResult : BaseMenu
         }
         else
         {
-            gachaLimitResultPopup = _gachaList.UnionGachaList[_selectIndex].SinglePrize.LimitResultText;
+            gachaLimitResultPopup = _gachaList.UnionGachaList[_selectIndex].SingleValue.LimitResultText;
         }
 
         // When Flag is set, only the limit popup is shown and no new draw is started. The popup
@@ -186,7 +186,7 @@ public class GachaResult : BaseMenu
         }
         else
         {
-            GachaManager.GachaCheck(_gachaList, _gachaList.UnionGachaList[_selectIndex].SinglePrize, _selectIndex, null);
+            GachaManager.GachaCheck(_gachaList, _gachaList.UnionGachaList[_selectIndex].SingleValue, _selectIndex, null);
         }
     }
 
@@ -204,7 +204,7 @@ public class GachaResult : BaseMenu
         }
         else
         {
-            gachaLimitResultPopup = _gachaList.UnionGachaList[_selectIndex].MultiPrize.LimitResultText;
+            gachaLimitResultPopup = _gachaList.UnionGachaList[_selectIndex].MultiValue.LimitResultText;
         }
 
         if (_gachaResultApiList.Flag)
@@ -219,7 +219,7 @@ public class GachaResult : BaseMenu
         }
         else
         {
-            GachaManager.GachaCheck(_gachaList, _gachaList.UnionGachaList[_selectIndex].MultiPrize, _selectIndex, null);
+            GachaManager.GachaCheck(_gachaList, _gachaList.UnionGachaList[_selectIndex].MultiValue, _selectIndex, null);
         }
     }
 

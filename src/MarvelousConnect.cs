@@ -162,7 +162,7 @@ public class MarvelousConnect : MonoBehaviour
 						{"appVersion", GameConfig.GetVersionString()},
 						{"deviceCode", NumberFormatter.GetDeviceCode()},
 						{"deviceName", SystemInfoAccess.DeviceName},
-						{"deviceVersion", SystemInfoAccess.DeviceVersion},
+						{"deviceVersion", SystemInfoAccess.OperatingSystem},
                     });
                 }
             }

@@ -80,9 +80,9 @@ public class PopupGachaUnionChange : PopupBase {
 				if (i == selectedIndex) {
 					// The selected entry is bound through a different Bind method than the rest,
 					// so it looks or acts differently from the others.
-					item.Init(i, records[i].ReadNumericDefault(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleValue().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -108,9 +108,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericFallback(), records[i].SingleValue.PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -130,9 +130,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleBackup().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleSnapshot().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -150,9 +150,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericFallback(), records[i].ReadSingleSnapshot().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleBackup().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -170,9 +170,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericAlias(), records[i].FetchSingleValue().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleBackup().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -190,9 +190,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericAlias(), records[i].ReadSingleCopy().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 
@@ -210,9 +210,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -230,9 +230,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].UnionId, records[i].FetchSingleValue().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericFallback(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -250,9 +250,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericSlot(), records[i].ReadSingleBackup().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericDefault(), records[i].SingleValue.PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -270,9 +270,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].FetchNumericValue(), records[i].FetchSingleValue().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleMirror().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -290,9 +290,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericFallback(), records[i].FetchSingleValue().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericSlot(), records[i].ReadSingleCopy().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -310,9 +310,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericDefault(), records[i].ReadSingleBackup().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericFallback(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -330,9 +330,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericSlot(), records[i].ReadSingleMirror().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].FetchNumericValue(), records[i].ReadSingleSnapshot().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -360,9 +360,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].FetchNumericValue(), records[i].ReadSingleSnapshot().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleSnapshot().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -380,9 +380,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].UnionId, records[i].FetchSingleValue().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericCopy(), records[i].FetchSingleValue().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -400,9 +400,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleCopy().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].UnionId, records[i].ReadSingleSnapshot().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -420,9 +420,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericFallback(), records[i].ReadSingleBackup().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericAlias(), records[i].ReadSingleSnapshot().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -440,9 +440,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleBackup().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].FetchNumericSnapshot(), records[i].FetchSingleValue().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -460,9 +460,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].FetchNumericSnapshot(), records[i].SingleValue.PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericDefault(), records[i].SingleValue.PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -480,9 +480,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].UnionId, records[i].ReadSingleCopy().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericSlot(), records[i].ReadSingleCopy().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -500,9 +500,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericDefault(), records[i].SingleValue.PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleBackup().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -520,9 +520,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericSlot(), records[i].SingleValue.PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleCopy().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -540,9 +540,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericDefault(), records[i].SingleValue.PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericDefault(), records[i].ReadSingleValue().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -560,9 +560,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].UnionId, records[i].ReadSingleCopy().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleCopy().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -580,9 +580,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].FetchNumericSnapshot(), records[i].FetchSingleValue().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleBackup().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -627,9 +627,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericSlot(), records[i].ReadSingleSnapshot().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].FetchNumericSnapshot(), records[i].ReadSingleBackup().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -647,9 +647,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericMirror(), records[i].SingleValue.PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleCopy().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -667,9 +667,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].FetchNumericValue(), records[i].ReadSingleCopy().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericAlias(), records[i].ReadSingleCopy().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				}
 			}
 		}
@@ -823,9 +823,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericMirror(), records[i].FetchSingleValue().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericFallback(), records[i].SingleValue.PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -920,9 +920,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 0; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericDefault(), records[i].SingleValue.PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericFallback(), records[i].SingleValue.PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -940,9 +940,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].UnionId, records[i].ReadSingleCopy().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				} else {
-					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleValue().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -960,9 +960,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericMirror(), records[i].ReadSingleMirror().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].FetchNumericValue(), records[i].SingleValue.PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
@@ -980,9 +980,9 @@ public class PopupGachaUnionChange : PopupBase {
 			for (int i = 1; i < items.Count; i++) {
 				var item = items[i];
 				if (i == selectedIndex) {
-					item.Init(i, records[i].ReadNumericFallback(), records[i].ReadSingleSnapshot().PriceValue, onSelect, false);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, false);
 				} else {
-					item.Init(i, records[i].ReadNumericCopy(), records[i].ReadSingleBackup().PriceValue, onSelect, true);
+					item.Init(i, records[i].UnionId, records[i].SingleValue.PriceValue, onSelect, true);
 				}
 			}
 		}
