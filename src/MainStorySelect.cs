@@ -79,7 +79,7 @@ public class MainStorySelect : BaseMenu
 			{
 				TutorialManager.TutorialProcessRun(m_PageItem.chapterGroup.storyGroup.Items[0].gameObject);
 			}
-			StartCoroutine(StoryUnlockPopups.UnlockStoryCoroutine(storyItem.mainStory.UnionId, storyItem.storyData.MstMainStoryId, delegate
+			StartCoroutine(StoryUnlockPopups.UnlockStoryCoroutine(storyItem.mainStory.UnionId, storyItem.storyData.MainStoryId, delegate
 			{
 				if (TutorialManager.IsTutorialPending)
 				{
@@ -101,7 +101,7 @@ public class MainStorySelect : BaseMenu
 		m_SelectStory = storyItem;
 		// The returned yield instruction is ignored here; the scene change happens from the
 		// success callback instead.
-		ReqStartStory(storyItem.mainStory.UnionId, storyItem.storyData.MstMainStoryId, OnSuccessStartStory);
+		ReqStartStory(storyItem.mainStory.UnionId, storyItem.storyData.MainStoryId, OnSuccessStartStory);
 	}
 
 	private static CustomYieldInstruction ReqStartStory(uint mstUnionID, uint mstMainStoryID, Action<object> onSuccess)

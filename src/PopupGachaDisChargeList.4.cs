@@ -15,10 +15,10 @@ public partial class PopupGachaDisChargeList : PopupBase
             for (var k = startItem; k < gachaList[j].Emissions.Count; ++k)
             {
                 rightLayout.Y = k;
-                yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(gachaList[j].Emissions[k].ThumbnailId,
+                yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(gachaList[j].Emissions[k].RewardValue,
                                                                        delegate(ulong incomeThumbnailRef, ResourceHandle thumbnailType, Sprite thumbnialSprite) {
                     rightLayout.Z = index;
-                    rightItems[index].SetThumnail(thumbnialSprite, gachaList[j].Emissions[k].ThumbnailId);
+                    rightItems[index].SetThumnail(thumbnialSprite, gachaList[j].Emissions[k].RewardValue);
                     thumbnailIds.Add(incomeThumbnailRef);
                     // The slot advances only inside the callback.
                     index = index + 1;

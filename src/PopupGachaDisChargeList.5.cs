@@ -10,14 +10,14 @@ public partial class PopupGachaDisChargeList : PopupBase
 	{
 		for (int group = startGroup; group < groups.Count; group++)
 		{
-			for (int item = startItem; item < groups[group].GetRewardEntries().Count; item++)
+			for (int item = startItem; item < groups[group].Emissions.Count; item++)
 			{
 				// Waiting on each load keeps slots in reward order; the callback's slotIndex++
 				// changes the captured local, so the next item takes the following slot.
-				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].GetRewardEntries()[item].MLOEIKEBCAF(), (id, handle, sprite) =>
+				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].Emissions[item].MLOEIKEBCAF(), (id, handle, sprite) =>
 				{
 					rightLayout.Z = slotIndex;
-					rightItems[slotIndex].SetThumnail(sprite, groups[group].GetRewardEntries()[item].HLNMPJOENLN());
+					rightItems[slotIndex].SetThumnail(sprite, groups[group].Emissions[item].HLNMPJOENLN());
 					thumbnailIds.Add(id);
 					slotIndex++;
 				}));
@@ -36,9 +36,9 @@ public partial class PopupGachaDisChargeList : PopupBase
 			for (int item = startItem; item < groups[group].GetRewardList().Count; item++)
 			{
 				firstCursor.Y = item;
-				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].GetRewardRefs()[item].CAFIPDFBINC(), (id, handle, sprite) =>
+				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].Emissions[item].CAFIPDFBINC(), (id, handle, sprite) =>
 				{
-					rightItems[slotIndex].SetThumnail(sprite, groups[group].GetRewardRefs()[item].HLNMPJOENLN());
+					rightItems[slotIndex].SetThumnail(sprite, groups[group].Emissions[item].HLNMPJOENLN());
 					thumbnailIds.Add(id);
 					slotIndex++;
 				}));
