@@ -14,10 +14,10 @@ public partial class PopupGachaDisChargeList : PopupBase
 			{
 				// Waiting on each load keeps slots in reward order; the callback's slotIndex++
 				// changes the captured local, so the next item takes the following slot.
-				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].Emissions[item].MLOEIKEBCAF(), (id, handle, sprite) =>
+				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].Emissions[item].RewardValue, (id, handle, sprite) =>
 				{
 					rightLayout.Z = slotIndex;
-					rightItems[slotIndex].SetThumnail(sprite, groups[group].Emissions[item].HLNMPJOENLN());
+					rightItems[slotIndex].SetThumnail(sprite, groups[group].Emissions[item].RewardValue);
 					thumbnailIds.Add(id);
 					slotIndex++;
 				}));
@@ -33,12 +33,12 @@ public partial class PopupGachaDisChargeList : PopupBase
 		{
 			firstCursor.X = group;
 
-			for (int item = startItem; item < groups[group].GetRewardList().Count; item++)
+			for (int item = startItem; item < groups[group].Emissions.Count; item++)
 			{
 				firstCursor.Y = item;
-				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].Emissions[item].CAFIPDFBINC(), (id, handle, sprite) =>
+				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].Emissions[item].RewardValue, (id, handle, sprite) =>
 				{
-					rightItems[slotIndex].SetThumnail(sprite, groups[group].Emissions[item].HLNMPJOENLN());
+					rightItems[slotIndex].SetThumnail(sprite, groups[group].Emissions[item].RewardValue);
 					thumbnailIds.Add(id);
 					slotIndex++;
 				}));
