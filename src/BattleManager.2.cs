@@ -607,8 +607,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 		if (_data.UserInfo == null) {
 			return;
 		}
-		if (_data.UserInfo.Level != _data.UserInfo.PreviousLevel) {
-			AppsFlyerTracker.TrackRichEvent16 (AppsFlyerTracker.AppsFlyerEventType.af_level_achieved, _data.UserInfo.Level.ToString());
+		if (_data.UserInfo.GetAfterLevel() != _data.UserInfo.BeforeLevel) {
+			AppsFlyerTracker.TrackRichEvent16 (AppsFlyerTracker.AppsFlyerEventType.af_level_achieved, _data.UserInfo.GetAfterLevel().ToString());
 		}
 	}
 	#endregion リザルト
@@ -702,7 +702,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 			SoundManager.StopBGM (false);//CutIn演出中にStopしないでおく
 
 			SingletonMonoBehaviour<BattleCutInManager>.Instance.CutInRaidAppear.FirstInitialize ();
-			StartCoroutine(SpriteLoader.LoadSpriteFromLibrary(m_ResultData.RaidBoss.SpriteId, (ulong key, ResourceHandle resObj, Sprite obj) => {
+			StartCoroutine(SpriteLoader.LoadSpriteFromLibrary(m_ResultData.RaidBoss.RaidBossId, (ulong key, ResourceHandle resObj, Sprite obj) => {
 				// The raid boss sprite key is added to the enemy list so AllReleaseResource frees
 				// it in CoopEnd.
 				m_EnemyResKeyList.Add (key);

@@ -83,7 +83,7 @@ public class MainStorySelect : BaseMenu
 			{
 				if (TutorialManager.IsTutorialPending)
 				{
-					storyItem.storyData.RunUnlockTutorial();
+					storyItem.storyData.OpenStage();
 					TutorialManager.TutorialProcessRun();
 				}
 				// Runs only after the unlock popups call back, and refreshes the page once the
@@ -149,7 +149,7 @@ public class MainStorySelect : BaseMenu
 		dictionary.Add("type", StoryScene.StoryType.MAIN);
 		dictionary.Add("back_menu", SceneId.MainStorySelect);
 		dictionary.Add("first_rewards", rewards);
-		dictionary.Add("story_id", m_SelectStory.chapterItem.chapterData.EpisodeId);
+		dictionary.Add("story_id", m_SelectStory.chapterItem.chapterData.ChapterId);
 		dictionary.Add("id", m_SelectStory.mainStory.UnionId);
 		VoiceFileUtility.CheckDownloadable(voiceList, delegate(bool exists)
 		{

@@ -595,14 +595,14 @@ public static partial class PurchaseFlow
     private static IEnumerator CreateRestoreRoutine()
     {
         // Close all popup screens
-        ScreenManager.AHOGFNJGAND();
+        PopupManager.CloseAllPopups();
         yield break;
     }
 
     private static IEnumerator CreateCleanupRoutine()
     {
         // Close all popup screens
-        ScreenManager.AHOGFNJGAND();
+        PopupManager.CloseAllPopups();
         yield break;
     }
 
@@ -612,7 +612,7 @@ public static partial class PurchaseFlow
         Func<IEnumerator> nextRoutine
     )
     {
-        ScreenManager.IFDGNKAPHJM();
+        ScreenManager.FadeActive = true;
         Hashtable parameters = new Hashtable();
         Api.Request("mst/getMstVersion", parameters, onResponse, nextRoutine);
         yield break;
@@ -626,7 +626,7 @@ public static partial class PurchaseFlow
     private static IEnumerator CreateRetryRoutine()
     {
         // Close all popup screens
-        ScreenManager.AHOGFNJGAND();
+        PopupManager.CloseAllPopups();
         yield break;
     }
 
@@ -683,7 +683,7 @@ public static partial class PurchaseFlow
 
     private static IEnumerator CreateCancelRoutine()
     {
-        ScreenManager.IFDGNKAPHJM();
+        ScreenManager.FadeActive = true;
         yield break;
     }
 
@@ -694,7 +694,7 @@ public static partial class PurchaseFlow
     )
     {
         // Disable button until the confirmation window is closed
-        ScreenManager.IFDGNKAPHJM();
+        ScreenManager.FadeActive = true;
         // This validation always reports false.
         onComplete(false);
         yield break;

@@ -43,7 +43,7 @@ public class TestResouseLoad : MonoBehaviour
         }
         else if (ResourceManager.loadType == ResourceManager.LoadSource.InternalData)
         {
-            loadDirectory = ApplicationHelper.BasePath;
+            loadDirectory = ApplicationHelper.PersistentDataPath;
             loadPath = "download/" + path;
         }
         Debug.Log("filePath [ " + loadPath);
