@@ -20,7 +20,7 @@ public class TripleDesStreamProvider : FileHelper.IEncryptionProvider
 		{
 			Debug.LogError ( "Get Key Failed" ) ;
 		}
-		CryptoStream c = new CryptoStream ( stream, tripleDes.CreateEncryptor ( a, b ), CryptoStreamMode.Read ) ;
+		CryptoStream c = new CryptoStream ( stream, tripleDes.CreateEncryptor ( a, b ), CryptoStreamMode.Write ) ;
 		return c ;
 	}
 
@@ -32,7 +32,7 @@ public class TripleDesStreamProvider : FileHelper.IEncryptionProvider
 		{
 			Debug.LogError ( "Get Key Failed" ) ;
 		}
-		CryptoStream c = new CryptoStream ( stream, tripleDes.CreateDecryptor ( a, b ), CryptoStreamMode.Write ) ;
+		CryptoStream c = new CryptoStream ( stream, tripleDes.CreateDecryptor ( a, b ), CryptoStreamMode.Read ) ;
 		return c ;
 	}
 
