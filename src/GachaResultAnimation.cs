@@ -38,8 +38,8 @@ public partial class GachaResultAnimation : BaseMenu
 	void SkipToEnd2()
 	{
 		// The two guards make a second tap during a fade a no-op. While PLAYING it stops sounds
-		// and the running animation, then fades to ResetToIdle; while WAIT it goes straight to the
-		// menu.
+		// and the running animation, then fades to FadeOutAndClose; once the reveal has ended (END) it goes straight
+		// to the menu.
 		if (playState == AnimationPhase.PLAYING)
 		{
 			if (isFadingOut)
@@ -57,7 +57,7 @@ public partial class GachaResultAnimation : BaseMenu
 			m_FadeObject.FadeIn(79f, new Action(FadeOutAndClose));
 			return;
 		}
-		else if (playState == AnimationPhase.WAIT)
+		else if (playState == AnimationPhase.END)
 		{
 			StopAndClose();
 		}
@@ -216,7 +216,7 @@ public partial class GachaResultAnimation : BaseMenu
 	}
 
 	/// <summary>
-	/// The first result (index 0) goes through fade-in while PLAYING and advances while WAIT. Later
+	/// The first result (index 0) goes through fade-in while PLAYING and advances once its reveal has ended (END). Later
 	/// indices advance only while PLAYING and finish after the last one.
 	/// </summary>
 	void AdvanceResult()
@@ -240,9 +240,9 @@ public partial class GachaResultAnimation : BaseMenu
 				m_FadeObject.FadeIn(143f, new Action(FadeOutAndClose));
 				return;
 			}
-			else if (playState == AnimationPhase.WAIT)
+			else if (playState == AnimationPhase.END)
 			{
-				// The increment happens before the bounds check. Once past the last result in WAIT
+				// The increment happens before the bounds check. Once past the last result in END
 				// nothing plays, and resultIndex stays past the end.
 				resultIndex++;
 				if (resultIndex < resultCharacterIds.Count)
