@@ -109,9 +109,9 @@ public class ArmyPageItem : MonoBehaviour
 		Sprite sprite = null;
 		if (item != null)
 		{
-			// The chapter master is looked up by the first meta entry's si_crest as a string, so
-			// meta must hold at least one entry.
-			uint crestKype = item.chapterData.meta [0].si_crest;
+			// The chapter master is looked up by the first stage's main story id as a string, so
+			// the chapter must hold at least one stage.
+			uint crestKype = item.chapterData.Stages [0].MainStoryId;
 			var mst_chapter = MasterTable<StoryChapter>.Find(crestKype.ToString ());
 			// An empty image name falls back to DEFAULT_BG_NAME, which must be among the loaded
 			// backgrounds or the lookup throws.
