@@ -65,13 +65,15 @@ public enum SceneId
 	DailyMissionMenu = MissionDaily,
 	CardStoryList = MenuCardStorySelect,
 	Gacha = GachaMenu,
+	// The card list of the unit edit, that the card status returns to.
+	DeckUnitStatus = CardSelectBase,
+	// The skinship card status, opened from the skinship card list.
+	CardDetailClaiming = SkinShipCardStatus,
 
 	// Screens with no menu prefab.
 	Boot = Length + 1,
 	Story,
 	Battle,
-	DeckUnitStatus,
-	CardDetailClaiming,
 	EventBeforeStory,
 	NotUse_MenuSpecialBattleSelect,
 }

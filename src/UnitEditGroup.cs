@@ -488,7 +488,7 @@ public class UnitEditGroup : MonoBehaviour
         m_ReplaceIndex = item.Index;
 
         Dictionary<string, object> cs_param = new Dictionary<string, object>();
-        cs_param.Add("type", SceneId.UnitEdit);
+        cs_param.Add("type", CardSelectBase.CardSelectMode.UnitEdit);
         // m_ReplaceIndex is kept on this object so ReplaceCardParam can use it when this screen
         // comes back with the selected card.
         cs_param.Add("replace_card_id", m_EditingCards[m_ReplaceIndex].CardId); //置き換えるカードのユニークID保存
