@@ -148,7 +148,7 @@ public partial class GachaResultAnimation : BaseMenu
 	private void PlayTriggerAndAdvance(int trigger)
 	{
 		m_GachaResultAnimator.SetTrigger(trigger);
-		playState = AnimationPhase.PLAYING;
+		playState = AnimationPhase.PLAYING_ANIM;
 		mainRoutine = CreateMultiRoutine(resultIndex);
 		StartCoroutine(mainRoutine);
 	}

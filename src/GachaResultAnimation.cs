@@ -216,8 +216,8 @@ public partial class GachaResultAnimation : BaseMenu
 	}
 
 	/// <summary>
-	/// The first result (index 0) goes through fade-in while PLAYING and advances once its reveal has ended (END). Later
-	/// indices advance only while PLAYING and finish after the last one.
+	/// The first result (index 0) goes through fade-in while PLAYING. Every result advances once
+	/// its reveal has ended (END), and the last one finishes.
 	/// </summary>
 	void AdvanceResult()
 	{
@@ -252,7 +252,7 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 			}
 		}
-		else if (playState == AnimationPhase.PLAYING)
+		else if (playState == AnimationPhase.END)
 		{
 			resultIndex++;
 			if (resultIndex < resultCharacterIds.Count)
