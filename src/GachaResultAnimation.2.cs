@@ -58,6 +58,13 @@ public partial class GachaResultAnimation : BaseMenu
 			}, true, null, true, 1, 667, 375);
 			yield return null;
 		}
+		// The reveal reads the drawn cards from resultCards; Start only fills it from
+		// DNNDLDLHMCC, so the cards found above replace its placeholder.
+		List<CardMaster> drawnCards = resultCharacterIds.ConvertAll((uint id) => MasterTable<CardMaster>.GetById(id.ToString())).FindAll((CardMaster c) => c != null);
+		if (drawnCards.Count > 0)
+		{
+			resultCards = drawnCards;
+		}
 		// The previous voice set is removed before the new one is installed.
 		SoundManager.UninstallStoryVoice();
 		SoundManager.InstallStoryVoice(string.Format(ElnotecMovieFormat, 0.ToString(ZeroSuffix)), null);
