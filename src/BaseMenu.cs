@@ -7,6 +7,19 @@ public abstract class BaseMenu : MonoBehaviour
 
     public SceneId MenuType { get; private set; }
 
+    /// <summary>Seconds a menu waits before it starts its sequence; counted down by the menu.</summary>
+    protected float JFEHAIOLFKJ;
+
+    /// <summary>Whether the menu holds off closing until it allows it again.</summary>
+    protected bool NDJMBDJFHAG;
+
+    /// <summary>Resets the start wait and the close hold for a menu that starts without Init.</summary>
+    protected void NPBEMPKEPMB()
+    {
+        JFEHAIOLFKJ = 0f;
+        NDJMBDJFHAG = false;
+    }
+
     protected virtual void OnBack()
     {
         InputManager.BackKeyEventLock(true);

@@ -549,7 +549,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 			if (m_battleData != null) {
 				// Only the first lead enemy's voice key is used. An empty LeadWaveEnemies list
 				// throws here.
-				UtilBattle.PlayVoice (BattleConfig.VoiceId.Result, m_battleData.LeadWaveEnemies [0].CharaInfo.SummonAtkVoiceDataKey, null);
+				UtilBattle.PlayVoice (BattleConfig.VoiceId.Result, m_battleData.LeadWaveEnemies [0].Chara.CharaId, null);
 			}
 			ChangeBattleMode (BattleMode.ReleaseResource);
 		}

@@ -685,7 +685,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 
 		case BattleType.CoopBattle:
 
-			bg = m_battleData.Waves [0].EnemyPartyDataList [0].enemyBackGround;
+			bg = m_battleData.Waves [0].EnemyPartyDataList [0].RaidBossName;
 			num = 1;
 			wave = 1;
 			break;

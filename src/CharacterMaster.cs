@@ -23,6 +23,8 @@ public class CharacterMaster : MasterTable<CharacterMaster>
 	public int EyePosX { get; private set; }
 	/*[CharaEyePosY][int]キャラの目の座標*/
 	public int EyePosY { get; private set; }
+	/*[TalkIdBase][uint]相関トークIDの基点*/
+	public uint TalkIdBase { get; private set; }
 	#endregion
 
 	#region Constructor
@@ -51,6 +53,7 @@ public class CharacterMaster : MasterTable<CharacterMaster>
 		this.CharaBirthday = OHKLMINIGFA<string> ("chara_birthday");
 		this.EyePosX = OHKLMINIGFA<int> ("chara_eye_pos_x");
 		this.EyePosY = OHKLMINIGFA<int> ("chara_eye_pos_y");
+		this.TalkIdBase = OHKLMINIGFA<uint> ("talk_id_base");
 	}
 	#endregion
 

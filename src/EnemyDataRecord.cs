@@ -6,6 +6,8 @@ public class EnemyDataRecord : SettingsReader {
 	public uint EnemyId { get; private set; }
 	public string EnemyName { get; private set; }
 	public uint ElementId { get; private set; }
+	/// <summary>How many of this enemy appear in the area (PopupAreaDetail).</summary>
+	public int Count { get; private set; }
 	public override void FAJPLCNAFAE(object  joblist) {
 		// The base call runs first so the record is loaded before the column reads below use it.
 		base.FAJPLCNAFAE(joblist);
@@ -14,6 +16,7 @@ public class EnemyDataRecord : SettingsReader {
 		EnemyId = ReadValue<uint>("mst_enemy_id");
 		EnemyName = ReadValue<string>("enemy_name");
 		ElementId = ReadValue<uint>("element_id");
+		Count = ReadValue<int>("count");
 	}
 	public uint GetElementId() {
 		return ElementId;

@@ -25,7 +25,7 @@ public partial class EventAnnounce : BaseMenu
 				// The load result comes back through ApplyBackSprite09, which is a different
 				// callback from the one MoveNext uses. Only a callback that stores into
 				// Result.LoadedSprite makes the sprite visible to the next step.
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.KIOPGBBGLHL(), new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite09)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite09)));
 				if (!IsStopped)
 				{
 					state = 0;
@@ -97,7 +97,7 @@ public partial class EventAnnounce : BaseMenu
 			return current;
 		}
 		/// <summary>
-		/// This has the same step layout as MoveNext. It uses HNIHDJIEMJI as the path and passes
+		/// This has the same step layout as MoveNext. It uses BgImageName as the path and passes
 		/// true to SetSprite.
 		/// </summary>
 		public bool LoadAnnounceAndBlurUnblurred()
@@ -111,7 +111,7 @@ public partial class EventAnnounce : BaseMenu
 				Result = new EventAnnounce.AnnounceIterator.ImageCallbackScope();
 				Result.Parent = this;
 				Result.LoadedSprite = null;
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.HNIHDJIEMJI, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite13)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite13)));
 				if (!IsStopped)
 				{
 					state = 0;
@@ -155,7 +155,7 @@ public partial class EventAnnounce : BaseMenu
 				Result = new EventAnnounce.AnnounceIterator.ImageCallbackScope();
 				Result.Parent = this;
 				Result.LoadedSprite = null;
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.KGCNAOJLPLN(), new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite08)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite08)));
 				if (!IsStopped)
 				{
 					state = 0;
@@ -212,7 +212,7 @@ public partial class EventAnnounce : BaseMenu
 				Result = new EventAnnounce.AnnounceIterator.ImageCallbackScope();
 				Result.Parent = this;
 				Result.LoadedSprite = null;
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.KGCNAOJLPLN(), new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite04)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite04)));
 				if (!IsStopped)
 				{
 					state = 0;
@@ -332,7 +332,7 @@ public partial class EventAnnounce : BaseMenu
 				Result = new EventAnnounce.AnnounceIterator.ImageCallbackScope();
 				Result.Parent = this;
 				Result.LoadedSprite = null;
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.KGCNAOJLPLN(), new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.HandleSpriteLoadedF)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.HandleSpriteLoadedF)));
 				if (!IsStopped)
 				{
 					state = 1;
@@ -386,7 +386,7 @@ public partial class EventAnnounce : BaseMenu
 			return current;
 		}
 		/// <summary>
-		/// This has the same layout. It loads from ECPJCOJNFAN(), and the result arrives through
+		/// This has the same layout. It loads from BgImageName, and the result arrives through
 		/// HandleSpriteLoadedD.
 		/// </summary>
 		public bool LoadAnnounceAndBlurFifth()
@@ -400,7 +400,7 @@ public partial class EventAnnounce : BaseMenu
 				Result = new EventAnnounce.AnnounceIterator.ImageCallbackScope();
 				Result.Parent = this;
 				Result.LoadedSprite = null;
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.ECPJCOJNFAN(), new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.HandleSpriteLoadedD)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.HandleSpriteLoadedD)));
 				if (!IsStopped)
 				{
 					state = 1;
@@ -454,7 +454,7 @@ public partial class EventAnnounce : BaseMenu
 				// Yielding the Coroutine returned by StartCoroutine makes Unity wait until the
 				// nested load finishes. That ordering is why the next step can read
 				// Result.LoadedSprite.
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.HNIHDJIEMJI, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite14)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite14)));
 				// The next state is written only while not stopped. After Dispose, state stays -1,
 				// so the next MoveNext returns false.
 				if (!IsStopped)
@@ -495,7 +495,7 @@ public partial class EventAnnounce : BaseMenu
 			return false;
 		}
 		/// <summary>
-		/// This has the same layout. It loads from ECPJCOJNFAN() and passes true to SetSprite.
+		/// This has the same layout. It loads from BgImageName and passes true to SetSprite.
 		/// </summary>
 		public bool LoadAnnounceAndRenderSixth()
 		{
@@ -508,7 +508,7 @@ public partial class EventAnnounce : BaseMenu
 				Result = new EventAnnounce.AnnounceIterator.ImageCallbackScope();
 				Result.Parent = this;
 				Result.LoadedSprite = null;
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.ECPJCOJNFAN(), new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite03)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite03)));
 				if (!IsStopped)
 				{
 					state = 1;
@@ -558,7 +558,7 @@ public partial class EventAnnounce : BaseMenu
 			return current;
 		}
 		/// <summary>
-		/// This has the same layout. It uses HNIHDJIEMJI as the path, with render divisors of 1 and
+		/// This has the same layout. It uses BgImageName as the path, with render divisors of 1 and
 		/// 4.
 		/// </summary>
 		public bool LoadAnnounceAndBlurSeventh()
@@ -572,7 +572,7 @@ public partial class EventAnnounce : BaseMenu
 				Result = new EventAnnounce.AnnounceIterator.ImageCallbackScope();
 				Result.Parent = this;
 				Result.LoadedSprite = null;
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.HNIHDJIEMJI, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite08)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite08)));
 				if (!IsStopped)
 				{
 					state = 0;
@@ -615,7 +615,7 @@ public partial class EventAnnounce : BaseMenu
 				Result = new EventAnnounce.AnnounceIterator.ImageCallbackScope();
 				Result.Parent = this;
 				Result.LoadedSprite = null;
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.HMKHJGDIFNI(), new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.HandleSpriteLoadedF)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.HandleSpriteLoadedF)));
 				if (!IsStopped)
 				{
 					state = 0;
@@ -676,7 +676,7 @@ public partial class EventAnnounce : BaseMenu
 				Result = new EventAnnounce.AnnounceIterator.ImageCallbackScope();
 				Result.Parent = this;
 				Result.LoadedSprite = null;
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.KIIPPKDJIIE(), new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite02)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.ApplyBackSprite02)));
 				if (!IsStopped)
 				{
 					state = 0;
@@ -705,7 +705,7 @@ public partial class EventAnnounce : BaseMenu
 			return false;
 		}
 		/// <summary>
-		/// This has the same layout. It loads from ECPJCOJNFAN(), with render divisors of 3 and 8.
+		/// This has the same layout. It loads from BgImageName, with render divisors of 3 and 8.
 		/// </summary>
 		public bool LoadAnnounceAndBlurTenth()
 		{
@@ -718,7 +718,7 @@ public partial class EventAnnounce : BaseMenu
 				Result = new EventAnnounce.AnnounceIterator.ImageCallbackScope();
 				Result.Parent = this;
 				Result.LoadedSprite = null;
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.ECPJCOJNFAN(), new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.HandleSpriteLoadedF)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.HandleSpriteLoadedF)));
 				if (!IsStopped)
 				{
 					state = 1;
@@ -789,7 +789,7 @@ public partial class EventAnnounce : BaseMenu
 				Result = new EventAnnounce.AnnounceIterator.ImageCallbackScope();
 				Result.Parent = this;
 				Result.LoadedSprite = null;
-				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.KGCNAOJLPLN(), new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.HandleSpriteLoadedD)));
+				current = Owner.StartCoroutine(SpriteLoader.LoadSpriteByPath(Owner.m_DataAnnounce.BgImageName, new System.Action<ulong, ResourceHandle, UnityEngine.Sprite>(Result.HandleSpriteLoadedD)));
 				if (!IsStopped)
 				{
 					state = 0;

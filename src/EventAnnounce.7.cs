@@ -10,7 +10,7 @@ public partial class EventAnnounce : BaseMenu
 	/// </summary>
 	private IEnumerator victoryAnimation(int index)
 	{
-		CardInfo2 cardInfo = this.m_DataAnnounce.m_Resultlist[index];
+		CardInfo2 cardInfo = this.m_DataAnnounce.CardList[index];
 		// Destroy is deferred to the end of the frame, so childCount stays fixed during this loop
 		// and every old rarity icon is removed.
 		if (this.m_RareIconRoot.childCount != 0)

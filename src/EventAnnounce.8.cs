@@ -10,7 +10,7 @@ public partial class EventAnnounce : BaseMenu
   /// </summary>
   private IEnumerator PlayBushouAnimation(int index) {
     EventAnnounce eventAnnounce = this;
-    CardInfo2 data = eventAnnounce.m_DataAnnounce.AKELFJNPLKJ()[index];
+    CardInfo2 data = eventAnnounce.m_DataAnnounce.CardList[index];
     // Destroy is deferred to the end of the frame, so childCount stays fixed during this loop and
     // every old rarity icon is removed.
     if (eventAnnounce.m_RareIconRoot.childCount != 0) {

@@ -235,8 +235,8 @@ public partial class EventAnnounce : BaseMenu
     {
         // The name image loads before the mask image; both callbacks add their keys in load order.
         yield return StartCoroutine(
-            SpriteLoader.Load(
-                m_DataAnnounce.m_shuyakuNameMaskImg,
+            SpriteLoader.LoadSpriteByFile(
+                m_DataAnnounce.NameImageName,
                 (ulong _key, ResourceHandle _type, Sprite _img) =>
                 {
                     m_BushoNameImg.sprite = _img;
@@ -245,8 +245,8 @@ public partial class EventAnnounce : BaseMenu
             )
         );
         yield return StartCoroutine(
-            SpriteLoader.Load(
-                m_DataAnnounce.m_shuyakuMaskImg,
+            SpriteLoader.LoadSpriteByFile(
+                m_DataAnnounce.KeyImageName,
                 (ulong _key, ResourceHandle _type, Sprite _img) =>
                 {
                     m_KeyImg.sprite = _img;
@@ -259,8 +259,8 @@ public partial class EventAnnounce : BaseMenu
     private IEnumerator LoadBG()
     {
         yield return StartCoroutine(
-            SpriteLoader.Load(
-                m_DataAnnounce.m_shuyakuBackGroundImg,
+            SpriteLoader.LoadSpriteByPath(
+                m_DataAnnounce.BgImageName,
                 (ulong _key, ResourceHandle _type, Sprite _img) =>
                 {
                     m_BackImg.sprite = _img;

@@ -63,7 +63,7 @@ public class ItemListCreator : MonoBehaviour
 	/// <summary>
 	/// 今の行を捨てて count 行を作り直す. resetPosition ならスクロールを先頭に戻す.
 	/// </summary>
-	public void Init(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition)
+	public void Init(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete = null, bool resetPosition = true)
 	{
 		Clear();
 		m_Item = item;

@@ -226,7 +226,7 @@ public class MenuPvPBattleSelect : BaseMenu
         BattleParticipant userData = new BattleParticipant();
         userData.Name = m_PvPData.BattleUserData.Name;
         userData.Level = m_PvPData.BattleUserData.Rank;
-        userData.Records = m_PvPData.BattleUserData.Records[m_UnitSelect];
+        userData.Deck = m_PvPData.BattleUserData.Records[m_UnitSelect];
         // The deck index is passed as Flag so the next screen knows which deck was used.
         userData.Flag = (uint)m_UnitSelect;
 

@@ -107,7 +107,7 @@ public partial class MenuStoryCorrelation : BaseMenu
 		{
 			ArmyIcon purpose = Instantiate( m_Icon );
 			NumberFormatter.AddChild( m_HederArmyGroup.gameObject, purpose.gameObject );
-			purpose.Init( i, m_Data[i].ReadQuestCode() ); // ArmyData
+			purpose.Init( i, m_Data[i].UnionId ); // ArmyData
 			m_ArmyIcomList.Add( purpose );
 		}
 
@@ -141,7 +141,7 @@ public partial class MenuStoryCorrelation : BaseMenu
 	{
 		foreach( var chara in m_Data )
 		{
-			uint charaID = chara.ReadCharaId();
+			uint charaID = chara.UnionId;
 			// マスターデータを取得する.
 			CharacterMaster master = CorrelationTable.GetData( charaID );
 			if( master == null )

@@ -164,7 +164,7 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 				NumberFormatter.OFEPOMHCIBH(m_CharaIconPare.gameObject, charaIcon.gameObject);
 				m_UnionIconList.Add(charaIcon);
 			}
-			charaIcon.Init(i, m_GetCharaData(m_DataList[m_PageIndex].CharaList[i].LLHMHEEPNAB).Portrait, m_UnionMasterList[m_PageIndex], 3);
+			charaIcon.Init(i, m_GetCharaData(m_DataList[m_PageIndex].CharaList[i].MstCharaId).Portrait, m_UnionMasterList[m_PageIndex], 3);
 			charaIcon.gameObject.SetActive(true);
 		}
 		// Pooled icons beyond this faction's character count are hidden rather than destroyed.
@@ -179,7 +179,7 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 
 	private void ChangeChara(int _index)
 	{
-		m_NowCharaData = m_GetCharaData(m_DataList[m_PageIndex].CharaList[_index].LLHMHEEPNAB);
+		m_NowCharaData = m_GetCharaData(m_DataList[m_PageIndex].CharaList[_index].MstCharaId);
 		m_CharaImage.sprite = m_NowCharaData.Icon;
 		m_CharaName.text = m_NowCharaData.Master.CharaName;
 		m_CharaDesc.text = m_NowCharaData.Master.CharaDescription;
@@ -199,11 +199,11 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 				NumberFormatter.OFEPOMHCIBH(m_RelationIconPare.gameObject, charaIcon.gameObject);
 				m_CorreIconList.Add(charaIcon);
 			}
-			MenuStoryCorrelation.CharaData charaData = m_GetCharaData(m_NowCharaData.Unions[i].NEHPDIAANDL);
+			MenuStoryCorrelation.CharaData charaData = m_GetCharaData(m_NowCharaData.Unions[i].GetMstId());
 			// The icon's faction is looked up by the related character's union value minus one, so
 			// that value is treated as 1-based into m_UnionMasterList; 0 or a value past the list
 			// count throws.
-			charaIcon.Init(i, charaData.Portrait, m_UnionMasterList[(int)charaData.Master.UnionId - 1], m_NowCharaData.Unions[i].APDONNGHGOO);
+			charaIcon.Init(i, charaData.Portrait, m_UnionMasterList[(int)charaData.Master.UnionId - 1], m_NowCharaData.Unions[i].Status);
 		}
 		m_RelationIconPare.ResetChildReference();
 		for (int j = m_NowCharaData.Unions.Count; j < m_CorreIconList.Count; j++)
@@ -262,12 +262,12 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 		SoundManager.PlaySE(1U, false);
 		// Reading a relation in state 2 moves it to 3 locally before the request, so the icon
 		// state changes even if the request fails.
-		if (m_NowCharaData.Unions[_num].APDONNGHGOO == 2)
+		if (m_NowCharaData.Unions[_num].Status == 2)
 		{
-			m_NowCharaData.Unions[_num].APDONNGHGOO = 3;
+			m_NowCharaData.Unions[_num].Status = 3;
 		}
 		Hashtable hashtable = new Hashtable();
-		hashtable["mstCorrelationID"] = m_NowCharaData.Unions[_num].NFMHEAFFOEL;
+		hashtable["mstCorrelationID"] = m_NowCharaData.Unions[_num].GetMstId();
 		Api.Request("correlation/readCorrelation", hashtable, delegate(object result)
 		{
 			DisplayRecord displayRecord = new DisplayRecord(result);

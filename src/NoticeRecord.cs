@@ -73,6 +73,9 @@ public class NoticeRecord : SettingsReader
 	{
 	}
 
+	/// <summary>The lead character's name image that EventAnnounce shows.</summary>
+	public string NameImageName { get; private set; }
+
 	public string EventText
 	{
 		get
@@ -96,6 +99,7 @@ public class NoticeRecord : SettingsReader
 		this.EventNoticeType = this.ReadValue<NoticeRecord.NoticeKind>("eventNoticeType");
 		this.KeyImageName = this.ReadValue<string>("keyImageName");
 		this.BgImageName = this.ReadValue<string>("bgImageName");
+		this.NameImageName = this.ReadValue<string>("nameImageName");
 		this.EventText = this.ReadValue<string>("eventText");
 		// The card list comes from the "cardList" key, with each entry built as a CardInfo2 from
 		// its own nested data.

@@ -61,7 +61,7 @@ public static partial class PurchaseFlow {
             // Cleared even when no entry was found, so waiting never outlasts this coroutine.
             isWaitingForCheck = false;
 
-        ScreenManager.ADDANJIMDMK(onComplete,true);
+        ScreenManager.ResetLoading(); if (onComplete != null) onComplete();
 
         yield break;
     }

@@ -155,9 +155,9 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         string vname = "bv_" + id.ToString("000");
         return PlayVoice(vname, func);
     }
-	public static uint PlaySE(uint id, bool isLocal = false){
-		// The cast selects the overload that takes a callback.
-		return PlaySE(id, (VoiceCallback)null, isLocal);
+	public static uint PlaySE(uint id, bool loop = false){
+		// The cast selects the overload that takes a callback; the flag reaches Music.PlaySE as its loop flag.
+		return PlaySE(id, (VoiceCallback)null, loop);
 	}
     public static uint PlaySE(uint id, VoiceCallback func, bool isLocal = false)
     {
