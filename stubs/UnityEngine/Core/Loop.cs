@@ -285,13 +285,15 @@ namespace UnityEngine
             return true;
         }
 
-        // Drops every object, loaded asset and all loop state (scene registrations and PlayerPrefs' file stay), for tests.
+        // Drops every object, loaded asset and all loop state, for tests. Scene registrations stay; PlayerPrefs are
+        // read again from their file (under Application.persistentDataPath, which a test may have changed).
         public static void Reset()
         {
             PlayerLoop.Reset();
             SceneManager.Reset();
             Resources.Reset();
             Input.Reset();
+            PlayerPrefs.Reload();
         }
 
         static void OneFrame()
