@@ -79,11 +79,11 @@ public class MainStorySelect : BaseMenu
 			{
 				TutorialManager.TutorialProcessRun(m_PageItem.chapterGroup.storyGroup.Items[0].gameObject);
 			}
-			StartCoroutine(StoryUnlockPopups.UnlockStoryCoroutine(storyItem.mainStory.UnionId, storyItem.storyData.MstMainStoryId, delegate
+			StartCoroutine(StoryUnlockPopups.UnlockStoryCoroutine(storyItem.mainStory.UnionId, storyItem.storyData.MainStoryId, delegate
 			{
 				if (TutorialManager.IsTutorialPending)
 				{
-					storyItem.storyData.RunUnlockTutorial();
+					storyItem.storyData.OpenStage();
 					TutorialManager.TutorialProcessRun();
 				}
 				// Runs only after the unlock popups call back, and refreshes the page once the
@@ -101,7 +101,7 @@ public class MainStorySelect : BaseMenu
 		m_SelectStory = storyItem;
 		// The returned yield instruction is ignored here; the scene change happens from the
 		// success callback instead.
-		ReqStartStory(storyItem.mainStory.UnionId, storyItem.storyData.MstMainStoryId, OnSuccessStartStory);
+		ReqStartStory(storyItem.mainStory.UnionId, storyItem.storyData.MainStoryId, OnSuccessStartStory);
 	}
 
 	private static CustomYieldInstruction ReqStartStory(uint mstUnionID, uint mstMainStoryID, Action<object> onSuccess)
@@ -149,7 +149,7 @@ public class MainStorySelect : BaseMenu
 		dictionary.Add("type", StoryScene.StoryType.MAIN);
 		dictionary.Add("back_menu", SceneId.MainStorySelect);
 		dictionary.Add("first_rewards", rewards);
-		dictionary.Add("story_id", m_SelectStory.chapterItem.chapterData.EpisodeId);
+		dictionary.Add("story_id", m_SelectStory.chapterItem.chapterData.ChapterId);
 		dictionary.Add("id", m_SelectStory.mainStory.UnionId);
 		VoiceFileUtility.CheckDownloadable(voiceList, delegate(bool exists)
 		{

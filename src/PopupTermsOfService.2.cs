@@ -67,7 +67,7 @@ public partial class PopupTermsOfService : PopupBase
 		// it before Open.
 		base.gameObject.SetActive(value: false);
 		Open(TextKeys.Close, AcceptTermsSe7Enter);
-		string baseUrl = WebviewManager.PopupOptionKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		// With no base address there is no page to show, so the popup is finished at once instead
 		// of creating an empty web view.
 		if (string.IsNullOrEmpty(baseUrl))
@@ -91,7 +91,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = false;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, AcceptTermsSe2Close);
-		string baseUrl = WebviewManager.PopupOptionKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			DeclineTermsSe4();
@@ -161,7 +161,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = true;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, AcceptTermsSe4);
-		string baseUrl = WebviewManager.PopupOptionKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			AcceptTermsSe2Close();
@@ -200,7 +200,7 @@ public partial class PopupTermsOfService : PopupBase
 	}
 
 	/// <summary>
-	/// The base address comes from StorageKey instead of CdnBaseUrl. An empty result closes the
+	/// The base address comes from CdnBaseUrl. An empty result closes the
 	/// popup with a Close result.
 	/// </summary>
 	public void ShowTermsCheckedNoYesFallback(System.Action handler)
@@ -210,7 +210,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = false;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, AcceptTermsSe4);
-		string baseUrl = WebviewManager.StorageKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			OnClosePopup();
@@ -351,7 +351,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = true;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, DeclineTermsSe2);
-		string baseUrl = WebviewManager.TypeKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			OnClosePopup();
@@ -381,7 +381,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = true;
 		base.gameObject.SetActive(value: false);
 		Open(TextKeys.Close, AcceptTermsSe4Elk);
-		string baseUrl = WebviewManager.PopupOptionKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			AcceptTermsSe5Jmld();
@@ -448,7 +448,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = false;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, CancelTermsSe7);
-		string baseUrl = WebviewManager.PopupOptionKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			AcceptTermsSe2Close();
@@ -613,7 +613,7 @@ public partial class PopupTermsOfService : PopupBase
 	}
 
 	/// <summary>
-	/// The base address comes from TypeKey. An empty value ends in a decline.
+	/// The base address comes from CdnBaseUrl. An empty value ends in a decline.
 	/// </summary>
 	public void ShowTermsCheckedYesFallbackAlt(System.Action handler)
 	{
@@ -622,7 +622,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = true;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, DeclineTermsSe5Fkij);
-		string baseUrl = WebviewManager.TypeKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			DeclineTermsSe4();
@@ -725,7 +725,7 @@ public partial class PopupTermsOfService : PopupBase
 	}
 
 	/// <summary>
-	/// Both switches start off. An empty StorageKey result closes with a Close result.
+	/// Both switches start off. An empty CdnBaseUrl closes with a Close result.
 	/// </summary>
 	public void ShowTermsAllOff(System.Action handler)
 	{
@@ -734,7 +734,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = false;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, DeclineTermsSe3);
-		string baseUrl = WebviewManager.StorageKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			DeclineTermsSe5Fkij();
@@ -826,7 +826,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = true;
 		base.gameObject.SetActive(value: true);
 		Open(TextKeys.Close, AcceptTermsSe4Elk);
-		string baseUrl = WebviewManager.TypeKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			AcceptTermsSe4Elk();
@@ -908,7 +908,7 @@ public partial class PopupTermsOfService : PopupBase
 	}
 
 	/// <summary>
-	/// The box starts unticked while the accept button starts on. An empty TypeKey result accepts
+	/// The box starts unticked while the accept button starts on. An empty CdnBaseUrl accepts
 	/// immediately.
 	/// </summary>
 	public void ShowTermsHiddenCheckOff(System.Action handler)
@@ -918,7 +918,7 @@ public partial class PopupTermsOfService : PopupBase
 		m_YesButtonSwitchObject.IsOn = true;
 		base.gameObject.SetActive(value: false);
 		Open(TextKeys.Close, AcceptTermsSe5Jmld);
-		string baseUrl = WebviewManager.TypeKey();
+		string baseUrl = WebviewManager.CdnBaseUrl;
 		if (string.IsNullOrEmpty(baseUrl))
 		{
 			AcceptTermsSe7Enter();
