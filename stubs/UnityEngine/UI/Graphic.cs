@@ -39,6 +39,7 @@ namespace UnityEngine.UI
         [SerializeField] private VerticalWrapMode m_VerticalOverflow = VerticalWrapMode.Truncate;
 
         public virtual string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
+        public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
         public TextAnchor alignment { get { return m_Alignment; } set { m_Alignment = value; } }
         public bool resizeTextForBestFit { get { return m_BestFit; } set { m_BestFit = value; } }
         public int resizeTextMinSize { get { return m_MinSize; } set { m_MinSize = value; } }
