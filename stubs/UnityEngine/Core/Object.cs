@@ -221,6 +221,17 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive) => m_GameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
+        /// <summary>The first T on this object or an ancestor (active objects only, as the engine does).</summary>
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                if (!t.gameObject.activeInHierarchy) continue;
+                T c = t.GetComponent<T>();
+                if (c != null) return c;
+            }
+            return default(T);
+        }
         public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
     }
 
