@@ -14,7 +14,7 @@ using System.Threading;
 
 namespace GameServer
 {
-    public sealed class StandInServer : IDisposable
+    public sealed partial class StandInServer : IDisposable
     {
         // The salts the game's Server.cs uses: hashSalt for the "h" pair inside "p", formHashSalt
         // for the form field "h".
@@ -44,6 +44,10 @@ namespace GameServer
             {
                 ["common/checkInReview"] = CheckInReview,
             };
+            // The routes of the other jobs: methods marked [Route("...")] in the other files of this class.
+            foreach (var method in typeof(StandInServer).GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public))
+                foreach (RouteAttribute route in method.GetCustomAttributes(typeof(RouteAttribute), false))
+                    routes[route.Path] = (Func<Dictionary<string, string>, object>)method.CreateDelegate(typeof(Func<Dictionary<string, string>, object>), this);
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         }
 
