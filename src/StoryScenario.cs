@@ -839,10 +839,62 @@ public partial class StoryScenario : MonoBehaviour
 	{
 
 		EndCommand();
+#if STORY_TRANSITION_FRAMEWORK
 		
-		// 次の画面へ：StoryScene の終了処理（報酬表示、戻り先の画面）に渡す
+		StoryMaster TempMaster = new StoryMaster();
+		StoryScene.StoryMasterData TempStoryData;
+		TempStoryData = TempMaster.StoryMasterGetData(m_StoryID);
+		// The completion log is sent only for Main stories whose back is "first".
+		if (TempStoryData.back == "first" && m_StoryType == StoryScene.StoryType.Main)
+		{
+			Log.BI_LogStoryComplete(TempStoryData.id);
+		}
+
+		StoryManager.GetInstance().LoadResRelease();
+
+		//次へ行くとき用のデータをセーブ
+		if (StoryScene.StoryType.Main == m_StoryType)
+		{
+			// The flag makes sure the follow-up save is written once.
+			if (DataMng.Instance().GetSaveFlagStory() == false)
+			{
+				DataMng.Instance().SetSaveFlagStory(true);
+				StoryScene.SAVE_STORY_DATA _saveData = new StoryScene.SAVE_STORY_DATA();
+				_saveData.type = m_StoryType;
+				_saveData.id = m_StoryID;
+				_saveData.TrustPathId = m_ScenarioPathID;
+				_saveData.Page = StoryScene.PAGE_NUM.After;
+				_saveData.byTrans = (byte)SceneLoadPacket.TransType.SceneFade;
+				StoryScene.SaveLoadStoryData(_saveData);
+			}
+
+			TransitionManager.Instance.StartTransition(
+				TransitionData.FrontScene.Create()
+				.SetNext(SceneManager.Scene.TRUST)
+				.SetFade(TransitionData.FadeType.FadeOut_Quick)
+				.SetIsTransEffect(true)
+				.SetAllTimeKeepRenderTex(TransitionScreenShot.SCREEN_SHOT_KEEP_TIME)
+			);
+		}
+		else
+		{
+			Value _value = new Value();
+			_value.Value_BackPageNumber = 1;
+			_value.Value_BackSceneName = BackScene.SCENE.QUEST;
+			_value.Value_FadeType = FadeManager.FADE_TYPE.RENDER_TEXTURE;
+			_value.Value_TransEffect = true;
+			SceneManager.instance.TransScene(SceneManager.Scene.HOME_BACK, true, _value);
+			SceneManager.instance.TransSceneHomeBackScene(SceneManager.Scene.QUEST, true);
+			yield return null;
+		}
+
+		yield return null;
+#else
+		// The transition framework above (TransitionManager, DataMng, SceneManager.instance ...) is
+		// held by no file of this game: StoryScene's end callback goes on to the next screen.
 		m_callback(false);
 		yield return null;
+#endif
 	}
 
 	/// <summary>
