@@ -7,34 +7,15 @@ public static partial class SpriteLoader
 	/// <summary>
 	/// Routine of LoadSpriteByIdCached: the thumbnail of card FrameIndex.
 	/// </summary>
-	private sealed class AssetLoadEnumerator2 : IEnumerator
+	private sealed class AssetLoadEnumerator2 : RoutineBody
 	{
 		internal uint FrameIndex;
 
 		internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
 
-		private IEnumerator body;
-
-		public object Current
+		protected override IEnumerator Create()
 		{
-			get
-			{
-				return body == null ? null : body.Current;
-			}
-		}
-
-		public bool MoveNext()
-		{
-			if (body == null)
-			{
-				body = LoadCardThumb(FrameIndex, OnLoaded);
-			}
-			return body.MoveNext();
-		}
-
-		public void Reset()
-		{
-			throw new NotSupportedException();
+			return LoadCardThumb(FrameIndex, OnLoaded);
 		}
 	}
 

@@ -7,7 +7,7 @@ public static partial class SpriteLoader
 	/// <summary>
 	/// Routine of LoadObjectWithPath: the story effect Path of id Index, through LoadAdvEffect.
 	/// </summary>
-	private sealed class AssetLoadEnumerator3 : IEnumerator
+	private sealed class AssetLoadEnumerator3 : RoutineBody
 	{
 		internal uint Index;
 
@@ -15,28 +15,9 @@ public static partial class SpriteLoader
 
 		internal Action<ulong, UnityEngine.Object> OnLoaded;
 
-		private IEnumerator body;
-
-		public object Current
+		protected override IEnumerator Create()
 		{
-			get
-			{
-				return body == null ? null : body.Current;
-			}
-		}
-
-		public bool MoveNext()
-		{
-			if (body == null)
-			{
-				body = LoadAdvEffect(Index, Path, OnLoaded);
-			}
-			return body.MoveNext();
-		}
-
-		public void Reset()
-		{
-			throw new NotSupportedException();
+			return LoadAdvEffect(Index, Path, OnLoaded);
 		}
 	}
 }

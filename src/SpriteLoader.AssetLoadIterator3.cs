@@ -7,34 +7,15 @@ public static partial class SpriteLoader
 	/// <summary>
 	/// Routine of LoadSpriteByEntry: the chapter background named KeySuffix; its key number is the digits after the last underscore.
 	/// </summary>
-	private sealed class AssetLoadIterator3 : IEnumerator
+	private sealed class AssetLoadIterator3 : RoutineBody
 	{
 		internal string KeySuffix;
 
 		internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
 
-		private IEnumerator body;
-
-		public object Current
+		protected override IEnumerator Create()
 		{
-			get
-			{
-				return body == null ? null : body.Current;
-			}
-		}
-
-		public bool MoveNext()
-		{
-			if (body == null)
-			{
-				body = LoadChapterBackground(KeySuffix, OnLoaded);
-			}
-			return body.MoveNext();
-		}
-
-		public void Reset()
-		{
-			throw new NotSupportedException();
+			return LoadChapterBackground(KeySuffix, OnLoaded);
 		}
 	}
 

@@ -7,7 +7,7 @@ public static partial class SpriteLoader
 	/// <summary>
 	/// Routine of LoadObjectWithKey: the battle effect prefab resourcePath of id sourceId.
 	/// </summary>
-	private sealed class AssetLoadState : IEnumerator
+	private sealed class AssetLoadState : RoutineBody
 	{
 		internal uint sourceId;
 
@@ -15,28 +15,9 @@ public static partial class SpriteLoader
 
 		internal Action<ulong, UnityEngine.Object> onLoaded;
 
-		private IEnumerator body;
-
-		public object Current
+		protected override IEnumerator Create()
 		{
-			get
-			{
-				return body == null ? null : body.Current;
-			}
-		}
-
-		public bool MoveNext()
-		{
-			if (body == null)
-			{
-				body = LoadBattleEffect(sourceId, resourcePath, onLoaded);
-			}
-			return body.MoveNext();
-		}
-
-		public void Reset()
-		{
-			throw new NotSupportedException();
+			return LoadBattleEffect(sourceId, resourcePath, onLoaded);
 		}
 	}
 

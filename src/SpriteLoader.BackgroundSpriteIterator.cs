@@ -7,34 +7,15 @@ public static partial class SpriteLoader
 	/// <summary>
 	/// Routine of LoadSpriteByPath: the background named FileName, through LoadBackgroundSprite.
 	/// </summary>
-	private sealed class BackgroundSpriteIterator : IEnumerator
+	private sealed class BackgroundSpriteIterator : RoutineBody
 	{
 		internal string FileName;
 
 		internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
 
-		private IEnumerator body;
-
-		public object Current
+		protected override IEnumerator Create()
 		{
-			get
-			{
-				return body == null ? null : body.Current;
-			}
-		}
-
-		public bool MoveNext()
-		{
-			if (body == null)
-			{
-				body = LoadBackgroundSprite(FileName, OnLoaded);
-			}
-			return body.MoveNext();
-		}
-
-		public void Reset()
-		{
-			throw new NotSupportedException();
+			return LoadBackgroundSprite(FileName, OnLoaded);
 		}
 	}
 }

@@ -7,34 +7,15 @@ public static partial class SpriteLoader
 	/// <summary>
 	/// Routine of LoadSpriteByOrdinal: the battle stage background Index.
 	/// </summary>
-	private sealed class BackgroundSpriteLoadIterator : IEnumerator
+	private sealed class BackgroundSpriteLoadIterator : RoutineBody
 	{
 		internal uint Index;
 
 		internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
 
-		private IEnumerator body;
-
-		public object Current
+		protected override IEnumerator Create()
 		{
-			get
-			{
-				return body == null ? null : body.Current;
-			}
-		}
-
-		public bool MoveNext()
-		{
-			if (body == null)
-			{
-				body = LoadStageBackground(Index, OnLoaded);
-			}
-			return body.MoveNext();
-		}
-
-		public void Reset()
-		{
-			throw new NotSupportedException();
+			return LoadStageBackground(Index, OnLoaded);
 		}
 	}
 

@@ -7,34 +7,15 @@ public static partial class SpriteLoader
 	/// <summary>
 	/// Routine of LoadSpriteFromGroup: the battle thumbnail of enemy Variant.
 	/// </summary>
-	private sealed class ConfigSpriteLoader : IEnumerator
+	private sealed class ConfigSpriteLoader : RoutineBody
 	{
 		internal uint Variant;
 
 		internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
 
-		private IEnumerator body;
-
-		public object Current
+		protected override IEnumerator Create()
 		{
-			get
-			{
-				return body == null ? null : body.Current;
-			}
-		}
-
-		public bool MoveNext()
-		{
-			if (body == null)
-			{
-				body = LoadEnemyThumb(Variant, OnLoaded);
-			}
-			return body.MoveNext();
-		}
-
-		public void Reset()
-		{
-			throw new NotSupportedException();
+			return LoadEnemyThumb(Variant, OnLoaded);
 		}
 	}
 

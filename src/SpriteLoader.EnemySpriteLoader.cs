@@ -7,34 +7,15 @@ public static partial class SpriteLoader
 	/// <summary>
 	/// Routine of LoadSpriteFromCollection: the battle picture of enemy Variant.
 	/// </summary>
-	private sealed class EnemySpriteLoader : IEnumerator
+	private sealed class EnemySpriteLoader : RoutineBody
 	{
 		internal uint Variant;
 
 		internal Action<ulong, ResourceHandle, Sprite> OnLoaded;
 
-		private IEnumerator body;
-
-		public object Current
+		protected override IEnumerator Create()
 		{
-			get
-			{
-				return body == null ? null : body.Current;
-			}
-		}
-
-		public bool MoveNext()
-		{
-			if (body == null)
-			{
-				body = LoadEnemySprite(Variant, OnLoaded);
-			}
-			return body.MoveNext();
-		}
-
-		public void Reset()
-		{
-			throw new NotSupportedException();
+			return LoadEnemySprite(Variant, OnLoaded);
 		}
 	}
 

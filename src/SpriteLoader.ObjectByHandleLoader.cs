@@ -7,7 +7,7 @@ public static partial class SpriteLoader
 	/// <summary>
 	/// Routine of LoadObjectByHandle: the object at AssetName under ResourceId, through Load.
 	/// </summary>
-	private sealed class ObjectByHandleLoader : IEnumerator
+	private sealed class ObjectByHandleLoader : RoutineBody
 	{
 		internal string AssetName;
 
@@ -15,28 +15,9 @@ public static partial class SpriteLoader
 
 		internal Action<ulong, UnityEngine.Object> Callback;
 
-		private IEnumerator body;
-
-		public object Current
+		protected override IEnumerator Create()
 		{
-			get
-			{
-				return body == null ? null : body.Current;
-			}
-		}
-
-		public bool MoveNext()
-		{
-			if (body == null)
-			{
-				body = Load(AssetName, ResourceId, Callback);
-			}
-			return body.MoveNext();
-		}
-
-		public void Reset()
-		{
-			throw new NotSupportedException();
+			return Load(AssetName, ResourceId, Callback);
 		}
 	}
 }
