@@ -81,4 +81,15 @@ public static class GameHost
 		typeof(Startup).GetField("serverCd", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(startup, env);
 		return startup;
 	}
+
+	/// <summary>
+	/// The menu prefabs (MenuPrefabs/{name}, UnitySceneManager's menu names) whose asset name is not the
+	/// name of the menu class they carry.
+	/// </summary>
+	public static void RegisterMenuPrefabs()
+	{
+		EngineHost.RegisterPrefab("PresentBox", typeof(PresentBoxMenu));
+		EngineHost.RegisterPrefab("LoginBonus", typeof(LoginBonusMenu));
+		EngineHost.RegisterPrefab("BeginnerMissionMenu", typeof(MissionMenuBeginner));
+	}
 }

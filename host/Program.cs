@@ -30,6 +30,7 @@ public static class Program
 		}
 		GameHost.Configure(string.IsNullOrEmpty(server) ? "http://127.0.0.1:5080" : server);
 		GameHost.RegisterScenes();
+		GameHost.RegisterMenuPrefabs();
 		GameHost.CreateStartup(env);
 		Console.WriteLine("[host] start: " + env + ", server " + Environment.GetEnvironmentVariable("GAME_SERVER"));
 

@@ -14,7 +14,7 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly Dictionary<(string, Type), Object> s_Cache = new Dictionary<(string, Type), Object>();
-        static readonly Dictionary<string, Type> s_Classes = new Dictionary<string, Type>();
+        internal static readonly Dictionary<string, Type> s_Classes = new Dictionary<string, Type>();
         const int MaxPlaceholderDepth = 3;
 
         public static Object Load(string path) => Load(path, typeof(Object));

@@ -265,6 +265,10 @@ namespace UnityEngine
             if (index >= 0) s_Scenes[index] = (name, rootComponent); else s_Scenes.Add((name, rootComponent));
         }
 
+        // A prefab whose asset name is not the name of the game class it carries (MenuPrefabs/PresentBox carries
+        // PresentBoxMenu): Resources.Load of that name answers a placeholder prefab carrying component.
+        public static void RegisterPrefab(string name, Type component) => Resources.s_Classes[name] = component;
+
         public static bool QuitRequested => PlayerLoop.s_QuitRequested;
 
         // Runs count frames (fewer if Application.Quit is called).
