@@ -61,4 +61,56 @@ public class SocialTests : IDisposable
 			Assert.Null(server.Presents[user][1].Received);
 		}
 	}
+
+	// The option menu's friend list button: LoadMenu(FriendListMenu) -> friend/followList; both tabs list their users.
+	[Fact]
+	public void FriendListShowsFollowsAndFollowers()
+	{
+		using (var server = StartAtTitle())
+		{
+			uint me = UserSession.CurrentSession;
+			server.AddPlayer(me, 1000, "Me", 1, 10);
+			server.AddPlayer(2, 2000, "Followed", 1, 5);
+			server.AddPlayer(3, 3000, "Fan", 2, 7);
+			server.AddPlayer(4, 4000, "Stranger", 3, 8);
+			server.Follows.Add((me, 2));
+			server.Follows.Add((3, me));
+			// The menu prefab's row template is the friend list row prefab (a reference that the editor sets).
+			BaseMenu prefab = Resources.Load<BaseMenu>("MenuPrefabs/FriendListMenu");
+			typeof(FriendListMenu).GetField("m_FriendListRectItem", BindingFlags.NonPublic | BindingFlags.Instance)
+				.SetValue(prefab, Resources.Load<FriendListItem>("FriendListItem").GetComponent<RectTransform>());
+			UnitySceneManager.LoadMenu(SceneId.FriendListMenu, null, false);
+			Func<FriendListMenu> menu = UnityEngine.Object.FindObjectOfType<FriendListMenu>;
+			Assert.True(EngineHost.RunUntil(() => menu() != null && Field<FriendListData>(menu(), "friendListData") != null
+				&& Field<ItemListCreator>(menu(), "m_FollowerList").Count == 1, 20));
+			var data = Field<FriendListData>(menu(), "friendListData");
+			Assert.Equal("Followed", Assert.Single(data.FollowItems).UserName);
+			Assert.Equal(2, Assert.Single(data.FollowerItems).FriendType);
+			Assert.Equal(1, Field<ItemListCreator>(menu(), "m_FollowList").Count);
+		}
+	}
+
+	// The friend list's search button: FriendSearchMenu -> friend/search by player ID -> the result popup's follow
+	// button -> friend/follow.
+	[Fact]
+	public void FriendSearchFindsAPlayerAndFollowsThem()
+	{
+		using (var server = StartAtTitle())
+		{
+			uint me = UserSession.CurrentSession;
+			server.AddPlayer(4, 4000, "Stranger", 3, 8);
+			UnitySceneManager.LoadMenu(SceneId.FriendSearchMenu, null, true);
+			Func<FriendSearchMenu> menu = UnityEngine.Object.FindObjectOfType<FriendSearchMenu>;
+			Assert.True(EngineHost.RunUntil(() => menu() != null, 20));
+			EngineHost.RunFrames(2);
+			Field<InputField>(menu(), "m_TextInputField").text = "4000";
+			menu().OnValueChanged();
+			menu().OnSearch();
+			Func<PopupFriendSearchResult> popup = UnityEngine.Object.FindObjectOfType<PopupFriendSearchResult>;
+			Assert.True(EngineHost.RunUntil(() => popup() != null && popup().gameObject.activeInHierarchy, 20));
+			Assert.Equal("Stranger", Field<Text>(popup(), "m_UserNameLbl").text);
+			popup().OnFollow();
+			Assert.True(EngineHost.RunUntil(() => server.Follows.Contains((me, 4u)), 20));
+		}
+	}
 }
