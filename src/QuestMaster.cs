@@ -24,6 +24,24 @@ public class QuestMaster : MasterTable<QuestMaster>
 		SortNo = OHKLMINIGFA<int>("sort_no");
 	}
 
+	/// <summary>Fills the table from mst_quest (a JSON array of rows), keyed by QuestId as text.</summary>
+	protected override bool CGFLPJMLKNC(string json)
+	{
+		List<object> rows = MiniJSON.Json.Deserialize(json) as List<object>;
+		for (int i = 0; i < rows.Count; i++)
+		{
+			QuestMaster master = new QuestMaster(rows[i] as Dictionary<string, object>);
+			GINDJFDGICB.Add(master.QuestId.ToString(), master);
+		}
+		return true;
+	}
+
+	/// <summary>Quest tables are under the "quest/" folder, as the area tables.</summary>
+	protected override string KEALOPIKNOJ(string fileName)
+	{
+		return "quest/" + fileName;
+	}
+
 	/// <summary>このクエストのエリア(ステージ)の一覧.</summary>
 	public List<QuestAreaMaster> Helps()
 	{

@@ -103,6 +103,7 @@ namespace GameServer
             Dictionary<string, string> args = ReadParameters(form, out error);
             if (args == null)
             {
+                Console.WriteLine("[server] " + route + " refused: " + error);
                 Reply(ctx, 400, "text/plain", error);
                 return;
             }
@@ -116,7 +117,9 @@ namespace GameServer
                 ["masterVersion"] = MasterVersion,
                 ["result"] = result,
             };
-            Reply(ctx, 200, "application/json", JsonSerializer.Serialize(envelope));
+            string json = JsonSerializer.Serialize(envelope);
+            Console.WriteLine("[server] " + route + " -> " + json);
+            Reply(ctx, 200, "application/json", json);
         }
 
         /// <summary>
