@@ -71,11 +71,13 @@ public static class GameHost
 
 	/// <summary>
 	/// Creates the first scene's objects: MainManager (which keeps itself across scenes and adds the
-	/// managers) and Startup with its serverCd set to env.
+	/// managers), the PopupManager that shows Startup's server errors, and Startup with its serverCd
+	/// set to env.
 	/// </summary>
 	public static Startup CreateStartup(ServerEnvironment env)
 	{
 		new GameObject("MainManager").AddComponent<MainManager>();
+		UnityEngine.Object.Instantiate(Resources.Load<PopupManager>("PopupManager"));
 		GameObject root = new GameObject("Startup");
 		Startup startup = root.AddComponent<Startup>();
 		typeof(Startup).GetField("serverCd", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(startup, env);

@@ -47,11 +47,19 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void ServerDownShowsTheRetryPopupAndStaysAtTheStart()
+	public void ServerDownShowsTheRetryPopupAndItsButtonSendsTheRequestAgain()
 	{
-		Begin(StandInServer.FreePort());
-		Assert.True(EngineHost.RunUntil(() => PopupMultiSelect.IsAnyPopupOpen, 30));
-		Assert.NotEqual("Boot", SceneManager.GetActiveScene().name);
+		int port = StandInServer.FreePort();
+		Begin(port);
+		Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<PopupMultiSelect>() != null, 30));
 		Assert.Null(UnityEngine.Object.FindObjectOfType<Boot>());
+		using (var server = new StandInServer(port))
+		{
+			server.Start();
+			PopupMultiSelect popup = UnityEngine.Object.FindObjectOfType<PopupMultiSelect>();
+			typeof(PopupMultiSelect).GetMethod("OnButtonPressed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(popup, new object[] { 0 });
+			Assert.True(EngineHost.RunUntil(TitleStarted, 60));
+			Assert.Equal(ServerEnvironment.Release, UserSession.CurrentEnvironment);
+		}
 	}
 }
