@@ -11,10 +11,12 @@ using Xunit;
 // The start as the host joins it: Startup (InReview build) -> common/checkInReview -> Boot -> Splash -> Title.
 public class StartTests : IDisposable
 {
-	static void Begin(int serverPort)
+	readonly string saves = Directory.CreateTempSubdirectory("game-test-").FullName;
+
+	void Begin(int serverPort)
 	{
 		EngineHost.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-test-").FullName);
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saves);
 		GameHost.Configure("http://127.0.0.1:" + serverPort);
 		GameHost.RegisterScenes();
 		// The scene object that Api's first use creates, gone with the previous test's objects.
@@ -30,7 +32,11 @@ public class StartTests : IDisposable
 		return !string.IsNullOrEmpty(version.text);
 	}
 
-	public void Dispose() => EngineHost.Reset();
+	public void Dispose()
+	{
+		EngineHost.Reset();
+		Directory.Delete(saves, true);
+	}
 
 	[Fact]
 	public void InReviewBuildAsksTheServerAndReachesTheTitleOnRelease()
