@@ -12,7 +12,8 @@ public static class GameHost
 {
 	/// <summary>
 	/// Sets the engine stand-in's settings: texts and master tables from the repository's data/
-	/// folder, the persistent folder (a new temp folder unless UNITY_PERSISTENT_DATA_PATH is set),
+	/// folder, the persistent folder (the temp folder's game-host/, kept between runs as a device's
+	/// storage, unless UNITY_PERSISTENT_DATA_PATH is set),
 	/// and GAME_SERVER, the address that every ".example" host of the game goes to.
 	/// </summary>
 	public static void Configure(string server)
@@ -23,7 +24,7 @@ public static class GameHost
 		}
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")))
 		{
-			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-host-").FullName);
+			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-host"));
 		}
 		if (!string.IsNullOrEmpty(server))
 		{
