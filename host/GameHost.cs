@@ -81,4 +81,18 @@ public static class GameHost
 		typeof(Startup).GetField("serverCd", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(startup, env);
 		return startup;
 	}
+
+	/// <summary>
+	/// The managers that the game's scenes hold beside their root (scene switch, fades, popups,
+	/// header). The scene files are not here, so the host creates them once from placeholder
+	/// prefabs of their classes and keeps them across scene loads, as UnitySceneManager's own load
+	/// coroutine (which runs through the Blank scene) needs.
+	/// </summary>
+	public static void CreateSceneManagers()
+	{
+		foreach (Type type in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(PopupManager), typeof(CommonUI), typeof(WebviewManager) })
+		{
+			UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load(type.Name, type)));
+		}
+	}
 }

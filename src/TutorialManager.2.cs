@@ -27,9 +27,9 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	{
 		get
 		{
-			// True until the current progress is exactly End. This also holds when no instance
-			// exists, because IsFirstProgress then returns false.
-			return !TutorialManager.IsFirstProgress(TutorialManager.TutorialStep.End);
+			// True while a tutorial instance exists and its progress is not End. Init creates no
+			// instance for a finished tutorial, so none means no tutorial is pending.
+			return SingletonMonoBehaviour<TutorialManager>.SharedInstanceSet && !TutorialManager.IsFirstProgress(TutorialManager.TutorialStep.End);
 		}
 	}
 
