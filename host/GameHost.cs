@@ -98,4 +98,15 @@ public static class GameHost
 			UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load(type.Name, type)));
 		}
 	}
+
+	/// <summary>
+	/// The menu prefabs (MenuPrefabs/{name}, UnitySceneManager's menu names) whose asset name is not the
+	/// name of the menu class they carry.
+	/// </summary>
+	public static void RegisterMenuPrefabs()
+	{
+		EngineHost.RegisterPrefab("PresentBox", typeof(PresentBoxMenu));
+		EngineHost.RegisterPrefab("LoginBonus", typeof(LoginBonusMenu));
+		EngineHost.RegisterPrefab("BeginnerMissionMenu", typeof(MissionMenuBeginner));
+	}
 }
