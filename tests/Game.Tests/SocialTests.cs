@@ -28,9 +28,7 @@ public class SocialTests : IDisposable
 		GameHost.CreateStartup(ServerEnvironment.InReview);
 		Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<TitleMenu>() != null, 60));
 		EngineHost.RunFrames(30);
-		// The main menu scene's managers (scene objects in the engine).
-		foreach (Type manager in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(CommonUI), typeof(PopupManager) })
-			UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load(manager.Name, manager)));
+		GameHost.CreateSceneManagers();
 		EngineHost.RunFrames(5);
 		return server;
 	}
@@ -111,6 +109,27 @@ public class SocialTests : IDisposable
 			Assert.Equal("Stranger", Field<Text>(popup(), "m_UserNameLbl").text);
 			popup().OnFollow();
 			Assert.True(EngineHost.RunUntil(() => server.Follows.Contains((me, 4u)), 20));
+		}
+	}
+
+	// The main menu with the login bonus flag: LoadMenu(LoginBonus) -> common/loginBonus; the day's stamp and
+	// reward popup show, the reward goes to the present box, a tap goes on to the main menu.
+	[Fact]
+	public void LoginBonusStampsTheDayAndSendsItsRewardToThePresentBox()
+	{
+		using (var server = StartAtTitle())
+		{
+			string user = UserSession.CurrentSession.ToString();
+			UnitySceneManager.LoadMenu(SceneId.LoginBonus, null, false);
+			Func<PopupRewardItem> popup = UnityEngine.Object.FindObjectOfType<PopupRewardItem>;
+			Assert.True(EngineHost.RunUntil(() => popup() != null, 20));
+			Assert.Equal(1, server.LoginBonuses[user].count);
+			Assert.Equal("Login bonus day 1", Assert.Single(server.Presents[user]).Message);
+			// The popup's button, then a tap: the screen goes on to the main menu.
+			popup().Close();
+			EngineHost.RunFrames(30);
+			Input.SetMouse(Vector3.zero, 0);
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "MainMenu", 20));
 		}
 	}
 }

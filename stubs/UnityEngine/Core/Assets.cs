@@ -106,7 +106,7 @@ namespace UnityEngine
                     var ft = f.FieldType;
                     var value = f.GetValue(c);
                     if (value == null && ft == typeof(string)) { f.SetValue(c, ""); continue; }
-                    if (ft.IsArray) { if (value == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+                    if (ft.IsArray) { if (value == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); else FillElements((Array)value); continue; }
                     if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { if (value == null) f.SetValue(c, Activator.CreateInstance(ft)); continue; }
                     if (value == null && ft.IsClass && !typeof(Object).IsAssignableFrom(ft) && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null)
                     { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
@@ -114,6 +114,14 @@ namespace UnityEngine
                     f.SetValue(c, Placeholder(c, ft, f.Name, owners));
                 }
             owners.RemoveAt(owners.Count - 1);
+        }
+
+        // The serializer keeps no null element in an array of a serializable class: each gets a new object.
+        static void FillElements(Array array)
+        {
+            var et = array.GetType().GetElementType();
+            if (!et.IsClass || typeof(Object).IsAssignableFrom(et) || !et.IsDefined(typeof(SerializableAttribute), false) || et.GetConstructor(Type.EmptyTypes) == null) return;
+            for (int i = 0; i < array.Length; i++) if (array.GetValue(i) == null) array.SetValue(Activator.CreateInstance(et), i);
         }
 
         static Object Placeholder(Component owner, Type type, string name, List<Component> owners)
