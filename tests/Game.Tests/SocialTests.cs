@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Elnotec;
 using GameServer;
@@ -130,6 +131,32 @@ public class SocialTests : IDisposable
 			EngineHost.RunFrames(30);
 			Input.SetMouse(Vector3.zero, 0);
 			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "MainMenu", 20));
+		}
+	}
+
+	// The main menu's mission button (beginner missions): LoadMenu(MissionBeginner) -> mission/beginnerMissionList
+	// with the states the server works out; a cleared mission's button -> mission/receiveBeginnerMissionReward.
+	[Fact]
+	public void BeginnerMissionsShowTheirStateAndGiveAClearedMissionsReward()
+	{
+		using (var server = StartAtTitle())
+		{
+			string user = UserSession.CurrentSession.ToString();
+			server.GivePresent(user, 2, 1, 1, "Gift").Received = DateTime.Now;
+			// The menu prefab holds its mission rows under the item root.
+			BaseMenu prefab = Resources.Load<BaseMenu>("MenuPrefabs/BeginnerMissionMenu");
+			for (int i = 0; i < 3; i++)
+				UnityEngine.Object.Instantiate(Resources.Load<MissionItemBeginner>("MissionItemBeginner"), Field<RectTransform>(prefab, "m_ItemRoot"), false);
+			UnitySceneManager.LoadMenu(SceneId.MissionBeginner, null, false);
+			Func<MissionItemBeginner[]> items = () => UnityEngine.Object.FindObjectOfType<MissionMenuBeginner>()?.GetComponentsInChildren<MissionItemBeginner>();
+			Assert.True(EngineHost.RunUntil(() => items() != null && items().Length == 3 && items()[2].missionData != null, 20));
+			EngineHost.RunFrames(2);
+			Assert.Equal(new[] { MissionStatus.Cleared, MissionStatus.NotCleared, MissionStatus.NotCleared }, items().Select(m => m.missionData.ReceiveType));
+			Field<Button>(items()[0], "m_GetButton").onClick.Invoke();
+			Assert.True(EngineHost.RunUntil(() => PopupMultiSelect.IsAnyPopupOpen, 20));
+			Assert.Contains(1u, server.MissionRewardsTaken[user]);
+			Assert.Equal("Receive a present", server.Presents[user].Last().Message);
+			Assert.Equal(MissionStatus.RewardReceived, items()[0].missionData.ReceiveType);
 		}
 	}
 }
