@@ -34,10 +34,18 @@ public class SocialTests : IDisposable
 		return server;
 	}
 
+	// The open message popup's button (index 0: OK); waits until the popup has closed.
+	static void PressPopupButton()
+	{
+		PopupMultiSelect popup = UnityEngine.Object.FindObjectOfType<PopupMultiSelect>();
+		typeof(PopupMultiSelect).GetMethod("OnButtonPressed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(popup, new object[] { 0 });
+		Assert.True(EngineHost.RunUntil(() => !PopupMultiSelect.IsAnyPopupOpen, 20));
+	}
+
 	static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 
 	// Main menu's present button: LoadMenu(PresentBox) -> presentBox/presentList; a row's receive button ->
-	// presentBox/receivePresent, the message popup, and the box reloads without the received present.
+	// presentBox/receivePresent, the message popup, whose OK reloads the box without the received present.
 	[Fact]
 	public void PresentBoxListsThePresentsAndReceivesOne()
 	{
@@ -56,8 +64,12 @@ public class SocialTests : IDisposable
 			EngineHost.RunFrames(2);
 			Button receive = Field<Button>(rows[1].GetComponent<PresentBoxListItem>(), "m_ButtonRecieve");
 			receive.onClick.Invoke();
-			Assert.True(EngineHost.RunUntil(() => server.Presents[user][0].Received != null, 20));
+			Assert.True(EngineHost.RunUntil(() => server.Presents[user][0].Received != null && PopupMultiSelect.IsAnyPopupOpen, 20));
 			Assert.Null(server.Presents[user][1].Received);
+			// The popup's OK reloads the box: only the card is left.
+			PressPopupButton();
+			Assert.True(EngineHost.RunUntil(() => list().m_ListItemsData.Length == 1, 20));
+			Assert.Equal("Welcome card", list().m_ListItemsData[0].txtMassage);
 		}
 	}
 
@@ -157,6 +169,8 @@ public class SocialTests : IDisposable
 			Assert.Contains(1u, server.MissionRewardsTaken[user]);
 			Assert.Equal("Receive a present", server.Presents[user].Last().Message);
 			Assert.Equal(MissionStatus.RewardReceived, items()[0].missionData.ReceiveType);
+			PressPopupButton();
+			Assert.True(items()[0].isGotReward);
 		}
 	}
 }
