@@ -95,4 +95,99 @@ public static class GameHost
 			UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load(type.Name, type)));
 		}
 	}
+
+	/// <summary>
+	/// Starts the game (InReview build, which the server stand-in releases with in_review_status 0)
+	/// with the persistent folder given (a new one, a new device, when null) and runs it to the
+	/// title screen. Returns the title menu once its Start has run, or null after timeoutSeconds.
+	/// </summary>
+	public static TitleMenu BootToTitle(int serverPort, string persistentDataPath = null, float timeoutSeconds = 60)
+	{
+		EngineHost.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", persistentDataPath ?? Directory.CreateTempSubdirectory("game-test-").FullName);
+		EngineHost.Reset();
+		Configure("http://127.0.0.1:" + serverPort);
+		RegisterScenes();
+		// The scene object that Api's first use creates, gone with the previous run's objects.
+		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
+		CreateSceneManagers();
+		CreateStartup(ServerEnvironment.InReview);
+		TitleMenu title = null;
+		bool started = EngineHost.RunUntil(() =>
+		{
+			title = UnityEngine.Object.FindObjectOfType<TitleMenu>();
+			return title != null && !string.IsNullOrEmpty(Field<UnityEngine.UI.Text>(title, "m_AppVersionLbl").text);
+		}, timeoutSeconds);
+		return started ? title : null;
+	}
+
+	/// <summary>
+	/// Registers a new user from the title screen as a player does: the tap, the terms of service
+	/// (tick, accept), the registration popup (names and birthday, OK). Returns true once the
+	/// user is saved and the download notice that follows registration is open.
+	/// </summary>
+	public static bool RegisterNewUser(TitleMenu title, string userName, string nickname, int month, int day, float timeoutSeconds = 30)
+	{
+		title.OnClickGameStart();
+		PopupTermsOfService terms = null;
+		if (!EngineHost.RunUntil(() => (terms = UnityEngine.Object.FindObjectOfType<PopupTermsOfService>()) != null, timeoutSeconds)) return false;
+		terms.OnCheckBoxClick();
+		terms.OnYesClick();
+		PopupUserRegist regist = null;
+		if (!EngineHost.RunUntil(() => (regist = UnityEngine.Object.FindObjectOfType<PopupUserRegist>()) != null, timeoutSeconds)) return false;
+		Field<UnityEngine.UI.InputField>(regist, "m_UserNameInputField").text = userName;
+		Field<UnityEngine.UI.InputField>(regist, "m_NickNameInputField").text = nickname;
+		Field<UnityEngine.UI.InputField>(regist, "m_BirthDayMonthInputField").text = month.ToString();
+		Field<UnityEngine.UI.InputField>(regist, "m_BirthDayDayInputField").text = day.ToString();
+		regist.OnValueChanged();
+		regist.OnEnter();
+		return EngineHost.RunUntil(() => PopupMultiSelect.IsAnyPopupOpen && !string.IsNullOrEmpty(UserSession.GetPreferences().Key), timeoutSeconds);
+	}
+
+	/// <summary>
+	/// Brings the game to the main menu by its own path: a new device registers a user (see
+	/// RegisterNewUser), then the app starts again with that saved user, the title's tap logs in
+	/// (short download, common/userLogin) and the MainMenu scene opens the main menu. The server's
+	/// user must have finished the tutorial (StandInServer.NewUserTutorialProgress = 999999, End),
+	/// else the login goes on to the tutorial. Returns the main menu once it has shown its header,
+	/// or null.
+	/// </summary>
+	public static MainMenu BootToMainMenu(int serverPort, string nickname = "Tester", float timeoutSeconds = 60)
+	{
+		string device = Directory.CreateTempSubdirectory("game-test-").FullName;
+		TitleMenu title = BootToTitle(serverPort, device, timeoutSeconds);
+		if (title == null || !RegisterNewUser(title, nickname, nickname, 1, 1)) return null;
+		title = BootToTitle(serverPort, device, timeoutSeconds);
+		if (title == null) return null;
+		title.OnClickGameStart();
+		MainMenu menu = null;
+		bool shown = EngineHost.RunUntil(() =>
+		{
+			menu = UnityEngine.Object.FindObjectOfType<MainMenu>();
+			return menu != null && Field<UnityEngine.UI.Text>(Field<MainMenuHeader>(menu, "m_MainMenuHeader"), "m_UserNameLbl").text == UserSession.UserNickname && !string.IsNullOrEmpty(UserSession.UserNickname);
+		}, timeoutSeconds);
+		return shown ? menu : null;
+	}
+
+	/// <summary>
+	/// Presses a popup's button as its button group does (PopupBase.OnButtonClick), once the popup
+	/// takes input (not in its open tween, no screen fade). False when it did not within the time.
+	/// </summary>
+	public static bool PressPopupButton(PopupBase popup, int index, float timeoutSeconds = 10)
+	{
+		if (!EngineHost.RunUntil(() => popup != null && !popup.IsInteractive && !ScreenManager.FadeEnabled, timeoutSeconds)) return false;
+		typeof(PopupBase).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(popup, new object[] { index });
+		return true;
+	}
+
+	/// <summary>A serialized (private) field of a game object's component, as the inspector holds it.</summary>
+	public static T Field<T>(object owner, string name)
+	{
+		for (Type type = owner.GetType(); type != null; type = type.BaseType)
+		{
+			FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+			if (field != null) return (T)field.GetValue(owner);
+		}
+		throw new MissingFieldException(owner.GetType().Name, name);
+	}
 }

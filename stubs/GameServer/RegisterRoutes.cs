@@ -16,7 +16,7 @@ namespace GameServer
             public string PlayerId, UserName, Nickname, Birthday, LoginHash, Password, AppVersion, DeviceName;
             public int Level = 1, Exp, MaxBp = 5, Bp = 5, MaxSp = 100, Sp = 100, PaidStones, FreeStones = 50;
             public int TutorialProgress;
-            public int Logins;
+            public int Logins, MainMenuVisits;
         }
 
         /// <summary>Registered users by user id.</summary>
@@ -95,6 +95,28 @@ namespace GameServer
             if (user == null) return new Dictionary<string, object>();
             return new Dictionary<string, object>
             {
+                ["userData"] = UserData(user),
+                ["paymentStoneCount"] = user.PaidStones,
+                ["freeStoneCount"] = user.FreeStones,
+            };
+        }
+
+        // main/alwaysProcess (MainMenu.ReqMainMenuAPI): what the main menu shows on each visit.
+        [Route("main/alwaysProcess")]
+        object MainAlwaysProcess(Dictionary<string, string> args)
+        {
+            User user = Find(args);
+            if (user == null) return new Dictionary<string, object>();
+            user.MainMenuVisits++;
+            return new Dictionary<string, object>
+            {
+                ["charaMessageList"] = new List<object>(),
+                ["bannerDataList"] = new List<object>(),
+                ["isLoginBonusFlg"] = 0,
+                ["isInfoFlg"] = 0,
+                ["isPresentFlg"] = 0,
+                ["isBathTime"] = 0,
+                ["favorite_chara_id"] = 0,
                 ["userData"] = UserData(user),
                 ["paymentStoneCount"] = user.PaidStones,
                 ["freeStoneCount"] = user.FreeStones,

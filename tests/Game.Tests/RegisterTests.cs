@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using GameServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// A new user from the title screen: registration, the first download, and (with the saved user)
+// the login to the main menu, through the game's own popups and requests.
+public class RegisterTests : IDisposable
+{
+	public void Dispose() => EngineHost.Reset();
+
+	[Fact]
+	public void NewUserRegistersThroughTermsAndRegistrationPopups()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()))
+		{
+			server.Start();
+			TitleMenu title = GameHost.BootToTitle(server.Port);
+			Assert.NotNull(title);
+			Assert.True(GameHost.RegisterNewUser(title, "Taro", "Tarou", 3, 7));
+			StandInServer.User user = Assert.Single(server.Users.Values);
+			Assert.Equal(("Taro", "Tarou", "0307"), (user.UserName, user.Nickname, user.Birthday));
+			Assert.Equal(user.Id, UserSession.CurrentSession);
+			Assert.Equal(user.LoginHash, UserSession.GetPreferences().Key);
+			Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "save3", "senbura.sav")));
+		}
+	}
+
+	[Fact]
+	public void DownloadAfterRegistrationWritesTheListedFilesIntoTheDownloadFolder()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()))
+		{
+			server.Start();
+			Assert.True(GameHost.RegisterNewUser(GameHost.BootToTitle(server.Port), "Hana", "Hana", 12, 24));
+			// The download notice's OK starts the first download.
+			PopupMultiSelect notice = UnityEngine.Object.FindObjectOfType<PopupMultiSelect>();
+			Assert.True(GameHost.PressPopupButton(notice, 0));
+			Assert.True(EngineHost.RunUntil(() => server.UserDownloadVersions.ContainsKey(UserSession.CurrentSession.ToString()), 30));
+			Assert.Equal(new[] { "text/Menu.json" }, server.FilesServed);
+			// Stored (encrypted, as the game writes its downloads) under the same path in the download folder.
+			Assert.True(new FileInfo(Path.Combine(NumberFormatter.GetDownloadDirectory(), "text", "Menu.json")).Length > 0);
+			Assert.Contains("\"path\":\"text/Menu.json\"", File.ReadAllText(ResourceDownloader.SavePath));
+			Assert.Equal(1, PlayerPrefsStore.GetIntPref(CacheDownloadKind.ShortDownloading, 0));
+		}
+	}
+
+	[Fact]
+	public void SavedUserLogsInToTheMainMenuWithItsHeader()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = 999999 })
+		{
+			server.Start();
+			MainMenu menu = GameHost.BootToMainMenu(server.Port, "Kaede");
+			Assert.NotNull(menu);
+			StandInServer.User user = Assert.Single(server.Users.Values);
+			Assert.Equal((1, 1), (user.Logins, user.MainMenuVisits));
+			MainMenuHeader header = GameHost.Field<MainMenuHeader>(menu, "m_MainMenuHeader");
+			Assert.Equal("Kaede", GameHost.Field<Text>(header, "m_UserNameLbl").text);
+			Assert.Equal(user.Bp + "/" + user.MaxBp, GameHost.Field<Text>(header, "m_BpLbl").text);
+			Assert.Equal(NumberFormatter.NumericalString(user.FreeStones + user.PaidStones), GameHost.Field<Text>(header, "m_StoneNumLbl").text);
+		}
+	}
+}
