@@ -12,7 +12,8 @@ public static class GameHost
 {
 	/// <summary>
 	/// Sets the engine stand-in's settings: texts and master tables from the repository's data/
-	/// folder, the persistent folder (a new temp folder unless UNITY_PERSISTENT_DATA_PATH is set),
+	/// folder, the persistent folder (the temp folder's game-host/, kept between runs as a device's
+	/// storage, unless UNITY_PERSISTENT_DATA_PATH is set),
 	/// and GAME_SERVER, the address that every ".example" host of the game goes to.
 	/// </summary>
 	public static void Configure(string server)
@@ -23,7 +24,7 @@ public static class GameHost
 		}
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")))
 		{
-			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-host-").FullName);
+			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-host"));
 		}
 		if (!string.IsNullOrEmpty(server))
 		{
@@ -71,11 +72,13 @@ public static class GameHost
 
 	/// <summary>
 	/// Creates the first scene's objects: MainManager (which keeps itself across scenes and adds the
-	/// managers) and Startup with its serverCd set to env.
+	/// managers), the PopupManager that shows Startup's server errors, and Startup with its serverCd
+	/// set to env.
 	/// </summary>
 	public static Startup CreateStartup(ServerEnvironment env)
 	{
 		new GameObject("MainManager").AddComponent<MainManager>();
+		UnityEngine.Object.Instantiate(Resources.Load<PopupManager>("PopupManager"));
 		GameObject root = new GameObject("Startup");
 		Startup startup = root.AddComponent<Startup>();
 		typeof(Startup).GetField("serverCd", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(startup, env);
@@ -97,17 +100,28 @@ public static class GameHost
 	}
 
 	/// <summary>
+	/// The menu prefabs (MenuPrefabs/{name}, UnitySceneManager's menu names) whose asset name is not the
+	/// name of the menu class they carry.
+	/// </summary>
+	public static void RegisterMenuPrefabs()
+	{
+		EngineHost.RegisterPrefab("PresentBox", typeof(PresentBoxMenu));
+		EngineHost.RegisterPrefab("LoginBonus", typeof(LoginBonusMenu));
+		EngineHost.RegisterPrefab("BeginnerMissionMenu", typeof(MissionMenuBeginner));
+	}
+
+	/// <summary>
 	/// Starts the game (InReview build, which the server stand-in releases with in_review_status 0)
 	/// with the persistent folder given (a new one, a new device, when null) and runs it to the
 	/// title screen. Returns the title menu once its Start has run, or null after timeoutSeconds.
 	/// </summary>
 	public static TitleMenu BootToTitle(int serverPort, string persistentDataPath = null, float timeoutSeconds = 60)
 	{
-		EngineHost.Reset();
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", persistentDataPath ?? Directory.CreateTempSubdirectory("game-test-").FullName);
 		EngineHost.Reset();
 		Configure("http://127.0.0.1:" + serverPort);
 		RegisterScenes();
+		RegisterMenuPrefabs();
 		// The scene object that Api's first use creates, gone with the previous run's objects.
 		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
 		CreateSceneManagers();
