@@ -104,7 +104,7 @@ public partial class GachaResultAnimation : BaseMenu
 		{
 			if (!isAnimating)
 			{
-				isAnimating = false;
+				isAnimating = true;
 				m_GachaResultAnimator.SetBool(StartParameter, false);
 				StartCoroutine(animationCoroutine);
 				return;

@@ -1,22 +1,31 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Elnotec;
 using GameServer;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
+// The draw shop as the main menu opens it: the lineups from gacha/gachaList, a draw through the
+// confirm popup and gacha/gachaExec, the result animation and the result menu.
 public class GachaTests : IDisposable
 {
-	readonly ITestOutputHelper output;
-	public GachaTests(ITestOutputHelper output) { this.output = output; }
 	public void Dispose() => EngineHost.Reset();
 
-	static StandInServer StartAtTitle()
+	static object GetField(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+	static void SetField(object o, string name, object value) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).SetValue(o, value);
+	static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
+	/// <summary>A scene object that the main menu's scene holds, made from its placeholder prefab.</summary>
+	static void Keep<T>() where T : MonoBehaviour
+	{
+		if (Find<T>() != null) return;
+		UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load<T>(typeof(T).Name)).gameObject);
+	}
+
+	/// <summary>Starts the game to its title, then gives it what the main menu's scene holds and a logged-in user.</summary>
+	static StandInServer StartLoggedIn(uint userId)
 	{
 		var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 };
 		server.Start();
@@ -26,55 +35,65 @@ public class GachaTests : IDisposable
 		GameHost.RegisterScenes();
 		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
 		GameHost.CreateStartup(ServerEnvironment.InReview);
-		Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<TitleMenu>() != null, 60));
-		EngineHost.RunFrames(30);
-		// The main menu scene's managers (menus, screen, header, popups), from their placeholder prefabs.
+		Assert.True(EngineHost.RunUntil(() => Find<TitleMenu>() != null, 60));
 		Keep<UnitySceneManager>(); Keep<ScreenManager>(); Keep<CommonUI>(); Keep<PopupManager>();
+		UserSession.CurrentSession = userId;
 		return server;
 	}
 
-	static void Keep<T>() where T : MonoBehaviour
+	/// <summary>
+	/// What the menus' prefabs carry beside the components that the placeholders hold: the lineup
+	/// tab's button look, the confirm frame's RawImage, the result card's Button, and the
+	/// render-texture camera that the result animation's blur uses.
+	/// </summary>
+	static void CompleteGachaPrefabs()
 	{
-		if (UnityEngine.Object.FindObjectOfType<T>() != null) return;
-		T made = UnityEngine.Object.Instantiate(Resources.Load<T>(typeof(T).Name));
-		UnityEngine.Object.DontDestroyOnLoad(made.gameObject);
+		var tab = Resources.Load<GachaGroupBtn>("GachaGroupBtn");
+		SetField(Resources.Load<BaseMenu>("MenuPrefabs/GachaMenu"), "m_ButtonContent", tab.GetComponent<MenuButtonContents>() ?? tab.gameObject.AddComponent<MenuButtonContents>());
+		var pattern = (Component)GetField(Resources.Load<PopupGachaConsumeConfirm>("PopupPrefabs/PopupGachaConsumeConfirm"), "m_FlameImagePattern");
+		if (pattern.GetComponent<RawImage>() == null) pattern.gameObject.AddComponent<RawImage>();
+		var info = (Component)GetField(GetField(Resources.Load<BaseMenu>("MenuPrefabs/GachaResult"), "m_GachaResultStatus"), "m_CardInfo");
+		if (info.GetComponent<Button>() == null) info.gameObject.AddComponent<Button>();
+		Keep<RenderTextureCreate>();
 	}
 
-	static object GetField(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
-	static void SetField(object o, string name, object value) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).SetValue(o, value);
-
 	[Fact]
-	public void Scratch()
+	public void DrawWithStonesAddsTheCardAndShowsIt()
 	{
-		var log = new StringWriter(); Console.SetOut(log); Console.SetError(log);
-		try {
-		using (var server = StartAtTitle())
+		using (var server = StartLoggedIn(7))
 		{
-			UserSession.CurrentSession = 7;
-			// The confirm popup's frame pattern tiles the RawImage beside it.
-			var confirm = Resources.Load<PopupGachaConsumeConfirm>("PopupPrefabs/PopupGachaConsumeConfirm");
-			var pattern = (Component)GetField(confirm, "m_FlameImagePattern");
-			if (pattern.GetComponent<RawImage>() == null) pattern.gameObject.AddComponent<RawImage>();
-			// The lineup tab of the menu's prefab carries its button look (GachaGroupBtn) beside MenuButtonContents.
-			var tab = Resources.Load<GachaGroupBtn>("GachaGroupBtn");
-			SetField(Resources.Load<BaseMenu>("MenuPrefabs/GachaMenu"), "m_ButtonContent", tab.GetComponent<MenuButtonContents>() ?? tab.gameObject.AddComponent<MenuButtonContents>());
+			CompleteGachaPrefabs();
+			// The main menu's gacha button.
 			UnitySceneManager.LoadMenu(SceneId.GachaMenu, null, false);
-			bool ok = EngineHost.RunUntil(() => { var m = UnityEngine.Object.FindObjectOfType<GachaMenu>(); return m != null && typeof(GachaMenu).GetField("m_PageDataGrid", BindingFlags.NonPublic|BindingFlags.Instance).GetValue(m) != null; }, 20);
-			output.WriteLine("menu ok " + ok + " stones " + UserSession.HCNICIEDCKE);
-			Assert.True(ok);
-			var menu = UnityEngine.Object.FindObjectOfType<GachaMenu>();
-			var pages = (ComponentPool<GachaPageItem>)typeof(GachaMenu).GetField("m_PageDataGrid", BindingFlags.NonPublic|BindingFlags.Instance).GetValue(menu);
-			output.WriteLine("pages " + pages.Count);
-			var single = (GachaBtnItem)typeof(GachaPageItem).GetField("m_SingleGachaBtnItem", BindingFlags.NonPublic|BindingFlags.Instance).GetValue(pages[0]);
-			single.OnGachaClick();
-			ok = EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<PopupGachaConsumeConfirm>() != null, 10);
-			output.WriteLine("confirm " + ok);
-			UnityEngine.Object.FindObjectOfType<PopupGachaConsumeConfirm>().OnClickYes();
-			ok = EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaResultAnimation>() != null, 10);
-			output.WriteLine("anim " + ok + " stones " + UserSession.HCNICIEDCKE + " cards " + UserSession.UserCardList.Count);
-			ok = EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaResult>() != null, 10);
-			output.WriteLine("result " + ok);
+			Assert.True(EngineHost.RunUntil(() => Find<GachaMenu>() != null && GetField(Find<GachaMenu>(), "m_PageDataGrid") != null, 20));
+			var pages = (ComponentPool<GachaPageItem>)GetField(Find<GachaMenu>(), "m_PageDataGrid");
+			Assert.Equal(2, pages.Count);
+			Assert.Equal("Normal", ((Text)GetField(pages[0], "m_DescriptionTitleLbl")).text);
+			Assert.Equal(250, UserSession.HCNICIEDCKE);
+
+			// One draw of the first lineup (25 stones), confirmed in the popup.
+			((GachaBtnItem)GetField(pages[0], "m_SingleGachaBtnItem")).OnGachaClick();
+			Assert.True(EngineHost.RunUntil(() => Find<PopupGachaConsumeConfirm>() != null, 10));
+			Find<PopupGachaConsumeConfirm>().OnClickYes();
+			Assert.True(EngineHost.RunUntil(() => Find<GachaResultAnimation>() != null, 20));
+			StandInServer.GachaUser user = server.GachaUserOf("7");
+			Assert.Equal(225, user.FreeStones);
+			Assert.Single(user.Cards);
+			Assert.Equal(225, UserSession.HCNICIEDCKE);
+			Assert.Single(UserSession.UserCardList);
+
+			// The reveal: a tap starts it, the next one skips to the result menu.
+			EngineHost.RunFrames(60);
+			Find<GachaResultAnimation>().OnAdvanceTap();
+			EngineHost.RunFrames(5);
+			Find<GachaResultAnimation>().OnAdvanceTap();
+			Assert.True(EngineHost.RunUntil(() => Find<GachaResult>() != null, 20));
+			EngineHost.RunFrames(30);
+			uint drawn = System.Linq.Enumerable.First(user.Cards.Values);
+			var status = GetField(Find<GachaResult>(), "m_GachaResultStatus");
+			string shown = ((Text)GetField(status, "m_CardNameLbl")).text;
+			Assert.False(string.IsNullOrEmpty(shown));
+			Assert.Equal(MasterTable<CardMaster>.PHLHGAIEBBI(drawn.ToString()).GetDisplayName(), shown);
 		}
-		} finally { File.WriteAllText("/tmp/jg/log.txt", log.ToString()); }
 	}
 }
