@@ -33,10 +33,13 @@ public class GachaTests : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-test-").FullName);
 		GameHost.Configure("http://127.0.0.1:" + server.Port);
 		GameHost.RegisterScenes();
+		GameHost.RegisterMenuPrefabs();
 		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
+		// The object that BillingManager's static constructor creates once, gone with an earlier test's objects.
+		if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
 		GameHost.CreateStartup(ServerEnvironment.InReview);
 		Assert.True(EngineHost.RunUntil(() => Find<TitleMenu>() != null, 60));
-		Keep<UnitySceneManager>(); Keep<ScreenManager>(); Keep<CommonUI>(); Keep<PopupManager>();
+		GameHost.CreateSceneManagers();
 		UserSession.CurrentSession = userId;
 		return server;
 	}
