@@ -521,7 +521,8 @@ public static partial class PurchaseFlow
         // Check all items are completed
         yield return SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(CreateCheckRoutine(null, (result) =>
         {
-            hasUnsettled = result;
+            // The check reports true once the server has answered it (as the purchase routine reads it).
+            hasUnsettled = !result;
         }));
 
         // Processing if there is an unsettled item

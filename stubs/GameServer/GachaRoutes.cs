@@ -2,7 +2,8 @@
 // cards. gacha/gachaList answers the lineups with the user's stones and items, gacha/gachaExec
 // takes the price from what the user holds, draws cards from the lineup's pool and adds them to
 // the user's cards; the answers carry the user's new cards and stones (the keys Api.ApplyUserData
-// reads). The state lives in memory, one user record per userID.
+// reads). The state lives in memory, one record per userID; a registered user's stones are the
+// ones its registration record (RegisterRoutes.cs) holds.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,8 +15,11 @@ namespace GameServer
         /// <summary>One user's holdings on the server's side.</summary>
         public sealed class GachaUser
         {
-            public int FreeStones = 250;
-            public int PaidStones;
+            /// <summary>The registered user (common/userRegist) whose stones these are; null for an id the server did not register.</summary>
+            public User Account;
+            int freeStones = 250, paidStones;
+            public int FreeStones { get { return Account != null ? Account.FreeStones : freeStones; } set { if (Account != null) Account.FreeStones = value; else freeStones = value; } }
+            public int PaidStones { get { return Account != null ? Account.PaidStones : paidStones; } set { if (Account != null) Account.PaidStones = value; else paidStones = value; } }
             /// <summary>mst_item_id -> count (4: gacha points).</summary>
             public readonly Dictionary<uint, int> Items = new Dictionary<uint, int> { [4] = 100 };
             /// <summary>user_card_id -> mst_card_id.</summary>
@@ -66,6 +70,9 @@ namespace GameServer
             if (!gachaUsers.TryGetValue(userId ?? "", out user))
             {
                 user = new GachaUser();
+                uint id;
+                User account;
+                if (uint.TryParse(userId, out id) && Users.TryGetValue(id, out account)) user.Account = account;
                 gachaUsers[userId ?? ""] = user;
             }
             return user;
@@ -134,7 +141,7 @@ namespace GameServer
         // that were paid but not yet handed over: none, as nothing buys stones here (billing answers
         // unpaid).
         [Route("shop/nonReceipt")]
-        object ShopNonReceipt(Dictionary<string, string> args)
+        object GachaNonReceipt(Dictionary<string, string> args)
         {
             return new Dictionary<string, object>();
         }
