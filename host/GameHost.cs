@@ -59,7 +59,7 @@ public static class GameHost
 		EngineHost.RegisterScene("Title", typeof(TitleMenu));
 		EngineHost.RegisterScene("MainMenu", typeof(MainMenuScene));
 		EngineHost.RegisterScene("Story", typeof(StoryScene));
-		EngineHost.RegisterScene("Battle", typeof(BattleManager));
+		EngineHost.RegisterScene("Battle", typeof(BattleManager), typeof(BattleCutInManager), typeof(BattleDataFactory), typeof(BattleScene));
 		EngineHost.RegisterScene("Download", typeof(DownloadScene));
 		EngineHost.RegisterScene("MainMenu_iPhone5", typeof(MainMenuScene_iphone5));
 		EngineHost.RegisterScene("Tutorial", null);

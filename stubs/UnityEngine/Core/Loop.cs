@@ -265,6 +265,14 @@ namespace UnityEngine
             if (index >= 0) s_Scenes[index] = (name, rootComponent); else s_Scenes.Add((name, rootComponent));
         }
 
+        // A scene that holds more root objects than the one carrying its game class: each of otherRoots gets its own object.
+        internal static readonly Dictionary<string, Type[]> s_SceneObjects = new Dictionary<string, Type[]>();
+        public static void RegisterScene(string name, Type rootComponent, params Type[] otherRoots)
+        {
+            RegisterScene(name, rootComponent);
+            s_SceneObjects[name] = otherRoots;
+        }
+
         public static bool QuitRequested => PlayerLoop.s_QuitRequested;
 
         // Runs count frames (fewer if Application.Quit is called).
@@ -380,12 +388,15 @@ namespace UnityEngine.SceneManagement
             s_Scenes.Add(scene);
             if (mode == LoadSceneMode.Single || !s_Active.IsValid()) { s_Active = scene; Time.LevelLoaded(); }
             var root = index >= 0 ? EngineHost.s_Scenes[index].root : null;
-            if (root != null)
+            var roots = new List<Type> { root };
+            if (EngineHost.s_SceneObjects.TryGetValue(name, out var others)) roots.AddRange(others);
+            foreach (var type in roots)
             {
-                var go = new GameObject(name);
+                if (type == null) continue;
+                var go = new GameObject(type == root ? name : type.Name);
                 s_SceneOf[go] = scene.m_Handle;
                 go.SetActive(false);
-                var c = go.AddComponent(root);
+                var c = go.AddComponent(type);
                 Resources.FillPlaceholders(c);
                 go.SetActive(true);
             }
