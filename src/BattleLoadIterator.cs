@@ -68,12 +68,18 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		m_BgSprList = new Sprite[waveCount];
 		m_EnemySprList = new List<Sprite[]>();
 		m_EnemyThumSprList = new List<Sprite[]>();
+		m_EnemyAtkEffList = new List<GameObject[]>();
+		m_EnemyCrtAtkEffList = new List<GameObject[]>();
 		for (int w = 0; w < waveCount; w++)
 		{
 			Sprite[] enemySpr = new Sprite[BattleConfig.s_READONLY_CHARA_MAX];
 			Sprite[] enemyThum = new Sprite[BattleConfig.s_READONLY_CHARA_MAX];
+			GameObject[] enemyAtk = new GameObject[BattleConfig.s_READONLY_CHARA_MAX];
+			GameObject[] enemyCrtAtk = new GameObject[BattleConfig.s_READONLY_CHARA_MAX];
 			m_EnemySprList.Add(enemySpr);
 			m_EnemyThumSprList.Add(enemyThum);
+			m_EnemyAtkEffList.Add(enemyAtk);
+			m_EnemyCrtAtkEffList.Add(enemyCrtAtk);
 			List<GameDataRecord4> enemies = m_battleData.Waves[w].EnemyPartyDataList;
 			for (int j = 0; j < enemies.Count && j < BattleConfig.s_READONLY_CHARA_MAX; j++)
 			{
@@ -81,9 +87,12 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				{
 					continue;
 				}
-				pending += 2;
+				pending += 4;
 				UtilBattle.LoadEnemyChara(this, enemies[j].EnemyImage, j, enemySpr, m_EnemyResKeyList, done);
 				UtilBattle.LoadEnemyCharaThum(this, enemies[j].EnemyImage, j, enemyThum, m_EnemyThumResKeyList, done);
+				// 敵の攻撃エフェクト(武器の種類ごと)
+				UtilBattle.LoadAttackEffect(this, BattleConfig.UnitKind.Enemy, enemies[j].WeaponId, false, j, enemyAtk, m_ResKeyList, done);
+				UtilBattle.LoadAttackEffect(this, BattleConfig.UnitKind.Enemy, enemies[j].WeaponId, true, j, enemyCrtAtk, m_ResKeyList, done);
 			}
 			pending++;
 			UtilBattle.LoadBG(this, m_AreaId, w, m_BgSprList, m_ResKeyList, done);

@@ -45,8 +45,10 @@ public static partial class SpriteLoader
                     {
                         string fileName = Path.GetFileName(filePathWithoutExtension);
                         // Other sources hold an AssetBundle in slot 0, and the asset is looked up
-                        // by file name alone, so "ui/icons/coin" loads "coin".
-                        onAssetLoadProgress(cacheID, (handle.GetAssetObject(0) as AssetBundle).LoadAsset(fileName));
+                        // by file name alone, so "ui/icons/coin" loads "coin"; the Assets source
+                        // (ResourceManager reads it from Resources) holds the asset itself.
+                        AssetBundle bundle = handle.GetAssetObject(0) as AssetBundle;
+                        onAssetLoadProgress(cacheID, bundle != null ? bundle.LoadAsset(fileName) : handle.GetAssetObject(0) as Object);
                     }
                 }
             }

@@ -13,7 +13,7 @@ namespace GameServer
 {
     public sealed partial class StandInServer
     {
-        const int CharaMax = 5, TurnMax = 30;
+        const int BattleCharaMax = 5, BattleTurnMax = 30;
 
         /// <summary>The battles asked for (userID and areaID) and their outcome, by user.</summary>
         public readonly Dictionary<string, BattleRecord> Battles = new Dictionary<string, BattleRecord>();
@@ -28,7 +28,7 @@ namespace GameServer
             public bool Won, Reported;
         }
 
-        static List<Dictionary<string, JsonElement>> Master(string name)
+        static List<Dictionary<string, JsonElement>> MasterRows(string name)
         {
             for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
             {
@@ -40,9 +40,9 @@ namespace GameServer
             return new List<Dictionary<string, JsonElement>>();
         }
 
-        static uint U(Dictionary<string, JsonElement> row, string key) => row.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetUInt32() : 0u;
+        static uint MstU(Dictionary<string, JsonElement> row, string key) => row.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetUInt32() : 0u;
 
-        static uint Arg(Dictionary<string, string> args, string key) => args.TryGetValue(key, out var v) && uint.TryParse(v, out var n) ? n : 0u;
+        static uint QuestArg(Dictionary<string, string> args, string key) => args.TryGetValue(key, out var v) && uint.TryParse(v, out var n) ? n : 0u;
 
         // battle/questList (MenuStageBattleSelect): the quests with their areas, which need the one before to be won.
         [Route("battle/questList")]
@@ -50,19 +50,19 @@ namespace GameServer
         {
             string user = args.TryGetValue("userID", out var u) ? u : "";
             ClearedAreas.TryGetValue(user, out var cleared);
-            var areas = Master("mst_area");
+            var areas = MasterRows("mst_area");
             var quests = new List<object>();
-            foreach (var quest in Master("mst_quest").OrderBy(q => U(q, "sort_no")))
+            foreach (var quest in MasterRows("mst_quest").OrderBy(q => MstU(q, "sort_no")))
             {
                 var list = new List<object>();
                 bool open = true;
-                foreach (var area in areas.Where(a => U(a, "mst_quest_id") == U(quest, "mst_quest_id")).OrderBy(a => U(a, "sort_no")))
+                foreach (var area in areas.Where(a => MstU(a, "mst_quest_id") == MstU(quest, "mst_quest_id")).OrderBy(a => MstU(a, "sort_no")))
                 {
-                    bool won = cleared != null && cleared.Contains(U(area, "mst_area_id"));
+                    bool won = cleared != null && cleared.Contains(MstU(area, "mst_area_id"));
                     list.Add(new Dictionary<string, object>
                     {
-                        ["areaID"] = U(area, "mst_area_id"),
-                        ["useBp"] = U(area, "use_ap"),
+                        ["areaID"] = MstU(area, "mst_area_id"),
+                        ["useBp"] = MstU(area, "use_ap"),
                         ["possibleFlg"] = open ? 1 : 0,
                         ["mission1_complete_flg"] = won ? 1 : 0,
                         ["mission2_complete_flg"] = 0,
@@ -72,7 +72,7 @@ namespace GameServer
                     });
                     open = won;
                 }
-                quests.Add(new Dictionary<string, object> { ["questID"] = U(quest, "mst_quest_id"), ["areaList"] = list, ["listImage"] = "" });
+                quests.Add(new Dictionary<string, object> { ["questID"] = MstU(quest, "mst_quest_id"), ["areaList"] = list, ["listImage"] = "" });
             }
             return new Dictionary<string, object> { ["questList"] = quests, ["appearBossFlg"] = 0, ["questType"] = 0 };
         }
@@ -81,42 +81,42 @@ namespace GameServer
         [Route("battle/getHelpUserDataList")]
         object HelpUserList(Dictionary<string, string> args)
         {
-            var helpers = Master("mst_card").Select((card, i) => (object)new Dictionary<string, object>
+            var helpers = MasterRows("mst_card").Select((card, i) => (object)new Dictionary<string, object>
             {
-                ["userID"] = 1000 + i, ["mstCardID"] = U(card, "mst_card_id"), ["userName"] = "Helper " + (i + 1),
-                ["cardLevel"] = 1, ["userLevel"] = 1, ["friendFlg"] = 0, ["totalPower"] = U(card, "atk"),
+                ["userID"] = 1000 + i, ["mstCardID"] = MstU(card, "mst_card_id"), ["userName"] = "Helper " + (i + 1),
+                ["cardLevel"] = 1, ["userLevel"] = 1, ["friendFlg"] = 0, ["totalPower"] = MstU(card, "atk"),
                 ["helpPoint"] = 10, ["mstItemID"] = 0, ["friendType"] = 0,
             }).ToList();
             return new Dictionary<string, object> { ["helpUserDataList"] = helpers };
         }
 
-        sealed class Fighter { public int Slot; public long Hp, MaxHp, Atk, Def; public uint CardId; }
+        sealed class BattleFighter { public int Slot; public long Hp, MaxHp, Atk, Def; public uint CardId; }
 
         // battle/generator (MenuStageBattleSelect.GoBattle): plays the battle and answers its log.
         [Route("battle/generator")]
         object BattleGenerator(Dictionary<string, string> args)
         {
             string user = args.TryGetValue("userID", out var u) ? u : "";
-            uint areaId = Arg(args, "areaID");
-            var area = Master("mst_area").FirstOrDefault(a => U(a, "mst_area_id") == areaId);
+            uint areaId = QuestArg(args, "areaID");
+            var area = MasterRows("mst_area").FirstOrDefault(a => MstU(a, "mst_area_id") == areaId);
             if (area == null) throw new ArgumentException("no area " + areaId);
-            var cards = Master("mst_card");
-            var players = new List<Fighter>();
-            for (int i = 1; i <= CharaMax; i++)
+            var cards = MasterRows("mst_card");
+            var players = new List<BattleFighter>();
+            for (int i = 1; i <= BattleCharaMax; i++)
             {
-                var card = cards.FirstOrDefault(c => U(c, "mst_card_id") == Arg(args, "mstCardID" + i) && Arg(args, "mstCardID" + i) != 0);
+                var card = cards.FirstOrDefault(c => MstU(c, "mst_card_id") == QuestArg(args, "mstCardID" + i) && QuestArg(args, "mstCardID" + i) != 0);
                 if (card != null)
-                    players.Add(new Fighter { Slot = players.Count, CardId = U(card, "mst_card_id"), Hp = U(card, "hp"), MaxHp = U(card, "hp"), Atk = U(card, "atk"), Def = U(card, "def") });
+                    players.Add(new BattleFighter { Slot = players.Count, CardId = MstU(card, "mst_card_id"), Hp = MstU(card, "hp"), MaxHp = MstU(card, "hp"), Atk = MstU(card, "atk"), Def = MstU(card, "def") });
             }
             if (players.Count == 0) throw new ArgumentException("empty deck");
             // The area's enemies grow with its number.
-            uint no = Math.Max(1u, U(area, "area_no"));
-            var enemies = Enumerable.Range(0, (int)Math.Clamp(U(area, "appear_enemy_count"), 1u, (uint)CharaMax))
-                .Select(i => new Fighter { Slot = i, CardId = (uint)(i + 1), Hp = 400 * no, MaxHp = 400 * no, Atk = 150 * no, Def = 100 * no }).ToList();
+            uint no = Math.Max(1u, MstU(area, "area_no"));
+            var enemies = Enumerable.Range(0, (int)Math.Clamp(MstU(area, "appear_enemy_count"), 1u, (uint)BattleCharaMax))
+                .Select(i => new BattleFighter { Slot = i, CardId = (uint)(i + 1), Hp = 400 * no, MaxHp = 400 * no, Atk = 150 * no, Def = 100 * no }).ToList();
 
             var log = new List<object>();
             bool? won = null;
-            for (uint turn = 1; turn <= TurnMax && won == null; turn++)
+            for (uint turn = 1; turn <= BattleTurnMax && won == null; turn++)
             {
                 uint sub = 0;
                 foreach (var (side, foes, team) in new[] { (players, enemies, 1u), (enemies, players, 2u) })
@@ -127,7 +127,7 @@ namespace GameServer
                         var target = foes.FirstOrDefault(f => f.Hp > 0);
                         long damage = Math.Max(1, actor.Atk - target.Def / 2);
                         target.Hp = Math.Max(0, target.Hp - damage);
-                        var entry = Entry(turn, ++sub, actor, team, players, enemies);
+                        var entry = LogEntry(turn, ++sub, actor, team, players, enemies);
                         entry["actionType"] = 0;
                         entry["targetID"] = (target.Slot + 1).ToString();
                         entry["targetTeam"] = team == 1 ? 2 : 1;
@@ -137,7 +137,7 @@ namespace GameServer
                         if (foes.All(f => f.Hp <= 0))
                         {
                             won = team == 1;
-                            var end = Entry(turn, ++sub, actor, team, players, enemies);
+                            var end = LogEntry(turn, ++sub, actor, team, players, enemies);
                             end["annihilationType"] = team == 1 ? 2 : 1;
                             log.Add(end);
                         }
@@ -148,11 +148,11 @@ namespace GameServer
             {
                 // Out of turns: the battle is lost.
                 won = false;
-                var end = Entry(TurnMax, 0, players[0], 1, players, enemies);
+                var end = LogEntry(BattleTurnMax, 0, players[0], 1, players, enemies);
                 end["annihilationType"] = 1;
                 log.Add(end);
             }
-            Battles[user] = new BattleRecord { AreaId = areaId, QuestId = U(area, "mst_quest_id"), Won = won.Value };
+            Battles[user] = new BattleRecord { AreaId = areaId, QuestId = MstU(area, "mst_quest_id"), Won = won.Value };
 
             var wave = new Dictionary<string, object>
             {
@@ -160,7 +160,8 @@ namespace GameServer
                 ["bossAppearUINum"] = 0, ["bgmID"] = 1, ["magniType"] = 0, ["battleEffect"] = 0,
                 ["battleLog"] = log,
                 ["userCardList"] = players.Select(p => (object)new Dictionary<string, object> { ["user_card_id"] = p.Slot + 1, ["mst_card_id"] = p.CardId, ["hp"] = p.MaxHp, ["max_hp"] = p.MaxHp }).ToList(),
-                ["enemyList"] = enemies.Select(e => (object)new Dictionary<string, object> { ["mst_enemy_id"] = e.CardId, ["enemy_name"] = "Enemy " + e.CardId, ["enemy_image"] = e.CardId, ["element_id"] = 1, ["weapon_id"] = 1, ["hp"] = e.MaxHp, ["max_hp"] = e.MaxHp }).ToList(),
+                // Every enemy slot is listed; an empty slot is null.
+                ["enemyList"] = Enumerable.Range(0, BattleCharaMax).Select(i => i >= enemies.Count ? null : (object)new Dictionary<string, object> { ["mst_enemy_id"] = enemies[i].CardId, ["enemy_name"] = "Enemy " + enemies[i].CardId, ["enemy_image"] = enemies[i].CardId, ["element_id"] = 1, ["weapon_id"] = 1, ["hp"] = enemies[i].MaxHp, ["max_hp"] = enemies[i].MaxHp }).ToList(),
                 ["rewardList"] = new List<object>(),
             };
             return new Dictionary<string, object>
@@ -174,7 +175,7 @@ namespace GameServer
         }
 
         // One log entry: who acts, and everyone's hp after it.
-        static Dictionary<string, object> Entry(uint turn, uint sub, Fighter actor, uint team, List<Fighter> players, List<Fighter> enemies)
+        static Dictionary<string, object> LogEntry(uint turn, uint sub, BattleFighter actor, uint team, List<BattleFighter> players, List<BattleFighter> enemies)
         {
             var entry = new Dictionary<string, object>
             {
@@ -194,7 +195,7 @@ namespace GameServer
             string user = args.TryGetValue("userID", out var u) ? u : "";
             if (!Battles.TryGetValue(user, out var battle) || battle.Reported) throw new InvalidOperationException("no battle to close");
             battle.Reported = true;
-            bool win = Arg(args, "isWin") == 1 && battle.Won;
+            bool win = QuestArg(args, "isWin") == 1 && battle.Won;
             UserExp.TryGetValue(user, out uint exp);
             uint gained = win ? 10u : 0u;
             UserExp[user] = exp + gained;

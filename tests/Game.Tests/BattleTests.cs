@@ -64,7 +64,8 @@ public class BattleTests : IDisposable
 			output.WriteLine("generated " + ok);
 			ok = EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<BattleManager>() != null, 20);
 			output.WriteLine("battle scene " + ok);
-			ok = EngineHost.RunUntil(() => server.Battles["1"].Reported, 60);
+			for (int k = 0; k < 12 && !server.Battles["1"].Reported; k++) { EngineHost.RunUntil(() => server.Battles["1"].Reported, 2); var bm = UnityEngine.Object.FindObjectOfType<BattleManager>(); output.WriteLine("mode " + (bm == null ? "none" : typeof(BattleManager).GetField("m_BattleMode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bm) + " " + typeof(BattleManager).GetField("m_NowBattleLogCount", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bm)+ " " + typeof(BattleManager).GetField("m_ModeState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bm))); }
+			ok = server.Battles["1"].Reported;
 			output.WriteLine("result " + ok);
 			} finally { Console.SetOut(old); Console.SetError(olde); output.WriteLine(log.ToString().Length > 20000 ? log.ToString().Substring(log.ToString().Length - 20000) : log.ToString()); }
 			output.WriteLine("USM " + (UnitySceneManager.Access() != null) + " CommonUI " + (CommonUI.Access() != null) + " Screen " + (UnityEngine.Object.FindObjectOfType<ScreenManager>() != null)+ " Popup " + (UnityEngine.Object.FindObjectOfType<PopupManager>() != null));
