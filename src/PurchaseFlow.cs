@@ -551,21 +551,24 @@ public static partial class PurchaseFlow
         Hashtable parameters = new Hashtable();
         parameters["userID"] = UserSession.DFHKOPMBMEE().Revision;
 
+        bool answered = false;
         Api.Request("shop/nonReceipt", parameters, (response) =>
         {
+            answered = true;
             ScreenManager.LoadingSubCount();
 
-            // If the finish routine has already run, the check reports true, which means
-            // unsettled.
+            // If the finish routine has already run, the check failed and reports false; a
+            // check answered by the server reports true, and the purchase may start.
             if (isWaitingForCheck)
             {
-                if (onComplete != null) onComplete(true);
+                if (onComplete != null) onComplete(false);
                 return;
             }
 
-            if (onComplete != null) onComplete(false);
+            if (onComplete != null) onComplete(true);
         }, CreateFinishCheckRoutine);
-        yield break;
+        // The purchase routine reads the result when this ends: wait for the answer or the finish routine.
+        while (!answered && !isWaitingForCheck) yield return null;
     }
 
     private static IEnumerator CreateFinishCheckRoutine()
