@@ -12,7 +12,8 @@ public static class GameHost
 {
 	/// <summary>
 	/// Sets the engine stand-in's settings: texts and master tables from the repository's data/
-	/// folder, the persistent folder (a new temp folder unless UNITY_PERSISTENT_DATA_PATH is set),
+	/// folder, the persistent folder (the temp folder's game-host/, kept between runs as a device's
+	/// storage, unless UNITY_PERSISTENT_DATA_PATH is set),
 	/// and GAME_SERVER, the address that every ".example" host of the game goes to.
 	/// </summary>
 	public static void Configure(string server)
@@ -23,7 +24,7 @@ public static class GameHost
 		}
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")))
 		{
-			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-host-").FullName);
+			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-host"));
 		}
 		if (!string.IsNullOrEmpty(server))
 		{
@@ -71,14 +72,41 @@ public static class GameHost
 
 	/// <summary>
 	/// Creates the first scene's objects: MainManager (which keeps itself across scenes and adds the
-	/// managers) and Startup with its serverCd set to env.
+	/// managers), the PopupManager that shows Startup's server errors, and Startup with its serverCd
+	/// set to env.
 	/// </summary>
 	public static Startup CreateStartup(ServerEnvironment env)
 	{
 		new GameObject("MainManager").AddComponent<MainManager>();
+		UnityEngine.Object.Instantiate(Resources.Load<PopupManager>("PopupManager"));
 		GameObject root = new GameObject("Startup");
 		Startup startup = root.AddComponent<Startup>();
 		typeof(Startup).GetField("serverCd", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(startup, env);
 		return startup;
+	}
+
+	/// <summary>
+	/// The managers that the game's scenes hold beside their root (scene switch, fades, popups,
+	/// header). The scene files are not here, so the host creates them once from placeholder
+	/// prefabs of their classes and keeps them across scene loads, as UnitySceneManager's own load
+	/// coroutine (which runs through the Blank scene) needs.
+	/// </summary>
+	public static void CreateSceneManagers()
+	{
+		foreach (Type type in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(PopupManager), typeof(CommonUI), typeof(WebviewManager) })
+		{
+			UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load(type.Name, type)));
+		}
+	}
+
+	/// <summary>
+	/// The menu prefabs (MenuPrefabs/{name}, UnitySceneManager's menu names) whose asset name is not the
+	/// name of the menu class they carry.
+	/// </summary>
+	public static void RegisterMenuPrefabs()
+	{
+		EngineHost.RegisterPrefab("PresentBox", typeof(PresentBoxMenu));
+		EngineHost.RegisterPrefab("LoginBonus", typeof(LoginBonusMenu));
+		EngineHost.RegisterPrefab("BeginnerMissionMenu", typeof(MissionMenuBeginner));
 	}
 }
