@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Elnotec;
+using GameServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Xunit.Abstractions;
+
+public class MoreTests : IDisposable
+{
+	readonly ITestOutputHelper output;
+	public MoreTests(ITestOutputHelper output) { this.output = output; }
+	public void Dispose() => EngineHost.Reset();
+
+	// Started to the title screen, with the main menu scene's managers and a user the server knows,
+	// logged in as the session.
+	static StandInServer StartAsUser(out StandInServer.User user)
+	{
+		var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 };
+		server.Start();
+		EngineHost.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-test-").FullName);
+		GameHost.Configure("http://127.0.0.1:" + server.Port);
+		GameHost.RegisterScenes();
+		GameHost.RegisterMenuPrefabs();
+		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
+		if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
+		GameHost.CreateStartup(ServerEnvironment.InReview);
+		Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<TitleMenu>() != null, 60));
+		EngineHost.RunFrames(30);
+		foreach (Type manager in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(CommonUI), typeof(PopupManager) })
+			if (UnityEngine.Object.FindObjectOfType(manager) == null)
+				UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load(manager.Name, manager)));
+		EngineHost.RunFrames(5);
+		user = new StandInServer.User { Id = 1000001, PlayerId = "000007919", UserName = "Alice", Nickname = "Ali", Birthday = "20000412", Level = 3 };
+		server.Users[user.Id] = user;
+		UserSession.CurrentSession = user.Id;
+		UserSession.UserName = user.UserName;
+		UserSession.UserNickName = user.Nickname;
+		return server;
+	}
+
+	static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
+
+	[Fact]
+	public void ProfileShowsTheUserAndChangesTheName()
+	{
+		var log = new StringWriter(); Console.SetOut(log);
+		try {
+		using (var server = StartAsUser(out var user))
+		{
+			server.GachaUserOf(user.Id.ToString()).Cards[1000] = 2;
+			server.GachaUserOf(user.Id.ToString()).Cards[1001] = 1;
+			UnitySceneManager.LoadMenu(SceneId.ProfilePageMenu, new Dictionary<string, object> { { "back", SceneId.MainMenu } }, false);
+			Func<ProfilePageMenu> menu = UnityEngine.Object.FindObjectOfType<ProfilePageMenu>;
+			Assert.True(EngineHost.RunUntil(() => menu() != null, 20));
+			var ui = Field<UserProfilePageUI>(menu(), "m_UserProfileUI");
+			Assert.True(EngineHost.RunUntil(() => ui.m_UserNameInput.text == "Alice", 20));
+			output.WriteLine("level " + ui.m_UserLevelLbl.text + " bday " + ui.m_UserBirthDayLbl.text);
+			Assert.True(EngineHost.RunUntil(() => Field<Transform>(menu(), "m_UnitsCardListRoot").childCount == 2, 20));
+			output.WriteLine("children " + Field<Transform>(menu(), "m_UnitsCardListRoot").childCount);
+			ui.m_UserNameInput.text = "Bob";
+			menu().OnUserNameChangeBtn();
+			Assert.True(EngineHost.RunUntil(() => user.UserName == "Bob" && UserSession.UserName == "Bob", 20));
+		}
+		} finally { output.WriteLine(log.ToString()); }
+	}
+}
