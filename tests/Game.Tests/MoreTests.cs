@@ -48,8 +48,6 @@ public class MoreTests : IDisposable
 	[Fact]
 	public void ProfileShowsTheUserAndChangesTheName()
 	{
-		var log = new StringWriter(); Console.SetOut(log);
-		try {
 		using (var server = StartAsUser(out var user))
 		{
 			server.GachaUserOf(user.Id.ToString()).Cards[1000] = 2;
@@ -59,13 +57,39 @@ public class MoreTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => menu() != null, 20));
 			var ui = Field<UserProfilePageUI>(menu(), "m_UserProfileUI");
 			Assert.True(EngineHost.RunUntil(() => ui.m_UserNameInput.text == "Alice", 20));
-			output.WriteLine("level " + ui.m_UserLevelLbl.text + " bday " + ui.m_UserBirthDayLbl.text);
+			Assert.Equal("3", ui.m_UserLevelLbl.text);
 			Assert.True(EngineHost.RunUntil(() => Field<Transform>(menu(), "m_UnitsCardListRoot").childCount == 2, 20));
-			output.WriteLine("children " + Field<Transform>(menu(), "m_UnitsCardListRoot").childCount);
 			ui.m_UserNameInput.text = "Bob";
 			menu().OnUserNameChangeBtn();
 			Assert.True(EngineHost.RunUntil(() => user.UserName == "Bob" && UserSession.UserName == "Bob", 20));
 		}
-		} finally { output.WriteLine(log.ToString()); }
+	}
+
+	[Fact]
+	public void RankingListsTheEventsUsersByPoints()
+	{
+		using (var server = StartAsUser(out var user))
+		{
+			server.Users[1000002] = new StandInServer.User { Id = 1000002, UserName = "Carol", Level = 9 };
+			server.Users[1000003] = new StandInServer.User { Id = 1000003, UserName = "Dave", Level = 5 };
+			server.AddRaidPoints(1, user.Id, 300);
+			server.AddRaidPoints(1, 1000002, 500);
+			server.AddRaidPoints(1, 1000003, 100);
+			server.AddRaidPoints(2, 1000003, 900);
+			// The row prefab of the menu's list carries MenuRankingItem (the prefab's content, not here).
+			var rowPrefab = Resources.Load<MenuRankingItem>("MenuRankingItem");
+			typeof(MenuRanking).GetField("m_ListItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Resources.Load<BaseMenu>("MenuPrefabs/MenuRanking"), rowPrefab.transform as RectTransform ?? rowPrefab.gameObject.AddComponent<RectTransform>());
+			UnitySceneManager.LoadMenu(SceneId.MenuRanking, new Dictionary<string, object> { { "id", 1u }, { "type", MenuRanking.MenuCategory.Coop } }, false);
+			Func<MenuRanking> menu = UnityEngine.Object.FindObjectOfType<MenuRanking>;
+			Assert.True(EngineHost.RunUntil(() => menu() != null && Field<List<EventRaidRankingEntry>>(menu(), "m_UserDataList").Count > 0, 20));
+			EngineHost.RunFrames(10);
+			// Highest points first, one row each; event 2's points stay out.
+			var rows = Field<ItemListCreator>(menu(), "m_List").GetContents();
+			Assert.Equal(new[] { "Carol", "Alice", "Dave" }, rows.ConvertAll(r => Field<Text>(r.GetComponent<MenuRankingItem>(), "m_NameText").text));
+			// The session's own row (Alice, record 2) takes the own colour.
+			Func<int, Color> back = i => Field<Image>(rows[i].GetComponent<MenuRankingItem>(), "m_RankBackImage").color;
+			Assert.NotEqual(back(0), back(1));
+			Assert.Equal(back(0), back(2));
+		}
 	}
 }
