@@ -242,6 +242,9 @@ namespace UnityEngine
 
         internal static void Reset()
         {
+            // As when the player stops: every live script gets OnDisable and OnDestroy before its object goes.
+            var live = new HashSet<GameObject>(GameObject.s_Live);
+            foreach (var mb in s_Behaviours.ToArray()) if (live.Contains(mb.gameObject)) Destroying(mb, true);
             foreach (var go in GameObject.s_Live.ToArray()) { go.m_Destroyed = true; foreach (var c in go.m_Components) c.m_Destroyed = true; }
             GameObject.s_Live.Clear();
             s_Behaviours.Clear(); s_Coroutines.Clear(); s_Destroys.Clear();
