@@ -142,6 +142,7 @@ public static class GameHost
 	/// </summary>
 	public static bool RegisterNewUser(TitleMenu title, string userName, string nickname, int month, int day, float timeoutSeconds = 30)
 	{
+		string savedKey = UserSession.GetPreferences().Key;
 		title.OnClickGameStart();
 		PopupTermsOfService terms = null;
 		if (!EngineHost.RunUntil(() => (terms = UnityEngine.Object.FindObjectOfType<PopupTermsOfService>()) != null, timeoutSeconds)) return false;
@@ -155,7 +156,7 @@ public static class GameHost
 		Field<UnityEngine.UI.InputField>(regist, "m_BirthDayDayInputField").text = day.ToString();
 		regist.OnValueChanged();
 		regist.OnEnter();
-		return EngineHost.RunUntil(() => PopupMultiSelect.IsAnyPopupOpen && !string.IsNullOrEmpty(UserSession.GetPreferences().Key), timeoutSeconds);
+		return EngineHost.RunUntil(() => PopupMultiSelect.IsAnyPopupOpen && !string.IsNullOrEmpty(UserSession.GetPreferences().Key) && UserSession.GetPreferences().Key != savedKey, timeoutSeconds);
 	}
 
 	/// <summary>
@@ -171,6 +172,7 @@ public static class GameHost
 		string device = Directory.CreateTempSubdirectory("game-test-").FullName;
 		TitleMenu title = BootToTitle(serverPort, device, timeoutSeconds);
 		if (title == null || !RegisterNewUser(title, nickname, nickname, 1, 1)) return null;
+		ClosePopups();
 		title = BootToTitle(serverPort, device, timeoutSeconds);
 		if (title == null) return null;
 		title.OnClickGameStart();
@@ -192,6 +194,22 @@ public static class GameHost
 		if (!EngineHost.RunUntil(() => popup != null && !popup.IsInteractive && !ScreenManager.FadeEnabled, timeoutSeconds)) return false;
 		typeof(PopupBase).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(popup, new object[] { index });
 		return true;
+	}
+
+	/// <summary>
+	/// Closes every open popup as a forced close does (PopupBase.OnForcedClose: no close handler
+	/// runs) and runs frames until they are destroyed, so the game's count of open popups is back
+	/// at zero before EngineHost.Reset drops the objects (Reset sends no OnDestroy).
+	/// </summary>
+	public static void ClosePopups(float timeoutSeconds = 10)
+	{
+		PopupBase popup;
+		EngineHost.RunUntil(() =>
+		{
+			popup = UnityEngine.Object.FindObjectOfType<PopupBase>();
+			if (popup != null) popup.OnForcedClose();
+			return popup == null;
+		}, timeoutSeconds);
 	}
 
 	/// <summary>A serialized (private) field of a game object's component, as the inspector holds it.</summary>

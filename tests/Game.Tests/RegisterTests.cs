@@ -9,7 +9,11 @@ using Xunit;
 // the login to the main menu, through the game's own popups and requests.
 public class RegisterTests : IDisposable
 {
-	public void Dispose() => EngineHost.Reset();
+	public void Dispose()
+	{
+		GameHost.ClosePopups();
+		EngineHost.Reset();
+	}
 
 	[Fact]
 	public void NewUserRegistersThroughTermsAndRegistrationPopups()

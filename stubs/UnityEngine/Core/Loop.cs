@@ -293,6 +293,11 @@ namespace UnityEngine
         // read again from their file (under Application.persistentDataPath, which a test may have changed).
         public static void Reset()
         {
+            // As the application's quit: each live object is destroyed with its OnDisable/OnDestroy, so the game's own
+            // counts kept by those messages (open popups ...) end at zero.
+            foreach (var go in GameObject.s_Live.ToArray())
+                if (go && go.transform.parent == null)
+                    try { Object.DestroyNow(go); } catch (Exception e) { Debug.LogException(e); }
             PlayerLoop.Reset();
             SceneManager.Reset();
             Resources.Reset();
