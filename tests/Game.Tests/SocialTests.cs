@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Elnotec;
 using GameServer;
@@ -28,9 +29,7 @@ public class SocialTests : IDisposable
 		GameHost.CreateStartup(ServerEnvironment.InReview);
 		Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<TitleMenu>() != null, 60));
 		EngineHost.RunFrames(30);
-		// The main menu scene's managers (scene objects in the engine).
-		foreach (Type manager in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(CommonUI), typeof(PopupManager) })
-			UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load(manager.Name, manager)));
+		GameHost.CreateSceneManagers();
 		EngineHost.RunFrames(5);
 		return server;
 	}
@@ -59,6 +58,105 @@ public class SocialTests : IDisposable
 			receive.onClick.Invoke();
 			Assert.True(EngineHost.RunUntil(() => server.Presents[user][0].Received != null, 20));
 			Assert.Null(server.Presents[user][1].Received);
+		}
+	}
+
+	// The option menu's friend list button: LoadMenu(FriendListMenu) -> friend/followList; both tabs list their users.
+	[Fact]
+	public void FriendListShowsFollowsAndFollowers()
+	{
+		using (var server = StartAtTitle())
+		{
+			uint me = UserSession.CurrentSession;
+			server.AddPlayer(me, 1000, "Me", 1, 10);
+			server.AddPlayer(2, 2000, "Followed", 1, 5);
+			server.AddPlayer(3, 3000, "Fan", 2, 7);
+			server.AddPlayer(4, 4000, "Stranger", 3, 8);
+			server.Follows.Add((me, 2));
+			server.Follows.Add((3, me));
+			// The menu prefab's row template is the friend list row prefab (a reference that the editor sets).
+			BaseMenu prefab = Resources.Load<BaseMenu>("MenuPrefabs/FriendListMenu");
+			typeof(FriendListMenu).GetField("m_FriendListRectItem", BindingFlags.NonPublic | BindingFlags.Instance)
+				.SetValue(prefab, Resources.Load<FriendListItem>("FriendListItem").GetComponent<RectTransform>());
+			UnitySceneManager.LoadMenu(SceneId.FriendListMenu, null, false);
+			Func<FriendListMenu> menu = UnityEngine.Object.FindObjectOfType<FriendListMenu>;
+			Assert.True(EngineHost.RunUntil(() => menu() != null && Field<FriendListData>(menu(), "friendListData") != null
+				&& Field<ItemListCreator>(menu(), "m_FollowerList").Count == 1, 20));
+			var data = Field<FriendListData>(menu(), "friendListData");
+			Assert.Equal("Followed", Assert.Single(data.FollowItems).UserName);
+			Assert.Equal(2, Assert.Single(data.FollowerItems).FriendType);
+			Assert.Equal(1, Field<ItemListCreator>(menu(), "m_FollowList").Count);
+		}
+	}
+
+	// The friend list's search button: FriendSearchMenu -> friend/search by player ID -> the result popup's follow
+	// button -> friend/follow.
+	[Fact]
+	public void FriendSearchFindsAPlayerAndFollowsThem()
+	{
+		using (var server = StartAtTitle())
+		{
+			uint me = UserSession.CurrentSession;
+			server.AddPlayer(4, 4000, "Stranger", 3, 8);
+			UnitySceneManager.LoadMenu(SceneId.FriendSearchMenu, null, true);
+			Func<FriendSearchMenu> menu = UnityEngine.Object.FindObjectOfType<FriendSearchMenu>;
+			Assert.True(EngineHost.RunUntil(() => menu() != null, 20));
+			EngineHost.RunFrames(2);
+			Field<InputField>(menu(), "m_TextInputField").text = "4000";
+			menu().OnValueChanged();
+			menu().OnSearch();
+			Func<PopupFriendSearchResult> popup = UnityEngine.Object.FindObjectOfType<PopupFriendSearchResult>;
+			Assert.True(EngineHost.RunUntil(() => popup() != null && popup().gameObject.activeInHierarchy, 20));
+			Assert.Equal("Stranger", Field<Text>(popup(), "m_UserNameLbl").text);
+			popup().OnFollow();
+			Assert.True(EngineHost.RunUntil(() => server.Follows.Contains((me, 4u)), 20));
+		}
+	}
+
+	// The main menu with the login bonus flag: LoadMenu(LoginBonus) -> common/loginBonus; the day's stamp and
+	// reward popup show, the reward goes to the present box, a tap goes on to the main menu.
+	[Fact]
+	public void LoginBonusStampsTheDayAndSendsItsRewardToThePresentBox()
+	{
+		using (var server = StartAtTitle())
+		{
+			string user = UserSession.CurrentSession.ToString();
+			UnitySceneManager.LoadMenu(SceneId.LoginBonus, null, false);
+			Func<PopupRewardItem> popup = UnityEngine.Object.FindObjectOfType<PopupRewardItem>;
+			Assert.True(EngineHost.RunUntil(() => popup() != null, 20));
+			Assert.Equal(1, server.LoginBonuses[user].count);
+			Assert.Equal("Login bonus day 1", Assert.Single(server.Presents[user]).Message);
+			// The popup's button, then a tap: the screen goes on to the main menu.
+			popup().Close();
+			EngineHost.RunFrames(30);
+			Input.SetMouse(Vector3.zero, 0);
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "MainMenu", 20));
+		}
+	}
+
+	// The main menu's mission button (beginner missions): LoadMenu(MissionBeginner) -> mission/beginnerMissionList
+	// with the states the server works out; a cleared mission's button -> mission/receiveBeginnerMissionReward.
+	[Fact]
+	public void BeginnerMissionsShowTheirStateAndGiveAClearedMissionsReward()
+	{
+		using (var server = StartAtTitle())
+		{
+			string user = UserSession.CurrentSession.ToString();
+			server.GivePresent(user, 2, 1, 1, "Gift").Received = DateTime.Now;
+			// The menu prefab holds its mission rows under the item root.
+			BaseMenu prefab = Resources.Load<BaseMenu>("MenuPrefabs/BeginnerMissionMenu");
+			for (int i = 0; i < 3; i++)
+				UnityEngine.Object.Instantiate(Resources.Load<MissionItemBeginner>("MissionItemBeginner"), Field<RectTransform>(prefab, "m_ItemRoot"), false);
+			UnitySceneManager.LoadMenu(SceneId.MissionBeginner, null, false);
+			Func<MissionItemBeginner[]> items = () => UnityEngine.Object.FindObjectOfType<MissionMenuBeginner>()?.GetComponentsInChildren<MissionItemBeginner>();
+			Assert.True(EngineHost.RunUntil(() => items() != null && items().Length == 3 && items()[2].missionData != null, 20));
+			EngineHost.RunFrames(2);
+			Assert.Equal(new[] { MissionStatus.Cleared, MissionStatus.NotCleared, MissionStatus.NotCleared }, items().Select(m => m.missionData.ReceiveType));
+			Field<Button>(items()[0], "m_GetButton").onClick.Invoke();
+			Assert.True(EngineHost.RunUntil(() => PopupMultiSelect.IsAnyPopupOpen, 20));
+			Assert.Contains(1u, server.MissionRewardsTaken[user]);
+			Assert.Equal("Receive a present", server.Presents[user].Last().Message);
+			Assert.Equal(MissionStatus.RewardReceived, items()[0].missionData.ReceiveType);
 		}
 	}
 }
