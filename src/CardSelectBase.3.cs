@@ -36,7 +36,7 @@ public partial class CardSelectBase : CharaSelectBase
             m_EditingCardsAll.AddRange(UserSession.DeckList[i].CardIds.ToArray());
         }
         userCardList = PopupCardSort.Sort(UserSession.UserCardList);
-        Filtering(PopupCardFilter.Filtering(UserSession.UserCardList.Select(c => c.UserCardId).ToList()));
+        Filtering(PopupCardFilter.Filtering(UserSession.UserCardList.Select(c => c.CardId).ToList()));
         m_FilterInit = false;
         isSelectMode = false;
 

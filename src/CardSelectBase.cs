@@ -205,7 +205,7 @@ public partial class CardSelectBase : CharaSelectBase
 		// parameters, so the values kept from the earlier Init stay in force.
 		if (hash.ContainsKey("cardStatus") || hash.ContainsKey("skinshipStatus"))
 		{
-			StartCoroutine(CreateList());
+			StartCoroutine(UnitEditStep1());
 		}
 		else
 		{
@@ -223,7 +223,7 @@ public partial class CardSelectBase : CharaSelectBase
 				TutorialManager.SeccondTutorialBackKeyLock(TutorialManager.GuardStep.SkinshipSeparation);
 			}
 
-			StartCoroutine(CreateList());
+			StartCoroutine(UnitEditStep1());
 		}
 
 		switch (m_Type)

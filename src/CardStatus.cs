@@ -181,7 +181,7 @@ public partial class CardStatus : BaseMenu
         if (hash.ContainsKey("back_cardStatusFlg") && ((int)hash["back_cardStatusFlg"]) == 1){
             // 進化後カード詳細から戻る場合
             if (m_CardParam != null){
-                StartCoroutine(InitMenu(m_CardParam,
+                StartCoroutine(Init(m_CardParam,
                     () =>
                     {
                         ScreenManager.FadeIn
@@ -215,7 +215,7 @@ public partial class CardStatus : BaseMenu
                 if (m_CardParam.CardId != 0){
                     m_MstCardId = m_CardParam.CardId;
                 }
-                StartCoroutine(InitMenu(m_CardParam,
+                StartCoroutine(Init(m_CardParam,
                     () =>
                     {
                         ScreenManager.FadeIn
@@ -255,7 +255,7 @@ public partial class CardStatus : BaseMenu
                 //Step1 : カード情報
                 m_CardParam = new CardData3( dataObj.ReadValue<object>( "cardData"));
                 if( m_CardParam != null){
-                    StartCoroutine( InitMenu( m_CardParam,
+                    StartCoroutine( Init( m_CardParam,
                         ()=>{
                             ScreenManager.FadeIn( () => {
                                 ScreenManager.FadeEnabled = false;

@@ -193,14 +193,12 @@ namespace GameServer
             var items = new List<object>();
             foreach (KeyValuePair<uint, int> item in user.Items)
                 items.Add(new Dictionary<string, object> { ["id"] = item.Key, ["user_id"] = userId ?? "0", ["mst_item_id"] = item.Key, ["count"] = item.Value });
-            var cards = new List<object>();
-            foreach (uint userCardId in user.Cards.Keys) cards.Add(UserCardRecord(userId, userCardId, user));
             return new Dictionary<string, object>
             {
                 ["paymentStoneCount"] = user.PaidStones,
                 ["freeStoneCount"] = user.FreeStones,
                 ["userItemDataList"] = items,
-                ["userCardDataList"] = cards,
+                ["userCardDataList"] = UserCardRecords(userId),
             };
         }
 
@@ -226,6 +224,10 @@ namespace GameServer
                 ["max_limit_break_num"] = 4,
                 ["skill_info"] = "",
                 ["breakaway_state"] = 0,
+                // The five skinship values (personal map) and the bonuses they opened: none yet.
+                ["personal_value_total"] = 0,
+                ["personal_value_list"] = new List<object> { 0, 0, 0, 0, 0 },
+                ["personal_bonus_ids"] = new List<object>(),
                 ["lock_flg"] = 0,
                 ["open_story_count"] = 0,
                 ["max_story_count"] = 0,

@@ -98,6 +98,7 @@ namespace GameServer
                 ["userData"] = UserData(user),
                 ["paymentStoneCount"] = user.PaidStones,
                 ["freeStoneCount"] = user.FreeStones,
+                ["userCardDataList"] = UserCardRecords(user.Id.ToString()),
             };
         }
 
