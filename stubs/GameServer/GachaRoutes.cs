@@ -137,15 +137,6 @@ namespace GameServer
             return result;
         }
 
-        // shop/nonReceipt (PurchaseFlow, before a draw paid with stones): the user's bought stones
-        // that were paid but not yet handed over: none, as nothing buys stones here (billing answers
-        // unpaid).
-        [Route("shop/nonReceipt")]
-        object GachaNonReceipt(Dictionary<string, string> args)
-        {
-            return new Dictionary<string, object>();
-        }
-
         static bool PayGacha(GachaUser user, GachaSet set)
         {
             switch (set.PriceType)
