@@ -270,7 +270,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 		InputManager.BackKeyEventClear ();
 		// The result request was started above and is not waited on here. m_ResultData stays null
 		// until it returns, and ModeResult waits for that.
-		m_WinCoroutine = StartCoroutine (DirectingAllWin (m_IsSkip, ModeWinEnd));
+		m_WinCoroutine = StartCoroutine (m_IsSkip ? DirectingAllWin (true, ModeWinEnd) : new AllWinRoutine { Owner = this, IsStoryBattle = m_BattleType == BattleType.StageBattle, OnComplete = ModeWinEnd });
 		// Skip is cleared only after its value has been handed to DirectingAllWin, so the cut-in
 		// choice still follows the skip state.
 		if (m_IsSkip == true) {

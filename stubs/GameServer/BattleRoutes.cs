@@ -72,7 +72,7 @@ namespace GameServer
                     });
                     open = won;
                 }
-                quests.Add(new Dictionary<string, object> { ["questID"] = MstU(quest, "mst_quest_id"), ["areaList"] = list, ["listImage"] = "" });
+                quests.Add(new Dictionary<string, object> { ["questID"] = MstU(quest, "mst_quest_id"), ["areaList"] = list, ["listImage"] = "quest_" + MstU(quest, "mst_quest_id") });
             }
             return new Dictionary<string, object> { ["questList"] = quests, ["appearBossFlg"] = 0, ["questType"] = 0 };
         }
@@ -81,11 +81,13 @@ namespace GameServer
         [Route("battle/getHelpUserDataList")]
         object HelpUserList(Dictionary<string, string> args)
         {
+            // Each helper brings the first item of the master as its bonus.
+            var item = MasterRows("mst_item").FirstOrDefault() ?? new Dictionary<string, JsonElement>();
             var helpers = MasterRows("mst_card").Select((card, i) => (object)new Dictionary<string, object>
             {
                 ["userID"] = 1000 + i, ["mstCardID"] = MstU(card, "mst_card_id"), ["userName"] = "Helper " + (i + 1),
                 ["cardLevel"] = 1, ["userLevel"] = 1, ["friendFlg"] = 0, ["totalPower"] = MstU(card, "atk"),
-                ["helpPoint"] = 10, ["mstItemID"] = 0, ["friendType"] = 0,
+                ["helpPoint"] = 10, ["mstItemID"] = MstU(item, "mst_item_id"), ["friendType"] = 0,
             }).ToList();
             return new Dictionary<string, object> { ["helpUserDataList"] = helpers };
         }

@@ -118,7 +118,7 @@ namespace UnityEngine
 
         static Object Placeholder(Component owner, Type type, string name, List<Component> owners)
         {
-            if (type == typeof(GameObject)) { var go = new GameObject(name); go.transform.SetParent(owner.transform, false); return go; }
+            if (type == typeof(GameObject)) { var go = new GameObject(name) { m_BlankPrefab = true }; go.transform.SetParent(owner.transform, false); return go; }
             if (typeof(Component).IsAssignableFrom(type))
             {
                 var above = owners.LastOrDefault(type.IsInstanceOfType);

@@ -102,6 +102,9 @@ namespace UnityEngine
         internal static bool s_CreatingAsset;
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true, m_DontDestroy, m_IsAsset;
+        // A blank prefab (a placeholder for a serialized GameObject field: the art is not here) and its copies carry
+        // the game component that their users look for, as the real prefab would.
+        internal bool m_BlankPrefab;
         Transform m_Transform;
 
         public GameObject() : this("New Game Object") { }
@@ -153,6 +156,12 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (var c in m_Components) if (type.IsInstanceOfType(c)) return c;
+            if (m_BlankPrefab && !m_Destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+            {
+                var added = AddComponent(type);
+                Resources.FillPlaceholders(added);
+                return added;
+            }
             return null;
         }
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
@@ -396,6 +405,7 @@ namespace UnityEngine
         {
             var go = new GameObject(src.name) { layer = src.layer, hideFlags = src.hideFlags };
             go.m_ActiveSelf = src.m_ActiveSelf;
+            go.m_BlankPrefab = src.m_BlankPrefab;
             map[src] = go;
             var st = src.transform; var dt = go.transform;
             dt.localPosition = st.localPosition; dt.localRotation = st.localRotation; dt.localScale = st.localScale;
