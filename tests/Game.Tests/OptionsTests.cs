@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using GameServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The options job: the option popup's game settings entry opens the settings menu, a volume is
+// changed there and the decision button saves it to the device and sends the notice flag.
+public class OptionsTests : IDisposable
+{
+	public void Dispose() => EngineHost.Reset();
+
+	static T Get<T>(object owner, string name, Type type = null) =>
+		(T)(type ?? owner.GetType()).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+	// The option popup prefab's buttons, one per entry (placeholders have none).
+	static void WireOptionPopupPrefab()
+	{
+		var prefab = Resources.Load<PopupOptionMain>("PopupPrefabs/PopupOptionMain");
+		Transform group = Get<MenuButtonGroup>(prefab, "m_ButtonGroup", typeof(PopupBase)).transform;
+		for (int i = 0; i < 17; i++) new GameObject("button" + i, typeof(RectTransform), typeof(MenuButtonContents)).transform.SetParent(group, false);
+	}
+
+	// The menu prefab's parts that placeholders lack: the slider anchors and the sliders' Slider.
+	static void WireSettingsPrefab()
+	{
+		var prefab = (OptionGameOption)Resources.Load<BaseMenu>("MenuPrefabs/OptionGameOption");
+		for (int i = 0; i < 3; i++) new GameObject("prm" + i, typeof(RectTransform)).transform.SetParent(Get<Transform>(prefab, "m_TrnsPrmParts"), false);
+		for (int i = 0; i < 2; i++) new GameObject("flg" + i, typeof(RectTransform)).transform.SetParent(Get<Transform>(prefab, "m_TrnsOnOffParts"), false);
+		foreach (UtilSlider slider in new[] { Get<UtilSlider>(Get<GameOptionParameterSlider>(prefab, "m_SldrPrmOrgn"), "m_Slider"), Get<UtilSlider>(Get<GameOptionOnOffSlider>(prefab, "m_SldrFlgOrgn"), "m_Slider") })
+		{
+			Slider engineSlider = slider.GetComponent<Slider>();
+			engineSlider.handleRect = new GameObject("handle", typeof(RectTransform), typeof(Image)).GetComponent<RectTransform>();
+			engineSlider.handleRect.SetParent(slider.transform, false);
+		}
+		Get<UtilSlider>(Get<GameOptionParameterSlider>(prefab, "m_SldrPrmOrgn"), "m_Slider").GetComponent<Slider>().maxValue = 100;
+	}
+
+	[Fact]
+	public void VolumeChangedInTheSettingsMenuIsSavedOnDecision()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 })
+		{
+			server.Start();
+			StoryTests.BootToTitle(server.Port);
+			WireOptionPopupPrefab();
+			WireSettingsPrefab();
+			PopupOptionMain main = PopupManager.ShowPopupOption(null);
+			EngineHost.RunFrames(30);
+			typeof(PopupBase).GetMethod("OnButtonPressed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { 1 });
+			OptionGameOption menu = null;
+			Assert.True(EngineHost.RunUntil(() => (menu = UnityEngine.Object.FindObjectOfType<OptionGameOption>()) != null && Get<MenuPanelData>(menu, "m_LocalPushInfo") != null, 20));
+			// The player drags the BGM slider to 40, then presses the decision button.
+			GameOptionParameterSlider bgm = Get<GameOptionParameterSlider[]>(menu, "m_Prms")[0];
+			Get<UtilSlider>(bgm, "m_Slider").CachedSlider.value = 40f;
+			Assert.Equal(40u, UserSession.GetGameOptionData().Interval);
+			Get<UtilButton>(menu, "m_ButonDecision").m_OnClick.Invoke();
+			Assert.True(EngineHost.RunUntil(() => server.OptionReceiveFlags.ContainsKey(UserSession.CurrentSession.ToString()), 20));
+			// Saved to the device: a fresh store reads the new volume back from the save file.
+			var reread = new PreferenceStore();
+			bool? loaded = null;
+			reread.LoadAlias(ok => loaded = ok);
+			Assert.True(EngineHost.RunUntil(() => loaded != null, 10));
+			Assert.True(loaded);
+			Assert.Equal(40u, reread.Interval);
+			Assert.Equal(UserSession.GetGameOptionData().Mode, reread.Mode);
+		}
+	}
+}
