@@ -82,14 +82,13 @@ public static partial class PurchaseFlow
         // Check all items are settled
         yield return SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(CreateCheckRoutine(itemIndexes, (result) =>
         {
-            // The check reports true when an item is unsettled (as CreateWaitRoutine reads it).
-            succeeded = !result;
+            succeeded = result;
         }));
 
         // This count is matched by LoadingSubCount, either in the else branch or in the request's
         // routine.
         ScreenManager.LoadingAddCount();
-        // The purchase is started only when no item is left unsettled.
+        // The purchase is started only when the check reports true.
         if (succeeded)
         {
             // Start billing
@@ -559,15 +558,15 @@ public static partial class PurchaseFlow
             answered = true;
             ScreenManager.LoadingSubCount();
 
-            // If the finish routine has already run, the check reports true, which means
-            // unsettled.
+            // If the finish routine has already run, the check failed and reports false; a
+            // check answered by the server reports true, and the purchase may start.
             if (isWaitingForCheck)
             {
-                if (onComplete != null) onComplete(true);
+                if (onComplete != null) onComplete(false);
                 return;
             }
 
-            if (onComplete != null) onComplete(false);
+            if (onComplete != null) onComplete(true);
         }, CreateFinishCheckRoutine);
         // The purchase routine reads the result when this ends: wait for the answer or the finish routine.
         while (!answered && !isWaitingForCheck) yield return null;

@@ -14,20 +14,12 @@ public class StoryTests : IDisposable
 {
 	public void Dispose() => EngineHost.Reset();
 
+	// The program started to its title screen, with the scene managers and the object that
+	// BillingManager's static constructor creates once (gone with an earlier test's objects).
 	internal static void BootToTitle(int serverPort)
 	{
-		EngineHost.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-test-").FullName);
-		GameHost.Configure("http://127.0.0.1:" + serverPort);
-		GameHost.RegisterScenes();
-		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
-		GameHost.CreateStartup(ServerEnvironment.InReview);
-		Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<TitleMenu>() != null, 60));
-		EngineHost.RunFrames(30);
-		// The scene-wide managers that the game's scenes hold, each from its placeholder prefab.
-		foreach (Type manager in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(CommonUI), typeof(PopupManager) })
-			if (UnityEngine.Object.FindObjectOfType(manager) == null)
-				UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(((Component)Resources.Load(manager.Name, manager)).gameObject));
+		Assert.NotNull(GameHost.BootToTitle(serverPort));
+		if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
 	}
 
 	static T Field<T>(object owner, string name) =>
