@@ -43,6 +43,7 @@ public class MoreTests : IDisposable
 		return server;
 	}
 
+	static void SetField(object owner, string name, object value) => owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).SetValue(owner, value);
 	static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
 
 	[Fact]
@@ -90,6 +91,60 @@ public class MoreTests : IDisposable
 			Func<int, Color> back = i => Field<Image>(rows[i].GetComponent<MenuRankingItem>(), "m_RankBackImage").color;
 			Assert.NotEqual(back(0), back(1));
 			Assert.Equal(back(0), back(2));
+		}
+	}
+
+	[Fact]
+	public void AlbumListsTheCharactersAndTheirCards()
+	{
+		using (var server = StartAsUser(out var user))
+		{
+			AlbumRequester.DeleteCache();
+			server.GachaUserOf(user.Id.ToString()).Cards[1000] = 2;
+			server.GachaUserOf(user.Id.ToString()).CardTimes[1000] = DateTime.Now;
+			// The prefabs' content (not here): the character roll's three places, each showing an
+			// AlbumCharaItem, and the Button of the card list's CardInfo.
+			var roll = Field<UIPositionRoll>(Field<AlbumCharaRoll>(Resources.Load<BaseMenu>("MenuPrefabs/AlbumCharaSelect"), "m_CharaRoll"), "m_PosRoll");
+			var places = new RectTransform[3];
+			var shown = new RectTransform[3];
+			for (int i = 0; i < 3; i++)
+			{
+				places[i] = (RectTransform)new GameObject("Place" + i).transform;
+				shown[i] = (RectTransform)UnityEngine.Object.Instantiate(Resources.Load<AlbumCharaItem>("AlbumCharaItem")).transform;
+				places[i].SetParent(roll.transform, false);
+				shown[i].SetParent(roll.transform, false);
+			}
+			SetField(roll, "m_PositionObjects", places);
+			SetField(roll, "m_MoveObjects", shown);
+			var cardInfo = Field<CardInfo>(Field<CharaCardList>(Resources.Load<BaseMenu>("MenuPrefabs/AlbumCharaCardSelect"), "m_CharaCardList"), "m_CardInfoPrefab");
+			if (cardInfo.GetComponent<Button>() == null) cardInfo.gameObject.AddComponent<Button>();
+			UnitySceneManager.LoadMenu(SceneId.AlbumCharaSelect, new Dictionary<string, object> { { "back", SceneId.MainMenu } }, false);
+			Func<AlbumCharaSelect> menu = UnityEngine.Object.FindObjectOfType<AlbumCharaSelect>;
+			Assert.True(EngineHost.RunUntil(() => menu() != null && Field<List<CardListScreen>>(menu(), "m_LastList") != null, 20));
+			EngineHost.RunFrames(10);
+			var list = Field<List<CardListScreen>>(menu(), "m_LastList");
+			// One album per character, in id order, with the character's cards.
+			Assert.Equal(new uint[] { 1, 2, 3 }, list.ConvertAll(a => a.Title));
+			Assert.Equal(2, list[0].CardList.Count);
+			Assert.Equal("Chara 1", Field<Text>(Field<UIPositionRoll>(Field<AlbumCharaRoll>(menu(), "m_CharaRoll"), "m_PosRoll").GetMoveObjectFromPoint(0).GetComponent<AlbumCharaItem>(), "m_CharaNameLbl").text);
+			menu().OnClickChara();
+			Func<AlbumCharaCardSelect> cards = UnityEngine.Object.FindObjectOfType<AlbumCharaCardSelect>;
+			Assert.True(EngineHost.RunUntil(() => cards() != null, 20));
+			EngineHost.RunFrames(30);
+			var cl = Field<CharaCardList>(cards(), "m_CharaCardList");
+			var items = Field<List<CardInfo>>(cl, "m_Items");
+			// The first character's two cards; only card 2, which the user holds, is in the album.
+			Assert.Equal(2, items.Count);
+			Assert.False(items[0].isAlbum);
+			Assert.True(items[1].isAlbum);
+			var status = Resources.Load<BaseMenu>("MenuPrefabs/CardStatus");
+			SetField(status, "m_PrefabCardInfo", cardInfo.gameObject);
+			var guard = Field<GameObject>(status, "m_PrefabCardZoomTapGuard");
+			if (guard.GetComponent<Button>() == null) guard.AddComponent<Button>();
+			items[1].OnClick();
+			// album/detail answers the user's card, and the card status menu shows it.
+			Func<CardStatus> detail = UnityEngine.Object.FindObjectOfType<CardStatus>;
+			Assert.True(EngineHost.RunUntil(() => detail() != null && Field<Text>(detail(), "m_HpLbl").text == "1000", 20));
 		}
 	}
 }
