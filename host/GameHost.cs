@@ -108,6 +108,8 @@ public static class GameHost
 		EngineHost.RegisterPrefab("PresentBox", typeof(PresentBoxMenu));
 		EngineHost.RegisterPrefab("LoginBonus", typeof(LoginBonusMenu));
 		EngineHost.RegisterPrefab("BeginnerMissionMenu", typeof(MissionMenuBeginner));
+		EngineHost.RegisterPrefab("SkinShipCardStatus", typeof(SkinShipCardStatusMenu));
+		EngineHost.RegisterPrefab("SkinShipTransferPerfume", typeof(SkinShipTransferPerfumeMenu));
 	}
 
 	/// <summary>

@@ -306,7 +306,11 @@ namespace UnityEngine
     }
     public class MeshRenderer : Renderer { }
 
+    // The renderer that the engine gives every particle system (its sorting order is set through GetComponent<Renderer>).
+    public class ParticleSystemRenderer : Renderer { }
+
     // No particles are drawn: a system that plays is alive for one second of its simulation time.
+    [RequireComponent(typeof(ParticleSystemRenderer))]
     public class ParticleSystem : Component
     {
         float m_StartedAt = float.NegativeInfinity;
