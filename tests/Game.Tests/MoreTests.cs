@@ -43,6 +43,7 @@ public class MoreTests : IDisposable
 		return server;
 	}
 
+	static void SetField(object owner, string name, object value) => owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).SetValue(owner, value);
 	static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
 
 	[Fact]
@@ -90,6 +91,106 @@ public class MoreTests : IDisposable
 			Func<int, Color> back = i => Field<Image>(rows[i].GetComponent<MenuRankingItem>(), "m_RankBackImage").color;
 			Assert.NotEqual(back(0), back(1));
 			Assert.Equal(back(0), back(2));
+		}
+	}
+
+	[Fact]
+	public void AlbumListsTheCharactersAndTheirCards()
+	{
+		using (var server = StartAsUser(out var user))
+		{
+			AlbumRequester.DeleteCache();
+			server.GachaUserOf(user.Id.ToString()).Cards[1000] = 2;
+			server.GachaUserOf(user.Id.ToString()).CardTimes[1000] = DateTime.Now;
+			// The prefabs' content (not here): the character roll's three places, each showing an
+			// AlbumCharaItem, and the Button of the card list's CardInfo.
+			var roll = Field<UIPositionRoll>(Field<AlbumCharaRoll>(Resources.Load<BaseMenu>("MenuPrefabs/AlbumCharaSelect"), "m_CharaRoll"), "m_PosRoll");
+			var places = new RectTransform[3];
+			var shown = new RectTransform[3];
+			for (int i = 0; i < 3; i++)
+			{
+				places[i] = (RectTransform)new GameObject("Place" + i).transform;
+				shown[i] = (RectTransform)UnityEngine.Object.Instantiate(Resources.Load<AlbumCharaItem>("AlbumCharaItem")).transform;
+				places[i].SetParent(roll.transform, false);
+				shown[i].SetParent(roll.transform, false);
+			}
+			SetField(roll, "m_PositionObjects", places);
+			SetField(roll, "m_MoveObjects", shown);
+			var cardInfo = Field<CardInfo>(Field<CharaCardList>(Resources.Load<BaseMenu>("MenuPrefabs/AlbumCharaCardSelect"), "m_CharaCardList"), "m_CardInfoPrefab");
+			if (cardInfo.GetComponent<Button>() == null) cardInfo.gameObject.AddComponent<Button>();
+			UnitySceneManager.LoadMenu(SceneId.AlbumCharaSelect, new Dictionary<string, object> { { "back", SceneId.MainMenu } }, false);
+			Func<AlbumCharaSelect> menu = UnityEngine.Object.FindObjectOfType<AlbumCharaSelect>;
+			Assert.True(EngineHost.RunUntil(() => menu() != null && Field<List<CardListScreen>>(menu(), "m_LastList") != null, 20));
+			EngineHost.RunFrames(10);
+			var list = Field<List<CardListScreen>>(menu(), "m_LastList");
+			// One album per character, in id order, with the character's cards.
+			Assert.Equal(new uint[] { 1, 2, 3 }, list.ConvertAll(a => a.Title));
+			Assert.Equal(2, list[0].CardList.Count);
+			Assert.Equal("Chara 1", Field<Text>(Field<UIPositionRoll>(Field<AlbumCharaRoll>(menu(), "m_CharaRoll"), "m_PosRoll").GetMoveObjectFromPoint(0).GetComponent<AlbumCharaItem>(), "m_CharaNameLbl").text);
+			menu().OnClickChara();
+			Func<AlbumCharaCardSelect> cards = UnityEngine.Object.FindObjectOfType<AlbumCharaCardSelect>;
+			Assert.True(EngineHost.RunUntil(() => cards() != null, 20));
+			EngineHost.RunFrames(30);
+			var cl = Field<CharaCardList>(cards(), "m_CharaCardList");
+			var items = Field<List<CardInfo>>(cl, "m_Items");
+			// The first character's two cards; only card 2, which the user holds, is in the album.
+			Assert.Equal(2, items.Count);
+			Assert.False(items[0].isAlbum);
+			Assert.True(items[1].isAlbum);
+			var status = Resources.Load<BaseMenu>("MenuPrefabs/CardStatus");
+			SetField(status, "m_PrefabCardInfo", cardInfo.gameObject);
+			var guard = Field<GameObject>(status, "m_PrefabCardZoomTapGuard");
+			if (guard.GetComponent<Button>() == null) guard.AddComponent<Button>();
+			items[1].OnClick();
+			// album/detail answers the user's card, and the card status menu shows it.
+			Func<CardStatus> detail = UnityEngine.Object.FindObjectOfType<CardStatus>;
+			Assert.True(EngineHost.RunUntil(() => detail() != null && Field<Text>(detail(), "m_HpLbl").text == "1000", 20));
+		}
+	}
+
+	[Fact]
+	public void SkinshipGivesPerfumesToACard()
+	{
+		using (var server = StartAsUser(out var user))
+		{
+			var held = server.GachaUserOf(user.Id.ToString());
+			held.Cards[1000] = 1;
+			held.CardTimes[1000] = DateTime.Now;
+			held.Items[10] = 30; held.Items[11] = 5;
+			UserSession.ItemList = new List<InventoryRecord> { new InventoryRecord(new Dictionary<string, object> { ["id"] = 10, ["mst_item_id"] = 10, ["count"] = 30 }), new InventoryRecord(new Dictionary<string, object> { ["id"] = 11, ["mst_item_id"] = 11, ["count"] = 5 }) };
+			var card = new CardData3(new Dictionary<string, object> { ["user_card_id"] = 1000, ["user_id"] = user.Id, ["mst_card_id"] = 1, ["level"] = 1, ["personal_value_list"] = new List<object> { 0, 0, 0, 0 }, ["personal_bonus_ids"] = new List<object>() });
+			// The perfume menu's four perfume slots (the prefab's content).
+			var perfume = Resources.Load<BaseMenu>("MenuPrefabs/SkinShipTransferPerfume");
+			var slots = new SkinShipTransferPerfumeItem[4];
+			for (int i = 0; i < 4; i++)
+			{
+				slots[i] = UnityEngine.Object.Instantiate(Resources.Load<SkinShipTransferPerfumeItem>("SkinShipTransferPerfumeItem"));
+				slots[i].transform.SetParent(perfume.transform, false);
+			}
+			SetField(perfume, "m_TransferPefumeItems", slots);
+			UnitySceneManager.LoadMenu(SceneId.SkinShipCardStatus, new Dictionary<string, object> { { "userCardParamData", card } }, false);
+			Func<SkinShipCardStatusMenu> status = UnityEngine.Object.FindObjectOfType<SkinShipCardStatusMenu>;
+			Assert.True(EngineHost.RunUntil(() => status() != null, 20));
+			EngineHost.RunFrames(10);
+			status().OnSkinShip();
+			Func<SkinShipTransferPerfumeMenu> menu = UnityEngine.Object.FindObjectOfType<SkinShipTransferPerfumeMenu>;
+			Assert.True(EngineHost.RunUntil(() => menu() != null, 20));
+			EngineHost.RunFrames(10);
+			// 20 of the first perfume and 5 of the second, as the slider popups hand them back, then mix.
+			var items = Field<SkinShipTransferPerfumeItem[]>(menu(), "m_TransferPefumeItems");
+			MethodInfo choose = typeof(SkinShipTransferPerfumeItem).GetMethod("CountUpdate", BindingFlags.NonPublic | BindingFlags.Instance);
+			choose.Invoke(items[0], new object[] { 20 });
+			choose.Invoke(items[1], new object[] { 5 });
+			menu().OnMix();
+			// The perfumes are spent on the card's personal values, its total passes bonus 1 (value
+			// 5), and the card's skinship story plays.
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryScene>() != null, 20));
+			Assert.Equal(new[] { 20, 5, 0, 0 }, server.PersonalValues[1000]);
+			Assert.Equal(10, held.Items[10]);
+			Assert.Equal(0, held.Items[11]);
+			Assert.Equal(new uint[] { 1 }, server.CardBonuses[1000]);
+			Assert.Equal("skinship_001", StoryScene.Hash["story_name"]);
+			Assert.Equal(10, UserSession.GetStatusValues()[0]);
 		}
 	}
 }
