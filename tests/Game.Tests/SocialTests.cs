@@ -173,4 +173,32 @@ public class SocialTests : IDisposable
 			Assert.True(items()[0].isGotReward);
 		}
 	}
+
+	// The search's other answers: the player's own ID is refused before any request; an ID that nobody has gets the
+	// server's 201 and the not-found message, not the result popup.
+	[Fact]
+	public void FriendSearchForTheOwnOrAnUnknownIdShowsAMessageOnly()
+	{
+		using (var server = StartAtTitle())
+		{
+			server.AddPlayer(4, 4000, "Stranger", 3, 8);
+			UnitySceneManager.LoadMenu(SceneId.FriendSearchMenu, null, true);
+			Func<FriendSearchMenu> menu = UnityEngine.Object.FindObjectOfType<FriendSearchMenu>;
+			Assert.True(EngineHost.RunUntil(() => menu() != null, 20));
+			EngineHost.RunFrames(2);
+			foreach (string id in new[] { UserSession.PlayerId.ToString(), "4001" })
+			{
+				Field<InputField>(menu(), "m_TextInputField").text = id;
+				menu().OnValueChanged();
+				menu().OnSearch();
+				Func<PopupCommonConfirmMessage> message = UnityEngine.Object.FindObjectOfType<PopupCommonConfirmMessage>;
+				Assert.True(EngineHost.RunUntil(() => message() != null, 20));
+				Assert.Null(UnityEngine.Object.FindObjectOfType<PopupFriendSearchResult>());
+				EngineHost.RunUntil(() => !message().IsInteractive && !ScreenManager.FadeEnabled, 10);
+				message().OnClickOk();
+				Assert.True(EngineHost.RunUntil(() => message() == null, 20));
+			}
+			Assert.Empty(server.Follows);
+		}
+	}
 }
