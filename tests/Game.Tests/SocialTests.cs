@@ -201,4 +201,21 @@ public class SocialTests : IDisposable
 			Assert.Empty(server.Follows);
 		}
 	}
+
+	// A user who already had today's bonus: common/loginBonus answers empty sheets and the screen goes straight on to
+	// the main menu, with no stamp, popup or present.
+	[Fact]
+	public void LoginBonusAlreadyTakenTodayGoesStraightToTheMainMenu()
+	{
+		using (var server = StartAtTitle())
+		{
+			string user = UserSession.CurrentSession.ToString();
+			server.LoginBonuses[user] = (3, DateTime.Today);
+			UnitySceneManager.LoadMenu(SceneId.LoginBonus, null, false);
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "MainMenu", 20));
+			Assert.Null(UnityEngine.Object.FindObjectOfType<PopupRewardItem>());
+			Assert.Equal(3, server.LoginBonuses[user].count);
+			Assert.False(server.Presents.ContainsKey(user) && server.Presents[user].Count > 0);
+		}
+	}
 }
