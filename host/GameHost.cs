@@ -119,6 +119,10 @@ public static class GameHost
 	{
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", persistentDataPath ?? Directory.CreateTempSubdirectory("game-test-").FullName);
 		EngineHost.Reset();
+		// A new start of the program: the name of the story voice bank that SoundManager keeps beside
+		// its voice player starts empty, as the player does (gone with Reset), or the next install of
+		// the same bank is skipped and never calls back.
+		typeof(SoundManager).GetField("_story_voice_file_name", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Configure("http://127.0.0.1:" + serverPort);
 		RegisterScenes();
 		RegisterMenuPrefabs();
