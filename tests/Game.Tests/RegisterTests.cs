@@ -48,6 +48,9 @@ public class RegisterTests : IDisposable
 			Assert.True(new FileInfo(Path.Combine(NumberFormatter.GetDownloadDirectory(), "text", "Menu.json")).Length > 0);
 			Assert.Contains("\"path\":\"text/Menu.json\"", File.ReadAllText(ResourceDownloader.SavePath));
 			Assert.Equal(1, PlayerPrefsStore.GetIntPref(CacheDownloadKind.ShortDownloading, 0));
+			// The texts are loaded again after the download, from the downloaded file.
+			Assert.True(EngineHost.RunUntil(TextLocalizer.IsTextLoadComplete, 10));
+			Assert.Equal("はい", TextLocalizer.GetText("common_yes", "?"));
 		}
 	}
 
