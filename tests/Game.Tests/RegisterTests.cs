@@ -70,4 +70,34 @@ public class RegisterTests : IDisposable
 			Assert.Equal(NumberFormatter.NumericalString(user.FreeStones + user.PaidStones), GameHost.Field<Text>(header, "m_StoneNumLbl").text);
 		}
 	}
+
+	// The title's data repair: a quick download, then the download scene (tips, the download
+	// notice, every file of the list again) and the login to the main menu.
+	[Fact]
+	public void RepairFromTheTitleRunsTheDownloadSceneAndLogsIn()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = 999999 })
+		{
+			server.Start();
+			string device = Directory.CreateTempSubdirectory("game-test-").FullName;
+			Assert.True(GameHost.RegisterNewUser(GameHost.BootToTitle(server.Port, device), "Ren", "Ren", 5, 5));
+			GameHost.ClosePopups();
+			TitleMenu title = GameHost.BootToTitle(server.Port, device);
+			title.OnClickRepair();
+			// The data repair confirmation's OK: the quick download, then the download scene.
+			PopupDataConfirm confirm = null;
+			Assert.True(EngineHost.RunUntil(() => (confirm = UnityEngine.Object.FindObjectOfType<PopupDataConfirm>()) != null && !confirm.IsInteractive && !ScreenManager.FadeEnabled, 10));
+			confirm.OnClickOk();
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<DownloadScene>() != null, 30));
+			PopupMultiSelect notice = null;
+			Assert.True(EngineHost.RunUntil(() => (notice = UnityEngine.Object.FindObjectOfType<PopupMultiSelect>()) != null, 30));
+			Assert.True(GameHost.PressPopupButton(notice, 0));
+			// The download scene fetches the list again (the repair dropped the record of downloaded
+			// files), then logs in to the main menu.
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<MainMenu>() != null, 60));
+			Assert.Equal(new[] { "text/Menu.json", "text/Menu.json" }, server.FilesServed);
+			Assert.Equal(1, server.Users[UserSession.CurrentSession].Logins);
+			Assert.Equal(0, PlayerPrefsStore.GetIntPref(CacheDownloadKind.ResourcesDownloading, 0));
+		}
+	}
 }
