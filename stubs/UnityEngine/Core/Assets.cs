@@ -126,7 +126,7 @@ namespace UnityEngine
 
         static Object Placeholder(Component owner, Type type, string name, List<Component> owners)
         {
-            if (type == typeof(GameObject)) { var go = new GameObject(name); go.transform.SetParent(owner.transform, false); return go; }
+            if (type == typeof(GameObject)) { var go = new GameObject(name) { m_BlankPrefab = true }; go.transform.SetParent(owner.transform, false); return go; }
             if (typeof(Component).IsAssignableFrom(type))
             {
                 var above = owners.LastOrDefault(type.IsInstanceOfType);
@@ -306,7 +306,11 @@ namespace UnityEngine
     }
     public class MeshRenderer : Renderer { }
 
+    // The renderer that the engine gives every particle system (its sorting order is set through GetComponent<Renderer>).
+    public class ParticleSystemRenderer : Renderer { }
+
     // No particles are drawn: a system that plays is alive for one second of its simulation time.
+    [RequireComponent(typeof(ParticleSystemRenderer))]
     public class ParticleSystem : Component
     {
         float m_StartedAt = float.NegativeInfinity;
