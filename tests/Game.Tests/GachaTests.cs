@@ -77,6 +77,7 @@ public class GachaTests : IDisposable
 			// One draw of the first lineup (25 stones), confirmed in the popup.
 			((GachaBtnItem)GetField(pages[0], "m_SingleGachaBtnItem")).OnGachaClick();
 			Assert.True(EngineHost.RunUntil(() => Find<PopupGachaConsumeConfirm>() != null, 10));
+			Assert.True(EngineHost.RunUntil(() => !Find<PopupGachaConsumeConfirm>().IsInteractive && !ScreenManager.FadeEnabled, 10));
 			Find<PopupGachaConsumeConfirm>().OnClickYes();
 			Assert.True(EngineHost.RunUntil(() => Find<GachaResultAnimation>() != null, 20));
 			StandInServer.GachaUser user = server.GachaUserOf("7");
@@ -97,6 +98,50 @@ public class GachaTests : IDisposable
 			string shown = ((Text)GetField(status, "m_CardNameLbl")).text;
 			Assert.False(string.IsNullOrEmpty(shown));
 			Assert.Equal(MasterTable<CardMaster>.PHLHGAIEBBI(drawn.ToString()).GetDisplayName(), shown);
+		}
+	}
+
+	static ComponentPool<GachaPageItem> OpenGachaMenu()
+	{
+		UnitySceneManager.LoadMenu(SceneId.GachaMenu, null, false);
+		Assert.True(EngineHost.RunUntil(() => Find<GachaMenu>() != null && GetField(Find<GachaMenu>(), "m_PageDataGrid") != null, 20));
+		return (ComponentPool<GachaPageItem>)GetField(Find<GachaMenu>(), "m_PageDataGrid");
+	}
+
+	static PopupGachaConsumeConfirm ClickDraw(GachaPageItem page)
+	{
+		((GachaBtnItem)GetField(page, "m_SingleGachaBtnItem")).OnGachaClick();
+		Assert.True(EngineHost.RunUntil(() => Find<PopupGachaConsumeConfirm>() != null && !Find<PopupGachaConsumeConfirm>().IsInteractive && !ScreenManager.FadeEnabled, 10));
+		return Find<PopupGachaConsumeConfirm>();
+	}
+
+	[Fact]
+	public void ADrawTakesOnlyWhatTheUserHolds()
+	{
+		using (var server = StartLoggedIn(8))
+		{
+			CompleteGachaPrefabs();
+			StandInServer.GachaUser user = server.GachaUserOf("8");
+			user.FreeStones = 10;
+
+			// The point lineup (10 of the user's 100 gacha points) draws without the purchase report.
+			PopupGachaConsumeConfirm confirm = ClickDraw(OpenGachaMenu()[1]);
+			Assert.True(((GameObject)GetField(confirm, "m_ConsumeObj")).activeSelf);
+			confirm.OnClickYes();
+			Assert.True(EngineHost.RunUntil(() => Find<GachaResultAnimation>() != null, 20));
+			Assert.Single(user.Cards);
+			Assert.Equal(90, user.Items[4]);
+			Assert.Equal(90, UserSession.GetStatusValue(4));
+
+			// 10 stones for a 25-stone draw: the popup offers the shop, and its yes opens the shop, not a draw.
+			UnityEngine.Object.Destroy(Find<GachaResultAnimation>().gameObject);
+			confirm = ClickDraw(OpenGachaMenu()[0]);
+			Assert.True(((GameObject)GetField(confirm, "m_NotBillingItemEnoughObj")).activeSelf);
+			confirm.OnClickYes();
+			Assert.True(EngineHost.RunUntil(() => Find<PopupShopAgeCheck>() != null, 10));
+			Assert.Single(user.Cards);
+			Assert.Equal(10, user.FreeStones);
+			Assert.Equal(10, UserSession.HCNICIEDCKE);
 		}
 	}
 }
