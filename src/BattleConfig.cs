@@ -31,11 +31,11 @@ public static class BattleConfig
 		EnemyBuff,
 	}
 
-	/// <summary>バトル結果.</summary>
+	/// <summary>バトル結果(battle/result の isWin: 勝ちが 1).</summary>
 	public enum BattleResultType
 	{
-		Win,
 		Lose,
+		Win,
 	}
 
 	/// <summary>敵ウェーブの種類(サーバーの waveKind).</summary>

@@ -523,7 +523,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 					m_ModeState = ModeState.Start;
 					ChangeBattleMode (BattleMode.Coop);
 				} else {
-					SoundManager.PlayBGM (m_battleData.Waves[m_NowWaveNum].BgmID);
+					SoundManager.PlayBGM (m_battleData.Waves[m_NowWaveNum - 1].BgmID);
 					ChangeBattleMode (BattleMode.ReleaseResource);
 				}
 			};

@@ -133,7 +133,7 @@ namespace UnityEngine
                 if (above != null && !typeof(Transform).IsAssignableFrom(type)) return above;
                 bool own = type.Assembly != typeof(Object).Assembly;
                 if (type.IsAbstract || (own && owners.Count > MaxPlaceholderDepth)) return null;
-                var child = new GameObject(name);
+                var child = new GameObject(name) { m_BlankPrefab = true };
                 child.transform.SetParent(owner.transform, false);
                 if (typeof(Transform).IsAssignableFrom(type)) return child.transform;
                 var comp = child.AddComponent(type);
