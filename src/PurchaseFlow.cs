@@ -302,6 +302,7 @@ public static partial class PurchaseFlow
 		}
 		activePopup = PopupManager.ShowMessage(title, message, (closePopup) =>
 		{
+			closePopup();
 			activePopup = null;
             if (onClosed != null)
                 onClosed();
@@ -322,6 +323,7 @@ public static partial class PurchaseFlow
 		}
 		activePopup = PopupManager.ShowMessage(title, message, (closePopup) =>
 		{
+			closePopup();
 			activePopup = null;
 			if (onClosed != null)
                 onClosed();

@@ -40,7 +40,7 @@ public class ShopTests : IDisposable
 			Assert.Equal(TextLocalizer.GetText("billing_error_message", "購入がキャンセルされました。"), text.text);
 			// Its OK button: the shop reloads the list for the same age band; nothing was bought.
 			typeof(PopupBase).GetMethod("OnButtonPressed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(message, new object[] { 0 });
-			Assert.True(EngineHost.RunUntil(() => Find<PopupShopList>() != null && Items(Find<PopupShopList>()).Count == 2, 20));
+			Assert.True(EngineHost.RunUntil(() => message == null && Find<PopupShopList>() != null && Items(Find<PopupShopList>()).Count == 2, 20));
 			Assert.Equal(new List<int> { 3, 3 }, server.ShopAgeTypes);
 			Assert.Equal(stones, UserSession.StoneCount);
 			Assert.Equal(string.Empty, PlayerPrefs.GetString("TempBillingData_ProductCode", "unset"));
