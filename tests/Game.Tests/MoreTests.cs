@@ -27,7 +27,6 @@ public class MoreTests : IDisposable
 		GameHost.RegisterScenes();
 		GameHost.RegisterMenuPrefabs();
 		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
-		if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
 		GameHost.CreateStartup(ServerEnvironment.InReview);
 		Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<TitleMenu>() != null, 60));
 		EngineHost.RunFrames(30);
