@@ -7,12 +7,10 @@ using GameServer;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
+// The profile, ranking, album and skinship jobs, each opened as its menu with a user the server knows.
 public class MoreTests : IDisposable
 {
-	readonly ITestOutputHelper output;
-	public MoreTests(ITestOutputHelper output) { this.output = output; }
 	public void Dispose() => EngineHost.Reset();
 
 	// Started to the title screen, with the main menu scene's managers and a user the server knows,
@@ -45,6 +43,8 @@ public class MoreTests : IDisposable
 	static void SetField(object owner, string name, object value) => owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).SetValue(owner, value);
 	static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
 
+	// The options popup's profile entry: friend/userMypage fills the user's page (name, level, the deck
+	// from the user's cards); a new name goes out with friend/changeUserName and comes back into the session.
 	[Fact]
 	public void ProfileShowsTheUserAndChangesTheName()
 	{
@@ -65,6 +65,7 @@ public class MoreTests : IDisposable
 		}
 	}
 
+	// The raid event's ranking button: eventRaid/ranking answers the event's users by points, one row each.
 	[Fact]
 	public void RankingListsTheEventsUsersByPoints()
 	{
@@ -93,6 +94,8 @@ public class MoreTests : IDisposable
 		}
 	}
 
+	// The options popup's gallery: album/albumList gives the characters and their cards, a character
+	// opens its cards, and a card opens the card status with album/detail's answer.
 	[Fact]
 	public void AlbumListsTheCharactersAndTheirCards()
 	{
@@ -147,6 +150,8 @@ public class MoreTests : IDisposable
 		}
 	}
 
+	// A card's skinship status, its perfume menu and the mix: skinship/process spends the perfumes on
+	// the card and the card's skinship story starts.
 	[Fact]
 	public void SkinshipGivesPerfumesToACard()
 	{
