@@ -13,12 +13,12 @@ public static class BattleConfig
 		PvPEnemy,
 	}
 
-	/// <summary>対象チーム.</summary>
+	/// <summary>対象チーム(ログの playerTeam / targetTeam: 味方が 0、敵が 1).</summary>
 	public enum TargetTeam
 	{
-		None,
 		Player,
 		Enemy,
+		None,
 		ME,
 	}
 

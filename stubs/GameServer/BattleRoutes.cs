@@ -131,7 +131,8 @@ namespace GameServer
             for (uint turn = 1; turn <= BattleTurnMax && won == null; turn++)
             {
                 uint sub = 0;
-                foreach (var (side, foes, team) in new[] { (players, enemies, 1u), (enemies, players, 2u) })
+                // Teams as the log names them: 0 the player's side, 1 the enemies.
+                foreach (var (side, foes, team) in new[] { (players, enemies, 0u), (enemies, players, 1u) })
                 {
                     foreach (var actor in side.Where(f => f.Hp > 0).ToList())
                     {
@@ -142,15 +143,15 @@ namespace GameServer
                         var entry = LogEntry(turn, ++sub, actor, team, players, enemies);
                         entry["actionType"] = 0;
                         entry["targetID"] = (target.Slot + 1).ToString();
-                        entry["targetTeam"] = team == 1 ? 2 : 1;
+                        entry["targetTeam"] = 1 - team;
                         entry["damage" + (target.Slot + 1)] = damage.ToString();
                         entry["targetState" + (target.Slot + 1)] = target.Hp > 0 ? 0 : 1;
                         log.Add(entry);
                         if (foes.All(f => f.Hp <= 0))
                         {
-                            won = team == 1;
+                            won = team == 0;
                             var end = LogEntry(turn, ++sub, actor, team, players, enemies);
-                            end["annihilationType"] = team == 1 ? 2 : 1;
+                            end["annihilationType"] = team == 0 ? 2 : 1;
                             log.Add(end);
                         }
                     }
@@ -160,7 +161,7 @@ namespace GameServer
             {
                 // Out of turns: the battle is lost.
                 won = false;
-                var end = LogEntry(BattleTurnMax, 0, players[0], 1, players, enemies);
+                var end = LogEntry(BattleTurnMax, 0, players[0], 0, players, enemies);
                 end["annihilationType"] = 1;
                 log.Add(end);
             }

@@ -48,7 +48,12 @@ public class BattleTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => (battle = Find<BattleManager>()) != null, 20));
 			Assert.True(EngineHost.RunUntil(() => server.Battles.TryGetValue(user, out var b) && b.Reported, 60));
 			Assert.True(server.Battles[user].Won);
-			Assert.Equal(GameHost.Field<List<BattleActionRecord>>(battle, "m_Battle_log").Count - 1, GameHost.Field<int>(battle, "m_NowBattleLogCount"));
+			List<BattleActionRecord> log = GameHost.Field<List<BattleActionRecord>>(battle, "m_Battle_log");
+			Assert.Equal(log.Count - 1, GameHost.Field<int>(battle, "m_NowBattleLogCount"));
+			// The enemies' hits landed on the player's cards: their hp is what the log's last entry says.
+			BattleCharaManager players = GameHost.Field<BattleCharaManager>(battle, "m_BtPlayerManager");
+			for (int i = 0; i < 3; i++) Assert.Equal((long)log[log.Count - 1].UserHpValues[i], players.GetBattleChara(i).Hp);
+			Assert.True(players.GetBattleChara(0).Hp < 1000);
 			Assert.Contains(1u, server.ClearedAreas[user]);
 
 			// Back at the quest menu, the won area opens the next one.
