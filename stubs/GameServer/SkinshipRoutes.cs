@@ -3,7 +3,9 @@
 // and raises the card's four personal values by them (each up to 100); the answer tells the
 // bottle (the perfume given most), the personal bonuses (mst_personal_bonus) whose value the card's
 // total has passed, the skinship story to play and the card's new state, and a card whose four
-// values are full becomes ready to awaken (evolution_state 1).
+// values are full becomes ready to awaken (evolution_state 1). skinship/evolution awakens a ready
+// card: it becomes the card it evolves into (mst_card.evolution_card_id), evolved (evolution_state 2),
+// and the answer names the awakening story.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -22,8 +24,8 @@ namespace GameServer
         public readonly Dictionary<uint, int[]> PersonalValues = new Dictionary<uint, int[]>();
         /// <summary>user_card_id -> the personal bonuses the card has got.</summary>
         public readonly Dictionary<uint, List<uint>> CardBonuses = new Dictionary<uint, List<uint>>();
-        /// <summary>The user cards that are ready to awaken.</summary>
-        public readonly HashSet<uint> AwakeReady = new HashSet<uint>();
+        /// <summary>The user cards that are ready to awaken, and those that have awoken.</summary>
+        public readonly HashSet<uint> AwakeReady = new HashSet<uint>(), Awoken = new HashSet<uint>();
 
         // The skinship masters beside the card master: personal id -> card, bonus rows.
         List<JsonElement> SkinshipMaster(string file)
@@ -68,7 +70,7 @@ namespace GameServer
                 .Where(b => { int v = b.GetProperty("personal_bonus_value").GetInt32(); return before < v && v <= after; })
                 .Select(b => b.GetProperty("mst_personal_bonus_id").GetUInt32()).ToList();
             BonusesOf(userCardId).AddRange(bonuses);
-            bool awakens = !AwakeReady.Contains(userCardId) && values.All(v => v >= PersonalMax);
+            bool awakens = !AwakeReady.Contains(userCardId) && !Awoken.Contains(userCardId) && values.All(v => v >= PersonalMax);
             if (awakens) AwakeReady.Add(userCardId);
             int bottle = Array.IndexOf(given, given.Max()) + 1;
             Dictionary<string, object> answer = GachaHoldings(userId, user);
@@ -80,6 +82,29 @@ namespace GameServer
                 ["script"] = "skinship_" + mstCardId.ToString("D3", CultureInfo.InvariantCulture),
                 ["userCardData"] = SkinshipCard(userId, userCardId, user),
                 ["bottleType"] = bottle,
+            };
+            return answer;
+        }
+
+        // skinship/evolution (SkinShipCardStatusMenu.OnEvolution): userCardID, mstCardID.
+        [Route("skinship/evolution")]
+        object SkinshipEvolution(Dictionary<string, string> args)
+        {
+            string userId = Arg(args, "userID");
+            uint userCardId = UIntArg(args, "userCardID", 0);
+            GachaUser user = GachaUserOf(userId);
+            uint mstCardId;
+            if (!user.Cards.TryGetValue(userCardId, out mstCardId) || !AwakeReady.Contains(userCardId)) return new Dictionary<string, object>();
+            AlbumCard card = AlbumCards().FirstOrDefault(c => c.MstCardId == mstCardId);
+            if (card == null || card.EvolutionCardId == 0) return new Dictionary<string, object>();
+            user.Cards[userCardId] = card.EvolutionCardId;
+            AwakeReady.Remove(userCardId);
+            Awoken.Add(userCardId);
+            Dictionary<string, object> answer = GachaHoldings(userId, user);
+            answer["evolutionDetail"] = new Dictionary<string, object>
+            {
+                ["evolution_script"] = "awakening_" + mstCardId.ToString("D3", CultureInfo.InvariantCulture),
+                ["userCardData"] = SkinshipCard(userId, userCardId, user),
             };
             return answer;
         }
@@ -100,7 +125,7 @@ namespace GameServer
             card["personal_value_list"] = values.Cast<object>().ToList();
             card["personal_value_total"] = values.Sum();
             card["personal_bonus_ids"] = BonusesOf(userCardId).Cast<object>().ToList();
-            card["evolution_state"] = AwakeReady.Contains(userCardId) ? 1 : 0;
+            card["evolution_state"] = AwakeReady.Contains(userCardId) ? 1 : Awoken.Contains(userCardId) ? 2 : 0;
             return card;
         }
     }

@@ -197,4 +197,33 @@ public class MoreTests : IDisposable
 			Assert.Equal(10, UserSession.GetStatusValues()[0]);
 		}
 	}
+
+	// A card ready to awaken (its four values full): the evolution button's confirmation sends
+	// skinship/evolution, the card becomes the card it evolves into, and the awakening story starts.
+	[Fact]
+	public void SkinshipAwakensAReadyCard()
+	{
+		using (var server = StartAsUser(out var user))
+		{
+			var held = server.GachaUserOf(user.Id.ToString());
+			held.Cards[1000] = 1;
+			held.CardTimes[1000] = DateTime.Now;
+			server.PersonalValues[1000] = new[] { 100, 100, 100, 100 };
+			server.AwakeReady.Add(1000);
+			var card = new CardData3(new Dictionary<string, object> { ["user_card_id"] = 1000, ["user_id"] = user.Id, ["mst_card_id"] = 1, ["level"] = 1, ["evolution_state"] = 1, ["personal_value_list"] = new List<object> { 100, 100, 100, 100 }, ["personal_bonus_ids"] = new List<object>() });
+			UnitySceneManager.LoadMenu(SceneId.SkinShipCardStatus, new Dictionary<string, object> { { "userCardParamData", card } }, false);
+			Func<SkinShipCardStatusMenu> status = UnityEngine.Object.FindObjectOfType<SkinShipCardStatusMenu>;
+			Assert.True(EngineHost.RunUntil(() => status() != null, 20));
+			EngineHost.RunFrames(10);
+			typeof(SkinShipCardStatusMenu).GetMethod("OnEvolution", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(status(), null);
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<PopupEvolutionConfirmation>() != null, 10));
+			// Its enter button.
+			var confirm = UnityEngine.Object.FindObjectOfType<PopupEvolutionConfirmation>();
+			Assert.True(EngineHost.RunUntil(() => !confirm.IsInteractive && !ScreenManager.FadeEnabled, 10));
+			confirm.OnEnter();
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryScene>() != null, 20));
+			Assert.Equal(2u, held.Cards[1000]);
+			Assert.Contains(1000u, server.Awoken);
+		}
+	}
 }
