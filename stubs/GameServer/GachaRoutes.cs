@@ -137,18 +137,6 @@ namespace GameServer
             return result;
         }
 
-        // shop/nonReceipt (PurchaseFlow's check, before a purchase and before a draw paid with stones):
-        // the user's settlements (ShopRoutes.cs) still waiting for a receipt.
-        [Route("shop/nonReceipt")]
-        object ShopNonReceipt(Dictionary<string, string> args)
-        {
-            string user = args.TryGetValue("userID", out var u) ? u : "";
-            var open = new List<object>();
-            foreach (var s in OpenSettlements)
-                if (s.Value.user == user) open.Add(new Dictionary<string, object> { ["settlementID"] = s.Key, ["mstShopID"] = s.Value.shopId });
-            return new Dictionary<string, object> { ["nonReceiptList"] = open };
-        }
-
         static bool PayGacha(GachaUser user, GachaSet set)
         {
             switch (set.PriceType)

@@ -63,16 +63,23 @@ public class GachaTests : IDisposable
 	[Fact]
 	public void DrawWithStonesAddsTheCardAndShowsIt()
 	{
-		using (var server = StartLoggedIn(7))
+		using (var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = 999999 })
 		{
+			server.Start();
+			MainMenu mainMenu = GameHost.BootToMainMenu(server.Port);
+			Assert.NotNull(mainMenu);
+			StandInServer.User account = Assert.Single(server.Users.Values);
+			Assert.Equal(50, UserSession.HCNICIEDCKE);
+			GameHost.ClosePopups();
 			CompleteGachaPrefabs();
+			// The object that BillingManager's static constructor creates once, gone with an earlier test's objects.
+			if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
 			// The main menu's gacha button.
-			UnitySceneManager.LoadMenu(SceneId.GachaMenu, null, false);
+			typeof(MainMenu).GetMethod("OnClickGacha", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mainMenu, null);
 			Assert.True(EngineHost.RunUntil(() => Find<GachaMenu>() != null && GetField(Find<GachaMenu>(), "m_PageDataGrid") != null, 20));
 			var pages = (ComponentPool<GachaPageItem>)GetField(Find<GachaMenu>(), "m_PageDataGrid");
 			Assert.Equal(2, pages.Count);
 			Assert.Equal("Normal", ((Text)GetField(pages[0], "m_DescriptionTitleLbl")).text);
-			Assert.Equal(250, UserSession.HCNICIEDCKE);
 
 			// One draw of the first lineup (25 stones), confirmed in the popup.
 			((GachaBtnItem)GetField(pages[0], "m_SingleGachaBtnItem")).OnGachaClick();
@@ -80,10 +87,10 @@ public class GachaTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => !Find<PopupGachaConsumeConfirm>().IsInteractive && !ScreenManager.FadeEnabled, 10));
 			Find<PopupGachaConsumeConfirm>().OnClickYes();
 			Assert.True(EngineHost.RunUntil(() => Find<GachaResultAnimation>() != null, 20));
-			StandInServer.GachaUser user = server.GachaUserOf("7");
-			Assert.Equal(225, user.FreeStones);
+			StandInServer.GachaUser user = server.GachaUserOf(account.Id.ToString());
+			Assert.Equal(25, account.FreeStones);
 			Assert.Single(user.Cards);
-			Assert.Equal(225, UserSession.HCNICIEDCKE);
+			Assert.Equal(25, UserSession.HCNICIEDCKE);
 			Assert.Single(UserSession.UserCardList);
 
 			// The reveal: a tap starts it, the next one skips to the result menu.
