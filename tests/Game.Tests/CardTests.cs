@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using Elnotec;
 using GameServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -41,16 +39,7 @@ public class CardTests : IDisposable
 		using (var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 })
 		{
 			server.Start();
-			EngineHost.Reset();
-			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-test-").FullName);
-			GameHost.Configure("http://127.0.0.1:" + server.Port);
-			GameHost.RegisterScenes();
-			GameHost.RegisterMenuPrefabs();
-			if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
-			if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
-			GameHost.CreateStartup(ServerEnvironment.InReview);
-			Assert.True(EngineHost.RunUntil(() => Find<TitleMenu>() != null, 60));
-			GameHost.CreateSceneManagers();
+			Assert.NotNull(GameHost.BootToTitle(server.Port));
 			CompleteCardPrefabs();
 
 			// A registered, logged-in user who holds two cards on the server.

@@ -1,13 +1,11 @@
 using System;
-using System.IO;
 using System.Reflection;
-using Elnotec;
 using GameServer;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The draw shop as the main menu opens it: the lineups from gacha/gachaList, a draw through the
+// The draw shop as the main menu's button opens it: the lineups from gacha/gachaList, a draw through the
 // confirm popup and gacha/gachaExec, the result animation and the result menu.
 public class GachaTests : IDisposable
 {
@@ -24,22 +22,14 @@ public class GachaTests : IDisposable
 		UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load<T>(typeof(T).Name)).gameObject);
 	}
 
-	/// <summary>Starts the game to its title, then gives it what the main menu's scene holds and a logged-in user.</summary>
+	/// <summary>Starts the game to its title (with the main menu scene's managers) and a logged-in user.</summary>
 	static StandInServer StartLoggedIn(uint userId)
 	{
 		var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 };
 		server.Start();
-		EngineHost.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-test-").FullName);
-		GameHost.Configure("http://127.0.0.1:" + server.Port);
-		GameHost.RegisterScenes();
-		GameHost.RegisterMenuPrefabs();
-		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
+		Assert.NotNull(GameHost.BootToTitle(server.Port));
 		// The object that BillingManager's static constructor creates once, gone with an earlier test's objects.
 		if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
-		GameHost.CreateStartup(ServerEnvironment.InReview);
-		Assert.True(EngineHost.RunUntil(() => Find<TitleMenu>() != null, 60));
-		GameHost.CreateSceneManagers();
 		UserSession.CurrentSession = userId;
 		return server;
 	}
