@@ -1,13 +1,11 @@
 using System;
-using System.IO;
 using System.Reflection;
-using Elnotec;
 using GameServer;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The draw shop as the main menu opens it: the lineups from gacha/gachaList, a draw through the
+// The draw shop as the main menu's button opens it: the lineups from gacha/gachaList, a draw through the
 // confirm popup and gacha/gachaExec, the result animation and the result menu.
 public class GachaTests : IDisposable
 {
@@ -24,22 +22,14 @@ public class GachaTests : IDisposable
 		UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load<T>(typeof(T).Name)).gameObject);
 	}
 
-	/// <summary>Starts the game to its title, then gives it what the main menu's scene holds and a logged-in user.</summary>
+	/// <summary>Starts the game to its title (with the main menu scene's managers) and a logged-in user.</summary>
 	static StandInServer StartLoggedIn(uint userId)
 	{
 		var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 };
 		server.Start();
-		EngineHost.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-test-").FullName);
-		GameHost.Configure("http://127.0.0.1:" + server.Port);
-		GameHost.RegisterScenes();
-		GameHost.RegisterMenuPrefabs();
-		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
+		Assert.NotNull(GameHost.BootToTitle(server.Port));
 		// The object that BillingManager's static constructor creates once, gone with an earlier test's objects.
 		if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
-		GameHost.CreateStartup(ServerEnvironment.InReview);
-		Assert.True(EngineHost.RunUntil(() => Find<TitleMenu>() != null, 60));
-		GameHost.CreateSceneManagers();
 		UserSession.CurrentSession = userId;
 		return server;
 	}
@@ -63,16 +53,23 @@ public class GachaTests : IDisposable
 	[Fact]
 	public void DrawWithStonesAddsTheCardAndShowsIt()
 	{
-		using (var server = StartLoggedIn(7))
+		using (var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = 999999 })
 		{
+			server.Start();
+			MainMenu mainMenu = GameHost.BootToMainMenu(server.Port);
+			Assert.NotNull(mainMenu);
+			StandInServer.User account = Assert.Single(server.Users.Values);
+			Assert.Equal(50, UserSession.HCNICIEDCKE);
+			GameHost.ClosePopups();
 			CompleteGachaPrefabs();
+			// The object that BillingManager's static constructor creates once, gone with an earlier test's objects.
+			if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
 			// The main menu's gacha button.
-			UnitySceneManager.LoadMenu(SceneId.GachaMenu, null, false);
+			typeof(MainMenu).GetMethod("OnClickGacha", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mainMenu, null);
 			Assert.True(EngineHost.RunUntil(() => Find<GachaMenu>() != null && GetField(Find<GachaMenu>(), "m_PageDataGrid") != null, 20));
 			var pages = (ComponentPool<GachaPageItem>)GetField(Find<GachaMenu>(), "m_PageDataGrid");
 			Assert.Equal(2, pages.Count);
 			Assert.Equal("Normal", ((Text)GetField(pages[0], "m_DescriptionTitleLbl")).text);
-			Assert.Equal(250, UserSession.HCNICIEDCKE);
 
 			// One draw of the first lineup (25 stones), confirmed in the popup.
 			((GachaBtnItem)GetField(pages[0], "m_SingleGachaBtnItem")).OnGachaClick();
@@ -80,10 +77,10 @@ public class GachaTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => !Find<PopupGachaConsumeConfirm>().IsInteractive && !ScreenManager.FadeEnabled, 10));
 			Find<PopupGachaConsumeConfirm>().OnClickYes();
 			Assert.True(EngineHost.RunUntil(() => Find<GachaResultAnimation>() != null, 20));
-			StandInServer.GachaUser user = server.GachaUserOf("7");
-			Assert.Equal(225, user.FreeStones);
+			StandInServer.GachaUser user = server.GachaUserOf(account.Id.ToString());
+			Assert.Equal(25, account.FreeStones);
 			Assert.Single(user.Cards);
-			Assert.Equal(225, UserSession.HCNICIEDCKE);
+			Assert.Equal(25, UserSession.HCNICIEDCKE);
 			Assert.Single(UserSession.UserCardList);
 
 			// The reveal: a tap starts it, the next one skips to the result menu.
