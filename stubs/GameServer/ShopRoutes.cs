@@ -1,5 +1,5 @@
 // Part of the game server's stand-in (the real server is not here): the shop routes that ShopManager
-// and PurchaseFlow call (shop/nonReceipt is in GachaRoutes.cs). The goods list comes from the catalogue below, filtered by the age band the
+// and PurchaseFlow call. The goods list comes from the catalogue below, filtered by the age band the
 // player picked; a purchase start opens a settlement that stays unpaid (billing answers unpaid, so no
 // receipt ever settles it).
 using System.Collections.Generic;
@@ -37,6 +37,18 @@ namespace GameServer
             // PopupShopList shows the first banner.
             var banners = new List<object> { new Dictionary<string, object> { ["mst_shop_banner_id"] = 1, ["image_file_name"] = "shop_banner_001" } };
             return new Dictionary<string, object> { ["overFlg"] = false, ["shopDataList"] = items, ["shopBannerDataList"] = banners };
+        }
+
+        // shop/nonReceipt (PurchaseFlow's check before a purchase or a stone draw): the user's settlements
+        // still waiting for a receipt.
+        [Route("shop/nonReceipt")]
+        object ShopNonReceipt(Dictionary<string, string> args)
+        {
+            string user = args.TryGetValue("userID", out var u) ? u : "";
+            var open = new List<object>();
+            foreach (var s in OpenSettlements)
+                if (s.Value.user == user) open.Add(new Dictionary<string, object> { ["settlementID"] = s.Key, ["mstShopID"] = s.Value.shopId });
+            return new Dictionary<string, object> { ["nonReceiptList"] = open };
         }
 
         // shop/purchaseStart (PurchaseFlow.RequestPurchaseStart): opens a settlement for the shop item.
