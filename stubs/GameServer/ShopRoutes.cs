@@ -39,8 +39,7 @@ namespace GameServer
             return new Dictionary<string, object> { ["overFlg"] = false, ["shopDataList"] = items, ["shopBannerDataList"] = banners };
         }
 
-        // shop/nonReceipt (PurchaseFlow's check before a purchase or a stone draw): the user's settlements
-        // still waiting for a receipt.
+        // shop/nonReceipt (PurchaseFlow's check before a purchase or a claim): the user's settlements still waiting for a receipt.
         [Route("shop/nonReceipt")]
         object ShopNonReceipt(Dictionary<string, string> args)
         {

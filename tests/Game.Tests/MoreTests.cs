@@ -7,12 +7,10 @@ using GameServer;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
+// The profile, ranking, album and skinship jobs, each opened as its menu with a user the server knows.
 public class MoreTests : IDisposable
 {
-	readonly ITestOutputHelper output;
-	public MoreTests(ITestOutputHelper output) { this.output = output; }
 	public void Dispose() => EngineHost.Reset();
 
 	// Started to the title screen, with the main menu scene's managers and a user the server knows,
@@ -27,7 +25,6 @@ public class MoreTests : IDisposable
 		GameHost.RegisterScenes();
 		GameHost.RegisterMenuPrefabs();
 		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
-		if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
 		GameHost.CreateStartup(ServerEnvironment.InReview);
 		Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<TitleMenu>() != null, 60));
 		EngineHost.RunFrames(30);
@@ -46,6 +43,8 @@ public class MoreTests : IDisposable
 	static void SetField(object owner, string name, object value) => owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).SetValue(owner, value);
 	static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
 
+	// The options popup's profile entry: friend/userMypage fills the user's page (name, level, the deck
+	// from the user's cards); a new name goes out with friend/changeUserName and comes back into the session.
 	[Fact]
 	public void ProfileShowsTheUserAndChangesTheName()
 	{
@@ -66,6 +65,7 @@ public class MoreTests : IDisposable
 		}
 	}
 
+	// The raid event's ranking button: eventRaid/ranking answers the event's users by points, one row each.
 	[Fact]
 	public void RankingListsTheEventsUsersByPoints()
 	{
@@ -94,6 +94,8 @@ public class MoreTests : IDisposable
 		}
 	}
 
+	// The options popup's gallery: album/albumList gives the characters and their cards, a character
+	// opens its cards, and a card opens the card status with album/detail's answer.
 	[Fact]
 	public void AlbumListsTheCharactersAndTheirCards()
 	{
@@ -148,6 +150,8 @@ public class MoreTests : IDisposable
 		}
 	}
 
+	// A card's skinship status, its perfume menu and the mix: skinship/process spends the perfumes on
+	// the card and the card's skinship story starts.
 	[Fact]
 	public void SkinshipGivesPerfumesToACard()
 	{
@@ -191,6 +195,35 @@ public class MoreTests : IDisposable
 			Assert.Equal(new uint[] { 1 }, server.CardBonuses[1000]);
 			Assert.Equal("skinship_001", StoryScene.Hash["story_name"]);
 			Assert.Equal(10, UserSession.GetStatusValues()[0]);
+		}
+	}
+
+	// A card ready to awaken (its four values full): the evolution button's confirmation sends
+	// skinship/evolution, the card becomes the card it evolves into, and the awakening story starts.
+	[Fact]
+	public void SkinshipAwakensAReadyCard()
+	{
+		using (var server = StartAsUser(out var user))
+		{
+			var held = server.GachaUserOf(user.Id.ToString());
+			held.Cards[1000] = 1;
+			held.CardTimes[1000] = DateTime.Now;
+			server.PersonalValues[1000] = new[] { 100, 100, 100, 100 };
+			server.AwakeReady.Add(1000);
+			var card = new CardData3(new Dictionary<string, object> { ["user_card_id"] = 1000, ["user_id"] = user.Id, ["mst_card_id"] = 1, ["level"] = 1, ["evolution_state"] = 1, ["personal_value_list"] = new List<object> { 100, 100, 100, 100 }, ["personal_bonus_ids"] = new List<object>() });
+			UnitySceneManager.LoadMenu(SceneId.SkinShipCardStatus, new Dictionary<string, object> { { "userCardParamData", card } }, false);
+			Func<SkinShipCardStatusMenu> status = UnityEngine.Object.FindObjectOfType<SkinShipCardStatusMenu>;
+			Assert.True(EngineHost.RunUntil(() => status() != null, 20));
+			EngineHost.RunFrames(10);
+			typeof(SkinShipCardStatusMenu).GetMethod("OnEvolution", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(status(), null);
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<PopupEvolutionConfirmation>() != null, 10));
+			// Its enter button.
+			var confirm = UnityEngine.Object.FindObjectOfType<PopupEvolutionConfirmation>();
+			Assert.True(EngineHost.RunUntil(() => !confirm.IsInteractive && !ScreenManager.FadeEnabled, 10));
+			confirm.OnEnter();
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryScene>() != null, 20));
+			Assert.Equal(2u, held.Cards[1000]);
+			Assert.Contains(1000u, server.Awoken);
 		}
 	}
 }

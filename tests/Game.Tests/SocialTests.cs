@@ -173,4 +173,49 @@ public class SocialTests : IDisposable
 			Assert.True(items()[0].isGotReward);
 		}
 	}
+
+	// The search's other answers: the player's own ID is refused before any request; an ID that nobody has gets the
+	// server's 201 and the not-found message, not the result popup.
+	[Fact]
+	public void FriendSearchForTheOwnOrAnUnknownIdShowsAMessageOnly()
+	{
+		using (var server = StartAtTitle())
+		{
+			server.AddPlayer(4, 4000, "Stranger", 3, 8);
+			UnitySceneManager.LoadMenu(SceneId.FriendSearchMenu, null, true);
+			Func<FriendSearchMenu> menu = UnityEngine.Object.FindObjectOfType<FriendSearchMenu>;
+			Assert.True(EngineHost.RunUntil(() => menu() != null, 20));
+			EngineHost.RunFrames(2);
+			foreach (string id in new[] { UserSession.PlayerId.ToString(), "4001" })
+			{
+				Field<InputField>(menu(), "m_TextInputField").text = id;
+				menu().OnValueChanged();
+				menu().OnSearch();
+				Func<PopupCommonConfirmMessage> message = UnityEngine.Object.FindObjectOfType<PopupCommonConfirmMessage>;
+				Assert.True(EngineHost.RunUntil(() => message() != null, 20));
+				Assert.Null(UnityEngine.Object.FindObjectOfType<PopupFriendSearchResult>());
+				EngineHost.RunUntil(() => !message().IsInteractive && !ScreenManager.FadeEnabled, 10);
+				message().OnClickOk();
+				Assert.True(EngineHost.RunUntil(() => message() == null, 20));
+			}
+			Assert.Empty(server.Follows);
+		}
+	}
+
+	// A user who already had today's bonus: common/loginBonus answers empty sheets and the screen goes straight on to
+	// the main menu, with no stamp, popup or present.
+	[Fact]
+	public void LoginBonusAlreadyTakenTodayGoesStraightToTheMainMenu()
+	{
+		using (var server = StartAtTitle())
+		{
+			string user = UserSession.CurrentSession.ToString();
+			server.LoginBonuses[user] = (3, DateTime.Today);
+			UnitySceneManager.LoadMenu(SceneId.LoginBonus, null, false);
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "MainMenu", 20));
+			Assert.Null(UnityEngine.Object.FindObjectOfType<PopupRewardItem>());
+			Assert.Equal(3, server.LoginBonuses[user].count);
+			Assert.False(server.Presents.ContainsKey(user) && server.Presents[user].Count > 0);
+		}
+	}
 }
