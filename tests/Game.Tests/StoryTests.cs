@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
-using Elnotec;
 using GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
