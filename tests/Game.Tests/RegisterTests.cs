@@ -100,4 +100,40 @@ public class RegisterTests : IDisposable
 			Assert.Equal(0, PlayerPrefsStore.GetIntPref(CacheDownloadKind.ResourcesDownloading, 0));
 		}
 	}
+
+	// The registration popup's OK stays off until the names fit their lengths (name 1-10, nickname
+	// 1-6) and month and day make a date (29 February counts).
+	[Fact]
+	public void RegistrationOkNeedsNamesOfValidLengthAndARealBirthday()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()))
+		{
+			server.Start();
+			GameHost.BootToTitle(server.Port).OnClickGameStart();
+			PopupTermsOfService terms = null;
+			Assert.True(EngineHost.RunUntil(() => (terms = UnityEngine.Object.FindObjectOfType<PopupTermsOfService>()) != null, 10));
+			terms.OnCheckBoxClick();
+			terms.OnYesClick();
+			PopupUserRegist regist = null;
+			Assert.True(EngineHost.RunUntil(() => (regist = UnityEngine.Object.FindObjectOfType<PopupUserRegist>()) != null, 10));
+			Func<string, string, string, string, bool> ok = (name, nickname, month, day) =>
+			{
+				GameHost.Field<InputField>(regist, "m_UserNameInputField").text = name;
+				GameHost.Field<InputField>(regist, "m_NickNameInputField").text = nickname;
+				GameHost.Field<InputField>(regist, "m_BirthDayMonthInputField").text = month;
+				GameHost.Field<InputField>(regist, "m_BirthDayDayInputField").text = day;
+				regist.OnValueChanged();
+				return GameHost.Field<Button>(regist, "m_OkBtnComponent").enabled;
+			};
+			Assert.True(ok("Taro", "Tarou", "2", "29"));
+			Assert.True(ok("0123456789", "012345", "12", "31"));
+			Assert.False(ok("Taro", "Tarou", "2", "30"));
+			Assert.False(ok("Taro", "Tarou", "13", "1"));
+			Assert.False(ok("Taro", "Tarou", "4", "0"));
+			Assert.False(ok("01234567890", "Tarou", "1", "1"));
+			Assert.False(ok("Taro", "0123456", "1", "1"));
+			Assert.False(ok("   ", "Tarou", "1", "1"));
+			Assert.Empty(server.Users);
+		}
+	}
 }
