@@ -83,7 +83,12 @@ namespace GameServer
                 catch (HttpListenerException) { return; }
                 catch (ObjectDisposedException) { return; }
                 try { Answer(ctx); }
-                catch (Exception e) { Reply(ctx, 500, "text/plain", e.Message); }
+                catch (Exception e)
+                {
+                    // The listener may be stopped while a request is answered; then the reply has nowhere to go.
+                    try { Reply(ctx, 500, "text/plain", e.Message); }
+                    catch (Exception) { }
+                }
             }
         }
 
