@@ -82,13 +82,14 @@ public static partial class PurchaseFlow
         // Check all items are settled
         yield return SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(CreateCheckRoutine(itemIndexes, (result) =>
         {
-            succeeded = result;
+            succeeded = !result;
         }));
 
         // This count is matched by LoadingSubCount, either in the else branch or in the request's
         // routine.
         ScreenManager.LoadingAddCount();
-        // The purchase is started only when the check reports true.
+        // The check reports true when an item is still unsettled: the purchase is started only
+        // when it reports false.
         if (succeeded)
         {
             // Start billing
@@ -523,8 +524,7 @@ public static partial class PurchaseFlow
         // Check all items are completed
         yield return SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(CreateCheckRoutine(null, (result) =>
         {
-            // The check reports true once the server has answered it (as the purchase routine reads it).
-            hasUnsettled = !result;
+            hasUnsettled = result;
         }));
 
         // Processing if there is an unsettled item
@@ -560,15 +560,15 @@ public static partial class PurchaseFlow
             answered = true;
             ScreenManager.LoadingSubCount();
 
-            // If the finish routine has already run, the check failed and reports false; a
-            // check answered by the server reports true, and the purchase may start.
+            // If the finish routine has already run, the check reports true, which means
+            // unsettled.
             if (isWaitingForCheck)
             {
-                if (onComplete != null) onComplete(false);
+                if (onComplete != null) onComplete(true);
                 return;
             }
 
-            if (onComplete != null) onComplete(true);
+            if (onComplete != null) onComplete(false);
         }, CreateFinishCheckRoutine);
         // The purchase routine reads the result when this ends: wait for the answer or the finish routine.
         while (!answered && !isWaitingForCheck) yield return null;
