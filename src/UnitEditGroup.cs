@@ -46,17 +46,17 @@ public class UnitEditGroup : MonoBehaviour
     /// <summary>
     /// 部隊編集中のカード
     /// </summary>
-    private List<CardData3> m_EditingCards;
+    private static List<CardData3> m_EditingCards;
 
     /// <summary>
     /// 変更対象のカードのインデックス
     /// </summary>
-    private int m_ReplaceIndex;
+    private static int m_ReplaceIndex;
     
     /// <summary>
     /// カードリストの配列
     /// </summary>
-    private CardList[] m_CardList;
+    private static CardList[] m_CardList;
 
     /// <summary>
     /// rectTransform

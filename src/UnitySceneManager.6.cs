@@ -23,7 +23,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		/// </summary>
 		internal void OpenMenu()
 		{
-			UnitySceneManager.PushMenuLogAt0Cap1(MenuId);
+			UnitySceneManager.UpdateMenuHistory(MenuId);
 			// A menu already in activeMenus is shown again rather than built anew, so each MenuId
 			// has at most one instance through this path.
 			BaseMenu baseMenu = System.Linq.Enumerable.FirstOrDefault<BaseMenu>(UnitySceneManager.activeMenus, new Func<BaseMenu, bool>(MatchesEntryId4));

@@ -258,13 +258,14 @@ public partial class UserSession
 	/// <summary>The user's decks ("userDeckDataList").</summary>
 	public static List<DeckInfo> DeckList = new List<DeckInfo>();
 
+	/// <summary>A copy of a deck's cards: the unit edit changes it and compares it with the deck.</summary>
 	public static List<CardData3> GetDeckCards(int deckIndex)
 	{
 		if (deckIndex < 0 || deckIndex >= DeckList.Count)
 		{
 			return new List<CardData3>();
 		}
-		return DeckList[deckIndex].UserCards;
+		return new List<CardData3>(DeckList[deckIndex].UserCards ?? new List<CardData3>());
 	}
 
 	/// <summary>The battle that the last battle request set up.</summary>
