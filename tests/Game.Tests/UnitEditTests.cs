@@ -19,7 +19,7 @@ public class UnitEditTests : IDisposable
 
 	/// <summary>
 	/// What the prefabs carry beside the placeholders' components: the deck pages with their
-	/// "GroupRoot"s, and the card lists' grid item (deck and card select).
+	/// "GroupRoot"s, the card lists' grid item (deck and card select), the deck list's UtilScrollRectEx.
 	/// </summary>
 	static void CompleteUnitEditPrefabs()
 	{
@@ -32,7 +32,10 @@ public class UnitEditTests : IDisposable
 			new GameObject("GroupRoot").transform.SetParent(child.transform, false);
 		}
 		var item = Resources.Load<CardGridItem>("CardGridItem").transform;
-		SetField(GetField(GetField(menu, "m_UnitGroup"), "m_CardListPrefab"), "m_CardGridItemRect", item);
+		var deckList = (CardList)GetField(GetField(menu, "m_UnitGroup"), "m_CardListPrefab");
+		SetField(deckList, "m_CardGridItemRect", item);
+		var scroll = (Component)GetField(deckList.GetItemListCreator, "m_ScrollRect");
+		SetField(deckList.GetItemListCreator, "m_ScrollRect", scroll.GetComponent<UtilScrollRectEx>() ?? scroll.gameObject.AddComponent<UtilScrollRectEx>());
 		SetField(GetField(Resources.Load<BaseMenu>("MenuPrefabs/CardSelectBase"), "m_CardListPrefab"), "m_CardGridItemRect", item);
 	}
 
