@@ -25,7 +25,7 @@ public class PvpTests : IDisposable
 			MainMenu main = GameHost.BootToMainMenu(server.Port);
 			Assert.NotNull(main);
 			string user = UserSession.CurrentSession.ToString();
-			foreach (uint card in new uint[] { 2, 3, 4 }) server.GachaUserOf(user).Cards[card] = card;
+			foreach (uint card in new uint[] { 2, 3, 4 }) { server.GachaUserOf(user).Cards[card] = card; server.GachaUserOf(user).CardTimes[card] = DateTime.Now; }
 			server.AddPlayer(900001, 500001, "Rival", 1, 3);
 			server.GachaUserOf("900001").Cards[1] = 1;
 
@@ -47,6 +47,8 @@ public class PvpTests : IDisposable
 			Assert.Equal(900001u, server.PvpBattles[user][0].EnemyUserId);
 			Assert.True(server.PvpBattles[user][0].Won);
 			Assert.True(EngineHost.RunUntil(() => Find<BattleManager>() == null && (pvp = Find<MenuPvPBattleSelect>()) != null && GameHost.Field<PvpBattleData>(pvp, "m_PvPData") != null, 30));
+			// The opponent list now marks the fought opponent.
+			Assert.Equal(1u, GameHost.Field<PvpBattleData>(pvp, "m_PvPData").EnemyUserDataList[0].BattleState);
 		}
 	}
 }
