@@ -122,18 +122,4 @@ namespace Prime31
             if (purchase == null) owned.Clear(); else owned.Add(purchase);
         }
     }
-
-    public static class Utils
-    {
-        /// <summary>Writes an object (lists element by element) to the log.</summary>
-        public static void logObject(object obj)
-        {
-            if (obj is System.Collections.IEnumerable list && !(obj is string))
-            {
-                foreach (object item in list) UnityEngine.Debug.Log(item);
-                return;
-            }
-            UnityEngine.Debug.Log(obj);
-        }
-    }
 }
