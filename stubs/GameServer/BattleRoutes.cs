@@ -126,46 +126,8 @@ namespace GameServer
             var enemies = Enumerable.Range(0, (int)Math.Clamp(MstU(area, "appear_enemy_count"), 1u, (uint)BattleCharaMax))
                 .Select(i => new BattleFighter { Slot = i, CardId = (uint)(i + 1), Hp = 400 * no, MaxHp = 400 * no, Atk = 150 * no, Def = 100 * no }).ToList();
 
-            var log = new List<object>();
-            bool? won = null;
-            for (uint turn = 1; turn <= BattleTurnMax && won == null; turn++)
-            {
-                uint sub = 0;
-                // Teams as the log names them: 0 the player's side, 1 the enemies.
-                foreach (var (side, foes, team) in new[] { (players, enemies, 0u), (enemies, players, 1u) })
-                {
-                    foreach (var actor in side.Where(f => f.Hp > 0).ToList())
-                    {
-                        if (actor.Hp <= 0 || won != null) continue;
-                        var target = foes.FirstOrDefault(f => f.Hp > 0);
-                        long damage = Math.Max(1, actor.Atk - target.Def / 2);
-                        target.Hp = Math.Max(0, target.Hp - damage);
-                        var entry = LogEntry(turn, ++sub, actor, team, players, enemies);
-                        entry["actionType"] = 0;
-                        entry["targetID"] = (target.Slot + 1).ToString();
-                        entry["targetTeam"] = 1 - team;
-                        entry["damage" + (target.Slot + 1)] = damage.ToString();
-                        entry["targetState" + (target.Slot + 1)] = target.Hp > 0 ? 0 : 1;
-                        log.Add(entry);
-                        if (foes.All(f => f.Hp <= 0))
-                        {
-                            won = team == 0;
-                            var end = LogEntry(turn, ++sub, actor, team, players, enemies);
-                            end["annihilationType"] = team == 0 ? 2 : 1;
-                            log.Add(end);
-                        }
-                    }
-                }
-            }
-            if (won == null)
-            {
-                // Out of turns: the battle is lost.
-                won = false;
-                var end = LogEntry(BattleTurnMax, 0, players[0], 0, players, enemies);
-                end["annihilationType"] = 1;
-                log.Add(end);
-            }
-            Battles[user] = new BattleRecord { AreaId = areaId, QuestId = MstU(area, "mst_quest_id"), Won = won.Value };
+            var log = PlayFight(players, enemies, out bool won);
+            Battles[user] = new BattleRecord { AreaId = areaId, QuestId = MstU(area, "mst_quest_id"), Won = won };
 
             var wave = new Dictionary<string, object>
             {
@@ -188,6 +150,54 @@ namespace GameServer
         }
 
         // One log entry: who acts, and everyone's hp after it.
+        /// <summary>
+        /// Plays a fight turn by turn: the sides alternate (0 the player's side, 1 the foes), each living
+        /// card hits the first living foe. Returns the log as the game's replay reads it; out of turns
+        /// the battle is lost.
+        /// </summary>
+        List<object> PlayFight(List<BattleFighter> players, List<BattleFighter> enemies, out bool playerWon)
+        {
+            var log = new List<object>();
+            bool? won = null;
+            for (uint turn = 1; turn <= BattleTurnMax && won == null; turn++)
+            {
+                uint sub = 0;
+                foreach (var (side, foes, team) in new[] { (players, enemies, 0u), (enemies, players, 1u) })
+                {
+                    foreach (var actor in side.Where(f => f.Hp > 0).ToList())
+                    {
+                        if (actor.Hp <= 0 || won != null) continue;
+                        var target = foes.First(f => f.Hp > 0);
+                        long damage = Math.Max(1, actor.Atk - target.Def / 2);
+                        target.Hp = Math.Max(0, target.Hp - damage);
+                        var entry = LogEntry(turn, ++sub, actor, team, players, enemies);
+                        entry["actionType"] = 0;
+                        entry["targetID"] = (target.Slot + 1).ToString();
+                        entry["targetTeam"] = 1 - team;
+                        entry["damage" + (target.Slot + 1)] = damage.ToString();
+                        entry["targetState" + (target.Slot + 1)] = target.Hp > 0 ? 0 : 1;
+                        log.Add(entry);
+                        if (foes.All(f => f.Hp <= 0))
+                        {
+                            won = team == 0;
+                            var end = LogEntry(turn, ++sub, actor, team, players, enemies);
+                            end["annihilationType"] = team == 0 ? 2 : 1;
+                            log.Add(end);
+                        }
+                    }
+                }
+            }
+            if (won == null)
+            {
+                won = false;
+                var end = LogEntry(BattleTurnMax, 0, players[0], 0, players, enemies);
+                end["annihilationType"] = 1;
+                log.Add(end);
+            }
+            playerWon = won.Value;
+            return log;
+        }
+
         static Dictionary<string, object> LogEntry(uint turn, uint sub, BattleFighter actor, uint team, List<BattleFighter> players, List<BattleFighter> enemies)
         {
             var entry = new Dictionary<string, object>

@@ -79,43 +79,9 @@ namespace GameServer
             var enemies = PvpFighters(GachaUserOf(enemyId.ToString(CultureInfo.InvariantCulture)).Cards.Values.Take(BattleCharaMax));
             if (players.Count == 0 || enemies.Count == 0) throw new ArgumentException("empty deck");
 
-            // Turns alternate sides; each living card hits the first living foe.
-            var log = new List<object>();
-            bool? won = null;
-            for (uint turn = 1; turn <= BattleTurnMax && won == null; turn++)
-            {
-                uint sub = 0;
-                foreach (var (side, foes, team) in new[] { (players, enemies, 0u), (enemies, players, 1u) })
-                    foreach (var actor in side.Where(f => f.Hp > 0).ToList())
-                    {
-                        if (actor.Hp <= 0 || won != null) continue;
-                        var target = foes.First(f => f.Hp > 0);
-                        long damage = Math.Max(1, actor.Atk - target.Def / 2);
-                        target.Hp = Math.Max(0, target.Hp - damage);
-                        var entry = LogEntry(turn, ++sub, actor, team, players, enemies);
-                        entry["targetID"] = (target.Slot + 1).ToString();
-                        entry["targetTeam"] = 1 - team;
-                        entry["damage" + (target.Slot + 1)] = damage.ToString();
-                        entry["targetState" + (target.Slot + 1)] = target.Hp > 0 ? 0 : 1;
-                        log.Add(entry);
-                        if (foes.All(f => f.Hp <= 0))
-                        {
-                            won = team == 0;
-                            var end = LogEntry(turn, ++sub, actor, team, players, enemies);
-                            end["annihilationType"] = team == 0 ? 2 : 1;
-                            log.Add(end);
-                        }
-                    }
-            }
-            if (won == null)
-            {
-                won = false;
-                var end = LogEntry(BattleTurnMax, 0, players[0], 0, players, enemies);
-                end["annihilationType"] = 1;
-                log.Add(end);
-            }
+            var log = PlayFight(players, enemies, out bool won);
             if (!PvpBattles.ContainsKey(user)) PvpBattles[user] = new List<PvpRecord>();
-            PvpBattles[user].Add(new PvpRecord { EnemyUserId = enemyId, SeasonId = QuestArg(args, "mstPvpID"), Won = won.Value });
+            PvpBattles[user].Add(new PvpRecord { EnemyUserId = enemyId, SeasonId = QuestArg(args, "mstPvpID"), Won = won });
 
             Func<BattleFighter, object> card = f => new Dictionary<string, object> { ["user_card_id"] = f.Slot + 1, ["mst_card_id"] = f.CardId, ["hp"] = f.MaxHp, ["max_hp"] = f.MaxHp };
             return new Dictionary<string, object>
