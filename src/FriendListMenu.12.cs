@@ -297,13 +297,13 @@ public partial class FriendListMenu : BaseMenu
 				if (Menu.friendData.GetFollows().Count != 0)
 				{
 					Menu.followEntries = Menu.BuildFriendEntries(Menu.friendData.GetFollowList());
-					Menu.m_FollowList.InitItems(Menu.followEntries.Count, Menu.m_FriendListRectItem, BindFriendSlot, null, true);
+					Menu.m_FollowList.Init(Menu.followEntries.Count, Menu.m_FriendListRectItem, BindFriendSlot, null, true);
 				}
 				Menu.FollowerNumText = string.Format("friend/search", Menu.friendData.Followers.Count, UserSession.FollowerLimit);
 				if (Menu.friendData.Followers.Count != 0)
 				{
 					Menu.followerEntries = Menu.BuildFriendEntries(Menu.friendData.GetFollowers());
-					Menu.m_FollowerList.Setup(Menu.followerEntries.Count, Menu.m_FriendListRectItem, SetFollowerItem, null, true);
+					Menu.m_FollowerList.Init(Menu.followerEntries.Count, Menu.m_FriendListRectItem, SetFollowerItem, null, true);
 				}
 				// Scroll sound is switched off on both lists here. The other MoveNext variants
 				// choose a different on/off pair.
@@ -334,7 +334,7 @@ public partial class FriendListMenu : BaseMenu
 				if (Menu.friendData.Follows.Count != 0)
 				{
 					Menu.followEntries = Menu.BuildFriendEntries(Menu.friendData.GetFollowing());
-					Menu.m_FollowList.InitList(Menu.followEntries.Count, Menu.m_FriendListRectItem, BindFriendSlotWithMenuAction, null, false);
+					Menu.m_FollowList.Init(Menu.followEntries.Count, Menu.m_FriendListRectItem, BindFriendSlotWithMenuAction, null, false);
 				}
 				Menu.FollowerNumText = string.Format("mst_raid_boss_id", Menu.friendData.Followers.Count, UserSession.FollowerLimit);
 				if (Menu.friendData.GetFollowers().Count != 0)
@@ -399,13 +399,13 @@ public partial class FriendListMenu : BaseMenu
 				if (Menu.friendData.GetFollowList().Count != 0)
 				{
 					Menu.followEntries = Menu.BuildFriendEntries(Menu.friendData.GetFollows());
-					Menu.m_FollowList.InitList(Menu.followEntries.Count, Menu.m_FriendListRectItem, BindFriendSlotFromSecond, null, false);
+					Menu.m_FollowList.Init(Menu.followEntries.Count, Menu.m_FriendListRectItem, BindFriendSlotFromSecond, null, false);
 				}
 				Menu.FollowerNumText = string.Format("device_version", Menu.friendData.GetFollowers().Count, UserSession.FollowerLimit);
 				if (Menu.friendData.GetFollowers().Count != 0)
 				{
 					Menu.followerEntries = Menu.BuildFriendEntries(Menu.friendData.GetFollowers());
-					Menu.m_FollowerList.SetupList(Menu.followerEntries.Count, Menu.m_FriendListRectItem, HideFollowerItemHandled, null, false);
+					Menu.m_FollowerList.Init(Menu.followerEntries.Count, Menu.m_FriendListRectItem, HideFollowerItemHandled, null, false);
 				}
 				// Only the follower list keeps its scroll sound in this variant.
 				Menu.m_FollowListScrollSe.enabled = false;
@@ -457,13 +457,13 @@ public partial class FriendListMenu : BaseMenu
 				if (Menu.friendData.Follows.Count != 0)
 				{
 					Menu.followEntries = Menu.BuildFriendEntries(Menu.friendData.GetFollows());
-					Menu.m_FollowList.Initialize(Menu.followEntries.Count, Menu.m_FriendListRectItem, BindFriendSlotShowingEmpty, null, false);
+					Menu.m_FollowList.Init(Menu.followEntries.Count, Menu.m_FriendListRectItem, BindFriendSlotShowingEmpty, null, false);
 				}
 				Menu.FollowerNumText = string.Format("000000", Menu.friendData.GetFollowers().Count, UserSession.FollowerLimit);
 				if (Menu.friendData.Followers.Count != 0)
 				{
 					Menu.followerEntries = Menu.BuildFriendEntries(Menu.friendData.Followers);
-					Menu.m_FollowerList.Initialize(Menu.followerEntries.Count, Menu.m_FriendListRectItem, HideFollowerItem2, null, false);
+					Menu.m_FollowerList.Init(Menu.followerEntries.Count, Menu.m_FriendListRectItem, HideFollowerItem2, null, false);
 				}
 				Menu.m_FollowListScrollSe.enabled = true;
 				Menu.m_FollowerListScrollSe.enabled = false;

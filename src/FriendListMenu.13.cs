@@ -133,13 +133,13 @@ public partial class FriendListMenu : BaseMenu
 					// FollowEntries must be assigned before the list is populated. The bind
 					// callback reads it by index while rows are created.
 					this.Menu.FollowEntries = this.Menu.SortEntries(this.Menu.FriendData.GetFollowListSnapshot());
-					this.Menu.m_FollowList.Populate(this.Menu.FollowEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.BindFriendSlotInit), null, true);
+					this.Menu.m_FollowList.Init(this.Menu.FollowEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.BindFriendSlotInit), null, true);
 				}
 				this.Menu.FollowerCountLabel = string.Format("FriendListMenu", this.Menu.FriendData.FollowerList.Count, UserSession.MaxFollowerCount);
 				if (this.Menu.FriendData.GetFollowerList().Count != 0)
 				{
 					this.Menu.FollowerEntries = this.Menu.SortEntries(this.Menu.FriendData.FollowerList);
-					this.Menu.m_FollowerList.Initialize(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.SetFollowerItemSkipFirst), null, true);
+					this.Menu.m_FollowerList.Init(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.SetFollowerItemSkipFirst), null, true);
 				}
 				// The scroll sound flags are set after both lists are built, so building rows does
 				// not trigger the follow list's sound.
@@ -175,13 +175,13 @@ public partial class FriendListMenu : BaseMenu
 				if (this.Menu.FriendData.GetFollowListSnapshot().Count != 0)
 				{
 					this.Menu.FollowEntries = this.Menu.SortEntries(this.Menu.FriendData.GetFollowList());
-					this.Menu.m_FollowList.Setup(this.Menu.FollowEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.BindFollowerSlotHidden), null, false);
+					this.Menu.m_FollowList.Init(this.Menu.FollowEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.BindFollowerSlotHidden), null, false);
 				}
 				this.Menu.FollowerCountLabel = string.Format("type", this.Menu.FriendData.GetFollowerList().Count, UserSession.MaxFollowerCount);
 				if (this.Menu.FriendData.GetFollowerList().Count != 0)
 				{
 					this.Menu.FollowerEntries = this.Menu.SortEntries(this.Menu.FriendData.GetFollowerList());
-					this.Menu.m_FollowerList.Setup(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.SetFollowerItem), null, true);
+					this.Menu.m_FollowerList.Init(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.SetFollowerItem), null, true);
 				}
 				this.Menu.m_FollowListScrollSe.enabled = false;
 				this.Menu.m_FollowerListScrollSe.enabled = true;
@@ -210,13 +210,13 @@ public partial class FriendListMenu : BaseMenu
 				if (this.Menu.FriendData.GetFollowListSnapshot().Count != 0)
 				{
 					this.Menu.FollowEntries = this.Menu.SortEntries(this.Menu.FriendData.GetFollowList());
-					this.Menu.m_FollowList.Initialize(this.Menu.FollowEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.BindFriendSlot), null, true);
+					this.Menu.m_FollowList.Init(this.Menu.FollowEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.BindFriendSlot), null, true);
 				}
 				this.Menu.FollowerCountLabel = string.Format("pvpBattleData", this.Menu.FriendData.GetFollowerList().Count, UserSession.MaxFollowerCount);
 				if (this.Menu.FriendData.FollowerList.Count != 0)
 				{
 					this.Menu.FollowerEntries = this.Menu.SortEntries(this.Menu.FriendData.FollowerList);
-					this.Menu.m_FollowerList.Build(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.SetFollowerItemSkipFirst), null, true);
+					this.Menu.m_FollowerList.Init(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.SetFollowerItemSkipFirst), null, true);
 				}
 				this.Menu.m_FollowListScrollSe.enabled = false;
 				this.Menu.m_FollowerListScrollSe.enabled = true;
@@ -246,13 +246,13 @@ public partial class FriendListMenu : BaseMenu
 				if (this.Menu.FriendData.GetActiveFollowList().Count != 0)
 				{
 					this.Menu.FollowEntries = this.Menu.SortEntries(this.Menu.FriendData.GetActiveFollowList());
-					this.Menu.m_FollowList.Setup(this.Menu.FollowEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.BindFriendSlotWithDeferredOpen), null, true);
+					this.Menu.m_FollowList.Init(this.Menu.FollowEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.BindFriendSlotWithDeferredOpen), null, true);
 				}
 				this.Menu.FollowerCountLabel = string.Format("00", this.Menu.FriendData.GetFollowerList().Count, UserSession.MaxFollowerCount);
 				if (this.Menu.FriendData.GetFollowerList().Count != 0)
 				{
 					this.Menu.FollowerEntries = this.Menu.SortEntries(this.Menu.FriendData.GetFollowerList());
-					this.Menu.m_FollowerList.Rebuild(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.SetFollowerItem), null, true);
+					this.Menu.m_FollowerList.Init(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.SetFollowerItem), null, true);
 				}
 				// This variant enables the scroll sound on both lists. The other reload methods
 				// enable it on only one.
@@ -283,13 +283,13 @@ public partial class FriendListMenu : BaseMenu
 				if (this.Menu.FriendData.GetFollowList().Count != 0)
 				{
 					this.Menu.FollowEntries = this.Menu.SortEntries(this.Menu.FriendData.GetFollowList());
-					this.Menu.m_FollowList.Fill(this.Menu.FollowEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.HideFriendItemBuffered), null, true);
+					this.Menu.m_FollowList.Init(this.Menu.FollowEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.HideFriendItemBuffered), null, true);
 				}
 				this.Menu.FollowerCountLabel = string.Format("mst_item", this.Menu.FriendData.GetFollowerList().Count, UserSession.MaxFollowerCount);
 				if (this.Menu.FriendData.FollowerList.Count != 0)
 				{
 					this.Menu.FollowerEntries = this.Menu.SortEntries(this.Menu.FriendData.FollowerList);
-					this.Menu.m_FollowerList.Create(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.HideFollowerItemQueued), null, false);
+					this.Menu.m_FollowerList.Init(this.Menu.FollowerEntries.Count, this.Menu.m_FriendListRectItem, new System.Action<int, GameObject>(this.HideFollowerItemQueued), null, false);
 				}
 				this.Menu.m_FollowListScrollSe.enabled = true;
 				this.Menu.m_FollowerListScrollSe.enabled = false;

@@ -234,13 +234,13 @@ public partial class FriendListMenu : BaseMenu
                     this.Menu.dicFriendList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.FriendData);
                     // The row count passed in is the dictionary size. The scroll view calls the
                     // row callback once for each visible index in 0..Count-1.
-                    this.Menu.m_FollowList.InitItems(this.Menu.dicFriendList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.SetFriendItemBuffered), null, false);
+                    this.Menu.m_FollowList.Init(this.Menu.dicFriendList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.SetFriendItemBuffered), null, false);
                 }
                 this.Menu.followerCountText = string.Format("missionInfo", this.Menu.ctrlSocial.GetFollowerData().Count, UserSession.FollowNumberMax);
                 if (this.Menu.ctrlSocial.FollowerData.Count != 0)
                 {
                     this.Menu.dicFollowList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.GetFollowerData());
-                    this.Menu.m_FollowerList.InitRows(this.Menu.dicFollowList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.SetFollowerItem), null, true);
+                    this.Menu.m_FollowerList.Init(this.Menu.dicFollowList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.SetFollowerItem), null, true);
                 }
                 // Only one list's scroll sound is left enabled, matching the tab selected below.
                 this.Menu.m_FollowListScrollSe.enabled = false;
@@ -383,7 +383,7 @@ public partial class FriendListMenu : BaseMenu
                 if (this.Menu.ctrlSocial.GetFollowerData().Count != 0)
                 {
                     this.Menu.dicFollowList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.GetFollowerData());
-                    this.Menu.m_FollowerList.Setup(this.Menu.dicFollowList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.SetFollowerItem), null, true);
+                    this.Menu.m_FollowerList.Init(this.Menu.dicFollowList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.SetFollowerItem), null, true);
                 }
                 this.Menu.m_FollowListScrollSe.enabled = true;
                 this.Menu.m_FollowerListScrollSe.enabled = false;
@@ -416,13 +416,13 @@ public partial class FriendListMenu : BaseMenu
                 if (this.Menu.ctrlSocial.GetFriendData().Count != 0)
                 {
                     this.Menu.dicFriendList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.GetFriendRequestData());
-                    this.Menu.m_FollowList.Setup(this.Menu.dicFriendList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.SetFriendItem), null, true);
+                    this.Menu.m_FollowList.Init(this.Menu.dicFriendList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.SetFriendItem), null, true);
                 }
                 this.Menu.followerCountText = string.Format("option_menu_button_datatakeover", this.Menu.ctrlSocial.FollowerData.Count, UserSession.FollowNumberMax);
                 if (this.Menu.ctrlSocial.FollowerData.Count != 0)
                 {
                     this.Menu.dicFollowList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.GetFollowerData());
-                    this.Menu.m_FollowerList.SetupRows(this.Menu.dicFollowList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.BindFollowerSlotHiding), null, false);
+                    this.Menu.m_FollowerList.Init(this.Menu.dicFollowList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.BindFollowerSlotHiding), null, false);
                 }
                 // Both scroll sounds stay enabled here whichever tab is active.
                 this.Menu.m_FollowListScrollSe.enabled = true;
@@ -450,13 +450,13 @@ public partial class FriendListMenu : BaseMenu
                 if (this.Menu.ctrlSocial.GetFriendListData().Count != 0)
                 {
                     this.Menu.dicFriendList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.GetFriendData());
-                    this.Menu.m_FollowList.InitItems(this.Menu.dicFriendList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.HideFriendItemSkipFirst), null, true);
+                    this.Menu.m_FollowList.Init(this.Menu.dicFriendList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.HideFriendItemSkipFirst), null, true);
                 }
                 this.Menu.followerCountText = string.Format("common_alert", this.Menu.ctrlSocial.FollowerData.Count, UserSession.FollowNumberMax);
                 if (this.Menu.ctrlSocial.FollowerData.Count != 0)
                 {
                     this.Menu.dicFollowList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.FollowerData);
-                    this.Menu.m_FollowerList.Rebuild(this.Menu.dicFollowList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.HideFollowerItemSkipFirst), null, false);
+                    this.Menu.m_FollowerList.Init(this.Menu.dicFollowList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.HideFollowerItemSkipFirst), null, false);
                 }
                 this.Menu.m_FollowListScrollSe.enabled = true;
                 this.Menu.m_FollowerListScrollSe.enabled = true;

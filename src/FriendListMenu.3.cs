@@ -116,7 +116,7 @@ public partial class FriendListMenu : BaseMenu
                 // Follower counterpart of step 1: append routine first, then one row per entry
                 // through the follower callback.
                 Menu.StartCoroutine(Menu.CreateAppendRoutine(7, binder.Friends));
-                Menu.GetCurrentListCreator().LNMHEMHDFDA(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindItem, null, true);
+                Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindItem, null, true);
                 State = -1;
                 break;
             }
@@ -221,12 +221,12 @@ public partial class FriendListMenu : BaseMenu
                 return true;
             case 1u:
                 Menu.StartCoroutine(Menu.CreateSelectRoutine(96, binder.Friends));
-                Menu.GetCurrentListCreator().BDFOEAIJGGH(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindFirstHiddenShownDeferred, null, true);
+                Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindFirstHiddenShownDeferred, null, true);
                 State = -1;
                 break;
             case 2u:
                 Menu.StartCoroutine(Menu.CreateAppendRoutine(-83, binder.Friends));
-                Menu.GetCurrentListCreator().EJNKKDMINFO(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindFirstHiddenShownRefresh, null, true);
+                Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindFirstHiddenShownRefresh, null, true);
                 State = -1;
                 break;
             }
@@ -304,12 +304,12 @@ public partial class FriendListMenu : BaseMenu
                 return true;
             case 1u:
                 Menu.StartCoroutine(Menu.CreateSelectRoutine(12, binder.Friends));
-                Menu.GetCurrentListCreator().OPKOBFGMOON(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindFirstVisibleHiddenDeferred, null, true);
+                Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindFirstVisibleHiddenDeferred, null, true);
                 State = -1;
                 break;
             case 2u:
                 Menu.StartCoroutine(Menu.CreateAppendRoutine(23, binder.Friends));
-                Menu.GetCurrentListCreator().BDFOEAIJGGH(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindItem, null, false);
+                Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindItem, null, false);
                 State = -1;
                 break;
             }
@@ -478,12 +478,12 @@ public partial class FriendListMenu : BaseMenu
                 return true;
             case 1u:
                 Menu.StartCoroutine(Menu.CreateSelectRoutine(35, binder.Friends));
-                Menu.GetCurrentListCreator().NPHOIMEMNOH(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindFirstVisibleHiddenDeferred, null, false);
+                Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindFirstVisibleHiddenDeferred, null, false);
                 State = -1;
                 break;
             case 2u:
                 Menu.StartCoroutine(Menu.CreateAppendRoutine(47, binder.Friends));
-                Menu.GetCurrentListCreator().PEIKPNFGNIB(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindIconRowFromZeroShowOutsideShowInside, null, false);
+                Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindIconRowFromZeroShowOutsideShowInside, null, false);
                 State = -1;
                 break;
             }
@@ -549,12 +549,12 @@ public partial class FriendListMenu : BaseMenu
                 return true;
             case 1u:
                 Menu.StartCoroutine(Menu.CreateSelectRoutine(-8, binder.Friends));
-                Menu.GetCurrentListCreator().OEFIPPIHKBM(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindZeroVisibleHiddenLater, null, true);
+                Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindZeroVisibleHiddenLater, null, true);
                 State = -1;
                 break;
             case 2u:
                 Menu.StartCoroutine(Menu.CreateAppendRoutine(-84, binder.Friends));
-                Menu.GetCurrentListCreator().NPHOIMEMNOH(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindIconRowFromOneShowOutsideShowInside2, null, true);
+                Menu.GetCurrentListCreator().Init(binder.Friends.Count, Menu.m_FriendListRectItem, binder.BindIconRowFromOneShowOutsideShowInside2, null, true);
                 State = -1;
                 break;
             }

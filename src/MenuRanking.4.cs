@@ -122,7 +122,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.SetupList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ReleaseItemAlt, false);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ReleaseItemAlt, false);
 			}
 
 			/// <summary>
@@ -159,7 +159,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.SetupList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.MoveItemAlt2, false);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.MoveItemAlt2, false);
 			}
 
 			/// <summary>
@@ -173,7 +173,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.SetupList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.HideItemAlt2, true);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.HideItemAlt2, true);
 			}
 
 			/// <summary>
@@ -352,7 +352,7 @@ public partial class MenuRanking : BaseMenu
 				RankingListPage page = new RankingListPage(data);
 				Callbacks.Owner.CombineList(true, page);
 				state.ItemIndex = Callbacks.Owner.m_UserDataList.IndexOf(Entry);
-				Callbacks.Owner.m_List.SetupList(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ReleaseItem, false);
+				Callbacks.Owner.m_List.Init(Callbacks.Owner.m_UserDataList.Count, Callbacks.Owner.m_ListItem, Callbacks.Owner.OnUpdate, state.ReleaseItem, false);
 			}
 
 			/// <summary>
