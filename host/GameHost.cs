@@ -99,6 +99,12 @@ public static class GameHost
 		}
 	}
 
+	/// <summary>What the prefabs hold beyond their placeholders (PrefabContent), added as each is made.</summary>
+	public static void RegisterPrefabContent()
+	{
+		EngineHost.PrefabMade = PrefabContent.Apply;
+	}
+
 	/// <summary>
 	/// The menu prefabs (MenuPrefabs/{name}, UnitySceneManager's menu names) whose asset name is not the
 	/// name of the menu class they carry.
@@ -110,6 +116,7 @@ public static class GameHost
 		EngineHost.RegisterPrefab("BeginnerMissionMenu", typeof(MissionMenuBeginner));
 		EngineHost.RegisterPrefab("SkinShipCardStatus", typeof(SkinShipCardStatusMenu));
 		EngineHost.RegisterPrefab("SkinShipTransferPerfume", typeof(SkinShipTransferPerfumeMenu));
+		EngineHost.RegisterPrefab("RnderTextureCamera", typeof(RenderTextureCreate));
 	}
 
 	/// <summary>
@@ -128,8 +135,11 @@ public static class GameHost
 		Configure("http://127.0.0.1:" + serverPort);
 		RegisterScenes();
 		RegisterMenuPrefabs();
-		// The scene object that Api's first use creates, gone with the previous run's objects.
+		RegisterPrefabContent();
+		// The objects that Api's first use and BillingManager's static constructor create once in a
+		// process, gone with the previous run's objects.
 		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
+		if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
 		CreateSceneManagers();
 		CreateStartup(ServerEnvironment.InReview);
 		TitleMenu title = null;

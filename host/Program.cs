@@ -7,7 +7,8 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// The start: dotnet run --project host -- [--env Develop|Staging|Release|InReview ...]
 /// [--server http://127.0.0.1:5080] [--seconds N] [--frames N]. Runs the player loop until the game
-/// quits or a bound is reached; the game's log goes to the console.
+/// quits, a bound is reached, or the commands given on standard input (Commands) have ended and
+/// the last one is done; the game's log goes to the console.
 /// </summary>
 public static class Program
 {
@@ -31,15 +32,18 @@ public static class Program
 		GameHost.Configure(string.IsNullOrEmpty(server) ? "http://127.0.0.1:5080" : server);
 		GameHost.RegisterScenes();
 		GameHost.RegisterMenuPrefabs();
+		GameHost.RegisterPrefabContent();
 		GameHost.CreateSceneManagers();
 		GameHost.CreateStartup(env);
 		Console.WriteLine("[host] start: " + env + ", server " + Environment.GetEnvironmentVariable("GAME_SERVER"));
 
+		Commands.StartReading();
 		Stopwatch clock = Stopwatch.StartNew();
 		string scene = null;
-		for (long frame = 0; frame < frames && clock.Elapsed.TotalSeconds < seconds && !EngineHost.QuitRequested; frame++)
+		for (long frame = 0; frame < frames && clock.Elapsed.TotalSeconds < seconds && !EngineHost.QuitRequested && !Commands.Finished; frame++)
 		{
 			EngineHost.RunFrames(1);
+			Commands.Step();
 			string active = SceneManager.GetActiveScene().name;
 			if (active != scene)
 			{

@@ -1,5 +1,6 @@
 // Stand-in for the game's server: starts StandInServer on 127.0.0.1.
-// Usage: dotnet run --project stubs/GameServer -- [--port 5080] [--in-review 0|1]
+// Usage: dotnet run --project stubs/GameServer -- [--port 5080] [--in-review 0|1] [--new-user-tutorial 101001|999999]
+// (--new-user-tutorial: the tutorial progress a new user starts at; 999999 has it ended, so a login goes to the main menu)
 using System;
 using System.Threading;
 
@@ -11,12 +12,14 @@ namespace GameServer
         {
             int port = 5080;
             uint inReview = 0;
+            int tutorial = 101001;
             for (int i = 0; i + 1 < args.Length; i++)
             {
                 if (args[i] == "--port") port = int.Parse(args[++i]);
                 else if (args[i] == "--in-review") inReview = uint.Parse(args[++i]);
+                else if (args[i] == "--new-user-tutorial") tutorial = int.Parse(args[++i]);
             }
-            using (var server = new StandInServer(port) { InReviewStatus = inReview })
+            using (var server = new StandInServer(port) { InReviewStatus = inReview, NewUserTutorialProgress = tutorial })
             {
                 server.Start();
                 Console.WriteLine("game server stand-in on http://127.0.0.1:" + port + "/ (in_review_status " + inReview + ")");

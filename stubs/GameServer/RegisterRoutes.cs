@@ -102,6 +102,14 @@ namespace GameServer
             };
         }
 
+        // The banners that main/alwaysProcess lists (Banner2): type 1 pages in the bottom list, the others stand in the top list.
+        public List<Dictionary<string, object>> Banners { get; } = new List<Dictionary<string, object>>
+        {
+            new Dictionary<string, object> { ["mst_banner_id"] = 1, ["banner_type"] = 1, ["sort_no"] = 1, ["image_path"] = "banner_1", ["link_url"] = "" },
+            new Dictionary<string, object> { ["mst_banner_id"] = 2, ["banner_type"] = 1, ["sort_no"] = 2, ["image_path"] = "banner_2", ["link_url"] = "" },
+            new Dictionary<string, object> { ["mst_banner_id"] = 3, ["banner_type"] = 2, ["sort_no"] = 3, ["image_path"] = "banner_3", ["link_url"] = "" },
+        };
+
         // main/alwaysProcess (MainMenu.ReqMainMenuAPI): what the main menu shows on each visit.
         [Route("main/alwaysProcess")]
         object MainAlwaysProcess(Dictionary<string, string> args)
@@ -112,7 +120,7 @@ namespace GameServer
             return new Dictionary<string, object>
             {
                 ["charaMessageList"] = new List<object>(),
-                ["bannerDataList"] = new List<object>(),
+                ["bannerDataList"] = Banners,
                 ["isLoginBonusFlg"] = 0,
                 ["isInfoFlg"] = 0,
                 ["isPresentFlg"] = 0,

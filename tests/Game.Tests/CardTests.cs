@@ -15,23 +15,7 @@ public class CardTests : IDisposable
 	public void Dispose() => EngineHost.Reset();
 
 	static object GetField(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
-	static void SetField(object o, string name, object value) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).SetValue(o, value);
 	static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
-
-	/// <summary>
-	/// What the prefabs carry beside the components that the placeholders hold: the list's grid
-	/// item with its CardGridItem, and the detail's card picture and zoom guard with their Buttons.
-	/// </summary>
-	static void CompleteCardPrefabs()
-	{
-		SetField(GetField(Resources.Load<BaseMenu>("MenuPrefabs/CardSelectBase"), "m_CardListPrefab"), "m_CardGridItemRect", Resources.Load<CardGridItem>("CardGridItem").transform);
-		var status = Resources.Load<BaseMenu>("MenuPrefabs/CardStatus");
-		var info = Resources.Load<CardInfo>("CardInfo");
-		if (info.GetComponent<Button>() == null) info.gameObject.AddComponent<Button>();
-		SetField(status, "m_PrefabCardInfo", info.gameObject);
-		var guard = (GameObject)GetField(status, "m_PrefabCardZoomTapGuard");
-		if (guard.GetComponent<Button>() == null) guard.AddComponent<Button>();
-	}
 
 	[Fact]
 	public void CardListShowsTheUsersCardsAndALongPressOpensTheDetail()
@@ -40,7 +24,6 @@ public class CardTests : IDisposable
 		{
 			server.Start();
 			Assert.NotNull(GameHost.BootToTitle(server.Port));
-			CompleteCardPrefabs();
 
 			// A registered, logged-in user who holds two cards on the server.
 			server.Users[1000001] = new StandInServer.User { Id = 1000001, PlayerId = "007919000", UserName = "Taro", Nickname = "Tarou" };

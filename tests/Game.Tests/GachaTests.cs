@@ -12,15 +12,7 @@ public class GachaTests : IDisposable
 	public void Dispose() => EngineHost.Reset();
 
 	static object GetField(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
-	static void SetField(object o, string name, object value) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).SetValue(o, value);
 	static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
-
-	/// <summary>A scene object that the main menu's scene holds, made from its placeholder prefab.</summary>
-	static void Keep<T>() where T : MonoBehaviour
-	{
-		if (Find<T>() != null) return;
-		UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load<T>(typeof(T).Name)).gameObject);
-	}
 
 	/// <summary>Starts the game to its title (with the main menu scene's managers) and a logged-in user.</summary>
 	static StandInServer StartLoggedIn(uint userId)
@@ -28,26 +20,8 @@ public class GachaTests : IDisposable
 		var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 };
 		server.Start();
 		Assert.NotNull(GameHost.BootToTitle(server.Port));
-		// The object that BillingManager's static constructor creates once, gone with an earlier test's objects.
-		if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
 		UserSession.CurrentSession = userId;
 		return server;
-	}
-
-	/// <summary>
-	/// What the menus' prefabs carry beside the components that the placeholders hold: the lineup
-	/// tab's button look, the confirm frame's RawImage, the result card's Button, and the
-	/// render-texture camera that the result animation's blur uses.
-	/// </summary>
-	static void CompleteGachaPrefabs()
-	{
-		var tab = Resources.Load<GachaGroupBtn>("GachaGroupBtn");
-		SetField(Resources.Load<BaseMenu>("MenuPrefabs/GachaMenu"), "m_ButtonContent", tab.GetComponent<MenuButtonContents>() ?? tab.gameObject.AddComponent<MenuButtonContents>());
-		var pattern = (Component)GetField(Resources.Load<PopupGachaConsumeConfirm>("PopupPrefabs/PopupGachaConsumeConfirm"), "m_FlameImagePattern");
-		if (pattern.GetComponent<RawImage>() == null) pattern.gameObject.AddComponent<RawImage>();
-		var info = (Component)GetField(GetField(Resources.Load<BaseMenu>("MenuPrefabs/GachaResult"), "m_GachaResultStatus"), "m_CardInfo");
-		if (info.GetComponent<Button>() == null) info.gameObject.AddComponent<Button>();
-		Keep<RenderTextureCreate>();
 	}
 
 	[Fact]
@@ -61,9 +35,6 @@ public class GachaTests : IDisposable
 			StandInServer.User account = Assert.Single(server.Users.Values);
 			Assert.Equal(50, UserSession.HCNICIEDCKE);
 			GameHost.ClosePopups();
-			CompleteGachaPrefabs();
-			// The object that BillingManager's static constructor creates once, gone with an earlier test's objects.
-			if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
 			// The main menu's gacha button.
 			typeof(MainMenu).GetMethod("OnClickGacha", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mainMenu, null);
 			Assert.True(EngineHost.RunUntil(() => Find<GachaMenu>() != null && GetField(Find<GachaMenu>(), "m_PageDataGrid") != null, 20));
@@ -117,7 +88,6 @@ public class GachaTests : IDisposable
 	{
 		using (var server = StartLoggedIn(8))
 		{
-			CompleteGachaPrefabs();
 			StandInServer.GachaUser user = server.GachaUserOf("8");
 			user.FreeStones = 10;
 

@@ -19,19 +19,7 @@ public class MoreTests : IDisposable
 	{
 		var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 };
 		server.Start();
-		EngineHost.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-test-").FullName);
-		GameHost.Configure("http://127.0.0.1:" + server.Port);
-		GameHost.RegisterScenes();
-		GameHost.RegisterMenuPrefabs();
-		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
-		GameHost.CreateStartup(ServerEnvironment.InReview);
-		Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<TitleMenu>() != null, 60));
-		EngineHost.RunFrames(30);
-		foreach (Type manager in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(CommonUI), typeof(PopupManager) })
-			if (UnityEngine.Object.FindObjectOfType(manager) == null)
-				UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load(manager.Name, manager)));
-		EngineHost.RunFrames(5);
+		Assert.NotNull(GameHost.BootToTitle(server.Port));
 		user = new StandInServer.User { Id = 1000001, PlayerId = "000007919", UserName = "Alice", Nickname = "Ali", Birthday = "20000412", Level = 3 };
 		server.Users[user.Id] = user;
 		UserSession.CurrentSession = user.Id;
@@ -40,7 +28,6 @@ public class MoreTests : IDisposable
 		return server;
 	}
 
-	static void SetField(object owner, string name, object value) => owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).SetValue(owner, value);
 	static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
 
 	// The options popup's profile entry: friend/userMypage fills the user's page (name, level, the deck
@@ -77,9 +64,6 @@ public class MoreTests : IDisposable
 			server.AddRaidPoints(1, 1000002, 500);
 			server.AddRaidPoints(1, 1000003, 100);
 			server.AddRaidPoints(2, 1000003, 900);
-			// The row prefab of the menu's list carries MenuRankingItem (the prefab's content, not here).
-			var rowPrefab = Resources.Load<MenuRankingItem>("MenuRankingItem");
-			typeof(MenuRanking).GetField("m_ListItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Resources.Load<BaseMenu>("MenuPrefabs/MenuRanking"), rowPrefab.transform as RectTransform ?? rowPrefab.gameObject.AddComponent<RectTransform>());
 			UnitySceneManager.LoadMenu(SceneId.MenuRanking, new Dictionary<string, object> { { "id", 1u }, { "type", MenuRanking.MenuCategory.Coop } }, false);
 			Func<MenuRanking> menu = UnityEngine.Object.FindObjectOfType<MenuRanking>;
 			Assert.True(EngineHost.RunUntil(() => menu() != null && Field<List<EventRaidRankingEntry>>(menu(), "m_UserDataList").Count > 0, 20));
@@ -104,22 +88,6 @@ public class MoreTests : IDisposable
 			AlbumRequester.DeleteCache();
 			server.GachaUserOf(user.Id.ToString()).Cards[1000] = 2;
 			server.GachaUserOf(user.Id.ToString()).CardTimes[1000] = DateTime.Now;
-			// The prefabs' content (not here): the character roll's three places, each showing an
-			// AlbumCharaItem, and the Button of the card list's CardInfo.
-			var roll = Field<UIPositionRoll>(Field<AlbumCharaRoll>(Resources.Load<BaseMenu>("MenuPrefabs/AlbumCharaSelect"), "m_CharaRoll"), "m_PosRoll");
-			var places = new RectTransform[3];
-			var shown = new RectTransform[3];
-			for (int i = 0; i < 3; i++)
-			{
-				places[i] = (RectTransform)new GameObject("Place" + i).transform;
-				shown[i] = (RectTransform)UnityEngine.Object.Instantiate(Resources.Load<AlbumCharaItem>("AlbumCharaItem")).transform;
-				places[i].SetParent(roll.transform, false);
-				shown[i].SetParent(roll.transform, false);
-			}
-			SetField(roll, "m_PositionObjects", places);
-			SetField(roll, "m_MoveObjects", shown);
-			var cardInfo = Field<CardInfo>(Field<CharaCardList>(Resources.Load<BaseMenu>("MenuPrefabs/AlbumCharaCardSelect"), "m_CharaCardList"), "m_CardInfoPrefab");
-			if (cardInfo.GetComponent<Button>() == null) cardInfo.gameObject.AddComponent<Button>();
 			UnitySceneManager.LoadMenu(SceneId.AlbumCharaSelect, new Dictionary<string, object> { { "back", SceneId.MainMenu } }, false);
 			Func<AlbumCharaSelect> menu = UnityEngine.Object.FindObjectOfType<AlbumCharaSelect>;
 			Assert.True(EngineHost.RunUntil(() => menu() != null && Field<List<CardListScreen>>(menu(), "m_LastList") != null, 20));
@@ -139,10 +107,6 @@ public class MoreTests : IDisposable
 			Assert.Equal(2, items.Count);
 			Assert.False(items[0].isAlbum);
 			Assert.True(items[1].isAlbum);
-			var status = Resources.Load<BaseMenu>("MenuPrefabs/CardStatus");
-			SetField(status, "m_PrefabCardInfo", cardInfo.gameObject);
-			var guard = Field<GameObject>(status, "m_PrefabCardZoomTapGuard");
-			if (guard.GetComponent<Button>() == null) guard.AddComponent<Button>();
 			items[1].OnClick();
 			// album/detail answers the user's card, and the card status menu shows it.
 			Func<CardStatus> detail = UnityEngine.Object.FindObjectOfType<CardStatus>;
@@ -163,15 +127,6 @@ public class MoreTests : IDisposable
 			held.Items[10] = 30; held.Items[11] = 5;
 			UserSession.ItemList = new List<InventoryRecord> { new InventoryRecord(new Dictionary<string, object> { ["id"] = 10, ["mst_item_id"] = 10, ["count"] = 30 }), new InventoryRecord(new Dictionary<string, object> { ["id"] = 11, ["mst_item_id"] = 11, ["count"] = 5 }) };
 			var card = new CardData3(new Dictionary<string, object> { ["user_card_id"] = 1000, ["user_id"] = user.Id, ["mst_card_id"] = 1, ["level"] = 1, ["personal_value_list"] = new List<object> { 0, 0, 0, 0 }, ["personal_bonus_ids"] = new List<object>() });
-			// The perfume menu's four perfume slots (the prefab's content).
-			var perfume = Resources.Load<BaseMenu>("MenuPrefabs/SkinShipTransferPerfume");
-			var slots = new SkinShipTransferPerfumeItem[4];
-			for (int i = 0; i < 4; i++)
-			{
-				slots[i] = UnityEngine.Object.Instantiate(Resources.Load<SkinShipTransferPerfumeItem>("SkinShipTransferPerfumeItem"));
-				slots[i].transform.SetParent(perfume.transform, false);
-			}
-			SetField(perfume, "m_TransferPefumeItems", slots);
 			UnitySceneManager.LoadMenu(SceneId.SkinShipCardStatus, new Dictionary<string, object> { { "userCardParamData", card } }, false);
 			Func<SkinShipCardStatusMenu> status = UnityEngine.Object.FindObjectOfType<SkinShipCardStatusMenu>;
 			Assert.True(EngineHost.RunUntil(() => status() != null, 20));

@@ -15,29 +15,6 @@ public class OptionsTests : IDisposable
 	static T Get<T>(object owner, string name, Type type = null) =>
 		(T)(type ?? owner.GetType()).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 
-	// The option popup prefab's buttons, one per entry (placeholders have none).
-	static void WireOptionPopupPrefab()
-	{
-		var prefab = Resources.Load<PopupOptionMain>("PopupPrefabs/PopupOptionMain");
-		Transform group = Get<MenuButtonGroup>(prefab, "m_ButtonGroup", typeof(PopupBase)).transform;
-		for (int i = 0; i < 17; i++) new GameObject("button" + i, typeof(RectTransform), typeof(MenuButtonContents)).transform.SetParent(group, false);
-	}
-
-	// The menu prefab's parts that placeholders lack: the slider anchors and the sliders' Slider.
-	static void WireSettingsPrefab()
-	{
-		var prefab = (OptionGameOption)Resources.Load<BaseMenu>("MenuPrefabs/OptionGameOption");
-		for (int i = 0; i < 3; i++) new GameObject("prm" + i, typeof(RectTransform)).transform.SetParent(Get<Transform>(prefab, "m_TrnsPrmParts"), false);
-		for (int i = 0; i < 2; i++) new GameObject("flg" + i, typeof(RectTransform)).transform.SetParent(Get<Transform>(prefab, "m_TrnsOnOffParts"), false);
-		foreach (UtilSlider slider in new[] { Get<UtilSlider>(Get<GameOptionParameterSlider>(prefab, "m_SldrPrmOrgn"), "m_Slider"), Get<UtilSlider>(Get<GameOptionOnOffSlider>(prefab, "m_SldrFlgOrgn"), "m_Slider") })
-		{
-			Slider engineSlider = slider.GetComponent<Slider>();
-			engineSlider.handleRect = new GameObject("handle", typeof(RectTransform), typeof(Image)).GetComponent<RectTransform>();
-			engineSlider.handleRect.SetParent(slider.transform, false);
-		}
-		Get<UtilSlider>(Get<GameOptionParameterSlider>(prefab, "m_SldrPrmOrgn"), "m_Slider").GetComponent<Slider>().maxValue = 100;
-	}
-
 	[Fact]
 	public void VolumeChangedInTheSettingsMenuIsSavedOnDecision()
 	{
@@ -45,8 +22,6 @@ public class OptionsTests : IDisposable
 		{
 			server.Start();
 			StoryTests.BootToTitle(server.Port);
-			WireOptionPopupPrefab();
-			WireSettingsPrefab();
 			PopupOptionMain main = PopupManager.ShowPopupOption(null);
 			EngineHost.RunFrames(30);
 			typeof(PopupBase).GetMethod("OnButtonPressed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { 1 });

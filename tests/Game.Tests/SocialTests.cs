@@ -18,19 +18,7 @@ public class SocialTests : IDisposable
 	{
 		var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 };
 		server.Start();
-		EngineHost.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-test-").FullName);
-		GameHost.Configure("http://127.0.0.1:" + server.Port);
-		GameHost.RegisterScenes();
-		GameHost.RegisterMenuPrefabs();
-		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
-		// The object that BillingManager's static constructor creates once, gone with an earlier test's objects.
-		if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
-		GameHost.CreateStartup(ServerEnvironment.InReview);
-		Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<TitleMenu>() != null, 60));
-		EngineHost.RunFrames(30);
-		GameHost.CreateSceneManagers();
-		EngineHost.RunFrames(5);
+		Assert.NotNull(GameHost.BootToTitle(server.Port));
 		return server;
 	}
 
@@ -86,10 +74,6 @@ public class SocialTests : IDisposable
 			server.AddPlayer(4, 4000, "Stranger", 3, 8);
 			server.Follows.Add((me, 2));
 			server.Follows.Add((3, me));
-			// The menu prefab's row template is the friend list row prefab (a reference that the editor sets).
-			BaseMenu prefab = Resources.Load<BaseMenu>("MenuPrefabs/FriendListMenu");
-			typeof(FriendListMenu).GetField("m_FriendListRectItem", BindingFlags.NonPublic | BindingFlags.Instance)
-				.SetValue(prefab, Resources.Load<FriendListItem>("FriendListItem").GetComponent<RectTransform>());
 			UnitySceneManager.LoadMenu(SceneId.FriendListMenu, null, false);
 			Func<FriendListMenu> menu = UnityEngine.Object.FindObjectOfType<FriendListMenu>;
 			Assert.True(EngineHost.RunUntil(() => menu() != null && Field<FriendListData>(menu(), "friendListData") != null
@@ -155,10 +139,6 @@ public class SocialTests : IDisposable
 		{
 			string user = UserSession.CurrentSession.ToString();
 			server.GivePresent(user, 2, 1, 1, "Gift").Received = DateTime.Now;
-			// The menu prefab holds its mission rows under the item root.
-			BaseMenu prefab = Resources.Load<BaseMenu>("MenuPrefabs/BeginnerMissionMenu");
-			for (int i = 0; i < 3; i++)
-				UnityEngine.Object.Instantiate(Resources.Load<MissionItemBeginner>("MissionItemBeginner"), Field<RectTransform>(prefab, "m_ItemRoot"), false);
 			UnitySceneManager.LoadMenu(SceneId.MissionBeginner, null, false);
 			Func<MissionItemBeginner[]> items = () => UnityEngine.Object.FindObjectOfType<MissionMenuBeginner>()?.GetComponentsInChildren<MissionItemBeginner>();
 			Assert.True(EngineHost.RunUntil(() => items() != null && items().Length == 3 && items()[2].missionData != null, 20));

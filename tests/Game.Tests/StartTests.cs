@@ -19,6 +19,7 @@ public class StartTests : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saves);
 		GameHost.Configure("http://127.0.0.1:" + serverPort);
 		GameHost.RegisterScenes();
+		GameHost.RegisterPrefabContent();
 		// The scene object that Api's first use creates, gone with the previous test's objects.
 		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
 		GameHost.CreateStartup(ServerEnvironment.InReview);

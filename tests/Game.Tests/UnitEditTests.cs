@@ -14,30 +14,7 @@ public class UnitEditTests : IDisposable
 	public void Dispose() => EngineHost.Reset();
 
 	static object GetField(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
-	static void SetField(object o, string name, object value) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).SetValue(o, value);
 	static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
-
-	/// <summary>
-	/// What the prefabs carry beside the placeholders' components: the deck pages with their
-	/// "GroupRoot"s, the card lists' grid item (deck and card select), the deck list's UtilScrollRectEx.
-	/// </summary>
-	static void CompleteUnitEditPrefabs()
-	{
-		var menu = Resources.Load<BaseMenu>("MenuPrefabs/UnitEdit");
-		var page = ((Component)GetField(menu, "m_UnitPage")).transform;
-		for (int i = page.childCount; i < StandInServer.DeckCount; i++)
-		{
-			var child = new GameObject("Page" + i);
-			child.transform.SetParent(page, false);
-			new GameObject("GroupRoot").transform.SetParent(child.transform, false);
-		}
-		var item = Resources.Load<CardGridItem>("CardGridItem").transform;
-		var deckList = (CardList)GetField(GetField(menu, "m_UnitGroup"), "m_CardListPrefab");
-		SetField(deckList, "m_CardGridItemRect", item);
-		var scroll = (Component)GetField(deckList.GetItemListCreator, "m_ScrollRect");
-		SetField(deckList.GetItemListCreator, "m_ScrollRect", scroll.GetComponent<UtilScrollRectEx>() ?? scroll.gameObject.AddComponent<UtilScrollRectEx>());
-		SetField(GetField(Resources.Load<BaseMenu>("MenuPrefabs/CardSelectBase"), "m_CardListPrefab"), "m_CardGridItemRect", item);
-	}
 
 	[Fact]
 	public void ACardPutIntoADeckThroughTheCardSelectIsSaved()
@@ -46,7 +23,6 @@ public class UnitEditTests : IDisposable
 		{
 			server.Start();
 			Assert.NotNull(GameHost.BootToTitle(server.Port));
-			CompleteUnitEditPrefabs();
 
 			// A logged-in user with two cards, the first of them in deck 1.
 			server.Users[1000001] = new StandInServer.User { Id = 1000001, PlayerId = "007919000", UserName = "Taro", Nickname = "Tarou" };

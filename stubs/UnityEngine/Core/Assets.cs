@@ -75,6 +75,7 @@ namespace UnityEngine
                 if (component == null) return go.transform;
                 var c = go.AddComponent(component);
                 FillPlaceholders(c);
+                EngineHost.PrefabMade?.Invoke(c);
                 return c;
             }
             finally { GameObject.s_CreatingAsset = outer; }
@@ -137,7 +138,7 @@ namespace UnityEngine
                 child.transform.SetParent(owner.transform, false);
                 if (typeof(Transform).IsAssignableFrom(type)) return child.transform;
                 var comp = child.AddComponent(type);
-                if (own) Fill(comp, owners);
+                if (own) { Fill(comp, owners); EngineHost.PrefabMade?.Invoke(comp); }
                 return comp;
             }
             return Blank(type, name);

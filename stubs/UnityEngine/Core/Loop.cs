@@ -282,6 +282,13 @@ namespace UnityEngine
 
         public static bool QuitRequested => PlayerLoop.s_QuitRequested;
 
+        // What a real prefab holds beyond its placeholder (children, rows, extra components): the host sets this, and each
+        // placeholder prefab made by Resources.Load is handed to it (its game component) once its fields are filled.
+        public static Action<Component> PrefabMade;
+
+        // The live root objects, in the order they were made (the hierarchy's order of roots).
+        public static GameObject[] RootObjects() => GameObject.s_Live.Where(go => go && go.transform.parent == null).ToArray();
+
         // Runs count frames (fewer if Application.Quit is called).
         public static void RunFrames(int count)
         {
