@@ -19,12 +19,17 @@ public static class PrefabContent
 
 	static readonly Dictionary<Type, Action<Component>> s_Entries = new Dictionary<Type, Action<Component>>
 	{
-		// The option popup's buttons, one per OptionMenuItem entry (PopupOptionMain.Open and OnButtonPressed index them).
+		// The option popup's buttons, one per OptionMenuItem entry (PopupOptionMain.Open and OnButtonPressed index them),
+		// and the buttons' labels, one per ButtonLabelKeys entry (Start sets them in that order).
 		[typeof(PopupOptionMain)] = c =>
 		{
 			Transform group = Get<MenuButtonGroup>(c, "m_ButtonGroup").transform;
 			int count = Enum.GetValues(typeof(PopupOptionMain).GetNestedType("OptionMenuItem", BindingFlags.NonPublic)).Length;
 			for (int i = group.childCount; i < count; i++) Child(group, "button" + i, typeof(MenuButtonContents));
+			string[] labels = (string[])typeof(PopupOptionMain).GetField("ButtonLabelKeys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			Text[] texts = new Text[labels.Length];
+			for (int i = 0; i < texts.Length; i++) texts[i] = Child(group.GetChild(i), "label", typeof(Text)).GetComponent<Text>();
+			Set(c, "m_Texts", texts);
 		},
 		// The settings menu's anchors for its three volume sliders and two switches.
 		[typeof(OptionGameOption)] = c =>
