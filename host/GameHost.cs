@@ -117,6 +117,7 @@ public static class GameHost
 		EngineHost.RegisterPrefab("SkinShipCardStatus", typeof(SkinShipCardStatusMenu));
 		EngineHost.RegisterPrefab("SkinShipTransferPerfume", typeof(SkinShipTransferPerfumeMenu));
 		EngineHost.RegisterPrefab("RnderTextureCamera", typeof(RenderTextureCreate));
+		EngineHost.RegisterPrefab("MenuEventAnnounce", typeof(EventAnnounce));
 	}
 
 	/// <summary>

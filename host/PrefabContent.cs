@@ -109,6 +109,9 @@ public static class PrefabContent
 			Add<UtilObjectMove>(Get<Image>(c, "m_Image1").gameObject);
 			Add<UtilObjectMove>(Get<Image>(c, "m_Image2").gameObject);
 		},
+		// The recovery popup's rows (the stones row and one per held item) stand in its button group; a row's two looks: stones, item.
+		[typeof(PopupRecovery)] = c => Get<Component>(c, "m_Item").transform.SetParent(Get<Component>(c, "m_ButtonGroup").transform, false),
+		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Resources.Load<Sprite>("recovery_stone"), Resources.Load<Sprite>("recovery_item") }),
 	};
 
 	/// <summary>Adds the entry of the component's class (if any) to a placeholder prefab just made.</summary>

@@ -351,12 +351,12 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
 
     private static void ShowSpRecoveryPopup()
     {
-        PopupManager.ShowPopupRecovery(GameConfig.BattlePointType.SkillPoint, null);
+        PopupManager.ShowPopupRecovery2(GameConfig.BattlePointType.SkillPoint, null);
     }
 
     private static void ShowBpRecoveryPopup()
     {
-        PopupManager.ShowPopupRecovery(GameConfig.BattlePointType.BattlePoint, null);
+        PopupManager.ShowPopupRecovery2(GameConfig.BattlePointType.BattlePoint, null);
     }
 
     /// <summary>

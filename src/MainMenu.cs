@@ -659,7 +659,7 @@ public class MainMenu : BaseMenu
     public void OnClickBPPlus()
     {
         SoundManager.PlaySE( 2u, false );
-        PopupManager.ShowPopupRecovery( GameConfig.BattlePointType.BattlePoint,  null );
+        PopupManager.ShowPopupRecovery2( GameConfig.BattlePointType.BattlePoint,  null );
     }
 
     /// <summary>

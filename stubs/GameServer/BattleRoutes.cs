@@ -77,16 +77,6 @@ namespace GameServer
             return new Dictionary<string, object> { ["questList"] = quests, ["appearBossFlg"] = 0, ["questType"] = 0 };
         }
 
-        /// <summary>The news that common/infolist answers (none unless a test adds some).</summary>
-        public readonly List<Dictionary<string, object>> NewsItems = new List<Dictionary<string, object>>();
-
-        // common/infolist (PopupNews, opened by the main menu's first show, before the player can go to battle).
-        [Route("common/infolist")]
-        object NewsInfoList(Dictionary<string, string> args)
-        {
-            return new Dictionary<string, object> { ["infoList"] = NewsItems.Cast<object>().ToList() };
-        }
-
         // battle/getHelpUserDataList (PopupHelpSelect): the helpers on offer, one holding each card of the master.
         [Route("battle/getHelpUserDataList")]
         object HelpUserList(Dictionary<string, string> args)

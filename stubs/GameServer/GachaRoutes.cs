@@ -20,8 +20,8 @@ namespace GameServer
             int freeStones = 250, paidStones;
             public int FreeStones { get { return Account != null ? Account.FreeStones : freeStones; } set { if (Account != null) Account.FreeStones = value; else freeStones = value; } }
             public int PaidStones { get { return Account != null ? Account.PaidStones : paidStones; } set { if (Account != null) Account.PaidStones = value; else paidStones = value; } }
-            /// <summary>mst_item_id -> count (4: gacha points).</summary>
-            public readonly Dictionary<uint, int> Items = new Dictionary<uint, int> { [4] = 100 };
+            /// <summary>mst_item_id -> count (4: gacha points, 7: BP recoveries).</summary>
+            public readonly Dictionary<uint, int> Items = new Dictionary<uint, int> { [4] = 100, [7] = 1 };
             /// <summary>user_card_id -> mst_card_id.</summary>
             public readonly SortedDictionary<uint, uint> Cards = new SortedDictionary<uint, uint>();
             public readonly Dictionary<uint, DateTime> CardTimes = new Dictionary<uint, DateTime>();

@@ -45,6 +45,8 @@ namespace GameServer
                 TutorialProgress = NewUserTutorialProgress,
             };
             user.PlayerId = (user.Id * 7919u % 1000000000u).ToString("D9");
+            if (NewUserBp >= 0) user.Bp = NewUserBp;
+            if (NewUserStones >= 0) user.FreeStones = NewUserStones;
             Users[user.Id] = user;
             // UserDataResponse reads these keys at the top of the result; "userData" goes to the session.
             var result = new Dictionary<string, object>
@@ -117,7 +119,7 @@ namespace GameServer
             User user = Find(args);
             if (user == null) return new Dictionary<string, object>();
             user.MainMenuVisits++;
-            return new Dictionary<string, object>
+            var result = new Dictionary<string, object>
             {
                 ["charaMessageList"] = new List<object>(),
                 ["bannerDataList"] = Banners,
@@ -130,6 +132,8 @@ namespace GameServer
                 ["paymentStoneCount"] = user.PaidStones,
                 ["freeStoneCount"] = user.FreeStones,
             };
+            AddHubState(user, result);
+            return result;
         }
 
         User Find(Dictionary<string, string> args)

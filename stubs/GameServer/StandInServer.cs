@@ -114,9 +114,11 @@ namespace GameServer
             }
             object result;
             lock (gate) result = handler(args);
+            var refusal = result as Refusal;
+            if (refusal != null) result = null;
             var envelope = new Dictionary<string, object>
             {
-                ["code"] = 0,
+                ["code"] = refusal != null ? refusal.Code : 0,
                 ["maintenance"] = 0,
                 ["serverTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
                 ["masterVersion"] = MasterVersion,
