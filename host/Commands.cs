@@ -16,7 +16,7 @@ using UnityEngine.UI;
 ///   tap CLASS[#N] METHOD [ARG...]   runs METHOD (public or private) on the N-th shown CLASS (1 = the first)
 ///   type CLASS[#N] FIELD TEXT       types TEXT into the InputField that CLASS's field FIELD holds
 ///   wait SECONDS | wait CLASS       runs the loop that long, or until a CLASS is shown (30 s at most)
-///   screen                          the active scene, each menu and popup shown, and their texts
+///   screen                          the active scene, each menu and popup shown, and their texts (and a web view, the browser)
 /// An argument is a number, an enum member's name, a string, or CLASS#N for a shown game object.
 /// </summary>
 public static class Commands
@@ -198,16 +198,21 @@ public static class Commands
 			Component owner = Owner(go);
 			if (owner != null && !groups.ContainsKey(owner)) { groups[owner] = new List<string>(); order.Add(owner); }
 			Text text = (Text)Carried(go, typeof(Text));
-			if (text == null || !text.enabled || string.IsNullOrEmpty(text.text)) continue;
+			// A setting slider's handle is seen where it stands: its value.
+			string shown = Carried(go, typeof(UtilSlider)) != null ? "slider " + ((Slider)Carried(go, typeof(Slider)))?.value : text != null && text.enabled ? text.text : null;
+			if (string.IsNullOrEmpty(shown)) continue;
 			Component group = Group(go.transform);
 			if (!groups.ContainsKey(group)) { groups[group] = new List<string>(); order.Add(group); }
-			groups[group].Add(text.text.Replace("\n", "\\n"));
+			groups[group].Add(shown.Replace("\n", "\\n"));
 		}
 		foreach (Component owner in order)
 		{
 			string kind = owner is PopupBase ? "popup" : owner is BaseMenu ? "menu" : "object";
 			sb.AppendLine("[screen] " + kind + " " + (owner is Transform ? owner.name : owner.GetType().Name) + (groups[owner].Count > 0 ? ": " + string.Join(" | ", groups[owner]) : ""));
 		}
+		// Beside the game's objects: the plugin's web view over them, and the device's browser.
+		if (WebMediator.visible && !string.IsNullOrEmpty(WebMediator.url)) sb.AppendLine("[screen] web view " + WebMediator.url);
+		if (EngineHost.OpenedUrl != null) sb.AppendLine("[screen] browser " + EngineHost.OpenedUrl);
 		Console.Write(sb.ToString());
 	}
 

@@ -20,15 +20,20 @@ public static class PrefabContent
 	static readonly Dictionary<Type, Action<Component>> s_Entries = new Dictionary<Type, Action<Component>>
 	{
 		// The option popup's buttons, one per OptionMenuItem entry (PopupOptionMain.Open and OnButtonPressed index them),
-		// and the buttons' labels, one per ButtonLabelKeys entry (Start sets them in that order).
+		// and the buttons' labels, one per ButtonLabelKeys entry (Start sets them in that order), each on the button of
+		// the entry its key names ("option_menu_button_profile" on eUserProfile's; the close button has none).
 		[typeof(PopupOptionMain)] = c =>
 		{
 			Transform group = Get<MenuButtonGroup>(c, "m_ButtonGroup").transform;
-			int count = Enum.GetValues(typeof(PopupOptionMain).GetNestedType("OptionMenuItem", BindingFlags.NonPublic)).Length;
-			for (int i = group.childCount; i < count; i++) Child(group, "button" + i, typeof(MenuButtonContents));
+			string[] items = Enum.GetNames(typeof(PopupOptionMain).GetNestedType("OptionMenuItem", BindingFlags.NonPublic));
+			for (int i = group.childCount; i < items.Length; i++) Child(group, "button" + i, typeof(MenuButtonContents));
 			string[] labels = (string[])typeof(PopupOptionMain).GetField("ButtonLabelKeys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 			Text[] texts = new Text[labels.Length];
-			for (int i = 0; i < texts.Length; i++) texts[i] = Child(group.GetChild(i), "label", typeof(Text)).GetComponent<Text>();
+			for (int i = 0; i < texts.Length; i++)
+			{
+				int item = Array.FindIndex(items, name => name.EndsWith(labels[i].Substring(labels[i].LastIndexOf('_') + 1), StringComparison.OrdinalIgnoreCase));
+				texts[i] = Child(group.GetChild(item), "label", typeof(Text)).GetComponent<Text>();
+			}
 			Set(c, "m_Texts", texts);
 		},
 		// The settings menu's anchors for its three volume sliders and two switches.

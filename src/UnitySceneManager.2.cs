@@ -993,6 +993,14 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	/// <param name="onFinished"></param>
 	private	static	IEnumerator RunSceneLoadRoutine( bool animate, Action onFinished )
 	{
+		// The menu shown is left first (OnExit), as MenuSwitchIterator does, so its own leaving
+		// work (the settings' undo of unsaved values, the footer shown again ...) runs.
+		BaseMenu shown = activeMenus.FirstOrDefault( menu => menu != null && menu.gameObject.activeInHierarchy );
+		if( shown != null )
+		{
+			shown.OnExit();
+		}
+
 		// 全てのメニューを破棄.
 		if( animate )
 		{

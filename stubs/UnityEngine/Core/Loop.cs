@@ -282,6 +282,9 @@ namespace UnityEngine
 
         public static bool QuitRequested => PlayerLoop.s_QuitRequested;
 
+        // The device's browser: the last address Application.OpenURL opened (none after a reset).
+        public static string OpenedUrl { get; internal set; }
+
         // What a real prefab holds beyond its placeholder (children, rows, extra components): the host sets this, and each
         // placeholder prefab made by Resources.Load is handed to it (its game component) once its fields are filled.
         public static Action<Component> PrefabMade;
@@ -321,6 +324,7 @@ namespace UnityEngine
             Resources.Reset();
             Input.Reset();
             PlayerPrefs.Reload();
+            OpenedUrl = null;
         }
 
         static void OneFrame()

@@ -62,7 +62,7 @@ namespace UnityEngine
 
         public static void Quit() => PlayerLoop.Quit();
         public static void CancelQuit() => PlayerLoop.s_QuitRequested = false;
-        public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
+        public static void OpenURL(string url) { EngineHost.OpenedUrl = url; Debug.Log("Application.OpenURL: " + url); }
         public static void ExternalCall(string functionName, params object[] args) => Debug.Log("Application.ExternalCall: " + functionName);
         public static void CaptureScreenshot(string filename, int superSize) { }
         public static bool HasUserAuthorization(UserAuthorization mode) => false;
