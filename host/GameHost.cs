@@ -99,6 +99,12 @@ public static class GameHost
 		}
 	}
 
+	/// <summary>The device's push token: the registration id that the GCM library's Java side holds (NativeAttachManager reads it).</summary>
+	public static void SetPushToken(string token)
+	{
+		EngineHost.AndroidFields["jp.clinks.lib.gcm.GcmManager.mRegisterationId"] = token;
+	}
+
 	/// <summary>What the prefabs hold beyond their placeholders (PrefabContent), added as each is made.</summary>
 	public static void RegisterPrefabContent()
 	{

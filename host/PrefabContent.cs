@@ -25,6 +25,11 @@ public static class PrefabContent
 			Transform group = Get<MenuButtonGroup>(c, "m_ButtonGroup").transform;
 			int count = Enum.GetValues(typeof(PopupOptionMain).GetNestedType("OptionMenuItem", BindingFlags.NonPublic)).Length;
 			for (int i = group.childCount; i < count; i++) Child(group, "button" + i, typeof(MenuButtonContents));
+			// The buttons' labels, in ButtonLabelKeys' order (Start writes them).
+			int labels = ((string[])typeof(PopupOptionMain).GetField("ButtonLabelKeys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Length;
+			Text[] texts = new Text[labels];
+			for (int i = 0; i < labels; i++) texts[i] = Child(c.transform, "label" + i, typeof(Text)).GetComponent<Text>();
+			Set(c, "m_Texts", texts);
 		},
 		// The settings menu's anchors for its three volume sliders and two switches.
 		[typeof(OptionGameOption)] = c =>

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The start: dotnet run --project host -- [--env Develop|Staging|Release|InReview ...]
-/// [--server http://127.0.0.1:5080] [--seconds N] [--frames N]. Runs the player loop until the game
+/// [--server http://127.0.0.1:5080] [--seconds N] [--frames N] [--push-token T]. Runs the player loop until the game
 /// quits, a bound is reached, or the commands given on standard input (Commands) have ended and
 /// the last one is done; the game's log goes to the console.
 /// </summary>
@@ -26,6 +26,7 @@ public static class Program
 				case "--server": server = args[i + 1]; break;
 				case "--seconds": seconds = double.Parse(args[i + 1]); break;
 				case "--frames": frames = long.Parse(args[i + 1]); break;
+				case "--push-token": GameHost.SetPushToken(args[i + 1]); break;
 				default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
 			}
 		}

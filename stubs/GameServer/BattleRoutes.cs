@@ -26,6 +26,8 @@ namespace GameServer
         {
             public uint AreaId, QuestId;
             public bool Won, Reported;
+            /// <summary>What battle/generator answered, answered again by battle/battleComeback while unreported.</summary>
+            public Dictionary<string, object> Answer;
         }
 
         static List<Dictionary<string, JsonElement>> MasterRows(string name)
@@ -139,7 +141,7 @@ namespace GameServer
                 ["enemyList"] = Enumerable.Range(0, BattleCharaMax).Select(i => i >= enemies.Count ? null : (object)new Dictionary<string, object> { ["mst_enemy_id"] = enemies[i].CardId, ["enemy_name"] = "Enemy " + enemies[i].CardId, ["enemy_image"] = enemies[i].CardId, ["element_id"] = 1, ["weapon_id"] = 1, ["hp"] = enemies[i].MaxHp, ["max_hp"] = enemies[i].MaxHp }).ToList(),
                 ["rewardList"] = new List<object>(),
             };
-            return new Dictionary<string, object>
+            return Battles[user].Answer = new Dictionary<string, object>
             {
                 ["battleComeBackID"] = 0,
                 ["recoveryPoint"] = 3, ["maxRecoveryPoint"] = 3,

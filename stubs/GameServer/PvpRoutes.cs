@@ -19,6 +19,8 @@ namespace GameServer
         {
             public uint EnemyUserId, SeasonId;
             public bool Won, Reported;
+            /// <summary>What pvp/generator answered, answered again by battle/battleComeback while unreported.</summary>
+            public Dictionary<string, object> Answer;
         }
 
         /// <summary>Each user's PvP battles, the last one open until pvp/result.</summary>
@@ -84,7 +86,7 @@ namespace GameServer
             PvpBattles[user].Add(new PvpRecord { EnemyUserId = enemyId, SeasonId = QuestArg(args, "mstPvpID"), Won = won });
 
             Func<BattleFighter, object> card = f => new Dictionary<string, object> { ["user_card_id"] = f.Slot + 1, ["mst_card_id"] = f.CardId, ["hp"] = f.MaxHp, ["max_hp"] = f.MaxHp };
-            return new Dictionary<string, object>
+            return PvpBattles[user].Last().Answer = new Dictionary<string, object>
             {
                 ["recoveryPoint"] = 3, ["maxRecoveryPoint"] = 3, ["questListType"] = 0,
                 ["enemyUserName"] = enemy.Name ?? "",

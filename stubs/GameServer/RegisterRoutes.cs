@@ -78,7 +78,7 @@ namespace GameServer
             return new Dictionary<string, object>
             {
                 ["isLoginBonusFlg"] = 0,
-                ["battleComeBackID"] = 0,
+                ["battleComeBackID"] = ComeBackMode(user.Id.ToString()),
                 ["tutorialProgress"] = user.TutorialProgress,
                 ["beginnerMissionFlg"] = 1,
                 ["userData"] = UserData(user),

@@ -282,6 +282,9 @@ namespace UnityEngine
 
         public static bool QuitRequested => PlayerLoop.s_QuitRequested;
 
+        // The values that the device's Java side holds in its fields ("class.field"), which AndroidJavaObject.Get reads.
+        public static readonly Dictionary<string, object> AndroidFields = new Dictionary<string, object>();
+
         // What a real prefab holds beyond its placeholder (children, rows, extra components): the host sets this, and each
         // placeholder prefab made by Resources.Load is handed to it (its game component) once its fields are filled.
         public static Action<Component> PrefabMade;

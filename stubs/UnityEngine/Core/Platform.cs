@@ -233,10 +233,12 @@ namespace UnityEngine
     // The device's Java side is not here: calls do nothing and answer empty values.
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
+        readonly string m_ClassName;
+        public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; }
         public void Call(string methodName, params object[] args) { }
         public T Call<T>(string methodName, params object[] args) => default;
-        public T Get<T>(string fieldName) => default;
+        // A field of the device's Java side that the host sets (EngineHost.AndroidFields, "class.field"), else empty.
+        public T Get<T>(string fieldName) => EngineHost.AndroidFields.TryGetValue(m_ClassName + "." + fieldName, out var value) && value is T t ? t : default;
         public void CallStatic(string methodName, params object[] args) { }
         public T CallStatic<T>(string methodName, params object[] args) => default;
         public void Dispose() { }
