@@ -113,12 +113,23 @@ namespace GameServer
                 return;
             }
             object result;
-            lock (gate) result = handler(args);
+            int code = 0;
+            lock (gate)
+            {
+                try { result = handler(args); }
+                catch (ApiError e)
+                {
+                    // Api reads an error's popup (title, message, button) from the result's popupData.
+                    code = e.Code;
+                    result = new Dictionary<string, object> { ["popupData"] = new Dictionary<string, object> { ["title"] = e.Title, ["message"] = e.Message, ["rightBtnName"] = "OK" } };
+                }
+            }
+            // A route may also return a Refusal: its code, no result.
             var refusal = result as Refusal;
-            if (refusal != null) result = null;
+            if (refusal != null) { code = refusal.Code; result = null; }
             var envelope = new Dictionary<string, object>
             {
-                ["code"] = refusal != null ? refusal.Code : 0,
+                ["code"] = code,
                 ["maintenance"] = 0,
                 ["serverTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
                 ["masterVersion"] = MasterVersion,
@@ -186,6 +197,14 @@ namespace GameServer
             ctx.Response.ContentLength64 = bytes.Length;
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
             ctx.Response.Close();
+        }
+
+        /// <summary>A request the server refuses with an error code (non-zero) and the message the game shows.</summary>
+        public sealed class ApiError : Exception
+        {
+            public readonly int Code;
+            public readonly string Title;
+            public ApiError(int code, string title, string message) : base(message) { Code = code; Title = title; }
         }
 
         // common/checkInReview (Startup, Boot): is this app version in the store's review?
