@@ -42,6 +42,13 @@ public static class PrefabContent
 		// The draw menu's lineup tab: the group button's look.
 		[typeof(GachaMenu)] = c => Set(c, "m_ButtonContent", Add<MenuButtonContents>(Resources.Load<GachaGroupBtn>("GachaGroupBtn").gameObject)),
 		[typeof(PopupGachaConsumeConfirm)] = c => Add<RawImage>(Get<Component>(c, "m_FlameImagePattern").gameObject),
+		// The rate list's rate labels, one per rarity (GameConfig.Rarity2; the items index them by rarity - 1).
+		[typeof(GachaDisChargeRareTypeListItem)] = c => Set(c, "m_RareRateLbl", Labels(c.transform, "rate")),
+		[typeof(GachaDecisionDisChargeRareTypeListItem)] = c =>
+		{
+			Set(c, "m_DecisionRareTypeLbls", new GachaDisChargeRareTypeLbl { m_RareNameLbls = Labels(c.transform, "decisionName"), m_RareValueLbls = Labels(c.transform, "decisionRate") });
+			Set(c, "m_RareTypeLbls", new GachaDisChargeRareTypeLbl { m_RareNameLbls = Labels(c.transform, "name"), m_RareValueLbls = Labels(c.transform, "rate") });
+		},
 		// A card's picture is a button wherever it is shown (detail, draw result, album).
 		[typeof(CardInfo)] = c => Add<Button>(c.gameObject),
 		// A card list's grid item.
@@ -123,6 +130,14 @@ public static class PrefabContent
 		foreach (Type type in components) go.AddComponent(type);
 		go.transform.SetParent(parent, false);
 		return go;
+	}
+
+	/// <summary>A Text child per rarity.</summary>
+	static Text[] Labels(Transform parent, string name)
+	{
+		Text[] labels = new Text[Enum.GetValues(typeof(GameConfig.Rarity2)).Length];
+		for (int i = 0; i < labels.Length; i++) labels[i] = Child(parent, name + i, typeof(Text)).GetComponent<Text>();
+		return labels;
 	}
 
 	static RectTransform Rect(Component c) => c.transform as RectTransform ?? c.gameObject.AddComponent<RectTransform>();

@@ -161,8 +161,9 @@ public partial class CardList : MonoBehaviour
 			{
 				CardGridItem cardGridItem = gameObject.GetComponent<CardGridItem>();
                 // The click and long-click lists are read by the same index as the card list, so
-                // both must hold at least as many entries as there are cards.
-                UserListItemInit(cardGridItem, index, userCardParamList[index], null, onClickCallbackList[index], onLongClickCallbackList[index]);
+                // both must hold at least as many entries as there are cards; the draw result passes
+                // no long-click list.
+                UserListItemInit(cardGridItem, index, userCardParamList[index], null, onClickCallbackList[index], onLongClickCallbackList != null ? onLongClickCallbackList[index] : null);
 
 				return;
 			});

@@ -44,18 +44,18 @@ public partial class PopupGachaDisChargeList : PopupBase
 		}
 	}
 
-	/// <summary>First opening: builds every row, then opens the popup.</summary>
+	/// <summary>Opening again (Open(data)) with the rows already built: shows them and opens the popup.</summary>
 	private sealed class OpenDischargeSequence : ListSequence
 	{
 		internal ResponseParser Data;
 
 		protected override IEnumerator Create()
 		{
-			return Owner.ModeCreateAsync(Data);
+			return Owner.CreateOpenRoutine(Data);
 		}
 	}
 
-	/// <summary>Opening again with the rows already built, under the caller's explain text.</summary>
+	/// <summary>First opening (PopupManager's Open(text, data, slot)): builds every row under the caller's explain text, then opens the popup.</summary>
 	private sealed class ItemBuildEnumerator : ListSequence
 	{
 		internal ResponseParser DischargeGroups;
@@ -64,7 +64,7 @@ public partial class PopupGachaDisChargeList : PopupBase
 		protected override IEnumerator Create()
 		{
 			Owner.pendingKey = ExplainText;
-			return Owner.CreateOpenRoutine(DischargeGroups);
+			return Owner.ModeCreateAsync(DischargeGroups);
 		}
 	}
 

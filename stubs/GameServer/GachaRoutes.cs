@@ -1,12 +1,16 @@
 // Part of the game server's stand-in (the real server is not here): the draw shop and the user's
-// cards. gacha/gachaList answers the lineups with the user's stones and items, gacha/gachaExec
-// takes the price from what the user holds, draws cards from the lineup's pool and adds them to
-// the user's cards; the answers carry the user's new cards and stones (the keys Api.ApplyUserData
-// reads). The state lives in memory, one record per userID; a registered user's stones are the
-// ones its registration record (RegisterRoutes.cs) holds.
+// cards. gacha/gachaList answers the lineups (a union lineup with a set pair per union) with the
+// user's stones and items; gacha/gachaEmissions the rates of a lineup, a rarity's weight shared
+// among its cards of the card master; gacha/emissionsCardDetail a card's skill text; gacha/gachaExec
+// takes the price from what the user holds, draws cards by those rates and adds them to the user's
+// cards; the answers carry the user's new cards and stones (the keys Api.ApplyUserData reads). The
+// state lives in memory, one record per userID; a registered user's stones are the ones its
+// registration record (RegisterRoutes.cs) holds.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -35,27 +39,67 @@ namespace GameServer
             public string Name;
         }
 
+        /// <summary>A rarity of a lineup and its weight; the cards are those of the card master with that rarity.</summary>
+        sealed class GachaTier
+        {
+            public int Rare, Weight;
+        }
+
+        /// <summary>A union's sets of a union lineup (type 3): its cards are those of the union's characters.</summary>
+        sealed class GachaUnion
+        {
+            public uint UnionId;
+            public GachaSet Single, Multi;
+        }
+
         sealed class GachaLineup
         {
             public uint DisplayId;
             public int Type;
             public string Name, Description;
             public GachaSet Single, Multi;
-            public uint[] Pool;
+            public GachaUnion[] Unions;
+            public GachaTier[] Tiers;
+            /// <summary>The tiers the last card of a multi draw is drawn from (gacha/gachaEmissions "decisionEmissions"); null: none.</summary>
+            public GachaTier[] DecisionTiers;
         }
 
         static readonly GachaLineup[] Lineups =
         {
             new GachaLineup
             {
-                DisplayId = 1, Type = 1, Name = "Normal", Description = "Cards of every union.", Pool = new uint[] { 1, 2, 3, 4 },
+                DisplayId = 1, Type = 1, Name = "Normal", Description = "Cards of every union.",
+                Tiers = new[] { new GachaTier { Rare = 1, Weight = 80 }, new GachaTier { Rare = 2, Weight = 20 } },
+                DecisionTiers = new[] { new GachaTier { Rare = 2, Weight = 100 } },
                 Single = new GachaSet { SetId = 11, MstGachaId = 1, PriceType = 1, PriceValue = 1, PriceCount = 25, PrizeCount = 1, Name = "Single" },
                 Multi = new GachaSet { SetId = 12, MstGachaId = 1, PriceType = 1, PriceValue = 1, PriceCount = 250, PrizeCount = 10, Name = "Ten" },
             },
             new GachaLineup
             {
-                DisplayId = 2, Type = 2, Name = "Point", Description = "Drawn with gacha points.", Pool = new uint[] { 1, 3, 4 },
+                DisplayId = 2, Type = 2, Name = "Point", Description = "Drawn with gacha points.",
+                Tiers = new[] { new GachaTier { Rare = 1, Weight = 90 }, new GachaTier { Rare = 2, Weight = 10 } },
                 Single = new GachaSet { SetId = 21, MstGachaId = 2, PriceType = 2, PriceValue = 4, PriceCount = 10, PrizeCount = 1, Name = "Point" },
+                Multi = new GachaSet { SetId = 22, MstGachaId = 2, PriceType = 2, PriceValue = 4, PriceCount = 100, PrizeCount = 10, Name = "Point ten" },
+            },
+            new GachaLineup
+            {
+                DisplayId = 3, Type = 3, Name = "Union", Description = "Cards of the union chosen.",
+                Tiers = new[] { new GachaTier { Rare = 1, Weight = 85 }, new GachaTier { Rare = 2, Weight = 15 } },
+                Unions = new[]
+                {
+                    new GachaUnion
+                    {
+                        UnionId = 1,
+                        Single = new GachaSet { SetId = 31, MstGachaId = 3, PriceType = 2, PriceValue = 4, PriceCount = 10, PrizeCount = 1, Name = "Union 1" },
+                        Multi = new GachaSet { SetId = 32, MstGachaId = 3, PriceType = 2, PriceValue = 4, PriceCount = 100, PrizeCount = 10, Name = "Union 1 ten" },
+                    },
+                    new GachaUnion
+                    {
+                        UnionId = 2,
+                        Single = new GachaSet { SetId = 33, MstGachaId = 4, PriceType = 2, PriceValue = 4, PriceCount = 10, PrizeCount = 1, Name = "Union 2" },
+                        Multi = new GachaSet { SetId = 34, MstGachaId = 4, PriceType = 2, PriceValue = 4, PriceCount = 100, PrizeCount = 10, Name = "Union 2 ten" },
+                    },
+                },
             },
         };
 
@@ -98,9 +142,16 @@ namespace GameServer
                     ["mainImageList"] = "gch_bg_" + lineup.DisplayId,
                     ["detailUrl"] = "",
                     ["new_flg"] = 0,
-                    ["single"] = GachaSetRecord(lineup.Single),
+                    ["single"] = lineup.Single != null ? GachaSetRecord(lineup.Single) : null,
                     ["multi"] = lineup.Multi != null ? GachaSetRecord(lineup.Multi) : null,
                 });
+                if (lineup.Unions != null)
+                    ((Dictionary<string, object>)list[list.Count - 1])["unionGachaList"] = Array.ConvertAll(lineup.Unions, u => (object)new Dictionary<string, object>
+                    {
+                        ["mst_union_id"] = u.UnionId,
+                        ["single"] = GachaSetRecord(u.Single),
+                        ["multi"] = GachaSetRecord(u.Multi),
+                    });
             }
             Dictionary<string, object> result = GachaHoldings(userId, user);
             result["gachaList"] = list;
@@ -109,7 +160,8 @@ namespace GameServer
         }
 
         // gacha/gachaExec (GachaManager.RequestGachaExec): pays the set's price from the user's
-        // holdings and draws prize_count cards; "getCard" (ConfigLoader) holds the drawn cards.
+        // holdings and draws prize_count cards by the lineup's rates (the last card of a multi draw
+        // from its decision tiers, where it has them); "getCard" (ConfigLoader) holds the drawn cards.
         [Route("gacha/gachaExec")]
         object GachaExec(Dictionary<string, string> args)
         {
@@ -118,15 +170,17 @@ namespace GameServer
             args.TryGetValue("mstGachaDisplayID", out displayText);
             args.TryGetValue("gachaSetID", out setText);
             GachaUser user = GachaUserOf(userId);
-            GachaLineup lineup = Array.Find(Lineups, l => l.DisplayId.ToString(CultureInfo.InvariantCulture) == displayText);
-            GachaSet set = lineup == null ? null
-                : Array.Find(new[] { lineup.Single, lineup.Multi }, g => g != null && g.SetId.ToString(CultureInfo.InvariantCulture) == setText);
-            if (set == null || !PayGacha(user, set)) return null;
+            GachaLineup lineup;
+            GachaSet set;
+            uint unionId;
+            if (!FindGachaSet(setText, out lineup, out set, out unionId) || lineup.DisplayId.ToString(CultureInfo.InvariantCulture) != displayText
+                || !PayGacha(user, set)) return null;
             var drawn = new List<object>();
             for (int i = 0; i < set.PrizeCount; i++)
             {
+                bool decision = i == set.PrizeCount - 1 && set.PrizeCount > 1 && lineup.DecisionTiers != null;
                 uint userCardId = nextUserCardId++;
-                user.Cards[userCardId] = lineup.Pool[gachaRandom.Next(lineup.Pool.Length)];
+                user.Cards[userCardId] = DrawCard(Emissions(decision ? lineup.DecisionTiers : lineup.Tiers, unionId));
                 user.CardTimes[userCardId] = DateTime.Now;
                 drawn.Add(UserCardRecord(userId, userCardId, user));
             }
@@ -136,6 +190,120 @@ namespace GameServer
             result["limitFlg"] = 0;
             return result;
         }
+
+        // gacha/gachaEmissions (GachaPageItem.DischargeRateOnClick): the rates of the set's lineup, a
+        // table a rarity with its cards (PopupGachaDisChargeList, ResponseParser).
+        [Route("gacha/gachaEmissions")]
+        object GachaEmissions(Dictionary<string, string> args)
+        {
+            string setText;
+            args.TryGetValue("gachaSetID", out setText);
+            GachaLineup lineup;
+            GachaSet set;
+            uint unionId;
+            if (!FindGachaSet(setText, out lineup, out set, out unionId)) return null;
+            return new Dictionary<string, object>
+            {
+                ["emissions"] = EmissionRecords(Emissions(lineup.Tiers, unionId)),
+                ["decisionEmissions"] = EmissionRecords(lineup.DecisionTiers == null ? new List<Emission>() : Emissions(lineup.DecisionTiers, unionId)),
+            };
+        }
+
+        // gacha/emissionsCardDetail (GachaDisChargeItem.OnItemClick): the skill text of a card of the
+        // rates list; "specialSkillInfo" is the card's skill (mst_skill), "skillInfo" a second one (none here).
+        [Route("gacha/emissionsCardDetail")]
+        object EmissionsCardDetail(Dictionary<string, string> args)
+        {
+            uint cardId = QuestArg(args, "mstCardID");
+            Dictionary<string, JsonElement> card = MasterRows("mst_card").Find(c => MstU(c, "mst_card_id") == cardId);
+            if (card == null) return null;
+            Dictionary<string, JsonElement> skill = MasterRows("mst_skill").Find(k => MstU(k, "mst_skill_id") == MstU(card, "mst_card_skill_id"));
+            return new Dictionary<string, object>
+            {
+                ["mstCardID"] = cardId,
+                ["specialSkillInfo"] = skill != null ? skill["skill_info"].GetString() : "",
+                ["skillInfo"] = "",
+            };
+        }
+
+        /// <summary>The set of that id, of a lineup or of one of its unions (0: none).</summary>
+        static bool FindGachaSet(string setText, out GachaLineup lineup, out GachaSet set, out uint unionId)
+        {
+            foreach (GachaLineup l in Lineups)
+            {
+                lineup = l;
+                unionId = 0;
+                foreach (GachaSet s in new[] { l.Single, l.Multi })
+                    if (s != null && s.SetId.ToString(CultureInfo.InvariantCulture) == setText) { set = s; return true; }
+                foreach (GachaUnion u in l.Unions ?? new GachaUnion[0])
+                {
+                    unionId = u.UnionId;
+                    foreach (GachaSet s in new[] { u.Single, u.Multi })
+                        if (s.SetId.ToString(CultureInfo.InvariantCulture) == setText) { set = s; return true; }
+                }
+            }
+            lineup = null;
+            set = null;
+            unionId = 0;
+            return false;
+        }
+
+        /// <summary>A rarity's cards and its rate, in percent of the tiers that hold cards.</summary>
+        sealed class Emission
+        {
+            public int Rare;
+            public double Rate;
+            public List<uint> Cards = new List<uint>();
+        }
+
+        /// <summary>The tiers with their cards from the card master (of the union's characters, unless 0); tiers with no card drop out of the rates.</summary>
+        static List<Emission> Emissions(GachaTier[] tiers, uint unionId)
+        {
+            var unionCharas = new HashSet<uint>(MasterRows("mst_chara").Where(c => MstU(c, "mst_union_id") == unionId).Select(c => MstU(c, "mst_chara_id")));
+            var list = new List<Emission>();
+            foreach (GachaTier tier in tiers)
+            {
+                var emission = new Emission { Rare = tier.Rare, Rate = tier.Weight };
+                foreach (Dictionary<string, JsonElement> card in MasterRows("mst_card"))
+                    if (MstU(card, "card_rare") == tier.Rare && (unionId == 0 || unionCharas.Contains(MstU(card, "mst_chara_id"))))
+                        emission.Cards.Add(MstU(card, "mst_card_id"));
+                if (emission.Cards.Count > 0) list.Add(emission);
+            }
+            double total = list.Sum(e => e.Rate);
+            foreach (Emission e in list) e.Rate = e.Rate * 100 / total;
+            return list;
+        }
+
+        /// <summary>A card picked by the rates: a tier by its rate, then one of its cards alike.</summary>
+        uint DrawCard(List<Emission> emissions)
+        {
+            double roll = gachaRandom.NextDouble() * 100;
+            Emission picked = emissions[emissions.Count - 1];
+            foreach (Emission e in emissions)
+            {
+                if (roll < e.Rate) { picked = e; break; }
+                roll -= e.Rate;
+            }
+            return picked.Cards[gachaRandom.Next(picked.Cards.Count)];
+        }
+
+        static List<object> EmissionRecords(List<Emission> emissions)
+        {
+            return emissions.Select(e => (object)new Dictionary<string, object>
+            {
+                ["rare"] = e.Rare,
+                ["rare_rate"] = Percent(e.Rate),
+                ["emissions_list"] = e.Cards.Select(id => (object)new Dictionary<string, object>
+                {
+                    ["reward_type"] = 3,
+                    ["reward_type_value"] = id,
+                    ["reward_count"] = 1,
+                    ["card_rate"] = Percent(e.Rate / e.Cards.Count),
+                }).ToList(),
+            }).ToList();
+        }
+
+        static string Percent(double rate) => rate.ToString("0.###", CultureInfo.InvariantCulture) + "%";
 
         static bool PayGacha(GachaUser user, GachaSet set)
         {
