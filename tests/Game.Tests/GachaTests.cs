@@ -5,14 +5,18 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The draw shop as the main menu's button opens it: the lineups from gacha/gachaList, a draw through the
-// confirm popup and gacha/gachaExec, the result animation and the result menu.
+// The draw shop as the main menu's button opens it: the lineups from gacha/gachaList, paging and the
+// union change, the rates (gacha/gachaEmissions) and a card's detail (gacha/emissionsCardDetail), a
+// draw of one and of ten through the confirm popup and gacha/gachaExec, the result animation and the
+// result menu.
 public class GachaTests : IDisposable
 {
 	public void Dispose() => EngineHost.Reset();
 
 	static object GetField(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
 	static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+	/// <summary>The components of that type under the transform (or component) that the owner's field holds.</summary>
+	static T[] Under<T>(object owner, string field) => ((Component)GetField(owner, field)).GetComponentsInChildren<T>();
 
 	/// <summary>Starts the game to its title (with the main menu scene's managers) and a logged-in user.</summary>
 	static StandInServer StartLoggedIn(uint userId)
@@ -39,7 +43,7 @@ public class GachaTests : IDisposable
 			typeof(MainMenu).GetMethod("OnClickGacha", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mainMenu, null);
 			Assert.True(EngineHost.RunUntil(() => Find<GachaMenu>() != null && GetField(Find<GachaMenu>(), "m_PageDataGrid") != null, 20));
 			var pages = (ComponentPool<GachaPageItem>)GetField(Find<GachaMenu>(), "m_PageDataGrid");
-			Assert.Equal(2, pages.Count);
+			Assert.Equal(3, pages.Count);
 			Assert.Equal("Normal", ((Text)GetField(pages[0], "m_DescriptionTitleLbl")).text);
 
 			// One draw of the first lineup (25 stones), confirmed in the popup.
@@ -66,6 +70,75 @@ public class GachaTests : IDisposable
 			string shown = ((Text)GetField(status, "m_CardNameLbl")).text;
 			Assert.False(string.IsNullOrEmpty(shown));
 			Assert.Equal(MasterTable<CardMaster>.PHLHGAIEBBI(drawn.ToString()).GetDisplayName(), shown);
+		}
+	}
+
+	[Fact]
+	public void BrowseLineupsPagesAndUnionChange()
+	{
+		using (var server = StartLoggedIn(7))
+		{
+			ComponentPool<GachaPageItem> pages = OpenGachaMenu();
+			Assert.Equal(new[] { "Normal", "Point", "Union" }, System.Linq.Enumerable.Select(pages, p => ((Text)GetField(p, "m_DescriptionTitleLbl")).text));
+			GachaMenu menu = Find<GachaMenu>();
+			var grid = (PagingGrid)GetField(menu, "m_PageGridLayout");
+			menu.ArrowChangePage(1);
+			Assert.Equal(1, grid.CurrentPage);
+			typeof(GachaMenu).GetMethod("ChangeLineUpIndex", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { 2 });
+			Assert.Equal(2, grid.CurrentPage);
+
+			// The union lineup's change popup lists both unions; the second one's button switches the page's sets.
+			pages[2].OnUnionChangePopup();
+			Assert.True(EngineHost.RunUntil(() => Find<PopupGachaUnionChange>() != null, 10));
+			var buttons = Under<GachaUnionChangeBtnItem>(Find<PopupGachaUnionChange>(), "m_GachaUnionBtnRoot");
+			Assert.Equal(2, buttons.Length);
+			buttons[1].OnClick();
+			Assert.Equal("Union 2", ((Text)GetField(pages[2], "m_UnionNameLbl")).text);
+			Assert.Equal(33u, (uint)GetField(pages[2], "m_GachaSetId"));
+		}
+	}
+
+	[Fact]
+	public void RatesListAndACardsDetail()
+	{
+		using (var server = StartLoggedIn(6))
+		{
+			OpenGachaMenu()[0].DischargeRateOnClick();
+			Assert.True(EngineHost.RunUntil(() => Find<PopupGachaDisChargeList>() != null && Under<GachaDisChargeItem>(Find<PopupGachaDisChargeList>(), "m_RootContent").Length == 5, 10));
+			// The decision tier (card 2 at 100%), then rarity 1 (80% over cards 1, 3, 4) and rarity 2 (card 2 at 20%).
+			var rows = Under<GachaDisChargeItem>(Find<PopupGachaDisChargeList>(), "m_RootContent");
+			Assert.Equal(new[] { "100%", "26.667%", "26.667%", "26.667%", "20%" }, System.Linq.Enumerable.Select(rows, r => ((Text)GetField(r, "m_ItemRateLbl")).text));
+
+			rows[1].OnItemClick();
+			Assert.True(EngineHost.RunUntil(() => Find<PopupGachaDisChargeDetail>() != null && ((Text)GetField(Find<PopupGachaDisChargeDetail>(), "m_SkillContentLbl")).text == "Raises attack.", 10));
+		}
+	}
+
+	[Fact]
+	public void TenDrawWithPointsListsTenCards()
+	{
+		using (var server = StartLoggedIn(5))
+		{
+			StandInServer.GachaUser user = server.GachaUserOf("5");
+			((GachaBtnItem)GetField(OpenGachaMenu()[1], "m_MultiGachaBtnItem")).OnGachaClick();
+			Assert.True(EngineHost.RunUntil(() => Find<PopupGachaConsumeConfirm>() != null && !Find<PopupGachaConsumeConfirm>().IsInteractive && !ScreenManager.FadeEnabled, 10));
+			Find<PopupGachaConsumeConfirm>().OnClickYes();
+			Assert.True(EngineHost.RunUntil(() => Find<GachaResultAnimation>() != null, 20));
+			Assert.Equal(10, user.Cards.Count);
+			Assert.Equal(0, user.Items[4]);
+
+			// A tap starts the reveal, one a card goes on, and the one after the last opens the result menu.
+			GachaResultAnimation reveal = Find<GachaResultAnimation>();
+			Assert.True(EngineHost.RunUntil(() => reveal.isReady, 20));
+			for (int i = 0; i < 11; i++)
+			{
+				Assert.True(EngineHost.RunUntil(() => GetField(reveal, "playState").ToString() == "END", 10));
+				reveal.OnAdvanceTap();
+				EngineHost.RunFrames(2);
+			}
+			Assert.True(EngineHost.RunUntil(() => Find<GachaResult>() != null, 20));
+			EngineHost.RunFrames(60);
+			Assert.Equal(10, Under<CardGridItem>(Find<GachaResult>(), "m_CardList").Length);
 		}
 	}
 
