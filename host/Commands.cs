@@ -14,6 +14,7 @@ using UnityEngine.UI;
 /// The touch screen and the display, as the host stands in for them: commands read from standard
 /// input, one a line, carried out between frames and printed before they run.
 ///   tap CLASS[#N] METHOD [ARG...]   runs METHOD (public or private) on the N-th shown CLASS (1 = the first)
+///   tap screen                      a touch anywhere on the screen (the mouse button is down for one frame)
 ///   type CLASS[#N] FIELD TEXT       types TEXT into the InputField that CLASS's field FIELD holds
 ///   wait SECONDS | wait CLASS       runs the loop that long, or until a CLASS is shown (30 s at most)
 ///   screen                          the active scene, each menu and popup shown, and their texts
@@ -26,6 +27,7 @@ public static class Commands
 	static volatile bool s_InputEnded, s_AnyLine;
 	static double s_WaitUntil;
 	static Type s_WaitFor;
+	static bool s_Touched;
 
 	/// <summary>Reads standard input on a thread of its own, so that the frames go on while it waits.</summary>
 	public static void StartReading()
@@ -48,6 +50,8 @@ public static class Commands
 	/// <summary>Called between frames: goes on with a wait, or carries out the next command.</summary>
 	public static void Step()
 	{
+		// A touch lasts one frame.
+		if (s_Touched) { Input.SetMouse(Vector3.zero, -1); s_Touched = false; }
 		if (s_WaitFor != null)
 		{
 			if (!Shown(s_WaitFor).Any() && Now < s_WaitUntil) return;
@@ -76,6 +80,10 @@ public static class Commands
 			case "wait":
 				if (double.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double seconds)) s_WaitUntil = Now + seconds;
 				else { s_WaitFor = ClassNamed(words[1]); s_WaitUntil = Now + WaitLimitSeconds; }
+				break;
+			case "tap" when words.Count == 2 && words[1] == "screen":
+				Input.SetMouse(Vector3.zero, 0);
+				s_Touched = true;
 				break;
 			case "tap":
 				Tap(Target(words[1]), words[2], words.Skip(3).ToList());

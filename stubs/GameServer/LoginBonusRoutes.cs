@@ -2,7 +2,7 @@
 // common/loginBonus gives the user, once a day, the next day of the seven-day normal bonus (its reward
 // goes to the user's present box) and answers the bonus sheets the login bonus screen shows ("normal",
 // "beginner", "special": lists of {login_count, message, rewards}); asked again on the same day it
-// answers empty lists. The state lives in memory, one login record per userID.
+// answers empty lists. common/userLogin's isLoginBonusFlg says whether today's bonus is still due. The state lives in memory, one login record per userID.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +19,13 @@ namespace GameServer
 
         /// <summary>userID -> (days logged in within the current cycle, the day of the last bonus).</summary>
         public readonly Dictionary<string, (int count, DateTime day)> LoginBonuses = new Dictionary<string, (int, DateTime)>();
+
+        /// <summary>True while the user has not had today's bonus (common/userLogin's isLoginBonusFlg).</summary>
+        bool LoginBonusDue(string userId)
+        {
+            (int count, DateTime day) last;
+            return !LoginBonuses.TryGetValue(userId, out last) || last.day != DateTime.Today;
+        }
 
         [Route("common/loginBonus")]
         object LoginBonus(Dictionary<string, string> args)

@@ -1,8 +1,10 @@
 // Part of the game server's stand-in (the real server is not here): the present box.
 // presentBox/presentList answers a user's presents, waiting (mode 1) or received (mode 2), filtered by
-// kind and sorted by date; presentBox/receivePresent marks one present (receiveType 1) or every waiting
-// present of the filter (receiveType 2) received and tells what was received. The state lives in memory,
-// one present list per userID; GivePresent puts a present into a user's box.
+// kind and sorted by date (an expired present is no longer listed); presentBox/receivePresent marks one
+// present (receiveType 1) or every waiting present of the filter (receiveType 2) received, adds its reward
+// to the user's holdings (stones, items, cards), tells what was received and answers the holdings the
+// header shows; an expired or already received present, or none to receive, gets error 301 and its
+// message. The state lives in memory, one present list per userID; GivePresent puts a present into a box.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -71,7 +73,8 @@ namespace GameServer
 
         IEnumerable<Present> SelectPresents(string userId, bool received, uint filter, uint sort)
         {
-            var chosen = PresentsOf(userId).Where(p => (p.Received != null) == received && OfFilter(p, filter));
+            DateTime now = DateTime.Now;
+            var chosen = PresentsOf(userId).Where(p => (p.Received != null) == received && (received || p.Limit > now) && OfFilter(p, filter));
             Func<Present, DateTime> date = p => received ? p.Received.Value : p.Given;
             return sort == 2 ? chosen.OrderBy(date) : chosen.OrderByDescending(date);
         }
@@ -107,15 +110,47 @@ namespace GameServer
             string userId;
             args.TryGetValue("userID", out userId);
             uint id = UIntArg(args, "ID", 0);
-            List<Present> taken = UIntArg(args, "receiveType", 1) == 2
-                ? SelectPresents(userId, false, UIntArg(args, "presentType", 0), UIntArg(args, "sort", 1)).ToList()
-                : PresentsOf(userId).Where(p => p.Id == id && p.Received == null).ToList();
             DateTime now = DateTime.Now;
-            foreach (Present p in taken) p.Received = now;
-            string message = taken.Count == 0
-                ? "There was no present to receive."
-                : string.Join("\n", taken.Select(p => (p.Message ?? "Present") + " x" + p.RewardCount));
-            return new Dictionary<string, object> { ["message"] = message };
+            Present one = PresentsOf(userId).FirstOrDefault(p => p.Id == id);
+            bool all = UIntArg(args, "receiveType", 1) == 2;
+            if (!all && one != null && one.Received != null) return new ErrorAnswer { Code = 301, Message = "This present has already been received." };
+            if (!all && one != null && one.Limit <= now) return new ErrorAnswer { Code = 301, Message = "This present has expired." };
+            List<Present> taken = all
+                ? SelectPresents(userId, false, UIntArg(args, "presentType", 0), UIntArg(args, "sort", 1)).ToList()
+                : one != null ? new List<Present> { one } : new List<Present>();
+            if (taken.Count == 0) return new ErrorAnswer { Code = 301, Message = "There is no present to receive." };
+            GachaUser holder = GachaUserOf(userId);
+            foreach (Present p in taken)
+            {
+                p.Received = now;
+                AddReward(holder, p.RewardType, p.RewardTypeValue, p.RewardCount);
+            }
+            Dictionary<string, object> result = GachaHoldings(userId, holder);
+            result["message"] = string.Join("\n", taken.Select(p => (p.Message ?? "Present") + " x" + p.RewardCount));
+            return result;
+        }
+
+        /// <summary>Adds a reward to the user's holdings: stones (1), an item (2) or cards (3); other kinds are not held here.</summary>
+        void AddReward(GachaUser holder, uint rewardType, uint rewardTypeValue, uint rewardCount)
+        {
+            int held;
+            switch (rewardType)
+            {
+                case 1:
+                    holder.FreeStones += (int)rewardCount;
+                    break;
+                case 2:
+                    holder.Items.TryGetValue(rewardTypeValue, out held);
+                    holder.Items[rewardTypeValue] = held + (int)rewardCount;
+                    break;
+                case 3:
+                    for (uint i = 0; i < rewardCount; i++)
+                    {
+                        holder.Cards[nextUserCardId] = rewardTypeValue;
+                        holder.CardTimes[nextUserCardId++] = DateTime.Now;
+                    }
+                    break;
+            }
         }
     }
 }

@@ -77,7 +77,7 @@ namespace GameServer
             user.Logins++;
             return new Dictionary<string, object>
             {
-                ["isLoginBonusFlg"] = 0,
+                ["isLoginBonusFlg"] = LoginBonusDue(user.Id.ToString()) ? 1 : 0,
                 ["battleComeBackID"] = 0,
                 ["tutorialProgress"] = user.TutorialProgress,
                 ["beginnerMissionFlg"] = 1,

@@ -114,9 +114,12 @@ namespace GameServer
             }
             object result;
             lock (gate) result = handler(args);
+            var refused = result as ErrorAnswer;
+            if (refused != null)
+                result = new Dictionary<string, object> { ["popupData"] = new Dictionary<string, object> { ["title"] = "", ["message"] = refused.Message } };
             var envelope = new Dictionary<string, object>
             {
-                ["code"] = 0,
+                ["code"] = refused != null ? refused.Code : 0,
                 ["maintenance"] = 0,
                 ["serverTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
                 ["masterVersion"] = MasterVersion,
@@ -184,6 +187,13 @@ namespace GameServer
             ctx.Response.ContentLength64 = bytes.Length;
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
             ctx.Response.Close();
+        }
+
+        /// <summary>A route's answer to a wrong request: the envelope's code, and the message of the dialog (popupData) that the game shows.</summary>
+        sealed class ErrorAnswer
+        {
+            public int Code;
+            public string Message;
         }
 
         // common/checkInReview (Startup, Boot): is this app version in the store's review?
