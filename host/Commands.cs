@@ -14,6 +14,7 @@ using UnityEngine.UI;
 /// The touch screen and the display, as the host stands in for them: commands read from standard
 /// input, one a line, carried out between frames and printed before they run.
 ///   tap CLASS[#N] METHOD [ARG...]   runs METHOD (public or private) on the N-th shown CLASS (1 = the first)
+///   tap CLASS[#N] FIELD             a tap on the Button that CLASS's field FIELD holds (its onClick, as wired in code)
 ///   tap screen                      a touch anywhere on the screen (the mouse button is down for one frame)
 ///   type CLASS[#N] FIELD TEXT       types TEXT into the InputField that CLASS's field FIELD holds
 ///   wait SECONDS | wait CLASS       runs the loop that long, or until a CLASS is shown (30 s at most)
@@ -107,6 +108,11 @@ public static class Commands
 		{
 			method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
 				.FirstOrDefault(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= args.Count && m.GetParameters().Length >= args.Count);
+		}
+		if (method == null && args.Count == 0 && FieldOf(target, name) is Button button)
+		{
+			button.onClick.Invoke();
+			return;
 		}
 		if (method == null) throw new MissingMethodException(target.GetType().Name, name);
 		ParameterInfo[] parameters = method.GetParameters();

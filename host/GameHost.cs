@@ -114,6 +114,7 @@ public static class GameHost
 		EngineHost.RegisterPrefab("PresentBox", typeof(PresentBoxMenu));
 		EngineHost.RegisterPrefab("LoginBonus", typeof(LoginBonusMenu));
 		EngineHost.RegisterPrefab("BeginnerMissionMenu", typeof(MissionMenuBeginner));
+		EngineHost.RegisterPrefab("DailyMissionMenu", typeof(MissionMenuDaily));
 		EngineHost.RegisterPrefab("SkinShipCardStatus", typeof(SkinShipCardStatusMenu));
 		EngineHost.RegisterPrefab("SkinShipTransferPerfume", typeof(SkinShipTransferPerfumeMenu));
 		EngineHost.RegisterPrefab("RnderTextureCamera", typeof(RenderTextureCreate));

@@ -25,6 +25,11 @@ public static class PrefabContent
 			Transform group = Get<MenuButtonGroup>(c, "m_ButtonGroup").transform;
 			int count = Enum.GetValues(typeof(PopupOptionMain).GetNestedType("OptionMenuItem", BindingFlags.NonPublic)).Length;
 			for (int i = group.childCount; i < count; i++) Child(group, "button" + i, typeof(MenuButtonContents));
+			// The buttons' labels, one per ButtonLabelKeys entry (PopupOptionMain.Start).
+			int labels = ((string[])typeof(PopupOptionMain).GetField("ButtonLabelKeys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Length;
+			Text[] texts = new Text[labels];
+			for (int i = 0; i < labels; i++) texts[i] = Child(group, "label" + i, typeof(Text)).GetComponent<Text>();
+			Set(c, "m_Texts", texts);
 		},
 		// The settings menu's anchors for its three volume sliders and two switches.
 		[typeof(OptionGameOption)] = c =>
@@ -68,6 +73,11 @@ public static class PrefabContent
 		{
 			for (int i = 0; i < 3; i++) UnityEngine.Object.Instantiate(Resources.Load<MissionItemBeginner>("MissionItemBeginner"), Get<RectTransform>(c, "m_ItemRoot"), false);
 		},
+		// The daily missions' three rows under the item root (the server's day has three missions).
+		[typeof(MissionMenuDaily)] = c =>
+		{
+			for (int i = 0; i < 3; i++) UnityEngine.Object.Instantiate(Resources.Load<MissionItemDaily>("MissionItemDaily"), Get<RectTransform>(c, "m_ItemRoot"), false);
+		},
 		// The album's character roll: three places, each showing a character.
 		[typeof(AlbumCharaRoll)] = c =>
 		{
@@ -103,6 +113,8 @@ public static class PrefabContent
 			for (int i = 0; i < states.Length; i++) states[i] = Child(lockSwitch.transform, "lock" + i, typeof(Button));
 			Set(lockSwitch, "m_Objects", states);
 		},
+		// The SNS popup's two share button labels (Twitter, Line: PopupOptionSns.ExtetnalIds).
+		[typeof(PopupOptionSns)] = c => Set(c, "m_Texts", new[] { Child(c.transform, "twitter", typeof(Text)).GetComponent<Text>(), Child(c.transform, "line", typeof(Text)).GetComponent<Text>() }),
 		// The story background's two images, each with its mover.
 		[typeof(StoryComBack)] = c =>
 		{

@@ -125,6 +125,7 @@ namespace GameServer
                 ["isInfoFlg"] = 0,
                 ["isPresentFlg"] = 0,
                 ["isBathTime"] = 0,
+                ["missionDataList"] = MissionButtonData(user.Id.ToString()),
                 ["favorite_chara_id"] = 0,
                 ["userData"] = UserData(user),
                 ["paymentStoneCount"] = user.PaidStones,
