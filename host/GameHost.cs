@@ -179,7 +179,8 @@ public static class GameHost
 	/// <summary>
 	/// Brings the game to the main menu by its own path: a new device registers a user (see
 	/// RegisterNewUser), then the app starts again with that saved user, the title's tap logs in
-	/// (short download, common/userLogin) and the MainMenu scene opens the main menu. The server's
+	/// (short download, common/userLogin), the day's login bonus is passed as a player does (its reward
+	/// popup closed, the screen tapped) and the MainMenu scene opens the main menu. The server's
 	/// user must have finished the tutorial (StandInServer.NewUserTutorialProgress = 999999, End),
 	/// else the login goes on to the tutorial. Returns the main menu once it has shown its header,
 	/// or null.
@@ -196,6 +197,9 @@ public static class GameHost
 		MainMenu menu = null;
 		bool shown = EngineHost.RunUntil(() =>
 		{
+			PopupRewardItem reward = UnityEngine.Object.FindObjectOfType<PopupRewardItem>();
+			if (reward != null && reward.IsVisible && !reward.IsInteractive) reward.Close();
+			Input.SetMouse(Vector3.zero, reward == null && UnityEngine.Object.FindObjectOfType<LoginBonusMenu>() != null ? 0 : -1);
 			menu = UnityEngine.Object.FindObjectOfType<MainMenu>();
 			return menu != null && Field<UnityEngine.UI.Text>(Field<MainMenuHeader>(menu, "m_MainMenuHeader"), "m_UserNameLbl").text == UserSession.UserNickname && !string.IsNullOrEmpty(UserSession.UserNickname);
 		}, timeoutSeconds);

@@ -18,6 +18,17 @@ public class MissionMenuDaily : MissionMenuBase
 
     private DailyMissionInfo missionList { get; set; }
 
+    public override void Init(Dictionary<string, object> hash)
+    {
+        base.Init(hash);
+
+        // The list loads in the background while the header is set up.
+        StartCoroutine(InitCoroutine());
+        CommonUI.ShowTitle(CommonUI.TitleKind.Other, TextLocalizer.GetText(TextCategory.Menu, "mission_daily_menu_title", string.Empty));
+        CommonUI.SetButtonLayout(CommonUI.ButtonLayout.LayoutA);
+        CommonUI.HideHome();
+    }
+
     private IEnumerator InitCoroutine()
     {
         //ミッション一覧情報取得（初期化前に情報取得）
@@ -40,18 +51,15 @@ public class MissionMenuDaily : MissionMenuBase
 
         ScreenManager.FadeActive = true;
 
+        // Both the answer and a failure lift the touch guard and end the wait; only the answer replaces the list.
         Api.Request(route, hashtable, (object result) =>
         {
             missionList = new DailyMissionInfo(result);
-            ScreenManager.FadeActive = false;
+            isWaitResponse = ScreenManager.FadeActive = false;
             onFinish?.Invoke();
-
-            isWaitResponse = false;
         }, () =>
         {
-            ScreenManager.FadeActive = false;
-            isWaitResponse = false;
-
+            isWaitResponse = ScreenManager.FadeActive = false;
             return null;
         });
 
@@ -82,19 +90,6 @@ public class MissionMenuDaily : MissionMenuBase
             BindItems();
             ShowGetRewardPopup(missionList.Message, item.OnGetReward);
         });
-    }
-    #endregion
-
-    #region ライフサイクル
-    public override void Init(Dictionary<string, object> hash)
-    {
-        base.Init(hash);
-
-        CommonUI.ShowTitle(CommonUI.TitleKind.Other, TextLocalizer.GetText(TextCategory.Menu, "mission_daily_menu_title", string.Empty));
-        CommonUI.SetButtonLayout(CommonUI.ButtonLayout.LayoutA);
-        CommonUI.HideHome();
-
-        StartCoroutine(InitCoroutine());
     }
     #endregion
 }

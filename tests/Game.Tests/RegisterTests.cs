@@ -72,7 +72,7 @@ public class RegisterTests : IDisposable
 	}
 
 	// The title's data repair: a quick download, then the download scene (tips, the download
-	// notice, every file of the list again) and the login to the main menu.
+	// notice, every file of the list again) and the login.
 	[Fact]
 	public void RepairFromTheTitleRunsTheDownloadSceneAndLogsIn()
 	{
@@ -93,8 +93,8 @@ public class RegisterTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => (notice = UnityEngine.Object.FindObjectOfType<PopupMultiSelect>()) != null, 30));
 			Assert.True(GameHost.PressPopupButton(notice, 0));
 			// The download scene fetches the list again (the repair dropped the record of downloaded
-			// files), then logs in to the main menu.
-			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<MainMenu>() != null, 60));
+			// files), then logs in: the day's first login opens the login bonus on its way to the main menu.
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoginBonusMenu>() != null, 60));
 			Assert.Equal(new[] { "text/Menu.json", "text/Menu.json" }, server.FilesServed);
 			Assert.Equal(1, server.Users[UserSession.CurrentSession].Logins);
 			Assert.Equal(0, PlayerPrefsStore.GetIntPref(CacheDownloadKind.ResourcesDownloading, 0));

@@ -40,7 +40,8 @@ public class SocialTests : IDisposable
 		using (var server = StartAtTitle())
 		{
 			string user = UserSession.CurrentSession.ToString();
-			server.GivePresent(user, 2, 1, 10, "Login gift");
+			server.GivePresent(user, 1, 0, 10, "Login gift");
+			int stones = server.GachaUserOf(user).FreeStones;
 			server.GivePresent(user, 3, 1, 1, "Welcome card");
 			UnitySceneManager.LoadMenu(SceneId.PresentBox, null, false);
 			Func<PresentBoxList> list = UnityEngine.Object.FindObjectOfType<PresentBoxList>;
@@ -54,6 +55,9 @@ public class SocialTests : IDisposable
 			receive.onClick.Invoke();
 			Assert.True(EngineHost.RunUntil(() => server.Presents[user][0].Received != null && PopupMultiSelect.IsAnyPopupOpen, 20));
 			Assert.Null(server.Presents[user][1].Received);
+			// Ten stones more, and the answer's holdings reach the header.
+			Assert.Equal(stones + 10, server.GachaUserOf(user).FreeStones);
+			Assert.Equal(stones + 10, UserSession.StoneCount);
 			// The popup's OK reloads the box: only the card is left.
 			PressPopupButton();
 			Assert.True(EngineHost.RunUntil(() => list().m_ListItemsData.Length == 1, 20));
@@ -109,24 +113,34 @@ public class SocialTests : IDisposable
 		}
 	}
 
-	// The main menu with the login bonus flag: LoadMenu(LoginBonus) -> common/loginBonus; the day's stamp and
-	// reward popup show, the reward goes to the present box, a tap goes on to the main menu.
+	// The day's first login (common/userLogin's isLoginBonusFlg) opens LoginBonusMenu: common/loginBonus stamps day 1,
+	// its reward goes to the present box, the popup's button and a tap go on to the main menu. The same day's second
+	// login goes straight to the main menu, with no bonus.
 	[Fact]
-	public void LoginBonusStampsTheDayAndSendsItsRewardToThePresentBox()
+	public void LoginBonusOnTheDaysFirstLoginOnly()
 	{
-		using (var server = StartAtTitle())
+		using (var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0, NewUserTutorialProgress = 999999 })
 		{
-			string user = UserSession.CurrentSession.ToString();
-			UnitySceneManager.LoadMenu(SceneId.LoginBonus, null, false);
+			server.Start();
+			string device = Directory.CreateTempSubdirectory("game-test-").FullName;
+			Assert.True(GameHost.RegisterNewUser(GameHost.BootToTitle(server.Port, device), "Rin", "Rin", 2, 2));
+			GameHost.ClosePopups();
+			GameHost.BootToTitle(server.Port, device).OnClickGameStart();
 			Func<PopupRewardItem> popup = UnityEngine.Object.FindObjectOfType<PopupRewardItem>;
-			Assert.True(EngineHost.RunUntil(() => popup() != null, 20));
+			Assert.True(EngineHost.RunUntil(() => popup() != null && popup().IsVisible, 20));
+			string user = UserSession.CurrentSession.ToString();
 			Assert.Equal(1, server.LoginBonuses[user].count);
 			Assert.Equal("Login bonus day 1", Assert.Single(server.Presents[user]).Message);
-			// The popup's button, then a tap: the screen goes on to the main menu.
 			popup().Close();
 			EngineHost.RunFrames(30);
 			Input.SetMouse(Vector3.zero, 0);
 			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "MainMenu", 20));
+			GameHost.ClosePopups();
+			GameHost.BootToTitle(server.Port, device).OnClickGameStart();
+			bool bonusShown = false;
+			Assert.True(EngineHost.RunUntil(() => (bonusShown |= UnityEngine.Object.FindObjectOfType<LoginBonusMenu>() != null) || UnityEngine.Object.FindObjectOfType<MainMenu>() != null, 20));
+			Assert.False(bonusShown);
+			Assert.Single(server.Presents[user]);
 		}
 	}
 
@@ -182,20 +196,25 @@ public class SocialTests : IDisposable
 		}
 	}
 
-	// A user who already had today's bonus: common/loginBonus answers empty sheets and the screen goes straight on to
-	// the main menu, with no stamp, popup or present.
+	// A present that expired while the box showed it: presentBox/receivePresent answers error 301, the game shows the
+	// server's message, and the present stays unreceived with nothing added to the holdings.
 	[Fact]
-	public void LoginBonusAlreadyTakenTodayGoesStraightToTheMainMenu()
+	public void PresentBoxRefusesAPresentThatExpiredWhileShown()
 	{
 		using (var server = StartAtTitle())
 		{
 			string user = UserSession.CurrentSession.ToString();
-			server.LoginBonuses[user] = (3, DateTime.Today);
-			UnitySceneManager.LoadMenu(SceneId.LoginBonus, null, false);
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "MainMenu", 20));
-			Assert.Null(UnityEngine.Object.FindObjectOfType<PopupRewardItem>());
-			Assert.Equal(3, server.LoginBonuses[user].count);
-			Assert.False(server.Presents.ContainsKey(user) && server.Presents[user].Count > 0);
+			StandInServer.Present present = server.GivePresent(user, 1, 0, 10, "Stones");
+			int stones = server.GachaUserOf(user).FreeStones;
+			UnitySceneManager.LoadMenu(SceneId.PresentBox, null, false);
+			Func<PresentBoxList> list = UnityEngine.Object.FindObjectOfType<PresentBoxList>;
+			Assert.True(EngineHost.RunUntil(() => list() != null && list().m_ListItemsData != null && list().m_ListItemsData.Length == 1, 20));
+			EngineHost.RunFrames(2);
+			present.Limit = DateTime.Now.AddSeconds(-1);
+			Field<Button>(list().GetComponent<ItemListCreator>().GetContents()[0].GetComponent<PresentBoxListItem>(), "m_ButtonRecieve").onClick.Invoke();
+			Assert.True(EngineHost.RunUntil(() => EngineHost.RootObjects().SelectMany(r => r.GetComponentsInChildren<Text>()).Any(t => t.text == "This present has expired."), 20));
+			Assert.Null(present.Received);
+			Assert.Equal(stones, server.GachaUserOf(user).FreeStones);
 		}
 	}
 }
