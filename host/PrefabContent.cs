@@ -80,6 +80,11 @@ public static class PrefabContent
 		{
 			for (int i = 0; i < 3; i++) UnityEngine.Object.Instantiate(Resources.Load<MissionItemBeginner>("MissionItemBeginner"), Get<RectTransform>(c, "m_ItemRoot"), false);
 		},
+		// The daily missions' three rows under the item root (the server's day has three missions).
+		[typeof(MissionMenuDaily)] = c =>
+		{
+			for (int i = 0; i < 3; i++) UnityEngine.Object.Instantiate(Resources.Load<MissionItemDaily>("MissionItemDaily"), Get<RectTransform>(c, "m_ItemRoot"), false);
+		},
 		// The album's character roll: three places, each showing a character.
 		[typeof(AlbumCharaRoll)] = c =>
 		{
@@ -115,6 +120,8 @@ public static class PrefabContent
 			for (int i = 0; i < states.Length; i++) states[i] = Child(lockSwitch.transform, "lock" + i, typeof(Button));
 			Set(lockSwitch, "m_Objects", states);
 		},
+		// The SNS popup's two share button labels (Twitter, Line: PopupOptionSns.ExtetnalIds).
+		[typeof(PopupOptionSns)] = c => Set(c, "m_Texts", new[] { Child(c.transform, "twitter", typeof(Text)).GetComponent<Text>(), Child(c.transform, "line", typeof(Text)).GetComponent<Text>() }),
 		// The story background's two images, each with its mover.
 		[typeof(StoryComBack)] = c =>
 		{

@@ -79,7 +79,7 @@ namespace GameServer
             user.Logins++;
             return new Dictionary<string, object>
             {
-                ["isLoginBonusFlg"] = 0,
+                ["isLoginBonusFlg"] = LoginBonusDue(user.Id.ToString()) ? 1 : 0,
                 ["battleComeBackID"] = ComeBackMode(user.Id.ToString()),
                 ["tutorialProgress"] = user.TutorialProgress,
                 ["beginnerMissionFlg"] = 1,
@@ -127,6 +127,7 @@ namespace GameServer
                 ["isInfoFlg"] = 0,
                 ["isPresentFlg"] = 0,
                 ["isBathTime"] = 0,
+                ["missionDataList"] = MissionButtonData(user.Id.ToString()),
                 ["favorite_chara_id"] = 0,
                 ["userData"] = UserData(user),
                 ["paymentStoneCount"] = user.PaidStones,
