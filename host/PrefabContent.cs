@@ -46,11 +46,29 @@ public static class PrefabContent
 		[typeof(CardInfo)] = c => Add<Button>(c.gameObject),
 		// A card list's grid item.
 		[typeof(CardList)] = c => Set(c, "m_CardGridItemRect", Rect(Resources.Load<CardGridItem>("CardGridItem"))),
-		// The card detail's card picture prefab and its zoom guard button.
+		// The card detail's card picture prefab and its zoom guard button; its back and story buttons.
 		[typeof(CardStatus)] = c =>
 		{
+			Add<CardStatusBackButton>(c.gameObject);
+			Add<CardStoryButton>(c.gameObject);
 			Set(c, "m_PrefabCardInfo", Resources.Load<CardInfo>("CardInfo").gameObject);
 			Add<Button>(Get<GameObject>(c, "m_PrefabCardZoomTapGuard"));
+		},
+		// The card sort popup: one switch per sort key (PopupCardSort.SortKey), its "on" look a button.
+		[typeof(PopupCardSort)] = c =>
+		{
+			Transform group = Get<MenuButtonGroup>(c, "m_ButtonGroup").transform;
+			for (int i = 0; i < 9; i++)
+			{
+				GameObject key = Child(group, "sort" + i, typeof(SwitchObject));
+				Set(key.GetComponent<SwitchObject>(), "m_OnObjects", new[] { Child(key.transform, "on", typeof(Button)) });
+			}
+		},
+		// The card filter popup: "all" and one switch per army (FilterPopupBase.PresetValues), "all" and three per element, all on.
+		[typeof(PopupCardFilter)] = c =>
+		{
+			foreach (var group in new[] { ("m_ArmyButtonGroup", 8), ("m_ElementButtonGroup", 4) })
+				for (int i = 0; i < group.Item2; i++) Child(Get<MenuButtonGroup>(c, group.Item1).transform, "filter" + i, typeof(SwitchObject)).GetComponent<SwitchObject>().IsOn = true;
 		},
 		// The deck pages, each with its "GroupRoot", and the deck list's scroll rect.
 		[typeof(UnitEdit)] = c =>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Puts the selected cards into the album (they leave the unit list), then drops the album cache
-/// so that the album is read again.
+/// so that the album is read again, once the player confirms the names (PopupManager.ShowPopupAddAlbum).
 /// </summary>
 public static class AddAlbum
 {
@@ -12,14 +12,21 @@ public static class AddAlbum
 	{
 		bool isBusy = true;
 		bool success = false;
+		bool? confirmed = null;
+		PopupManager.ShowPopupAddAlbum(cardNames, (yes) => confirmed = yes);
+		while (confirmed == null)
+		{
+			yield return null;
+		}
+		isBusy = confirmed.Value;
 		Hashtable hash = new Hashtable();
 		hash["userID"] = UserSession.CurrentSession;
-		hash["mstCardIDs"] = new List<uint>(mstCardIds);
-		Api.Request("album/addAlbum", hash,
+		hash["mstCardIDs"] = string.Join(",", mstCardIds);
+		if (isBusy) Api.Request("album/addAlbum", hash,
 			(response) =>
 			{
 				AlbumRequester.DeleteCache();
-				success = true;
+				success = response != null;
 				isBusy = false;
 			},
 			() =>

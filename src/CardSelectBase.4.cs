@@ -54,7 +54,7 @@ public partial class CardSelectBase : CharaSelectBase
             /// Returns to whichever menu Owner.m_BackMenu names, passing SceneArgs through to it.
             /// </summary>
             internal void LoadBackMenu ( ) 
-                {  UnitySceneManager.LoadMenu ( Owner.m_BackMenu, SceneArgs, false );
+                {  UnitySceneManager.LoadMenu ( CardSelectBase.m_BackMenu, SceneArgs, false );
                 }
         }    private sealed class CardListActions
         {    internal Action Callback ;

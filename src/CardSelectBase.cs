@@ -75,7 +75,7 @@ public partial class CardSelectBase : CharaSelectBase
 	/// <summary>
 	/// 更新したカードのID.
 	/// </summary>
-	private uint m_ReplaceID = default;
+	private static uint m_ReplaceID = default;
 
 	/// <summary>
 	/// 選択中判定がtrueかどうか.
@@ -102,7 +102,7 @@ public partial class CardSelectBase : CharaSelectBase
 	/// <summary>
 	/// 編集中のカード.
 	/// </summary>
-	private List<CardData3> m_EditingCards = default;
+	private static List<CardData3> m_EditingCards = default;
 
 	/// <summary>
 	/// 編集中のカード全て.
@@ -122,12 +122,12 @@ public partial class CardSelectBase : CharaSelectBase
 	/// <summary>
 	/// カード画面の表示用.
 	/// </summary>
-	private CardSelectMode m_Type = default;
+	private static CardSelectMode m_Type = default;
 
 	/// <summary>
 	/// メニュー番号.
 	/// </summary>
-	private SceneId m_BackMenu = default;
+	private static SceneId m_BackMenu = default;
 
 	/// <summary>
 	/// フィルター初期化処理かどうか.

@@ -3,7 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Lets the selected cards leave the player's army for their sale price.
+/// Lets the selected cards leave the player's army for their sale price, once the player confirms
+/// the names and the price (PopupManager.ShowPopupLeaveMember).
 /// </summary>
 public static class CharaLeave
 {
@@ -11,14 +12,21 @@ public static class CharaLeave
 	{
 		bool isBusy = true;
 		bool success = false;
+		bool? confirmed = null;
+		PopupManager.ShowPopupLeaveMember(cardNames, totalPrice, (yes) => confirmed = yes);
+		while (confirmed == null)
+		{
+			yield return null;
+		}
+		isBusy = confirmed.Value;
 		Hashtable hash = new Hashtable();
 		hash["userID"] = UserSession.CurrentSession;
-		hash["mstCardIDs"] = new List<uint>(mstCardIds);
+		hash["mstCardIDs"] = string.Join(",", mstCardIds);
 		hash["price"] = totalPrice;
-		Api.Request("card/leave", hash,
+		if (isBusy) Api.Request("card/leave", hash,
 			(response) =>
 			{
-				success = true;
+				success = response != null;
 				isBusy = false;
 			},
 			() =>

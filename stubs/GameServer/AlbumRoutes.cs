@@ -2,7 +2,9 @@
 // answers, per character of the card master (data/Resources/master/card/mst_card.json), the
 // character's name (mst_chara.json) and cards and which of them the user has got (albumFlg 1); album/detail answers one card
 // of the album by its card number (the user's own card when held) and whether the user holds the
-// card it evolves into. The user's cards are those the gacha routes keep.
+// card it evolves into. The user's cards are those the gacha routes keep. album/addAlbum moves
+// cards from the user into the album (as card/leave refuses, it refuses a locked or deck card),
+// album/releaseAlbum takes a card out of the album.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,6 +20,7 @@ namespace GameServer
         sealed class AlbumCard
         {
             public uint MstCardId, CardNo, CharaId, EvolutionCardId;
+            public int SaleCount;
         }
 
         List<AlbumCard> albumCards;
@@ -38,6 +41,7 @@ namespace GameServer
                     CardNo = row.GetProperty("card_no").GetUInt32(),
                     CharaId = row.GetProperty("mst_chara_id").GetUInt32(),
                     EvolutionCardId = row.GetProperty("evolution_card_id").GetUInt32(),
+                    SaleCount = row.GetProperty("self_sale_count").GetInt32(),
                 });
             string charas = Path.Combine(Path.GetDirectoryName(path), "mst_chara.json");
             if (File.Exists(charas))
@@ -50,7 +54,8 @@ namespace GameServer
         [Route("album/albumList")]
         object AlbumList(Dictionary<string, string> args)
         {
-            var held = new HashSet<uint>(GachaUserOf(Arg(args, "userID")).Cards.Values);
+            GachaUser holder = GachaUserOf(Arg(args, "userID"));
+            var held = new HashSet<uint>(holder.Cards.Values.Concat(holder.Album));
             var albums = AlbumCards().GroupBy(c => c.CharaId).OrderBy(g => g.Key).Select(g => (object)new Dictionary<string, object>
             {
                 ["mstCharaID"] = g.Key,
@@ -87,6 +92,24 @@ namespace GameServer
             }
             bool evolved = card.EvolutionCardId != 0 && user.Cards.ContainsValue(card.EvolutionCardId);
             return new Dictionary<string, object> { ["UserCardData"] = record, ["haveEvolutionFlg"] = evolved ? 1 : 0 };
+        }
+    
+        // album/addAlbum (AddAlbum): the user's cards of mstCardIDs go into the album.
+        [Route("album/addAlbum")]
+        object AddAlbum(Dictionary<string, string> args)
+        {
+            string userId = Arg(args, "userID");
+            List<uint> taken = TakeCards(userId, Arg(args, "mstCardIDs"));
+            if (taken == null) return null;
+            GachaUserOf(userId).Album.UnionWith(taken);
+            return new Dictionary<string, object> { ["userCardDataList"] = UserCardRecords(userId) };
+        }
+
+        // album/releaseAlbum (CardStatus.ReqRemoveAlbum): the card of mstCardID leaves the album; a card not put there is refused.
+        [Route("album/releaseAlbum")]
+        object ReleaseAlbum(Dictionary<string, string> args)
+        {
+            return GachaUserOf(Arg(args, "userID")).Album.Remove(UIntArg(args, "mstCardID", 0)) ? new Dictionary<string, object>() : null;
         }
     }
 }

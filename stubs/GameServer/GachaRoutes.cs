@@ -25,6 +25,9 @@ namespace GameServer
             /// <summary>user_card_id -> mst_card_id.</summary>
             public readonly SortedDictionary<uint, uint> Cards = new SortedDictionary<uint, uint>();
             public readonly Dictionary<uint, DateTime> CardTimes = new Dictionary<uint, DateTime>();
+            /// <summary>The user_card_ids the user locked (card/cardLock), the mst_card_ids put into the album (album/addAlbum), the coins the leaves paid (card/leave).</summary>
+            public readonly HashSet<uint> Locked = new HashSet<uint>(), Album = new HashSet<uint>();
+            public int Coins;
         }
 
         /// <summary>A price of a lineup: price_type 0 bought stones, 1 any stones, else the item price_value.</summary>
@@ -219,7 +222,7 @@ namespace GameServer
                 ["personal_value_total"] = 0,
                 ["personal_value_list"] = new List<object> { 0, 0, 0, 0, 0 },
                 ["personal_bonus_ids"] = new List<object>(),
-                ["lock_flg"] = 0,
+                ["lock_flg"] = user.Locked.Contains(userCardId) ? 1 : 0,
                 ["open_story_count"] = 0,
                 ["max_story_count"] = 0,
                 ["getTime"] = user.CardTimes[userCardId].ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
