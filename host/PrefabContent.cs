@@ -78,6 +78,8 @@ public static class PrefabContent
 			ItemListCreator list = Get<CardList>(Get<Component>(c, "m_UnitGroup"), "m_CardListPrefab").GetItemListCreator;
 			Set(list, "m_ScrollRect", Add<UtilScrollRectEx>(Get<Component>(list, "m_ScrollRect").gameObject));
 		},
+		// The option menu's item list row.
+		[typeof(OptionItemList)] = c => Rect(Get<Component>(c, "m_ItemListItemOrigin")),
 		// The rows that the lists clone.
 		[typeof(MenuRanking)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuRankingItem>("MenuRankingItem"))),
 		[typeof(FriendListMenu)] = c => Set(c, "m_FriendListRectItem", Rect(Resources.Load<FriendListItem>("FriendListItem"))),

@@ -79,9 +79,19 @@ public class CardLeaveTests : IDisposable
 			Assert.Equal(new uint[] { 1 }, cards.Album.ToArray());
 			Assert.Equal(new uint[] { 3 }, cards.Cards.Values.ToArray());
 
-			// The album's card status of card 1 (albumFlag 1): its remove button and the confirm.
-			UnitySceneManager.LoadMenu(SceneId.CardStatus, new Dictionary<string, object> { ["mstCardId"] = 1u, ["albumFlag"] = 1, ["back_menu"] = 42, ["cardParam"] = UserSession.UserCardList[0] }, false);
-			Assert.True(EngineHost.RunUntil(() => Find<CardStatus>() != null && GameHost.Field<bool>(Find<CardStatus>(), "m_isLockDone"), 20));
+			// The option menu's album: the first character's cards, card 1 in the album, its status.
+			AlbumRequester.DeleteCache();
+			UnitySceneManager.LoadMenu(SceneId.AlbumCharaSelect, new Dictionary<string, object> { { "back", SceneId.MainMenu } }, false);
+			Assert.True(EngineHost.RunUntil(() => Find<AlbumCharaSelect>() != null && GameHost.Field<List<CardListScreen>>(Find<AlbumCharaSelect>(), "m_LastList") != null, 20));
+			EngineHost.RunFrames(10);
+			Find<AlbumCharaSelect>().OnClickChara();
+			Assert.True(EngineHost.RunUntil(() => Find<AlbumCharaCardSelect>() != null, 20));
+			EngineHost.RunFrames(30);
+			CardInfo first = GameHost.Field<List<CardInfo>>(GameHost.Field<CharaCardList>(Find<AlbumCharaCardSelect>(), "m_CharaCardList"), "m_Items")[0];
+			Assert.True(first.isAlbum);
+			first.OnClick();
+			Assert.True(EngineHost.RunUntil(() => Find<CardStatus>() != null && GameHost.Field<CardData3>(Find<CardStatus>(), "m_CardParam") != null, 20));
+			EngineHost.RunFrames(60);
 			Find<CardStatus>().OnRemoveAlbum();
 			Assert.True(EngineHost.RunUntil(() => Find<PopupMultiSelect>() != null, 10));
 			Assert.True(GameHost.PressPopupButton(Find<PopupMultiSelect>(), 1));
@@ -96,9 +106,9 @@ public class CardLeaveTests : IDisposable
 		{
 			cards.Items[1] = 3;
 			UnitySceneManager.LoadMenu(SceneId.OptionItemList, null, false);
-			Assert.True(EngineHost.RunUntil(() => Find<OptionItemListItem>() != null && !string.IsNullOrEmpty(GameHost.Field<UnityEngine.UI.Text>(Find<OptionItemListItem>(), "m_txtItemName").text), 20));
-			string[] shown = Find<OptionItemList>().GetComponentsInChildren<OptionItemListItem>().Select(i => GameHost.Field<UnityEngine.UI.Text>(i, "m_txtItemName").text).OrderBy(t => t).ToArray();
-			Assert.Equal(new[] { "Gacha Point × 100", "Item 1 × 3" }, shown);
+			Func<string[]> shown = () => Find<OptionItemList>() == null ? new string[0] : Find<OptionItemList>().GetComponentsInChildren<OptionItemListItem>().Select(i => GameHost.Field<UnityEngine.UI.Text>(i, "m_txtItemName").text).Where(t => !string.IsNullOrEmpty(t)).OrderBy(t => t).ToArray();
+			Assert.True(EngineHost.RunUntil(() => shown().Length == 2, 20));
+			Assert.Equal(new[] { "Gacha Point × 100", "Item 1 × 3" }, shown());
 		}
 	}
 }
