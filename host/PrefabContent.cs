@@ -51,6 +51,10 @@ public static class PrefabContent
 		{
 			Add<CardStatusBackButton>(c.gameObject);
 			Add<CardStoryButton>(c.gameObject);
+			// The skinship map's five value names.
+			Text[] names = new Text[5];
+			for (int i = 0; i < names.Length; i++) names[i] = Child(c.transform, "mapName" + i, typeof(Text)).GetComponent<Text>();
+			Set(c, "m_PersonalmapNameLbls", names);
 			Set(c, "m_PrefabCardInfo", Resources.Load<CardInfo>("CardInfo").gameObject);
 			Add<Button>(Get<GameObject>(c, "m_PrefabCardZoomTapGuard"));
 		},
