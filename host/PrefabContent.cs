@@ -103,6 +103,18 @@ public static class PrefabContent
 			for (int i = 0; i < states.Length; i++) states[i] = Child(lockSwitch.transform, "lock" + i, typeof(Button));
 			Set(lockSwitch, "m_Objects", states);
 		},
+		// The troop select's deck pages, one per deck page the popup's deck holds (PopupTroopSelect.Start: DeckInit(10, 0)).
+		[typeof(PopupTroopSelect)] = c =>
+		{
+			Transform pages = Get<PagingGrid>(c, "m_Page").transform;
+			for (int i = pages.childCount; i < DeckPages; i++) Child(pages, "Page" + i);
+		},
+		// The wave-start cut-in's banner: the wave number's image (BattleCutInBossStart.Initialize sets CharaImgs[0]).
+		[typeof(BattleCutInBossStart)] = c =>
+		{
+			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInBossPref"));
+			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "wave", typeof(Image)).GetComponent<Image>() });
+		},
 		// The story background's two images, each with its mover.
 		[typeof(StoryComBack)] = c =>
 		{

@@ -67,9 +67,14 @@ public class BattleCharaManager
 		return actor;
 	}
 
+	/// <summary>
+	/// 回復要請: 受けて回復の通信が済んだら、キャラのHPをログ(回復の行動)のHPに戻す. 断ればそのまま.
+	/// </summary>
 	public void DirectingRequestHeal(int actorId, Hashtable requestHash, Action<Hashtable, Action> APIHeal, Action rejectHealCallback, Action endCallback)
 	{
-		GetBattleChara(actorId).DirectingRequestHeal(requestHash, APIHeal, rejectHealCallback, endCallback);
+		BattleChara chara = GetBattleChara(actorId);
+		uint healedHp = SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.UserHpValues[actorId];
+		chara.DirectingRequestHeal(requestHash, (hash, done) => APIHeal(hash, () => { chara.SetHP(healedHp, 0u); done(); }), rejectHealCallback, endCallback);
 	}
 
 	/// <summary>

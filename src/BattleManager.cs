@@ -1157,21 +1157,14 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	}
 
 	/// <summary>
-	/// リタイア: 演出を止め、バトルのリソースを解放してバトルを選んだメニューへ戻る.
+	/// リタイア: 演出を止め、負けとしてリザルトを送り、バトルのリソースを解放してバトルを選んだメニューへ戻る
+	/// (コンティニューを断った負けと同じ).
 	/// </summary>
 	public void Retire()
 	{
 		StopAllCoroutines();
-		SceneId menu = SceneId.MenuStageBattleSelect;
-		if (m_BattleType == BattleType.PvPBattle)
-		{
-			menu = SceneId.MenuPvPBattleSelect;
-		}
-		else if (m_BattleType == BattleType.CoopBattle)
-		{
-			menu = SceneId.MenuCoopRaid;
-		}
-		LoadMenuSceneAndAllReleaseResource(menu, null);
+		ChangeBattleMode(BattleMode.Wait);
+		APIResult(BattleConfig.BattleResultType.Lose, () => ChangeBattleMode(BattleMode.ReleaseResource));
 	}
 
 	/// <summary>リザルトの応答をまだ受け取っていなければ true.</summary>

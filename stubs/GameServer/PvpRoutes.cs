@@ -19,7 +19,13 @@ namespace GameServer
         {
             public uint EnemyUserId, SeasonId;
             public bool Won, Reported;
+            /// <summary>The fight as played: its log and the heals it offered and the game took.</summary>
+            public BattleRecord Fight = new BattleRecord();
         }
+
+        /// <summary>Each user's PvP points: a win adds PvpWinPoints, a loss takes PvpLosePoints (not below 0).</summary>
+        public readonly Dictionary<string, int> PvpPoints = new Dictionary<string, int>();
+        public const int PvpWinPoints = 10, PvpLosePoints = 5;
 
         /// <summary>Each user's PvP battles, the last one open until pvp/result.</summary>
         public readonly Dictionary<string, List<PvpRecord>> PvpBattles = new Dictionary<string, List<PvpRecord>>();
@@ -79,14 +85,16 @@ namespace GameServer
             var enemies = PvpFighters(GachaUserOf(enemyId.ToString(CultureInfo.InvariantCulture)).Cards.Values.Take(BattleCharaMax));
             if (players.Count == 0 || enemies.Count == 0) throw new ArgumentException("empty deck");
 
-            var log = PlayFight(players, enemies, out bool won);
+            var record = new PvpRecord { EnemyUserId = enemyId, SeasonId = QuestArg(args, "mstPvpID") };
+            var log = PlayFight(players, enemies, 1, record.Fight, out record.Won);
+            record.Fight.Logs[0] = log;
             if (!PvpBattles.ContainsKey(user)) PvpBattles[user] = new List<PvpRecord>();
-            PvpBattles[user].Add(new PvpRecord { EnemyUserId = enemyId, SeasonId = QuestArg(args, "mstPvpID"), Won = won });
+            PvpBattles[user].Add(record);
 
             Func<BattleFighter, object> card = f => new Dictionary<string, object> { ["user_card_id"] = f.Slot + 1, ["mst_card_id"] = f.CardId, ["hp"] = f.MaxHp, ["max_hp"] = f.MaxHp };
             return new Dictionary<string, object>
             {
-                ["recoveryPoint"] = 3, ["maxRecoveryPoint"] = 3, ["questListType"] = 0,
+                ["recoveryPoint"] = BattleRecoveryMax, ["maxRecoveryPoint"] = BattleRecoveryMax, ["questListType"] = 0,
                 ["enemyUserName"] = enemy.Name ?? "",
                 ["waveID"] = 1, ["waveKind"] = 0, ["battleNum"] = 1, ["nextEventID"] = 0, ["waveStatus"] = 0, ["bgmID"] = 1,
                 ["battleLog"] = log,
@@ -106,12 +114,25 @@ namespace GameServer
             if (battle == null || battle.Reported) throw new InvalidOperationException("no PvP battle to close");
             battle.Reported = true;
             battle.Won = battle.Won && QuestArg(args, "isWin") == 1;
+            PvpPoints.TryGetValue(user, out int points);
+            PvpPoints[user] = battle.Won ? points + PvpWinPoints : Math.Max(0, points - PvpLosePoints);
             var resultData = new Dictionary<string, object>
             {
                 ["userInfo"] = new Dictionary<string, object> { ["exp"] = 0, ["beforeExp"] = 0, ["beforeLevel"] = 1, ["afterLevel"] = 1, ["userMaxLevel"] = 100 },
                 ["waveReward"] = new List<object>(), ["areaReward"] = new List<object>(),
             };
-            return new Dictionary<string, object> { ["resultData"] = resultData, ["userInfo"] = new Dictionary<string, object> { ["stoneHeal"] = 0 } };
+            return new Dictionary<string, object> { ["resultData"] = resultData, ["userInfo"] = StoneInfo(user) };
+        }
+
+        // pvp/recovery (BattleManager.APIHeal in a PvP battle): the heal that the open battle's log offered at that turn.
+        [Route("pvp/recovery")]
+        object PvpRecovery(Dictionary<string, string> args)
+        {
+            string user = Arg(args, "userID");
+            var battle = PvpBattles.TryGetValue(user, out var list) ? list.LastOrDefault() : null;
+            if (battle == null || battle.Reported) throw new RouteError(ErrorBadRequest, "no open PvP battle");
+            PayHeal(battle.Fight, 0, QuestArg(args, "turnID"));
+            return new Dictionary<string, object> { ["userInfo"] = StoneInfo(user) };
         }
     }
 }

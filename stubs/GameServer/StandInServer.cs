@@ -113,10 +113,17 @@ namespace GameServer
                 return;
             }
             object result;
-            lock (gate) result = handler(args);
+            int code = 0;
+            try { lock (gate) result = handler(args); }
+            catch (RouteError refused)
+            {
+                // A wrong request: the envelope's code, which the game shows as an error.
+                code = refused.Code;
+                result = new Dictionary<string, object> { ["message"] = refused.Message };
+            }
             var envelope = new Dictionary<string, object>
             {
-                ["code"] = 0,
+                ["code"] = code,
                 ["maintenance"] = 0,
                 ["serverTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
                 ["masterVersion"] = MasterVersion,
