@@ -115,6 +115,8 @@ public static class PrefabContent
 			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInBossPref"));
 			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "wave", typeof(Image)).GetComponent<Image>() });
 		},
+		// A recovery row's two button looks: stone and item (PopupRecoveryItem.Init).
+		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero), Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero) }),
 		// The story background's two images, each with its mover.
 		[typeof(StoryComBack)] = c =>
 		{

@@ -88,8 +88,10 @@ namespace GameServer
                 }
                 quests.Add(new Dictionary<string, object> { ["questID"] = MstU(quest, "mst_quest_id"), ["areaList"] = list, ["listImage"] = "quest_" + MstU(quest, "mst_quest_id") });
             }
-            // The decks go with the list (the game takes userDeckDataList from any answer): the troop select shows them.
-            return new Dictionary<string, object> { ["questList"] = quests, ["appearBossFlg"] = 0, ["questType"] = 0, ["userDeckDataList"] = UnitResult(user)["userDeckDataList"] };
+            // The decks and the user (BP) go with the list (the game takes them from any answer): the troop select checks them.
+            var answer = new Dictionary<string, object> { ["questList"] = quests, ["appearBossFlg"] = 0, ["questType"] = 0, ["userDeckDataList"] = UnitResult(user)["userDeckDataList"] };
+            if (Find(args) is User account) answer["userData"] = UserData(account);
+            return answer;
         }
 
         /// <summary>The news that common/infolist answers (none unless a test adds some).</summary>

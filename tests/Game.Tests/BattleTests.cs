@@ -6,8 +6,9 @@ using UnityEngine;
 using Xunit;
 
 // The quest job as the game joins it: the main menu's battle button, the battle select, the quest
-// list (battle/questList), a helper (battle/getHelpUserDataList), the troop, battle/generator, the
-// Battle scene replaying the server's log to the win, battle/result, and back to the quest menu.
+// list (battle/questList, with the user's decks and BP), a helper (battle/getHelpUserDataList), the
+// troop's go button, battle/generator, the Battle scene replaying the server's waves to the win,
+// battle/result, and back to the quest menu; and the go button with too little BP.
 public class BattleTests : IDisposable
 {
 	public void Dispose() => EngineHost.Reset();
@@ -16,49 +17,78 @@ public class BattleTests : IDisposable
 
 	static List<PresetParameters> Quests(MenuStageBattleSelect menu) => GameHost.Field<List<PresetParameters>>(menu, "m_questList");
 
+	/// <summary>A logged-in user with bp BP, holding cards 1, 3 and 4 in deck 1 on the server, at the troop select of the quest's area.</summary>
+	static MenuStageBattleSelect OpenTroopSelect(StandInServer server, int area, int bp, out string user)
+	{
+		MainMenu main = GameHost.BootToMainMenu(server.Port);
+		Assert.NotNull(main);
+		user = UserSession.CurrentSession.ToString();
+		server.Users[UserSession.CurrentSession].Bp = bp;
+		uint slot = 0;
+		foreach (uint card in new uint[] { 1, 3, 4 })
+		{
+			server.GachaUserOf(user).Cards[900 + card] = card; server.GachaUserOf(user).CardTimes[900 + card] = DateTime.Now;
+			server.DecksOf(user)[0][slot++] = card;
+		}
+		typeof(MainMenu).GetMethod("OnClickBattle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+		MenuBattleSelect select = null;
+		Assert.True(EngineHost.RunUntil(() => (select = Find<MenuBattleSelect>()) != null && !ScreenManager.FadeEnabled, 20));
+		select.OnTouchMainBattle(0);
+		MenuStageBattleSelect stage = null;
+		Assert.True(EngineHost.RunUntil(() => (stage = Find<MenuStageBattleSelect>()) != null && Quests(stage).Count > 0, 20));
+		stage.OnSelectQuest(0, area);
+		PopupHelpSelect help = null;
+		Assert.True(EngineHost.RunUntil(() => (help = Find<PopupHelpSelect>()) != null && GameHost.Field<List<FriendUser>>(help, "m_Record") != null, 20));
+		stage.OnSelectSupport(GameHost.Field<List<FriendUser>>(help, "m_Record")[0]);
+		EngineHost.RunFrames(30);
+		return stage;
+	}
+
 	[Fact]
-	public void QuestBattleReplaysTheServersLogToTheWinAndReturnsToTheQuestMenu()
+	public void QuestBattleReplaysTheServersWavesToTheWinAndReturnsToTheQuestMenu()
 	{
 		using (var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0, NewUserTutorialProgress = 999999 })
 		{
 			server.Start();
-			MainMenu main = GameHost.BootToMainMenu(server.Port);
-			Assert.NotNull(main);
-			// The deck that the tutorial's unit edit leaves (the server stand-in's new users hold no cards).
-			UserSession.DeckList = new List<DeckInfo> { new DeckInfo(new Dictionary<string, object> { ["deckName"] = "Deck 1", ["mstCardIDs"] = new List<object> { 1L, 3L, 4L } }) };
-			string user = UserSession.CurrentSession.ToString();
-
-			typeof(MainMenu).GetMethod("OnClickBattle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
-			MenuBattleSelect select = null;
-			Assert.True(EngineHost.RunUntil(() => (select = Find<MenuBattleSelect>()) != null && !ScreenManager.FadeEnabled, 20));
-			select.OnTouchMainBattle(0);
-			MenuStageBattleSelect stage = null;
-			Assert.True(EngineHost.RunUntil(() => (stage = Find<MenuStageBattleSelect>()) != null && Quests(stage).Count > 0, 20));
+			MenuStageBattleSelect stage = OpenTroopSelect(server, 0, 5, out string user);
 			Assert.Equal(new uint[] { 1, 2 }, Quests(stage)[0].AreaEntries.ConvertAll(a => a.AreaId).ToArray());
 			Assert.False(Quests(stage)[0].AreaEntries[1].PossibleFlag);
+			Find<PopupTroopSelect>().OnGoBattle();
 
-			stage.OnSelectQuest(0, 0);
-			PopupHelpSelect help = null;
-			Assert.True(EngineHost.RunUntil(() => (help = Find<PopupHelpSelect>()) != null && GameHost.Field<List<FriendUser>>(help, "m_Record") != null, 20));
-			stage.OnSelectSupport(GameHost.Field<List<FriendUser>>(help, "m_Record")[0]);
-			stage.OnGoBattle(0);
-
-			// The Battle scene replays the whole log (its last entry marks the enemies gone) and reports the win.
+			// The Battle scene replays every wave (each log's last entry marks the enemies gone) and reports the win.
 			BattleManager battle = null;
 			Assert.True(EngineHost.RunUntil(() => (battle = Find<BattleManager>()) != null, 20));
-			Assert.True(EngineHost.RunUntil(() => server.Battles.TryGetValue(user, out var b) && b.Reported, 60));
+			Assert.Equal(4, server.Users[UserSession.CurrentSession].Bp);
+			Assert.True(EngineHost.RunUntil(() => server.Battles.TryGetValue(user, out var b) && b.Reported, 120));
 			Assert.True(server.Battles[user].Won);
+			Assert.Equal(2, GameHost.Field<int>(battle, "m_NowWaveNum"));
 			List<BattleActionRecord> log = GameHost.Field<List<BattleActionRecord>>(battle, "m_Battle_log");
 			Assert.Equal(log.Count - 1, GameHost.Field<int>(battle, "m_NowBattleLogCount"));
-			// The enemies' hits landed on the player's cards: their hp is what the log's last entry says.
+			// The enemies' hits landed on the player's cards: their hp is what the last log's last entry says.
 			BattleCharaManager players = GameHost.Field<BattleCharaManager>(battle, "m_BtPlayerManager");
-			for (int i = 0; i < 3; i++) Assert.Equal((long)log[log.Count - 1].UserHpValues[i], players.GetBattleChara(i).Hp);
+			for (int i = 0; i < 4; i++) Assert.Equal((long)log[log.Count - 1].UserHpValues[i], players.GetBattleChara(i).Hp);
 			Assert.True(players.GetBattleChara(0).Hp < 1000);
 			Assert.Contains(1u, server.ClearedAreas[user]);
 
 			// Back at the quest menu, the won area opens the next one.
 			Assert.True(EngineHost.RunUntil(() => Find<BattleManager>() == null && (stage = Find<MenuStageBattleSelect>()) != null && Quests(stage).Count > 0, 30));
 			Assert.True(Quests(stage)[0].AreaEntries[1].PossibleFlag);
+		}
+	}
+
+	[Fact]
+	public void TooLittleBattlePointsOpensTheRecoveryPopupAndSendsNothing()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0, NewUserTutorialProgress = 999999 })
+		{
+			server.Start();
+			// Area 2 takes 3 BP; the user has 2.
+			OpenTroopSelect(server, 1, 2, out string user);
+			Find<PopupTroopSelect>().OnGoBattle();
+			Assert.True(EngineHost.RunUntil(() => Find<PopupRecovery>() != null, 10));
+			EngineHost.RunFrames(30);
+			Assert.False(server.Battles.ContainsKey(user));
+			Assert.Null(Find<BattleManager>());
 		}
 	}
 }
