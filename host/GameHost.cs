@@ -206,13 +206,22 @@ public static class GameHost
 		MainMenu menu = null;
 		bool shown = EngineHost.RunUntil(() =>
 		{
-			PopupRewardItem reward = UnityEngine.Object.FindObjectOfType<PopupRewardItem>();
-			if (reward != null && reward.IsVisible && !reward.IsInteractive) reward.Close();
-			Input.SetMouse(Vector3.zero, reward == null && UnityEngine.Object.FindObjectOfType<LoginBonusMenu>() != null ? 0 : -1);
+			TapThroughLoginBonus();
 			menu = UnityEngine.Object.FindObjectOfType<MainMenu>();
 			return menu != null && Field<UnityEngine.UI.Text>(Field<MainMenuHeader>(menu, "m_MainMenuHeader"), "m_UserNameLbl").text == UserSession.UserNickname && !string.IsNullOrEmpty(UserSession.UserNickname);
 		}, timeoutSeconds);
 		return shown ? menu : null;
+	}
+
+	/// <summary>
+	/// One frame's taps of a player who goes on past the day's login bonus: its reward popup closed
+	/// once it takes input, then a touch on the bonus menu. Called in a RunUntil's condition.
+	/// </summary>
+	public static void TapThroughLoginBonus()
+	{
+		PopupRewardItem reward = UnityEngine.Object.FindObjectOfType<PopupRewardItem>();
+		if (reward != null && reward.IsVisible && !reward.IsInteractive) reward.Close();
+		Input.SetMouse(Vector3.zero, reward == null && UnityEngine.Object.FindObjectOfType<LoginBonusMenu>() != null ? 0 : -1);
 	}
 
 	/// <summary>

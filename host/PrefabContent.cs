@@ -146,6 +146,20 @@ public static class PrefabContent
 		},
 		// The SNS popup's two share button labels (Twitter, Line: PopupOptionSns.ExtetnalIds).
 		[typeof(PopupOptionSns)] = c => Set(c, "m_Texts", new[] { Child(c.transform, "twitter", typeof(Text)).GetComponent<Text>(), Child(c.transform, "line", typeof(Text)).GetComponent<Text>() }),
+		// The troop select's deck pages, one per deck page the popup's deck holds (PopupTroopSelect.Start: DeckInit(10, 0)).
+		[typeof(PopupTroopSelect)] = c =>
+		{
+			Transform pages = Get<PagingGrid>(c, "m_Page").transform;
+			for (int i = pages.childCount; i < DeckPages; i++) Child(pages, "Page" + i);
+		},
+		// The wave-start cut-in's banner: the wave number's image (BattleCutInBossStart.Initialize sets CharaImgs[0]).
+		[typeof(BattleCutInBossStart)] = c =>
+		{
+			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInBossPref"));
+			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "wave", typeof(Image)).GetComponent<Image>() });
+		},
+		// A recovery row's two button looks: stone and item (PopupRecoveryItem.Init).
+		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero), Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero) }),
 		// The story background's two images, each with its mover.
 		[typeof(StoryComBack)] = c =>
 		{

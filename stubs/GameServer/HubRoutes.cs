@@ -95,11 +95,6 @@ namespace GameServer
             result["favorite_chara_id"] = FavoriteCharas.TryGetValue(id, out var chara) ? chara : 1u;
             result["isInfoFlg"] = NewsOf(id).Any(n => (int)((Dictionary<string, object>)n)["new_flg"] == 1) ? 1 : 0;
             result["isPresentFlg"] = PresentsOf(id).Any(p => p.Received == null) ? 1 : 0;
-            result["missionDataList"] = new Dictionary<string, object>
-            {
-                ["missionType"] = 1,
-                ["receivableCount"] = BeginnerMissions.Count(m => MissionState(id, m) == 2),
-            };
             result["userItemDataList"] = GachaHoldings(id, GachaUserOf(id))["userItemDataList"];
             if (EventNotice != null && !SetOf(MoviesViewed, id).Contains(Convert.ToUInt32(EventNotice["mstEventNoticeID"])))
                 result["eventMovieData"] = EventNotice;

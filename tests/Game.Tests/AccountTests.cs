@@ -33,7 +33,9 @@ public class AccountTests : IDisposable
 			MainMenu main = GameHost.BootToMainMenu(server.Port);
 			Assert.NotNull(main);
 			string device = Application.persistentDataPath, user = UserSession.CurrentSession.ToString();
-			UserSession.DeckList = new List<DeckInfo> { new DeckInfo(new Dictionary<string, object> { ["deckName"] = "Deck 1", ["mstCardIDs"] = new List<object> { 1L, 3L, 4L } }) };
+			// The user's first deck on the server (battle/questList hands the decks to the game).
+			uint[] deck = server.DecksOf(user)[0];
+			deck[0] = 1; deck[1] = 3; deck[2] = 4;
 			Call(main, "OnClickBattle");
 			MenuBattleSelect select = null;
 			Assert.True(EngineHost.RunUntil(() => (select = Find<MenuBattleSelect>()) != null && !ScreenManager.FadeEnabled, 20));

@@ -107,8 +107,8 @@ public class CardLeaveTests : IDisposable
 			cards.Items[1] = 3;
 			UnitySceneManager.LoadMenu(SceneId.OptionItemList, null, false);
 			Func<string[]> shown = () => Find<OptionItemList>() == null ? new string[0] : Find<OptionItemList>().GetComponentsInChildren<OptionItemListItem>().Select(i => GameHost.Field<UnityEngine.UI.Text>(i, "m_txtItemName").text).Where(t => !string.IsNullOrEmpty(t)).OrderBy(t => t).ToArray();
-			Assert.True(EngineHost.RunUntil(() => shown().Length == 2, 20));
-			Assert.Equal(new[] { "Gacha Point × 100", "Item 1 × 3" }, shown());
+			Assert.True(EngineHost.RunUntil(() => shown().Length == 3, 20));
+			Assert.Equal(new[] { "BP Recovery × 1", "Gacha Point × 100", "Item 1 × 3" }, shown());
 		}
 	}
 }
