@@ -52,15 +52,44 @@ public static class PrefabContent
 		// The draw menu's lineup tab: the group button's look.
 		[typeof(GachaMenu)] = c => Set(c, "m_ButtonContent", Add<MenuButtonContents>(Resources.Load<GachaGroupBtn>("GachaGroupBtn").gameObject)),
 		[typeof(PopupGachaConsumeConfirm)] = c => Add<RawImage>(Get<Component>(c, "m_FlameImagePattern").gameObject),
+		// The rate list's rate labels, one per rarity (GameConfig.Rarity2; the items index them by rarity - 1).
+		[typeof(GachaDisChargeRareTypeListItem)] = c => Set(c, "m_RareRateLbl", Labels(c.transform, "rate")),
+		[typeof(GachaDecisionDisChargeRareTypeListItem)] = c =>
+		{
+			Set(c, "m_DecisionRareTypeLbls", new GachaDisChargeRareTypeLbl { m_RareNameLbls = Labels(c.transform, "decisionName"), m_RareValueLbls = Labels(c.transform, "decisionRate") });
+			Set(c, "m_RareTypeLbls", new GachaDisChargeRareTypeLbl { m_RareNameLbls = Labels(c.transform, "name"), m_RareValueLbls = Labels(c.transform, "rate") });
+		},
 		// A card's picture is a button wherever it is shown (detail, draw result, album).
 		[typeof(CardInfo)] = c => Add<Button>(c.gameObject),
 		// A card list's grid item.
 		[typeof(CardList)] = c => Set(c, "m_CardGridItemRect", Rect(Resources.Load<CardGridItem>("CardGridItem"))),
-		// The card detail's card picture prefab and its zoom guard button.
+		// The card detail's card picture prefab and its zoom guard button; its back and story buttons.
 		[typeof(CardStatus)] = c =>
 		{
+			Add<CardStatusBackButton>(c.gameObject);
+			Add<CardStoryButton>(c.gameObject);
+			// The skinship map's five value names.
+			Text[] names = new Text[5];
+			for (int i = 0; i < names.Length; i++) names[i] = Child(c.transform, "mapName" + i, typeof(Text)).GetComponent<Text>();
+			Set(c, "m_PersonalmapNameLbls", names);
 			Set(c, "m_PrefabCardInfo", Resources.Load<CardInfo>("CardInfo").gameObject);
 			Add<Button>(Get<GameObject>(c, "m_PrefabCardZoomTapGuard"));
+		},
+		// The card sort popup: one switch per sort key (PopupCardSort.SortKey), its "on" look a button.
+		[typeof(PopupCardSort)] = c =>
+		{
+			Transform group = Get<MenuButtonGroup>(c, "m_ButtonGroup").transform;
+			for (int i = 0; i < 9; i++)
+			{
+				GameObject key = Child(group, "sort" + i, typeof(SwitchObject));
+				Set(key.GetComponent<SwitchObject>(), "m_OnObjects", new[] { Child(key.transform, "on", typeof(Button)) });
+			}
+		},
+		// The card filter popup: "all" and one switch per army (FilterPopupBase.PresetValues), "all" and three per element, all on.
+		[typeof(PopupCardFilter)] = c =>
+		{
+			foreach (var group in new[] { ("m_ArmyButtonGroup", 8), ("m_ElementButtonGroup", 4) })
+				for (int i = 0; i < group.Item2; i++) Child(Get<MenuButtonGroup>(c, group.Item1).transform, "filter" + i, typeof(SwitchObject)).GetComponent<SwitchObject>().IsOn = true;
 		},
 		// The deck pages, each with its "GroupRoot", and the deck list's scroll rect.
 		[typeof(UnitEdit)] = c =>
@@ -70,6 +99,8 @@ public static class PrefabContent
 			ItemListCreator list = Get<CardList>(Get<Component>(c, "m_UnitGroup"), "m_CardListPrefab").GetItemListCreator;
 			Set(list, "m_ScrollRect", Add<UtilScrollRectEx>(Get<Component>(list, "m_ScrollRect").gameObject));
 		},
+		// The option menu's item list row.
+		[typeof(OptionItemList)] = c => Rect(Get<Component>(c, "m_ItemListItemOrigin")),
 		// The rows that the lists clone.
 		[typeof(MenuRanking)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuRankingItem>("MenuRankingItem"))),
 		[typeof(FriendListMenu)] = c => Set(c, "m_FriendListRectItem", Rect(Resources.Load<FriendListItem>("FriendListItem"))),
@@ -77,6 +108,11 @@ public static class PrefabContent
 		[typeof(MissionMenuBeginner)] = c =>
 		{
 			for (int i = 0; i < 3; i++) UnityEngine.Object.Instantiate(Resources.Load<MissionItemBeginner>("MissionItemBeginner"), Get<RectTransform>(c, "m_ItemRoot"), false);
+		},
+		// The daily missions' three rows under the item root (the server's day has three missions).
+		[typeof(MissionMenuDaily)] = c =>
+		{
+			for (int i = 0; i < 3; i++) UnityEngine.Object.Instantiate(Resources.Load<MissionItemDaily>("MissionItemDaily"), Get<RectTransform>(c, "m_ItemRoot"), false);
 		},
 		// The album's character roll: three places, each showing a character.
 		[typeof(AlbumCharaRoll)] = c =>
@@ -113,6 +149,22 @@ public static class PrefabContent
 			for (int i = 0; i < states.Length; i++) states[i] = Child(lockSwitch.transform, "lock" + i, typeof(Button));
 			Set(lockSwitch, "m_Objects", states);
 		},
+		// The SNS popup's two share button labels (Twitter, Line: PopupOptionSns.ExtetnalIds).
+		[typeof(PopupOptionSns)] = c => Set(c, "m_Texts", new[] { Child(c.transform, "twitter", typeof(Text)).GetComponent<Text>(), Child(c.transform, "line", typeof(Text)).GetComponent<Text>() }),
+		// The troop select's deck pages, one per deck page the popup's deck holds (PopupTroopSelect.Start: DeckInit(10, 0)).
+		[typeof(PopupTroopSelect)] = c =>
+		{
+			Transform pages = Get<PagingGrid>(c, "m_Page").transform;
+			for (int i = pages.childCount; i < DeckPages; i++) Child(pages, "Page" + i);
+		},
+		// The wave-start cut-in's banner: the wave number's image (BattleCutInBossStart.Initialize sets CharaImgs[0]).
+		[typeof(BattleCutInBossStart)] = c =>
+		{
+			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInBossPref"));
+			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "wave", typeof(Image)).GetComponent<Image>() });
+		},
+		// A recovery row's two button looks: stone and item (PopupRecoveryItem.Init).
+		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero), Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero) }),
 		// The story background's two images, each with its mover.
 		[typeof(StoryComBack)] = c =>
 		{
@@ -136,6 +188,14 @@ public static class PrefabContent
 		foreach (Type type in components) go.AddComponent(type);
 		go.transform.SetParent(parent, false);
 		return go;
+	}
+
+	/// <summary>A Text child per rarity.</summary>
+	static Text[] Labels(Transform parent, string name)
+	{
+		Text[] labels = new Text[Enum.GetValues(typeof(GameConfig.Rarity2)).Length];
+		for (int i = 0; i < labels.Length; i++) labels[i] = Child(parent, name + i, typeof(Text)).GetComponent<Text>();
+		return labels;
 	}
 
 	static RectTransform Rect(Component c) => c.transform as RectTransform ?? c.gameObject.AddComponent<RectTransform>();

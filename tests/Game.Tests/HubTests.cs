@@ -39,7 +39,8 @@ public class HubTests : IDisposable
 			MainMenu menu = GameHost.BootToMainMenu(server.Port, "Kaede");
 			Assert.NotNull(menu);
 			Assert.Equal(2, Field<MenuBannerList>(menu, "m_BottomBannerList").GetPagingGrid.PageCount);
-			Assert.False(Field<GameObject>(menu, "m_PresentBadge").activeSelf);
+			// The day's login bonus is in the present box.
+			Assert.True(Field<GameObject>(menu, "m_PresentBadge").activeSelf);
 			// The news of the first entry; its close lets the leader speak.
 			PopupNews news = null;
 			Assert.True(EngineHost.RunUntil(() => (news = Find<PopupNews>()) != null, 10));
@@ -50,8 +51,9 @@ public class HubTests : IDisposable
 			Assert.Contains(line.text, new[] { "Kaede様、おかえりなさいませ", server.LeaderLines[1] });
 			// A present given shows its badge on the next visit, with the unread news.
 			server.GivePresent(UserId, 1, 0, 10, "gift");
+			MainMenu first = menu;
 			UnitySceneManager.LoadMenu(SceneId.MainMenu, null, false);
-			Assert.True(EngineHost.RunUntil(() => { menu = Find<MainMenu>(); return HeaderShown(menu) && Field<GameObject>(menu, "m_PresentBadge").activeSelf; }, 20));
+			Assert.True(EngineHost.RunUntil(() => { menu = Find<MainMenu>(); return !ReferenceEquals(menu, first) && HeaderShown(menu) && Field<GameObject>(menu, "m_PresentBadge").activeSelf; }, 20));
 			Assert.True(Field<GameObject>(menu, "m_NewsIcon").activeSelf);
 			Assert.Equal(2, server.Users.Values.Single().MainMenuVisits);
 		}
@@ -132,7 +134,7 @@ public class HubTests : IDisposable
 			server.Start();
 			LogIn(server, "Yui");
 			EventAnnounce announce = null;
-			Assert.True(EngineHost.RunUntil(() => (announce = Find<EventAnnounce>()) != null, 30));
+			Assert.True(EngineHost.RunUntil(() => { GameHost.TapThroughLoginBonus(); return (announce = Find<EventAnnounce>()) != null; }, 30));
 			announce.OnClickEnd();
 			Assert.True(EngineHost.RunUntil(() => HeaderShown(Find<MainMenu>()), 20));
 			Assert.Contains(3u, server.MoviesViewed[UserId]);
@@ -149,7 +151,7 @@ public class HubTests : IDisposable
 			server.Start();
 			LogIn(server, "Aoi");
 			StoryScenario scenario = null;
-			Assert.True(EngineHost.RunUntil(() => (scenario = Find<StoryScenario>()) != null, 30));
+			Assert.True(EngineHost.RunUntil(() => { GameHost.TapThroughLoginBonus(); return (scenario = Find<StoryScenario>()) != null; }, 30));
 			EngineHost.RunFrames(60);
 			// Tapped through to the story's end, back to the main menu, which reports the bite mark finished.
 			Assert.True(EngineHost.RunUntil(() => { if (scenario != null) scenario.OnTouchTextEria(); return HeaderShown(Find<MainMenu>()); }, 30));

@@ -47,7 +47,7 @@ public class RegisterTests : IDisposable
 			// Stored (encrypted, as the game writes its downloads) under the same path in the download folder.
 			Assert.True(new FileInfo(Path.Combine(NumberFormatter.GetDownloadDirectory(), "text", "Menu.json")).Length > 0);
 			Assert.Contains("\"path\":\"text/Menu.json\"", File.ReadAllText(ResourceDownloader.SavePath));
-			Assert.Equal(1, PlayerPrefsStore.GetIntPref(CacheDownloadKind.ShortDownloading, 0));
+			Assert.True(EngineHost.RunUntil(() => PlayerPrefsStore.GetIntPref(CacheDownloadKind.ShortDownloading, 0) == 1, 10));
 			// The texts are loaded again after the download, from the downloaded file.
 			Assert.True(EngineHost.RunUntil(TextLocalizer.IsTextLoadComplete, 10));
 			Assert.Equal("はい", TextLocalizer.GetText("common_yes", "?"));
@@ -72,7 +72,7 @@ public class RegisterTests : IDisposable
 	}
 
 	// The title's data repair: a quick download, then the download scene (tips, the download
-	// notice, every file of the list again) and the login to the main menu.
+	// notice, every file of the list again) and the login.
 	[Fact]
 	public void RepairFromTheTitleRunsTheDownloadSceneAndLogsIn()
 	{
@@ -93,8 +93,8 @@ public class RegisterTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => (notice = UnityEngine.Object.FindObjectOfType<PopupMultiSelect>()) != null, 30));
 			Assert.True(GameHost.PressPopupButton(notice, 0));
 			// The download scene fetches the list again (the repair dropped the record of downloaded
-			// files), then logs in to the main menu.
-			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<MainMenu>() != null, 60));
+			// files), then logs in: the day's first login opens the login bonus on its way to the main menu.
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoginBonusMenu>() != null, 60));
 			Assert.Equal(new[] { "text/Menu.json", "text/Menu.json" }, server.FilesServed);
 			Assert.Equal(1, server.Users[UserSession.CurrentSession].Logins);
 			Assert.Equal(0, PlayerPrefsStore.GetIntPref(CacheDownloadKind.ResourcesDownloading, 0));
