@@ -56,7 +56,8 @@ public static class GameHost
 	/// </summary>
 	public static void RegisterScenes()
 	{
-		EngineHost.RegisterScene("Boot", typeof(Boot));
+		// The debug boot screen: its environment label, the debug menu and the FPS figure beside Boot.
+		EngineHost.RegisterScene("Boot", typeof(Boot), typeof(DebugBoot), typeof(DebugMenu), typeof(DebugCheckFPS));
 		EngineHost.RegisterScene("Title", typeof(TitleMenu));
 		EngineHost.RegisterScene("MainMenu", typeof(MainMenuScene));
 		EngineHost.RegisterScene("Story", typeof(StoryScene));
@@ -68,6 +69,8 @@ public static class GameHost
 		EngineHost.RegisterScene("GachaSupplyMenu", null);
 		EngineHost.RegisterScene("Splash", typeof(Splash));
 		EngineHost.RegisterScene("Blank", typeof(BlankScene));
+		// The test battle scene that Boot.OnMoveBattle opens, with the debug menu.
+		EngineHost.RegisterScene("MenuBattle", typeof(TestBattle), typeof(DebugMenu));
 	}
 
 	/// <summary>

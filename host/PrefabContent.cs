@@ -169,6 +169,12 @@ public static class PrefabContent
 		// The recovery popup's rows (the stones row and one per held item) stand in its button group; a row's two looks: stones, item.
 		[typeof(PopupRecovery)] = c => Get<Component>(c, "m_Item").transform.SetParent(Get<Component>(c, "m_ButtonGroup").transform, false),
 		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Resources.Load<Sprite>("recovery_stone"), Resources.Load<Sprite>("recovery_item") }),
+		// The debug menu: its button group hidden until OnClickDebug, the origin button a button.
+		[typeof(DebugMenu)] = c =>
+		{
+			Get<MenuButtonGroup>(c, "m_Menu").gameObject.SetActive(false);
+			Add<Button>(Get<MenuButtonContents>(c, "m_ButtonOrigin").gameObject);
+		},
 	};
 
 	/// <summary>Adds the entry of the component's class (if any) to a placeholder prefab just made.</summary>

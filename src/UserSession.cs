@@ -156,7 +156,7 @@ public partial class UserSession
 		NumberFormatter.EnsureDirectory(System.IO.Path.Combine(NumberFormatter.GetDownloadDirectory(), "master"));
 	}
 
-	/// <summary>Reads the review state that ReviewFlow keeps, then prepares the session.</summary>
+	/// <summary>Reads the main save and the review state that ReviewFlow keeps.</summary>
 	public static void Load()
 	{
 		Load(null);
@@ -164,6 +164,8 @@ public partial class UserSession
 
 	public static void Load(Action<bool> callback)
 	{
+		// The main save (key, session, options), which Setup and the debug scenes read after this.
+		s_Store.LoadAlias(null);
 		if (s_ReviewFlow.IsProfileCached())
 		{
 			s_ReviewFlow.SyncStatus(callback);

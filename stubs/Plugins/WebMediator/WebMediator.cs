@@ -23,7 +23,8 @@ public class WebMediator : MonoBehaviour
         Instance = go.AddComponent<WebMediator>();
     }
 
-    public static void LoadUrl(string url) { WebMediator.url = url; }
+    /// <summary>Keeps the page's address and logs it (no page is shown).</summary>
+    public static void LoadUrl(string url) { WebMediator.url = url; Debug.Log("[webview] " + url); }
 
     public static void Show() { visible = true; }
 

@@ -420,6 +420,8 @@ namespace UnityEngine.SceneManagement
                 go.SetActive(false);
                 var c = go.AddComponent(type);
                 Resources.FillPlaceholders(c);
+                // A scene object is a prefab placed in the scene: it holds what that prefab holds.
+                EngineHost.PrefabMade?.Invoke(c);
                 go.SetActive(true);
             }
         }
