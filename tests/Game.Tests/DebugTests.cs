@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Linq;
+using Elnotec;
+using GameServer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// Debug builds as the host joins them: Startup (Develop) stops at the Boot scene with the debug menu;
+// Release goes on to the title.
+public class DebugTests : IDisposable
+{
+	readonly string saves = Directory.CreateTempSubdirectory("game-test-").FullName;
+
+	T Begin<T>(int serverPort, ServerEnvironment env) where T : Component
+	{
+		EngineHost.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saves);
+		GameHost.Configure("http://127.0.0.1:" + serverPort);
+		GameHost.RegisterScenes();
+		GameHost.RegisterMenuPrefabs();
+		GameHost.RegisterPrefabContent();
+		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
+		GameHost.CreateSceneManagers();
+		GameHost.CreateStartup(env);
+		T found = null;
+		EngineHost.RunUntil(() => (found = UnityEngine.Object.FindObjectOfType<T>()) != null, 30);
+		EngineHost.RunFrames(5);
+		return found;
+	}
+
+	public void Dispose()
+	{
+		GameHost.ClosePopups();
+		EngineHost.Reset();
+		Directory.Delete(saves, true);
+	}
+
+	[Fact]
+	public void DevelopBootDeletesTheDownloadFolderAndReleaseNeverStopsThere()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()))
+		{
+			server.Start();
+			Boot boot = Begin<Boot>(server.Port, ServerEnvironment.Develop);
+			Assert.Equal("Boot", SceneManager.GetActiveScene().name);
+			// What a download left: the folder and the short-download flag.
+			Directory.CreateDirectory(NumberFormatter.GetDownloadDirectory());
+			File.WriteAllText(NumberFormatter.GetDownloadDirectory() + "a.txt", "a");
+			PlayerPrefsStore.SetIntPref(CacheDownloadKind.ShortDownloading, 1);
+			boot.OnUserResourceDelete();
+			Assert.False(Directory.Exists(NumberFormatter.GetDownloadDirectory()));
+			Assert.Equal(0, PlayerPrefsStore.GetIntPref(CacheDownloadKind.ShortDownloading, 1));
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<PopupCommonConfirmMessage>() != null, 10));
+			string backup = NumberFormatter.GetBackupFilePath(GameConfig.BackupUserSaveFileName);
+			Directory.CreateDirectory(Path.GetDirectoryName(backup));
+			File.WriteAllText(backup, "b");
+			boot.OnBackUpDataDelete();
+			Assert.False(File.Exists(backup));
+
+			GameHost.ClosePopups();
+			Begin<TitleMenu>(server.Port, ServerEnvironment.Release);
+			Assert.Equal("Title", SceneManager.GetActiveScene().name);
+			Assert.Null(UnityEngine.Object.FindObjectOfType<DebugMenu>());
+		}
+	}
+
+	[Fact]
+	public void DebugMenuShowsItsButtonsAndDeletePurchaseDropsTheSettlements()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()))
+		{
+			server.Start();
+			DebugMenu menu = Begin<DebugMenu>(server.Port, ServerEnvironment.Develop);
+			MenuButtonGroup group = GameHost.Field<MenuButtonGroup>(menu, "m_Menu");
+			Assert.False(group.gameObject.activeInHierarchy);
+			menu.OnClickDebug();
+			Assert.True(group.gameObject.activeInHierarchy);
+			Assert.Equal(new[] { "WebView", "AdvCheck", "TestFPS", "DeletePurchase" }, Enumerable.Range(0, group.contentsCount).Select(i => group.GetContent(i).buttonText));
+
+			// No user saved on this device: the menu sends user 0.
+			server.OpenSettlements[1] = ("0", 1);
+			group.GetContent((int)DebugMenu.DebugMenuItem.DeletePurchase).OnClick();
+			Assert.True(EngineHost.RunUntil(() => server.OpenSettlements.Count == 0, 10));
+		}
+	}
+
+	[Fact]
+	public void TestBattleRefusedQuestShowsTheServersMessage()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()))
+		{
+			server.Start();
+			Begin<Boot>(server.Port, ServerEnvironment.Develop).OnMoveBattle();
+			TestBattle test = null;
+			Assert.True(EngineHost.RunUntil(() => (test = UnityEngine.Object.FindObjectOfType<TestBattle>()) != null, 10));
+			typeof(TestBattle).GetMethod("BattleLoad", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(test, null);
+			// The quest's area 101 is not in the master tables: the server refuses it.
+			Assert.True(EngineHost.RunUntil(() => PopupMultiSelect.IsAnyPopupOpen, 10));
+		}
+	}
+}
