@@ -94,11 +94,19 @@ public static class PrefabContent
 			for (int i = 0; i < slots.Length; i++) slots[i] = UnityEngine.Object.Instantiate(Resources.Load<SkinShipTransferPerfumeItem>("SkinShipTransferPerfumeItem"), c.transform, false);
 			Set(c, "m_TransferPefumeItems", slots);
 		},
-		// The main story menu: a page root per army, and the chapter's story item prefab.
+		// The main story menu: a page root per army in the paging grid, and the chapter's story item prefab.
 		[typeof(MainStorySelect)] = c =>
 		{
-			for (int i = 0; i < 2; i++) Child(Get<Transform>(c, "m_ArmyPageGridRoot"), "page" + i);
+			Transform grid = Get<PagingGrid>(c, "m_ArmyPage").transform;
+			for (int i = 0; i < 2; i++) Child(grid, "page" + i);
+			Set(c, "m_ArmyPageGridRoot", grid);
 			Set(Get<Component>(Get<Component>(Get<Component>(c, "m_PageItem"), "m_ChapterGroup"), "m_StoryGroup"), "m_ItemPrefab", Resources.Load<StorySelectItem>("StorySelectItem"));
+		},
+		// The army select's chapter count and progress (chapters read) per army.
+		[typeof(ArmySelect)] = c =>
+		{
+			Set(c, "m_ChapterNums", new[] { Child(c.transform, "chapters0", typeof(Text)).GetComponent<Text>(), Child(c.transform, "chapters1", typeof(Text)).GetComponent<Text>() });
+			Set(c, "m_ProgressNums", new[] { Child(c.transform, "progress0", typeof(Text)).GetComponent<Text>(), Child(c.transform, "progress1", typeof(Text)).GetComponent<Text>() });
 		},
 		// A story item's lock states: open, next, not open.
 		[typeof(StorySelectItem)] = c =>

@@ -374,6 +374,8 @@ public partial class StoryScenario : MonoBehaviour
 	void voice(object obj)
 	{
 		StartCoroutine(PlayVoice(obj));
+		// The voice plays on under the next command (the text that it speaks).
+		CommandEnd(m_nowCommand_cnt);
 	}
 
 	IEnumerator PlayVoice(object obj)

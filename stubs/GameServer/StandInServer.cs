@@ -113,10 +113,20 @@ namespace GameServer
                 return;
             }
             object result;
-            lock (gate) result = handler(args);
+            int code = 0;
+            lock (gate)
+            {
+                try { result = handler(args); }
+                catch (ApiError e)
+                {
+                    // Api reads an error's popup (title, message, button) from the result's popupData.
+                    code = e.Code;
+                    result = new Dictionary<string, object> { ["popupData"] = new Dictionary<string, object> { ["title"] = e.Title, ["message"] = e.Message, ["rightBtnName"] = "OK" } };
+                }
+            }
             var envelope = new Dictionary<string, object>
             {
-                ["code"] = 0,
+                ["code"] = code,
                 ["maintenance"] = 0,
                 ["serverTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
                 ["masterVersion"] = MasterVersion,
@@ -184,6 +194,14 @@ namespace GameServer
             ctx.Response.ContentLength64 = bytes.Length;
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
             ctx.Response.Close();
+        }
+
+        /// <summary>A request the server refuses with an error code (non-zero) and the message the game shows.</summary>
+        public sealed class ApiError : Exception
+        {
+            public readonly int Code;
+            public readonly string Title;
+            public ApiError(int code, string title, string message) : base(message) { Code = code; Title = title; }
         }
 
         // common/checkInReview (Startup, Boot): is this app version in the store's review?

@@ -1,66 +1,115 @@
-// Part of the game server's stand-in (the real server is not here): the main story routes that
-// MainStorySelect calls. The stories are those of the game's master table mst_main_story (a few
-// rows, mirrored here); the first is open, each read opens the next, and reads are recorded.
+// Part of the game server's stand-in (the real server is not here): the story routes. Main stories
+// are the rows of the master table mst_main_story: the first is open, a read opens the next, and the
+// one past the open ones may be opened early with a key item or stones (story/openMain). Reads and
+// openings are kept per user.
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
     public sealed partial class StandInServer
     {
-        /// <summary>Main stories: mst_main_story_id, union, chapter, story, script name (as mst_main_story).</summary>
-        readonly List<(uint id, uint union, uint chapter, uint story, string script)> mainStories = new List<(uint, uint, uint, uint, string)>
-        {
-            (1, 1, 0, 1, "story_0001"),
-        };
+        /// <summary>The error codes of the story routes: a story that may not be read or opened, a key or stones short.</summary>
+        public const int StoryLocked = 301, StoryKeyLack = 302, StoryStoneLack = 303;
+
+        /// <summary>The item that opens a main story early (openType 1).</summary>
+        public const uint StoryKeyItem = 5;
 
         /// <summary>The main stories each user has read (story/selectMain), in order.</summary>
         public readonly Dictionary<string, List<uint>> StoriesRead = new Dictionary<string, List<uint>>();
 
+        /// <summary>The main stories each user has opened early (story/openMain).</summary>
+        public readonly Dictionary<string, HashSet<uint>> StoriesOpened = new Dictionary<string, HashSet<uint>>();
+
+        static List<Dictionary<string, JsonElement>> MainStories() => MasterRows("mst_main_story").OrderBy(s => MstU(s, "mst_main_story_id")).ToList();
+
         List<uint> ReadBy(string user) => StoriesRead.TryGetValue(user, out var read) ? read : StoriesRead[user] = new List<uint>();
+
+        HashSet<uint> OpenedBy(string user) => StoriesOpened.TryGetValue(user, out var opened) ? opened : StoriesOpened[user] = new HashSet<uint>();
+
+        /// <summary>ChapterCatalog.LockState of a main story: open (1), next to open (2), not open (3).</summary>
+        int MainLock(string user, List<Dictionary<string, JsonElement>> stories, int index)
+        {
+            List<uint> read = ReadBy(user);
+            HashSet<uint> opened = OpenedBy(user);
+            uint Id(int i) => MstU(stories[i], "mst_main_story_id");
+            if (index == 0 || read.Contains(Id(index - 1)) || opened.Contains(Id(index))) return 1;
+            return index == 1 || read.Contains(Id(index - 2)) || opened.Contains(Id(index - 1)) ? 2 : 3;
+        }
 
         // story/storyList (StoryListRequester): each union's chapters and their stories, with lock and read state.
         [Route("story/storyList")]
         object StoryList(Dictionary<string, string> args)
         {
-            List<uint> read = ReadBy(args.TryGetValue("userID", out var u) ? u : "");
+            string user = Arg(args, "userID");
+            var stories = MainStories();
             var unions = new List<object>();
-            foreach (var union in new SortedSet<uint>(mainStories.ConvertAll(s => s.union)))
+            foreach (var union in stories.GroupBy(s => MstU(s, "mst_union_id")))
             {
                 var chapters = new List<object>();
-                foreach (var chapter in new SortedSet<uint>(mainStories.FindAll(s => s.union == union).ConvertAll(s => s.chapter)))
+                foreach (var chapter in union.GroupBy(s => MstU(s, "chapter_id")))
                 {
-                    var stories = new List<object>();
-                    foreach (var s in mainStories.FindAll(s => s.union == union && s.chapter == chapter))
+                    var list = chapter.Select(s => (object)new Dictionary<string, object>
                     {
-                        // Open (1) when it is the first story or the one before it has been read, next to
-                        // open (2) when the one before that has been, else not open (3) (ChapterCatalog.LockState).
-                        int index = mainStories.IndexOf(s);
-                        int lockType = index == 0 || read.Contains(mainStories[index - 1].id) ? 1 : index == 1 || read.Contains(mainStories[index - 2].id) ? 2 : 3;
-                        stories.Add(new Dictionary<string, object> { ["mstMainStoryID"] = s.id, ["storyID"] = s.story, ["lockType"] = lockType, ["readFlg"] = read.Contains(s.id) ? 1 : 0 });
-                    }
-                    chapters.Add(new Dictionary<string, object> { ["chapterID"] = chapter, ["story"] = stories });
+                        ["mstMainStoryID"] = MstU(s, "mst_main_story_id"),
+                        ["storyID"] = MstU(s, "story_id"),
+                        ["lockType"] = MainLock(user, stories, stories.IndexOf(s)),
+                        ["readFlg"] = ReadBy(user).Contains(MstU(s, "mst_main_story_id")) ? 1 : 0,
+                    }).ToList();
+                    chapters.Add(new Dictionary<string, object> { ["chapterID"] = chapter.Key, ["story"] = list });
                 }
-                unions.Add(new Dictionary<string, object> { ["mstUnionID"] = union, ["chapter"] = chapters });
+                unions.Add(new Dictionary<string, object> { ["mstUnionID"] = union.Key, ["chapter"] = chapters });
             }
             return new Dictionary<string, object> { ["mainStory"] = unions };
         }
 
-        // story/selectMain (MainStorySelect.ReqStartStory): records the read and answers the scenario to play.
+        // story/selectMain (MainStorySelect.ReqStartStory): an open story is read; answers the scenario to play.
         [Route("story/selectMain")]
         object SelectMainStory(Dictionary<string, string> args)
         {
-            uint id = args.TryGetValue("mstMainStoryID", out var s) && uint.TryParse(s, out var n) ? n : 0;
-            var story = mainStories.Find(m => m.id == id);
-            if (story.script == null) return new Dictionary<string, object> { ["scriptName"] = "" };
-            List<uint> read = ReadBy(args.TryGetValue("userID", out var u) ? u : "");
-            bool first = !read.Contains(id);
-            if (first) read.Add(id);
+            string user = Arg(args, "userID");
+            var stories = MainStories();
+            int index = stories.FindIndex(s => MstU(s, "mst_main_story_id") == QuestArg(args, "mstMainStoryID"));
+            if (index < 0 || MainLock(user, stories, index) != 1) throw new ApiError(StoryLocked, "ストーリー", "このストーリーはまだ読めません。");
+            uint id = MstU(stories[index], "mst_main_story_id");
+            if (!ReadBy(user).Contains(id)) ReadBy(user).Add(id);
             return new Dictionary<string, object>
             {
-                ["scriptName"] = story.script,
+                ["scriptName"] = stories[index]["story_script_name"].GetString(),
                 ["rewardDataList"] = new List<object>(),
                 ["voiceDownloadData"] = new Dictionary<string, object>(),
             };
+        }
+
+        // story/openMain (StoryUnlockPopups): the story next to open is opened with the key item (openType 1)
+        // or stones (2), at the master's price; answers the story list and the user's holdings.
+        [Route("story/openMain")]
+        object OpenMainStory(Dictionary<string, string> args)
+        {
+            string user = Arg(args, "userID");
+            var stories = MainStories();
+            int index = stories.FindIndex(s => MstU(s, "mst_main_story_id") == QuestArg(args, "mstMainStoryID"));
+            if (index < 0 || MainLock(user, stories, index) != 2) throw new ApiError(StoryLocked, "ストーリー解放", "このストーリーはまだ解放できません。");
+            GachaUser holder = GachaUserOf(user);
+            int keys = (int)MstU(stories[index], "open_key_count"), stones = (int)MstU(stories[index], "open_stone_count");
+            if (Arg(args, "openType") == "1")
+            {
+                holder.Items.TryGetValue(StoryKeyItem, out int held);
+                if (held < keys) throw new ApiError(StoryKeyLack, "ストーリー解放", "鍵が足りません。");
+                holder.Items[StoryKeyItem] = held - keys;
+            }
+            else
+            {
+                if (holder.FreeStones + holder.PaidStones < stones) throw new ApiError(StoryStoneLack, "ストーリー解放", "石が足りません。");
+                int fromFree = System.Math.Min(holder.FreeStones, stones);
+                holder.FreeStones -= fromFree;
+                holder.PaidStones -= stones - fromFree;
+            }
+            OpenedBy(user).Add(MstU(stories[index], "mst_main_story_id"));
+            var result = GachaHoldings(user, holder);
+            result["mainStory"] = ((Dictionary<string, object>)StoryList(args))["mainStory"];
+            return result;
         }
     }
 }
