@@ -117,6 +117,9 @@ public static class GameHost
 		EngineHost.RegisterPrefab("SkinShipCardStatus", typeof(SkinShipCardStatusMenu));
 		EngineHost.RegisterPrefab("SkinShipTransferPerfume", typeof(SkinShipTransferPerfumeMenu));
 		EngineHost.RegisterPrefab("RnderTextureCamera", typeof(RenderTextureCreate));
+		EngineHost.RegisterPrefab("MenuCardStorySelect", typeof(MenuCardStory));
+		EngineHost.RegisterPrefab("MenuEventStorySelect", typeof(MenuEventStory));
+		EngineHost.RegisterPrefab("VoiceManageMenu", typeof(VoiceMangeMenu));
 	}
 
 	/// <summary>

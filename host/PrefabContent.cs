@@ -116,6 +116,8 @@ public static class PrefabContent
 			for (int i = 0; i < states.Length; i++) states[i] = Child(lockSwitch.transform, "lock" + i, typeof(Button));
 			Set(lockSwitch, "m_Objects", states);
 		},
+		// The card story list's row.
+		[typeof(MenuCardStory)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuCardStoryItem>("MenuCardStoryItem"))),
 		// The story background's two images, each with its mover.
 		[typeof(StoryComBack)] = c =>
 		{

@@ -221,7 +221,7 @@ namespace GameServer
                 ["personal_bonus_ids"] = new List<object>(),
                 ["lock_flg"] = 0,
                 ["open_story_count"] = 0,
-                ["max_story_count"] = 0,
+                ["max_story_count"] = CardStories(cardId).Count,
                 ["getTime"] = user.CardTimes[userCardId].ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
             };
         }

@@ -111,5 +111,61 @@ namespace GameServer
             result["mainStory"] = ((Dictionary<string, object>)StoryList(args))["mainStory"];
             return result;
         }
+
+        /// <summary>The card stories each user has read (story/selectCard), by mst_card_story_id.</summary>
+        public readonly Dictionary<string, HashSet<uint>> CardStoriesRead = new Dictionary<string, HashSet<uint>>();
+
+        HashSet<uint> CardReadBy(string user) => CardStoriesRead.TryGetValue(user, out var read) ? read : CardStoriesRead[user] = new HashSet<uint>();
+
+        /// <summary>The card stories of a card (mst_card_story), in their order.</summary>
+        static List<Dictionary<string, JsonElement>> CardStories(uint cardNo) =>
+            MasterRows("mst_card_story").Where(s => MstU(s, "card_no") == cardNo).OrderBy(s => MstU(s, "card_story_number")).ToList();
+
+        /// <summary>A card story is open when it is the card's first or the one before it has been read.</summary>
+        bool CardStoryOpen(string user, List<Dictionary<string, JsonElement>> stories, int index) =>
+            index == 0 || index > 0 && CardReadBy(user).Contains(MstU(stories[index - 1], "mst_card_story_id"));
+
+        // story/cardStoryList (MenuCardStory): the card (mst_card) and its stories, open and new for this user.
+        [Route("story/cardStoryList")]
+        object CardStoryList(Dictionary<string, string> args)
+        {
+            string user = Arg(args, "userID");
+            var card = MasterRows("mst_card").FirstOrDefault(c => MstU(c, "mst_card_id") == QuestArg(args, "mstCardID"));
+            if (card == null) throw new ApiError(StoryLocked, "カードストーリー", "カードが見つかりません。");
+            var stories = CardStories(MstU(card, "card_no"));
+            return new Dictionary<string, object>
+            {
+                ["cardData"] = new[] { "mst_card_id", "card_no", "card_rare", "card_nickname", "card_name", "mst_chara_id" }.ToDictionary(k => k, k => (object)card[k]),
+                ["personal"] = 0,
+                ["subCharaList"] = "",
+                ["cardStoryList"] = stories.Select((s, i) => (object)new Dictionary<string, object>
+                {
+                    ["mst_card_story_id"] = MstU(s, "mst_card_story_id"),
+                    ["card_story_name"] = s["card_story_name"].GetString(),
+                    ["card_story_number"] = MstU(s, "card_story_number"),
+                    ["necessary_personal"] = s["necessary_personal"].GetString(),
+                    ["list_image"] = s["list_image"].GetString(),
+                    ["open_flg"] = CardStoryOpen(user, stories, i) ? 1 : 0,
+                    ["new_flg"] = CardStoryOpen(user, stories, i) && !CardReadBy(user).Contains(MstU(s, "mst_card_story_id")) ? 1 : 0,
+                }).ToList(),
+            };
+        }
+
+        // story/selectCard (MenuCardStory.OnClickStory): an open card story is read; answers its scenario.
+        [Route("story/selectCard")]
+        object SelectCardStory(Dictionary<string, string> args)
+        {
+            string user = Arg(args, "userID");
+            var stories = CardStories(QuestArg(args, "cardNo"));
+            int index = stories.FindIndex(s => MstU(s, "mst_card_story_id") == QuestArg(args, "mstCardStoryID"));
+            if (index < 0 || !CardStoryOpen(user, stories, index)) throw new ApiError(StoryLocked, "カードストーリー", "このストーリーはまだ読めません。");
+            CardReadBy(user).Add(MstU(stories[index], "mst_card_story_id"));
+            return new Dictionary<string, object>
+            {
+                ["scriptName"] = stories[index]["story_script_name"].GetString(),
+                ["rewardDataList"] = new List<object>(),
+                ["voiceDownloadData"] = new Dictionary<string, object>(),
+            };
+        }
     }
 }
