@@ -118,6 +118,17 @@ public static class PrefabContent
 		},
 		// The card story list's row.
 		[typeof(MenuCardStory)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuCardStoryItem>("MenuCardStoryItem"))),
+		// The event story list's row.
+		[typeof(MenuEventStory)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuEventStoryItem>("MenuEventStoryItem"))),
+		// The event select's texts (filter, slash, nothing to show).
+		[typeof(MenuEventSelect)] = c => Set(c, "m_Texts", new[] { Child(c.transform, "filter", typeof(Text)).GetComponent<Text>(), Child(c.transform, "slash", typeof(Text)).GetComponent<Text>(), Child(c.transform, "none", typeof(Text)).GetComponent<Text>() }),
+		// The period filter's item: its switch and its button with the period's title.
+		[typeof(PopupSelectPeriod)] = c =>
+		{
+			GameObject item = Get<GameObject>(c, "m_Item");
+			Add<SwitchObject>(item);
+			Child(item.transform, "button", typeof(MenuButtonContents), typeof(Text));
+		},
 		// The story background's two images, each with its mover.
 		[typeof(StoryComBack)] = c =>
 		{

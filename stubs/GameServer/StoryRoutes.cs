@@ -167,5 +167,80 @@ namespace GameServer
                 ["voiceDownloadData"] = new Dictionary<string, object>(),
             };
         }
+
+        /// <summary>The event stories each user has read (story/selectEvent), by mst_event_story_id.</summary>
+        public readonly Dictionary<string, HashSet<uint>> EventStoriesRead = new Dictionary<string, HashSet<uint>>();
+
+        HashSet<uint> EventReadBy(string user) => EventStoriesRead.TryGetValue(user, out var read) ? read : EventStoriesRead[user] = new HashSet<uint>();
+
+        static string MstS(Dictionary<string, JsonElement> row, string key) => row.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : "";
+
+        // story/eventList (MenuEventSelect, EventStoryVoiceMenu): the events of mst_event_story, new while one
+        // of their stories is unread, and a filter period per year that they started in.
+        [Route("story/eventList")]
+        object EventList(Dictionary<string, string> args)
+        {
+            HashSet<uint> read = EventReadBy(Arg(args, "userID"));
+            var events = MasterRows("mst_event_story").GroupBy(s => MstU(s, "mst_event_id")).ToList();
+            var years = events.Select(e => MstS(e.First(), "event_start").Substring(0, 4)).Distinct().OrderBy(y => y);
+            return new Dictionary<string, object>
+            {
+                ["eventList"] = events.Select(e => (object)new Dictionary<string, object>
+                {
+                    ["mstEventID"] = e.Key,
+                    ["eventType"] = MstU(e.First(), "event_type"),
+                    ["bannerImage"] = MstS(e.First(), "banner_image"),
+                    ["newflag"] = e.Any(s => !read.Contains(MstU(s, "mst_event_story_id"))) ? 1 : 0,
+                    ["startTime"] = MstS(e.First(), "event_start"),
+                    ["sort"] = e.Key,
+                    ["eventName"] = MstS(e.First(), "event_name"),
+                }).ToList(),
+                ["filterList"] = years.Select(y => (object)new Dictionary<string, object>
+                {
+                    ["title"] = y,
+                    ["start_time"] = y + "-01-01 00:00:00",
+                    ["end_time"] = (int.Parse(y) + 1) + "-01-01 00:00:00",
+                }).ToList(),
+            };
+        }
+
+        // story/eventStoryList (MenuEventStory): the stories of one event, new until read.
+        [Route("story/eventStoryList")]
+        object EventStoryList(Dictionary<string, string> args)
+        {
+            HashSet<uint> read = EventReadBy(Arg(args, "userID"));
+            var stories = MasterRows("mst_event_story").Where(s => MstU(s, "mst_event_id") == QuestArg(args, "mstEventID")).OrderBy(s => MstU(s, "story_id"));
+            return new Dictionary<string, object>
+            {
+                ["eventList"] = stories.Select(s => (object)new Dictionary<string, object>
+                {
+                    ["mst_event_story_id"] = MstU(s, "mst_event_story_id"),
+                    ["event_desc"] = MstS(s, "event_desc"),
+                    ["story_id"] = MstU(s, "story_id"),
+                    ["background_image"] = MstS(s, "background_image"),
+                    ["list_image"] = MstS(s, "list_image"),
+                    ["story_title"] = MstS(s, "story_title"),
+                    ["story_sub_title"] = MstS(s, "story_sub_title"),
+                    ["start_time"] = MstS(s, "event_start"),
+                    ["end_time"] = MstS(s, "event_end"),
+                    ["new_flg"] = read.Contains(MstU(s, "mst_event_story_id")) ? 0 : 1,
+                }).ToList(),
+            };
+        }
+
+        // story/selectEvent (MenuEventStory.OnClickStory): an event story is read; answers its scenario.
+        [Route("story/selectEvent")]
+        object SelectEventStory(Dictionary<string, string> args)
+        {
+            var story = MasterRows("mst_event_story").FirstOrDefault(s => MstU(s, "mst_event_story_id") == QuestArg(args, "mstEventStoryID"));
+            if (story == null) throw new ApiError(StoryLocked, "イベントストーリー", "このストーリーはありません。");
+            EventReadBy(Arg(args, "userID")).Add(MstU(story, "mst_event_story_id"));
+            return new Dictionary<string, object>
+            {
+                ["scriptName"] = MstS(story, "story_script_name"),
+                ["rewardDataList"] = new List<object>(),
+                ["voiceDownloadData"] = new Dictionary<string, object>(),
+            };
+        }
     }
 }
