@@ -105,8 +105,8 @@ public static class PrefabContent
 		// The army select's chapter count and progress (chapters read) per army.
 		[typeof(ArmySelect)] = c =>
 		{
-			Set(c, "m_ChapterNums", new[] { Child(c.transform, "chapters0", typeof(Text)).GetComponent<Text>(), Child(c.transform, "chapters1", typeof(Text)).GetComponent<Text>() });
-			Set(c, "m_ProgressNums", new[] { Child(c.transform, "progress0", typeof(Text)).GetComponent<Text>(), Child(c.transform, "progress1", typeof(Text)).GetComponent<Text>() });
+			Set(c, "m_ChapterNums", Texts(c.transform, "chapters", 2));
+			Set(c, "m_ProgressNums", Texts(c.transform, "progress", 2));
 		},
 		// A story item's lock states: open, next, not open.
 		[typeof(StorySelectItem)] = c =>
@@ -121,13 +121,25 @@ public static class PrefabContent
 		// The event story list's row.
 		[typeof(MenuEventStory)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuEventStoryItem>("MenuEventStoryItem"))),
 		// The event select's texts (filter, slash, nothing to show).
-		[typeof(MenuEventSelect)] = c => Set(c, "m_Texts", new[] { Child(c.transform, "filter", typeof(Text)).GetComponent<Text>(), Child(c.transform, "slash", typeof(Text)).GetComponent<Text>(), Child(c.transform, "none", typeof(Text)).GetComponent<Text>() }),
+		[typeof(MenuEventSelect)] = c => Set(c, "m_Texts", Texts(c.transform, "text", 3)),
 		// The period filter's item: its switch and its button with the period's title.
 		[typeof(PopupSelectPeriod)] = c =>
 		{
 			GameObject item = Get<GameObject>(c, "m_Item");
 			Add<SwitchObject>(item);
 			Child(item.transform, "button", typeof(MenuButtonContents), typeof(Text));
+		},
+		// The still filter's switches (every army, the six armies, the others; every kind, the two kinds), shown
+		// on at first, with their labels and the popup's two button labels.
+		[typeof(PopupStillFilter)] = c =>
+		{
+			foreach (var (group, count, texts) in new[] { ("m_ArmyButtonGroup", 8, "m_TextsArmy"), ("m_TypeButtonGroup", 3, "m_TextsKind") })
+			{
+				Transform root = Get<MenuButtonGroup>(c, group).transform;
+				for (int i = 0; i < count; i++) Child(root, "switch" + i, typeof(SwitchObject), typeof(MenuButtonContents)).GetComponent<SwitchObject>().IsOn = true;
+				Set(c, texts, Texts(c.transform, texts, count * 2));
+			}
+			Set(c, "m_TextsPopupButton", Texts(c.transform, "button", 2));
 		},
 		// The story background's two images, each with its mover.
 		[typeof(StoryComBack)] = c =>
@@ -149,6 +161,13 @@ public static class PrefabContent
 		foreach (Type type in components) go.AddComponent(type);
 		go.transform.SetParent(parent, false);
 		return go;
+	}
+
+	static Text[] Texts(Transform parent, string name, int count)
+	{
+		Text[] texts = new Text[count];
+		for (int i = 0; i < count; i++) texts[i] = Child(parent, name + i, typeof(Text)).GetComponent<Text>();
+		return texts;
 	}
 
 	static RectTransform Rect(Component c) => c.transform as RectTransform ?? c.gameObject.AddComponent<RectTransform>();

@@ -242,5 +242,15 @@ namespace GameServer
                 ["voiceDownloadData"] = new Dictionary<string, object>(),
             };
         }
+
+        // story/stillList (MenuStillStory): the stills of mst_still that the user has seen: those of the main
+        // stories read, and the others (no main story) from the start.
+        [Route("story/stillList")]
+        object StillList(Dictionary<string, string> args)
+        {
+            List<uint> read = ReadBy(Arg(args, "userID"));
+            return MasterRows("mst_still").Where(s => MstU(s, "mst_main_story_id") == 0 || read.Contains(MstU(s, "mst_main_story_id")))
+                .Select(s => (object)s.ToDictionary(k => k.Key, k => (object)k.Value)).ToList();
+        }
     }
 }
