@@ -34,12 +34,8 @@ namespace GameServer
             var list = new List<object>();
             if (Directory.Exists(DownloadFolder))
                 foreach (string file in Directory.GetFiles(DownloadFolder, "*", SearchOption.AllDirectories))
-                    list.Add(new Dictionary<string, object>
-                    {
-                        ["path"] = Path.GetRelativePath(DownloadFolder, file).Replace('\\', '/'),
-                        ["file_version"] = DownloadVersion,
-                        ["size"] = new FileInfo(file).Length,
-                    });
+                    // The story voices are fetched with their story (StoryRoutes.VoiceDownload), not here.
+                    if (!DownloadPath(file).StartsWith(VoiceFolder)) list.Add(DownloadEntry(file));
             return new Dictionary<string, object>
             {
                 ["url"] = "http://127.0.0.1:" + port + "/",
@@ -47,6 +43,15 @@ namespace GameServer
                 ["downloadList"] = list,
             };
         }
+
+        string DownloadPath(string file) => Path.GetRelativePath(DownloadFolder, file).Replace('\\', '/');
+
+        Dictionary<string, object> DownloadEntry(string file) => new Dictionary<string, object>
+        {
+            ["path"] = DownloadPath(file),
+            ["file_version"] = DownloadVersion,
+            ["size"] = new FileInfo(file).Length,
+        };
 
         // download/userUpdate (ResourceDownloader.ReportUserUpdate): the user has this download version.
         [Route("download/userUpdate")]

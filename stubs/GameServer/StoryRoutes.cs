@@ -3,6 +3,7 @@
 // one past the open ones may be opened early with a key item or stones (story/openMain). Reads and
 // openings are kept per user.
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.Json;
 
@@ -76,9 +77,9 @@ namespace GameServer
             if (!ReadBy(user).Contains(id)) ReadBy(user).Add(id);
             return new Dictionary<string, object>
             {
-                ["scriptName"] = stories[index]["story_script_name"].GetString(),
+                ["scriptName"] = MstS(stories[index], "story_script_name"),
                 ["rewardDataList"] = new List<object>(),
-                ["voiceDownloadData"] = new Dictionary<string, object>(),
+                ["voiceDownloadData"] = VoiceDownload("main/" + MstU(stories[index], "mst_union_id"), MstS(stories[index], "story_script_name")),
             };
         }
 
@@ -141,10 +142,10 @@ namespace GameServer
                 ["cardStoryList"] = stories.Select((s, i) => (object)new Dictionary<string, object>
                 {
                     ["mst_card_story_id"] = MstU(s, "mst_card_story_id"),
-                    ["card_story_name"] = s["card_story_name"].GetString(),
+                    ["card_story_name"] = MstS(s, "card_story_name"),
                     ["card_story_number"] = MstU(s, "card_story_number"),
-                    ["necessary_personal"] = s["necessary_personal"].GetString(),
-                    ["list_image"] = s["list_image"].GetString(),
+                    ["necessary_personal"] = MstS(s, "necessary_personal"),
+                    ["list_image"] = MstS(s, "list_image"),
                     ["open_flg"] = CardStoryOpen(user, stories, i) ? 1 : 0,
                     ["new_flg"] = CardStoryOpen(user, stories, i) && !CardReadBy(user).Contains(MstU(s, "mst_card_story_id")) ? 1 : 0,
                 }).ToList(),
@@ -162,9 +163,9 @@ namespace GameServer
             CardReadBy(user).Add(MstU(stories[index], "mst_card_story_id"));
             return new Dictionary<string, object>
             {
-                ["scriptName"] = stories[index]["story_script_name"].GetString(),
+                ["scriptName"] = MstS(stories[index], "story_script_name"),
                 ["rewardDataList"] = new List<object>(),
-                ["voiceDownloadData"] = new Dictionary<string, object>(),
+                ["voiceDownloadData"] = VoiceDownload("card", MstS(stories[index], "story_script_name")),
             };
         }
 
@@ -239,7 +240,7 @@ namespace GameServer
             {
                 ["scriptName"] = MstS(story, "story_script_name"),
                 ["rewardDataList"] = new List<object>(),
-                ["voiceDownloadData"] = new Dictionary<string, object>(),
+                ["voiceDownloadData"] = VoiceDownload("event/" + MstU(story, "mst_event_id"), MstS(story, "story_script_name")),
             };
         }
 
@@ -251,6 +252,21 @@ namespace GameServer
             List<uint> read = ReadBy(Arg(args, "userID"));
             return MasterRows("mst_still").Where(s => MstU(s, "mst_main_story_id") == 0 || read.Contains(MstU(s, "mst_main_story_id")))
                 .Select(s => (object)s.ToDictionary(k => k.Key, k => (object)k.Value)).ToList();
+        }
+
+        /// <summary>Where the story voices lie in the download folder (VoiceFileUtility.VoiceRootPath).</summary>
+        const string VoiceFolder = "sound/voice/";
+
+        /// <summary>
+        /// The download list of a story's voice files (sound/voice/FOLDER/SCRIPT.*), which the game fetches
+        /// before the story when it does not hold them yet (VoiceFileUtility.CheckDownloadable).
+        /// </summary>
+        Dictionary<string, object> VoiceDownload(string folder, string script)
+        {
+            string dir = DownloadFolder == null ? null : Path.Combine(DownloadFolder, VoiceFolder + folder);
+            var files = dir != null && Directory.Exists(dir) ? Directory.GetFiles(dir, script + ".*").Select(f => (object)DownloadEntry(f)).ToList() : new List<object>();
+            if (files.Count == 0) return new Dictionary<string, object>();
+            return new Dictionary<string, object> { ["url"] = "http://127.0.0.1:" + StartFileHost() + "/", ["downloadVersion"] = DownloadVersion, ["downloadList"] = files };
         }
     }
 }
