@@ -141,6 +141,13 @@ public static class PrefabContent
 			}
 			Set(c, "m_TextsPopupButton", Texts(c.transform, "button", 2));
 		},
+		// The event voice menu's banner list: its banner prefab and two page grids of six.
+		[typeof(EventStoryBannerList)] = c =>
+		{
+			Set(c, "m_Prefab", Resources.Load<MenuEventSelectItem>("MenuEventSelectItem"));
+			Set(c, "m_Grids", new[] { (RectTransform)Child(c.transform, "grid0").transform, (RectTransform)Child(c.transform, "grid1").transform });
+			Set(c, "m_PageItemNum", 6);
+		},
 		// The story background's two images, each with its mover.
 		[typeof(StoryComBack)] = c =>
 		{

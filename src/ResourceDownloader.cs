@@ -647,7 +647,7 @@ public class ResourceDownloader
 			},
 			() => {
 				onComplete ();
-			}, true, false, false);
+			}, false, false, false);
 	}
 
 	public Dictionary<string, object> GetCachedEntriesB ()
