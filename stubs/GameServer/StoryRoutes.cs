@@ -39,6 +39,13 @@ namespace GameServer
             return index == 1 || read.Contains(Id(index - 2)) || opened.Contains(Id(index - 1)) ? 2 : 3;
         }
 
+        /// <summary>The asking user, the main stories and the index of the one asked for (mstMainStoryID; -1 if none).</summary>
+        (string, List<Dictionary<string, JsonElement>>, int) MainStoryAsked(Dictionary<string, string> args)
+        {
+            var stories = MainStories();
+            return (Arg(args, "userID"), stories, stories.FindIndex(s => MstU(s, "mst_main_story_id") == QuestArg(args, "mstMainStoryID")));
+        }
+
         // story/storyList (StoryListRequester): each union's chapters and their stories, with lock and read state.
         [Route("story/storyList")]
         object StoryList(Dictionary<string, string> args)
@@ -69,9 +76,7 @@ namespace GameServer
         [Route("story/selectMain")]
         object SelectMainStory(Dictionary<string, string> args)
         {
-            string user = Arg(args, "userID");
-            var stories = MainStories();
-            int index = stories.FindIndex(s => MstU(s, "mst_main_story_id") == QuestArg(args, "mstMainStoryID"));
+            var (user, stories, index) = MainStoryAsked(args);
             if (index < 0 || MainLock(user, stories, index) != 1) throw new ApiError(StoryLocked, "ストーリー", "このストーリーはまだ読めません。");
             uint id = MstU(stories[index], "mst_main_story_id");
             if (!ReadBy(user).Contains(id)) ReadBy(user).Add(id);
@@ -88,9 +93,7 @@ namespace GameServer
         [Route("story/openMain")]
         object OpenMainStory(Dictionary<string, string> args)
         {
-            string user = Arg(args, "userID");
-            var stories = MainStories();
-            int index = stories.FindIndex(s => MstU(s, "mst_main_story_id") == QuestArg(args, "mstMainStoryID"));
+            var (user, stories, index) = MainStoryAsked(args);
             if (index < 0 || MainLock(user, stories, index) != 2) throw new ApiError(StoryLocked, "ストーリー解放", "このストーリーはまだ解放できません。");
             GachaUser holder = GachaUserOf(user);
             int keys = (int)MstU(stories[index], "open_key_count"), stones = (int)MstU(stories[index], "open_stone_count");

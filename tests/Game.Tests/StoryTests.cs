@@ -69,6 +69,15 @@ public class StoryTests : IDisposable
 		return Shown<T>();
 	}
 
+	// A new user's main menu, the story menu's main entry and the first army: the chapter's stories.
+	static List<StorySelectItem> OpenMainStories(StandInServer server)
+	{
+		server.Start();
+		OpenStoryMenu(GameHost.BootToMainMenu(server.Port), 0);
+		Call(Shown<ArmySelect>(), "OnClickArmy", 0);
+		return MainStoryItems();
+	}
+
 	static List<StorySelectItem> MainStoryItems()
 	{
 		MainStorySelect select = Shown<MainStorySelect>();
@@ -84,12 +93,8 @@ public class StoryTests : IDisposable
 	{
 		using (StandInServer server = Server())
 		{
-			server.Start();
-			MainMenu main = GameHost.BootToMainMenu(server.Port);
+			List<StorySelectItem> items = OpenMainStories(server);
 			string user = UserSession.CurrentSession.ToString();
-			OpenStoryMenu(main, 0);
-			Call(Shown<ArmySelect>(), "OnClickArmy", 0);
-			List<StorySelectItem> items = MainStoryItems();
 			// The third story is not open: its button is off, and the server refuses it.
 			Assert.Equal(ChapterCatalog.LockState.NotOpen, items[2].storyData.CurrentLock);
 			Assert.False(GameHost.Field<Button>(items[2], "m_Button").enabled);
@@ -114,12 +119,8 @@ public class StoryTests : IDisposable
 	{
 		using (StandInServer server = Server())
 		{
-			server.Start();
-			MainMenu main = GameHost.BootToMainMenu(server.Port);
+			List<StorySelectItem> items = OpenMainStories(server);
 			string user = UserSession.CurrentSession.ToString();
-			OpenStoryMenu(main, 0);
-			Call(Shown<ArmySelect>(), "OnClickArmy", 0);
-			List<StorySelectItem> items = MainStoryItems();
 			Assert.Equal(ChapterCatalog.LockState.NextOpen, items[1].storyData.CurrentLock);
 
 			// With the key (button 1): the user holds none, the server refuses.
