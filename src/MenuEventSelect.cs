@@ -329,8 +329,8 @@ public class MenuEventSelect : BaseMenu
     {
         SoundManager.PlaySE(2u, false);
         Dictionary<string,object> dic = new Dictionary<string, object>();
-        dic.Add("mst_event_id",m_Data.Records[_num].Id);
-        dic.Add("event_type",m_Data.Records[_num].EventType);
+        dic.Add("mst_event_id",m_ShowDataList[_num].Id);
+        dic.Add("event_type",m_ShowDataList[_num].EventType);
         ScreenManager.FadeOut(() =>{UnitySceneManager.LoadMenu(SceneId.MenuEventStorySelect,dic,false);});
     }
     

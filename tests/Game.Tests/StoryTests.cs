@@ -181,7 +181,7 @@ public class StoryTests : IDisposable
 	}
 
 	[Fact]
-	public void EventStoryIsPickedFromTheEventListAndTheFilterKeepsOnePeriod()
+	public void EventStoryIsPickedFromTheFilteredEventList()
 	{
 		using (StandInServer server = Server())
 		{
@@ -192,18 +192,7 @@ public class StoryTests : IDisposable
 			MenuEventSelect events = Shown<MenuEventSelect>();
 			Assert.True(EngineHost.RunUntil(() => GameHost.Field<List<EventRecord>>(events, "m_ShowDataList").Count == 2, 10));
 
-			// The second event's story list, one story read.
-			Call(events, "OnClickBunner", 1);
-			MenuEventStory stories = Shown<MenuEventStory>();
-			Assert.True(EngineHost.RunUntil(() => GameHost.Field<List<StoryEventRecord>>(stories, "m_EventData") != null, 10));
-			Assert.Equal("The Raid", GameHost.Field<List<StoryEventRecord>>(stories, "m_EventData")[0].Title);
-			Call(stories, "OnClickStory", 0);
-			PlayStory<MenuEventStory>();
-			Assert.Contains(3u, server.EventStoriesRead[user]);
-
-			// Back to the event list: the period filter with 2025 alone keeps the second event, sorted either way.
-			Call(Shown<MenuEventStory>(), "OnBack");
-			events = Shown<MenuEventSelect>();
+			// The period filter with 2025 alone keeps the second event, sorted either way; its banner is the first.
 			events.OnClickFilter();
 			PopupSelectPeriod filter = Shown<PopupSelectPeriod>();
 			filter.OnClickItem(2);
@@ -211,6 +200,15 @@ public class StoryTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => GameHost.Field<List<EventRecord>>(events, "m_ShowDataList").Count == 1, 10));
 			events.OnClickSort();
 			Assert.Equal(2u, GameHost.Field<List<EventRecord>>(events, "m_ShowDataList")[0].Id);
+
+			// Its story list, one story read.
+			events.OnClickBunner(0);
+			MenuEventStory stories = Shown<MenuEventStory>();
+			Assert.True(EngineHost.RunUntil(() => GameHost.Field<List<StoryEventRecord>>(stories, "m_EventData") != null, 10));
+			Assert.Equal("The Raid", GameHost.Field<List<StoryEventRecord>>(stories, "m_EventData")[0].Title);
+			Call(stories, "OnClickStory", 0);
+			PlayStory<MenuEventStory>();
+			Assert.Contains(3u, server.EventStoriesRead[user]);
 		}
 	}
 
