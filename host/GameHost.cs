@@ -128,6 +128,9 @@ public static class GameHost
 		EngineHost.RegisterPrefab("SkinShipTransferPerfume", typeof(SkinShipTransferPerfumeMenu));
 		EngineHost.RegisterPrefab("RnderTextureCamera", typeof(RenderTextureCreate));
 		EngineHost.RegisterPrefab("MenuEventAnnounce", typeof(EventAnnounce));
+		EngineHost.RegisterPrefab("MenuCardStorySelect", typeof(MenuCardStory));
+		EngineHost.RegisterPrefab("MenuEventStorySelect", typeof(MenuEventStory));
+		EngineHost.RegisterPrefab("VoiceManageMenu", typeof(VoiceMangeMenu));
 	}
 
 	/// <summary>

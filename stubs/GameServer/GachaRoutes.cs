@@ -392,7 +392,7 @@ namespace GameServer
                 ["personal_bonus_ids"] = new List<object>(),
                 ["lock_flg"] = user.Locked.Contains(userCardId) ? 1 : 0,
                 ["open_story_count"] = 0,
-                ["max_story_count"] = 0,
+                ["max_story_count"] = CardStories(cardId).Count,
                 ["getTime"] = user.CardTimes[userCardId].ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
             };
         }
