@@ -87,13 +87,13 @@ public static class GameHost
 
 	/// <summary>
 	/// The managers that the game's scenes hold beside their root (scene switch, fades, popups,
-	/// header). The scene files are not here, so the host creates them once from placeholder
+	/// header, the main camera). The scene files are not here, so the host creates them once from placeholder
 	/// prefabs of their classes and keeps them across scene loads, as UnitySceneManager's own load
 	/// coroutine (which runs through the Blank scene) needs.
 	/// </summary>
 	public static void CreateSceneManagers()
 	{
-		foreach (Type type in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(PopupManager), typeof(CommonUI), typeof(WebviewManager) })
+		foreach (Type type in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(PopupManager), typeof(CommonUI), typeof(WebviewManager), typeof(CommonObjectSingleton) })
 		{
 			UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load(type.Name, type)));
 		}
@@ -125,6 +125,7 @@ public static class GameHost
 		EngineHost.RegisterPrefab("SkinShipTransferPerfume", typeof(SkinShipTransferPerfumeMenu));
 		EngineHost.RegisterPrefab("RnderTextureCamera", typeof(RenderTextureCreate));
 		EngineHost.RegisterPrefab("MenuEventAnnounce", typeof(EventAnnounce));
+		EngineHost.RegisterPrefab("MenuCoopAllReward", typeof(MenuCoopOverallReward));
 	}
 
 	/// <summary>

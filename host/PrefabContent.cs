@@ -169,6 +169,19 @@ public static class PrefabContent
 		// The recovery popup's rows (the stones row and one per held item) stand in its button group; a row's two looks: stones, item.
 		[typeof(PopupRecovery)] = c => Get<Component>(c, "m_Item").transform.SetParent(Get<Component>(c, "m_ButtonGroup").transform, false),
 		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Resources.Load<Sprite>("recovery_stone"), Resources.Load<Sprite>("recovery_item") }),
+		// The raid boss menu: the element icons (RED, BLUE, GREEN: ElementId - 1) and the help/unit buttons' three looks.
+		[typeof(MenuCoopRaid)] = c =>
+		{
+			Set(c, "m_BossElementImages", Sprites("element", 3));
+			Set(c, "m_ButtonImages", Sprites("raid_button", 3));
+			Add<Button>(Get<Image>(c, "m_HelpButtonImage").gameObject);
+		},
+		// The raid event top's period label: its format, the start and end (DisplayInit fills it in).
+		[typeof(MenuCoopMain)] = c => Get<Text>(c, "m_EventPeriodText").text = "{0} ～ {1}",
+		// The raid reward lists' row, and a row's three button looks (not reached, to receive, received).
+		[typeof(MenuCoopReward)] = c => Set(c, "m_PointListItem", Rect(Resources.Load<MenuRewardListItem>("MenuRewardListItem"))),
+		[typeof(MenuCoopOverallReward)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuRewardListItem>("MenuRewardListItem"))),
+		[typeof(MenuRewardListItem)] = c => Set(c, "m_ButtonSprites", Sprites("reward_button", 3)),
 	};
 
 	/// <summary>Adds the entry of the component's class (if any) to a placeholder prefab just made.</summary>
@@ -191,6 +204,13 @@ public static class PrefabContent
 		Text[] labels = new Text[Enum.GetValues(typeof(GameConfig.Rarity2)).Length];
 		for (int i = 0; i < labels.Length; i++) labels[i] = Child(parent, name + i, typeof(Text)).GetComponent<Text>();
 		return labels;
+	}
+
+	static Sprite[] Sprites(string name, int count)
+	{
+		Sprite[] sprites = new Sprite[count];
+		for (int i = 0; i < count; i++) sprites[i] = Resources.Load<Sprite>(name + i);
+		return sprites;
 	}
 
 	static RectTransform Rect(Component c) => c.transform as RectTransform ?? c.gameObject.AddComponent<RectTransform>();

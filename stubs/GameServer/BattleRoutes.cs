@@ -68,7 +68,9 @@ namespace GameServer
             ClearedAreas.TryGetValue(user, out var cleared);
             var areas = MasterRows("mst_area");
             var quests = new List<object>();
-            foreach (var quest in MasterRows("mst_quest").OrderBy(q => MstU(q, "sort_no")))
+            // The event's list (questListType 3, GameConfig.StoryType.Event) has quests only while a raid event is on.
+            bool eventList = QuestArg(args, "questListType") == 3;
+            foreach (var quest in MasterRows("mst_quest").Where(q => !eventList || Raid != null).OrderBy(q => MstU(q, "sort_no")))
             {
                 var list = new List<object>();
                 bool open = true;
@@ -91,7 +93,7 @@ namespace GameServer
                 quests.Add(new Dictionary<string, object> { ["questID"] = MstU(quest, "mst_quest_id"), ["areaList"] = list, ["listImage"] = "quest_" + MstU(quest, "mst_quest_id") });
             }
             // The decks and the user (BP) go with the list (the game takes them from any answer): the troop select checks them.
-            var answer = new Dictionary<string, object> { ["questList"] = quests, ["appearBossFlg"] = 0, ["questType"] = 0, ["userDeckDataList"] = UnitResult(user)["userDeckDataList"] };
+            var answer = new Dictionary<string, object> { ["questList"] = quests, ["appearBossFlg"] = eventList && Raid != null && RaidUserOf(user).BossIndex >= 0 ? 1 : 0, ["questType"] = 0, ["userDeckDataList"] = UnitResult(user)["userDeckDataList"] };
             if (Find(args) is User account) answer["userData"] = UserData(account);
             return answer;
         }
