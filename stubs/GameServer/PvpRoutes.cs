@@ -118,6 +118,12 @@ namespace GameServer
             battle.Won = battle.Won && QuestArg(args, "isWin") == 1;
             PvpPoints.TryGetValue(user, out int points);
             PvpPoints[user] = battle.Won ? points + PvpWinPoints : Math.Max(0, points - PvpLosePoints);
+            return NoRewardResult(user);
+        }
+
+        /// <summary>A fight's result that pays no exp and no rewards (PvP, a raid boss), as BattleManager.APIResult reads it.</summary>
+        Dictionary<string, object> NoRewardResult(string user)
+        {
             var resultData = new Dictionary<string, object>
             {
                 ["userInfo"] = new Dictionary<string, object> { ["exp"] = 0, ["beforeExp"] = 0, ["beforeLevel"] = 1, ["afterLevel"] = 1, ["userMaxLevel"] = 100 },

@@ -242,12 +242,7 @@ namespace GameServer
             state.Status = 2;
             AddRaidPoints(Raid.Id, uint.Parse(user, CultureInfo.InvariantCulture), damage);
             if (left <= 0) RaidBossGone(state);
-            var resultData = new Dictionary<string, object>
-            {
-                ["userInfo"] = new Dictionary<string, object> { ["exp"] = 0, ["beforeExp"] = 0, ["beforeLevel"] = 1, ["afterLevel"] = 1, ["userMaxLevel"] = 100 },
-                ["waveReward"] = new List<object>(), ["areaReward"] = new List<object>(),
-            };
-            return new Dictionary<string, object> { ["resultData"] = resultData, ["userInfo"] = StoneInfo(user) };
+            return NoRewardResult(user);
         }
 
         // eventRaid/giveup (MenuCoopRaid.OnClickRetreat): the user's boss is gone.

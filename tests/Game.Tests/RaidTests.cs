@@ -47,6 +47,8 @@ public class RaidTests : IDisposable
 
 	static MenuCoopRaid OpenBoss() { var raid = Open<MenuCoopRaid>(SceneId.MenuCoopRaid); Assert.True(EngineHost.RunUntil(() => GameHost.Field<RaidBossEntry>(raid, "m_Data") != null && GameHost.Field<List<DeckInfo>>(raid, "m_DeckData") != null, 20)); return raid; }
 
+	static MenuCoopMain OpenTop() { var top = Open<MenuCoopMain>(SceneId.MenuCoopMain); Assert.True(EngineHost.RunUntil(() => GameHost.Field<UiScreenState>(top, "m_Data") != null, 20)); EngineHost.RunFrames(10); return top; }
+
 	static string Label(Component menu, string field) => GameHost.Field<Text>(menu, field).text;
 
 	[Fact]
@@ -153,9 +155,7 @@ public class RaidTests : IDisposable
 		{
 			server.AddRaidPoints(1, 1000001, 60);
 			server.AddRaidPoints(1, 1000002, 60);
-			var top = Open<MenuCoopMain>(SceneId.MenuCoopMain);
-			Assert.True(EngineHost.RunUntil(() => GameHost.Field<UiScreenState>(top, "m_Data") != null, 20));
-			EngineHost.RunFrames(10);
+			var top = OpenTop();
 			Assert.Equal("獲得 120 pt", Label(top, "m_AllPointText"));
 			top.OnTouchButton(4);
 			MenuCoopOverallReward all = null;
@@ -172,9 +172,7 @@ public class RaidTests : IDisposable
 			server.Users[1000002] = new StandInServer.User { Id = 1000002, UserName = "Carol" };
 			server.AddRaidPoints(1, 1000001, 300);
 			server.AddRaidPoints(1, 1000002, 500);
-			var top = Open<MenuCoopMain>(SceneId.MenuCoopMain);
-			Assert.True(EngineHost.RunUntil(() => GameHost.Field<UiScreenState>(top, "m_Data") != null, 20));
-			EngineHost.RunFrames(10);
+			var top = OpenTop();
 			Assert.Equal("現在 2 位", Label(top, "m_PersonRankingText"));
 			top.OnTouchButton(6);
 			MenuRanking ranking = null;
