@@ -90,13 +90,13 @@ public static class GameHost
 
 	/// <summary>
 	/// The managers that the game's scenes hold beside their root (scene switch, fades, popups,
-	/// header). The scene files are not here, so the host creates them once from placeholder
+	/// header, the main camera). The scene files are not here, so the host creates them once from placeholder
 	/// prefabs of their classes and keeps them across scene loads, as UnitySceneManager's own load
 	/// coroutine (which runs through the Blank scene) needs.
 	/// </summary>
 	public static void CreateSceneManagers()
 	{
-		foreach (Type type in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(PopupManager), typeof(CommonUI), typeof(WebviewManager) })
+		foreach (Type type in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(PopupManager), typeof(CommonUI), typeof(WebviewManager), typeof(CommonObjectSingleton) })
 		{
 			UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load(type.Name, type)));
 		}
@@ -131,6 +131,7 @@ public static class GameHost
 		EngineHost.RegisterPrefab("MenuCardStorySelect", typeof(MenuCardStory));
 		EngineHost.RegisterPrefab("MenuEventStorySelect", typeof(MenuEventStory));
 		EngineHost.RegisterPrefab("VoiceManageMenu", typeof(VoiceMangeMenu));
+		EngineHost.RegisterPrefab("MenuCoopAllReward", typeof(MenuCoopOverallReward));
 	}
 
 	/// <summary>
