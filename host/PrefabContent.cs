@@ -116,6 +116,34 @@ public static class PrefabContent
 		},
 		// The recovery popup's rows (the stones row and one per held item) stand in its button group; a row's two looks: stones, item.
 		[typeof(PopupRecovery)] = c => Get<Component>(c, "m_Item").transform.SetParent(Get<Component>(c, "m_ButtonGroup").transform, false),
+		// The friend list's sort popup: a button and its label per sort key (OnClick(key) picks key; UpdateButtons marks it).
+		[typeof(PopupFriendListSort)] = c =>
+		{
+			string[] keys = Enum.GetNames(typeof(FriendListMenu).GetNestedType("FriendSortKey", BindingFlags.NonPublic));
+			Button[] buttons = new Button[keys.Length];
+			Text[] labels = new Text[keys.Length];
+			for (int i = 0; i < keys.Length; i++)
+			{
+				buttons[i] = Child(c.transform, "sort" + i, typeof(Image), typeof(Button)).GetComponent<Button>();
+				labels[i] = Child(buttons[i].transform, "label", typeof(Text)).GetComponent<Text>();
+				labels[i].text = keys[i];
+			}
+			Set(c, "m_Buttons", buttons);
+			Set(c, "m_Labels", labels);
+		},
+		// A player's profile: the follow buttons (left, centre, right: ApplyFollowState shows the centre one or the pair)
+		// and their labels.
+		[typeof(FriendProfilePageUI)] = c =>
+		{
+			var ui = (FriendProfilePageUI)c;
+			ui.m_BtnImgs = new Image[3];
+			ui.m_Labels = new Text[3];
+			for (int i = 0; i < 3; i++)
+			{
+				ui.m_BtnImgs[i] = Child(c.transform, "button" + i, typeof(Image), typeof(Button)).GetComponent<Image>();
+				ui.m_Labels[i] = Child(ui.m_BtnImgs[i].transform, "label", typeof(Text)).GetComponent<Text>();
+			}
+		},
 		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Resources.Load<Sprite>("recovery_stone"), Resources.Load<Sprite>("recovery_item") }),
 	};
 

@@ -2,7 +2,8 @@
 // friend/followList answers the users that userID follows and the users that follow userID;
 // friend/search finds a player by the player ID shown in the game; friend/follow follows (type 1),
 // unfollows (2) or removes a follower (3). Each user entry carries friend_type as the asking user sees
-// it (0 none, 1 follow, 2 follower, 3 mutual). The state lives in memory; AddPlayer registers a player.
+// it (0 none, 1 follow, 2 follower, 3 mutual). The state lives in memory; AddPlayer registers a player,
+// and every registered user is a player too (their current name, level and first card).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,6 +22,9 @@ namespace GameServer
             public DateTime LastLogin;
         }
 
+        /// <summary>How many players a user may follow, and be followed by (the login's user record carries them).</summary>
+        public const int MaxFollows = 30, MaxFollowers = 30;
+
         /// <summary>userID -> player.</summary>
         public readonly Dictionary<uint, Player> Players = new Dictionary<uint, Player>();
 
@@ -35,6 +39,21 @@ namespace GameServer
                 Players[userId] = player;
                 return player;
             }
+        }
+
+        // The registered users as players, with their current name and level; the asking user logs in now.
+        void JoinRegisteredUsers(uint asker)
+        {
+            foreach (User user in Users.Values)
+            {
+                Player p;
+                if (!Players.TryGetValue(user.Id, out p)) Players[user.Id] = p = new Player { UserId = user.Id, LastLogin = DateTime.Now };
+                uint.TryParse(user.PlayerId, NumberStyles.None, CultureInfo.InvariantCulture, out p.PlayerId);
+                p.Name = user.UserName;
+                p.Level = user.Level;
+                p.CardId = GachaUserOf(user.Id.ToString(CultureInfo.InvariantCulture)).Cards.Values.FirstOrDefault();
+            }
+            if (Players.ContainsKey(asker)) Players[asker].LastLogin = DateTime.Now;
         }
 
         int FriendType(uint viewer, uint other)
@@ -65,6 +84,7 @@ namespace GameServer
         object FriendFollowList(Dictionary<string, string> args)
         {
             uint me = UIntArg(args, "userID", 0);
+            JoinRegisteredUsers(me);
             var follow = Follows.Where(f => f.from == me && Players.ContainsKey(f.to)).Select(f => (object)PlayerEntry(me, Players[f.to])).ToList();
             var follower = Follows.Where(f => f.to == me && Players.ContainsKey(f.from)).Select(f => (object)PlayerEntry(me, Players[f.from])).ToList();
             return new Dictionary<string, object> { ["followList"] = follow, ["followerList"] = follower };
@@ -75,6 +95,7 @@ namespace GameServer
         object FriendSearch(Dictionary<string, string> args)
         {
             uint me = UIntArg(args, "userID", 0), playerId = UIntArg(args, "playerID", 0);
+            JoinRegisteredUsers(me);
             Player found = Players.Values.FirstOrDefault(p => p.PlayerId == playerId && p.UserId != me);
             if (found == null) return new Dictionary<string, object> { ["followResultType"] = 201 };
             return new Dictionary<string, object>
@@ -83,15 +104,21 @@ namespace GameServer
             };
         }
 
-        // followResultType 1: done (the answer's friendType is the new state); 201: no such user.
+        // followResultType 1: done (the answer's friendType is the new state); 201: no such user; a follow past either
+        // limit is refused (error 202).
         [Route("friend/follow")]
         object FriendFollow(Dictionary<string, string> args)
         {
             uint me = UIntArg(args, "userID", 0), target = UIntArg(args, "targetUserId", 0);
+            JoinRegisteredUsers(me);
             if (!Players.ContainsKey(target) || target == me) return new Dictionary<string, object> { ["followResultType"] = 201, ["friendType"] = 0 };
             switch (UIntArg(args, "type", 1))
             {
-                case 1: Follows.Add((me, target)); break;
+                case 1:
+                    if (Follows.Count(f => f.from == me) >= MaxFollows || Follows.Count(f => f.to == target) >= MaxFollowers)
+                        throw new ApiError(202, "フォロー", "フォロー数が上限に達しています。");
+                    Follows.Add((me, target));
+                    break;
                 case 2: Follows.Remove((me, target)); break;
                 case 3: Follows.Remove((target, me)); break;
             }

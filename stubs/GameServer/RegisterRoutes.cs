@@ -168,6 +168,8 @@ namespace GameServer
                 ["login_hash"] = user.LoginHash,
                 ["app_version"] = user.AppVersion,
                 ["device_name"] = user.DeviceName,
+                ["user_max_follow"] = MaxFollows,
+                ["user_max_follower"] = MaxFollowers,
             };
         }
     }
