@@ -30,25 +30,50 @@ public class MoreTests : IDisposable
 
 	static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
 
-	// The options popup's profile entry: friend/userMypage fills the user's page (name, level, the deck
-	// from the user's cards); a new name goes out with friend/changeUserName and comes back into the session.
-	[Fact]
-	public void ProfileShowsTheUserAndChangesTheName()
+	// The popup that tells a change is done, closed by its OK once it takes input.
+	static void CloseChangedPopup()
 	{
-		using (var server = StartAsUser(out var user))
+		PopupCommonConfirmMessage done = null;
+		Assert.True(EngineHost.RunUntil(() => (done = UnityEngine.Object.FindObjectOfType<PopupCommonConfirmMessage>()) != null && !done.IsInteractive && !ScreenManager.FadeEnabled, 20));
+		done.OnClickOk();
+		Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<PopupCommonConfirmMessage>() == null, 10));
+	}
+
+	// The options popup's profile entry: friend/userMypage fills the user's page (name, level); a new name
+	// and a new nickname go out with friend/changeUserName, come back into the session and the server's
+	// user, and the main menu's header shows the nickname.
+	[Fact]
+	public void ProfileShowsTheUserAndChangesTheNameAndNickname()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = 999999 })
 		{
-			server.GachaUserOf(user.Id.ToString()).Cards[1000] = 2;
-			server.GachaUserOf(user.Id.ToString()).Cards[1001] = 1;
-			UnitySceneManager.LoadMenu(SceneId.ProfilePageMenu, new Dictionary<string, object> { { "back", SceneId.MainMenu } }, false);
+			server.Start();
+			MainMenu main = GameHost.BootToMainMenu(server.Port, "Ali");
+			Assert.NotNull(main);
+			StandInServer.User user = Assert.Single(server.Users.Values);
+			PopupNews news = null;
+			Assert.True(EngineHost.RunUntil(() => (news = UnityEngine.Object.FindObjectOfType<PopupNews>()) != null, 10));
+			news.OnClose();
+			typeof(MainMenu).GetMethod("OnClickOption", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+			PopupOptionMain option = null;
+			Assert.True(EngineHost.RunUntil(() => (option = UnityEngine.Object.FindObjectOfType<PopupOptionMain>()) != null, 10));
+			Assert.True(GameHost.PressPopupButton(option, 2));
 			Func<ProfilePageMenu> menu = UnityEngine.Object.FindObjectOfType<ProfilePageMenu>;
 			Assert.True(EngineHost.RunUntil(() => menu() != null, 20));
 			var ui = Field<UserProfilePageUI>(menu(), "m_UserProfileUI");
-			Assert.True(EngineHost.RunUntil(() => ui.m_UserNameInput.text == "Alice", 20));
-			Assert.Equal("3", ui.m_UserLevelLbl.text);
-			Assert.True(EngineHost.RunUntil(() => Field<Transform>(menu(), "m_UnitsCardListRoot").childCount == 2, 20));
-			ui.m_UserNameInput.text = "Bob";
+			Assert.True(EngineHost.RunUntil(() => ui.m_UserNameInput.text == "Ali" && !ScreenManager.FadeEnabled, 20));
+			Assert.Equal("1", ui.m_UserLevelLbl.text);
+			ui.m_UserNameInput.text = "Alicia";
 			menu().OnUserNameChangeBtn();
-			Assert.True(EngineHost.RunUntil(() => user.UserName == "Bob" && UserSession.UserName == "Bob", 20));
+			Assert.True(EngineHost.RunUntil(() => user.UserName == "Alicia" && UserSession.UserName == "Alicia", 20));
+			CloseChangedPopup();
+			ui.m_UserNickNameInput.text = "Lisa";
+			menu().OnUserNickNameChangeBtn();
+			Assert.True(EngineHost.RunUntil(() => user.Nickname == "Lisa" && UserSession.UserNickName == "Lisa", 20));
+			CloseChangedPopup();
+			menu().OnHome();
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<MainMenuHeader>() is MainMenuHeader header
+				&& Field<Text>(header, "m_UserNameLbl").text == "Lisa", 20));
 		}
 	}
 
@@ -86,7 +111,7 @@ public class MoreTests : IDisposable
 		using (var server = StartAsUser(out var user))
 		{
 			AlbumRequester.DeleteCache();
-			server.GachaUserOf(user.Id.ToString()).Cards[1000] = 2;
+			server.GachaUserOf(user.Id.ToString()).Cards[1000] = 3;
 			server.GachaUserOf(user.Id.ToString()).CardTimes[1000] = DateTime.Now;
 			UnitySceneManager.LoadMenu(SceneId.AlbumCharaSelect, new Dictionary<string, object> { { "back", SceneId.MainMenu } }, false);
 			Func<AlbumCharaSelect> menu = UnityEngine.Object.FindObjectOfType<AlbumCharaSelect>;

@@ -61,43 +61,71 @@ public class SocialTests : IDisposable
 		}
 	}
 
-	// The option menu's friend list button: LoadMenu(FriendListMenu) -> friend/followList; both tabs list their users.
-	[Fact]
-	public void FriendListShowsFollowsAndFollowers()
+	// The logged-in main menu's option popup, its entry (OptionMenuItem) pressed; waits for the menu it opens.
+	static T OpenFromOption<T>(MainMenu main, int entry) where T : UnityEngine.Object
 	{
-		using (var server = StartAtTitle())
+		typeof(MainMenu).GetMethod("OnClickOption", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+		PopupOptionMain option = null;
+		Assert.True(EngineHost.RunUntil(() => (option = UnityEngine.Object.FindObjectOfType<PopupOptionMain>()) != null, 10));
+		Assert.True(GameHost.PressPopupButton(option, entry));
+		T menu = null;
+		Assert.True(EngineHost.RunUntil(() => (menu = UnityEngine.Object.FindObjectOfType<T>()) != null, 20));
+		return menu;
+	}
+
+	static StandInServer StartAtMainMenu(out MainMenu main)
+	{
+		var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = 999999 };
+		server.Start();
+		main = GameHost.BootToMainMenu(server.Port);
+		Assert.NotNull(main);
+		return server;
+	}
+
+	static string[] Names(FriendListMenu menu, string list) => Field<List<UserProfileRecord>>(menu, list).Select(r => r.UserName).ToArray();
+
+	// The option popup's friend entry: friend/followList fills the follow and follower tabs; the sort popup's last
+	// login key orders the follows (latest first), the order button turns them round.
+	[Fact]
+	public void FriendListShowsFollowsAndFollowersAndSortsThem()
+	{
+		using (var server = StartAtMainMenu(out MainMenu main))
 		{
 			uint me = UserSession.CurrentSession;
-			server.AddPlayer(me, 1000, "Me", 1, 10);
-			server.AddPlayer(2, 2000, "Followed", 1, 5);
-			server.AddPlayer(3, 3000, "Fan", 2, 7);
-			server.AddPlayer(4, 4000, "Stranger", 3, 8);
-			server.Follows.Add((me, 2));
-			server.Follows.Add((3, me));
-			UnitySceneManager.LoadMenu(SceneId.FriendListMenu, null, false);
-			Func<FriendListMenu> menu = UnityEngine.Object.FindObjectOfType<FriendListMenu>;
-			Assert.True(EngineHost.RunUntil(() => menu() != null && Field<FriendListData>(menu(), "friendListData") != null
-				&& Field<ItemListCreator>(menu(), "m_FollowerList").Count == 1, 20));
-			var data = Field<FriendListData>(menu(), "friendListData");
-			Assert.Equal("Followed", Assert.Single(data.FollowItems).UserName);
-			Assert.Equal(2, Assert.Single(data.FollowerItems).FriendType);
-			Assert.Equal(1, Field<ItemListCreator>(menu(), "m_FollowList").Count);
+			server.AddPlayer(2, 2000, "Recent", 1, 5);
+			server.AddPlayer(3, 3000, "Earlier", 1, 9).LastLogin = DateTime.Now.AddHours(-2);
+			server.AddPlayer(4, 4000, "Fan", 2, 7);
+			server.Follows.UnionWith(new[] { (me, 2u), (me, 3u), (4u, me) });
+			FriendListMenu menu = OpenFromOption<FriendListMenu>(main, 7);
+			Assert.True(EngineHost.RunUntil(() => Field<ItemListCreator>(menu, "m_FollowerList").Count == 1 && Names(menu, "followListItems").Length == 2, 20));
+			// Level first (the default): 9 before 5.
+			Assert.Equal(new[] { "Earlier", "Recent" }, Names(menu, "followListItems"));
+			menu.OnFllowSelect(2);
+			Assert.Equal("Fan", Assert.Single(Names(menu, "followerListItems")));
+			Assert.True(Field<ItemListCreator>(menu, "m_FollowerList").gameObject.activeSelf);
+			menu.OnFllowSelect(1);
+			menu.OnSortPopup();
+			PopupFriendListSort sort = null;
+			Assert.True(EngineHost.RunUntil(() => (sort = UnityEngine.Object.FindObjectOfType<PopupFriendListSort>()) != null, 10));
+			sort.OnClick(2);
+			Assert.True(EngineHost.RunUntil(() => Names(menu, "followListItems")[0] == "Recent", 10));
+			menu.OnSortOrder();
+			Assert.Equal(new[] { "Earlier", "Recent" }, Names(menu, "followListItems"));
 		}
 	}
 
 	// The friend list's search button: FriendSearchMenu -> friend/search by player ID -> the result popup's follow
-	// button -> friend/follow.
+	// button -> friend/follow; back on the list, the player is followed.
 	[Fact]
 	public void FriendSearchFindsAPlayerAndFollowsThem()
 	{
-		using (var server = StartAtTitle())
+		using (var server = StartAtMainMenu(out MainMenu main))
 		{
 			uint me = UserSession.CurrentSession;
 			server.AddPlayer(4, 4000, "Stranger", 3, 8);
-			UnitySceneManager.LoadMenu(SceneId.FriendSearchMenu, null, true);
+			OpenFromOption<FriendListMenu>(main, 7).OnUserSerach();
 			Func<FriendSearchMenu> menu = UnityEngine.Object.FindObjectOfType<FriendSearchMenu>;
-			Assert.True(EngineHost.RunUntil(() => menu() != null, 20));
-			EngineHost.RunFrames(2);
+			Assert.True(EngineHost.RunUntil(() => menu() != null && !ScreenManager.FadeEnabled, 20));
 			Field<InputField>(menu(), "m_TextInputField").text = "4000";
 			menu().OnValueChanged();
 			menu().OnSearch();
@@ -105,7 +133,50 @@ public class SocialTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => popup() != null && popup().gameObject.activeInHierarchy, 20));
 			Assert.Equal("Stranger", Field<Text>(popup(), "m_UserNameLbl").text);
 			popup().OnFollow();
-			Assert.True(EngineHost.RunUntil(() => server.Follows.Contains((me, 4u)), 20));
+			Assert.True(EngineHost.RunUntil(() => server.Follows.Contains((me, 4u)) && menu() != null && !ScreenManager.FadeEnabled, 20));
+			typeof(FriendSearchMenu).GetMethod("OnBack", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu(), null);
+			Func<FriendListMenu> list = UnityEngine.Object.FindObjectOfType<FriendListMenu>;
+			Assert.True(EngineHost.RunUntil(() => list() != null && Names(list(), "followListItems").Length == 1, 20));
+			Assert.Equal("Stranger", Names(list(), "followListItems")[0]);
+		}
+	}
+
+	// A row of the follower list opens that player's profile (friend/userMypage: name, level, deck). Its follower
+	// release asks first and sends friend/follow type 3 as the popup's single button closes it (the code hands
+	// the removal over as the popup's close action); the next list has no follower left.
+	[Fact]
+	public void APlayersProfileShowsThemAndReleasesTheFollower()
+	{
+		using (var server = StartAtMainMenu(out MainMenu main))
+		{
+			uint me = UserSession.CurrentSession;
+			server.AddPlayer(4, 4000, "Fan", 1, 7);
+			server.GachaUserOf("4").Cards[1] = 3;
+			server.Follows.UnionWith(new[] { (4u, me), (me, 4u) });
+			FriendListMenu list = OpenFromOption<FriendListMenu>(main, 7);
+			Assert.True(EngineHost.RunUntil(() => Field<ItemListCreator>(list, "m_FollowerList").Count == 1, 20));
+			list.OnFllowSelect(2);
+			EngineHost.RunFrames(2);
+			Field<ItemListCreator>(list, "m_FollowerList").GetContents()[0].GetComponent<FriendListItem>().OnClickItem();
+			Func<ProfilePageMenu> menu = UnityEngine.Object.FindObjectOfType<ProfilePageMenu>;
+			Assert.True(EngineHost.RunUntil(() => menu() != null && Field<FriendProfilePageUI>(menu(), "m_FriendProfileUI").m_UserNameLbl.text == "Fan", 20));
+			var ui = Field<FriendProfilePageUI>(menu(), "m_FriendProfileUI");
+			Assert.Equal("7", ui.m_UserLevelLbl.text);
+			Assert.True(EngineHost.RunUntil(() => Field<Transform>(menu(), "m_UnitsCardListRoot").childCount == 1 && !ScreenManager.FadeEnabled, 20));
+			// Mutual: the pair of buttons, release on the left.
+			Assert.True(ui.m_BtnImgs[0].gameObject.activeSelf && ui.m_BtnImgs[2].gameObject.activeSelf);
+			menu().OnFollowerRelease();
+			PopupCommonConfirmMessage confirm = null;
+			Assert.True(EngineHost.RunUntil(() => (confirm = UnityEngine.Object.FindObjectOfType<PopupCommonConfirmMessage>()) != null && !confirm.IsInteractive, 10));
+			Assert.Contains((4u, me), server.Follows);
+			confirm.OnClickOk();
+			Assert.True(EngineHost.RunUntil(() => !server.Follows.Contains((4u, me)) && ui.m_BtnImgs[1].gameObject.activeSelf, 20));
+			Assert.Contains((me, 4u), server.Follows);
+			typeof(ProfilePageMenu).GetMethod("OnBack", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu(), null);
+			Func<FriendListMenu> next = UnityEngine.Object.FindObjectOfType<FriendListMenu>;
+			Assert.True(EngineHost.RunUntil(() => next() != null && next() != list && Field<FriendListData>(next(), "friendListData") != null, 20));
+			Assert.Empty(Field<FriendListData>(next(), "friendListData").FollowerItems);
+			Assert.Equal(1, Assert.Single(Field<FriendListData>(next(), "friendListData").FollowItems).FriendType);
 		}
 	}
 
