@@ -211,6 +211,20 @@ public static class GameHost
 	}
 
 	/// <summary>
+	/// The main menu's option button, then the option popup's entry (an OptionMenuItem value) pressed;
+	/// returns the menu of type T that the entry opens, or null.
+	/// </summary>
+	public static T OpenFromOption<T>(MainMenu main, int entry, float timeoutSeconds = 20) where T : UnityEngine.Object
+	{
+		typeof(MainMenu).GetMethod("OnClickOption", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+		PopupOptionMain option = null;
+		if (!EngineHost.RunUntil(() => (option = UnityEngine.Object.FindObjectOfType<PopupOptionMain>()) != null, timeoutSeconds) || !PressPopupButton(option, entry)) return null;
+		T menu = null;
+		EngineHost.RunUntil(() => (menu = UnityEngine.Object.FindObjectOfType<T>()) != null, timeoutSeconds);
+		return menu;
+	}
+
+	/// <summary>
 	/// Presses a popup's button as its button group does (PopupBase.OnButtonClick), once the popup
 	/// takes input (not in its open tween, no screen fade). False when it did not within the time.
 	/// </summary>

@@ -54,12 +54,8 @@ public class MoreTests : IDisposable
 			PopupNews news = null;
 			Assert.True(EngineHost.RunUntil(() => (news = UnityEngine.Object.FindObjectOfType<PopupNews>()) != null, 10));
 			news.OnClose();
-			typeof(MainMenu).GetMethod("OnClickOption", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
-			PopupOptionMain option = null;
-			Assert.True(EngineHost.RunUntil(() => (option = UnityEngine.Object.FindObjectOfType<PopupOptionMain>()) != null, 10));
-			Assert.True(GameHost.PressPopupButton(option, 2));
+			Assert.NotNull(GameHost.OpenFromOption<ProfilePageMenu>(main, 2));
 			Func<ProfilePageMenu> menu = UnityEngine.Object.FindObjectOfType<ProfilePageMenu>;
-			Assert.True(EngineHost.RunUntil(() => menu() != null, 20));
 			var ui = Field<UserProfilePageUI>(menu(), "m_UserProfileUI");
 			Assert.True(EngineHost.RunUntil(() => ui.m_UserNameInput.text == "Ali" && !ScreenManager.FadeEnabled, 20));
 			Assert.Equal("1", ui.m_UserLevelLbl.text);
@@ -111,7 +107,7 @@ public class MoreTests : IDisposable
 		using (var server = StartAsUser(out var user))
 		{
 			AlbumRequester.DeleteCache();
-			server.GachaUserOf(user.Id.ToString()).Cards[1000] = 3;
+			server.GachaUserOf(user.Id.ToString()).Cards[1000] = 2;
 			server.GachaUserOf(user.Id.ToString()).CardTimes[1000] = DateTime.Now;
 			UnitySceneManager.LoadMenu(SceneId.AlbumCharaSelect, new Dictionary<string, object> { { "back", SceneId.MainMenu } }, false);
 			Func<AlbumCharaSelect> menu = UnityEngine.Object.FindObjectOfType<AlbumCharaSelect>;

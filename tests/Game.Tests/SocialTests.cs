@@ -61,18 +61,6 @@ public class SocialTests : IDisposable
 		}
 	}
 
-	// The logged-in main menu's option popup, its entry (OptionMenuItem) pressed; waits for the menu it opens.
-	static T OpenFromOption<T>(MainMenu main, int entry) where T : UnityEngine.Object
-	{
-		typeof(MainMenu).GetMethod("OnClickOption", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
-		PopupOptionMain option = null;
-		Assert.True(EngineHost.RunUntil(() => (option = UnityEngine.Object.FindObjectOfType<PopupOptionMain>()) != null, 10));
-		Assert.True(GameHost.PressPopupButton(option, entry));
-		T menu = null;
-		Assert.True(EngineHost.RunUntil(() => (menu = UnityEngine.Object.FindObjectOfType<T>()) != null, 20));
-		return menu;
-	}
-
 	static StandInServer StartAtMainMenu(out MainMenu main)
 	{
 		var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = 999999 };
@@ -96,7 +84,8 @@ public class SocialTests : IDisposable
 			server.AddPlayer(3, 3000, "Earlier", 1, 9).LastLogin = DateTime.Now.AddHours(-2);
 			server.AddPlayer(4, 4000, "Fan", 2, 7);
 			server.Follows.UnionWith(new[] { (me, 2u), (me, 3u), (4u, me) });
-			FriendListMenu menu = OpenFromOption<FriendListMenu>(main, 7);
+			FriendListMenu menu = GameHost.OpenFromOption<FriendListMenu>(main, 7);
+			Assert.NotNull(menu);
 			Assert.True(EngineHost.RunUntil(() => Field<ItemListCreator>(menu, "m_FollowerList").Count == 1 && Names(menu, "followListItems").Length == 2, 20));
 			// Level first (the default): 9 before 5.
 			Assert.Equal(new[] { "Earlier", "Recent" }, Names(menu, "followListItems"));
@@ -123,7 +112,7 @@ public class SocialTests : IDisposable
 		{
 			uint me = UserSession.CurrentSession;
 			server.AddPlayer(4, 4000, "Stranger", 3, 8);
-			OpenFromOption<FriendListMenu>(main, 7).OnUserSerach();
+			GameHost.OpenFromOption<FriendListMenu>(main, 7).OnUserSerach();
 			Func<FriendSearchMenu> menu = UnityEngine.Object.FindObjectOfType<FriendSearchMenu>;
 			Assert.True(EngineHost.RunUntil(() => menu() != null && !ScreenManager.FadeEnabled, 20));
 			Field<InputField>(menu(), "m_TextInputField").text = "4000";
@@ -153,7 +142,8 @@ public class SocialTests : IDisposable
 			server.AddPlayer(4, 4000, "Fan", 1, 7);
 			server.GachaUserOf("4").Cards[1] = 3;
 			server.Follows.UnionWith(new[] { (4u, me), (me, 4u) });
-			FriendListMenu list = OpenFromOption<FriendListMenu>(main, 7);
+			FriendListMenu list = GameHost.OpenFromOption<FriendListMenu>(main, 7);
+			Assert.NotNull(list);
 			Assert.True(EngineHost.RunUntil(() => Field<ItemListCreator>(list, "m_FollowerList").Count == 1, 20));
 			list.OnFllowSelect(2);
 			EngineHost.RunFrames(2);
