@@ -125,6 +125,8 @@ public static class GameHost
 		EngineHost.RegisterPrefab("SkinShipTransferPerfume", typeof(SkinShipTransferPerfumeMenu));
 		EngineHost.RegisterPrefab("RnderTextureCamera", typeof(RenderTextureCreate));
 		EngineHost.RegisterPrefab("MenuEventAnnounce", typeof(EventAnnounce));
+		// The stand prefabs of mst_chara's characters 1-3 (StandInfo's asset names) carry DisplayCharaStand.
+		for (uint chara = 1; chara <= 3; chara++) EngineHost.RegisterPrefab(new StandInfo(chara).GetAssetName(), typeof(DisplayCharaStand));
 	}
 
 	/// <summary>

@@ -113,6 +113,8 @@ public partial class MenuStoryCorrelation : BaseMenu
 
 		m_HederArmyGroup.onClickEvent += this.OnClickHeaderArmy;
 		m_HederArmyGroup.ResetChildReference();
+		// The unions in their order, as the items index them (page, and union id - 1).
+		m_UnionMasterList = UnionMaster.GetAllBySortField();
 
 		// Character data must be complete before the pool and the first page are built, because
 		// items read it through GetCharaData.
@@ -139,9 +141,12 @@ public partial class MenuStoryCorrelation : BaseMenu
 
 	private IEnumerator InitLoat()
 	{
-		foreach( var chara in m_Data )
+		foreach( var union in m_Data )
+		foreach( var chara in union.CharaList )
 		{
-			uint charaID = chara.UnionId;
+			uint charaID = chara.MstCharaId;
+			// The character's relations come with the list; the talk table finds each by its id.
+			chara.CorrelationList.ForEach( entry => CorrelationTalkDataTable.Register( entry.MstCorrelationId, entry ) );
 			// マスターデータを取得する.
 			CharacterMaster master = CorrelationTable.GetData( charaID );
 			if( master == null )

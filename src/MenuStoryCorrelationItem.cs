@@ -199,7 +199,7 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 				NumberFormatter.OFEPOMHCIBH(m_RelationIconPare.gameObject, charaIcon.gameObject);
 				m_CorreIconList.Add(charaIcon);
 			}
-			MenuStoryCorrelation.CharaData charaData = m_GetCharaData(m_NowCharaData.Unions[i].GetMstId());
+			MenuStoryCorrelation.CharaData charaData = m_GetCharaData(m_NowCharaData.Unions[i].EndTime); // the related character (correlation_chara_id)
 			// The icon's faction is looked up by the related character's union value minus one, so
 			// that value is treated as 1-based into m_UnionMasterList; 0 or a value past the list
 			// count throws.
