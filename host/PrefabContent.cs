@@ -174,8 +174,14 @@ public static class PrefabContent
 		// The recovery popup's rows (the stones row and one per held item) stand in its button group; a row's two looks: stones, item.
 		[typeof(PopupRecovery)] = c => Get<Component>(c, "m_Item").transform.SetParent(Get<Component>(c, "m_ButtonGroup").transform, false),
 		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Resources.Load<Sprite>("recovery_stone"), Resources.Load<Sprite>("recovery_item") }),
-		// The relationship chart: its four item pages (the pool under m_ItemPare) are the pages of its army page grid.
-		[typeof(MenuStoryCorrelation)] = c => Set(c, "m_ItemPare", Get<PagingGrid>(c, "m_ArmyPage").gameObject),
+		// The relationship chart: its four item pages (the pool under m_ItemPare) are the pages of its army page grid,
+		// which slides in the time its editor default gives (PagingGrid.Reset).
+		[typeof(MenuStoryCorrelation)] = c =>
+		{
+			PagingGrid pages = Get<PagingGrid>(c, "m_ArmyPage");
+			Set(c, "m_ItemPare", pages.gameObject);
+			pages.m_CenteringTime = 0.2f;
+		},
 	};
 
 	/// <summary>Adds the entry of the component's class (if any) to a placeholder prefab just made.</summary>

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// 相関図台詞テーブル
-/// The correlation menu's talk lines, keyed by talk id. The lines come with the correlation data
-/// that the menu receives; Register adds them, GetData finds one (null when the id is unknown,
-/// which ends the menu's talk list).
+/// The correlation menu's talk lines, keyed by talk id (a relation's mst_correlation_id). The lines
+/// come with the correlation data that the menu receives; Register adds them, GetData finds one (null
+/// when the id is unknown, which ends the menu's talk list).
 /// </summary>
 public static class CorrelationTalkDataTable
 {
