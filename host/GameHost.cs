@@ -132,6 +132,8 @@ public static class GameHost
 		EngineHost.RegisterPrefab("MenuEventStorySelect", typeof(MenuEventStory));
 		EngineHost.RegisterPrefab("VoiceManageMenu", typeof(VoiceMangeMenu));
 		EngineHost.RegisterPrefab("MenuCoopAllReward", typeof(MenuCoopOverallReward));
+		// The stand prefabs of mst_chara's characters 1-3 (StandInfo's asset names) carry DisplayCharaStand.
+		for (uint chara = 1; chara <= 3; chara++) EngineHost.RegisterPrefab(new StandInfo(chara).GetAssetName(), typeof(DisplayCharaStand));
 	}
 
 	/// <summary>

@@ -261,6 +261,14 @@ public static class PrefabContent
 		[typeof(MenuCoopReward)] = c => Set(c, "m_PointListItem", Rect(Resources.Load<MenuRewardListItem>("MenuRewardListItem"))),
 		[typeof(MenuCoopOverallReward)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuRewardListItem>("MenuRewardListItem"))),
 		[typeof(MenuRewardListItem)] = c => Set(c, "m_ButtonSprites", Sprites("reward_button", 3)),
+		// The relationship chart: its four item pages (the pool under m_ItemPare) are the pages of its army page grid,
+		// which slides in the time its editor default gives (PagingGrid.Reset).
+		[typeof(MenuStoryCorrelation)] = c =>
+		{
+			PagingGrid pages = Get<PagingGrid>(c, "m_ArmyPage");
+			Set(c, "m_ItemPare", pages.gameObject);
+			pages.m_CenteringTime = 0.2f;
+		},
 	};
 
 	/// <summary>Adds the entry of the component's class (if any) to a placeholder prefab just made.</summary>
