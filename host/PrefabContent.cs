@@ -127,8 +127,25 @@ public static class PrefabContent
 		[typeof(SkinShipTransferPerfumeMenu)] = c =>
 		{
 			SkinShipTransferPerfumeItem[] slots = new SkinShipTransferPerfumeItem[4];
-			for (int i = 0; i < slots.Length; i++) slots[i] = UnityEngine.Object.Instantiate(Resources.Load<SkinShipTransferPerfumeItem>("SkinShipTransferPerfumeItem"), c.transform, false);
+			for (int i = 0; i < slots.Length; i++)
+			{
+				slots[i] = UnityEngine.Object.Instantiate(Resources.Load<SkinShipTransferPerfumeItem>("SkinShipTransferPerfumeItem"), c.transform, false);
+				// Its perfume (PopupTransferPerfumeSlider's item types 1 to 4: red, yellow, blue, green).
+				Set(slots[i], "m_CategoryNum", i + 1);
+			}
 			Set(c, "m_TransferPefumeItems", slots);
+		},
+		// The personal map's four category names and values (a card's four mst_personal rows).
+		[typeof(PersonalMapMenu)] = c =>
+		{
+			Text[] names = new Text[4], values = new Text[4];
+			for (int i = 0; i < names.Length; i++)
+			{
+				names[i] = Child(c.transform, "name" + i, typeof(Text)).GetComponent<Text>();
+				values[i] = Child(c.transform, "value" + i, typeof(Text)).GetComponent<Text>();
+			}
+			Set(c, "m_TextLbls", names);
+			Set(Get<PersonalParameterCategory>(c, "m_PersonalMapParameterCategory"), "m_ValueTexts", values);
 		},
 		// The main story menu: a page root per army, and the chapter's story item prefab.
 		[typeof(MainStorySelect)] = c =>

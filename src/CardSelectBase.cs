@@ -796,7 +796,7 @@ public partial class CardSelectBase : CharaSelectBase
 				// ストーリーへ
 				ScreenManager.FadeOut(delegate
 				{
-					UnitySceneManager.LoadMenu(SceneId.Story, storyHash, true);
+					UnitySceneManager.LoadScene(SceneName.Story, storyHash, true);
 				});
 			}
 		}

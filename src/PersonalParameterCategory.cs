@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// パーソナルマップのパラメータ表示: カテゴリごとに基本値と加算値の合計を出す.
+/// パーソナルマップのパラメータ表示: カテゴリごとにカードの値を出す (加算値はボーナスの閾値で、値には足さない).
 /// </summary>
 public class PersonalParameterCategory : MonoBehaviour
 {
@@ -15,15 +15,7 @@ public class PersonalParameterCategory : MonoBehaviour
 	{
 		for (int i = 0; i < m_ValueTexts.Length && i < defaultValues.Count; i++)
 		{
-			int total = defaultValues[i];
-			if (addValues != null && i < addValues.Count && addValues[i] != null)
-			{
-				for (int j = 0; j < addValues[i].Count; j++)
-				{
-					total += addValues[i][j];
-				}
-			}
-			m_ValueTexts[i].text = total.ToString();
+			m_ValueTexts[i].text = defaultValues[i].ToString();
 		}
 	}
 }

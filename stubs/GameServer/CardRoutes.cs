@@ -1,6 +1,5 @@
 // Part of the game server's stand-in (the real server is not here): the user's cards, kept in the
-// draw shop's state (GachaRoutes.cs). card/cardDetail answers one card of a user, and
-// skinship/breakawayCardList the cards that broke away from the user; getUserGameData hands the
+// draw shop's state (GachaRoutes.cs). card/cardDetail answers one card of a user; getUserGameData hands the
 // user's cards to the game (UserCardRecords). card/cardLock turns a card's lock over, card/leave
 // takes cards from the user for their sale price in coins (a locked or deck card is refused).
 using System.Collections.Generic;
@@ -33,14 +32,6 @@ namespace GameServer
             return null;
         }
 
-        // skinship/breakawayCardList (CardSelectBase, skinship list): the master ids of the user's
-        // cards that broke away. Nothing here makes a card break away, so the list is empty.
-        [Route("skinship/breakawayCardList")]
-        object BreakawayCardList(Dictionary<string, string> args)
-        {
-            return new Dictionary<string, object> { ["breakawayCardIDs"] = new List<object>() };
-        }
-    
         // card/cardLock (CardStatus.ApiCardLock): the user's card of mstCardID locked or unlocked; lock_flg is its new state.
         [Route("card/cardLock")]
         object CardLock(Dictionary<string, string> args)

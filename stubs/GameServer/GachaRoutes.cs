@@ -364,11 +364,11 @@ namespace GameServer
             };
         }
 
-        /// <summary>A user's card as CardData3 reads it: level 1 with the card's base stats.</summary>
-        static Dictionary<string, object> UserCardRecord(string userId, uint userCardId, GachaUser user)
+        /// <summary>A user's card as CardData3 reads it: level 1 with the card's base stats, and its skinship state.</summary>
+        Dictionary<string, object> UserCardRecord(string userId, uint userCardId, GachaUser user)
         {
             uint cardId = user.Cards[userCardId];
-            return new Dictionary<string, object>
+            return WithSkinship(userCardId, new Dictionary<string, object>
             {
                 ["user_card_id"] = userCardId,
                 ["user_id"] = userId ?? "0",
@@ -381,20 +381,14 @@ namespace GameServer
                 ["atk"] = 200,
                 ["def"] = 150,
                 ["spd"] = 100,
-                ["evolution_state"] = 0,
                 ["limit_break_num"] = 0,
                 ["max_limit_break_num"] = 4,
                 ["skill_info"] = "",
-                ["breakaway_state"] = 0,
-                // The five skinship values (personal map) and the bonuses they opened: none yet.
-                ["personal_value_total"] = 0,
-                ["personal_value_list"] = new List<object> { 0, 0, 0, 0, 0 },
-                ["personal_bonus_ids"] = new List<object>(),
                 ["lock_flg"] = user.Locked.Contains(userCardId) ? 1 : 0,
                 ["open_story_count"] = 0,
                 ["max_story_count"] = 0,
                 ["getTime"] = user.CardTimes[userCardId].ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
-            };
+            });
         }
     }
 

@@ -48,6 +48,7 @@ namespace GameServer
             if (NewUserBp >= 0) user.Bp = NewUserBp;
             if (NewUserStones >= 0) user.FreeStones = NewUserStones;
             Users[user.Id] = user;
+            NewSkinshipUser(user.Id.ToString());
             // UserDataResponse reads these keys at the top of the result; "userData" goes to the session.
             var result = new Dictionary<string, object>
             {
