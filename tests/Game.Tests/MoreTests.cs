@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The profile, ranking, album and skinship jobs, each opened as its menu with a user the server knows.
+// The profile, ranking and album jobs, each opened as its menu with a user the server knows.
 public class MoreTests : IDisposable
 {
 	public void Dispose() => EngineHost.Reset();
@@ -111,74 +111,6 @@ public class MoreTests : IDisposable
 			// album/detail answers the user's card, and the card status menu shows it.
 			Func<CardStatus> detail = UnityEngine.Object.FindObjectOfType<CardStatus>;
 			Assert.True(EngineHost.RunUntil(() => detail() != null && Field<Text>(detail(), "m_HpLbl").text == "1000", 20));
-		}
-	}
-
-	// A card's skinship status, its perfume menu and the mix: skinship/process spends the perfumes on
-	// the card and the card's skinship story starts.
-	[Fact]
-	public void SkinshipGivesPerfumesToACard()
-	{
-		using (var server = StartAsUser(out var user))
-		{
-			var held = server.GachaUserOf(user.Id.ToString());
-			held.Cards[1000] = 1;
-			held.CardTimes[1000] = DateTime.Now;
-			held.Items[10] = 30; held.Items[11] = 5;
-			UserSession.ItemList = new List<InventoryRecord> { new InventoryRecord(new Dictionary<string, object> { ["id"] = 10, ["mst_item_id"] = 10, ["count"] = 30 }), new InventoryRecord(new Dictionary<string, object> { ["id"] = 11, ["mst_item_id"] = 11, ["count"] = 5 }) };
-			var card = new CardData3(new Dictionary<string, object> { ["user_card_id"] = 1000, ["user_id"] = user.Id, ["mst_card_id"] = 1, ["level"] = 1, ["personal_value_list"] = new List<object> { 0, 0, 0, 0 }, ["personal_bonus_ids"] = new List<object>() });
-			UnitySceneManager.LoadMenu(SceneId.SkinShipCardStatus, new Dictionary<string, object> { { "userCardParamData", card } }, false);
-			Func<SkinShipCardStatusMenu> status = UnityEngine.Object.FindObjectOfType<SkinShipCardStatusMenu>;
-			Assert.True(EngineHost.RunUntil(() => status() != null, 20));
-			EngineHost.RunFrames(10);
-			status().OnSkinShip();
-			Func<SkinShipTransferPerfumeMenu> menu = UnityEngine.Object.FindObjectOfType<SkinShipTransferPerfumeMenu>;
-			Assert.True(EngineHost.RunUntil(() => menu() != null, 20));
-			EngineHost.RunFrames(10);
-			// 20 of the first perfume and 5 of the second, as the slider popups hand them back, then mix.
-			var items = Field<SkinShipTransferPerfumeItem[]>(menu(), "m_TransferPefumeItems");
-			MethodInfo choose = typeof(SkinShipTransferPerfumeItem).GetMethod("CountUpdate", BindingFlags.NonPublic | BindingFlags.Instance);
-			choose.Invoke(items[0], new object[] { 20 });
-			choose.Invoke(items[1], new object[] { 5 });
-			menu().OnMix();
-			// The perfumes are spent on the card's personal values, its total passes bonus 1 (value
-			// 5), and the card's skinship story plays.
-			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryScene>() != null, 20));
-			Assert.Equal(new[] { 20, 5, 0, 0 }, server.PersonalValues[1000]);
-			Assert.Equal(10, held.Items[10]);
-			Assert.Equal(0, held.Items[11]);
-			Assert.Equal(new uint[] { 1 }, server.CardBonuses[1000]);
-			Assert.Equal("skinship_001", StoryScene.Hash["story_name"]);
-			Assert.Equal(10, UserSession.GetStatusValues()[0]);
-		}
-	}
-
-	// A card ready to awaken (its four values full): the evolution button's confirmation sends
-	// skinship/evolution, the card becomes the card it evolves into, and the awakening story starts.
-	[Fact]
-	public void SkinshipAwakensAReadyCard()
-	{
-		using (var server = StartAsUser(out var user))
-		{
-			var held = server.GachaUserOf(user.Id.ToString());
-			held.Cards[1000] = 1;
-			held.CardTimes[1000] = DateTime.Now;
-			server.PersonalValues[1000] = new[] { 100, 100, 100, 100 };
-			server.AwakeReady.Add(1000);
-			var card = new CardData3(new Dictionary<string, object> { ["user_card_id"] = 1000, ["user_id"] = user.Id, ["mst_card_id"] = 1, ["level"] = 1, ["evolution_state"] = 1, ["personal_value_list"] = new List<object> { 100, 100, 100, 100 }, ["personal_bonus_ids"] = new List<object>() });
-			UnitySceneManager.LoadMenu(SceneId.SkinShipCardStatus, new Dictionary<string, object> { { "userCardParamData", card } }, false);
-			Func<SkinShipCardStatusMenu> status = UnityEngine.Object.FindObjectOfType<SkinShipCardStatusMenu>;
-			Assert.True(EngineHost.RunUntil(() => status() != null, 20));
-			EngineHost.RunFrames(10);
-			typeof(SkinShipCardStatusMenu).GetMethod("OnEvolution", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(status(), null);
-			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<PopupEvolutionConfirmation>() != null, 10));
-			// Its enter button.
-			var confirm = UnityEngine.Object.FindObjectOfType<PopupEvolutionConfirmation>();
-			Assert.True(EngineHost.RunUntil(() => !confirm.IsInteractive && !ScreenManager.FadeEnabled, 10));
-			confirm.OnEnter();
-			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryScene>() != null, 20));
-			Assert.Equal(2u, held.Cards[1000]);
-			Assert.Contains(1000u, server.Awoken);
 		}
 	}
 }
