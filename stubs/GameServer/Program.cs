@@ -4,6 +4,7 @@
 // [--event-notice ID] (an event on, announced on the main menu) [--bite-mark SCRIPT] (a new user's bite mark story) [--new-user-bp N] [--new-user-stones N]
 // [--mission-type 1|2] (2 makes the main menu's mission button open the daily missions for every user)
 // [--raid-event ID] (a raid event on: StandInServer.RaidEventOn)
+// [--new-user-perfumes N] (N of each of the four perfumes) [--new-user-breakaway CARD] (a new user's card CARD, broken away)
 using System;
 using System.Threading;
 
@@ -15,8 +16,8 @@ namespace GameServer
         {
             int port = 5080;
             uint inReview = 0;
-            int tutorial = 101001, bp = -1, stones = -1, missionType = 1;
-            uint eventNotice = 0, raidEvent = 0;
+            int tutorial = 101001, bp = -1, stones = -1, missionType = 1, perfumes = 0;
+            uint eventNotice = 0, raidEvent = 0, breakaway = 0;
             string biteMark = "";
             for (int i = 0; i + 1 < args.Length; i++)
             {
@@ -29,10 +30,12 @@ namespace GameServer
                 else if (args[i] == "--new-user-stones") stones = int.Parse(args[++i]);
                 else if (args[i] == "--mission-type") missionType = int.Parse(args[++i]);
                 else if (args[i] == "--raid-event") raidEvent = uint.Parse(args[++i]);
+                else if (args[i] == "--new-user-perfumes") perfumes = int.Parse(args[++i]);
+                else if (args[i] == "--new-user-breakaway") breakaway = uint.Parse(args[++i]);
             }
             using (var server = new StandInServer(port) { InReviewStatus = inReview, NewUserTutorialProgress = tutorial, NewUserBp = bp, NewUserStones = stones, NewUserBiteMark = biteMark,
                 EventNotice = eventNotice != 0 ? StandInServer.EventAnnouncement(eventNotice) : null, MissionType = missionType,
-                Raid = raidEvent != 0 ? StandInServer.RaidEventOn(raidEvent) : null })
+                Raid = raidEvent != 0 ? StandInServer.RaidEventOn(raidEvent) : null, NewUserPerfumes = perfumes, NewUserBreakaway = breakaway })
             {
                 server.Start();
                 Console.WriteLine("game server stand-in on http://127.0.0.1:" + port + "/ (in_review_status " + inReview + ")");
