@@ -109,6 +109,8 @@ public static class PrefabContent
 			Add<UtilObjectMove>(Get<Image>(c, "m_Image1").gameObject);
 			Add<UtilObjectMove>(Get<Image>(c, "m_Image2").gameObject);
 		},
+		// The union select menu's item, a hidden template that the menu clones per union.
+		[typeof(MenuUnionSelect)] = c => Get<Component>(c, "m_ItemPrefab").gameObject.SetActive(false),
 	};
 
 	/// <summary>Adds the entry of the component's class (if any) to a placeholder prefab just made.</summary>

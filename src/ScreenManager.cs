@@ -138,8 +138,9 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 			action();
 		}
 
-		// The overlay is disabled and FadeState goes back to None after both fade in and fade out.
-		DispFadeBoad( false );
+		// After a fade in the overlay is disabled and FadeState goes back to None; after a fade
+		// out the board stays shown (FinishFadeOut), as the callers that test it expect.
+		if ( isFadeIn ) DispFadeBoad( false );
 
 		yield break;
 	}

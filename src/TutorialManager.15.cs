@@ -761,7 +761,6 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
     DeadCharacter2 = 800043,
     DeadCharacter2_3_talk = 800044,
     DeadCharacter2_talk = 800045,
-    DownloadComplete = 800046,
     Error = 800047,
     FusionTutorialFinish = 800048,
     GachaAnimationFinished = 800049,

@@ -708,8 +708,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 						Owner.DownloadMenuInstance = null;
 
 						// Progress is advanced before TutorialProcessRun, so the next run starts
-						// from the DownloadComplete step and not this one again.
-						Owner.AdvanceProgress(TutorialStep.DownloadComplete, null, true);
+						// from the DLEnd step and not this one again.
+						Owner.AdvanceProgress(TutorialStep.DLEnd, null, true);
 
 						TutorialManager.TutorialProcessRun();
 						// Ends the routine; any further MoveNext call hits default and returns

@@ -157,10 +157,16 @@ public partial class TutorialManager
 	}
 
 	/// <summary>
-	/// 軍団選択の後：画面の切り替えが終わるのを待ってチュートリアルを進める。
+	/// 軍団選択メニューが開いた後：画面の切り替えが終わるのを待って、その段階の説明を出す
+	/// （軍団のタップはメニューが渡す）。
 	/// </summary>
 	private sealed class LoadSequenceEnumerator : TutorialWaitRoutine
 	{
+		protected override void OnReady()
+		{
+			Owner.HideTouchGuard();
+			Owner.ShowTutorialDescription((Action)null);
+		}
 	}
 
 	/// <summary>
@@ -307,10 +313,10 @@ public partial class TutorialManager
 
 	private sealed partial class TutorialFlowEnumerator
 	{
-		/// <summary>ダウンロードが終わったか（読み込み中フラグが下りたか）</summary>
+		/// <summary>ダウンロードが終わったか（ダウンロード画面の完了通知が来たか）</summary>
 		private bool IsPanelReadyD()
 		{
-			return !Owner.IsDownloadMenuOpen;
+			return Owner.IsDownloadMenuOpen;
 		}
 	}
 }
