@@ -14,6 +14,7 @@ using UnityEngine.UI;
 /// The touch screen and the display, as the host stands in for them: commands read from standard
 /// input, one a line, carried out between frames and printed before they run.
 ///   tap CLASS[#N] METHOD [ARG...]   runs METHOD (public or private) on the N-th shown CLASS (1 = the first)
+///   tap CLASS[#N] FIELD             presses the button that CLASS's field FIELD holds (its onClick)
 ///   type CLASS[#N] FIELD TEXT       types TEXT into the InputField that CLASS's field FIELD holds
 ///   wait SECONDS | wait CLASS       runs the loop that long, or until a CLASS is shown (30 s at most)
 ///   screen                          the active scene, each menu and popup shown, and their texts
@@ -100,6 +101,7 @@ public static class Commands
 			method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
 				.FirstOrDefault(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= args.Count && m.GetParameters().Length >= args.Count);
 		}
+		if (method == null && args.Count == 0 && PressButton(target, name)) return;
 		if (method == null) throw new MissingMethodException(target.GetType().Name, name);
 		ParameterInfo[] parameters = method.GetParameters();
 		object[] values = new object[parameters.Length];
@@ -108,6 +110,17 @@ public static class Commands
 			values[i] = i < args.Count ? Convert(args[i], parameters[i].ParameterType) : parameters[i].DefaultValue;
 		}
 		method.Invoke(target, values);
+	}
+
+	/// <summary>A tap on the button that CLASS's field FIELD holds (a Button, or the object carrying one): its onClick.</summary>
+	static bool PressButton(Component target, string field)
+	{
+		object held;
+		try { held = FieldOf(target, field); } catch (MissingFieldException) { return false; }
+		Button button = held as Button ?? (held as Component)?.GetComponent<Button>() ?? (held as GameObject)?.GetComponent<Button>();
+		if (button == null) return false;
+		button.onClick.Invoke();
+		return true;
 	}
 
 	static void Type(Component target, string field, string text)

@@ -23,33 +23,48 @@ namespace GameServer
             return new Dictionary<string, object> { ["tutorialProgress"] = user.TutorialProgress };
         }
 
-        // tutorial/gachaExec (TutorialManager.RequestGachaExecution): the tutorial's free draw, one
-        // card of each character of the union chosen (mstUnionID), added to the user's cards; a
-        // union with no characters draws nothing (null result).
+        // tutorial/gachaExec (TutorialManager.RequestGachaExecution): the tutorial's free draw, the
+        // first card of the leader of the union chosen (mstUnionID, mst_union's union_leader_chara),
+        // added to the user's cards; an unknown union draws nothing (null result).
         [Route("tutorial/gachaExec")]
         object TutorialGachaExec(Dictionary<string, string> args)
         {
             User user = Find(args);
             uint union = QuestArg(args, "mstUnionID");
-            var charas = MasterRows("mst_chara").Where(c => MstU(c, "mst_union_id") == union).Select(c => MstU(c, "mst_chara_id")).ToList();
-            if (user == null || charas.Count == 0) return null;
+            var leader = MasterRows("mst_union").FirstOrDefault(u => MstU(u, "mst_union_id") == union);
+            var card = leader == null ? null : MasterRows("mst_card").FirstOrDefault(c => MstU(c, "mst_chara_id") == MstU(leader, "union_leader_chara"));
+            if (user == null || card == null) return null;
             TutorialUnions[user.Id] = union;
             string userId = user.Id.ToString();
             GachaUser holder = GachaUserOf(userId);
-            var drawn = new List<object>();
-            foreach (uint chara in charas)
-            {
-                var card = MasterRows("mst_card").First(c => MstU(c, "mst_chara_id") == chara);
-                uint userCardId = nextUserCardId++;
-                holder.Cards[userCardId] = MstU(card, "mst_card_id");
-                holder.CardTimes[userCardId] = System.DateTime.Now;
-                drawn.Add(UserCardRecord(userId, userCardId, holder));
-            }
+            uint userCardId = nextUserCardId++;
+            holder.Cards[userCardId] = MstU(card, "mst_card_id");
+            holder.CardTimes[userCardId] = System.DateTime.Now;
             Dictionary<string, object> result = GachaHoldings(userId, holder);
-            result["getCard"] = drawn;
+            result["getCard"] = new List<object> { UserCardRecord(userId, userCardId, holder) };
             result["present_text"] = "";
             result["limitFlg"] = 0;
             return result;
+        }
+
+        // tutorial/selectMainStory (TutorialManager.RequestMainStorySelect): story 0-1, the first
+        // main story, recorded as read; the scenario to play.
+        [Route("tutorial/selectMainStory")]
+        object TutorialSelectMainStory(Dictionary<string, string> args)
+        {
+            User user = Find(args);
+            if (user == null) return null;
+            var story = mainStories[0];
+            List<uint> read = ReadBy(user.Id.ToString());
+            if (!read.Contains(story.id)) read.Add(story.id);
+            return new Dictionary<string, object>
+            {
+                ["scriptName"] = story.script,
+                ["rewardDataList"] = new List<object>(),
+                ["chapter_id"] = story.chapter,
+                ["mst_union_id"] = story.union,
+                ["voiceDownloadData"] = new Dictionary<string, object>(),
+            };
         }
     }
 }
