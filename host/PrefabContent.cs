@@ -109,6 +109,16 @@ public static class PrefabContent
 			Add<UtilObjectMove>(Get<Image>(c, "m_Image1").gameObject);
 			Add<UtilObjectMove>(Get<Image>(c, "m_Image2").gameObject);
 		},
+		// The main menu's two button groups, one button per MainMenuButtonKind and InfoButtonKind entry (GetContent indexes them).
+		[typeof(MainMenu)] = c =>
+		{
+			foreach (string group in new[] { "m_MainMenuGroup:MainMenuButtonKind", "m_InfoButtonGroup:InfoButtonKind" })
+			{
+				Transform root = Get<MenuButtonGroup>(c, group.Split(':')[0]).transform;
+				int count = Enum.GetValues(typeof(MainMenu).GetNestedType(group.Split(':')[1], BindingFlags.NonPublic)).Length;
+				for (int i = root.childCount; i < count; i++) Child(root, "button" + i, typeof(MenuButtonContents));
+			}
+		},
 		// The union select menu's item, a hidden template that the menu clones per union.
 		[typeof(MenuUnionSelect)] = c => Get<Component>(c, "m_ItemPrefab").gameObject.SetActive(false),
 	};

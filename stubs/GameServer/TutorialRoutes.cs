@@ -66,5 +66,32 @@ namespace GameServer
                 ["voiceDownloadData"] = new Dictionary<string, object>(),
             };
         }
+
+        // tutorial/main (MainMenu.ReqTutorialAPI): the main menu's data while the tutorial runs,
+        // the same as main/alwaysProcess.
+        [Route("tutorial/main")]
+        object TutorialMain(Dictionary<string, string> args) => MainAlwaysProcess(args);
+
+        // tutorial/cardList (CardSelectBase.UnitEditStep1): the user's cards for the card select.
+        [Route("tutorial/cardList")]
+        object TutorialCardList(Dictionary<string, string> args)
+        {
+            User user = Find(args);
+            if (user == null) return null;
+            return new Dictionary<string, object> { ["userCardDataList"] = UserCardRecords(user.Id.ToString()) };
+        }
+
+        // tutorial/userHeader (TutorialManager.UpdateHeaderAPI): the header's items, stones and bp.
+        [Route("tutorial/userHeader")]
+        object TutorialUserHeader(Dictionary<string, string> args)
+        {
+            User user = Find(args);
+            if (user == null) return null;
+            Dictionary<string, object> result = GachaHoldings(user.Id.ToString(), GachaUserOf(user.Id.ToString()));
+            result["stone"] = user.FreeStones + user.PaidStones;
+            result["user_max_bp"] = user.MaxBp;
+            result["user_bp"] = user.Bp;
+            return result;
+        }
     }
 }
