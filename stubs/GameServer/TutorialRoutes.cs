@@ -72,13 +72,20 @@ namespace GameServer
         [Route("tutorial/main")]
         object TutorialMain(Dictionary<string, string> args) => MainAlwaysProcess(args);
 
-        // tutorial/cardList (CardSelectBase.UnitEditStep1): the user's cards for the card select.
+        /// <summary>The perfumes the skinship tutorial gives (mst_item_id 10, the first perfume), once a user.</summary>
+        public const int TutorialPerfumes = 5;
+        readonly HashSet<uint> tutorialPerfumesGiven = new HashSet<uint>();
+
+        // tutorial/cardList (CardSelectBase.UnitEditStep1): the user's cards and items for the
+        // card select; the skinship tutorial's perfumes come with the first one.
         [Route("tutorial/cardList")]
         object TutorialCardList(Dictionary<string, string> args)
         {
             User user = Find(args);
             if (user == null) return null;
-            return new Dictionary<string, object> { ["userCardDataList"] = UserCardRecords(user.Id.ToString()) };
+            GachaUser holder = GachaUserOf(user.Id.ToString());
+            if (tutorialPerfumesGiven.Add(user.Id)) holder.Items[10] = holder.Items.TryGetValue(10, out int held) ? held + TutorialPerfumes : TutorialPerfumes;
+            return GachaHoldings(user.Id.ToString(), holder);
         }
 
         // tutorial/userHeader (TutorialManager.UpdateHeaderAPI): the header's items, stones and bp.
