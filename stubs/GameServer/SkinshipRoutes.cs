@@ -39,7 +39,13 @@ namespace GameServer
         object SkinshipProcess(Dictionary<string, string> args) => Skinship(args);
 
         [Route("tutorial/skinshipProcess")]
-        object TutorialSkinshipProcess(Dictionary<string, string> args) => Skinship(args);
+        object TutorialSkinshipProcess(Dictionary<string, string> args)
+        {
+            // TutorialManager.RequestSkinshipProcess sends zeros: the tutorial's card (the user's
+            // first) as its skinship left it, nothing given.
+            if (UIntArg(args, "userCardID", 0) == 0) args["userCardID"] = GachaUserOf(Arg(args, "userID")).Cards.Keys.FirstOrDefault().ToString(CultureInfo.InvariantCulture);
+            return Skinship(args);
+        }
 
         object Skinship(Dictionary<string, string> args)
         {
@@ -122,7 +128,8 @@ namespace GameServer
             Dictionary<string, object> card = UserCardRecord(userId, userCardId, user);
             int[] values;
             if (!PersonalValues.TryGetValue(userCardId, out values)) values = new int[4];
-            card["personal_value_list"] = values.Cast<object>().ToList();
+            // Five values as the card record has them (the personal map's five points); the fifth is raised by no perfume.
+            card["personal_value_list"] = values.Concat(new int[1]).Cast<object>().ToList();
             card["personal_value_total"] = values.Sum();
             card["personal_bonus_ids"] = BonusesOf(userCardId).Cast<object>().ToList();
             card["evolution_state"] = AwakeReady.Contains(userCardId) ? 1 : Awoken.Contains(userCardId) ? 2 : 0;
