@@ -100,5 +100,55 @@ namespace GameServer
             result["user_bp"] = user.Bp;
             return result;
         }
+
+        // tutorial/questList (MenuStageBattleSelect.Init): the quests and areas, as battle/questList.
+        [Route("tutorial/questList")]
+        object TutorialQuestList(Dictionary<string, string> args) => QuestList(args);
+
+        // tutorial/helpList (PopupHelpSelect): the helpers, as battle/getHelpUserDataList.
+        [Route("tutorial/helpList")]
+        object TutorialHelpList(Dictionary<string, string> args) => HelpUserList(args);
+
+        // tutorial/battleGenerator (MenuStageBattleSelect.GoBattle, TutorialManager.RequestBattleGenerator):
+        // the tutorial battle, in the first area of the first quest with the user's first card,
+        // whatever the request names (the tutorial's own request sends zeros); played as battle/generator.
+        [Route("tutorial/battleGenerator")]
+        object TutorialBattleGenerator(Dictionary<string, string> args)
+        {
+            User user = Find(args);
+            GachaUser holder = user == null ? null : GachaUserOf(user.Id.ToString());
+            if (holder == null || holder.Cards.Count == 0) return null;
+            var quest = MasterRows("mst_quest").OrderBy(q => MstU(q, "sort_no")).First();
+            var area = MasterRows("mst_area").Where(a => MstU(a, "mst_quest_id") == MstU(quest, "mst_quest_id")).OrderBy(a => MstU(a, "sort_no")).First();
+            var battle = new Dictionary<string, string>(args) { ["areaID"] = MstU(area, "mst_area_id").ToString(), ["mstCardID1"] = holder.Cards.Values.First().ToString() };
+            for (int i = 2; i <= BattleCharaMax; i++) battle["mstCardID" + i] = "0";
+            return BattleGenerator(battle);
+        }
+
+        /// <summary>The heals each user took in the tutorial battle (tutorial/battleRecovery), by user id.</summary>
+        public readonly Dictionary<uint, int> TutorialHeals = new Dictionary<uint, int>();
+
+        // tutorial/battleRecovery (BattleManager.APIHeal): the tutorial battle's heal, free of stones.
+        [Route("tutorial/battleRecovery")]
+        object TutorialBattleRecovery(Dictionary<string, string> args)
+        {
+            User user = Find(args);
+            if (user == null || !Battles.ContainsKey(user.Id.ToString())) return null;
+            TutorialHeals[user.Id] = TutorialHeals.TryGetValue(user.Id, out int heals) ? heals + 1 : 1;
+            return new Dictionary<string, object> { ["userInfo"] = new Dictionary<string, object> { ["stoneHeal"] = 0 } };
+        }
+
+        // tutorial/battleResult (BattleManager.APIResult, TutorialManager.RequestBattleResult): closes
+        // the tutorial battle as battle/result does; a request that does not say (the tutorial's own
+        // sends nothing) takes the battle's own outcome.
+        [Route("tutorial/battleResult")]
+        object TutorialBattleResult(Dictionary<string, string> args)
+        {
+            User user = Find(args);
+            if (user == null || !Battles.TryGetValue(user.Id.ToString(), out var battle)) return null;
+            var result = new Dictionary<string, string>(args);
+            if (!result.ContainsKey("isWin")) result["isWin"] = battle.Won ? "1" : "0";
+            return battle.Reported ? null : BattleResult(result);
+        }
     }
 }
