@@ -101,9 +101,22 @@ namespace GameServer
             return result;
         }
 
-        // tutorial/questList (MenuStageBattleSelect.Init): the quests and areas, as battle/questList.
+        // tutorial/questList (MenuStageBattleSelect.Init): the quests and areas, as battle/questList,
+        // and the decks: an empty first deck takes the user's first card (the tutorial's draw), the
+        // deck the tutorial battle goes out with.
         [Route("tutorial/questList")]
-        object TutorialQuestList(Dictionary<string, string> args) => QuestList(args);
+        object TutorialQuestList(Dictionary<string, string> args)
+        {
+            User user = Find(args);
+            if (user == null) return null;
+            string userId = user.Id.ToString();
+            GachaUser holder = GachaUserOf(userId);
+            uint[] deck = DecksOf(userId)[0];
+            if (deck.All(c => c == 0) && holder.Cards.Count > 0) deck[0] = holder.Cards.Values.First();
+            var result = (Dictionary<string, object>)QuestList(args);
+            result["userDeckDataList"] = UnitResult(userId)["userDeckDataList"];
+            return result;
+        }
 
         // tutorial/helpList (PopupHelpSelect): the helpers, as battle/getHelpUserDataList.
         [Route("tutorial/helpList")]
