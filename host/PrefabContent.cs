@@ -119,6 +119,12 @@ public static class PrefabContent
 				for (int i = root.childCount; i < count; i++) Child(root, "button" + i, typeof(MenuButtonContents));
 			}
 		},
+		// The boss cut-in's banner: the wave number's image (CharaImgs[0]).
+		[typeof(BattleCutInBossStart)] = c =>
+		{
+			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInBossPref"));
+			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "wave", typeof(Image)).GetComponent<Image>() });
+		},
 		// The union select menu's item, a hidden template that the menu clones per union.
 		[typeof(MenuUnionSelect)] = c => Get<Component>(c, "m_ItemPrefab").gameObject.SetActive(false),
 	};
