@@ -1,10 +1,14 @@
 using System;
+using System.IO;
+using System.Reflection;
 using GameServer;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
-// The tutorial's first stage after registration: the opening movie (step 102001), then the step
-// past it that the server keeps (DateDL, 103001), on the main menu scene's empty menu.
+// The tutorial from a new user's first login: TutorialManager's steps in order, each guide closed
+// and each guided button pressed as a player does, with the server keeping the progress; a user who
+// quits comes back at the step the server kept; a step the code does not know moves nothing.
 public class TutorialTests : IDisposable
 {
 	public void Dispose()
@@ -13,21 +17,169 @@ public class TutorialTests : IDisposable
 		EngineHost.Reset();
 	}
 
+	static T Find<T>() where T : Component
+	{
+		T found = UnityEngine.Object.FindObjectOfType<T>();
+		return found != null && found.gameObject.activeInHierarchy ? found : null;
+	}
+
+	static T WaitFor<T>(float seconds = 30) where T : Component
+	{
+		T found = null;
+		Assert.True(EngineHost.RunUntil(() => (found = Find<T>()) != null, seconds), "no " + typeof(T).Name);
+		return found;
+	}
+
+	static void Call(object target, string method, params object[] args)
+	{
+		target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+	}
+
+	// The guide on screen: its text, then its OK as the player taps it.
+	static string CloseGuide()
+	{
+		PopupDescription guide = WaitFor<PopupDescription>();
+		Assert.True(EngineHost.RunUntil(() => !guide.IsInteractive && !ScreenManager.FadeEnabled, 10));
+		string text = GameHost.Field<Text>(guide, "m_TitleText").text;
+		guide.OnClickOK();
+		EngineHost.RunFrames(30);
+		return text;
+	}
+
+	// Taps through a story's lines, one a half second, until done.
+	static void ReadToEnd(StoryScenario story, Func<bool> done)
+	{
+		int frames = 0;
+		Assert.True(EngineHost.RunUntil(() => { if (story != null && ++frames % 30 == 0) story.OnTouchTextEria(); return done(); }, 30));
+	}
+
+	static void Press(GameObject button) => button.GetComponent<Button>().onClick.Invoke();
+
+	static StandInServer.User StartTutorial(StandInServer server, string persistentDataPath = null)
+	{
+		Assert.True(GameHost.RegisterNewUser(GameHost.BootToTitle(server.Port, persistentDataPath), "Hana", "Hana", 12, 24));
+		// The download notice's OK: the first download, the opening movie, the data download.
+		Assert.True(GameHost.PressPopupButton(UnityEngine.Object.FindObjectOfType<PopupMultiSelect>(), 0));
+		return Assert.Single(server.Users.Values);
+	}
+
 	[Fact]
-	public void OpeningMovieStageMovesTheServersTutorialProgressOn()
+	public void NewUserGoesThroughTheTutorialStepsToItsBattle()
 	{
 		using (var server = new StandInServer(StandInServer.FreePort()))
 		{
 			server.Start();
-			Assert.True(GameHost.RegisterNewUser(GameHost.BootToTitle(server.Port), "Hana", "Hana", 12, 24));
-			// The download notice's OK: the first download, then the tutorial from step 102001.
-			Assert.True(GameHost.PressPopupButton(UnityEngine.Object.FindObjectOfType<PopupMultiSelect>(), 0));
-			StandInServer.User user = Assert.Single(server.Users.Values);
-			Assert.True(EngineHost.RunUntil(() => user.TutorialProgress == (int)TutorialManager.TutorialStep.DateDL, 40));
-			Assert.Equal(TutorialManager.TutorialStep.DateDL, SingletonMonoBehaviour<TutorialManager>.Instance.CurrentStep);
-			// On the main menu scene, the movie menu played op.usm to its end and gave way to its next menu.
-			Assert.NotNull(UnityEngine.Object.FindObjectOfType<MainMenuScene>());
-			Assert.Null(UnityEngine.Object.FindObjectOfType<MenuMovie>());
+			StandInServer.User user = StartTutorial(server);
+
+			// The union select menu and its guide; a union tapped and confirmed draws its leader's card.
+			MenuUnionSelect union = WaitFor<MenuUnionSelect>(40);
+			Assert.Equal((int)TutorialManager.TutorialStep.UnionSelectStart, user.TutorialProgress);
+			Assert.Equal("軍の選択", CloseGuide());
+			Call(Array.Find(union.GetComponentsInChildren<MenuUnionSelectItem>(), i => i.gameObject.activeInHierarchy), "OnClickButton");
+			Assert.True(GameHost.PressPopupButton(WaitFor<PopupUnionSelect>(), 1));
+			GachaResultAnimation draw = WaitFor<GachaResultAnimation>();
+			Assert.Equal(1u, server.TutorialUnions[user.Id]);
+			EngineHost.RunFrames(60);
+			draw.OnAdvanceTap();
+			EngineHost.RunFrames(5);
+			draw.OnAdvanceTap();
+
+			// The result's OK, guided, starts story 0-1; its end leads to the second download.
+			GachaResult result = WaitFor<GachaResult>();
+			Assert.True(EngineHost.RunUntil(() => SingletonMonoBehaviour<TutorialManager>.Instance.CurrentStep == TutorialManager.TutorialStep.GachaResultMenu, 10));
+			EngineHost.RunFrames(30);
+			Press(GameHost.Field<GameObject>(result, "m_OkButton"));
+			CloseGuide();
+			StoryScenario story = WaitFor<StoryScenario>();
+			ReadToEnd(story, () => user.TutorialProgress == (int)TutorialManager.TutorialStep.DateDL2);
+			Assert.True(GameHost.PressPopupButton(WaitFor<PopupMultiSelect>(), 0));
+
+			// Skinship: the guided menu button, the card, the perfumes (all that the tutorial gave), the story, the result.
+			Assert.True(EngineHost.RunUntil(() => Find<PopupDescription>() != null, 30));
+			Assert.Equal((int)TutorialManager.TutorialStep.SkinshipMenuStart, user.TutorialProgress);
+			CloseGuide();
+			EngineHost.RunFrames(30);
+			Press(GameHost.Field<GameObject>(SingletonMonoBehaviour<TutorialManager>.Instance, "CardObject"));
+			WaitFor<CardSelectBase>();
+			CloseGuide();
+			Call(WaitFor<CardGridItem>(), "OnClick");
+			WaitFor<SkinShipCardStatusMenu>();
+			CloseGuide();
+			WaitFor<SkinShipCardStatusMenu>().OnSkinShip();
+			WaitFor<SkinShipTransferPerfumeMenu>();
+			CloseGuide();
+			WaitFor<SkinShipTransferPerfumeItem>().OnTransfer();
+			PopupTransferPerfumeSlider slider = WaitFor<PopupTransferPerfumeSlider>();
+			for (int i = 0; i < StandInServer.TutorialPerfumes; i++) slider.OnCountUp();
+			slider.OnEnter();
+			Assert.True(EngineHost.RunUntil(() => SingletonMonoBehaviour<TutorialManager>.Instance.CurrentStep == TutorialManager.TutorialStep.SkinshipItemTransferEnd, 10));
+			WaitFor<SkinShipTransferPerfumeMenu>().OnMix();
+			story = WaitFor<StoryScenario>();
+			ReadToEnd(story, () => Find<SkinShipCardStatusMenu>() != null);
+			Assert.True(EngineHost.RunUntil(() => Find<PopupSkinShipParamUpResult>() != null, 30));
+			Assert.Equal(new[] { StandInServer.TutorialPerfumes, 0, 0, 0 }, Assert.Single(server.PersonalValues.Values));
+			Find<PopupSkinShipParamUpResult>().ClosePopup();
+			CloseGuide();
+
+			// The battle: type (guided main button), stage, helper, the battle itself.
+			MenuBattleSelect battleType = WaitFor<MenuBattleSelect>();
+			CloseGuide();
+			Press(GameHost.Field<GameObject>(battleType, "m_MainButton"));
+			MenuStageBattleSelect stage = WaitFor<MenuStageBattleSelect>();
+			CloseGuide();
+			stage.OnSelectQuest(0, 0);
+			PopupHelpSelect help = WaitFor<PopupHelpSelect>();
+			CloseGuide();
+			Assert.True(GameHost.PressPopupButton(help, 0));
+			CloseGuide();
+			stage.OnGoBattle(0);
+			WaitFor<BattleManager>();
+			Assert.Equal((int)TutorialManager.TutorialStep.BattleStart, user.TutorialProgress);
+		}
+	}
+
+	[Fact]
+	public void UserWhoQuitsComesBackAtTheStepTheServerKept()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()))
+		{
+			server.Start();
+			string device = Directory.CreateTempSubdirectory("game-test-").FullName;
+			StandInServer.User user = StartTutorial(server, device);
+			WaitFor<MenuUnionSelect>(40);
+			Assert.Equal((int)TutorialManager.TutorialStep.UnionSelectStart, user.TutorialProgress);
+
+			// The app closed and started again on the same device: the login resumes at the union select.
+			GameHost.ClosePopups();
+			TitleMenu title = GameHost.BootToTitle(server.Port, device);
+			title.OnClickGameStart();
+			WaitFor<MenuUnionSelect>();
+			Assert.Equal(TutorialManager.TutorialStep.UnionSelect, SingletonMonoBehaviour<TutorialManager>.Instance.CurrentStep);
+			Assert.Equal("軍の選択", CloseGuide());
+			Assert.Equal(1, user.Logins);
+		}
+	}
+
+	[Fact]
+	public void StepTheCodeDoesNotKnowShowsNoGuideAndKeepsTheProgress()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()))
+		{
+			server.Start();
+			string device = Directory.CreateTempSubdirectory("game-test-").FullName;
+			StandInServer.User user = StartTutorial(server, device);
+			WaitFor<MenuUnionSelect>(40);
+			GameHost.ClosePopups();
+			user.TutorialProgress = 123456;
+
+			TitleMenu title = GameHost.BootToTitle(server.Port, device);
+			title.OnClickGameStart();
+			Assert.True(EngineHost.RunUntil(() => user.Logins == 1, 20));
+			EngineHost.RunFrames(120);
+			Assert.Equal((TutorialManager.TutorialStep)123456, SingletonMonoBehaviour<TutorialManager>.Instance.CurrentStep);
+			Assert.Null(Find<PopupDescription>());
+			Assert.Null(Find<MenuUnionSelect>());
+			Assert.Equal(123456, user.TutorialProgress);
 		}
 	}
 }
