@@ -138,25 +138,31 @@ public class TutorialTests : IDisposable
 		}
 	}
 
+	// A new user who quits at the union select (the server keeps 201001), whose record whileClosed
+	// may change, starts the app again on the same device and logs in.
+	static StandInServer.User QuitAtUnionSelectAndLogIn(StandInServer server, Action<StandInServer.User> whileClosed)
+	{
+		string device = Directory.CreateTempSubdirectory("game-test-").FullName;
+		StandInServer.User user = StartTutorial(server, device);
+		WaitFor<MenuUnionSelect>(40);
+		Assert.Equal((int)TutorialManager.TutorialStep.UnionSelectStart, user.TutorialProgress);
+		GameHost.ClosePopups();
+		whileClosed(user);
+		GameHost.BootToTitle(server.Port, device).OnClickGameStart();
+		Assert.True(EngineHost.RunUntil(() => user.Logins == 1, 20));
+		return user;
+	}
+
 	[Fact]
 	public void UserWhoQuitsComesBackAtTheStepTheServerKept()
 	{
 		using (var server = new StandInServer(StandInServer.FreePort()))
 		{
 			server.Start();
-			string device = Directory.CreateTempSubdirectory("game-test-").FullName;
-			StandInServer.User user = StartTutorial(server, device);
-			WaitFor<MenuUnionSelect>(40);
-			Assert.Equal((int)TutorialManager.TutorialStep.UnionSelectStart, user.TutorialProgress);
-
-			// The app closed and started again on the same device: the login resumes at the union select.
-			GameHost.ClosePopups();
-			TitleMenu title = GameHost.BootToTitle(server.Port, device);
-			title.OnClickGameStart();
+			QuitAtUnionSelectAndLogIn(server, user => { });
 			WaitFor<MenuUnionSelect>();
 			Assert.Equal(TutorialManager.TutorialStep.UnionSelect, SingletonMonoBehaviour<TutorialManager>.Instance.CurrentStep);
 			Assert.Equal("軍の選択", CloseGuide());
-			Assert.Equal(1, user.Logins);
 		}
 	}
 
@@ -166,15 +172,7 @@ public class TutorialTests : IDisposable
 		using (var server = new StandInServer(StandInServer.FreePort()))
 		{
 			server.Start();
-			string device = Directory.CreateTempSubdirectory("game-test-").FullName;
-			StandInServer.User user = StartTutorial(server, device);
-			WaitFor<MenuUnionSelect>(40);
-			GameHost.ClosePopups();
-			user.TutorialProgress = 123456;
-
-			TitleMenu title = GameHost.BootToTitle(server.Port, device);
-			title.OnClickGameStart();
-			Assert.True(EngineHost.RunUntil(() => user.Logins == 1, 20));
+			StandInServer.User user = QuitAtUnionSelectAndLogIn(server, u => u.TutorialProgress = 123456);
 			EngineHost.RunFrames(120);
 			Assert.Equal((TutorialManager.TutorialStep)123456, SingletonMonoBehaviour<TutorialManager>.Instance.CurrentStep);
 			Assert.Null(Find<PopupDescription>());
