@@ -138,9 +138,10 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 			action();
 		}
 
-		// After a fade in the overlay is disabled and FadeState goes back to None; after a fade
-		// out the board stays shown (FinishFadeOut), as the callers that test it expect.
-		if ( isFadeIn ) DispFadeBoad( false );
+		// The overlay is disabled after both fade in and fade out; a finished fade out still
+		// reports FinishFadeOut, as the callers that test FadeState expect.
+		DispFadeBoad( false );
+		if ( !isFadeIn ) FadeState = FadeState2.FinishFadeOut;
 
 		yield break;
 	}
