@@ -286,6 +286,24 @@ public static class PrefabContent
 			Set(c, "m_ItemPare", pages.gameObject);
 			pages.m_CenteringTime = 0.2f;
 		},
+		// The main menu's two button groups, one button per MainMenuButtonKind and InfoButtonKind entry (GetContent indexes them).
+		[typeof(MainMenu)] = c =>
+		{
+			foreach (string group in new[] { "m_MainMenuGroup:MainMenuButtonKind", "m_InfoButtonGroup:InfoButtonKind" })
+			{
+				Transform root = Get<MenuButtonGroup>(c, group.Split(':')[0]).transform;
+				int count = Enum.GetValues(typeof(MainMenu).GetNestedType(group.Split(':')[1], BindingFlags.NonPublic)).Length;
+				for (int i = root.childCount; i < count; i++) Child(root, "button" + i, typeof(MenuButtonContents));
+			}
+		},
+		// The boss cut-in's banner: the wave number's image (CharaImgs[0]).
+		[typeof(BattleCutInBossStart)] = c =>
+		{
+			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInBossPref"));
+			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "wave", typeof(Image)).GetComponent<Image>() });
+		},
+		// The union select menu's item, a hidden template that the menu clones per union.
+		[typeof(MenuUnionSelect)] = c => Get<Component>(c, "m_ItemPrefab").gameObject.SetActive(false),
 	};
 
 	/// <summary>Adds the entry of the component's class (if any) to a placeholder prefab just made.</summary>

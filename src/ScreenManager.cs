@@ -139,8 +139,10 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 			action();
 		}
 
-		// The overlay is disabled and FadeState goes back to None after both fade in and fade out.
+		// The overlay is disabled after both fade in and fade out; a finished fade out still
+		// reports FinishFadeOut, as the callers that test FadeState expect.
 		DispFadeBoad( false );
+		if ( !isFadeIn ) FadeState = FadeState2.FinishFadeOut;
 
 		yield break;
 	}

@@ -63,7 +63,13 @@ namespace GameServer
         object SkinshipProcess(Dictionary<string, string> args) => Skinship(args);
 
         [Route("tutorial/skinshipProcess")]
-        object TutorialSkinshipProcess(Dictionary<string, string> args) => Skinship(args);
+        object TutorialSkinshipProcess(Dictionary<string, string> args)
+        {
+            // TutorialManager.RequestSkinshipProcess sends zeros: the tutorial's card (the user's
+            // first) as its skinship left it, nothing given.
+            if (UIntArg(args, "userCardID", 0) == 0) args["userCardID"] = GachaUserOf(Arg(args, "userID")).Cards.Keys.FirstOrDefault().ToString(CultureInfo.InvariantCulture);
+            return Skinship(args);
+        }
 
         object Skinship(Dictionary<string, string> args)
         {
