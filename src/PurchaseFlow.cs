@@ -95,6 +95,7 @@ public static partial class PurchaseFlow
             // Start billing
             RequestPurchaseStart(shopId, (response) =>
             {
+                currentSettlementId = new SettingsReader(response).ReadValue<ulong>("settlementID");
                 QueueBuyItem(itemIndexes, productCode);
             }, string.Empty);
         }
@@ -196,6 +197,8 @@ public static partial class PurchaseFlow
 		// the next start.
 		SaveTempBillingData(string.Empty, 0, 0);
 		ScreenManager.LoadingSubCount();
+		// The settlement opened for this purchase is deleted on the server.
+		SingletonMonoBehaviour<BillingManager>.Instance.StartCoroutine(new FlagToggleIterator());
         if (showError)
         {
             // The cancel callback runs only after the player closes the message. If a popup is

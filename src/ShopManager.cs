@@ -35,7 +35,7 @@ public class ShopManager : MonoBehaviour
         string text = TextLocalizer.GetText(TextKeys.StoneBreakDownTitle, string.Empty);
         // Closing the breakdown popup reopens the list from the last result, but only if a load
         // has succeeded.
-        PopupManager.ShowPopupShopStoneBreakDown(text, UserSession.StoneCount, UserSession.FreeStoneCount, UserSession.PaidStoneCount, () =>
+        PopupManager.ShowPopupShopStoneBreakDown(text, UserSession.StoneCount, UserSession.PaidStoneCount, UserSession.FreeStoneCount, () =>
         {
             if (result != null)
             {
@@ -105,7 +105,7 @@ public class ShopManager : MonoBehaviour
                     ShowShopContentsList(result.ShopItems, result.Banners);
                 }
             });
-            SingletonMonoBehaviour<WebviewManager>.Instance.DirectLoadUrl(WebviewManager.CdnBaseUrl + GameConfig.LegalHtmlPath, ht);
+            SingletonMonoBehaviour<WebviewManager>.Instance.DirectLoadUrl(WebviewManager.CdnBaseUrl + GameConfig.ShikinHtmlPath, ht);
         }
         else
         {
@@ -134,7 +134,7 @@ public class ShopManager : MonoBehaviour
                     ShowShopContentsList(result.ShopItems, result.Banners);
                 }
             });
-            SingletonMonoBehaviour<WebviewManager>.Instance.DirectLoadUrl(WebviewManager.CdnBaseUrl + GameConfig.ShikinHtmlPath, ht);
+            SingletonMonoBehaviour<WebviewManager>.Instance.DirectLoadUrl(WebviewManager.CdnBaseUrl + GameConfig.LegalHtmlPath, ht);
         }
         else
         {
