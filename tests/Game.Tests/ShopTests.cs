@@ -2,48 +2,169 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using GameServer;
+using Prime31;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The shop job: the shop opens through the age check, lists the server's goods, and a purchase
-// attempt ends as the billing stand-in answers it: cancelled, nothing bought.
+// The shop: opened through the age check, the server's goods listed, its notices, a purchase that the
+// billing stand-in leaves cancelled, a user past the age band's monthly limit, and a purchase the store
+// still holds checked with the server.
 public class ShopTests : IDisposable
 {
-	public void Dispose() => EngineHost.Reset();
+	public void Dispose()
+	{
+		GoogleIAB.SetOwnedPurchaseForTest(null);
+		GameHost.ClosePopups();
+		EngineHost.Reset();
+	}
 
 	static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
-	static List<ShopItem> Items(PopupShopList list) =>
-		(List<ShopItem>)typeof(PopupShopList).GetField("shopItems", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+	static List<ShopItem> Items(PopupShopList list) => GameHost.Field<List<ShopItem>>(list, "shopItems");
 
-	[Fact]
-	public void PurchaseFromTheShopListIsCancelledAndTheListComesBack()
+	static StandInServer Server() => new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0, NewUserTutorialProgress = 999999 };
+
+	// The main menu's stone plus, an age band picked: the list of shop/top's goods once it takes input.
+	static PopupShopList OpenShop(MainMenu main, int ageBand)
 	{
-		using (var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 })
+		main.OnClickStonePlus();
+		PopupShopAgeCheck age = null;
+		Assert.True(EngineHost.RunUntil(() => (age = Find<PopupShopAgeCheck>()) != null && !age.IsInteractive, 10));
+		age.AgeSelectBtn(ageBand);
+		return ShownList();
+	}
+
+	static PopupShopList ShownList()
+	{
+		PopupShopList list = null;
+		Assert.True(EngineHost.RunUntil(() => (list = Find<PopupShopList>()) != null && Items(list).Count == 2 && !list.IsInteractive && !ScreenManager.FadeEnabled, 20));
+		return list;
+	}
+
+	// Under 16: the band's notice first, its OK loads the list for that band.
+	[Fact]
+	public void ShopOpensThroughTheAgeCheckWithTheServersGoods()
+	{
+		using (var server = Server())
 		{
 			server.Start();
-			StoryTests.BootToTitle(server.Port);
+			MainMenu main = GameHost.BootToMainMenu(server.Port);
+			Assert.NotNull(main);
+			main.OnClickStonePlus();
+			PopupShopAgeCheck age = null;
+			Assert.True(EngineHost.RunUntil(() => (age = Find<PopupShopAgeCheck>()) != null && !age.IsInteractive, 10));
+			age.AgeSelectBtn(1);
+			PopupCommonConfirmMessage notice = null;
+			Assert.True(EngineHost.RunUntil(() => (notice = Find<PopupCommonConfirmMessage>()) != null && !notice.IsInteractive, 10));
+			Assert.Empty(server.ShopAgeTypes);
+			notice.OnClickOk();
+			PopupShopList list = ShownList();
+			Assert.Equal(new List<int> { 1 }, server.ShopAgeTypes);
+			Assert.Equal("stone 6", GameHost.Field<Text>(Items(list)[1], "m_ItemNameLbl").text);
+		}
+	}
+
+	// The stone breakdown (paid and free apart) and the two legal pages, each back to the list.
+	[Fact]
+	public void NoticesOpenFromTheListAndGoBackToIt()
+	{
+		using (var server = Server())
+		{
+			server.Start();
+			MainMenu main = GameHost.BootToMainMenu(server.Port);
+			Assert.NotNull(main);
+			PopupShopList list = OpenShop(main, 3);
+			list.OnStoneBreakDownPopup();
+			PopupShopStoneBreakDown breakdown = null;
+			Assert.True(EngineHost.RunUntil(() => (breakdown = Find<PopupShopStoneBreakDown>()) != null && !breakdown.IsInteractive, 10));
+			Assert.Equal(UserSession.PaidStoneCount.ToString("#,0"), GameHost.Field<Text>(breakdown, "m_PayCountLbl").text);
+			Assert.Equal(UserSession.FreeStoneCount.ToString("#,0"), GameHost.Field<Text>(breakdown, "m_NotPayCountLbl").text);
+			breakdown.ClosePopup();
+			foreach (var page in new[] { ("OnSpecifiedCommercialPopup", "/webview/tos/legal.html"), ("OnSettlementPopup", "/webview/tos/shikin.html") })
+			{
+				list = ShownList();
+				typeof(PopupShopList).GetMethod(page.Item1).Invoke(list, null);
+				UtilWebViewPopup web = null;
+				Assert.True(EngineHost.RunUntil(() => (web = Find<UtilWebViewPopup>()) != null, 10));
+				Assert.EndsWith(page.Item2, WebMediator.url);
+				web.OnClose();
+			}
+			ShownList();
+		}
+	}
+
+	// purchaseStart opens a settlement, the store answers cancelled: the game's message, the settlement
+	// deleted (shop/deleteSettlement), no stones, and the message's OK reloads the list for the same band.
+	[Fact]
+	public void PurchaseIsCancelledItsSettlementDeletedAndTheListComesBack()
+	{
+		using (var server = Server())
+		{
+			server.Start();
+			MainMenu main = GameHost.BootToMainMenu(server.Port);
+			Assert.NotNull(main);
 			int stones = UserSession.StoneCount;
-			ShopManager.OpenShop();
-			Assert.True(EngineHost.RunUntil(() => Find<PopupShopAgeCheck>() != null, 10));
-			Find<PopupShopAgeCheck>().AgeSelectBtn(3);
-			List<ShopItem> items = null;
-			Assert.True(EngineHost.RunUntil(() => Find<PopupShopList>() != null && (items = Items(Find<PopupShopList>())).Count == 2, 20));
-			items[0].OnBuyItem();
-			// The purchase opens a settlement on the server, then the store answers cancelled: the game's message.
+			Items(OpenShop(main, 3))[0].OnBuyItem();
 			PopupMultiSelect message = null;
-			Assert.True(EngineHost.RunUntil(() => (message = Find<PopupMultiSelect>()) != null, 20));
-			Assert.Equal(1u, server.OpenSettlements[1].shopId);
-			Assert.Equal(new List<int> { 3 }, server.ShopAgeTypes);
-			Text text = (Text)typeof(PopupMultiSelect).GetField("m_Text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(message);
-			Assert.Equal(TextLocalizer.GetText("billing_error_message", "購入がキャンセルされました。"), text.text);
-			// Its OK button: the shop reloads the list for the same age band; nothing was bought.
-			typeof(PopupBase).GetMethod("OnButtonPressed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(message, new object[] { 0 });
-			Assert.True(EngineHost.RunUntil(() => message == null && Find<PopupShopList>() != null && Items(Find<PopupShopList>()).Count == 2, 20));
+			Assert.True(EngineHost.RunUntil(() => (message = Find<PopupMultiSelect>()) != null && server.OpenSettlements.Count == 0, 20));
+			Assert.Equal(TextLocalizer.GetText("billing_error_message", "購入がキャンセルされました。"), GameHost.Field<Text>(message, "m_Text").text);
+			Assert.True(GameHost.PressPopupButton(message, 0));
+			ShownList();
 			Assert.Equal(new List<int> { 3, 3 }, server.ShopAgeTypes);
 			Assert.Equal(stones, UserSession.StoneCount);
 			Assert.Equal(string.Empty, PlayerPrefs.GetString("TempBillingData_ProductCode", "unset"));
+		}
+	}
+
+	// Paid settlements this month at the 16-19 band's limit: shop/top's over flag, the limit popup, no list.
+	[Fact]
+	public void UserPastTheBandsMonthlyLimitGetsTheLimitPopupAndNoList()
+	{
+		using (var server = Server())
+		{
+			server.Start();
+			MainMenu main = GameHost.BootToMainMenu(server.Port);
+			Assert.NotNull(main);
+			server.PaidSettlements.Add((UserSession.CurrentSession.ToString(), 20000, DateTime.Now));
+			main.OnClickStonePlus();
+			PopupShopAgeCheck age = null;
+			Assert.True(EngineHost.RunUntil(() => (age = Find<PopupShopAgeCheck>()) != null && !age.IsInteractive, 10));
+			age.AgeSelectBtn(2);
+			PopupCommonConfirmMessage limit = null;
+			Assert.True(EngineHost.RunUntil(() => (limit = Find<PopupCommonConfirmMessage>()) != null, 20));
+			Assert.Equal(TextLocalizer.GetText(TextKeys.PurchaseLimitMessage), GameHost.Field<Text>(limit, "m_MessageLbl1").text);
+			Assert.Null(Find<PopupShopList>());
+		}
+	}
+
+	// A purchase the store still holds (put there by this test) with the device's record of its settlement:
+	// the restore sends its receipt to shop/receiptCheck, which the stand-in refuses; the purchase stays in
+	// the store unconsumed, the settlement open, no stones added.
+	[Fact]
+	public void PurchaseTheStoreStillHoldsIsCheckedAndStaysUnpaid()
+	{
+		using (var server = Server())
+		{
+			server.Start();
+			MainMenu main = GameHost.BootToMainMenu(server.Port);
+			Assert.NotNull(main);
+			int stones = UserSession.StoneCount;
+			server.OpenSettlements[7] = (UserSession.CurrentSession.ToString(), 1);
+			typeof(PurchaseFlow).GetMethod("SaveTempBillingData", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "stone_001", UserSession.CurrentSession, 7UL });
+			GoogleIAB.SetOwnedPurchaseForTest(new GooglePurchase { productId = "stone_001", originalJson = "{\"productId\":\"stone_001\"}", signature = "sig" });
+			bool done = false;
+			PurchaseFlow.StartRetryLoop(() => done = true, null);
+			PopupMultiSelect error = null;
+			Assert.True(EngineHost.RunUntil(() => (error = Find<PopupMultiSelect>()) != null, 20));
+			Assert.Contains("レシートを確認できませんでした。", GameHost.Field<Text>(error, "m_Text").text);
+			Assert.True(GameHost.PressPopupButton(error, 0));
+			Assert.True(EngineHost.RunUntil(() => done, 20));
+			Assert.True(server.OpenSettlements.ContainsKey(7));
+			Assert.Equal(stones, UserSession.StoneCount);
+			List<GooglePurchase> held = null;
+			SingletonMonoBehaviour<BillingManager>.Instance.QueryInventory(new[] { "stone_001" }, (purchases) => held = (List<GooglePurchase>)purchases);
+			Assert.Single(held);
 		}
 	}
 }
