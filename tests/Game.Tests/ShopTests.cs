@@ -25,14 +25,28 @@ public class ShopTests : IDisposable
 
 	static StandInServer Server() => new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0, NewUserTutorialProgress = 999999 };
 
-	// The main menu's stone plus, an age band picked: the list of shop/top's goods once it takes input.
+	// An age band picked: the list of shop/top's goods once it takes input.
 	static PopupShopList OpenShop(MainMenu main, int ageBand)
+	{
+		AgeCheck(main).AgeSelectBtn(ageBand);
+		return ShownList();
+	}
+
+	static MainMenu Boot(StandInServer server)
+	{
+		server.Start();
+		MainMenu main = GameHost.BootToMainMenu(server.Port);
+		Assert.NotNull(main);
+		return main;
+	}
+
+	// The main menu's stone plus: the age check once it takes input.
+	static PopupShopAgeCheck AgeCheck(MainMenu main)
 	{
 		main.OnClickStonePlus();
 		PopupShopAgeCheck age = null;
 		Assert.True(EngineHost.RunUntil(() => (age = Find<PopupShopAgeCheck>()) != null && !age.IsInteractive, 10));
-		age.AgeSelectBtn(ageBand);
-		return ShownList();
+		return age;
 	}
 
 	static PopupShopList ShownList()
@@ -48,13 +62,8 @@ public class ShopTests : IDisposable
 	{
 		using (var server = Server())
 		{
-			server.Start();
-			MainMenu main = GameHost.BootToMainMenu(server.Port);
-			Assert.NotNull(main);
-			main.OnClickStonePlus();
-			PopupShopAgeCheck age = null;
-			Assert.True(EngineHost.RunUntil(() => (age = Find<PopupShopAgeCheck>()) != null && !age.IsInteractive, 10));
-			age.AgeSelectBtn(1);
+			MainMenu main = Boot(server);
+			AgeCheck(main).AgeSelectBtn(1);
 			PopupCommonConfirmMessage notice = null;
 			Assert.True(EngineHost.RunUntil(() => (notice = Find<PopupCommonConfirmMessage>()) != null && !notice.IsInteractive, 10));
 			Assert.Empty(server.ShopAgeTypes);
@@ -71,9 +80,7 @@ public class ShopTests : IDisposable
 	{
 		using (var server = Server())
 		{
-			server.Start();
-			MainMenu main = GameHost.BootToMainMenu(server.Port);
-			Assert.NotNull(main);
+			MainMenu main = Boot(server);
 			PopupShopList list = OpenShop(main, 3);
 			list.OnStoneBreakDownPopup();
 			PopupShopStoneBreakDown breakdown = null;
@@ -101,9 +108,7 @@ public class ShopTests : IDisposable
 	{
 		using (var server = Server())
 		{
-			server.Start();
-			MainMenu main = GameHost.BootToMainMenu(server.Port);
-			Assert.NotNull(main);
+			MainMenu main = Boot(server);
 			int stones = UserSession.StoneCount;
 			Items(OpenShop(main, 3))[0].OnBuyItem();
 			PopupMultiSelect message = null;
@@ -123,14 +128,9 @@ public class ShopTests : IDisposable
 	{
 		using (var server = Server())
 		{
-			server.Start();
-			MainMenu main = GameHost.BootToMainMenu(server.Port);
-			Assert.NotNull(main);
+			MainMenu main = Boot(server);
 			server.PaidSettlements.Add((UserSession.CurrentSession.ToString(), 20000, DateTime.Now));
-			main.OnClickStonePlus();
-			PopupShopAgeCheck age = null;
-			Assert.True(EngineHost.RunUntil(() => (age = Find<PopupShopAgeCheck>()) != null && !age.IsInteractive, 10));
-			age.AgeSelectBtn(2);
+			AgeCheck(main).AgeSelectBtn(2);
 			PopupCommonConfirmMessage limit = null;
 			Assert.True(EngineHost.RunUntil(() => (limit = Find<PopupCommonConfirmMessage>()) != null, 20));
 			Assert.Equal(TextLocalizer.GetText(TextKeys.PurchaseLimitMessage), GameHost.Field<Text>(limit, "m_MessageLbl1").text);
@@ -146,9 +146,7 @@ public class ShopTests : IDisposable
 	{
 		using (var server = Server())
 		{
-			server.Start();
-			MainMenu main = GameHost.BootToMainMenu(server.Port);
-			Assert.NotNull(main);
+			MainMenu main = Boot(server);
 			int stones = UserSession.StoneCount;
 			server.OpenSettlements[7] = (UserSession.CurrentSession.ToString(), 1);
 			typeof(PurchaseFlow).GetMethod("SaveTempBillingData", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "stone_001", UserSession.CurrentSession, 7UL });
