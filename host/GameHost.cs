@@ -150,6 +150,9 @@ public static class GameHost
 		// process, gone with the previous run's objects.
 		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
 		if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
+		// So is the billing service that PurchaseFlow's static constructor binds once in a process (the
+		// previous run's BillingManager unbound it when it was destroyed).
+		if (!string.IsNullOrEmpty(BillingManager.PublicKey)) BillingManager.Install();
 		CreateSceneManagers();
 		CreateStartup(ServerEnvironment.InReview);
 		TitleMenu title = null;
