@@ -56,7 +56,8 @@ public static class GameHost
 	/// </summary>
 	public static void RegisterScenes()
 	{
-		EngineHost.RegisterScene("Boot", typeof(Boot));
+		// The debug boot screen: its environment label, the debug menu and the FPS figure beside Boot.
+		EngineHost.RegisterScene("Boot", typeof(Boot), typeof(DebugBoot), typeof(DebugMenu), typeof(DebugCheckFPS));
 		EngineHost.RegisterScene("Title", typeof(TitleMenu));
 		EngineHost.RegisterScene("MainMenu", typeof(MainMenuScene));
 		EngineHost.RegisterScene("Story", typeof(StoryScene));
@@ -68,6 +69,8 @@ public static class GameHost
 		EngineHost.RegisterScene("GachaSupplyMenu", null);
 		EngineHost.RegisterScene("Splash", typeof(Splash));
 		EngineHost.RegisterScene("Blank", typeof(BlankScene));
+		// The test battle scene that Boot.OnMoveBattle opens, with the debug menu.
+		EngineHost.RegisterScene("MenuBattle", typeof(TestBattle), typeof(DebugMenu));
 	}
 
 	/// <summary>
@@ -87,13 +90,13 @@ public static class GameHost
 
 	/// <summary>
 	/// The managers that the game's scenes hold beside their root (scene switch, fades, popups,
-	/// header). The scene files are not here, so the host creates them once from placeholder
+	/// header, the main camera). The scene files are not here, so the host creates them once from placeholder
 	/// prefabs of their classes and keeps them across scene loads, as UnitySceneManager's own load
 	/// coroutine (which runs through the Blank scene) needs.
 	/// </summary>
 	public static void CreateSceneManagers()
 	{
-		foreach (Type type in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(PopupManager), typeof(CommonUI), typeof(WebviewManager) })
+		foreach (Type type in new[] { typeof(UnitySceneManager), typeof(ScreenManager), typeof(PopupManager), typeof(CommonUI), typeof(WebviewManager), typeof(CommonObjectSingleton) })
 		{
 			UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load(type.Name, type)));
 		}
@@ -125,6 +128,10 @@ public static class GameHost
 		EngineHost.RegisterPrefab("SkinShipTransferPerfume", typeof(SkinShipTransferPerfumeMenu));
 		EngineHost.RegisterPrefab("RnderTextureCamera", typeof(RenderTextureCreate));
 		EngineHost.RegisterPrefab("MenuEventAnnounce", typeof(EventAnnounce));
+		EngineHost.RegisterPrefab("MenuCardStorySelect", typeof(MenuCardStory));
+		EngineHost.RegisterPrefab("MenuEventStorySelect", typeof(MenuEventStory));
+		EngineHost.RegisterPrefab("VoiceManageMenu", typeof(VoiceMangeMenu));
+		EngineHost.RegisterPrefab("MenuCoopAllReward", typeof(MenuCoopOverallReward));
 	}
 
 	/// <summary>
@@ -225,6 +232,20 @@ public static class GameHost
 		PopupRewardItem reward = UnityEngine.Object.FindObjectOfType<PopupRewardItem>();
 		if (reward != null && reward.IsVisible && !reward.IsInteractive) reward.Close();
 		Input.SetMouse(Vector3.zero, reward == null && UnityEngine.Object.FindObjectOfType<LoginBonusMenu>() != null ? 0 : -1);
+	}
+
+	/// <summary>
+	/// The main menu's option button, then the option popup's entry (an OptionMenuItem value) pressed;
+	/// returns the menu of type T that the entry opens, or null.
+	/// </summary>
+	public static T OpenFromOption<T>(MainMenu main, int entry, float timeoutSeconds = 20) where T : UnityEngine.Object
+	{
+		typeof(MainMenu).GetMethod("OnClickOption", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+		PopupOptionMain option = null;
+		if (!EngineHost.RunUntil(() => (option = UnityEngine.Object.FindObjectOfType<PopupOptionMain>()) != null, timeoutSeconds) || !PressPopupButton(option, entry)) return null;
+		T menu = null;
+		EngineHost.RunUntil(() => (menu = UnityEngine.Object.FindObjectOfType<T>()) != null, timeoutSeconds);
+		return menu;
 	}
 
 	/// <summary>

@@ -20,15 +20,20 @@ public static class PrefabContent
 	static readonly Dictionary<Type, Action<Component>> s_Entries = new Dictionary<Type, Action<Component>>
 	{
 		// The option popup's buttons, one per OptionMenuItem entry (PopupOptionMain.Open and OnButtonPressed index them),
-		// and the buttons' labels, one per ButtonLabelKeys entry (Start sets them in that order).
+		// and the buttons' labels, one per ButtonLabelKeys entry (Start sets them in that order), each on the button of
+		// the entry its key names ("option_menu_button_profile" on eUserProfile's; the close button has none).
 		[typeof(PopupOptionMain)] = c =>
 		{
 			Transform group = Get<MenuButtonGroup>(c, "m_ButtonGroup").transform;
-			int count = Enum.GetValues(typeof(PopupOptionMain).GetNestedType("OptionMenuItem", BindingFlags.NonPublic)).Length;
-			for (int i = group.childCount; i < count; i++) Child(group, "button" + i, typeof(MenuButtonContents));
+			string[] items = Enum.GetNames(typeof(PopupOptionMain).GetNestedType("OptionMenuItem", BindingFlags.NonPublic));
+			for (int i = group.childCount; i < items.Length; i++) Child(group, "button" + i, typeof(MenuButtonContents));
 			string[] labels = (string[])typeof(PopupOptionMain).GetField("ButtonLabelKeys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 			Text[] texts = new Text[labels.Length];
-			for (int i = 0; i < texts.Length; i++) texts[i] = Child(group.GetChild(i), "label", typeof(Text)).GetComponent<Text>();
+			for (int i = 0; i < texts.Length; i++)
+			{
+				int item = Array.FindIndex(items, name => name.EndsWith(labels[i].Substring(labels[i].LastIndexOf('_') + 1), StringComparison.OrdinalIgnoreCase));
+				texts[i] = Child(group.GetChild(item), "label", typeof(Text)).GetComponent<Text>();
+			}
 			Set(c, "m_Texts", texts);
 		},
 		// The settings menu's anchors for its three volume sliders and two switches.
@@ -48,11 +53,11 @@ public static class PrefabContent
 		[typeof(GachaMenu)] = c => Set(c, "m_ButtonContent", Add<MenuButtonContents>(Resources.Load<GachaGroupBtn>("GachaGroupBtn").gameObject)),
 		[typeof(PopupGachaConsumeConfirm)] = c => Add<RawImage>(Get<Component>(c, "m_FlameImagePattern").gameObject),
 		// The rate list's rate labels, one per rarity (GameConfig.Rarity2; the items index them by rarity - 1).
-		[typeof(GachaDisChargeRareTypeListItem)] = c => Set(c, "m_RareRateLbl", Labels(c.transform, "rate")),
+		[typeof(GachaDisChargeRareTypeListItem)] = c => Set(c, "m_RareRateLbl", Texts(c.transform, "rate", Enum.GetValues(typeof(GameConfig.Rarity2)).Length)),
 		[typeof(GachaDecisionDisChargeRareTypeListItem)] = c =>
 		{
-			Set(c, "m_DecisionRareTypeLbls", new GachaDisChargeRareTypeLbl { m_RareNameLbls = Labels(c.transform, "decisionName"), m_RareValueLbls = Labels(c.transform, "decisionRate") });
-			Set(c, "m_RareTypeLbls", new GachaDisChargeRareTypeLbl { m_RareNameLbls = Labels(c.transform, "name"), m_RareValueLbls = Labels(c.transform, "rate") });
+			Set(c, "m_DecisionRareTypeLbls", new GachaDisChargeRareTypeLbl { m_RareNameLbls = Texts(c.transform, "decisionName", Enum.GetValues(typeof(GameConfig.Rarity2)).Length), m_RareValueLbls = Texts(c.transform, "decisionRate", Enum.GetValues(typeof(GameConfig.Rarity2)).Length) });
+			Set(c, "m_RareTypeLbls", new GachaDisChargeRareTypeLbl { m_RareNameLbls = Texts(c.transform, "name", Enum.GetValues(typeof(GameConfig.Rarity2)).Length), m_RareValueLbls = Texts(c.transform, "rate", Enum.GetValues(typeof(GameConfig.Rarity2)).Length) });
 		},
 		// A card's picture is a button wherever it is shown (detail, draw result, album).
 		[typeof(CardInfo)] = c => Add<Button>(c.gameObject),
@@ -130,11 +135,19 @@ public static class PrefabContent
 			for (int i = 0; i < slots.Length; i++) slots[i] = UnityEngine.Object.Instantiate(Resources.Load<SkinShipTransferPerfumeItem>("SkinShipTransferPerfumeItem"), c.transform, false);
 			Set(c, "m_TransferPefumeItems", slots);
 		},
-		// The main story menu: a page root per army, and the chapter's story item prefab.
+		// The main story menu: a page root per army in the paging grid, and the chapter's story item prefab.
 		[typeof(MainStorySelect)] = c =>
 		{
-			for (int i = 0; i < 2; i++) Child(Get<Transform>(c, "m_ArmyPageGridRoot"), "page" + i);
+			Transform grid = Get<PagingGrid>(c, "m_ArmyPage").transform;
+			for (int i = 0; i < 2; i++) Child(grid, "page" + i);
+			Set(c, "m_ArmyPageGridRoot", grid);
 			Set(Get<Component>(Get<Component>(Get<Component>(c, "m_PageItem"), "m_ChapterGroup"), "m_StoryGroup"), "m_ItemPrefab", Resources.Load<StorySelectItem>("StorySelectItem"));
+		},
+		// The army select's chapter count and progress (chapters read) per army.
+		[typeof(ArmySelect)] = c =>
+		{
+			Set(c, "m_ChapterNums", Texts(c.transform, "chapters", 2));
+			Set(c, "m_ProgressNums", Texts(c.transform, "progress", 2));
 		},
 		// A story item's lock states: open, next, not open.
 		[typeof(StorySelectItem)] = c =>
@@ -160,6 +173,38 @@ public static class PrefabContent
 		},
 		// A recovery row's two button looks: stone and item (PopupRecoveryItem.Init).
 		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero), Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero) }),
+		// The card story list's row.
+		[typeof(MenuCardStory)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuCardStoryItem>("MenuCardStoryItem"))),
+		// The event story list's row.
+		[typeof(MenuEventStory)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuEventStoryItem>("MenuEventStoryItem"))),
+		// The event select's texts (filter, slash, nothing to show).
+		[typeof(MenuEventSelect)] = c => Set(c, "m_Texts", Texts(c.transform, "text", 3)),
+		// The period filter's item: its switch and its button with the period's title.
+		[typeof(PopupSelectPeriod)] = c =>
+		{
+			GameObject item = Get<GameObject>(c, "m_Item");
+			Add<SwitchObject>(item);
+			Child(item.transform, "button", typeof(MenuButtonContents), typeof(Text));
+		},
+		// The still filter's switches (every army, the six armies, the others; every kind, the two kinds), shown
+		// on at first, with their labels and the popup's two button labels.
+		[typeof(PopupStillFilter)] = c =>
+		{
+			foreach (var (group, count, texts) in new[] { ("m_ArmyButtonGroup", 8, "m_TextsArmy"), ("m_TypeButtonGroup", 3, "m_TextsKind") })
+			{
+				Transform root = Get<MenuButtonGroup>(c, group).transform;
+				for (int i = 0; i < count; i++) Child(root, "switch" + i, typeof(SwitchObject), typeof(MenuButtonContents)).GetComponent<SwitchObject>().IsOn = true;
+				Set(c, texts, Texts(c.transform, texts, count * 2));
+			}
+			Set(c, "m_TextsPopupButton", Texts(c.transform, "button", 2));
+		},
+		// The event voice menu's banner list: its banner prefab and two page grids of six.
+		[typeof(EventStoryBannerList)] = c =>
+		{
+			Set(c, "m_Prefab", Resources.Load<MenuEventSelectItem>("MenuEventSelectItem"));
+			Set(c, "m_Grids", new[] { (RectTransform)Child(c.transform, "grid0").transform, (RectTransform)Child(c.transform, "grid1").transform });
+			Set(c, "m_PageItemNum", 6);
+		},
 		// The story background's two images, each with its mover.
 		[typeof(StoryComBack)] = c =>
 		{
@@ -168,7 +213,54 @@ public static class PrefabContent
 		},
 		// The recovery popup's rows (the stones row and one per held item) stand in its button group; a row's two looks: stones, item.
 		[typeof(PopupRecovery)] = c => Get<Component>(c, "m_Item").transform.SetParent(Get<Component>(c, "m_ButtonGroup").transform, false),
+		// The friend list's sort popup: a button and its label per sort key (OnClick(key) picks key; UpdateButtons marks it).
+		[typeof(PopupFriendListSort)] = c =>
+		{
+			string[] keys = Enum.GetNames(typeof(FriendListMenu).GetNestedType("FriendSortKey", BindingFlags.NonPublic));
+			Button[] buttons = new Button[keys.Length];
+			Text[] labels = new Text[keys.Length];
+			for (int i = 0; i < keys.Length; i++)
+			{
+				buttons[i] = Child(c.transform, "sort" + i, typeof(Image), typeof(Button)).GetComponent<Button>();
+				labels[i] = Child(buttons[i].transform, "label", typeof(Text)).GetComponent<Text>();
+				labels[i].text = keys[i];
+			}
+			Set(c, "m_Buttons", buttons);
+			Set(c, "m_Labels", labels);
+		},
+		// A player's profile: the follow buttons (left, centre, right: ApplyFollowState shows the centre one or the pair)
+		// and their labels.
+		[typeof(FriendProfilePageUI)] = c =>
+		{
+			var ui = (FriendProfilePageUI)c;
+			ui.m_BtnImgs = new Image[3];
+			ui.m_Labels = new Text[3];
+			for (int i = 0; i < 3; i++)
+			{
+				ui.m_BtnImgs[i] = Child(c.transform, "button" + i, typeof(Image), typeof(Button)).GetComponent<Image>();
+				ui.m_Labels[i] = Child(ui.m_BtnImgs[i].transform, "label", typeof(Text)).GetComponent<Text>();
+			}
+		},
 		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Resources.Load<Sprite>("recovery_stone"), Resources.Load<Sprite>("recovery_item") }),
+		// The debug menu: its button group hidden until OnClickDebug, the origin button a button.
+		[typeof(DebugMenu)] = c =>
+		{
+			Get<MenuButtonGroup>(c, "m_Menu").gameObject.SetActive(false);
+			Add<Button>(Get<MenuButtonContents>(c, "m_ButtonOrigin").gameObject);
+		},
+		// The raid boss menu: the element icons (RED, BLUE, GREEN: ElementId - 1) and the help/unit buttons' three looks.
+		[typeof(MenuCoopRaid)] = c =>
+		{
+			Set(c, "m_BossElementImages", Sprites("element", 3));
+			Set(c, "m_ButtonImages", Sprites("raid_button", 3));
+			Add<Button>(Get<Image>(c, "m_HelpButtonImage").gameObject);
+		},
+		// The raid event top's period label: its format, the start and end (DisplayInit fills it in).
+		[typeof(MenuCoopMain)] = c => Get<Text>(c, "m_EventPeriodText").text = "{0} ～ {1}",
+		// The raid reward lists' row, and a row's three button looks (not reached, to receive, received).
+		[typeof(MenuCoopReward)] = c => Set(c, "m_PointListItem", Rect(Resources.Load<MenuRewardListItem>("MenuRewardListItem"))),
+		[typeof(MenuCoopOverallReward)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuRewardListItem>("MenuRewardListItem"))),
+		[typeof(MenuRewardListItem)] = c => Set(c, "m_ButtonSprites", Sprites("reward_button", 3)),
 	};
 
 	/// <summary>Adds the entry of the component's class (if any) to a placeholder prefab just made.</summary>
@@ -185,12 +277,19 @@ public static class PrefabContent
 		return go;
 	}
 
-	/// <summary>A Text child per rarity.</summary>
-	static Text[] Labels(Transform parent, string name)
+	/// <summary>A Text child each, named name0, name1 ...</summary>
+	static Text[] Texts(Transform parent, string name, int count)
 	{
-		Text[] labels = new Text[Enum.GetValues(typeof(GameConfig.Rarity2)).Length];
-		for (int i = 0; i < labels.Length; i++) labels[i] = Child(parent, name + i, typeof(Text)).GetComponent<Text>();
-		return labels;
+		Text[] texts = new Text[count];
+		for (int i = 0; i < count; i++) texts[i] = Child(parent, name + i, typeof(Text)).GetComponent<Text>();
+		return texts;
+	}
+
+	static Sprite[] Sprites(string name, int count)
+	{
+		Sprite[] sprites = new Sprite[count];
+		for (int i = 0; i < count; i++) sprites[i] = Resources.Load<Sprite>(name + i);
+		return sprites;
 	}
 
 	static RectTransform Rect(Component c) => c.transform as RectTransform ?? c.gameObject.AddComponent<RectTransform>();

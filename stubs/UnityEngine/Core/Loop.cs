@@ -282,6 +282,9 @@ namespace UnityEngine
 
         public static bool QuitRequested => PlayerLoop.s_QuitRequested;
 
+        // The device's browser: the last address Application.OpenURL opened (none after a reset).
+        public static string OpenedUrl { get; internal set; }
+
         // The values that the device's Java side holds in its fields ("class.field"), which AndroidJavaObject.Get reads.
         public static readonly Dictionary<string, object> AndroidFields = new Dictionary<string, object>();
 
@@ -324,6 +327,7 @@ namespace UnityEngine
             Resources.Reset();
             Input.Reset();
             PlayerPrefs.Reload();
+            OpenedUrl = null;
         }
 
         static void OneFrame()
@@ -420,6 +424,8 @@ namespace UnityEngine.SceneManagement
                 go.SetActive(false);
                 var c = go.AddComponent(type);
                 Resources.FillPlaceholders(c);
+                // A scene object is a prefab placed in the scene: it holds what that prefab holds.
+                EngineHost.PrefabMade?.Invoke(c);
                 go.SetActive(true);
             }
         }
