@@ -45,7 +45,7 @@ public class TestBattle : SingletonMonoBehaviour<TestBattle>
 		// register before BattleManager.Instance is used below.
 		yield return new WaitForSeconds(0.1f);
 
-		StartCoroutine(SpriteLoader.LoadRawData("quest_start", (id, handle, data) =>
+		StartCoroutine(SpriteLoader.LoadJson("quest_start", (id, handle, data) =>
 		{
 			SettingsReader reader = new SettingsReader(data);
 			QuestStage body = new QuestStage(reader.ReadValue<object>("result"));

@@ -128,13 +128,14 @@ namespace GameServer
             if (area == null) throw new ApiError(ErrorBadRequest, "", "no area " + areaId);
             var cards = MasterRows("mst_card");
             var players = new List<BattleFighter>();
-            foreach (uint id in Enumerable.Range(1, BattleCharaMax).Select(i => QuestArg(args, "mstCardID" + i)).Append(QuestArg(args, "helpCardID")))
+            uint[] deck = DeckCardIds(args);
+            foreach (uint id in deck.Append(QuestArg(args, "helpCardID")))
             {
                 var card = id == 0 || players.Count == BattleCharaMax ? null : cards.FirstOrDefault(c => MstU(c, "mst_card_id") == id);
                 if (card != null)
                     players.Add(new BattleFighter { Slot = players.Count, CardId = id, Hp = MstU(card, "hp"), MaxHp = MstU(card, "hp"), Atk = MstU(card, "atk"), Def = MstU(card, "def") });
             }
-            if (players.Count == 0 || QuestArg(args, "mstCardID1") == 0) throw new ApiError(ErrorBadRequest, "", "empty deck");
+            if (players.Count == 0 || deck[0] == 0) throw new ApiError(ErrorBadRequest, "", "empty deck");
             User account = Find(args);
             int useBp = (int)MstU(area, "use_ap");
             if (account != null && account.Bp < useBp) throw new ApiError(ErrorNoBattlePoint, "", "too little BP");

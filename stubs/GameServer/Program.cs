@@ -3,7 +3,7 @@
 // (--new-user-tutorial: the tutorial progress a new user starts at; 999999 has it ended, so a login goes to the main menu)
 // [--event-notice ID] (an event on, announced on the main menu) [--bite-mark SCRIPT] (a new user's bite mark story) [--new-user-bp N] [--new-user-stones N]
 // [--mission-type 1|2] (2 makes the main menu's mission button open the daily missions for every user)
-// [--raid-event ID] (a raid event on: StandInServer.RaidEventOn)
+// [--raid-event ID] (a raid event on: StandInServer.RaidEventOn) [--test-users 1] (the debug test battles' users: StandInServer.AddTestUsers)
 using System;
 using System.Threading;
 
@@ -17,6 +17,7 @@ namespace GameServer
             uint inReview = 0;
             int tutorial = 101001, bp = -1, stones = -1, missionType = 1;
             uint eventNotice = 0, raidEvent = 0;
+            bool testUsers = false;
             string biteMark = "";
             for (int i = 0; i + 1 < args.Length; i++)
             {
@@ -29,11 +30,13 @@ namespace GameServer
                 else if (args[i] == "--new-user-stones") stones = int.Parse(args[++i]);
                 else if (args[i] == "--mission-type") missionType = int.Parse(args[++i]);
                 else if (args[i] == "--raid-event") raidEvent = uint.Parse(args[++i]);
+                else if (args[i] == "--test-users") testUsers = args[++i] == "1";
             }
             using (var server = new StandInServer(port) { InReviewStatus = inReview, NewUserTutorialProgress = tutorial, NewUserBp = bp, NewUserStones = stones, NewUserBiteMark = biteMark,
                 EventNotice = eventNotice != 0 ? StandInServer.EventAnnouncement(eventNotice) : null, MissionType = missionType,
                 Raid = raidEvent != 0 ? StandInServer.RaidEventOn(raidEvent) : null })
             {
+                if (testUsers) server.AddTestUsers();
                 server.Start();
                 Console.WriteLine("game server stand-in on http://127.0.0.1:" + port + "/ (in_review_status " + inReview + ")");
                 var stop = new ManualResetEventSlim();

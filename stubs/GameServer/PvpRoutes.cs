@@ -83,7 +83,7 @@ namespace GameServer
             string user = Arg(args, "userID");
             uint enemyId = QuestArg(args, "enemyUserID");
             if (!Players.TryGetValue(enemyId, out var enemy)) throw new ArgumentException("no player " + enemyId);
-            var players = PvpFighters(Enumerable.Range(1, BattleCharaMax).Select(i => QuestArg(args, "mstCardID" + i)));
+            var players = PvpFighters(DeckCardIds(args));
             var enemies = PvpFighters(GachaUserOf(enemyId.ToString(CultureInfo.InvariantCulture)).Cards.Values.Take(BattleCharaMax));
             if (players.Count == 0 || enemies.Count == 0) throw new ArgumentException("empty deck");
 

@@ -87,7 +87,7 @@ public class DebugTests : IDisposable
 	}
 
 	[Fact]
-	public void TestBattleRefusedQuestShowsTheServersMessage()
+	public void TestBattlePlaysTheLocalQuestAndARefusedRaidShowsTheServersMessage()
 	{
 		using (var server = new StandInServer(StandInServer.FreePort()))
 		{
@@ -95,8 +95,13 @@ public class DebugTests : IDisposable
 			Begin<Boot>(server.Port, ServerEnvironment.Develop).OnMoveBattle();
 			TestBattle test = null;
 			Assert.True(EngineHost.RunUntil(() => (test = UnityEngine.Object.FindObjectOfType<TestBattle>()) != null, 10));
-			typeof(TestBattle).GetMethod("BattleLoad", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(test, null);
-			// The quest's area 101 is not in the master tables: the server refuses it.
+			// The Battle scene, loaded additively, plays quest_start (data/Resources/download/json): area 101's one wave.
+			BattleManager battle = null;
+			Assert.True(EngineHost.RunUntil(() => (battle = UnityEngine.Object.FindObjectOfType<BattleManager>()) != null && GameHost.Field<QuestStage>(battle, "m_battleData") != null, 10));
+			Assert.Equal(101u, GameHost.Field<QuestStage>(battle, "m_battleData").AreaId);
+			Assert.Single(GameHost.Field<QuestStage>(battle, "m_battleData").Waves);
+			// No raid event on: the server refuses the boss fight (RequestFailed) and the game shows its message.
+			typeof(TestBattle).GetMethod("EventRaidLoad", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(test, null);
 			Assert.True(EngineHost.RunUntil(() => PopupMultiSelect.IsAnyPopupOpen, 10));
 		}
 	}
