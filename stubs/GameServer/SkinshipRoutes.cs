@@ -91,7 +91,7 @@ namespace GameServer
             if (given.Sum() == 0) throw new ApiError(ErrorBadRequest, "", "no perfume given");
             for (int i = 0; i < Perfumes; i++)
             {
-                user.Items[FirstPerfumeItem + (uint)i] -= given[i];
+                if (given[i] > 0) user.Items[FirstPerfumeItem + (uint)i] -= given[i];
                 values[i] += given[i];
             }
             // The bonuses of the card's categories (its personal rows in master order) whose value

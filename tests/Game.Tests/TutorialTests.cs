@@ -117,7 +117,7 @@ public class TutorialTests : IDisposable
 			story = WaitFor<StoryScenario>();
 			ReadToEnd(story, () => Find<SkinShipCardStatusMenu>() != null);
 			Assert.True(EngineHost.RunUntil(() => Find<PopupSkinShipParamUpResult>() != null, 30));
-			Assert.Equal(new[] { StandInServer.TutorialPerfumes, 0, 0, 0 }, Assert.Single(server.PersonalValues.Values));
+			Assert.Equal(new[] { StandInServer.TutorialPerfumes, 0, 0, 0, 0 }, Assert.Single(server.PersonalValues.Values));
 			Find<PopupSkinShipParamUpResult>().ClosePopup();
 			CloseGuide();
 
