@@ -14,7 +14,7 @@ using UnityEngine.UI;
 /// The touch screen and the display, as the host stands in for them: commands read from standard
 /// input, one a line, carried out between frames and printed before they run.
 ///   tap CLASS[#N] METHOD [ARG...]   runs METHOD (public or private) on the N-th shown CLASS (1 = the first)
-///   tap CLASS[#N] FIELD             a tap on the Button that CLASS's field FIELD holds (its onClick, as wired in code)
+///   tap CLASS[#N] FIELD             a tap on the Button that CLASS's field FIELD holds (its onClick; nothing when the button is off)
 ///   tap screen                      a touch anywhere on the screen (the mouse button is down for one frame)
 ///   type CLASS[#N] FIELD TEXT       types TEXT into the InputField that CLASS's field FIELD holds
 ///   wait SECONDS | wait CLASS       runs the loop that long, or until a CLASS is shown (30 s at most)
@@ -111,7 +111,9 @@ public static class Commands
 		}
 		if (method == null && args.Count == 0 && FieldOf(target, name) is Button button)
 		{
-			button.onClick.Invoke();
+			// As a real touch: a button that is off (disabled, or not interactable) does nothing.
+			if (button.IsActive() && button.IsInteractable()) button.onClick.Invoke();
+			else Console.WriteLine("[host] the button " + name + " is off");
 			return;
 		}
 		if (method == null) throw new MissingMethodException(target.GetType().Name, name);

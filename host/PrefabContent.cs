@@ -261,6 +261,8 @@ public static class PrefabContent
 		[typeof(MenuCoopReward)] = c => Set(c, "m_PointListItem", Rect(Resources.Load<MenuRewardListItem>("MenuRewardListItem"))),
 		[typeof(MenuCoopOverallReward)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuRewardListItem>("MenuRewardListItem"))),
 		[typeof(MenuRewardListItem)] = c => Set(c, "m_ButtonSprites", Sprites("reward_button", 3)),
+		// The registration popup's OK button, wired in the editor to OnEnter (SetOkButtonEnabled turns the button off and on).
+		[typeof(PopupUserRegist)] = c => Get<Button>(c, "m_OkBtnComponent").onClick.AddPersistentListener(((PopupUserRegist)c).OnEnter),
 	};
 
 	/// <summary>Adds the entry of the component's class (if any) to a placeholder prefab just made.</summary>

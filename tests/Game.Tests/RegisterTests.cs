@@ -102,7 +102,7 @@ public class RegisterTests : IDisposable
 	}
 
 	// The registration popup's OK stays off until the names fit their lengths (name 1-10, nickname
-	// 1-6) and month and day make a date (29 February counts).
+	// 1-6) and month and day make a date (29 February counts); nothing is sent until then.
 	[Fact]
 	public void RegistrationOkNeedsNamesOfValidLengthAndARealBirthday()
 	{
@@ -134,6 +134,10 @@ public class RegisterTests : IDisposable
 			Assert.False(ok("Taro", "0123456", "1", "1"));
 			Assert.False(ok("   ", "Tarou", "1", "1"));
 			Assert.Empty(server.Users);
+			// The OK button, wired to OnEnter by the prefab, registers once the fields are right.
+			Assert.True(ok("Taro", "Tarou", "3", "7"));
+			GameHost.Field<Button>(regist, "m_OkBtnComponent").onClick.Invoke();
+			Assert.True(EngineHost.RunUntil(() => server.Users.Count == 1, 10));
 		}
 	}
 }
