@@ -239,8 +239,8 @@ public partial class CardList : MonoBehaviour
 
     IEnumerator UpdateThumnailLoad(int count)
     {
-		// Loads only the single card at count + 1; with count equal to the list size minus one or
-		// more, this index is past the end of the list.
+		// Loads only the single card at count + 1, when the list has one there.
+		if (count + 1 >= m_CardParamList.Count) yield break;
 		yield return StartCoroutine(SpriteLoader.LoadSpriteByToken(m_CardParamList[count + 1].CardId, (keyID, resourceHandle, sprite) =>
         {
             m_CardListThumResourceKeyList.Add(keyID);

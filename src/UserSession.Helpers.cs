@@ -368,9 +368,10 @@ public partial class UserSession
 		return !ScreenManager.FadeEnabled && !ScreenManager.FadeActive;
 	}
 
+	/// <summary>True when the screen was flicked while the player may touch it (UnitEdit pages on it).</summary>
 	public static bool IDKPLDODJJJ()
 	{
-		return IsInputEnabled();
+		return InputManager.IsFlick(0) && IsInputEnabled();
 	}
 
 	#endregion
