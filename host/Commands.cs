@@ -109,13 +109,7 @@ public static class Commands
 			method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
 				.FirstOrDefault(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= args.Count && m.GetParameters().Length >= args.Count);
 		}
-		if (method == null && args.Count == 0 && FieldOf(target, name) is Button button)
-		{
-			// As a real touch: a button that is off (disabled, or not interactable) does nothing.
-			if (button.IsActive() && button.IsInteractable()) button.onClick.Invoke();
-			else Console.WriteLine("[host] the button " + name + " is off");
-			return;
-		}
+		if (method == null && args.Count == 0 && PressButton(target, name)) return;
 		if (method == null) throw new MissingMethodException(target.GetType().Name, name);
 		ParameterInfo[] parameters = method.GetParameters();
 		object[] values = new object[parameters.Length];
@@ -124,6 +118,19 @@ public static class Commands
 			values[i] = i < args.Count ? Convert(args[i], parameters[i].ParameterType) : parameters[i].DefaultValue;
 		}
 		method.Invoke(target, values);
+	}
+
+	/// <summary>A tap on the button that CLASS's field FIELD holds (a Button, or the object carrying one): its onClick.</summary>
+	static bool PressButton(Component target, string field)
+	{
+		object held;
+		try { held = FieldOf(target, field); } catch (MissingFieldException) { return false; }
+		Button button = held as Button ?? (held as Component)?.GetComponent<Button>() ?? (held as GameObject)?.GetComponent<Button>();
+		if (button == null) return false;
+		// As a real touch: a button that is off (disabled, or not interactable) does nothing.
+		if (button.IsActive() && button.IsInteractable()) button.onClick.Invoke();
+		else Console.WriteLine("[host] the button " + field + " is off");
+		return true;
 	}
 
 	static void Type(Component target, string field, string text)

@@ -132,6 +132,8 @@ public static class GameHost
 		EngineHost.RegisterPrefab("MenuEventStorySelect", typeof(MenuEventStory));
 		EngineHost.RegisterPrefab("VoiceManageMenu", typeof(VoiceMangeMenu));
 		EngineHost.RegisterPrefab("MenuCoopAllReward", typeof(MenuCoopOverallReward));
+		// The stand prefabs of mst_chara's characters 1-3 (StandInfo's asset names) carry DisplayCharaStand.
+		for (uint chara = 1; chara <= 3; chara++) EngineHost.RegisterPrefab(new StandInfo(chara).GetAssetName(), typeof(DisplayCharaStand));
 	}
 
 	/// <summary>
@@ -157,6 +159,9 @@ public static class GameHost
 		// process, gone with the previous run's objects.
 		if (!SingletonMonoBehaviour<Api>.SharedInstanceSet) new GameObject("Api").AddComponent<Api>();
 		if (!SingletonMonoBehaviour<BillingManager>.SharedInstanceSet) new GameObject("BillingManager").AddComponent<BillingManager>();
+		// So is the billing service that PurchaseFlow's static constructor binds once in a process (the
+		// previous run's BillingManager unbound it when it was destroyed).
+		if (!string.IsNullOrEmpty(BillingManager.PublicKey)) BillingManager.Install();
 		CreateSceneManagers();
 		CreateStartup(ServerEnvironment.InReview);
 		TitleMenu title = null;

@@ -132,8 +132,25 @@ public static class PrefabContent
 		[typeof(SkinShipTransferPerfumeMenu)] = c =>
 		{
 			SkinShipTransferPerfumeItem[] slots = new SkinShipTransferPerfumeItem[4];
-			for (int i = 0; i < slots.Length; i++) slots[i] = UnityEngine.Object.Instantiate(Resources.Load<SkinShipTransferPerfumeItem>("SkinShipTransferPerfumeItem"), c.transform, false);
+			for (int i = 0; i < slots.Length; i++)
+			{
+				slots[i] = UnityEngine.Object.Instantiate(Resources.Load<SkinShipTransferPerfumeItem>("SkinShipTransferPerfumeItem"), c.transform, false);
+				// Its perfume (PopupTransferPerfumeSlider's item types 1 to 4: red, yellow, blue, green).
+				Set(slots[i], "m_CategoryNum", i + 1);
+			}
 			Set(c, "m_TransferPefumeItems", slots);
+		},
+		// The personal map's four category names and values (a card's four mst_personal rows).
+		[typeof(PersonalMapMenu)] = c =>
+		{
+			Text[] names = new Text[4], values = new Text[4];
+			for (int i = 0; i < names.Length; i++)
+			{
+				names[i] = Child(c.transform, "name" + i, typeof(Text)).GetComponent<Text>();
+				values[i] = Child(c.transform, "value" + i, typeof(Text)).GetComponent<Text>();
+			}
+			Set(c, "m_TextLbls", names);
+			Set(Get<PersonalParameterCategory>(c, "m_PersonalMapParameterCategory"), "m_ValueTexts", values);
 		},
 		// The main story menu: a page root per army in the paging grid, and the chapter's story item prefab.
 		[typeof(MainStorySelect)] = c =>
@@ -261,6 +278,32 @@ public static class PrefabContent
 		[typeof(MenuCoopReward)] = c => Set(c, "m_PointListItem", Rect(Resources.Load<MenuRewardListItem>("MenuRewardListItem"))),
 		[typeof(MenuCoopOverallReward)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuRewardListItem>("MenuRewardListItem"))),
 		[typeof(MenuRewardListItem)] = c => Set(c, "m_ButtonSprites", Sprites("reward_button", 3)),
+		// The relationship chart: its four item pages (the pool under m_ItemPare) are the pages of its army page grid,
+		// which slides in the time its editor default gives (PagingGrid.Reset).
+		[typeof(MenuStoryCorrelation)] = c =>
+		{
+			PagingGrid pages = Get<PagingGrid>(c, "m_ArmyPage");
+			Set(c, "m_ItemPare", pages.gameObject);
+			pages.m_CenteringTime = 0.2f;
+		},
+		// The main menu's two button groups, one button per MainMenuButtonKind and InfoButtonKind entry (GetContent indexes them).
+		[typeof(MainMenu)] = c =>
+		{
+			foreach (string group in new[] { "m_MainMenuGroup:MainMenuButtonKind", "m_InfoButtonGroup:InfoButtonKind" })
+			{
+				Transform root = Get<MenuButtonGroup>(c, group.Split(':')[0]).transform;
+				int count = Enum.GetValues(typeof(MainMenu).GetNestedType(group.Split(':')[1], BindingFlags.NonPublic)).Length;
+				for (int i = root.childCount; i < count; i++) Child(root, "button" + i, typeof(MenuButtonContents));
+			}
+		},
+		// The boss cut-in's banner: the wave number's image (CharaImgs[0]).
+		[typeof(BattleCutInBossStart)] = c =>
+		{
+			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInBossPref"));
+			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "wave", typeof(Image)).GetComponent<Image>() });
+		},
+		// The union select menu's item, a hidden template that the menu clones per union.
+		[typeof(MenuUnionSelect)] = c => Get<Component>(c, "m_ItemPrefab").gameObject.SetActive(false),
 		// The registration popup's OK button, wired in the editor to OnEnter (SetOkButtonEnabled turns the button off and on).
 		[typeof(PopupUserRegist)] = c => Get<Button>(c, "m_OkBtnComponent").onClick.AddPersistentListener(((PopupUserRegist)c).OnEnter),
 	};
