@@ -304,6 +304,8 @@ public static class PrefabContent
 		},
 		// The union select menu's item, a hidden template that the menu clones per union.
 		[typeof(MenuUnionSelect)] = c => Get<Component>(c, "m_ItemPrefab").gameObject.SetActive(false),
+		// The registration popup's OK button, wired in the editor to OnEnter (SetOkButtonEnabled turns the button off and on).
+		[typeof(PopupUserRegist)] = c => Get<Button>(c, "m_OkBtnComponent").onClick.AddPersistentListener(((PopupUserRegist)c).OnEnter),
 	};
 
 	/// <summary>Adds the entry of the component's class (if any) to a placeholder prefab just made.</summary>
