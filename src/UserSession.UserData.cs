@@ -170,6 +170,7 @@ public partial class UserSession
 	public static void DHOCAIJGKEE(int count)
 	{
 		PaidStoneCount = count;
+		s_UserStoneHeal = StoneCount;
 		if (OnStoneChanged != null)
 		{
 			OnStoneChanged();
@@ -180,6 +181,7 @@ public partial class UserSession
 	public static void IMEFFFGJNFC(int count)
 	{
 		FreeStoneCount = count;
+		s_UserStoneHeal = StoneCount;
 		if (OnStoneChanged != null)
 		{
 			OnStoneChanged();

@@ -44,6 +44,9 @@ namespace GameServer
         public const uint BattleRecoveryMax = 3;
         public const int ContinueStones = 1;
 
+        /// <summary>An area whose enemies are a hundred times as strong (they fell a card in one hit), 0 none: a battle to lose.</summary>
+        public uint StrongArea { get; set; }
+
         static List<Dictionary<string, JsonElement>> MasterRows(string name)
         {
             for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
@@ -139,7 +142,7 @@ namespace GameServer
             if (account != null) account.Bp -= useBp;
 
             // The area's enemies grow with its number; each wave brings its own.
-            uint no = Math.Max(1u, MstU(area, "area_no"));
+            uint no = Math.Max(1u, MstU(area, "area_no")) * (areaId == StrongArea ? 100u : 1u);
             var battle = new BattleRecord { AreaId = areaId, QuestId = MstU(area, "mst_quest_id"), Players = players, QuestListType = (int)QuestArg(args, "questListType") };
             for (int w = 0; w < Math.Max(1u, MstU(area, "wave_count")); w++)
                 battle.Waves.Add(Enumerable.Range(0, (int)Math.Clamp(MstU(area, "appear_enemy_count"), 1u, (uint)BattleCharaMax))

@@ -3,6 +3,7 @@
 // (--new-user-tutorial: the tutorial progress a new user starts at; 999999 has it ended, so a login goes to the main menu)
 // [--event-notice ID] (an event on, announced on the main menu) [--bite-mark SCRIPT] (a new user's bite mark story) [--new-user-bp N] [--new-user-stones N]
 // [--mission-type 1|2] (2 makes the main menu's mission button open the daily missions for every user)
+// [--strong-area ID] (that area's enemies fell a card in one hit: a quest battle to lose)
 using System;
 using System.Threading;
 
@@ -15,7 +16,7 @@ namespace GameServer
             int port = 5080;
             uint inReview = 0;
             int tutorial = 101001, bp = -1, stones = -1, missionType = 1;
-            uint eventNotice = 0;
+            uint eventNotice = 0, strongArea = 0;
             string biteMark = "";
             for (int i = 0; i + 1 < args.Length; i++)
             {
@@ -27,9 +28,10 @@ namespace GameServer
                 else if (args[i] == "--new-user-bp") bp = int.Parse(args[++i]);
                 else if (args[i] == "--new-user-stones") stones = int.Parse(args[++i]);
                 else if (args[i] == "--mission-type") missionType = int.Parse(args[++i]);
+                else if (args[i] == "--strong-area") strongArea = uint.Parse(args[++i]);
             }
             using (var server = new StandInServer(port) { InReviewStatus = inReview, NewUserTutorialProgress = tutorial, NewUserBp = bp, NewUserStones = stones, NewUserBiteMark = biteMark,
-                EventNotice = eventNotice != 0 ? StandInServer.EventAnnouncement(eventNotice) : null, MissionType = missionType })
+                EventNotice = eventNotice != 0 ? StandInServer.EventAnnouncement(eventNotice) : null, MissionType = missionType, StrongArea = strongArea })
             {
                 server.Start();
                 Console.WriteLine("game server stand-in on http://127.0.0.1:" + port + "/ (in_review_status " + inReview + ")");
