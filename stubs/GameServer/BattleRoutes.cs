@@ -63,7 +63,9 @@ namespace GameServer
 
         static uint QuestArg(Dictionary<string, string> args, string key) => args.TryGetValue(key, out var v) && uint.TryParse(v, out var n) ? n : 0u;
 
-        // battle/questList (MenuStageBattleSelect): the quests with their areas, which need the one before to be won.
+        // battle/questList (MenuStageBattleSelect): the quests of the list asked for (questListType: 1 main,
+        // 2 special, 3 event; mst_quest's quest_list_type, 1 if absent) with their areas, which need the one
+        // before to be won. Event quests are listed while an event is on, with the raid button (appearBossFlg).
         [Route("battle/questList")]
         object QuestList(Dictionary<string, string> args)
         {
@@ -71,7 +73,9 @@ namespace GameServer
             ClearedAreas.TryGetValue(user, out var cleared);
             var areas = MasterRows("mst_area");
             var quests = new List<object>();
-            foreach (var quest in MasterRows("mst_quest").OrderBy(q => MstU(q, "sort_no")))
+            uint listType = Math.Max(1u, QuestArg(args, "questListType"));
+            bool eventOn = listType == 3 && EventNotice != null;
+            foreach (var quest in MasterRows("mst_quest").Where(q => Math.Max(1u, MstU(q, "quest_list_type")) == listType && (listType != 3 || eventOn)).OrderBy(q => MstU(q, "sort_no")))
             {
                 var list = new List<object>();
                 bool open = true;
@@ -94,7 +98,7 @@ namespace GameServer
                 quests.Add(new Dictionary<string, object> { ["questID"] = MstU(quest, "mst_quest_id"), ["areaList"] = list, ["listImage"] = "quest_" + MstU(quest, "mst_quest_id") });
             }
             // The decks and the user (BP) go with the list (the game takes them from any answer): the troop select checks them.
-            var answer = new Dictionary<string, object> { ["questList"] = quests, ["appearBossFlg"] = 0, ["questType"] = 0, ["userDeckDataList"] = UnitResult(user)["userDeckDataList"] };
+            var answer = new Dictionary<string, object> { ["questList"] = quests, ["appearBossFlg"] = eventOn ? 1 : 0, ["questType"] = 0, ["userDeckDataList"] = UnitResult(user)["userDeckDataList"] };
             if (Find(args) is User account) answer["userData"] = UserData(account);
             return answer;
         }
