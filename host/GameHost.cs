@@ -59,7 +59,7 @@ public static class GameHost
 		// The debug boot screen: its environment label, the debug menu and the FPS figure beside Boot.
 		EngineHost.RegisterScene("Boot", typeof(Boot), typeof(DebugBoot), typeof(DebugMenu), typeof(DebugCheckFPS));
 		EngineHost.RegisterScene("Title", typeof(TitleMenu));
-		EngineHost.RegisterScene("MainMenu", typeof(MainMenuScene), typeof(CommonObjectSingleton));
+		EngineHost.RegisterScene("MainMenu", typeof(MainMenuScene));
 		EngineHost.RegisterScene("Story", typeof(StoryScene));
 		EngineHost.RegisterScene("Battle", typeof(BattleManager), typeof(BattleCutInManager), typeof(BattleDataFactory), typeof(BattleScene));
 		EngineHost.RegisterScene("Download", typeof(DownloadScene));

@@ -188,18 +188,6 @@ public static class PrefabContent
 			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInBossPref"));
 			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "wave", typeof(Image)).GetComponent<Image>() });
 		},
-		// The PvP confirm's effects for each side: the circle and the drum's (PvPConfirmContent.Init reads [0] and [1]).
-		[typeof(MenuPvPBattleConfirm)] = c =>
-		{
-			Set(c, "m_EfectP", new[] { Child(c.transform, "circleP"), Child(c.transform, "drumP") });
-			Set(c, "m_EfectE", new[] { Child(c.transform, "circleE"), Child(c.transform, "drumE") });
-		},
-		// The PvP cut-in's two portraits' places: the player's and the opponent's (BattleCutInPvPVS.Initialize).
-		[typeof(BattleCutInPvPVS)] = c =>
-		{
-			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInRaidApperPref"));
-			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "chara", typeof(Image)).GetComponent<Image>(), Child(child.transform, "vsChara", typeof(Image)).GetComponent<Image>() });
-		},
 		// A recovery row's two button looks: stone and item (PopupRecoveryItem.Init).
 		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero), Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero) }),
 		// The card story list's row.

@@ -170,7 +170,6 @@ public partial class UserSession
 	public static void DHOCAIJGKEE(int count)
 	{
 		PaidStoneCount = count;
-		s_UserStoneHeal = StoneCount;
 		if (OnStoneChanged != null)
 		{
 			OnStoneChanged();
@@ -181,7 +180,6 @@ public partial class UserSession
 	public static void IMEFFFGJNFC(int count)
 	{
 		FreeStoneCount = count;
-		s_UserStoneHeal = StoneCount;
 		if (OnStoneChanged != null)
 		{
 			OnStoneChanged();

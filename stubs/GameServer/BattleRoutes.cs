@@ -44,9 +44,6 @@ namespace GameServer
         public const uint BattleRecoveryMax = 3;
         public const int ContinueStones = 1;
 
-        /// <summary>An area whose enemies are a hundred times as strong (they fell a card in one hit), 0 none: a battle to lose.</summary>
-        public uint StrongArea { get; set; }
-
         static List<Dictionary<string, JsonElement>> MasterRows(string name)
         {
             for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
@@ -63,9 +60,7 @@ namespace GameServer
 
         static uint QuestArg(Dictionary<string, string> args, string key) => args.TryGetValue(key, out var v) && uint.TryParse(v, out var n) ? n : 0u;
 
-        // battle/questList (MenuStageBattleSelect): the quests of the list asked for (questListType: 1 main,
-        // 2 special, 3 event; mst_quest's quest_list_type, 1 if absent) with their areas, which need the one
-        // before to be won. Event quests are listed while an event is on, with the raid button (appearBossFlg).
+        // battle/questList (MenuStageBattleSelect): the quests with their areas, which need the one before to be won.
         [Route("battle/questList")]
         object QuestList(Dictionary<string, string> args)
         {
@@ -73,11 +68,9 @@ namespace GameServer
             ClearedAreas.TryGetValue(user, out var cleared);
             var areas = MasterRows("mst_area");
             var quests = new List<object>();
-            // A list type's quests (mst_quest.quest_list_type, 1 when absent); the event's list (questListType 3,
-            // GameConfig.StoryType.Event) has quests only while an event (a raid event or an announced one) is on.
-            uint listType = Math.Max(1u, QuestArg(args, "questListType"));
-            bool eventOn = listType == 3 && (Raid != null || EventNotice != null);
-            foreach (var quest in MasterRows("mst_quest").Where(q => Math.Max(1u, MstU(q, "quest_list_type")) == listType && (listType != 3 || eventOn)).OrderBy(q => MstU(q, "sort_no")))
+            // The event's list (questListType 3, GameConfig.StoryType.Event) has quests only while a raid event is on.
+            bool eventList = QuestArg(args, "questListType") == 3;
+            foreach (var quest in MasterRows("mst_quest").Where(q => !eventList || Raid != null).OrderBy(q => MstU(q, "sort_no")))
             {
                 var list = new List<object>();
                 bool open = true;
@@ -100,7 +93,7 @@ namespace GameServer
                 quests.Add(new Dictionary<string, object> { ["questID"] = MstU(quest, "mst_quest_id"), ["areaList"] = list, ["listImage"] = "quest_" + MstU(quest, "mst_quest_id") });
             }
             // The decks and the user (BP) go with the list (the game takes them from any answer): the troop select checks them.
-            var answer = new Dictionary<string, object> { ["questList"] = quests, ["appearBossFlg"] = eventOn && (Raid == null || RaidUserOf(user).BossIndex >= 0) ? 1 : 0, ["questType"] = 0, ["userDeckDataList"] = UnitResult(user)["userDeckDataList"] };
+            var answer = new Dictionary<string, object> { ["questList"] = quests, ["appearBossFlg"] = eventList && Raid != null && RaidUserOf(user).BossIndex >= 0 ? 1 : 0, ["questType"] = 0, ["userDeckDataList"] = UnitResult(user)["userDeckDataList"] };
             if (Find(args) is User account) answer["userData"] = UserData(account);
             return answer;
         }
@@ -149,7 +142,7 @@ namespace GameServer
             if (account != null) account.Bp -= useBp;
 
             // The area's enemies grow with its number; each wave brings its own.
-            uint no = Math.Max(1u, MstU(area, "area_no")) * (areaId == StrongArea ? 100u : 1u);
+            uint no = Math.Max(1u, MstU(area, "area_no"));
             var battle = new BattleRecord { AreaId = areaId, QuestId = MstU(area, "mst_quest_id"), Players = players, QuestListType = (int)QuestArg(args, "questListType") };
             for (int w = 0; w < Math.Max(1u, MstU(area, "wave_count")); w++)
                 battle.Waves.Add(Enumerable.Range(0, (int)Math.Clamp(MstU(area, "appear_enemy_count"), 1u, (uint)BattleCharaMax))

@@ -6,7 +6,6 @@
 // [--raid-event ID] (a raid event on: StandInServer.RaidEventOn)
 // [--new-user-perfumes N] (N of each of the four perfumes) [--new-user-breakaway CARD] (a new user's card CARD, broken away)
 // [--test-users 1] (the debug test battles' users: StandInServer.AddTestUsers)
-// [--strong-area ID] (that area's enemies fell a card in one hit: a quest battle to lose)
 using System;
 using System.Threading;
 
@@ -19,7 +18,7 @@ namespace GameServer
             int port = 5080;
             uint inReview = 0;
             int tutorial = 101001, bp = -1, stones = -1, missionType = 1, perfumes = 0;
-            uint eventNotice = 0, raidEvent = 0, breakaway = 0, strongArea = 0;
+            uint eventNotice = 0, raidEvent = 0, breakaway = 0;
             bool testUsers = false;
             string biteMark = "";
             for (int i = 0; i + 1 < args.Length; i++)
@@ -36,11 +35,10 @@ namespace GameServer
                 else if (args[i] == "--new-user-perfumes") perfumes = int.Parse(args[++i]);
                 else if (args[i] == "--new-user-breakaway") breakaway = uint.Parse(args[++i]);
                 else if (args[i] == "--test-users") testUsers = args[++i] == "1";
-                else if (args[i] == "--strong-area") strongArea = uint.Parse(args[++i]);
             }
             using (var server = new StandInServer(port) { InReviewStatus = inReview, NewUserTutorialProgress = tutorial, NewUserBp = bp, NewUserStones = stones, NewUserBiteMark = biteMark,
                 EventNotice = eventNotice != 0 ? StandInServer.EventAnnouncement(eventNotice) : null, MissionType = missionType,
-                Raid = raidEvent != 0 ? StandInServer.RaidEventOn(raidEvent) : null, NewUserPerfumes = perfumes, NewUserBreakaway = breakaway, StrongArea = strongArea })
+                Raid = raidEvent != 0 ? StandInServer.RaidEventOn(raidEvent) : null, NewUserPerfumes = perfumes, NewUserBreakaway = breakaway })
             {
                 if (testUsers) server.AddTestUsers();
                 server.Start();

@@ -1,5 +1,5 @@
 // Stand-in for the game's server (the real one is not here): the PvP routes. pvp/battlePlayerList
-// answers the asking user's deck (its first five cards) and the other players (FriendRoutes' Players and the registered users)
+// answers the asking user's deck (its first five cards) and the other players (FriendRoutes' Players)
 // holding cards as opponents; pvp/generator plays the sent deck against the opponent's deck, card
 // stats from the master (data/Resources/master), and answers the log that BattleManager replays;
 // pvp/result closes that battle and keeps each user's wins and losses.
@@ -48,12 +48,12 @@ namespace GameServer
             string user = Arg(args, "userID");
             uint.TryParse(user, NumberStyles.None, CultureInfo.InvariantCulture, out uint id);
             Users.TryGetValue(id, out var account);
-            var enemies = PvpOpponents().Where(p => p.Id != id && GachaUserOf(p.Id.ToString(CultureInfo.InvariantCulture)).Cards.Count > 0)
+            var enemies = Players.Values.Where(p => p.UserId != id && GachaUserOf(p.UserId.ToString(CultureInfo.InvariantCulture)).Cards.Count > 0)
                 .Select(p => (object)new Dictionary<string, object>
                 {
-                    ["enemyUserID"] = p.Id, ["enemyUserName"] = p.Name ?? "", ["enemyUserLevel"] = p.Level,
-                    ["deckDataList"] = PvpDeck(p.Id.ToString(CultureInfo.InvariantCulture)),
-                    ["battleState"] = PvpBattles.TryGetValue(user, out var done) && done.Any(b => b.Reported && b.EnemyUserId == p.Id) ? 1 : 0,
+                    ["enemyUserID"] = p.UserId, ["enemyUserName"] = p.Name ?? "", ["enemyUserLevel"] = p.Level,
+                    ["deckDataList"] = PvpDeck(p.UserId.ToString(CultureInfo.InvariantCulture)),
+                    ["battleState"] = PvpBattles.TryGetValue(user, out var done) && done.Any(b => b.Reported && b.EnemyUserId == p.UserId) ? 1 : 0,
                 }).ToList();
             return new Dictionary<string, object>
             {
@@ -62,10 +62,6 @@ namespace GameServer
                 ["mstPvpID"] = PvpSeasonId,
             };
         }
-
-        /// <summary>The players who may be fought: the known players and the registered users (by nickname).</summary>
-        IEnumerable<(uint Id, string Name, int Level)> PvpOpponents() =>
-            Players.Values.Select(p => (p.UserId, p.Name, p.Level)).Concat(Users.Values.Where(a => !Players.ContainsKey(a.Id)).Select(a => (a.Id, a.Nickname, a.Level)));
 
         List<BattleFighter> PvpFighters(IEnumerable<uint> cardIds)
         {
@@ -86,8 +82,7 @@ namespace GameServer
         {
             string user = Arg(args, "userID");
             uint enemyId = QuestArg(args, "enemyUserID");
-            var enemy = PvpOpponents().FirstOrDefault(p => p.Id == enemyId);
-            if (enemy.Id == 0) throw new ArgumentException("no player " + enemyId);
+            if (!Players.TryGetValue(enemyId, out var enemy)) throw new ArgumentException("no player " + enemyId);
             var players = PvpFighters(DeckCardIds(args));
             var enemies = PvpFighters(GachaUserOf(enemyId.ToString(CultureInfo.InvariantCulture)).Cards.Values.Take(BattleCharaMax));
             if (players.Count == 0 || enemies.Count == 0) throw new ArgumentException("empty deck");
@@ -134,7 +129,7 @@ namespace GameServer
                 ["userInfo"] = new Dictionary<string, object> { ["exp"] = 0, ["beforeExp"] = 0, ["beforeLevel"] = 1, ["afterLevel"] = 1, ["userMaxLevel"] = 100 },
                 ["waveReward"] = new List<object>(), ["areaReward"] = new List<object>(),
             };
-            return new Dictionary<string, object> { ["resultData"] = resultData, ["userInfo"] = StoneInfo(user), ["pvpPoint"] = PvpPoints[user] };
+            return new Dictionary<string, object> { ["resultData"] = resultData, ["userInfo"] = StoneInfo(user) };
         }
 
         // pvp/recovery (BattleManager.APIHeal in a PvP battle): the heal that the open battle's log offered at that turn.

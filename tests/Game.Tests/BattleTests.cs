@@ -15,10 +15,10 @@ public class BattleTests : IDisposable
 
 	static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
-	internal static List<PresetParameters> Quests(MenuStageBattleSelect menu) => GameHost.Field<List<PresetParameters>>(menu, "m_questList");
+	static List<PresetParameters> Quests(MenuStageBattleSelect menu) => GameHost.Field<List<PresetParameters>>(menu, "m_questList");
 
 	/// <summary>A logged-in user with bp BP, holding cards 1, 3 and 4 in deck 1 on the server, at the troop select of the quest's area.</summary>
-	internal static MenuStageBattleSelect OpenTroopSelect(StandInServer server, int area, int bp, out string user)
+	static MenuStageBattleSelect OpenTroopSelect(StandInServer server, int area, int bp, out string user)
 	{
 		MainMenu main = GameHost.BootToMainMenu(server.Port);
 		Assert.NotNull(main);

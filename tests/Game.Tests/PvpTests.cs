@@ -46,7 +46,6 @@ public class PvpTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => server.PvpBattles.TryGetValue(user, out var b) && b[0].Reported, 60));
 			Assert.Equal(900001u, server.PvpBattles[user][0].EnemyUserId);
 			Assert.True(server.PvpBattles[user][0].Won);
-			Assert.Equal(StandInServer.PvpWinPoints, server.PvpPoints[user]);
 			Assert.True(EngineHost.RunUntil(() => Find<BattleManager>() == null && (pvp = Find<MenuPvPBattleSelect>()) != null && GameHost.Field<PvpBattleData>(pvp, "m_PvPData") != null, 30));
 			// The opponent list now marks the fought opponent.
 			Assert.Equal(1u, GameHost.Field<PvpBattleData>(pvp, "m_PvPData").EnemyUserDataList[0].BattleState);
