@@ -17,20 +17,24 @@ public class CardTests : IDisposable
 	static object GetField(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
 	static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
+	/// <summary>Started to the title, with a registered, logged-in user who holds two cards (3 and 2) on the server.</summary>
+	internal static void StartWithTwoCards(StandInServer server)
+	{
+		server.Start();
+		Assert.NotNull(GameHost.BootToTitle(server.Port));
+		server.Users[1000001] = new StandInServer.User { Id = 1000001, PlayerId = "007919000", UserName = "Taro", Nickname = "Tarou" };
+		StandInServer.GachaUser cards = server.GachaUserOf("1000001");
+		cards.Cards[501] = 3; cards.CardTimes[501] = DateTime.Now;
+		cards.Cards[502] = 2; cards.CardTimes[502] = DateTime.Now;
+		UserSession.CurrentSession = 1000001;
+	}
+
 	[Fact]
 	public void CardListShowsTheUsersCardsAndALongPressOpensTheDetail()
 	{
 		using (var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 })
 		{
-			server.Start();
-			Assert.NotNull(GameHost.BootToTitle(server.Port));
-
-			// A registered, logged-in user who holds two cards on the server.
-			server.Users[1000001] = new StandInServer.User { Id = 1000001, PlayerId = "007919000", UserName = "Taro", Nickname = "Tarou" };
-			StandInServer.GachaUser cards = server.GachaUserOf("1000001");
-			cards.Cards[501] = 3; cards.CardTimes[501] = DateTime.Now;
-			cards.Cards[502] = 2; cards.CardTimes[502] = DateTime.Now;
-			UserSession.CurrentSession = 1000001;
+			StartWithTwoCards(server);
 
 			// The main menu scene opening the card list with the skinship button's parameters.
 			UnitySceneManager.LoadScene(SceneName.MainMenu, new Dictionary<string, object> { ["open_menu"] = SceneId.CardSelectBase, ["type"] = CardSelectBase.CardSelectMode.SkinShip }, false);

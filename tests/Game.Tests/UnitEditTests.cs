@@ -22,16 +22,9 @@ public class UnitEditTests : IDisposable
 	{
 		using (var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0 })
 		{
-			server.Start();
-			Assert.NotNull(GameHost.BootToTitle(server.Port));
-
 			// A logged-in user with two cards, the first of them in deck 1.
-			server.Users[1000001] = new StandInServer.User { Id = 1000001, PlayerId = "007919000", UserName = "Taro", Nickname = "Tarou" };
-			StandInServer.GachaUser cards = server.GachaUserOf("1000001");
-			cards.Cards[501] = 3; cards.CardTimes[501] = DateTime.Now;
-			cards.Cards[502] = 2; cards.CardTimes[502] = DateTime.Now;
+			CardTests.StartWithTwoCards(server);
 			server.DecksOf("1000001")[0][0] = 3;
-			UserSession.CurrentSession = 1000001;
 
 			// The main menu scene opening the unit edit as the main menu's edit button does.
 			UnitySceneManager.LoadScene(SceneName.MainMenu, new Dictionary<string, object> { ["open_menu"] = SceneId.UnitEdit }, false);
