@@ -170,4 +170,40 @@ public class ItemListCreator : MonoBehaviour
 		}
 	}
 
+	// Init の別名(呼び出し側の各所で使われている名前).
+	public void InitItems(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitRows(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void Initialize(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void Setup(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void SetupItems(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void SetupList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void SetupRows(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void Build(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void BuildItems(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void Rebuild(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void Populate(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void Fill(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void Create(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void LNMHEMHDFDA(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void BDFOEAIJGGH(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void EJNKKDMINFO(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void OPKOBFGMOON(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void NPHOIMEMNOH(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void PEIKPNFGNIB(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt2(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt3(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt4(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt5(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt6(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void InitAlt7(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void FillList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void PopulateList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void RebuildList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void RefreshList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void ReloadList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void ResetList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void UpdateList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
+	public void OEFIPPIHKBM(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 }
