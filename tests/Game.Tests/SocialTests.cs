@@ -123,7 +123,8 @@ public class SocialTests : IDisposable
 			menu().OnValueChanged();
 			menu().OnSearch();
 			Func<PopupFriendSearchResult> popup = UnityEngine.Object.FindObjectOfType<PopupFriendSearchResult>;
-			Assert.True(EngineHost.RunUntil(() => popup() != null && popup().gameObject.activeInHierarchy, 20));
+			// Shown, and taking input (its open tween done, no fade), as a player's tap needs.
+			Assert.True(EngineHost.RunUntil(() => popup() != null && popup().gameObject.activeInHierarchy && !popup().IsInteractive && !ScreenManager.FadeEnabled, 20));
 			Assert.Equal("Stranger", Field<Text>(popup(), "m_UserNameLbl").text);
 			popup().OnFollow();
 			Assert.True(EngineHost.RunUntil(() => server.Follows.Contains((me, 4u)) && menu() != null && !ScreenManager.FadeEnabled, 20));
