@@ -263,6 +263,10 @@ public partial class BattleCutInHeal : BattleCutInBase
 	/// </summary>
 	protected override IEnumerator TimeLine()
 	{
+		// the whole copy of this timeline (BattleCutInHeal.3.cs); the lines below hold garbled waits
+		yield return StartCoroutine( OpenProduction() );
+		yield break;
+
 		//チュートリアルの場合はタッチガード
 		if ( TutorialManager.IsTutorialPending && !SingletonMonoBehaviour<TutorialManager>.Instance.IsBattleCheck( TutorialManager.BattleCheckKind.AreaReward ) )
 		{
