@@ -9,6 +9,5 @@ namespace UnityStandardAssets.ImageEffects
     public class Blur : MonoBehaviour
     {
         public int iterations = 3;
-        public float blurSpread = 0.6f;
     }
 }

@@ -349,7 +349,6 @@ namespace UnityEngine
         int m_State;
         float m_StateTime;
         public float speed { get; set; } = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public static int StringToHash(string name)
         {
             unchecked { int h = (int)2166136261; foreach (var ch in name ?? "") h = (h ^ ch) * 16777619; return h; }
@@ -368,8 +367,6 @@ namespace UnityEngine
         public void SetTrigger(string name) => SetTrigger(StringToHash(name));
         public void SetTrigger(int id) { m_Parameters[id] = true; m_StateTime = Time.time; }
     }
-
-    public class RuntimeAnimatorController : Object { }
 
     // Legacy animation: a clip that is played runs for one second, then stops.
     public class Animation : Behaviour
