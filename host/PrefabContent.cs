@@ -160,9 +160,11 @@ public static class PrefabContent
 			Set(c, "m_ArmyPageGridRoot", grid);
 			Set(Get<Component>(Get<Component>(Get<Component>(c, "m_PageItem"), "m_ChapterGroup"), "m_StoryGroup"), "m_ItemPrefab", Resources.Load<StorySelectItem>("StorySelectItem"));
 		},
-		// The army select's chapter count and progress (chapters read) per army.
+		// The army select's chapter count and progress (chapters read) per army, and each army's button (in its own
+		// item: the tutorial's guide points at the button's parent).
 		[typeof(ArmySelect)] = c =>
 		{
+			for (int i = 0; i < 2; i++) Child(Child(Get<MenuButtonGroup>(c, "m_ArmyGroup").transform, "army" + i).transform, "button", typeof(MenuButtonContents)).GetComponent<MenuButtonContents>().buttonNum = i;
 			Set(c, "m_ChapterNums", Texts(c.transform, "chapters", 2));
 			Set(c, "m_ProgressNums", Texts(c.transform, "progress", 2));
 		},
@@ -301,6 +303,13 @@ public static class PrefabContent
 		{
 			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInBossPref"));
 			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "wave", typeof(Image)).GetComponent<Image>() });
+		},
+		// The story menu's buttons, one per StoryMenuType (OnSelectStoryMenu's numbers; the tutorial guides button 0).
+		[typeof(StoryMenuSelect)] = c =>
+		{
+			Transform root = Get<MenuButtonGroup>(c, "m_StoryMenuGroup").transform;
+			int count = Enum.GetValues(typeof(StoryMenuSelect).GetNestedType("StoryMenuType", BindingFlags.NonPublic)).Length;
+			for (int i = root.childCount; i < count; i++) Child(root, "button" + i, typeof(MenuButtonContents)).GetComponent<MenuButtonContents>().buttonNum = i;
 		},
 		// The union select menu's item, a hidden template that the menu clones per union.
 		[typeof(MenuUnionSelect)] = c => Get<Component>(c, "m_ItemPrefab").gameObject.SetActive(false),

@@ -474,7 +474,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		internal void PlaySoundAndStartStep5() {
 			SoundManager.PlaySE(2u, true);
 			Manager.RemoveCanvasComponents(Manager.CardObject);
-			Manager.SetFirstProgress((TutorialStep)5, (System.Action)delegate {
+			Manager.SetFirstProgress(TutorialStep.StoryArmySelect, (System.Action)delegate {
 				TutorialProcessRun();
 			}, true);
 		}

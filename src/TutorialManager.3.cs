@@ -62,7 +62,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	private void RunCardSelection(object[] args)
 	{
 		// args[0] must be a GameObject; anything else reaches the coroutine as null.
-		StartCoroutine(AnimateButtonHighlight(args[0] as GameObject));
+		StartCoroutine(TutorialProcess(args[0] as GameObject));
 	}
 
 	private IEnumerator SkinshipRoutine()

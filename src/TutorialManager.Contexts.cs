@@ -42,7 +42,8 @@ public partial class TutorialManager
 	}
 
 	/// <summary>
-	/// 対象のタッチ待ち：対象が画面に出たら、タッチガードの上でタッチできるようにする。
+	/// 対象のタッチ待ち：対象が画面に出たら、タッチガードの上でタッチできるようにし、
+	/// クレジットメニューの説明の段階に進める（クレジット画面が開くとその段階を進める）。
 	/// </summary>
 	private sealed class ObjectTouchContext : TutorialWaitRoutine
 	{
@@ -62,6 +63,7 @@ public partial class TutorialManager
 			{
 				Owner.SetObjectTouch(target);
 			}
+			Owner.SetFirstProgress(TutorialStep.CreditMenuDesc, null, true);
 		}
 	}
 

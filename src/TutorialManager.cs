@@ -404,7 +404,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 
 	private void ProcessStoryChapterUnlockAft()
 	{
-		StartCoroutine(SkinshipRoutine());
+		StartCoroutine(CanMomentAnx());
 	}
 
 	//情報表示

@@ -1,6 +1,6 @@
 // Part of the game server's stand-in (the real server is not here): the story routes. Main stories
-// are the rows of the master table mst_main_story: the first is open, a read opens the next, and the
-// one past the open ones may be opened early with a key item or stones (story/openMain). Reads and
+// are the rows of the master table mst_main_story: the first is open, a read opens the next in its chapter, and
+// the one past the open ones may be opened early with a key item or stones (story/openMain). Reads and
 // openings are kept per user.
 using System.Collections.Generic;
 using System.IO;
@@ -35,7 +35,11 @@ namespace GameServer
             List<uint> read = ReadBy(user);
             HashSet<uint> opened = OpenedBy(user);
             uint Id(int i) => MstU(stories[i], "mst_main_story_id");
-            if (index == 0 || read.Contains(Id(index - 1)) || opened.Contains(Id(index))) return 1;
+            // A later chapter's first story is not opened by a read: it is next to open once the story before
+            // it is read, or at once while the user's tutorial runs (the tutorial opens it: StoryChapterOpen).
+            bool chapterFirst = index > 0 && MstU(stories[index], "chapter_id") != MstU(stories[index - 1], "chapter_id");
+            if (index == 0 || !chapterFirst && read.Contains(Id(index - 1)) || opened.Contains(Id(index))) return 1;
+            if (chapterFirst) return read.Contains(Id(index - 1)) || Users.TryGetValue(uint.Parse(user), out User u) && u.TutorialProgress < EndOfTutorial ? 2 : 3;
             return index == 1 || read.Contains(Id(index - 2)) || opened.Contains(Id(index - 1)) ? 2 : 3;
         }
 

@@ -9,6 +9,9 @@ namespace GameServer
 {
     public sealed partial class StandInServer
     {
+        /// <summary>The tutorial's last progress (TutorialManager.TutorialStep.End): the tutorial has ended.</summary>
+        public const int EndOfTutorial = 999999;
+
         /// <summary>The union each user chose in the tutorial (tutorial/gachaExec), by user id.</summary>
         public readonly Dictionary<uint, uint> TutorialUnions = new Dictionary<uint, uint>();
 
@@ -98,6 +101,20 @@ namespace GameServer
             result["stone"] = user.FreeStones + user.PaidStones;
             result["user_max_bp"] = user.MaxBp;
             result["user_bp"] = user.Bp;
+            return result;
+        }
+
+        // tutorial/mainStoryList (TutorialManager.RequestMainStoryList): the main stories as story/storyList
+        // gives them, the union the user chose in the tutorial (mstUnionID: the army the guide points at)
+        // and the header's items and stones.
+        [Route("tutorial/mainStoryList")]
+        object TutorialMainStoryList(Dictionary<string, string> args)
+        {
+            User user = Find(args);
+            if (user == null) return null;
+            var result = (Dictionary<string, object>)TutorialUserHeader(args);
+            result["mainStory"] = ((Dictionary<string, object>)StoryList(args))["mainStory"];
+            if (TutorialUnions.TryGetValue(user.Id, out uint union)) result["mstUnionID"] = union;
             return result;
         }
 
