@@ -138,6 +138,59 @@ public class TutorialTests : IDisposable
 		}
 	}
 
+	// From the story menu steps (the server's new user starts at StoryTypeSelect) to the tutorial's end: each
+	// guide closed, the guided main story button, the army, the next chapter opened with the key, the credit
+	// from the option popup and the review; then the login flow to the main menu with the tutorial ended.
+	[Fact]
+	public void UserAtTheStoryStepsGoesThroughCreditAndReviewToTheTutorialsEnd()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = (int)TutorialManager.TutorialStep.StoryTypeSelect })
+		{
+			server.Start();
+			string device = Directory.CreateTempSubdirectory("game-test-").FullName;
+			Assert.True(GameHost.RegisterNewUser(GameHost.BootToTitle(server.Port, device), "Hana", "Hana", 12, 24));
+			GameHost.ClosePopups();
+			GameHost.BootToTitle(server.Port, device).OnClickGameStart();
+			StandInServer.User user = Assert.Single(server.Users.Values);
+
+			// The story menu's guide, then its main story button, guided (the effect on it).
+			WaitFor<StoryMenuSelect>();
+			Assert.Equal("ストーリー", CloseGuide());
+			TutorialManager tutorial = SingletonMonoBehaviour<TutorialManager>.Instance;
+			GameObject guided = GameHost.Field<GameObject>(tutorial, "CardObject");
+			Assert.Same(guided.transform, GameHost.Field<GameObject>(tutorial, "TransferItemObject").transform.parent);
+			Press(guided);
+			ArmySelect army = WaitFor<ArmySelect>();
+			Assert.Equal((int)TutorialManager.TutorialStep.StoryArmySelect, user.TutorialProgress);
+			CloseGuide();
+			Call(army, "OnClickArmy", 0);
+			MainStorySelect stories = WaitFor<MainStorySelect>();
+			CloseGuide();
+
+			// The next chapter's first story, opened with the key; the unlock's guide leads to the credit step.
+			StorySelectItem first = GameHost.Field<ArmyPageItem>(stories, "m_PageItem").chapterGroup.storyGroup.Items[0];
+			Assert.Equal(ChapterCatalog.LockState.NextOpen, first.storyData.CurrentLock);
+			Call(first, "OnClick");
+			Assert.True(GameHost.PressPopupButton(WaitFor<PopupUnlockStory>(), 1));
+			Assert.Equal("ストーリー", CloseGuide());
+			Assert.True(first.isUnlocked);
+
+			// The credit: the main menu's guide, the option popup's credit entry, the credit menu's end guide.
+			Assert.True(EngineHost.RunUntil(() => user.TutorialProgress == (int)TutorialManager.TutorialStep.CreditStart && Find<MainMenu>() != null, 20));
+			Assert.Equal("クレジット", CloseGuide());
+			Call(Find<MainMenu>(), "OnClickOption");
+			Assert.True(GameHost.PressPopupButton(WaitFor<PopupOptionMain>(), 8));
+			WaitFor<OptionCredit>();
+			Assert.Equal("クレジット", CloseGuide());
+
+			// The review's guide on the main menu ends the tutorial; the login flow goes on to the main menu.
+			Assert.Equal("レビュー", CloseGuide());
+			Assert.Equal((int)TutorialManager.TutorialStep.End, user.TutorialProgress);
+			Assert.True(EngineHost.RunUntil(() => { GameHost.TapThroughLoginBonus(); return user.Logins == 2 && Find<MainMenu>() != null && Find<PopupNews>() != null; }, 40));
+			Assert.False(TutorialManager.IsTutorialPending);
+		}
+	}
+
 	// A new user who quits at the union select (the server keeps 201001), whose record whileClosed
 	// may change, starts the app again on the same device and logs in.
 	static StandInServer.User QuitAtUnionSelectAndLogIn(StandInServer server, Action<StandInServer.User> whileClosed)
