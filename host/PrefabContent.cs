@@ -265,6 +265,12 @@ public static class PrefabContent
 			Get<MenuButtonGroup>(c, "m_Menu").gameObject.SetActive(false);
 			Add<Button>(Get<MenuButtonContents>(c, "m_ButtonOrigin").gameObject);
 		},
+		// The story check (DebugPrefabs/Debug_AdvCheck): its scenario list's caption, the picked name that its button plays.
+		[typeof(Debug_AdvCheck)] = c =>
+		{
+			Dropdown list = Get<Dropdown>(c, "m_DropDown");
+			list.captionText = Child(list.transform, "caption", typeof(Text)).GetComponent<Text>();
+		},
 		// The raid boss menu: the element icons (RED, BLUE, GREEN: ElementId - 1) and the help/unit buttons' three looks.
 		[typeof(MenuCoopRaid)] = c =>
 		{

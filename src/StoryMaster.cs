@@ -4,13 +4,12 @@ using UnityEngine;
 
 /// <summary>
 /// シナリオデータ
-/// Reads a scenario's command list: the text asset Resources/Story/Scenario/{name} holds a JSON
-/// array with one object per command, "cmd" naming the command (text, chara_show, bg_show ...) and
-/// the other keys its parameters.
+/// Reads a scenario's command list through the game's scenario loader (SpriteLoader.LoadPathText): the
+/// download's text scenario/{name} holds a JSON array with one object per command, "cmd" naming the
+/// command (text, chara_show, bg_show ...) and the other keys its parameters.
 /// </summary>
 public class StoryMaster : MonoBehaviour
 {
-	private const string ScenarioPathFormat = "Story/Scenario/{0}";
 	private const string CommandKey = "cmd";
 
 	/// <summary>
@@ -18,9 +17,13 @@ public class StoryMaster : MonoBehaviour
 	/// </summary>
 	public void GetScenarioList(string _scenarioName, Action<List<RequestParams>> _callback)
 	{
+		StartCoroutine(SpriteLoader.LoadPathText(_scenarioName, text => _callback(ReadCommands(text))));
+	}
+
+	private static List<RequestParams> ReadCommands(string text)
+	{
 		List<RequestParams> list = null;
-		TextAsset asset = Resources.Load<TextAsset>(string.Format(ScenarioPathFormat, _scenarioName));
-		List<object> commands = asset != null ? MiniJSON.Json.Deserialize(asset.text) as List<object> : null;
+		List<object> commands = text != null ? MiniJSON.Json.Deserialize(text) as List<object> : null;
 		if (commands != null)
 		{
 			list = new List<RequestParams>();
@@ -36,6 +39,6 @@ public class StoryMaster : MonoBehaviour
 				list.Add(new RequestParams(command[CommandKey].ToString(), parameters));
 			}
 		}
-		_callback(list);
+		return list;
 	}
 }

@@ -87,6 +87,39 @@ public class DebugTests : IDisposable
 	}
 
 	[Fact]
+	public void AdvCheckListsTheDownloadedScenariosAndPlaysThePickedOneBackToBoot()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()))
+		{
+			server.Start();
+			DebugMenu menu = Begin<DebugMenu>(server.Port, ServerEnvironment.Develop);
+			// What the download brought (download/fileList): story scenarios in the download folder.
+			string folder = NumberFormatter.GetDownloadDirectory() + "scenario";
+			Directory.CreateDirectory(folder);
+			foreach (string name in new[] { "story_0001.txt", "story_0002.txt" })
+				File.Copy(Path.Combine(GameHost.FindDataFolder(), "download", "scenario", name), Path.Combine(folder, name));
+			menu.OnClickDebug();
+			GameHost.Field<MenuButtonGroup>(menu, "m_Menu").GetContent((int)DebugMenu.DebugMenuItem.AdvCheck).OnClick();
+			Debug_AdvCheck check = null;
+			Assert.True(EngineHost.RunUntil(() => (check = UnityEngine.Object.FindObjectOfType<Debug_AdvCheck>()) != null, 10));
+			EngineHost.RunFrames(2);
+			UnityEngine.UI.Dropdown list = GameHost.Field<UnityEngine.UI.Dropdown>(check, "m_DropDown");
+			Assert.Equal(new[] { "story_0001", "story_0002" }, list.options.Select(o => o.text).OrderBy(t => t));
+			list.value = list.options.FindIndex(o => o.text == "story_0002");
+			GameHost.Field<UnityEngine.UI.Button>(check, "m_Button").onClick.Invoke();
+			// The picked scenario plays in the Story scene, tapped through to its end and back to Boot.
+			StoryScenario story = null;
+			Assert.True(EngineHost.RunUntil(() => (story = UnityEngine.Object.FindObjectOfType<StoryScenario>()) != null
+				&& GameHost.Field<UnityEngine.UI.Text>(GameHost.Field<StoryComText>(story, "m_ComText"), "m_Text").text == "The gate opens.", 20));
+			Assert.True(EngineHost.RunUntil(() =>
+			{
+				UnityEngine.Object.FindObjectOfType<StoryScenario>()?.OnTouchTextEria();
+				return SceneManager.GetActiveScene().name == "Boot";
+			}, 20));
+		}
+	}
+
+	[Fact]
 	public void TestBattlePlaysTheLocalQuestAndARefusedRaidShowsTheServersMessage()
 	{
 		using (var server = new StandInServer(StandInServer.FreePort()))

@@ -44,7 +44,9 @@ public class RegisterTests : IDisposable
 			PopupMultiSelect notice = UnityEngine.Object.FindObjectOfType<PopupMultiSelect>();
 			Assert.True(GameHost.PressPopupButton(notice, 0));
 			Assert.True(EngineHost.RunUntil(() => server.UserDownloadVersions.ContainsKey(UserSession.CurrentSession.ToString()), 30));
-			Assert.Equal(new[] { "json/quest_start.json", "text/Menu.json" }, server.FilesServed.OrderBy(f => f));
+			// Beside them, the story scenarios (scenario/*.txt, read by SpriteLoader.LoadScenario).
+			Assert.Equal(new[] { "json/quest_start.json", "text/Menu.json" }, server.FilesServed.Where(f => !f.StartsWith("scenario/")).OrderBy(f => f));
+			Assert.Contains("scenario/story_0001.txt", server.FilesServed);
 			// Stored (encrypted, as the game writes its downloads) under the same path in the download folder.
 			Assert.True(new FileInfo(Path.Combine(NumberFormatter.GetDownloadDirectory(), "text", "Menu.json")).Length > 0);
 			Assert.Contains("\"path\":\"text/Menu.json\"", File.ReadAllText(ResourceDownloader.SavePath));
@@ -96,7 +98,7 @@ public class RegisterTests : IDisposable
 			// The download scene fetches the list again (the repair dropped the record of downloaded
 			// files), then logs in: the day's first login opens the login bonus on its way to the main menu.
 			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoginBonusMenu>() != null, 60));
-			Assert.Equal(new[] { "json/quest_start.json", "json/quest_start.json", "text/Menu.json", "text/Menu.json" }, server.FilesServed.OrderBy(f => f));
+			Assert.Equal(new[] { "json/quest_start.json", "json/quest_start.json", "text/Menu.json", "text/Menu.json" }, server.FilesServed.Where(f => !f.StartsWith("scenario/")).OrderBy(f => f));
 			Assert.Equal(1, server.Users[UserSession.CurrentSession].Logins);
 			Assert.Equal(0, PlayerPrefsStore.GetIntPref(CacheDownloadKind.ResourcesDownloading, 0));
 		}

@@ -221,6 +221,8 @@ namespace UnityEngine.UI
 
         public Text captionText { get { return m_CaptionText; } set { m_CaptionText = value; RefreshShownValue(); } }
         public List<OptionData> options { get { return m_Options; } set { m_Options = value; RefreshShownValue(); } }
+        /// <summary>The picked option (a player's pick from the list sets it).</summary>
+        public int value { get { return m_Value; } set { m_Value = value; RefreshShownValue(); } }
 
         public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
 
