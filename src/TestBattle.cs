@@ -53,6 +53,16 @@ public class TestBattle : SingletonMonoBehaviour<TestBattle>
 		}));
 	}
 
+	/// <summary>A button's battle: the Battle scene the last one played in goes, a new one is loaded as BattleStart
+	/// loads it (a BattleManager takes one battle's data, in its Init mode), and the data is handed on as quest_start does.</summary>
+	IEnumerator NewBattle(QuestStage body, uint areaID, BattleManager.BattleType battleType)
+	{
+		SceneLoader.UnloadSceneByName("Battle");
+		ApplicationHelper.LoadSceneAdditive("Battle");
+		yield return new WaitForSeconds(0.1f);
+		SingletonMonoBehaviour<BattleManager>.Instance.InitBattleData(body, areaID, battleType);
+	}
+
 	IEnumerator RequestFailed()
 	{
 		Debug.Log("Failed");
@@ -77,7 +87,7 @@ public class TestBattle : SingletonMonoBehaviour<TestBattle>
 					Debug.Log("Success");
 
 					QuestStage body = new SelectionPanel(resp);
-					SingletonMonoBehaviour<BattleManager>.Instance.InitBattleData(body, 0, BattleManager.BattleType.PvPBattle);
+					StartCoroutine(NewBattle(body, 0, BattleManager.BattleType.PvPBattle));
 				},
 				RequestFailed,
 					true
@@ -105,7 +115,7 @@ public class TestBattle : SingletonMonoBehaviour<TestBattle>
 					Debug.Log("Success");
 
 					QuestStage body = new QuestStage(resp);
-					SingletonMonoBehaviour<BattleManager>.Instance.InitBattleData(body, 101, BattleManager.BattleType.StageBattle);
+					StartCoroutine(NewBattle(body, 101, BattleManager.BattleType.StageBattle));
 				},
 				RequestFailed,
 					true
@@ -135,7 +145,7 @@ public class TestBattle : SingletonMonoBehaviour<TestBattle>
 					Debug.Log("Success 2");
 
 					QuestStage body = new QuestStage(resp);
-					SingletonMonoBehaviour<BattleManager>.Instance.InitBattleData(body, 101, BattleManager.BattleType.CoopBattle);
+					StartCoroutine(NewBattle(body, 101, BattleManager.BattleType.CoopBattle));
 				},
 				RequestFailed,
 					true

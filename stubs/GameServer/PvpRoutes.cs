@@ -113,7 +113,7 @@ namespace GameServer
         {
             string user = Arg(args, "userID");
             var battle = PvpBattles.TryGetValue(user, out var list) ? list.LastOrDefault() : null;
-            if (battle == null || battle.Reported) throw new InvalidOperationException("no PvP battle to close");
+            if (battle == null || battle.Reported) throw new ApiError(ErrorBadRequest, "", "no PvP battle to close");
             battle.Reported = true;
             battle.Won = battle.Won && QuestArg(args, "isWin") == 1;
             PvpPoints.TryGetValue(user, out int points);

@@ -193,7 +193,7 @@ namespace GameServer
             RaidUser state = RaidUserOf(user);
             var boss = Raid.Bosses[state.BossIndex >= 0 ? state.BossIndex : 0];
             RaidBossData(state);
-            var players = PvpFighters(Enumerable.Range(1, BattleCharaMax).Select(i => QuestArg(args, "mstCardID" + i)));
+            var players = PvpFighters(DeckCardIds(args));
             if (players.Count == 0) throw new ApiError(ErrorBadRequest, "", "empty deck");
             User account = Find(args);
             if (account != null && account.Sp < 1) throw new ApiError(ErrorNoBattlePoint, "", "too little SP");

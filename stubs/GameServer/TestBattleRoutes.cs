@@ -27,11 +27,14 @@ namespace GameServer
                 }
         }
 
-        /// <summary>The master cards a generator's deck holds: mstCardID1..5 as sent, else the user's deck deckID.</summary>
+        /// <summary>The master cards a generator's deck holds: mstCardID1..5 as sent, else (none sent, or none in the
+        /// master, as the raid test's card 10001) the user's deck deckID.</summary>
         uint[] DeckCardIds(Dictionary<string, string> args)
         {
             uint deck = QuestArg(args, "deckID");
-            if (args.ContainsKey("mstCardID1") || deck == 0 || deck > DeckCount) return Enumerable.Range(1, BattleCharaMax).Select(i => QuestArg(args, "mstCardID" + i)).ToArray();
+            var master = MasterRows("mst_card");
+            bool sent = Enumerable.Range(1, BattleCharaMax).Any(i => master.Any(c => MstU(c, "mst_card_id") == QuestArg(args, "mstCardID" + i)));
+            if (sent || deck == 0 || deck > DeckCount) return Enumerable.Range(1, BattleCharaMax).Select(i => QuestArg(args, "mstCardID" + i)).ToArray();
             return DecksOf(Arg(args, "userID"))[deck - 1];
         }
     }
