@@ -105,4 +105,30 @@ public class DebugTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => PopupMultiSelect.IsAnyPopupOpen, 10));
 		}
 	}
+
+	[Fact]
+	public void TestBattleButtonsPlayAQuestAPvPAndARaidBossEachInANewBattleScene()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { Raid = StandInServer.RaidEventOn(1) })
+		{
+			server.AddTestUsers();
+			server.Start();
+			Begin<Boot>(server.Port, ServerEnvironment.Develop).OnMoveBattle();
+			TestBattle test = null;
+			Assert.True(EngineHost.RunUntil(() => (test = UnityEngine.Object.FindObjectOfType<TestBattle>()) != null, 10));
+			Action<string> press = name => typeof(TestBattle).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(test, null);
+			Func<BattleManager> battle = UnityEngine.Object.FindObjectOfType<BattleManager>;
+			Assert.True(EngineHost.RunUntil(() => battle() != null && GameHost.Field<QuestStage>(battle(), "m_battleData") != null, 10));
+			// The quest, pressed while the local quest plays: user 1 (BattleLoad sets the session) wins area 101, reported.
+			press("BattleLoad");
+			Assert.True(EngineHost.RunUntil(() => server.ClearedAreas.TryGetValue("1", out var areas) && areas.Contains(101), 40));
+			// PvP (user 9 against user 1) played to its result.
+			press("StratBattleData");
+			Assert.True(EngineHost.RunUntil(() => battle() != null && GameHost.Field<BattleManager.BattleType>(battle(), "m_BattleType") == BattleManager.BattleType.PvPBattle && GameHost.Field<object>(battle(), "m_BattleMode").ToString() == "Result", 40));
+			// The raid boss with user 1's deck 1 (card 10001 is in no master): the fight's damage reported as points.
+			press("EventRaidLoad");
+			Assert.True(EngineHost.RunUntil(() => server.RaidUsers.TryGetValue("1", out var raid) && raid.Fight != null && !raid.FightOpen, 40));
+			Assert.True(server.RaidPoints[1][1] > 0);
+		}
+	}
 }
