@@ -38,7 +38,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 					}
 					else if (OnSuccess != null)
 					{
-						OnSuccess();
+						Parent.Owner.StartCoroutine(OnSuccess());
 					}
 					// The status check runs after the message or callback, so the scene load
 					// starts even when a message was just queued.
@@ -55,7 +55,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 					}
 					else if (OnSuccess != null)
 					{
-						OnSuccess();
+						Parent.Owner.StartCoroutine(OnSuccess());
 					}
 					break;
 				}

@@ -133,9 +133,15 @@ public class DebugTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => (battle = UnityEngine.Object.FindObjectOfType<BattleManager>()) != null && GameHost.Field<QuestStage>(battle, "m_battleData") != null, 10));
 			Assert.Equal(101u, GameHost.Field<QuestStage>(battle, "m_battleData").AreaId);
 			Assert.Single(GameHost.Field<QuestStage>(battle, "m_battleData").Waves);
-			// No raid event on: the server refuses the boss fight (RequestFailed) and the game shows its message.
+			// No raid event on: the server refuses the boss fight and the game shows its message; its OK runs RequestFailed.
+			var logged = new System.Collections.Generic.List<string>();
+			Application.LogCallback note = (text, trace, type) => logged.Add(text);
+			Application.logMessageReceived += note;
 			typeof(TestBattle).GetMethod("EventRaidLoad", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(test, null);
 			Assert.True(EngineHost.RunUntil(() => PopupMultiSelect.IsAnyPopupOpen, 10));
+			Assert.True(GameHost.PressPopupButton(UnityEngine.Object.FindObjectOfType<PopupMultiSelect>(), 0));
+			Assert.True(EngineHost.RunUntil(() => logged.Contains("Failed"), 10));
+			Application.logMessageReceived -= note;
 		}
 	}
 
