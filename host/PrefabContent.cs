@@ -190,8 +190,12 @@ public static class PrefabContent
 			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInBossPref"));
 			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "wave", typeof(Image)).GetComponent<Image>() });
 		},
-		// A recovery row's two button looks: stone and item (PopupRecoveryItem.Init).
-		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero), Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero) }),
+		// The PvP VS cut-in's two portraits' places (BattleCutInPvPVS.Initialize: CharaImgs[0] the player's, [1] the opponent's).
+		[typeof(BattleCutInPvPVS)] = c =>
+		{
+			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInRaidApperPref"));
+			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "chara", typeof(Image)).GetComponent<Image>(), Child(child.transform, "vsChara", typeof(Image)).GetComponent<Image>() });
+		},
 		// The card story list's row.
 		[typeof(MenuCardStory)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuCardStoryItem>("MenuCardStoryItem"))),
 		// The event story list's row.
@@ -260,6 +264,7 @@ public static class PrefabContent
 				ui.m_Labels[i] = Child(ui.m_BtnImgs[i].transform, "label", typeof(Text)).GetComponent<Text>();
 			}
 		},
+		// A recovery row's two button looks: stone and item (PopupRecoveryItem.Init).
 		[typeof(PopupRecoveryItem)] = c => Set(c, "m_ButtonSprites", new[] { Resources.Load<Sprite>("recovery_stone"), Resources.Load<Sprite>("recovery_item") }),
 		// The debug menu: its button group hidden until OnClickDebug, the origin button a button.
 		[typeof(DebugMenu)] = c =>
@@ -303,12 +308,6 @@ public static class PrefabContent
 				int count = Enum.GetValues(typeof(MainMenu).GetNestedType(group.Split(':')[1], BindingFlags.NonPublic)).Length;
 				for (int i = root.childCount; i < count; i++) Child(root, "button" + i, typeof(MenuButtonContents));
 			}
-		},
-		// The boss cut-in's banner: the wave number's image (CharaImgs[0]).
-		[typeof(BattleCutInBossStart)] = c =>
-		{
-			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInBossPref"));
-			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "wave", typeof(Image)).GetComponent<Image>() });
 		},
 		// The story menu's buttons, one per StoryMenuType (OnSelectStoryMenu's numbers; the tutorial guides button 0).
 		[typeof(StoryMenuSelect)] = c =>
