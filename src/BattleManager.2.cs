@@ -522,6 +522,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 				if (m_ResultData.RaidBoss != null) {
 					m_ModeState = ModeState.Start;
 					ChangeBattleMode (BattleMode.Coop);
+				} else if (TutorialManager.IsTutorialPending) {
+					StartCoroutine (m_ResultMgr.TutorialResult (() => ChangeBattleMode (BattleMode.ReleaseResource)));
 				} else {
 					SoundManager.PlayBGM (m_battleData.Waves[m_NowWaveNum - 1].BgmID);
 					ChangeBattleMode (BattleMode.ReleaseResource);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -23,5 +24,19 @@ public class BattleResultManager : MonoBehaviour
 			m_ShowTime = 0f;
 		}
 		m_ShowTime += BattleManager.masterDeltaTime;
+	}
+
+	/// <summary>
+	/// チュートリアルのリザルト: 戦闘終了 (BattleEnd、BattleResultLevelUp)、レベルアップの説明、ミッションの説明を
+	/// TutorialManager の段階どおりに進め、説明が閉じられて BattleResultEnd になったら onEnd.
+	/// </summary>
+	public IEnumerator TutorialResult(Action onEnd)
+	{
+		TutorialManager.TutorialProcessRun();
+		TutorialManager.TutorialProcessRun();
+		yield return new WaitUntil(() => TutorialManager.IsFirstProgress(TutorialManager.TutorialStep.BattleResultMission));
+		TutorialManager.TutorialProcessRun();
+		yield return new WaitUntil(() => TutorialManager.IsFirstProgress(TutorialManager.TutorialStep.BattleResultEnd));
+		onEnd();
 	}
 }

@@ -719,9 +719,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 	[DebuggerHidden]
 	private IEnumerator WaitForUnionSelect()
 	{
-		TutorialManager.EndTutorialContext endContext = new TutorialManager.EndTutorialContext();
-		endContext.Owner = this;
-		return endContext;
+		// The mission's guide, then BattleResultEnd: the whole copy of this routine.
+		return this.BattleResult_MissionEnd();
 	}
 
 	private void ReturnToMainMenuFromCredit()

@@ -299,9 +299,8 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 
 	private IEnumerator WaitForTutorialEnd()
 	{
-		var routine = new TouchGuardSequence();
-		routine.Manager = this;
-		return routine;
+		// The level up's guide, then BattleResultMission: the whole copy of this routine.
+		return BattleResult();
 	}
 
 	/// <summary>

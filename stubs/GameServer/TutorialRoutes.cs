@@ -123,8 +123,9 @@ namespace GameServer
         object TutorialHelpList(Dictionary<string, string> args) => HelpUserList(args);
 
         // tutorial/battleGenerator (MenuStageBattleSelect.GoBattle, TutorialManager.RequestBattleGenerator):
-        // the tutorial battle, in the first area of the first quest with the user's first card,
-        // whatever the request names (the tutorial's own request sends zeros); played as battle/generator.
+        // the tutorial battle, in the first area of the first quest with the user's first card alone (no
+        // helper: hurt, it asks for the heal the tutorial shows), whatever the request names (the
+        // tutorial's own request sends zeros); played as battle/generator.
         [Route("tutorial/battleGenerator")]
         object TutorialBattleGenerator(Dictionary<string, string> args)
         {
@@ -133,7 +134,7 @@ namespace GameServer
             if (holder == null || holder.Cards.Count == 0) return null;
             var quest = MasterRows("mst_quest").OrderBy(q => MstU(q, "sort_no")).First();
             var area = MasterRows("mst_area").Where(a => MstU(a, "mst_quest_id") == MstU(quest, "mst_quest_id")).OrderBy(a => MstU(a, "sort_no")).First();
-            var battle = new Dictionary<string, string>(args) { ["areaID"] = MstU(area, "mst_area_id").ToString(), ["mstCardID1"] = holder.Cards.Values.First().ToString() };
+            var battle = new Dictionary<string, string>(args) { ["areaID"] = MstU(area, "mst_area_id").ToString(), ["mstCardID1"] = holder.Cards.Values.First().ToString(), ["helpCardID"] = "0" };
             for (int i = 2; i <= BattleCharaMax; i++) battle["mstCardID" + i] = "0";
             return BattleGenerator(battle);
         }
