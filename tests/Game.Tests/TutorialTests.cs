@@ -36,9 +36,9 @@ public class TutorialTests : IDisposable
 	}
 
 	// The guide on screen: its text, then its OK as the player taps it.
-	static string CloseGuide()
+	static string CloseGuide(float seconds = 30)
 	{
-		PopupDescription guide = WaitFor<PopupDescription>();
+		PopupDescription guide = WaitFor<PopupDescription>(seconds);
 		Assert.True(EngineHost.RunUntil(() => !guide.IsInteractive && !ScreenManager.FadeEnabled, 10));
 		string text = GameHost.Field<Text>(guide, "m_TitleText").text;
 		guide.OnClickOK();
@@ -135,6 +135,27 @@ public class TutorialTests : IDisposable
 			stage.OnGoBattle(0);
 			WaitFor<BattleManager>();
 			Assert.Equal((int)TutorialManager.TutorialStep.BattleStart, user.TutorialProgress);
+
+			// The card, alone, asks for the heal: its guide once (the check the cut-in reads), the tap, the long press, the thanks.
+			TutorialManager tutorial = SingletonMonoBehaviour<TutorialManager>.Instance;
+			BattleCutInHeal heal = WaitFor<BattleCutInHeal>(90);
+			Assert.Equal("回復", CloseGuide(90));
+			Assert.True(tutorial.IsBattleCheck(TutorialManager.BattleCheckKind.Recovery));
+			Assert.False(tutorial.IsBattleCheck(TutorialManager.BattleCheckKind.AreaReward));
+			heal.OnTap();
+			EngineHost.RunFrames(60);
+			heal.LongPress();
+			Assert.True(EngineHost.RunUntil(() => server.TutorialHeals.ContainsKey(user.Id) && GameHost.Field<UtilButton>(heal, "m_TapButton").interactable, 10));
+			heal.OnTap();
+
+			// The result: BattleEnd kept, the level up's guide, the mission's guide, then the story type select.
+			Assert.Equal("経験値", CloseGuide(90));
+			Assert.True(server.Battles[user.Id.ToString()].Won);
+			Assert.Equal((int)TutorialManager.TutorialStep.BattleEnd, user.TutorialProgress);
+			EngineHost.RunFrames(60);
+			Assert.Equal("ミッション", CloseGuide());
+			WaitFor<StoryMenuSelect>();
+			Assert.Equal((int)TutorialManager.TutorialStep.StoryTypeSelect, user.TutorialProgress);
 		}
 	}
 
