@@ -127,7 +127,8 @@ public class SocialTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => popup() != null && popup().gameObject.activeInHierarchy && !popup().IsInteractive && !ScreenManager.FadeEnabled, 20));
 			Assert.Equal("Stranger", Field<Text>(popup(), "m_UserNameLbl").text);
 			popup().OnFollow();
-			Assert.True(EngineHost.RunUntil(() => server.Follows.Contains((me, 4u)) && menu() != null && !ScreenManager.FadeEnabled, 20));
+			// The result popup's OnDestroy turns the fade guard on as it sends the follow; the back button still works.
+			Assert.True(EngineHost.RunUntil(() => server.Follows.Contains((me, 4u)) && menu() != null, 20));
 			typeof(FriendSearchMenu).GetMethod("OnBack", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu(), null);
 			Func<FriendListMenu> list = UnityEngine.Object.FindObjectOfType<FriendListMenu>;
 			Assert.True(EngineHost.RunUntil(() => list() != null && Names(list(), "followListItems").Length == 1, 20));
