@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// バトルシーン. シーン遷移(UnitySceneManager.LoadScene(SceneName.Battle))で渡されたバトルデータ
-/// (battleData / pvpBattleData / coopBattleData)をシーンの BattleManager に渡す.
+/// (battleData / pvpBattleData / coopBattleData)をシーンの BattleManager に渡す. 結果(resultData: チュートリアルの
+/// BattleEnd から再開したときの tutorial/battleResult の応答)だけが渡されたときは結果から始める.
 /// </summary>
 public class BattleScene : BaseScene
 {
@@ -18,6 +19,10 @@ public class BattleScene : BaseScene
 		else if (args.ContainsKey("coopBattleData"))
 		{
 			manager.InitBattleData(new QuestStage(args["coopBattleData"]), areaId, BattleManager.BattleType.CoopBattle);
+		}
+		else if (args.ContainsKey("resultData"))
+		{
+			manager.InitBattleResultData(new QuestStage(args["resultData"]).ResultData, BattleManager.BattleType.StageBattle);
 		}
 		else
 		{

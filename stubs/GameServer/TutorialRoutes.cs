@@ -169,9 +169,13 @@ namespace GameServer
             return new Dictionary<string, object> { ["userInfo"] = new Dictionary<string, object> { ["stoneHeal"] = 0 } };
         }
 
+        /// <summary>The tutorial battle's result each user was given (tutorial/battleResult), by user id.</summary>
+        readonly Dictionary<uint, object> tutorialResults = new Dictionary<uint, object>();
+
         // tutorial/battleResult (BattleManager.APIResult, TutorialManager.RequestBattleResult): closes
         // the tutorial battle as battle/result does; a request that does not say (the tutorial's own
-        // sends nothing) takes the battle's own outcome.
+        // sends nothing) takes the battle's own outcome. Asked again for the battle already closed (a
+        // login that resumes at BattleEnd), it answers the result it gave.
         [Route("tutorial/battleResult")]
         object TutorialBattleResult(Dictionary<string, string> args)
         {
@@ -179,7 +183,8 @@ namespace GameServer
             if (user == null || !Battles.TryGetValue(user.Id.ToString(), out var battle)) return null;
             var result = new Dictionary<string, string>(args);
             if (!result.ContainsKey("isWin")) result["isWin"] = battle.Won ? "1" : "0";
-            return battle.Reported ? null : BattleResult(result);
+            if (battle.Reported) return tutorialResults.TryGetValue(user.Id, out object kept) ? kept : null;
+            return tutorialResults[user.Id] = BattleResult(result);
         }
     }
 }
