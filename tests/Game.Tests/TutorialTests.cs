@@ -69,7 +69,8 @@ public class TutorialTests : IDisposable
 		using (var server = new StandInServer(StandInServer.FreePort()))
 		{
 			server.Start();
-			StandInServer.User user = StartTutorial(server);
+			string device = Directory.CreateTempSubdirectory("game-test-").FullName;
+			StandInServer.User user = StartTutorial(server, device);
 
 			// The union select menu and its guide; a union tapped and confirmed draws its leader's card.
 			MenuUnionSelect union = WaitFor<MenuUnionSelect>(40);
@@ -148,10 +149,16 @@ public class TutorialTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => server.TutorialHeals.ContainsKey(user.Id) && GameHost.Field<UtilButton>(heal, "m_TapButton").interactable, 10));
 			heal.OnTap();
 
-			// The result: BattleEnd kept, the level up's guide, the mission's guide, then the story type select.
-			Assert.Equal("経験値", CloseGuide(90));
+			// The result: BattleEnd kept and the level up's guide. A user who quits there and logs in again gets
+			// the result back (the result asked for again) and its guides: the level up's, the mission's, then
+			// the story type select.
+			Assert.Equal("経験値", GameHost.Field<Text>(WaitFor<PopupDescription>(90), "m_TitleText").text);
 			Assert.True(server.Battles[user.Id.ToString()].Won);
 			Assert.Equal((int)TutorialManager.TutorialStep.BattleEnd, user.TutorialProgress);
+			GameHost.ClosePopups();
+			GameHost.BootToTitle(server.Port, device).OnClickGameStart();
+			Assert.Equal("経験値", CloseGuide());
+			Assert.Equal(1, user.Logins);
 			EngineHost.RunFrames(60);
 			Assert.Equal("ミッション", CloseGuide());
 			WaitFor<StoryMenuSelect>();
