@@ -190,6 +190,8 @@ public static class PrefabContent
 			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInBossPref"));
 			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "wave", typeof(Image)).GetComponent<Image>() });
 		},
+		// The wave-end panel's reward item, cloned one per reward (BattleResultWaveEnd.LoadEndDisp).
+		[typeof(BattleResultWaveEnd)] = c => Add<RewardItem>(Get<GameObject>(c, "m_Item")),
 		// The PvP VS cut-in's two portraits' places (BattleCutInPvPVS.Initialize: CharaImgs[0] the player's, [1] the opponent's).
 		[typeof(BattleCutInPvPVS)] = c =>
 		{
