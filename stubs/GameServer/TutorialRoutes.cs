@@ -154,16 +154,15 @@ namespace GameServer
             var battle = new Dictionary<string, string>(args) { ["areaID"] = MstU(area, "mst_area_id").ToString(), ["mstCardID1"] = holder.Cards.Values.First().ToString(), ["helpCardID"] = "0" };
             for (int i = 2; i <= BattleCharaMax; i++) battle["mstCardID" + i] = "0";
             var answer = (Dictionary<string, object>)BattleGenerator(battle);
-            var waves = (List<object>)answer["wave"];
-            foreach (Dictionary<string, object> wave in waves.Take(waves.Count - 1))
-                wave["rewardList"] = new List<object> { new Dictionary<string, object> { ["reward_type"] = 2, ["reward_type_value"] = TutorialWaveRewardItem, ["reward_count"] = 1 } };
+            var first = (Dictionary<string, object>)((List<object>)answer["wave"])[0];
+            first["rewardList"] = new List<object> { new Dictionary<string, object> { ["reward_type"] = 2, ["reward_type_value"] = TutorialWaveRewardItem, ["reward_count"] = 1 } };
             return answer;
         }
 
         /// <summary>
-        /// The reward each wave of the tutorial battle but the last gives as it is won (rewardList: the
-        /// wave-end panel, BattleManager.NextWaveMove, and its AreaReward guide): one item of mst_item 7
-        /// (BP Recovery), paid when the battle's result is a win.
+        /// The reward the tutorial battle's first wave gives as it is won (its rewardList: the wave-end
+        /// panel, BattleManager.NextWaveMove, and its AreaReward guide): one item of mst_item 7 (BP
+        /// Recovery), paid when the battle's result is a win.
         /// </summary>
         public const uint TutorialWaveRewardItem = 7;
 
@@ -185,7 +184,7 @@ namespace GameServer
 
         // tutorial/battleResult (BattleManager.APIResult, TutorialManager.RequestBattleResult): closes
         // the tutorial battle as battle/result does; a request that does not say (the tutorial's own
-        // sends nothing) takes the battle's own outcome; a win pays the waves' rewards. Asked again for the battle already closed (a
+        // sends nothing) takes the battle's own outcome; a win pays the first wave's reward. Asked again for the battle already closed (a
         // login that resumes at BattleEnd), it answers the result it gave.
         [Route("tutorial/battleResult")]
         object TutorialBattleResult(Dictionary<string, string> args)
@@ -197,7 +196,7 @@ namespace GameServer
             if (battle.Reported) return tutorialResults.TryGetValue(user.Id, out object kept) ? kept : null;
             tutorialResults[user.Id] = BattleResult(result);
             Dictionary<uint, int> items = GachaUserOf(user.Id.ToString()).Items;
-            if (battle.Won) items[TutorialWaveRewardItem] = items.GetValueOrDefault(TutorialWaveRewardItem) + battle.Waves.Count - 1;
+            if (battle.Won) items[TutorialWaveRewardItem] = items.GetValueOrDefault(TutorialWaveRewardItem) + 1;
             return tutorialResults[user.Id];
         }
     }

@@ -137,12 +137,15 @@ public class TutorialTests : IDisposable
 			WaitFor<BattleManager>();
 			Assert.Equal((int)TutorialManager.TutorialStep.BattleStart, user.TutorialProgress);
 
+			// The first wave won: its reward on the wave-end panel with the area reward's guide, then the panel's OK.
+			Assert.Equal("エリア報酬", CloseGuide(90));
+			WaitFor<BattleResultWaveEnd>().OnOK();
+
 			// The card, alone, asks for the heal: its guide once (the check the cut-in reads), the tap, the long press, the thanks.
 			TutorialManager tutorial = SingletonMonoBehaviour<TutorialManager>.Instance;
 			BattleCutInHeal heal = WaitFor<BattleCutInHeal>(90);
 			Assert.Equal("回復", CloseGuide(90));
 			Assert.True(tutorial.IsBattleCheck(TutorialManager.BattleCheckKind.Recovery));
-			Assert.False(tutorial.IsBattleCheck(TutorialManager.BattleCheckKind.AreaReward));
 			heal.OnTap();
 			EngineHost.RunFrames(60);
 			heal.LongPress();
