@@ -288,8 +288,8 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 		// Forcing GPU mode runs after the enemy UI is back in and before endCallback. This order
 		// holds whether or not skip was pressed mid-wave.
 		m_BGCtr.ForceGPUMode();
-		// The won wave's rewards (the wave-end panel) come last; ModeWin's skip hides that panel.
-		yield return StartCoroutine (NextWaveMove (endCallback));
+		// The won wave's rewards (the wave-end panel) come last, inside this coroutine: ModeWin's skip stops it and hides that panel.
+		yield return NextWaveMove (endCallback);
 	}
 
 	/// <summary>
