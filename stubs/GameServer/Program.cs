@@ -6,6 +6,7 @@
 // [--raid-event ID] (a raid event on: StandInServer.RaidEventOn)
 // [--new-user-perfumes N] (N of each of the four perfumes) [--new-user-breakaway CARD] (a new user's card CARD, broken away)
 // [--test-users 1] (the debug test battles' users: StandInServer.AddTestUsers)
+// [--new-user-guides 0|1] (whether a new user has seen the first-visit guides: StandInServer.NewUserGuides)
 using System;
 using System.Threading;
 
@@ -20,6 +21,7 @@ namespace GameServer
             int tutorial = 101001, bp = -1, stones = -1, missionType = 1, perfumes = 0;
             uint eventNotice = 0, raidEvent = 0, breakaway = 0;
             bool testUsers = false;
+            int guides = -1;
             string biteMark = "";
             for (int i = 0; i + 1 < args.Length; i++)
             {
@@ -35,10 +37,12 @@ namespace GameServer
                 else if (args[i] == "--new-user-perfumes") perfumes = int.Parse(args[++i]);
                 else if (args[i] == "--new-user-breakaway") breakaway = uint.Parse(args[++i]);
                 else if (args[i] == "--test-users") testUsers = args[++i] == "1";
+                else if (args[i] == "--new-user-guides") guides = int.Parse(args[++i]);
             }
             using (var server = new StandInServer(port) { InReviewStatus = inReview, NewUserTutorialProgress = tutorial, NewUserBp = bp, NewUserStones = stones, NewUserBiteMark = biteMark,
                 EventNotice = eventNotice != 0 ? StandInServer.EventAnnouncement(eventNotice) : null, MissionType = missionType,
-                Raid = raidEvent != 0 ? StandInServer.RaidEventOn(raidEvent) : null, NewUserPerfumes = perfumes, NewUserBreakaway = breakaway })
+                Raid = raidEvent != 0 ? StandInServer.RaidEventOn(raidEvent) : null, NewUserPerfumes = perfumes, NewUserBreakaway = breakaway,
+                NewUserGuides = guides })
             {
                 if (testUsers) server.AddTestUsers();
                 server.Start();

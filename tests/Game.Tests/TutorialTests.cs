@@ -171,7 +171,8 @@ public class TutorialTests : IDisposable
 
 	// From the story menu steps (the server's new user starts at StoryTypeSelect) to the tutorial's end: each
 	// guide closed, the guided main story button, the army, the next chapter opened with the key, the credit
-	// from the option popup and the review; then the login flow to the main menu with the tutorial ended.
+	// from the option popup and the review; then the login flow, the beginner missions' guide and the chara download
+	// (BeginnerMissionEndTutorial), and the main menu with the tutorial ended.
 	[Fact]
 	public void UserAtTheStoryStepsGoesThroughCreditAndReviewToTheTutorialsEnd()
 	{
@@ -217,7 +218,12 @@ public class TutorialTests : IDisposable
 			// The review's guide on the main menu ends the tutorial; the login flow goes on to the main menu.
 			Assert.Equal("レビュー", CloseGuide());
 			Assert.Equal((int)TutorialManager.TutorialStep.End, user.TutorialProgress);
-			Assert.True(EngineHost.RunUntil(() => { GameHost.TapThroughLoginBonus(); return user.Logins == 2 && Find<MainMenu>() != null && Find<PopupNews>() != null; }, 40));
+			// The login opens the beginner missions with their guide; back from them, the chara download and the login flow again.
+			MissionMenuBeginner missions = WaitFor<MissionMenuBeginner>(40);
+			Assert.Equal("ビギナーミッション", CloseGuide());
+			Call(missions, "OnBack");
+			Assert.True(GameHost.PressPopupButton(WaitFor<PopupMultiSelect>(), 0));
+			Assert.True(EngineHost.RunUntil(() => { GameHost.TapThroughLoginBonus(); return user.Logins == 3 && Find<MainMenu>() != null && Find<PopupNews>() != null; }, 40));
 			Assert.False(TutorialManager.IsTutorialPending);
 		}
 	}
