@@ -15,6 +15,19 @@ public class MainMenuHeader : MonoBehaviour
 	[SerializeField]
 	private Text m_StoneNumLbl = null;
 
+	/// <summary>A BP or stone change (a BP recovery on the main menu) redraws the header at once, as it does the shared CommonUI header.</summary>
+	private void OnEnable()
+	{
+		UserSession.OnStatusChanged += HeaderItemUpdate;
+		UserSession.OnStoneChanged += HeaderItemUpdate;
+	}
+
+	private void OnDisable()
+	{
+		UserSession.OnStatusChanged -= HeaderItemUpdate;
+		UserSession.OnStoneChanged -= HeaderItemUpdate;
+	}
+
 	/// <summary>Redraws every item of the header.</summary>
 	public void HeaderItemUpdate()
 	{

@@ -289,7 +289,7 @@ public class ServerDataRecord : SettingsReader
 	/// </summary>
 	private void SyncSession()
 	{
-		UserSession.UserId = (int)userId;
+		UserSession.CurrentSession = userId;
 		UserSession.PlayerId = playerId;
 		UserSession.UserName = userName;
 		UserSession.UserNickname = userNickname;

@@ -242,7 +242,7 @@ public class TitleMenu : BaseMenu
         completed = false;
         store.SavePrefix( ( _ ) => { completed = true; } );
         yield return new WaitUntil( () => completed == true );
-        onComplete();
+        yield return UserSession.CPJAEJIABFL( store, onComplete );
     }
 
     /// <summary>

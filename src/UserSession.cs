@@ -28,11 +28,10 @@ public partial class UserSession
 	/// <summary>The logged-in user's id, sent as "userID" with the requests.</summary>
 	public static uint CurrentSession { get; set; }
 
-	/// <summary>The same id as a number for the counters and labels.</summary>
+	/// <summary>The keys the user holds (the item of kind Key): the header's key count, the story unlock's check, the tutorial's key counter.</summary>
 	public static int UserId
 	{
-		get { return (int)CurrentSession; }
-		set { CurrentSession = (uint)value; }
+		get { return GetItemCount(InventoryRecord.MaterialKind.Key); }
 	}
 
 	/// <summary>The id other players search for (friend code).</summary>
@@ -233,8 +232,8 @@ public partial class UserSession
 	}
 
 	/// <summary>
-	/// Saves a store after registration or a data takeover: the main save, the backup of the key
-	/// and the user file, one after the other, then calls onComplete.
+	/// Saves a store after registration or a data takeover: the main save, the backup of the key,
+	/// the user file, then the data-connect and token files (the title's player ID), then calls onComplete.
 	/// </summary>
 	public static IEnumerator BPCHLNCEADB(PreferenceStore store, Action onComplete)
 	{
@@ -247,10 +246,7 @@ public partial class UserSession
 		done = false;
 		store.SavePrefix(_ => { done = true; });
 		yield return new WaitUntil(() => done);
-		if (onComplete != null)
-		{
-			onComplete();
-		}
+		yield return CPJAEJIABFL(store, onComplete);
 	}
 
 	/// <summary>Saves the data-connect and token files of a store, then calls onComplete.</summary>

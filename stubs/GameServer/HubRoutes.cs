@@ -63,6 +63,9 @@ namespace GameServer
         /// <summary>userID -> the leader that the main menu shows (correlation/favoriteChara sets it).</summary>
         public readonly Dictionary<string, uint> FavoriteCharas = new Dictionary<string, uint>();
 
+        /// <summary>The user's leader: the favourite set, else the first character.</summary>
+        uint LeaderOf(string userId) => FavoriteCharas.TryGetValue(userId, out uint chara) ? chara : 1u;
+
         /// <summary>The leader's lines on the main menu ("&lt;主人公&gt;" is the player's name).</summary>
         public readonly List<string> LeaderLines = new List<string> { "<主人公>様、おかえりなさいませ", "今日も良い一日になりますように" };
 
@@ -92,7 +95,7 @@ namespace GameServer
             {
                 ["charaMessage"] = line, ["charaVoiceFileName"] = "", ["face"] = i, ["form"] = 0,
             }).ToList();
-            result["favorite_chara_id"] = FavoriteCharas.TryGetValue(id, out var chara) ? chara : 1u;
+            result["favorite_chara_id"] = LeaderOf(id);
             result["isInfoFlg"] = NewsOf(id).Any(n => (int)((Dictionary<string, object>)n)["new_flg"] == 1) ? 1 : 0;
             result["isPresentFlg"] = PresentsOf(id).Any(p => p.Received == null) ? 1 : 0;
             result["userItemDataList"] = GachaHoldings(id, GachaUserOf(id))["userItemDataList"];
@@ -125,11 +128,11 @@ namespace GameServer
         {
             User user = Find(args);
             if (user == null) return new Refusal { Code = ErrorNotEnough };
-            if (user.Bp >= user.MaxBp) return new Refusal { Code = ErrorBpFull };
+            if (user.Bp >= user.MaxBp) throw new ApiError(ErrorBpFull, "BP回復", "BPは満タンです。");
             GachaUser held = GachaUserOf(user.Id.ToString());
             if (Arg(args, "recoveryItemType") == "1")
             {
-                if (user.FreeStones + user.PaidStones < RecoveryStoneCost) return new Refusal { Code = ErrorNotEnough };
+                if (user.FreeStones + user.PaidStones < RecoveryStoneCost) throw new ApiError(ErrorNotEnough, "BP回復", "石が足りません。");
                 int free = Math.Min(user.FreeStones, RecoveryStoneCost);
                 user.FreeStones -= free;
                 user.PaidStones -= RecoveryStoneCost - free;
@@ -137,7 +140,7 @@ namespace GameServer
             else
             {
                 uint item = UintArg(args, "mstItemID");
-                if (!held.Items.TryGetValue(item, out int count) || count <= 0) return new Refusal { Code = ErrorNotEnough };
+                if (!held.Items.TryGetValue(item, out int count) || count <= 0) throw new ApiError(ErrorNotEnough, "BP回復", "アイテムが足りません。");
                 held.Items[item] = count - 1;
             }
             user.Bp = user.MaxBp;

@@ -5,6 +5,7 @@
 // [--mission-type 1|2] (2 makes the main menu's mission button open the daily missions for every user)
 // [--raid-event ID] (a raid event on: StandInServer.RaidEventOn)
 // [--new-user-perfumes N] (N of each of the four perfumes) [--new-user-breakaway CARD] (a new user's card CARD, broken away)
+// [--new-user-keys N] (a new user's keys, the item that opens a main story early)
 // [--test-users 1] (the debug test battles' users: StandInServer.AddTestUsers)
 using System;
 using System.Threading;
@@ -17,7 +18,7 @@ namespace GameServer
         {
             int port = 5080;
             uint inReview = 0;
-            int tutorial = 101001, bp = -1, stones = -1, missionType = 1, perfumes = 0;
+            int tutorial = 101001, bp = -1, stones = -1, missionType = 1, perfumes = 0, keys = 0;
             uint eventNotice = 0, raidEvent = 0, breakaway = 0;
             bool testUsers = false;
             string biteMark = "";
@@ -34,11 +35,12 @@ namespace GameServer
                 else if (args[i] == "--raid-event") raidEvent = uint.Parse(args[++i]);
                 else if (args[i] == "--new-user-perfumes") perfumes = int.Parse(args[++i]);
                 else if (args[i] == "--new-user-breakaway") breakaway = uint.Parse(args[++i]);
+                else if (args[i] == "--new-user-keys") keys = int.Parse(args[++i]);
                 else if (args[i] == "--test-users") testUsers = args[++i] == "1";
             }
             using (var server = new StandInServer(port) { InReviewStatus = inReview, NewUserTutorialProgress = tutorial, NewUserBp = bp, NewUserStones = stones, NewUserBiteMark = biteMark,
                 EventNotice = eventNotice != 0 ? StandInServer.EventAnnouncement(eventNotice) : null, MissionType = missionType,
-                Raid = raidEvent != 0 ? StandInServer.RaidEventOn(raidEvent) : null, NewUserPerfumes = perfumes, NewUserBreakaway = breakaway })
+                Raid = raidEvent != 0 ? StandInServer.RaidEventOn(raidEvent) : null, NewUserPerfumes = perfumes, NewUserBreakaway = breakaway, NewUserKeys = keys })
             {
                 if (testUsers) server.AddTestUsers();
                 server.Start();

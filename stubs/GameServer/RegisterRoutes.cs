@@ -49,6 +49,7 @@ namespace GameServer
             if (NewUserStones >= 0) user.FreeStones = NewUserStones;
             Users[user.Id] = user;
             NewSkinshipUser(user.Id.ToString());
+            if (NewUserKeys > 0) GachaUserOf(user.Id.ToString()).Items[StoryKeyItem] = NewUserKeys;
             // UserDataResponse reads these keys at the top of the result; "userData" goes to the session.
             var result = new Dictionary<string, object>
             {
@@ -152,7 +153,7 @@ namespace GameServer
         }
 
         // The user record as ServerDataRecord reads it.
-        static Dictionary<string, object> UserData(User user)
+        Dictionary<string, object> UserData(User user)
         {
             return new Dictionary<string, object>
             {
@@ -172,6 +173,7 @@ namespace GameServer
                 ["device_name"] = user.DeviceName,
                 ["user_max_follow"] = MaxFollows,
                 ["user_max_follower"] = MaxFollowers,
+                ["favorite_chara_id"] = LeaderOf(user.Id.ToString()),
             };
         }
     }

@@ -14,8 +14,11 @@ namespace GameServer
         /// <summary>The error codes of the story routes: a story that may not be read or opened, a key or stones short.</summary>
         public const int StoryLocked = 301, StoryKeyLack = 302, StoryStoneLack = 303;
 
-        /// <summary>The item that opens a main story early (openType 1).</summary>
-        public const uint StoryKeyItem = 5;
+        /// <summary>The item that opens a main story early (openType 1): the key, InventoryRecord.MaterialKind.Key.</summary>
+        public const uint StoryKeyItem = 3;
+
+        /// <summary>How many keys a new user holds (--new-user-keys).</summary>
+        public int NewUserKeys { get; set; }
 
         /// <summary>The main stories each user has read (story/selectMain), in order.</summary>
         public readonly Dictionary<string, List<uint>> StoriesRead = new Dictionary<string, List<uint>>();

@@ -78,6 +78,8 @@ namespace GameServer
         /// <summary>The perfumes the skinship tutorial gives (mst_item_id 10, the first perfume), once a user.</summary>
         public const int TutorialPerfumes = 5;
         readonly HashSet<uint> tutorialPerfumesGiven = new HashSet<uint>();
+        /// <summary>The users given the key that the tutorial's chapter unlock takes (tutorial/mainStoryList), once a user.</summary>
+        readonly HashSet<uint> tutorialKeyGiven = new HashSet<uint>();
 
         // tutorial/cardList (CardSelectBase.UnitEditStep1): the user's cards and items for the
         // card select; the skinship tutorial's perfumes come with the first one.
@@ -106,12 +108,14 @@ namespace GameServer
 
         // tutorial/mainStoryList (TutorialManager.RequestMainStoryList): the main stories as story/storyList
         // gives them, the union the user chose in the tutorial (mstUnionID: the army the guide points at)
-        // and the header's items and stones.
+        // and the header's items and stones; the first one gives the key that the tutorial's chapter unlock takes.
         [Route("tutorial/mainStoryList")]
         object TutorialMainStoryList(Dictionary<string, string> args)
         {
             User user = Find(args);
             if (user == null) return null;
+            Dictionary<uint, int> items = GachaUserOf(user.Id.ToString()).Items;
+            if (tutorialKeyGiven.Add(user.Id)) items[StoryKeyItem] = items.GetValueOrDefault(StoryKeyItem) + 1;
             var result = (Dictionary<string, object>)TutorialUserHeader(args);
             result["mainStory"] = ((Dictionary<string, object>)StoryList(args))["mainStory"];
             if (TutorialUnions.TryGetValue(user.Id, out uint union)) result["mstUnionID"] = union;

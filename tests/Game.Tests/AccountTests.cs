@@ -105,6 +105,9 @@ public class AccountTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => (title = Find<TitleMenu>()) != null && GameHost.Field<UnityEngine.UI.Text>(title, "m_UserIdLbl").text == "ID:" + user.PlayerId, 20));
 			Assert.Equal((user.Id, user.LoginHash), (UserSession.GetPreferences().Revision, UserSession.GetPreferences().Key));
 			Assert.NotEqual(oldHash, user.LoginHash);
+			// The app started again on that device: the title shows the player ID taken over.
+			title = GameHost.BootToTitle(server.Port, Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH"));
+			Assert.Equal("ID:" + user.PlayerId, GameHost.Field<UnityEngine.UI.Text>(title, "m_UserIdLbl").text);
 		}
 	}
 

@@ -46,6 +46,8 @@ public class CorrelationTests : IDisposable
 			MenuStoryCorrelationItem page = ShownPage();
 			Assert.Equal("Union 1", Field<Text>(page, "m_ArmyName").text);
 			Assert.Equal("Chara 1", Field<Text>(page, "m_CharaName").text);
+			// The leader (chara 1 until a favourite is made) is known on entry.
+			Assert.True(Field<Image>(page, "m_FavoImage").enabled);
 			// Chara 1's relations (Chara 2, Chara 3), both new; the second picked shows its talk.
 			List<CharaIcon> relations = Field<List<CharaIcon>>(page, "m_CorreIconList");
 			Assert.Equal(new[] { 2, 2 }, relations.Select(r => r.Relation).ToArray());
@@ -56,6 +58,10 @@ public class CorrelationTests : IDisposable
 			Assert.Equal("Union 2のストーリーへ", Field<Text>(popup, "m_ButtonText").text);
 			Assert.Contains(10002u, server.CorrelationsRead[UserSession.CurrentSession.ToString()]);
 			popup.OnEnter();
+			// Chara 2 made the favourite stays so through the next answers (userData's favorite_chara_id).
+			page.OnClickMyChara(1);
+			page.OnClickFavo();
+			Assert.True(EngineHost.RunUntil(() => server.FavoriteCharas.ContainsKey(UserSession.CurrentSession.ToString()), 10));
 			// The option popup's entry opens the chart again: the pair read is no longer new.
 			GameHost.ClosePopups();
 			UnitySceneManager.LoadMenu(SceneId.MainMenu, null, false);
@@ -65,6 +71,7 @@ public class CorrelationTests : IDisposable
 			EngineHost.RunFrames(1);
 			Assert.True(GameHost.PressPopupButton(Find<PopupOptionMain>(), 6));
 			page = ShownPage();
+			Assert.Equal(2u, UserSession.FavoriteCharaId);
 			Assert.Equal(new[] { 2, 3 }, Field<List<CharaIcon>>(page, "m_CorreIconList").Select(r => r.Relation).ToArray());
 		}
 	}

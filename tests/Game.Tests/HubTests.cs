@@ -90,13 +90,20 @@ public class HubTests : IDisposable
 		return popup;
 	}
 
+	// Stones short on the server (two of five): its refusal shows its message; then a held item recovers
+	// BP, and the main menu's own header shows the new BP at once.
 	[Fact]
 	public void BpRecoveryUsesAHeldItem()
 	{
-		using (var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = 999999, NewUserBp = 1 })
+		using (var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = 999999, NewUserBp = 1, NewUserStones = 2 })
 		{
 			server.Start();
 			MainMenu menu = GameHost.BootToMainMenu(server.Port, "Mio");
+			Assert.True(GameHost.PressPopupButton(OpenRecovery(menu), 0));
+			PopupMultiSelect message = null;
+			Assert.True(EngineHost.RunUntil(() => (message = Find<PopupMultiSelect>()) != null, 10));
+			Assert.True(GameHost.PressPopupButton(message, 1));
+			Assert.True(EngineHost.RunUntil(() => Find<PopupMultiSelect>() is PopupMultiSelect m && Field<Text>(m, "m_Text").text == "石が足りません。", 10));
 			PopupRecovery popup = OpenRecovery(menu);
 			// The stones row and the one BP recovery item the user holds.
 			Assert.Equal(2, popup.GetComponentsInChildren<PopupRecoveryItem>().Length);
@@ -107,7 +114,8 @@ public class HubTests : IDisposable
 			StandInServer.User user = server.Users.Values.Single();
 			Assert.True(EngineHost.RunUntil(() => user.Bp == user.MaxBp && UserSession.CurrentBP == user.MaxBp, 10));
 			Assert.Equal(0, server.GachaUserOf(UserId).Items[StandInServer.BpRecoveryItemId]);
-			Assert.Equal(50, user.FreeStones);
+			Assert.Equal(2, user.FreeStones);
+			Assert.Equal("5/5", Field<Text>(Field<MainMenuHeader>(menu, "m_MainMenuHeader"), "m_BpLbl").text);
 		}
 	}
 

@@ -86,6 +86,7 @@ public class RegisterTests : IDisposable
 			Assert.True(GameHost.RegisterNewUser(GameHost.BootToTitle(server.Port, device), "Ren", "Ren", 5, 5));
 			GameHost.ClosePopups();
 			TitleMenu title = GameHost.BootToTitle(server.Port, device);
+			Assert.Equal("ID:" + Assert.Single(server.Users.Values).PlayerId, GameHost.Field<Text>(title, "m_UserIdLbl").text);
 			title.OnClickRepair();
 			// The data repair confirmation's OK: the quick download, then the download scene.
 			PopupDataConfirm confirm = null;

@@ -114,21 +114,47 @@ public class StoryTests : IDisposable
 		}
 	}
 
+	// The header's key count (the item of kind Key): a key held opens the next story (button 1) and is
+	// spent; with none left the game's own check refuses the next one with its message and sends nothing.
 	[Fact]
-	public void StoryUnlockRefusesAMissingKeyOpensWithStonesAndAMissingScenarioGoesBack()
+	public void StoryUnlockWithAKeyOpensTheStoryAndWithNoKeyIsRefusedByTheGame()
+	{
+		using (StandInServer server = Server())
+		{
+			server.NewUserKeys = 1;
+			List<StorySelectItem> items = OpenMainStories(server);
+			string user = UserSession.CurrentSession.ToString();
+			Text keys = GameHost.Field<Text>(Find<CommonUI>(), "m_KeyNumText");
+			Assert.Equal("1", keys.text);
+			Call(items[1], "OnClick");
+			Assert.True(GameHost.PressPopupButton(Shown<PopupUnlockStory>(), 1));
+			Assert.True(EngineHost.RunUntil(() => items[1].isUnlocked && keys.text == "0", 20));
+			Assert.Equal(new HashSet<uint> { 2 }, server.StoriesOpened[user]);
+			Assert.Equal(0, server.GachaUserOf(user).Items[StandInServer.StoryKeyItem]);
+
+			EngineHost.RunFrames(120);
+			items = MainStoryItems();
+			Call(items[2], "OnClick");
+			Assert.True(GameHost.PressPopupButton(Shown<PopupUnlockStory>(), 1));
+			PopupMultiSelect lack = Shown<PopupMultiSelect>();
+			Assert.Equal("解放に使う鍵がありません。", GameHost.Field<Text>(lack, "m_Text").text);
+			// One popup, the game's: the server's refusal (code 302) would show its own as well.
+			Assert.True(GameHost.PressPopupButton(lack, 0));
+			Assert.True(EngineHost.RunUntil(() => Find<PopupBase>() == null, 10));
+			EngineHost.RunFrames(60);
+			Assert.Null(Find<PopupBase>());
+			Assert.Equal(new HashSet<uint> { 2 }, server.StoriesOpened[user]);
+		}
+	}
+
+	[Fact]
+	public void StoryUnlockOpensWithStonesAndAMissingScenarioGoesBack()
 	{
 		using (StandInServer server = Server())
 		{
 			List<StorySelectItem> items = OpenMainStories(server);
 			string user = UserSession.CurrentSession.ToString();
 			Assert.Equal(ChapterCatalog.LockState.NextOpen, items[1].storyData.CurrentLock);
-
-			// With the key (button 1): the user holds none, the server refuses.
-			Call(items[1], "OnClick");
-			Assert.True(GameHost.PressPopupButton(Shown<PopupUnlockStory>(), 1));
-			Assert.True(EngineHost.RunUntil(() => Find<PopupUnlockStory>() == null && Find<PopupBase>() != null, 10));
-			Assert.Empty(server.StoriesOpened[user]);
-			GameHost.ClosePopups();
 
 			// With stones (button 0): five of the fifty are paid and the story opens.
 			Call(items[1], "OnClick");
