@@ -22,6 +22,10 @@ namespace GameServer
             User user = Find(args);
             int progress;
             if (user == null || !int.TryParse(Arg(args, "progress"), out progress)) return new Dictionary<string, object>();
+            // The chapter unlock's step passed (601001; the game sends no story/openMain while its tutorial runs)
+            // spends the key that tutorial/mainStoryList gave for it.
+            Dictionary<uint, int> items = GachaUserOf(user.Id.ToString()).Items;
+            if (progress >= 601001 && user.TutorialProgress < 601001 && tutorialKeyGiven.Contains(user.Id) && items.GetValueOrDefault(StoryKeyItem) > 0) items[StoryKeyItem]--;
             user.TutorialProgress = progress;
             return new Dictionary<string, object> { ["tutorialProgress"] = user.TutorialProgress };
         }

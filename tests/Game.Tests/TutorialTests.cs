@@ -208,6 +208,8 @@ public class TutorialTests : IDisposable
 
 			// The credit: the main menu's guide, the option popup's credit entry, the credit menu's end guide.
 			Assert.True(EngineHost.RunUntil(() => user.TutorialProgress == (int)TutorialManager.TutorialStep.CreditStart && Find<MainMenu>() != null, 20));
+			// The key that tutorial/mainStoryList gave is spent with the unlock's step.
+			Assert.Equal(0, server.GachaUserOf(user.Id.ToString()).Items[StandInServer.StoryKeyItem]);
 			Assert.Equal("クレジット", CloseGuide());
 			Call(Find<MainMenu>(), "OnClickOption");
 			Assert.True(GameHost.PressPopupButton(WaitFor<PopupOptionMain>(), 8));
