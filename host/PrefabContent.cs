@@ -198,6 +198,12 @@ public static class PrefabContent
 			CutInChild child = Add<CutInChild>(Get<GameObject>(c, "m_CutInRaidApperPref"));
 			if (child.CharaImgs.Length == 0) Set(child, "m_CharaImgs", new[] { Child(child.transform, "chara", typeof(Image)).GetComponent<Image>(), Child(child.transform, "vsChara", typeof(Image)).GetComponent<Image>() });
 		},
+		// The PvP confirm's effects for each side: the circle's and the drum's (PvPConfirmContent.Init reads [0] and [1]).
+		[typeof(MenuPvPBattleConfirm)] = c =>
+		{
+			Set(c, "m_EfectP", new[] { Child(c.transform, "circleP"), Child(c.transform, "drumP") });
+			Set(c, "m_EfectE", new[] { Child(c.transform, "circleE"), Child(c.transform, "drumE") });
+		},
 		// The card story list's row.
 		[typeof(MenuCardStory)] = c => Set(c, "m_ListItem", Rect(Resources.Load<MenuCardStoryItem>("MenuCardStoryItem"))),
 		// The event story list's row.

@@ -48,7 +48,7 @@ public class BattleMenu : MonoBehaviour
 		}
 	}
 
-	/// <summary>メニューボタン: バトルメニューを開き、閉じたらバトルを続ける.</summary>
+	/// <summary>メニューボタン: バトルメニューを開き、閉じたらバトルを続ける(リタイアの後はリザルトへ).</summary>
 	public void OnMenu()
 	{
 		if (m_IsMenuOpen)
@@ -56,7 +56,7 @@ public class BattleMenu : MonoBehaviour
 			return;
 		}
 		m_IsMenuOpen = true;
-		PopupManager.ShowPopupBattleMenu(m_BattleType, () => { m_IsMenuOpen = false; OnMenu(); }, () => m_IsMenuOpen = false);
+		PopupManager.ShowPopupBattleMenu(m_BattleType, () => m_IsMenuOpen = false, () => m_IsMenuOpen = false);
 	}
 
 	/// <summary>倍速ボタン.</summary>

@@ -26,7 +26,9 @@ public class BattleScene : BaseScene
 		}
 		else
 		{
-			manager.InitBattleData(new QuestStage(ParamReader.DNEIPADMFPB<object>(args, "battleData", null)), areaId, BattleManager.BattleType.StageBattle);
+			// A battle resumed after the login (DownloadManager) comes without areaID: its data names the area.
+			QuestStage data = new QuestStage(ParamReader.DNEIPADMFPB<object>(args, "battleData", null));
+			manager.InitBattleData(data, areaId != 0u ? areaId : data.AreaId, BattleManager.BattleType.StageBattle);
 		}
 	}
 }

@@ -38,7 +38,12 @@ namespace GameServer
             uint mode = QuestArg(args, "battleMode");
             if (mode == 0) mode = QuestArg(args, "battleComeBackID");
             if (mode != 0 && mode == ComeBackMode(user))
+            {
+                // The game replays the battle from its start and asks again for the heals its log holds.
+                BattleRecord fight = mode == 1u ? Battles[user] : PvpBattles[user].Last().Fight;
+                fight.HealsTaken.Clear();
                 return mode == 1u ? Battles[user].Answer : PvpBattles[user].Last().Answer;
+            }
             throw new ApiError(NoBattleToResume, "バトル", "再開するバトルがありません。");
         }
 

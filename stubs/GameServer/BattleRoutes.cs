@@ -34,6 +34,8 @@ namespace GameServer
             /// <summary>What battle/generator answered, answered again by battle/battleComeback while unreported.</summary>
             public Dictionary<string, object> Answer;
             public uint RecoveryPoint = BattleRecoveryMax;
+            /// <summary>The points the battle had when its log (or a continue's) was played from: what the game starts with.</summary>
+            public uint StartRecoveryPoint = BattleRecoveryMax;
             public List<BattleFighter> Players = new List<BattleFighter>();
             public readonly List<List<BattleFighter>> Waves = new List<List<BattleFighter>>();
             public readonly Dictionary<int, List<object>> Logs = new Dictionary<int, List<object>>();
@@ -159,6 +161,7 @@ namespace GameServer
         void PlayWaves(BattleRecord battle, int fromWave, uint firstTurn)
         {
             bool won = true;
+            battle.StartRecoveryPoint = battle.RecoveryPoint;
             for (int w = fromWave; w < battle.Waves.Count; w++)
             {
                 if (!won) { battle.Logs[w] = new List<object>(); continue; }
@@ -187,7 +190,7 @@ namespace GameServer
             return new Dictionary<string, object>
             {
                 ["battleComeBackID"] = 0,
-                ["recoveryPoint"] = battle.RecoveryPoint, ["maxRecoveryPoint"] = BattleRecoveryMax,
+                ["recoveryPoint"] = battle.StartRecoveryPoint, ["maxRecoveryPoint"] = BattleRecoveryMax,
                 ["questListType"] = battle.QuestListType,
                 ["areaID"] = areaId,
                 ["wave"] = waves,

@@ -1,5 +1,5 @@
 // Stand-in for the game's server (the real one is not here): the PvP routes. pvp/battlePlayerList
-// answers the asking user's deck (its first five cards) and the other players (FriendRoutes' Players)
+// answers the asking user's deck (its first five cards) and the other players (FriendRoutes' Players: the registered users)
 // holding cards as opponents; pvp/generator plays the sent deck against the opponent's deck, card
 // stats from the master (data/Resources/master), and answers the log that BattleManager replays;
 // pvp/result closes that battle and keeps each user's wins and losses.
@@ -48,6 +48,7 @@ namespace GameServer
             string user = Arg(args, "userID");
             uint.TryParse(user, NumberStyles.None, CultureInfo.InvariantCulture, out uint id);
             Users.TryGetValue(id, out var account);
+            JoinRegisteredUsers(id);
             var enemies = Players.Values.Where(p => p.UserId != id && GachaUserOf(p.UserId.ToString(CultureInfo.InvariantCulture)).Cards.Count > 0)
                 .Select(p => (object)new Dictionary<string, object>
                 {

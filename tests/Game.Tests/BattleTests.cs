@@ -18,12 +18,13 @@ public class BattleTests : IDisposable
 	static List<PresetParameters> Quests(MenuStageBattleSelect menu) => GameHost.Field<List<PresetParameters>>(menu, "m_questList");
 
 	/// <summary>A logged-in user with bp BP, holding cards 1, 3 and 4 in deck 1 on the server, at the troop select of the quest's area.</summary>
-	static MenuStageBattleSelect OpenTroopSelect(StandInServer server, int area, int bp, out string user)
+	static MenuStageBattleSelect OpenTroopSelect(StandInServer server, int area, int bp, out string user, uint wonArea = 0)
 	{
 		MainMenu main = GameHost.BootToMainMenu(server.Port);
 		Assert.NotNull(main);
 		user = UserSession.CurrentSession.ToString();
 		server.Users[UserSession.CurrentSession].Bp = bp;
+		if (wonArea != 0) server.ClearedAreas[user] = new HashSet<uint> { wonArea };
 		uint slot = 0;
 		foreach (uint card in new uint[] { 1, 3, 4 })
 		{
@@ -59,6 +60,8 @@ public class BattleTests : IDisposable
 			BattleManager battle = null;
 			Assert.True(EngineHost.RunUntil(() => (battle = Find<BattleManager>()) != null, 20));
 			Assert.Equal(4, server.Users[UserSession.CurrentSession].Bp);
+			// The battle menu opened and closed (the tap beside it): the fight goes on.
+			OpenBattleMenu().OnScreen();
 			Assert.True(EngineHost.RunUntil(() => server.Battles.TryGetValue(user, out var b) && b.Reported, 120));
 			Assert.True(server.Battles[user].Won);
 			Assert.Equal(2, GameHost.Field<int>(battle, "m_NowWaveNum"));
@@ -73,6 +76,69 @@ public class BattleTests : IDisposable
 			// Back at the quest menu, the won area opens the next one.
 			Assert.True(EngineHost.RunUntil(() => Find<BattleManager>() == null && (stage = Find<MenuStageBattleSelect>()) != null && Quests(stage).Count > 0, 30));
 			Assert.True(Quests(stage)[0].AreaEntries[1].PossibleFlag);
+		}
+	}
+
+	static PopupBattleMenu OpenBattleMenu()
+	{
+		BattleMenu menu = null;
+		Assert.True(EngineHost.RunUntil(() => (menu = Find<BattleMenu>()) != null && menu.gameObject.activeInHierarchy, 20));
+		EngineHost.RunFrames(60);
+		menu.OnMenu();
+		PopupBattleMenu popup = null;
+		Assert.True(EngineHost.RunUntil(() => (popup = Find<PopupBattleMenu>()) != null && popup.IsVisible, 10));
+		return popup;
+	}
+
+	[Fact]
+	public void RetireFromTheBattleMenuReportsTheLossAndReturnsToTheQuestMenu()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0, NewUserTutorialProgress = 999999 })
+		{
+			server.Start();
+			OpenTroopSelect(server, 0, 5, out string user);
+			Find<PopupTroopSelect>().OnGoBattle();
+			OpenBattleMenu().OnRetire();
+			PopupBattleRetireConf confirm = null;
+			Assert.True(EngineHost.RunUntil(() => (confirm = Find<PopupBattleRetireConf>()) != null && confirm.IsVisible, 10));
+			confirm.OnYes();
+			Assert.True(EngineHost.RunUntil(() => Find<BattleManager>() == null && Find<MenuStageBattleSelect>() != null, 30));
+			Assert.True(server.Battles[user].Reported);
+			Assert.False(server.Battles[user].Won);
+			Assert.False(server.ClearedAreas.ContainsKey(user));
+		}
+	}
+
+	/// <summary>One frame of a player who takes each heal offered: the tap on the request, the long press, the tap on the thanks.</summary>
+	static void TakeHeals()
+	{
+		BattleCutInHeal heal = Find<BattleCutInHeal>();
+		if (heal == null || !heal.gameObject.activeInHierarchy || !GameHost.Field<UtilButton>(heal, "m_TapButton").interactable) return;
+		heal.OnTap();
+		heal.LongPress();
+	}
+
+	[Fact]
+	public void BattleResumedAfterARestartTakesItsHealsAgainAndEndsWithItsResult()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0, NewUserTutorialProgress = 999999 })
+		{
+			server.Start();
+			// Area 2's foes bring the cards below a third of their hp: the log offers heals.
+			OpenTroopSelect(server, 1, 5, out string user, 1);
+			string device = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+			Find<PopupTroopSelect>().OnGoBattle();
+			Assert.True(EngineHost.RunUntil(() => { TakeHeals(); return server.Battles.TryGetValue(user, out var b) && b.HealsTaken.Count > 0; }, 120));
+			Assert.Equal("3/3", GameHost.Field<UnityEngine.UI.Text>(Find<BattleUI>(), "m_HealPointText").text);
+
+			// The app ends there; the next login resumes the battle (battle/battleComeback) with its area, its heals taken again.
+			GameHost.BootToTitle(server.Port, device).OnClickGameStart();
+			BattleManager battle = null;
+			Assert.True(EngineHost.RunUntil(() => (battle = Find<BattleManager>()) != null, 30));
+			Assert.True(EngineHost.RunUntil(() => { TakeHeals(); return server.Battles[user].HealsTaken.Count > 0; }, 120));
+			Assert.Equal(2u, GameHost.Field<uint>(battle, "m_AreaId"));
+			Assert.True(EngineHost.RunUntil(() => { TakeHeals(); return server.Battles[user].Reported && Find<MenuStageBattleSelect>() != null; }, 120));
+			Assert.True(server.Battles[user].Won);
 		}
 	}
 

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // The PvP job as the game joins it: the battle select's PvP button, the opponent list
-// (pvp/battlePlayerList), the confirm screen, pvp/generator, the Battle scene in PvP mode replaying
+// (pvp/battlePlayerList: the other registered users), the confirm screen, pvp/generator, the Battle scene in PvP mode replaying
 // the server's log, pvp/result, and back to the PvP menu.
 public class PvpTests : IDisposable
 {
@@ -26,7 +26,8 @@ public class PvpTests : IDisposable
 			Assert.NotNull(main);
 			string user = UserSession.CurrentSession.ToString();
 			foreach (uint card in new uint[] { 2, 3, 4 }) { server.GachaUserOf(user).Cards[card] = card; server.GachaUserOf(user).CardTimes[card] = DateTime.Now; }
-			server.AddPlayer(900001, 500001, "Rival", 1, 3);
+			// Another registered user holding a card: the opponent.
+			server.Users[900001] = new StandInServer.User { Id = 900001, UserName = "Rival", Nickname = "Rival", PlayerId = "500001", TutorialProgress = 999999 };
 			server.GachaUserOf("900001").Cards[1] = 1;
 
 			Call(main, "OnClickBattle");
@@ -40,12 +41,14 @@ public class PvpTests : IDisposable
 			Call(pvp, "OnEnemyButton", 0);
 			MenuPvPBattleConfirm confirm = null;
 			Assert.True(EngineHost.RunUntil(() => (confirm = Find<MenuPvPBattleConfirm>()) != null && !ScreenManager.FadeEnabled, 20));
+			Assert.NotNull(GameHost.Field<PvPConfirmContent>(confirm, "m_ContentE"));
 			Call(confirm, "OnClick", 0);
 
 			Assert.True(EngineHost.RunUntil(() => Find<BattleManager>() != null, 20));
 			Assert.True(EngineHost.RunUntil(() => server.PvpBattles.TryGetValue(user, out var b) && b[0].Reported, 60));
 			Assert.Equal(900001u, server.PvpBattles[user][0].EnemyUserId);
 			Assert.True(server.PvpBattles[user][0].Won);
+			Assert.Equal(StandInServer.PvpWinPoints, server.PvpPoints[user]);
 			Assert.True(EngineHost.RunUntil(() => Find<BattleManager>() == null && (pvp = Find<MenuPvPBattleSelect>()) != null && GameHost.Field<PvpBattleData>(pvp, "m_PvPData") != null, 30));
 			// The opponent list now marks the fought opponent.
 			Assert.Equal(1u, GameHost.Field<PvpBattleData>(pvp, "m_PvPData").EnemyUserDataList[0].BattleState);
