@@ -301,6 +301,8 @@ public static class PrefabContent
 			Set(c, "m_ItemPare", pages.gameObject);
 			pages.m_CenteringTime = 0.2f;
 		},
+		// A page grid slides in the time its editor default gives (PagingGrid.Reset; at 0 the tween ends before m_Coroutine is set, which then blocks every later page turn).
+		[typeof(PagingGrid)] = c => ((PagingGrid)c).m_CenteringTime = 0.2f,
 		// The main menu's two button groups, one button per MainMenuButtonKind and InfoButtonKind entry (GetContent indexes them).
 		[typeof(MainMenu)] = c =>
 		{

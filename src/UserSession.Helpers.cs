@@ -362,16 +362,16 @@ public partial class UserSession
 		return IBIBJPEIHHO(animator, stateHash, normalizedTime);
 	}
 
-	/// <summary>True while the player may touch the screen: no fade and no touch guard.</summary>
+	/// <summary>True when the screen was flicked while the player may touch it (no fade and no touch guard): the flick switches page on it.</summary>
 	public static bool IsInputEnabled()
 	{
-		return !ScreenManager.FadeEnabled && !ScreenManager.FadeActive;
+		return InputManager.IsFlick(0) && !ScreenManager.FadeEnabled && !ScreenManager.FadeActive;
 	}
 
-	/// <summary>True when the screen was flicked while the player may touch it (UnitEdit pages on it).</summary>
+	/// <summary>The same flick check (UnitEdit pages on it).</summary>
 	public static bool IDKPLDODJJJ()
 	{
-		return InputManager.IsFlick(0) && IsInputEnabled();
+		return IsInputEnabled();
 	}
 
 	#endregion

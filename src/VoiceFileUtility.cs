@@ -119,9 +119,9 @@ public static class VoiceFileUtility
 	
 	private static void DeleteVoices(string displayName, Action<bool> callback, params string[] fileNames)
 	{
-		// Counts one completion per requested name, but onDone only runs for names that exist on
-		// disk, so if some are missing the count never reaches zero and the callback never fires.
-		int remaining = fileNames.Length;
+		// Counts one completion per name with files on disk (only those report through onDone),
+		// plus one for this loop, released after it, so an early report cannot end the batch.
+		int remaining = 1;
 		Action onDone = delegate()
 		{
 			remaining--;
@@ -144,12 +144,14 @@ public static class VoiceFileUtility
 			{
 				// Cache entries are removed asynchronously while the files are deleted straight
 				// away.
+				remaining++;
 				RemoveCacheEntries(fileNames[i], onDone);
 				FileUtility.DeleteDirectory(fullPath);
 				flag = true;
 			}
 			else if (FileUtility.FileExists(fullPath))
 			{
+				remaining++;
 				RemoveCacheEntries(fileNames[i], onDone);
 				FileUtility.DeleteFile(fullPath);
 				flag = true;
@@ -160,6 +162,10 @@ public static class VoiceFileUtility
 			PopupManager.ShowPopupCommonConfirmMessage(DeletePopupTitle, NotFoundMessage, null);
 			cacheDownloader = null;
 			callback(false);
+		}
+		else
+		{
+			onDone();
 		}
 	}
 	

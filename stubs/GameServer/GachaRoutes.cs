@@ -3,7 +3,7 @@
 // user's stones and items; gacha/gachaEmissions the rates of a lineup, a rarity's weight shared
 // among its cards of the card master; gacha/emissionsCardDetail a card's skill text; gacha/gachaExec
 // takes the price from what the user holds, draws cards by those rates and adds them to the user's
-// cards; the answers carry the user's new cards and stones (the keys Api.ApplyUserData reads). The
+// cards (a card held already as its limit break); the answers carry the user's new cards and stones (the keys Api.ApplyUserData reads). The
 // state lives in memory, one record per userID; a registered user's stones are the ones its
 // registration record (RegisterRoutes.cs) holds.
 using System;
@@ -29,6 +29,8 @@ namespace GameServer
             /// <summary>user_card_id -> mst_card_id.</summary>
             public readonly SortedDictionary<uint, uint> Cards = new SortedDictionary<uint, uint>();
             public readonly Dictionary<uint, DateTime> CardTimes = new Dictionary<uint, DateTime>();
+            /// <summary>user_card_id -> its limit break (a card given again while held).</summary>
+            public readonly Dictionary<uint, int> LimitBreaks = new Dictionary<uint, int>();
             /// <summary>The user_card_ids the user locked (card/cardLock), the mst_card_ids put into the album (album/addAlbum), the coins the leaves paid (card/leave).</summary>
             public readonly HashSet<uint> Locked = new HashSet<uint>(), Album = new HashSet<uint>();
             public int Coins;
@@ -182,10 +184,7 @@ namespace GameServer
             for (int i = 0; i < set.PrizeCount; i++)
             {
                 bool decision = i == set.PrizeCount - 1 && set.PrizeCount > 1 && lineup.DecisionTiers != null;
-                uint userCardId = nextUserCardId++;
-                user.Cards[userCardId] = DrawCard(Emissions(decision ? lineup.DecisionTiers : lineup.Tiers, unionId));
-                user.CardTimes[userCardId] = DateTime.Now;
-                drawn.Add(UserCardRecord(userId, userCardId, user));
+                drawn.Add(GiveCard(userId, user, DrawCard(Emissions(decision ? lineup.DecisionTiers : lineup.Tiers, unionId))));
             }
             Dictionary<string, object> result = GachaHoldings(userId, user);
             result["getCard"] = drawn;
@@ -364,6 +363,28 @@ namespace GameServer
             };
         }
 
+        /// <summary>Gives the user a card of the master card: a new user card (get_type 1), or, where the user holds one
+        /// (the game keys its cards by master card), that card's limit break, up to its max (get_type 2, as
+        /// GachaResultStatus shows it). Answers the card's record.</summary>
+        Dictionary<string, object> GiveCard(string userId, GachaUser user, uint cardId)
+        {
+            bool held = user.Cards.ContainsValue(cardId);
+            uint userCardId = held ? user.Cards.First(c => c.Value == cardId).Key : nextUserCardId++;
+            int limitBreak;
+            user.LimitBreaks.TryGetValue(userCardId, out limitBreak);
+            if (held) user.LimitBreaks[userCardId] = Math.Min(limitBreak + 1, MaxLimitBreak);
+            else
+            {
+                user.Cards[userCardId] = cardId;
+                user.CardTimes[userCardId] = DateTime.Now;
+            }
+            Dictionary<string, object> record = UserCardRecord(userId, userCardId, user);
+            record["get_type"] = held ? 2 : 1;
+            return record;
+        }
+
+        const int MaxLimitBreak = 4;
+
         /// <summary>A user's card as CardData3 reads it: level 1 with the card's base stats, and its skinship state.</summary>
         Dictionary<string, object> UserCardRecord(string userId, uint userCardId, GachaUser user)
         {
@@ -381,8 +402,8 @@ namespace GameServer
                 ["atk"] = 200,
                 ["def"] = 150,
                 ["spd"] = 100,
-                ["limit_break_num"] = 0,
-                ["max_limit_break_num"] = 4,
+                ["limit_break_num"] = user.LimitBreaks.TryGetValue(userCardId, out int limitBreak) ? limitBreak : 0,
+                ["max_limit_break_num"] = MaxLimitBreak,
                 ["skill_info"] = "",
                 ["lock_flg"] = user.Locked.Contains(userCardId) ? 1 : 0,
                 ["open_story_count"] = 0,

@@ -144,11 +144,7 @@ namespace GameServer
                     holder.Items[rewardTypeValue] = held + (int)rewardCount;
                     break;
                 case 3:
-                    for (uint i = 0; i < rewardCount; i++)
-                    {
-                        holder.Cards[nextUserCardId] = rewardTypeValue;
-                        holder.CardTimes[nextUserCardId++] = DateTime.Now;
-                    }
+                    for (uint i = 0; i < rewardCount; i++) GiveCard(null, holder, rewardTypeValue);
                     break;
             }
         }

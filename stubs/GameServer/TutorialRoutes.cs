@@ -40,11 +40,9 @@ namespace GameServer
             TutorialUnions[user.Id] = union;
             string userId = user.Id.ToString();
             GachaUser holder = GachaUserOf(userId);
-            uint userCardId = nextUserCardId++;
-            holder.Cards[userCardId] = MstU(card, "mst_card_id");
-            holder.CardTimes[userCardId] = System.DateTime.Now;
+            Dictionary<string, object> drawn = GiveCard(userId, holder, MstU(card, "mst_card_id"));
             Dictionary<string, object> result = GachaHoldings(userId, holder);
-            result["getCard"] = new List<object> { UserCardRecord(userId, userCardId, holder) };
+            result["getCard"] = new List<object> { drawn };
             result["present_text"] = "";
             result["limitFlg"] = 0;
             return result;

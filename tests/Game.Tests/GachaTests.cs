@@ -115,7 +115,7 @@ public class GachaTests : IDisposable
 	}
 
 	[Fact]
-	public void TenDrawWithPointsListsTenCards()
+	public void TenDrawWithPointsListsTenCardsAHeldOneAsItsLimitBreak()
 	{
 		using (var server = StartLoggedIn(5))
 		{
@@ -124,7 +124,10 @@ public class GachaTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => Find<PopupGachaConsumeConfirm>() != null && !Find<PopupGachaConsumeConfirm>().IsInteractive && !ScreenManager.FadeEnabled, 10));
 			Find<PopupGachaConsumeConfirm>().OnClickYes();
 			Assert.True(EngineHost.RunUntil(() => Find<GachaResultAnimation>() != null, 20));
-			Assert.Equal(10, user.Cards.Count);
+			// Ten cards of a five-card master: a card drawn again is the held card's limit break, one card a master card.
+			Assert.Equal(System.Linq.Enumerable.Count(System.Linq.Enumerable.Distinct(user.Cards.Values)), user.Cards.Count);
+			Assert.NotEmpty(user.LimitBreaks);
+			Assert.Equal(user.Cards.Count, UserSession.UserCardList.Count);
 			Assert.Equal(0, user.Items[4]);
 
 			// A tap starts the reveal, one a card goes on, and the one after the last opens the result menu.
@@ -138,7 +141,16 @@ public class GachaTests : IDisposable
 			}
 			Assert.True(EngineHost.RunUntil(() => Find<GachaResult>() != null, 20));
 			EngineHost.RunFrames(60);
-			Assert.Equal(10, Under<CardGridItem>(Find<GachaResult>(), "m_CardList").Length);
+			CardGridItem[] items = Under<CardGridItem>(Find<GachaResult>(), "m_CardList");
+			Assert.Equal(10, items.Length);
+			// A limit break's status: its display on, the card's new limit break.
+			CardGridItem again = Array.Find(items, i => ((CardData3)i.callbackData).ObtainType == 2);
+			typeof(CardGridItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(again, null);
+			EngineHost.RunFrames(30);
+			var status = GetField(Find<GachaResult>(), "m_GachaResultStatus");
+			Assert.True(((GameObject)GetField(status, "m_LimitBreakObj")).activeSelf);
+			Assert.StartsWith(((CardData3)again.callbackData).LimitBreakNum + "", ((Text)GetField(status, "m_LimitBreakCountLbl")).text);
+			Assert.NotEqual("0", ((CardData3)again.callbackData).LimitBreakNum + "");
 		}
 	}
 

@@ -267,6 +267,14 @@ public class StoryTests : IDisposable
 			Assert.False(File.Exists(VoiceFile("event/1/event_story_1.acb")));
 			Assert.True(File.Exists(VoiceFile("main/1/story_0001.acb")));
 			GameHost.ClosePopups();
+			// All events' voices: event 1's files again, event 2 has none; the delete ends with its message.
+			Directory.CreateDirectory(Path.GetDirectoryName(VoiceFile("event/1/event_story_1.acb")));
+			File.WriteAllText(VoiceFile("event/1/event_story_1.acb"), "voice");
+			events.OnAllDelete();
+			Assert.True(GameHost.PressPopupButton(Shown<PopupMultiSelect>(), 1));
+			Assert.True(EngineHost.RunUntil(() => Find<PopupCommonConfirmMessage>() != null && !ScreenManager.FadeEnabled, 10));
+			Assert.False(File.Exists(VoiceFile("event/1/event_story_1.acb")));
+			GameHost.ClosePopups();
 
 			// The main story voices: all deleted.
 			Call(events, "OnBack");
