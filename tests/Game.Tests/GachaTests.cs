@@ -95,6 +95,16 @@ public class GachaTests : IDisposable
 			buttons[1].OnClick();
 			Assert.Equal("Union 2", ((Text)GetField(pages[2], "m_UnionNameLbl")).text);
 			Assert.Equal(33u, (uint)GetField(pages[2], "m_GachaSetId"));
+			GameHost.ClosePopups();
+
+			// The arrows turn back and forward, one page each tap once the last turn has slid in.
+			foreach (int turn in new[] { -1, -1, 1, 1, -1 })
+			{
+				int page = grid.CurrentPage;
+				menu.ArrowChangePage(turn);
+				Assert.True(EngineHost.RunUntil(() => !grid.IsMoving, 5));
+				Assert.Equal(page + turn, grid.CurrentPage);
+			}
 		}
 	}
 
