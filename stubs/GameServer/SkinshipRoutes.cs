@@ -66,10 +66,17 @@ namespace GameServer
         object TutorialSkinshipProcess(Dictionary<string, string> args)
         {
             // TutorialManager.RequestSkinshipProcess sends zeros: the tutorial's card (the user's
-            // first) as its skinship left it, nothing given.
-            if (UIntArg(args, "userCardID", 0) == 0) args["userCardID"] = GachaUserOf(Arg(args, "userID")).Cards.Keys.FirstOrDefault().ToString(CultureInfo.InvariantCulture);
-            return Skinship(args);
+            // first) as its skinship left it, nothing given. Asked so again after the skinship (a login
+            // that resumes at its story or result), it answers the result it gave.
+            string userId = Arg(args, "userID");
+            if (UIntArg(args, "userCardID", 0) == 0) args["userCardID"] = GachaUserOf(userId).Cards.Keys.FirstOrDefault().ToString(CultureInfo.InvariantCulture);
+            bool given = Enumerable.Range(1, Perfumes).Any(i => UIntArg(args, "skinshipPoint" + i, 0) > 0);
+            if (!given && tutorialSkinships.TryGetValue(userId, out object kept)) return kept;
+            return tutorialSkinships[userId] = Skinship(args);
         }
+
+        /// <summary>The tutorial's skinship result each user was given (tutorial/skinshipProcess), by user id.</summary>
+        readonly Dictionary<string, object> tutorialSkinships = new Dictionary<string, object>();
 
         object Skinship(Dictionary<string, string> args)
         {
