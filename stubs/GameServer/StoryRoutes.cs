@@ -37,11 +37,10 @@ namespace GameServer
             uint Id(int i) => MstU(stories[i], "mst_main_story_id");
             // A union's first story is open. A later chapter's first story is not opened by a read: it is next to
             // open once the story before it is read, or at once while the user's tutorial runs (the tutorial opens
-            // it: StoryChapterOpen); the one that the tutorial opened stays open.
+            // it: StoryChapterOpen; the one it opened stays opened: TutorialChapterOpened).
             bool unionFirst = index == 0 || MstU(stories[index], "mst_union_id") != MstU(stories[index - 1], "mst_union_id");
             bool chapterFirst = !unionFirst && MstU(stories[index], "chapter_id") != MstU(stories[index - 1], "chapter_id");
             if (unionFirst || !chapterFirst && read.Contains(Id(index - 1)) || opened.Contains(Id(index))) return 1;
-            if (chapterFirst && TutorialOpened(user, stories, index)) return 1;
             if (chapterFirst) return read.Contains(Id(index - 1)) || Users.TryGetValue(uint.Parse(user), out User u) && u.TutorialProgress < EndOfTutorial ? 2 : 3;
             return index == 1 || read.Contains(Id(index - 2)) || opened.Contains(Id(index - 1)) ? 2 : 3;
         }
@@ -50,16 +49,19 @@ namespace GameServer
         const int TutorialCreditStart = 601001;
 
         /// <summary>
-        /// Whether the story is the one that the tutorial opened with the key (its chapter unlock sends no request;
-        /// the user's progress is past it): the first story of the last chapter of the union chosen in the tutorial
-        /// (the first union if none was), the chapter that the tutorial's story page shows.
+        /// The story that the tutorial opens with the key (its chapter unlock sends no request) stays opened once the
+        /// user's progress passes the unlock (tutorial/progress): the first story of the last chapter of the union
+        /// chosen in the tutorial (the first union if none was), the chapter that the tutorial's story page shows.
         /// </summary>
-        bool TutorialOpened(string user, List<Dictionary<string, JsonElement>> stories, int index)
+        void TutorialChapterOpened(User user, int progress)
         {
-            if (!Users.TryGetValue(uint.Parse(user), out User u) || u.TutorialProgress < TutorialCreditStart) return false;
-            uint union = TutorialUnions.TryGetValue(u.Id, out uint chosen) ? chosen : MstU(stories[0], "mst_union_id");
+            if (progress < TutorialCreditStart || user.TutorialProgress >= TutorialCreditStart) return;
+            var stories = MainStories();
+            uint union = TutorialUnions.TryGetValue(user.Id, out uint chosen) ? chosen : MstU(stories[0], "mst_union_id");
             var ofUnion = stories.Where(s => MstU(s, "mst_union_id") == union).ToList();
-            return ofUnion.Count > 0 && stories[index] == ofUnion.First(s => MstU(s, "chapter_id") == MstU(ofUnion[ofUnion.Count - 1], "chapter_id"));
+            if (ofUnion.Count == 0) return;
+            var chapter = ofUnion.First(s => MstU(s, "chapter_id") == MstU(ofUnion[ofUnion.Count - 1], "chapter_id"));
+            OpenedBy(user.Id.ToString()).Add(MstU(chapter, "mst_main_story_id"));
         }
 
         /// <summary>The asking user, the main stories and the index of the one asked for (mstMainStoryID; -1 if none).</summary>

@@ -22,6 +22,7 @@ namespace GameServer
             User user = Find(args);
             int progress;
             if (user == null || !int.TryParse(Arg(args, "progress"), out progress)) return new Dictionary<string, object>();
+            TutorialChapterOpened(user, progress);
             user.TutorialProgress = progress;
             return new Dictionary<string, object> { ["tutorialProgress"] = user.TutorialProgress };
         }

@@ -63,6 +63,59 @@ public class TutorialTests : IDisposable
 		return Assert.Single(server.Users.Values);
 	}
 
+	// From the union select (the union at unionIndex drawn) through story 0-1 and the skinship (the perfumes
+	// that the tutorial gave) to the skinship result's popup.
+	static void SkinshipToItsResult(StandInServer server, StandInServer.User user, int unionIndex)
+	{
+		// The union select menu and its guide; a union tapped and confirmed draws its leader's card.
+		MenuUnionSelect union = WaitFor<MenuUnionSelect>(40);
+		Assert.Equal((int)TutorialManager.TutorialStep.UnionSelectStart, user.TutorialProgress);
+		Assert.Equal("軍の選択", CloseGuide());
+		Call(Array.FindAll(union.GetComponentsInChildren<MenuUnionSelectItem>(), i => i.gameObject.activeInHierarchy)[unionIndex], "OnClickButton");
+		Assert.True(GameHost.PressPopupButton(WaitFor<PopupUnionSelect>(), 1));
+		GachaResultAnimation draw = WaitFor<GachaResultAnimation>();
+		Assert.Equal((uint)unionIndex + 1, server.TutorialUnions[user.Id]);
+		EngineHost.RunFrames(60);
+		draw.OnAdvanceTap();
+		EngineHost.RunFrames(5);
+		draw.OnAdvanceTap();
+
+		// The result's OK, guided, starts story 0-1; its end leads to the second download.
+		GachaResult result = WaitFor<GachaResult>();
+		Assert.True(EngineHost.RunUntil(() => SingletonMonoBehaviour<TutorialManager>.Instance.CurrentStep == TutorialManager.TutorialStep.GachaResultMenu, 10));
+		EngineHost.RunFrames(30);
+		Press(GameHost.Field<GameObject>(result, "m_OkButton"));
+		CloseGuide();
+		StoryScenario story = WaitFor<StoryScenario>();
+		ReadToEnd(story, () => user.TutorialProgress == (int)TutorialManager.TutorialStep.DateDL2);
+		Assert.True(GameHost.PressPopupButton(WaitFor<PopupMultiSelect>(), 0));
+
+		// Skinship: the guided menu button, the card, the perfumes (all that the tutorial gave), the story, the result.
+		Assert.True(EngineHost.RunUntil(() => Find<PopupDescription>() != null, 30));
+		Assert.Equal((int)TutorialManager.TutorialStep.SkinshipMenuStart, user.TutorialProgress);
+		CloseGuide();
+		EngineHost.RunFrames(30);
+		Press(GameHost.Field<GameObject>(SingletonMonoBehaviour<TutorialManager>.Instance, "CardObject"));
+		WaitFor<CardSelectBase>();
+		CloseGuide();
+		Call(WaitFor<CardGridItem>(), "OnClick");
+		WaitFor<SkinShipCardStatusMenu>();
+		CloseGuide();
+		WaitFor<SkinShipCardStatusMenu>().OnSkinShip();
+		WaitFor<SkinShipTransferPerfumeMenu>();
+		CloseGuide();
+		WaitFor<SkinShipTransferPerfumeItem>().OnTransfer();
+		PopupTransferPerfumeSlider slider = WaitFor<PopupTransferPerfumeSlider>();
+		for (int i = 0; i < StandInServer.TutorialPerfumes; i++) slider.OnCountUp();
+		slider.OnEnter();
+		Assert.True(EngineHost.RunUntil(() => SingletonMonoBehaviour<TutorialManager>.Instance.CurrentStep == TutorialManager.TutorialStep.SkinshipItemTransferEnd, 10));
+		WaitFor<SkinShipTransferPerfumeMenu>().OnMix();
+		story = WaitFor<StoryScenario>();
+		ReadToEnd(story, () => Find<SkinShipCardStatusMenu>() != null);
+		Assert.True(EngineHost.RunUntil(() => Find<PopupSkinShipParamUpResult>() != null, 30));
+		Assert.Equal(new[] { StandInServer.TutorialPerfumes, 0, 0, 0, 0 }, Assert.Single(server.PersonalValues.Values));
+	}
+
 	[Fact]
 	public void NewUserGoesThroughTheTutorialStepsToItsBattle()
 	{
@@ -72,53 +125,7 @@ public class TutorialTests : IDisposable
 			string device = Directory.CreateTempSubdirectory("game-test-").FullName;
 			StandInServer.User user = StartTutorial(server, device);
 
-			// The union select menu and its guide; a union tapped and confirmed draws its leader's card.
-			MenuUnionSelect union = WaitFor<MenuUnionSelect>(40);
-			Assert.Equal((int)TutorialManager.TutorialStep.UnionSelectStart, user.TutorialProgress);
-			Assert.Equal("軍の選択", CloseGuide());
-			Call(Array.Find(union.GetComponentsInChildren<MenuUnionSelectItem>(), i => i.gameObject.activeInHierarchy), "OnClickButton");
-			Assert.True(GameHost.PressPopupButton(WaitFor<PopupUnionSelect>(), 1));
-			GachaResultAnimation draw = WaitFor<GachaResultAnimation>();
-			Assert.Equal(1u, server.TutorialUnions[user.Id]);
-			EngineHost.RunFrames(60);
-			draw.OnAdvanceTap();
-			EngineHost.RunFrames(5);
-			draw.OnAdvanceTap();
-
-			// The result's OK, guided, starts story 0-1; its end leads to the second download.
-			GachaResult result = WaitFor<GachaResult>();
-			Assert.True(EngineHost.RunUntil(() => SingletonMonoBehaviour<TutorialManager>.Instance.CurrentStep == TutorialManager.TutorialStep.GachaResultMenu, 10));
-			EngineHost.RunFrames(30);
-			Press(GameHost.Field<GameObject>(result, "m_OkButton"));
-			CloseGuide();
-			StoryScenario story = WaitFor<StoryScenario>();
-			ReadToEnd(story, () => user.TutorialProgress == (int)TutorialManager.TutorialStep.DateDL2);
-			Assert.True(GameHost.PressPopupButton(WaitFor<PopupMultiSelect>(), 0));
-
-			// Skinship: the guided menu button, the card, the perfumes (all that the tutorial gave), the story, the result.
-			Assert.True(EngineHost.RunUntil(() => Find<PopupDescription>() != null, 30));
-			Assert.Equal((int)TutorialManager.TutorialStep.SkinshipMenuStart, user.TutorialProgress);
-			CloseGuide();
-			EngineHost.RunFrames(30);
-			Press(GameHost.Field<GameObject>(SingletonMonoBehaviour<TutorialManager>.Instance, "CardObject"));
-			WaitFor<CardSelectBase>();
-			CloseGuide();
-			Call(WaitFor<CardGridItem>(), "OnClick");
-			WaitFor<SkinShipCardStatusMenu>();
-			CloseGuide();
-			WaitFor<SkinShipCardStatusMenu>().OnSkinShip();
-			WaitFor<SkinShipTransferPerfumeMenu>();
-			CloseGuide();
-			WaitFor<SkinShipTransferPerfumeItem>().OnTransfer();
-			PopupTransferPerfumeSlider slider = WaitFor<PopupTransferPerfumeSlider>();
-			for (int i = 0; i < StandInServer.TutorialPerfumes; i++) slider.OnCountUp();
-			slider.OnEnter();
-			Assert.True(EngineHost.RunUntil(() => SingletonMonoBehaviour<TutorialManager>.Instance.CurrentStep == TutorialManager.TutorialStep.SkinshipItemTransferEnd, 10));
-			WaitFor<SkinShipTransferPerfumeMenu>().OnMix();
-			story = WaitFor<StoryScenario>();
-			ReadToEnd(story, () => Find<SkinShipCardStatusMenu>() != null);
-			Assert.True(EngineHost.RunUntil(() => Find<PopupSkinShipParamUpResult>() != null, 30));
-			Assert.Equal(new[] { StandInServer.TutorialPerfumes, 0, 0, 0, 0 }, Assert.Single(server.PersonalValues.Values));
+			SkinshipToItsResult(server, user, 0);
 			Find<PopupSkinShipParamUpResult>().ClosePopup();
 			CloseGuide();
 
@@ -169,6 +176,32 @@ public class TutorialTests : IDisposable
 		}
 	}
 
+	// The story steps (from StoryTypeSelect): the story menu's guide, its main story button, guided (the effect on it),
+	// the army at armyIndex, guided too, and its next chapter's first story opened with the key; the unlock's guide.
+	static StorySelectItem StoryStepsToTheKey(StandInServer.User user, int armyIndex)
+	{
+		WaitFor<StoryMenuSelect>();
+		Assert.Equal("ストーリー", CloseGuide());
+		TutorialManager tutorial = SingletonMonoBehaviour<TutorialManager>.Instance;
+		GameObject guided = GameHost.Field<GameObject>(tutorial, "CardObject");
+		Assert.Same(guided.transform, GameHost.Field<GameObject>(tutorial, "TransferItemObject").transform.parent);
+		Press(guided);
+		ArmySelect army = WaitFor<ArmySelect>();
+		Assert.Equal((int)TutorialManager.TutorialStep.StoryArmySelect, user.TutorialProgress);
+		CloseGuide();
+		Assert.Equal("army" + armyIndex, GameHost.Field<GameObject>(tutorial, "TransferItemObject").transform.parent.name);
+		Call(army, "OnClickArmy", armyIndex);
+		MainStorySelect stories = WaitFor<MainStorySelect>();
+		CloseGuide();
+		StorySelectItem first = GameHost.Field<ArmyPageItem>(stories, "m_PageItem").chapterGroup.storyGroup.Items[0];
+		Assert.Equal(ChapterCatalog.LockState.NextOpen, first.storyData.CurrentLock);
+		Call(first, "OnClick");
+		Assert.True(GameHost.PressPopupButton(WaitFor<PopupUnlockStory>(), 1));
+		Assert.Equal("ストーリー", CloseGuide());
+		Assert.True(first.isUnlocked);
+		return first;
+	}
+
 	// From the story menu steps (the server's new user starts at StoryTypeSelect) to the tutorial's end: each
 	// guide closed, the guided main story button, the army, the next chapter opened with the key, the credit
 	// from the option popup and the review; then the login flow to the main menu with the tutorial ended.
@@ -184,27 +217,7 @@ public class TutorialTests : IDisposable
 			GameHost.BootToTitle(server.Port, device).OnClickGameStart();
 			StandInServer.User user = Assert.Single(server.Users.Values);
 
-			// The story menu's guide, then its main story button, guided (the effect on it).
-			WaitFor<StoryMenuSelect>();
-			Assert.Equal("ストーリー", CloseGuide());
-			TutorialManager tutorial = SingletonMonoBehaviour<TutorialManager>.Instance;
-			GameObject guided = GameHost.Field<GameObject>(tutorial, "CardObject");
-			Assert.Same(guided.transform, GameHost.Field<GameObject>(tutorial, "TransferItemObject").transform.parent);
-			Press(guided);
-			ArmySelect army = WaitFor<ArmySelect>();
-			Assert.Equal((int)TutorialManager.TutorialStep.StoryArmySelect, user.TutorialProgress);
-			CloseGuide();
-			Call(army, "OnClickArmy", 0);
-			MainStorySelect stories = WaitFor<MainStorySelect>();
-			CloseGuide();
-
-			// The next chapter's first story, opened with the key; the unlock's guide leads to the credit step.
-			StorySelectItem first = GameHost.Field<ArmyPageItem>(stories, "m_PageItem").chapterGroup.storyGroup.Items[0];
-			Assert.Equal(ChapterCatalog.LockState.NextOpen, first.storyData.CurrentLock);
-			Call(first, "OnClick");
-			Assert.True(GameHost.PressPopupButton(WaitFor<PopupUnlockStory>(), 1));
-			Assert.Equal("ストーリー", CloseGuide());
-			Assert.True(first.isUnlocked);
+			StoryStepsToTheKey(user, 0);
 
 			// The credit: the main menu's guide, the option popup's credit entry, the credit menu's end guide.
 			Assert.True(EngineHost.RunUntil(() => user.TutorialProgress == (int)TutorialManager.TutorialStep.CreditStart && Find<MainMenu>() != null, 20));
@@ -219,6 +232,43 @@ public class TutorialTests : IDisposable
 			Assert.Equal((int)TutorialManager.TutorialStep.End, user.TutorialProgress);
 			Assert.True(EngineHost.RunUntil(() => { GameHost.TapThroughLoginBonus(); return user.Logins == 2 && Find<MainMenu>() != null && Find<PopupNews>() != null; }, 40));
 			Assert.False(TutorialManager.IsTutorialPending);
+
+			// What the tutorial opened stays open: the first army's page shows that chapter with its first story open.
+			GameHost.ClosePopups();
+			Call(Find<MainMenu>(), "OnClickMainMenu", 0);
+			Call(WaitFor<StoryMenuSelect>(), "OnSelectStoryMenu", 0);
+			Call(WaitFor<ArmySelect>(), "OnClickArmy", 0);
+			var items = GameHost.Field<ArmyPageItem>(WaitFor<MainStorySelect>(), "m_PageItem").chapterGroup.storyGroup.Items;
+			Assert.True(EngineHost.RunUntil(() => items.Count > 0 && items[0].chapterItem != null, 10));
+			Assert.Equal(4u, items[0].storyData.MainStoryId);
+			Assert.True(items[0].isUnlocked);
+		}
+	}
+
+	// Union 2: its leader's card (Card 4) through the skinship to its result. The user quits there (the server keeps
+	// SkinshipResult) and logs in again: tutorial/skinshipProcess, asked again with no perfume, answers the result it
+	// gave and the result shows again. Then (the battle's steps are union 1's) the story steps with union 2's army.
+	[Fact]
+	public void UserOfTheSecondUnionComesBackAtTheSkinshipResultAndOpensItsArmysChapter()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()))
+		{
+			server.Start();
+			string device = Directory.CreateTempSubdirectory("game-test-").FullName;
+			StandInServer.User user = StartTutorial(server, device);
+			SkinshipToItsResult(server, user, 1);
+			Assert.Equal((int)TutorialManager.TutorialStep.SkinshipResult, user.TutorialProgress);
+			GameHost.ClosePopups();
+			GameHost.BootToTitle(server.Port, device).OnClickGameStart();
+			WaitFor<PopupSkinShipParamUpResult>().ClosePopup();
+			Assert.Equal(new[] { StandInServer.TutorialPerfumes, 0, 0, 0, 0 }, Assert.Single(server.PersonalValues.Values));
+			CloseGuide();
+			WaitFor<MenuBattleSelect>();
+
+			GameHost.ClosePopups();
+			user.TutorialProgress = (int)TutorialManager.TutorialStep.StoryTypeSelect;
+			GameHost.BootToTitle(server.Port, device).OnClickGameStart();
+			Assert.Equal(6u, StoryStepsToTheKey(user, 1).storyData.MainStoryId);
 		}
 	}
 
