@@ -26,6 +26,7 @@ namespace GameServer
             // spends the key that tutorial/mainStoryList gave for it.
             Dictionary<uint, int> items = GachaUserOf(user.Id.ToString()).Items;
             if (progress >= 601001 && user.TutorialProgress < 601001 && tutorialKeyGiven.Contains(user.Id) && items.GetValueOrDefault(StoryKeyItem) > 0) items[StoryKeyItem]--;
+            TutorialChapterOpened(user, progress);
             user.TutorialProgress = progress;
             return new Dictionary<string, object> { ["tutorialProgress"] = user.TutorialProgress };
         }
