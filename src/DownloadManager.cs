@@ -142,7 +142,7 @@ public class DownloadManager
 		{
 			ScreenManager.FadeOut(delegate
 			{
-				UnitySceneManager.LoadScene(SceneName.Download, null, true);
+				UnitySceneManager.LoadScene(SceneName.Download, new Dictionary<string, object> { { "dlType", (int)ResourceDownloader.DownloadMode.Full } }, true);
 			});
 			return;
 		}

@@ -45,19 +45,26 @@ public class GuideTests : IDisposable
 		WaitFor<MenuStoryCorrelation>();
 	}
 
+	// A new user (server with the tutorial ended and no guide seen) registered on the device, then its
+	// first login: the beginner missions and their guide (tutorialNo 99), closed.
+	static MissionMenuBeginner FirstLoginToBeginnerMissions(StandInServer server, string device)
+	{
+		server.Start();
+		Assert.True(GameHost.RegisterNewUser(GameHost.BootToTitle(server.Port, device), "Mio", "Mio", 3, 3));
+		GameHost.ClosePopups();
+		GameHost.BootToTitle(server.Port, device).OnClickGameStart();
+		MissionMenuBeginner missions = WaitFor<MissionMenuBeginner>();
+		Assert.Equal("ビギナーミッション", CloseGuide());
+		return missions;
+	}
+
 	[Fact]
 	public void GuideShowsOnceAndNotAgainAfterANewLogin()
 	{
 		using (var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = 999999, NewUserGuides = 0 })
 		{
-			server.Start();
 			string device = Directory.CreateTempSubdirectory("game-test-").FullName;
-			Assert.True(GameHost.RegisterNewUser(GameHost.BootToTitle(server.Port, device), "Mio", "Mio", 3, 3));
-			GameHost.ClosePopups();
-			// The first login opens the beginner missions with their guide (tutorialNo 99).
-			GameHost.BootToTitle(server.Port, device).OnClickGameStart();
-			WaitFor<MissionMenuBeginner>();
-			Assert.Equal("ビギナーミッション", CloseGuide());
+			FirstLoginToBeginnerMissions(server, device);
 			StandInServer.User user = Assert.Single(server.Users.Values);
 			Assert.True(server.GuidesOf(user).BeginnerMission);
 			GameHost.ClosePopups();
@@ -71,6 +78,33 @@ public class GuideTests : IDisposable
 			EngineHost.RunFrames(180);
 			Assert.Null(UnityEngine.Object.FindObjectOfType<PopupDescription>());
 			Assert.Equal(3, user.Logins);
+		}
+	}
+
+	// Back from the beginner missions, the chara download (dlType 4) is left at its notice, as a player who
+	// closes the app there; the next login finishes it (the notice once, its OK) and goes on past the login
+	// bonus to the main menu, and the login after that goes straight there.
+	[Fact]
+	public void LoginAfterACharaDownloadLeftAtItsNoticeReachesTheMainMenu()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = 999999, NewUserGuides = 0 })
+		{
+			string device = Directory.CreateTempSubdirectory("game-test-").FullName;
+			MissionMenuBeginner missions = FirstLoginToBeginnerMissions(server, device);
+			typeof(MissionMenuBase).GetMethod("OnBack", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(missions, null);
+			WaitFor<DownloadScene>();
+			WaitFor<PopupMultiSelect>();
+			Assert.Equal(1, PlayerPrefsStore.GetIntPref(CacheDownloadKind.ResourcesDownloading, 0));
+			GameHost.ClosePopups();
+			GameHost.BootToTitle(server.Port, device).OnClickGameStart();
+			WaitFor<DownloadScene>();
+			Assert.True(GameHost.PressPopupButton(WaitFor<PopupMultiSelect>(), 0));
+			Assert.True(EngineHost.RunUntil(() => { GameHost.TapThroughLoginBonus(); return UnityEngine.Object.FindObjectOfType<MainMenu>() != null; }, 60));
+			Assert.Equal(0, PlayerPrefsStore.GetIntPref(CacheDownloadKind.ResourcesDownloading, 0));
+			GameHost.ClosePopups();
+			GameHost.BootToTitle(server.Port, device).OnClickGameStart();
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<DownloadScene>() != null || UnityEngine.Object.FindObjectOfType<MainMenu>() != null, 30));
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<MainMenu>());
 		}
 	}
 }
