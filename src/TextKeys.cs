@@ -1,6 +1,8 @@
 /// <summary>
 /// Keys of the localized texts (TextLocalizer.GetText(category, key, fallback)). A key names its
-/// entry in the text tables; the separators and units at the top are shown as they are.
+/// entry in the text tables; the separators and units at the top, and the constants that the code
+/// shows without GetText (the takeover's popups, the follower release's prefix, the registration's
+/// title), are shown as they are.
 /// </summary>
 public static class TextKeys
 {
@@ -36,10 +38,10 @@ public static class TextKeys
 	public const string Close = "Close";
 	public const string CommonList = "CommonList";
 	public const string ConfirmTitle = "ConfirmTitle";
-	public const string ConnectCancelMessage = "ConnectCancelMessage";
-	public const string ConnectCancelTitle = "ConnectCancelTitle";
-	public const string ConnectSuccessMessage = "ConnectSuccessMessage";
-	public const string ConnectSuccessTitle = "ConnectSuccessTitle";
+	public const string ConnectCancelMessage = "データの引き継ぎをキャンセルしました。";
+	public const string ConnectCancelTitle = "データ引き継ぎ";
+	public const string ConnectSuccessMessage = "データの引き継ぎが完了しました。\nタイトルに戻ります。";
+	public const string ConnectSuccessTitle = "データ引き継ぎ";
 	public const string ContinueTitle = "ContinueTitle";
 	public const string DEVOTE = "DEVOTE";
 	public const string DMCBGPNDLEL = "DMCBGPNDLEL";
@@ -89,7 +91,7 @@ public static class TextKeys
 	public const string MHIKIGKJLGI = "MHIKIGKJLGI";
 	public const string MenuTitleGacha = "MenuTitleGacha";
 	public const string MessageKey = "MessageKey";
-	public const string MessagePrefix = "MessagePrefix";
+	public const string MessagePrefix = "";
 	public const string MyProfile = "MyProfile";
 	public const string MyProfileTitle = "MyProfileTitle";
 	public const string NDMMKHAHBFB = "NDMMKHAHBFB";
@@ -135,7 +137,7 @@ public static class TextKeys
 	public const string UnfollowLabel = "UnfollowLabel";
 	public const string UnionSelectConfirm = "UnionSelectConfirm";
 	public const string UnitEditTitle = "UnitEditTitle";
-	public const string UserRegist = "UserRegist";
+	public const string UserRegist = "ユーザー登録";
 	public const string FEBJOGENCLJ = "FEBJOGENCLJ";
 	public const string KEBJAJMIOBN = "KEBJAJMIOBN";
 	public const string DCPFPLBLJAE = "DCPFPLBLJAE";

@@ -5,6 +5,7 @@
 // [--mission-type 1|2] (2 makes the main menu's mission button open the daily missions for every user)
 // [--raid-event ID] (a raid event on: StandInServer.RaidEventOn)
 // [--new-user-perfumes N] (N of each of the four perfumes) [--new-user-breakaway CARD] (a new user's card CARD, broken away)
+// [--new-user-breakaway-state 1|2] (that card's breakaway_state: 1 away, 2 its release may be asked; default 2)
 // [--new-user-keys N] (a new user's keys, the item that opens a main story early)
 // [--test-users 1] (the debug test battles' users: StandInServer.AddTestUsers)
 // [--new-user-guides 0|1] (whether a new user has seen the first-visit guides: StandInServer.NewUserGuides)
@@ -23,6 +24,7 @@ namespace GameServer
             uint eventNotice = 0, raidEvent = 0, breakaway = 0;
             bool testUsers = false;
             int guides = -1;
+            int breakawayState = 2;
             string biteMark = "";
             for (int i = 0; i + 1 < args.Length; i++)
             {
@@ -40,6 +42,7 @@ namespace GameServer
                 else if (args[i] == "--new-user-keys") keys = int.Parse(args[++i]);
                 else if (args[i] == "--test-users") testUsers = args[++i] == "1";
                 else if (args[i] == "--new-user-guides") guides = int.Parse(args[++i]);
+                else if (args[i] == "--new-user-breakaway-state") breakawayState = int.Parse(args[++i]);
             }
             using (var server = new StandInServer(port) { InReviewStatus = inReview, NewUserTutorialProgress = tutorial, NewUserBp = bp, NewUserStones = stones, NewUserBiteMark = biteMark,
                 EventNotice = eventNotice != 0 ? StandInServer.EventAnnouncement(eventNotice) : null, MissionType = missionType,
@@ -47,6 +50,7 @@ namespace GameServer
                 NewUserGuides = guides, NewUserKeys = keys })
             {
                 if (testUsers) server.AddTestUsers();
+                server.NewUserBreakawayState = breakawayState;
                 server.Start();
                 Console.WriteLine("game server stand-in on http://127.0.0.1:" + port + "/ (in_review_status " + inReview + ")");
                 var stop = new ManualResetEventSlim();

@@ -7,7 +7,8 @@
 // evolve into becomes ready to awaken (evolution_state 1). skinship/evolution awakens a ready card: it
 // becomes the card it evolves into (mst_card.evolution_card_id), evolved (evolution_state 2), and the
 // answer names the awakening story.
-// Break-away: a card that broke away from the user (breakaway_state 2: its release may be asked) is
+// Break-away: a card that broke away from the user (breakaway_state 1: away, not to be used; 2: away,
+// its release may be asked; a new user's card starts at either, --new-user-breakaway-state) is
 // listed by skinship/breakawayCardList; skinship/breakawayRelease (mstCardID: the card's master id)
 // and skinship/releaseBreakaway (mstCardID: the user card id, as that caller sends it) bring it back
 // and name the break-away story. A card not held, not away or not ready is refused (ErrorBadRequest).
@@ -29,6 +30,8 @@ namespace GameServer
         public int NewUserPerfumes { get; set; }
         /// <summary>The master id of a card that a new user holds broken away (--new-user-breakaway); 0: none.</summary>
         public uint NewUserBreakaway { get; set; }
+        /// <summary>The break-away state that card starts at (--new-user-breakaway-state): 1 away, 2 (default) its release may be asked.</summary>
+        public int NewUserBreakawayState { get; set; } = 2;
 
         /// <summary>user_card_id -> the card's five personal values.</summary>
         public readonly Dictionary<uint, int[]> PersonalValues = new Dictionary<uint, int[]>();
@@ -48,7 +51,7 @@ namespace GameServer
             uint userCardId = nextUserCardId++;
             user.Cards[userCardId] = NewUserBreakaway;
             user.CardTimes[userCardId] = DateTime.Now;
-            Breakaways[userCardId] = 2;
+            Breakaways[userCardId] = NewUserBreakawayState;
         }
 
         // The skinship masters beside the card master: personal id -> card, bonus rows.

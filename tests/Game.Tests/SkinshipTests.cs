@@ -71,13 +71,7 @@ public class SkinshipTests : IDisposable
 	{
 		using (var server = StartAtCardList(away: true))
 		{
-			Assert.True(EngineHost.RunUntil(() => Find<PopupSkinShipBreakAwayList>() != null, 10));
-			var list = Find<PopupSkinShipBreakAwayList>();
-			Assert.Equal(MasterTable<CardMaster>.Find("3").GetDisplayName(), Field<Text>(list, "m_CardNameLbl").text);
-			list.ClosePopup();
-			EngineHost.RunFrames(30);
-			Assert.Equal(2, ((CardData3)Find<CardGridItem>().callbackData).BreakawayState);
-			Call(Find<CardGridItem>(), "OnClick");
+			TapTheAwayCardAfterItsName(2);
 			Assert.True(EngineHost.RunUntil(() => Find<PopupSkinShipBreakAwayConfirm>() != null, 10));
 			Find<PopupSkinShipBreakAwayConfirm>().OnClickYes();
 			Assert.Equal("breakaway_003", AfterStoryName());
@@ -86,6 +80,51 @@ public class SkinshipTests : IDisposable
 			Assert.Equal(0, UserSession.UserCardList.Single().BreakawayState);
 			Assert.Equal(0, ((CardData3)Find<CardGridItem>().callbackData).BreakawayState);
 		}
+	}
+
+	// A card away in state 1 (not to be used): the list's first visit shows the break-away guide, whose OK
+	// sends tutorial/dialogProgress, then the list of the cards that left; a tap on the card does nothing,
+	// and the next visit shows the list with no guide.
+	[Fact]
+	public void AnAwayCardShowsTheBreakAwayGuideOnceThenTheCardsThatLeft()
+	{
+		var step = (int)TutorialManager.GuardStep.SkinshipSeparation;
+		using (var server = StartAtCardList(away: true, s =>
+		{
+			s.NewUserBreakawayState = 1;
+			s.UserGuides[1000001] = new StandInServer.Guides { Seen = Enumerable.Range(0, StandInServer.GuideCount).Select(i => i != step).ToArray(), BeginnerMission = true };
+		}))
+		{
+			Assert.True(EngineHost.RunUntil(() => Find<PopupDescription>() != null, 10));
+			var guide = Find<PopupDescription>();
+			Assert.Null(Find<PopupSkinShipBreakAwayList>());
+			Assert.True(EngineHost.RunUntil(() => !guide.IsInteractive && !ScreenManager.FadeEnabled, 10));
+			Assert.Equal("離脱", Field<Text>(guide, "m_TitleText").text);
+			guide.OnClickOK();
+			TapTheAwayCardAfterItsName(1);
+			Assert.True(server.UserGuides[1000001].Seen[step]);
+			EngineHost.RunFrames(60);
+			Assert.Null(Find<PopupSkinShipBreakAwayConfirm>());
+			Assert.Null(Find<SkinShipCardStatusMenu>());
+
+			Call(Find<CardSelectBase>(), "OnBack");
+			Assert.True(EngineHost.RunUntil(() => Find<CardSelectBase>() == null && Find<MainMenu>() != null && !ScreenManager.FadeEnabled, 20));
+			Call(Find<MainMenu>(), "OnClickSkinShip");
+			Assert.True(EngineHost.RunUntil(() => Find<PopupSkinShipBreakAwayList>() != null, 20));
+			Assert.Null(Find<PopupDescription>());
+		}
+	}
+
+	/// <summary>The list of the cards that left names card 3; closed, a tap on the card in its break-away state.</summary>
+	static void TapTheAwayCardAfterItsName(int state)
+	{
+		Assert.True(EngineHost.RunUntil(() => Find<PopupSkinShipBreakAwayList>() != null, 10));
+		var list = Find<PopupSkinShipBreakAwayList>();
+		Assert.Equal(MasterTable<CardMaster>.Find("3").GetDisplayName(), Field<Text>(list, "m_CardNameLbl").text);
+		list.ClosePopup();
+		EngineHost.RunFrames(30);
+		Assert.Equal(state, ((CardData3)Find<CardGridItem>().callbackData).BreakawayState);
+		Call(Find<CardGridItem>(), "OnClick");
 	}
 
 	/// <summary>The story that the scene plays.</summary>
