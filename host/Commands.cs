@@ -18,6 +18,8 @@ using UnityEngine.UI;
 ///   tap screen                      a touch anywhere on the screen (the mouse button is down for one frame)
 ///   type CLASS[#N] FIELD TEXT       types TEXT into the InputField that CLASS's field FIELD holds
 ///   wait SECONDS | wait CLASS       runs the loop that long, or until a CLASS is shown (30 s at most)
+///   key KEY                         a key of the device down for one frame (the back key: key Escape)
+///   pause | resume                  the app to the background (the home key) and back
 ///   screen                          the active scene, each menu and popup shown, and their texts (and a web view, the browser)
 /// An argument is a number, an enum member's name, a string, or CLASS#N for a shown game object.
 /// </summary>
@@ -29,6 +31,7 @@ public static class Commands
 	static double s_WaitUntil;
 	static Type s_WaitFor;
 	static bool s_Touched;
+	static KeyCode s_KeyDown;
 
 	/// <summary>Reads standard input on a thread of its own, so that the frames go on while it waits.</summary>
 	public static void StartReading()
@@ -53,6 +56,7 @@ public static class Commands
 	{
 		// A touch lasts one frame.
 		if (s_Touched) { Input.SetMouse(Vector3.zero, -1); s_Touched = false; }
+		if (s_KeyDown != KeyCode.None) { Input.SetKeyDown(s_KeyDown, false); s_KeyDown = KeyCode.None; }
 		if (s_WaitFor != null)
 		{
 			if (!Shown(s_WaitFor).Any() && Now < s_WaitUntil) return;
@@ -88,6 +92,14 @@ public static class Commands
 				break;
 			case "tap":
 				Tap(Target(words[1]), words[2], words.Skip(3).ToList());
+				break;
+			case "key":
+				s_KeyDown = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
+				Input.SetKeyDown(s_KeyDown, true);
+				break;
+			case "pause":
+			case "resume":
+				EngineHost.ApplicationPause(words[0] == "pause");
 				break;
 			case "type":
 				Type(Target(words[1]), words[2], string.Join(" ", words.Skip(3)));

@@ -109,13 +109,13 @@ public partial class UserSession
 
 	#region exit, contact and takeover
 
-	/// <summary>Asks whether to quit the app; OK quits.</summary>
+	/// <summary>Asks whether to quit the app; OK (the popup's yes, ShowPopupAppExit's cnlCallback) quits, No keeps the game.</summary>
 	public static void ShowExitPopup()
 	{
 		PopupManager.ShowPopupAppExit(
 			TextLocalizer.GetText(TextCategory.Menu, "common_app_exit_title", "終了"),
 			TextLocalizer.GetText(TextCategory.Menu, "common_app_exit_message", "ゲームを終了しますか？"),
-			null, 2, ApplicationHelper.Quit, null, 2);
+			null, 2, null, ApplicationHelper.Quit, 2);
 	}
 
 	/// <summary>The back key on the title screen: the exit question.</summary>

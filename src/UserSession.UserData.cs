@@ -80,11 +80,11 @@ public partial class UserSession
 	/// <summary>Set while the selected stage is a free battle.</summary>
 	public static bool IsFreeBattle { get; set; }
 
-	/// <summary>True when local notifications (BP and SP full) are switched on in the options.</summary>
-	public static bool GKNKAFOMCAC
-	{
-		get { return s_Store.Threshold != 0; }
-	}
+	/// <summary>
+	/// While set, a pause schedules no BP- or SP-full reminder (LocalPushManager). The options' notice
+	/// switches are not this: they set LocalPushManager's flag bits (UpdateFlag).
+	/// </summary>
+	public static bool GKNKAFOMCAC { get; set; }
 
 	#endregion
 

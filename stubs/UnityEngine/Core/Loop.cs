@@ -240,6 +240,14 @@ namespace UnityEngine
             s_QuitRequested = true;
         }
 
+        // The app to the background (paused) or back: as on a phone, the focus goes before the pause and comes back after the return.
+        internal static void Pause(bool paused)
+        {
+            foreach (var message in paused ? new[] { "OnApplicationFocus", "OnApplicationPause" } : new[] { "OnApplicationPause", "OnApplicationFocus" })
+                foreach (var mb in s_Behaviours.ToArray())
+                    if (mb && mb.gameObject.activeInHierarchy) Send(mb, message, message == "OnApplicationPause" ? paused : !paused);
+        }
+
         internal static void Reset()
         {
             // As when the player stops: every live script gets OnDisable and OnDestroy before its object goes.
@@ -281,6 +289,9 @@ namespace UnityEngine
         public static void RegisterPrefab(string name, Type component) => Resources.s_Classes[name] = component;
 
         public static bool QuitRequested => PlayerLoop.s_QuitRequested;
+
+        // The app going to the background (the home key, another app) and coming back: OnApplicationFocus and OnApplicationPause.
+        public static void ApplicationPause(bool paused) => PlayerLoop.Pause(paused);
 
         // The device's browser: the last address Application.OpenURL opened (none after a reset).
         public static string OpenedUrl { get; internal set; }

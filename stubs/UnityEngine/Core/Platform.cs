@@ -230,17 +230,28 @@ namespace UnityEngine
         public bool wasCanceled { get; set; }
     }
 
-    // The device's Java side is not here: calls do nothing and answer empty values.
+    // The device's Java side: a class whose stand-in is written under the Java class's own name (a plugin's, in
+    // stubs/Plugins) is made and called by reflection, an AndroidJavaObject argument handed on as its object; any
+    // other class is not here: calls do nothing and answer empty values.
     public class AndroidJavaObject : IDisposable
     {
         readonly string m_ClassName;
-        public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; }
-        public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) => default;
+        readonly Type m_Type;
+        readonly object m_Object;
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            m_ClassName = className;
+            m_Type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className)).FirstOrDefault(t => t != null);
+            if (m_Type != null && !(this is AndroidJavaClass)) m_Object = Activator.CreateInstance(m_Type, args);
+        }
+        object Invoke(string methodName, object[] args) =>
+            m_Type?.GetMethod(methodName)?.Invoke(m_Object, args.Select(a => a is AndroidJavaObject j ? j.m_Object : a).ToArray());
+        public void Call(string methodName, params object[] args) => Invoke(methodName, args);
+        public T Call<T>(string methodName, params object[] args) => Invoke(methodName, args) is T t ? t : default;
         // A field of the device's Java side that the host sets (EngineHost.AndroidFields, "class.field"), else empty.
         public T Get<T>(string fieldName) => EngineHost.AndroidFields.TryGetValue(m_ClassName + "." + fieldName, out var value) && value is T t ? t : default;
-        public void CallStatic(string methodName, params object[] args) { }
-        public T CallStatic<T>(string methodName, params object[] args) => default;
+        public void CallStatic(string methodName, params object[] args) => Invoke(methodName, args);
+        public T CallStatic<T>(string methodName, params object[] args) => Invoke(methodName, args) is T t ? t : default;
         public void Dispose() { }
     }
     public class AndroidJavaClass : AndroidJavaObject
