@@ -70,6 +70,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 			Api.Request (url, requestHash, (object result) => {
 				RecoveryResponse sbTmp = new RecoveryResponse (result);
 				UserSession.s_UserStoneHeal = sbTmp.m_UserInfo.m_StoneHeal;
+				m_BattleUIMgr.SetHealPoint (--m_battleData.RecoveryPoint, MaxRecoveryPoint);
 				endCallback.Invoke ();
 			}, APIHealFailed, true);
 		}
@@ -490,6 +491,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager> {
 			Api.Request ("battle/battleContinue", requestHash, (object result) => {
 				QuestStage sbTmp = new QuestStage (result);
 				SingletonMonoBehaviour<BattleManager>.Instance.ReloadBattleData(sbTmp);
+				UserSession.s_UserStoneHeal = sbTmp.UserData.m_UserInfo.m_StoneHeal;
 				m_ModeState = ModeState.End;
 				//ずっと曲が同じならそのままでいいけど、一応セットしておきます。
 				SoundManager.PlayBGM (m_battleData.Waves[m_NowWaveNum].BgmID);

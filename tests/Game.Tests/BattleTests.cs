@@ -17,8 +17,8 @@ public class BattleTests : IDisposable
 
 	static List<PresetParameters> Quests(MenuStageBattleSelect menu) => GameHost.Field<List<PresetParameters>>(menu, "m_questList");
 
-	/// <summary>A logged-in user with bp BP, holding cards 1, 3 and 4 in deck 1 on the server, at the troop select of the quest's area.</summary>
-	static MenuStageBattleSelect OpenTroopSelect(StandInServer server, int area, int bp, out string user, uint wonArea = 0)
+	/// <summary>A logged-in user with bp BP, holding cards 1, 3 and 4 (or the deck given) in deck 1 on the server, at the troop select of the quest's area.</summary>
+	static MenuStageBattleSelect OpenTroopSelect(StandInServer server, int area, int bp, out string user, uint wonArea = 0, uint[] deck = null)
 	{
 		MainMenu main = GameHost.BootToMainMenu(server.Port);
 		Assert.NotNull(main);
@@ -26,7 +26,7 @@ public class BattleTests : IDisposable
 		server.Users[UserSession.CurrentSession].Bp = bp;
 		if (wonArea != 0) server.ClearedAreas[user] = new HashSet<uint> { wonArea };
 		uint slot = 0;
-		foreach (uint card in new uint[] { 1, 3, 4 })
+		foreach (uint card in deck ?? new uint[] { 1, 3, 4 })
 		{
 			server.GachaUserOf(user).Cards[900 + card] = card; server.GachaUserOf(user).CardTimes[900 + card] = DateTime.Now;
 			server.DecksOf(user)[0][slot++] = card;
@@ -129,7 +129,8 @@ public class BattleTests : IDisposable
 			string device = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
 			Find<PopupTroopSelect>().OnGoBattle();
 			Assert.True(EngineHost.RunUntil(() => { TakeHeals(); return server.Battles.TryGetValue(user, out var b) && b.HealsTaken.Count > 0; }, 120));
-			Assert.Equal("3/3", GameHost.Field<UnityEngine.UI.Text>(Find<BattleUI>(), "m_HealPointText").text);
+			// The heal answered lowers the counter by one.
+			Assert.True(EngineHost.RunUntil(() => GameHost.Field<UnityEngine.UI.Text>(Find<BattleUI>(), "m_HealPointText").text == "2/3", 10));
 
 			// The app ends there; the next login resumes the battle (battle/battleComeback) with its area, its heals taken again.
 			GameHost.BootToTitle(server.Port, device).OnClickGameStart();
@@ -139,6 +140,28 @@ public class BattleTests : IDisposable
 			Assert.Equal(2u, GameHost.Field<uint>(battle, "m_AreaId"));
 			Assert.True(EngineHost.RunUntil(() => { TakeHeals(); return server.Battles[user].Reported && Find<MenuStageBattleSelect>() != null; }, 120));
 			Assert.True(server.Battles[user].Won);
+		}
+	}
+
+	static PopupMultiSelect ShownPopup(string text) => Find<PopupMultiSelect>() is PopupMultiSelect p && p.IsVisible && GameHost.Field<UnityEngine.UI.Text>(p, "m_Text").text.Contains(text) ? p : null;
+
+	[Fact]
+	public void ContinueWithTheLastStoneLeavesNoneAndTheNextLossOffersTheShop()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { InReviewStatus = 0, NewUserTutorialProgress = 999999, NewUserStones = 1 })
+		{
+			server.Start();
+			// One card and the weak helper lose area 2 once their heals are spent.
+			OpenTroopSelect(server, 1, 5, out string user, 1, new uint[] { 4 });
+			Find<PopupTroopSelect>().OnGoBattle();
+			Assert.True(EngineHost.RunUntil(() => { TakeHeals(); return ShownPopup("(所持: 1個)") != null; }, 240));
+			Assert.True(GameHost.PressPopupButton(ShownPopup("所持"), 1));
+			// The continue's answer holds the stones left: the next loss shows none and its yes opens the shop prompt, sending nothing.
+			Assert.True(EngineHost.RunUntil(() => { TakeHeals(); return ShownPopup("(所持: 0個)") != null; }, 240));
+			Assert.True(GameHost.PressPopupButton(ShownPopup("所持"), 1));
+			Assert.True(EngineHost.RunUntil(() => ShownPopup("戦刻石が不足しています") != null, 10));
+			Assert.Equal(1, server.Battles[user].Continues);
+			Assert.Equal(0, server.GachaUserOf(user).FreeStones);
 		}
 	}
 
