@@ -45,7 +45,7 @@ public class RegisterTests : IDisposable
 			Assert.True(GameHost.PressPopupButton(notice, 0));
 			Assert.True(EngineHost.RunUntil(() => server.UserDownloadVersions.ContainsKey(UserSession.CurrentSession.ToString()), 30));
 			// Beside them, the story scenarios (scenario/*.txt, read by SpriteLoader.LoadScenario).
-			Assert.Equal(new[] { "json/quest_start.json", "text/Menu.json" }, server.FilesServed.Where(f => !f.StartsWith("scenario/")).OrderBy(f => f));
+			Assert.Equal(new[] { "json/quest_start.json", "text/Menu.json", "text/PushNotification.json" }, server.FilesServed.Where(f => !f.StartsWith("scenario/")).OrderBy(f => f));
 			Assert.Contains("scenario/story_0001.txt", server.FilesServed);
 			// Stored (encrypted, as the game writes its downloads) under the same path in the download folder.
 			Assert.True(new FileInfo(Path.Combine(NumberFormatter.GetDownloadDirectory(), "text", "Menu.json")).Length > 0);
@@ -99,7 +99,7 @@ public class RegisterTests : IDisposable
 			// The download scene fetches the list again (the repair dropped the record of downloaded
 			// files), then logs in: the day's first login opens the login bonus on its way to the main menu.
 			Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoginBonusMenu>() != null, 60));
-			Assert.Equal(new[] { "json/quest_start.json", "json/quest_start.json", "text/Menu.json", "text/Menu.json" }, server.FilesServed.Where(f => !f.StartsWith("scenario/")).OrderBy(f => f));
+			Assert.Equal(new[] { "json/quest_start.json", "json/quest_start.json", "text/Menu.json", "text/Menu.json", "text/PushNotification.json", "text/PushNotification.json" }, server.FilesServed.Where(f => !f.StartsWith("scenario/")).OrderBy(f => f));
 			Assert.Equal(1, server.Users[UserSession.CurrentSession].Logins);
 			Assert.Equal(0, PlayerPrefsStore.GetIntPref(CacheDownloadKind.ResourcesDownloading, 0));
 		}
