@@ -250,11 +250,12 @@ public static class PrefabContent
 			string[] keys = Enum.GetNames(typeof(FriendListMenu).GetNestedType("FriendSortKey", BindingFlags.NonPublic));
 			Button[] buttons = new Button[keys.Length];
 			Text[] labels = new Text[keys.Length];
+			string[] words = { "レベル順", "最終ログイン順" }; // the prefab's labels, in the keys' order (USER_LEVEL, LAST_LOGIN)
 			for (int i = 0; i < keys.Length; i++)
 			{
 				buttons[i] = Child(c.transform, "sort" + i, typeof(Image), typeof(Button)).GetComponent<Button>();
 				labels[i] = Child(buttons[i].transform, "label", typeof(Text)).GetComponent<Text>();
-				labels[i].text = keys[i];
+				labels[i].text = words[i];
 			}
 			Set(c, "m_Buttons", buttons);
 			Set(c, "m_Labels", labels);

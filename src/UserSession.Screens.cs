@@ -258,6 +258,20 @@ public partial class UserSession
 				return card.GetCardName();
 			}
 		}
+		if (kind == GameConfig.ResourceCategory.Item)
+		{
+			ItemMaster item = MasterTable<ItemMaster>.Get(id.ToString());
+			if (item != null)
+			{
+				return item.ItemName;
+			}
+		}
+		// The stones are one kind: a present's stones carry id 0 and the raid's next reward a nonzero id (MenuCoopMain
+		// reads 0 as no reward), so their name does not depend on the id.
+		if (kind == GameConfig.ResourceCategory.Billing)
+		{
+			id = 0;
+		}
 		return TextLocalizer.GetText(TextCategory.Menu, "reward_name_" + (int)kind + "_" + id, kind.ToString());
 	}
 

@@ -73,6 +73,8 @@ public class RaidTests : IDisposable
 			Assert.Equal("300 pt", Label(top, "m_PersonPointText"));
 			Assert.Equal("現在 1 位", Label(top, "m_PersonRankingText"));
 			Assert.Equal("700 pt", Label(top, "m_PersonNextPointText"));
+			// The next reward, an item, is named from ItemMaster.
+			Assert.Equal("BP Recovery\n×1", Label(top, "m_PersonRewardNameText"));
 			Assert.Equal("Raid Event 1", GameHost.Field<UiScreenState>(top, "m_Data").EventRaidValue.EventName);
 			Assert.Contains(" ～ ", Label(top, "m_EventPeriodText"));
 			Assert.True(GameHost.Field<GameObject>(top, "m_BossButton").activeSelf);
@@ -119,6 +121,8 @@ public class RaidTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => (top = Find<MenuCoopMain>()) != null && GameHost.Field<UiScreenState>(top, "m_Data") != null && !ScreenManager.FadeEnabled, 20));
 			EngineHost.RunFrames(10);
 			Assert.False(GameHost.Field<GameObject>(top, "m_BossButton").activeSelf);
+			// At 0 pt the next reward is stones (a nonzero id on the top, 0 in a present): named as stones.
+			Assert.Equal("戦刻石\n×50", Label(top, "m_PersonRewardNameText"));
 			Assert.Equal(-1, server.RaidUsers[user].BossIndex);
 		}
 	}
