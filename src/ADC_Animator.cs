@@ -51,11 +51,11 @@ public class ADC_Animator : AutoDestructChecker
 	{
 		// normalizedTime reaches 1 once layer 0's current state has played through one full
 		// length. It stays at or above 1 on later frames unless the state changes, so this branch
-		// can run on every frame after that.
-		if (!(Target == null) && !(checkTarget == null) && checkTarget.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f)
+		// only runs while isCounted is still true.
+		if (isCounted && !(Target == null) && !(checkTarget == null) && checkTarget.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f)
 		{
 			// Each pass flips the flag and moves count the same way. Starting from isCounted true
-			// and count 1, one pass gives false and 0, and the next pass gives true and 1.
+			// and count 1, one pass gives false and 0, and later frames skip this branch.
 			isCounted = !isCounted;
 			Target.count += (isCounted ? 1 : (-1));
 		}
