@@ -48,6 +48,11 @@ public class AlbumCharaSelect : BaseMenu {
 		// would read a missing cache.
 		yield return AlbumRequester.GetCacheOrRunAPI();
 
+		if (AlbumRequester.GetCache() == null) {
+			ScreenManager.FadeIn();
+			yield break;
+		}
+
 		m_LastList = PopupCharaFilter.Filtering(albumList, (a) => a.Title);
 		yield return m_CharaRoll.Init(m_LastList, null);
 
