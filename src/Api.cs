@@ -264,7 +264,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 
     public static string GetUrlWithId(string path)
     {
-        return BaseUrl + "id" + path;
+        return BaseUrl + "/id" + path;
     }
 
     public static string GetWebviewURL(string path)
