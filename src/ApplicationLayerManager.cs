@@ -64,6 +64,7 @@ public class ApplicationLayerManager
                 }
                 case "story":
                     isChange = true;
+                    nextScene = SceneName.MainMenu;
                     openLayerID = SceneId.StoryMenuSelect;
                     break;
                 case "load_scene":

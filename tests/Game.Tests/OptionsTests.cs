@@ -165,6 +165,19 @@ public class OptionsTests : IDisposable
 	}
 
 	[Fact]
+	public void HelpPagesStoryLinkOpensTheStoryMenu()
+	{
+		using (StandInServer server = Start())
+		{
+			Press<PopupOptionHelp>(Help);
+			WebMediator.SendFromPage("app:/story");
+			StoryMenuSelect menu = null;
+			Assert.True(EngineHost.RunUntil(() => (menu = Find<StoryMenuSelect>()) != null && menu.gameObject.activeInHierarchy, 20));
+			Assert.True(EngineHost.RunUntil(() => SingletonMonoBehaviour<WebviewManager>.Instance.webview == null, 10));
+		}
+	}
+
+	[Fact]
 	public void OpeningPlaysTheMovieAndComesBackToTheMainMenu()
 	{
 		using (StandInServer server = Start())
