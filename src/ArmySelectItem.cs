@@ -50,6 +50,7 @@ public class ArmySelectItem : MonoBehaviour
     /// <param name="_atlas"></param>
     public void Init(int _index, ChapterCatalog data, UnityUIAtlas _atlas)
     {
+        progressLength = 0;
         foreach (var step in data.Chapters)
         {
             // Only the first stage's lock state decides whether a chapter counts as unlocked, so
@@ -57,8 +58,8 @@ public class ArmySelectItem : MonoBehaviour
             if (step.Stages[0].CurrentLock == ChapterCatalog.LockState.Open ||
                 step.Stages[0].CurrentLock == ChapterCatalog.LockState.NextOpen)
             {
-                // progressLength is never reset, so calling Init again on the same item adds to
-                // the previous count.
+                // progressLength is reset at the start of Init, so each call counts only the
+                // chapters in the current data.
                 progressLength++;
             }
         }
