@@ -8,7 +8,7 @@ public partial class BattleCutInHeal : BattleCutInBase
         GameObject cacheObject = null;
         RenderTextureCreate.CreateRenderTexture(m_Chara.gameObject, delegate(RenderTexture rt, GameObject obj, Vector2 imgSize)
         {
-            m_CharaRawImg.gameObject.SetActive(false);
+            m_CharaRawImg.gameObject.SetActive(true);
             m_CharaRawImg.texture = rt;
             m_CharaRawImg.rectTransform.sizeDelta = imgSize;
             cacheObject = obj;
