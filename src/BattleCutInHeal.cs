@@ -370,7 +370,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 				} );
 				SetActiveHealHelp( false );
 				m_CharaLongButton.interactabale = false;
-				SoundManager.PlaySE(100,true);
+				SoundManager.PlaySE(100,false);
 				m_HealEndEff.SetActive( true );
 				yield return UtilBattle.CreateWaitForSeconds( 1188 );
 				break;
