@@ -124,6 +124,7 @@ public class BattleCutInUnitSkill : BattleCutInBase{
 
         // The grid stays hidden after disp until TimeLine switches it on after its first wait.
         m_GridLayout.gameObject.SetActive( false ) ;
+        m_EndEff.SetActive( false ) ;
     }
 
 
