@@ -23,7 +23,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			{
 				m_GetRewardData = new List<GameDataRecord>();
 			}
-			for( int i = 1; i < rewards.Count; i++ )
+			for( int i = 0; i < rewards.Count; i++ )
 			{
 				GameDataRecord reward = rewards[i];
 				// Entries count as the same kind when both reward type and type value match.
