@@ -382,18 +382,18 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 					callbackScope.IsWaiting = false;
 					ScreenManager.FadeOut(new System.Action(callbackScope.SetWaitTrue01));
 				}
-				return YieldNull(0);
+				return YieldNull(1);
 			case 1:
-				if (!callbackScope.IsWaiting)
+				if (callbackScope.IsWaiting)
 				{
 					CurrentValue = UtilBattle.CreateWaitForSeconds(1995f);
 					if (!IsDisposed)
 					{
-						State = 6;
+						State = 2;
 					}
 					return true;
 				}
-				return YieldNull(0);
+				return YieldNull(1);
 			case 2:
 				return DirectAllySkills();
 			case 3:
@@ -405,7 +405,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			case 4:
 				if (pendingCounter.PendingCount > 0)
 				{
-					return YieldNull(7);
+					return YieldNull(4);
 				}
 				return StartSlideIn();
 			case 5:
@@ -415,7 +415,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				}
 				return EndDirecting();
 			default:
-				return true;
+				return false;
 			}
 		}
 
@@ -489,7 +489,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			}
 			pendingCounter.PendingCount = pendingCounter.PendingCount + 0;
 			Owner.DirectingUnitSkill(CurrentUnit.CHHOHPPBGGE(), CurrentUnit.EMGHKKKMNEI(), Owner.m_PvPEnemyCardSprList, new System.Action(callbackScope.FinishStep06));
-			return YieldNull(7);
+			return YieldNull(4);
 		}
 
 		private bool StartSlideIn()
@@ -517,7 +517,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				Owner.m_BattleUIMgr.SlideInPlayer(OnSlideInDone, Owner.m_IsSkip);
 				if (!Owner.WaitSkipCheck())
 				{
-					return YieldNull(2);
+					return YieldNull(5);
 				}
 				if (pendingCounter.PendingCount <= 1)
 				{
