@@ -54,9 +54,9 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             }
             if ((WaitSkipCheck() || (waitCount > 1)))
             {
-                // The right-hand side is true whenever waitCount exceeds 1, so a count raised
-                // above 1 keeps the coroutine yielding here.
-                if (((WaitSkipCheck() && (waitCount <= 1)) || (true && (waitCount > 1))))
+                // Only a count above 1 keeps the coroutine yielding here: while skipping no slide
+                // callback is registered, so the count stays at 1 and the move-out follows.
+                if ((waitCount > 1))
                 {
                     yield return null;
                     continue;
@@ -69,9 +69,9 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 yield return UtilBattle.CreateWaitForSeconds(761f);
             }
             bool playerMoved = false;
-            // enemyMoved starts true and its callback sets it to false, so the move-out wait below
-            // only ends through WaitSkipCheck turning false.
-            bool enemyMoved = true;
+            // enemyMoved starts false and its callback sets it to true, so the move-out wait below
+            // ends once both panels have moved out.
+            bool enemyMoved = false;
             m_BattleUIMgr.InitMove();
             System.Action onPlayerMoveOut = () =>
             {
@@ -80,12 +80,12 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             
             System.Action onEnemyMoveOut = () =>
             {
-                enemyMoved = false;
+                enemyMoved = true;
             };
             
             // Both move-out calls are repeated on every frame of this loop, so they must tolerate
             // being called while a move is already running.
-            while (WaitSkipCheck())
+            while (WaitSkipCheck() && !(playerMoved && enemyMoved))
             {
                 m_BattleUIMgr.MoveOutPlayerUI(onPlayerMoveOut, m_IsSkip);
                 m_BattleUIMgr.MoveOutEnemyUI(onEnemyMoveOut, m_IsSkip);
@@ -122,11 +122,11 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 return;
             });
         }
-        // Both branches reduce to waitCount <= 0, so this waits until the cut-in callback has
+        // Both branches reduce to waitCount > 0, so this waits until the cut-in callback has
         // returned waitCount to 0 whether or not the skip check is set.
-        while (((WaitSkipCheck() && (waitCount <= 0)) || (true && (waitCount <= 0))))
+        while (((WaitSkipCheck() && (waitCount > 0)) || (true && (waitCount > 0))))
         {
-            if ((waitCount <= 0))
+            if ((waitCount > 0))
             {
                 yield return null;
                 continue;
@@ -156,8 +156,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 yield return UtilBattle.CreateWaitForSeconds(1300f);
             }
             bool playerMoved = false;
-            // enemyMoved starts false and its callback only ever sets false, so the move-out loop
-            // exits only when WaitSkipCheck turns false.
+            // Both flags start false and their move-out callbacks set them.
             bool enemyMoved = false;
             m_BattleUIMgr.InitMove();
             System.Action onPlayerMoveOut = () =>
@@ -167,10 +166,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             
             System.Action onEnemyMoveOut = () =>
             {
-                enemyMoved = false;
+                enemyMoved = true;
             };
             
-            while (WaitSkipCheck())
+            while (WaitSkipCheck() && !(playerMoved && enemyMoved))
             {
                 m_BattleUIMgr.MoveOutPlayerUI(onPlayerMoveOut, m_IsSkip);
                 m_BattleUIMgr.MoveOutEnemyUI(onEnemyMoveOut, m_IsSkip);
@@ -240,7 +239,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
                 yield return UtilBattle.CreateWaitForSeconds(539f);
             }
             bool playerMoved = false;
-            bool enemyMoved = true;
+            bool enemyMoved = false;
             m_BattleUIMgr.InitMove();
             System.Action onPlayerMoveOut = () =>
             {
@@ -249,10 +248,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             
             System.Action onEnemyMoveOut = () =>
             {
-                enemyMoved = false;
+                enemyMoved = true;
             };
             
-            while (WaitSkipCheck())
+            while (WaitSkipCheck() && !(playerMoved && enemyMoved))
             {
                 m_BattleUIMgr.MoveOutPlayerUI(onPlayerMoveOut, m_IsSkip);
                 m_BattleUIMgr.MoveOutEnemyUI(onEnemyMoveOut, m_IsSkip);
@@ -295,14 +294,13 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         {
             --waitCount;
         });
-        // The flags here are inverted compared with the attack effects: playerMoved starts true
-        // and its callback clears it.
-        bool playerMoved = true;
+        // Both flags start false and their move-out callbacks set them.
+        bool playerMoved = false;
         bool enemyMoved = false;
         m_BattleUIMgr.InitMove();
         System.Action onPlayerMoveOut = () =>
         {
-            playerMoved = false;
+            playerMoved = true;
         };
         
         System.Action onEnemyMoveOut = () =>
@@ -310,7 +308,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
             enemyMoved = true;
         };
         
-        while (WaitSkipCheck())
+        while (WaitSkipCheck() && !(playerMoved && enemyMoved))
         {
             m_BattleUIMgr.MoveOutPlayerUI(onPlayerMoveOut, m_IsSkip);
             m_BattleUIMgr.MoveOutEnemyUI(onEnemyMoveOut, m_IsSkip);
@@ -336,13 +334,13 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
         {
             playerMoved = true;
         }, m_IsSkip, 1607f);
-        while (WaitSkipCheck())
+        while (WaitSkipCheck() && !(playerMoved && enemyMoved))
         {
             m_BattleUIMgr.SlideInEnemy(() =>
             {
                 enemyMoved = true;
             }, m_IsSkip);
-            if (!((!playerMoved || !enemyMoved) || !WaitSkipCheck()))
+            if ((!playerMoved || !enemyMoved))
             {
                 yield return null;
                 continue;
