@@ -210,6 +210,7 @@ public class CardInfo : UnityEngine.MonoBehaviour {
     /// their earlier state.
     /// </summary>
     private System.Collections.IEnumerator InitCoroutine(uint mstID, int evoState) {
+        isInitialized = false;
         m_CardId = mstID;
         // Re-initialising always re-enables the button, even if ButtonComponentSet(false) was
         // called earlier.
