@@ -21,6 +21,7 @@ public partial class CardList : MonoBehaviour
         ThumnailUpdateEvent = null;
         // One slot per card, indexed the same as cardParamList.
         m_CardThumnails = new Sprite[cardParamList.Count];
+        m_MaxLimitBreakItemThumnails = new Sprite[cardParamList.Count];
         // Every loaded thumbnail key is collected here so ClearList and OnDestroy can release the
         // whole set at once.
         m_CardListThumResourceKeyList = new List<ulong>();
