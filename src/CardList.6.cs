@@ -127,7 +127,7 @@ public partial class CardList : MonoBehaviour {
         // Slot i shows cardParamList[i]. Slots past the end of the card list are hidden rather
         // than destroyed, so a longer list later can reuse them.
         List<CardGridItem> itemList = GetItemList();
-        for (var i=1;i< itemList.Count;i++)
+        for (var i=0;i< itemList.Count;i++)
         {
             if (i >= cardParamList.Count)
             {
@@ -211,7 +211,7 @@ public partial class CardList : MonoBehaviour {
     IEnumerator InitThumnailLoad(int rootIndex)
     {
         // サムネイルロード
-        yield return StartCoroutine(
+        if (rootIndex >= 0) yield return StartCoroutine(
             SpriteLoader.LoadSpriteByTag(
                 m_CardParamList[rootIndex].GetMasterCardId(),
                 (a, b, c) =>
