@@ -72,7 +72,7 @@ public class CardListResponse : SettingsReader{
 	/// </summary>
 	public CardData3 FindCardByFriendId(System.UInt32 id)
 	{
-		for (System.Int32 i = 0; i < this.UserCards.Count; i++)
+		for (System.Int32 i = 0; this.UserCards != null && i < this.UserCards.Count; i++)
 		{
 			if (UserCards[i].CardId == id)
 			{
