@@ -263,7 +263,7 @@ public partial class CardSelectBase : CharaSelectBase
 				List<object> breakAwayCardList = responseResult.ReadValue<List<object>>("deckID");
 				if (breakAwayCardList != null)
 				{
-					for (int i = 1; i < breakAwayCardList.Count; i++)
+					for (int i = 0; i < breakAwayCardList.Count; i++)
 					{
 						if (breakAwayCardList[i] != null)
 						{
