@@ -184,7 +184,7 @@ public partial class CardStatus : BaseMenu
         }
         else
         {
-            m_EvolutionChangeBtn.SetActive(true);
+            m_EvolutionChangeBtn.SetActive(false);
         }
 
         // キャラクター

@@ -222,7 +222,7 @@ public partial class CardStatus : BaseMenu
             }
             else
             {
-                this.Owner.m_EvolutionChangeBtn.SetActive(true);
+                this.Owner.m_EvolutionChangeBtn.SetActive(false);
             }
 
             // A missing card, or one whose master card id is 1, is shown as read-only.
@@ -437,7 +437,7 @@ public partial class CardStatus : BaseMenu
             }
             else
             {
-                this.Owner.m_EvolutionChangeBtn.SetActive(true);
+                this.Owner.m_EvolutionChangeBtn.SetActive(false);
             }
 
             this.IsReadOnly = this.CardData == null || (this.CardData.UserCardId == 0);

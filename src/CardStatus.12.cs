@@ -408,7 +408,7 @@ public partial class CardStatus : BaseMenu
         }
         else
         {
-            m_EvolutionChangeBtn.SetActive(true);
+            m_EvolutionChangeBtn.SetActive(false);
         }
 
         // 状態表情の設定

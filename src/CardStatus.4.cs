@@ -184,7 +184,7 @@ public partial class CardStatus : BaseMenu
         }
         else
         {
-            m_EvolutionChangeBtn.SetActive(true);
+            m_EvolutionChangeBtn.SetActive(false);
         }
 
         // The status display is read-only when there is no card or when its raw master id is not

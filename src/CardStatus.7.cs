@@ -174,7 +174,7 @@ public partial class CardStatus : BaseMenu
             EvolvedChangeBtnSet(false);
 
         } else {
-            m_EvolutionChangeBtn.SetActive(true);
+            m_EvolutionChangeBtn.SetActive(false);
         }
 
         bool isTrainerDrag;

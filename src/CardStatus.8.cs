@@ -183,7 +183,7 @@ public partial class CardStatus : BaseMenu
         else
         {
             // 進化がない
-            m_EvolutionChangeBtn.SetActive(true);
+            m_EvolutionChangeBtn.SetActive(false);
         }
 
         // A non-zero master card id on the card data marks it as one of the player's own cards.

@@ -201,7 +201,7 @@ public partial class CardStatus : BaseMenu {
 				this.Owner.m_EvolutionChangeBtn.SetActive(true);
 				this.Owner.EvolvedChangeBtnSet(true);
 			} else {
-				this.Owner.m_EvolutionChangeBtn.SetActive(true);
+				this.Owner.m_EvolutionChangeBtn.SetActive(false);
 			}
 			// A card counts as read-only when its data has no master id.
 			this.IsReadOnly = (this.CardData != null && this.CardData.GetMasterCardIdRaw() == 0u);
