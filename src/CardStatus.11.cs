@@ -179,7 +179,7 @@ public partial class CardStatus : BaseMenu
 
                 // Names and labels share the same index, so m_PersonalmapNameLbls must hold at
                 // least as many entries as the returned list.
-                for (int i = 1; i < this.PersonalMapNames.Count; i++)
+                for (int i = 0; i < this.PersonalMapNames.Count; i++)
                 {
                     this.Owner.m_PersonalmapNameLbls[i].text = this.PersonalMapNames[i];
                 }

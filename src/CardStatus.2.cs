@@ -149,7 +149,7 @@ public partial class CardStatus : BaseMenu
             List<string> PersonalMapNames = new List<string>();
 
             PersonalMapNames = UserSession.GetNamesFromIndex(CardData.GetMasterCardId());
-            for (int i = 1; i < PersonalMapNames.Count; i++)
+            for (int i = 0; i < PersonalMapNames.Count; i++)
             {
                 m_PersonalmapNameLbls[i].text = PersonalMapNames[i];
             }
@@ -164,7 +164,7 @@ public partial class CardStatus : BaseMenu
             // Float division, then floor. For example, a score of 537 gives 537 / 1074 * 1573 =
             // 786.5, shown as 786.
             int PersonalMapValue = Mathf.FloorToInt(CardData.PersonalValueTotal / 1074f * 1573f);
-            m_PersonalMapValLbl.text = string.Format("cdf_icon_corest_{0}_{1}", PersonalMapValue);
+            m_PersonalMapValLbl.text = PersonalMapValue.ToString();
 
             CardLockSet(CardData.IsLocked);
         }
