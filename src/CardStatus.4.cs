@@ -52,7 +52,7 @@ public partial class CardStatus : BaseMenu
             m_CardLockIcon.transform.localScale = Vector3.one;
             m_CardZoomCover = (GameObject)Instantiate(m_PrefabZoomCover);
             m_CardZoomCover.transform.SetParent(CommonUI.GetFrontRoot(), false);
-            m_CardZoomCover.SetActive(true);
+            m_CardZoomCover.SetActive(false);
             m_CardZoomTapGuard = (GameObject)Instantiate(m_PrefabCardZoomTapGuard);
             m_CardZoomTapGuard.transform.SetParent(CommonUI.GetFrontRoot(), false);
             m_CardZoomTapGuard.GetComponent<Button>().onClick.AddListener(OnZoomChangeState);
