@@ -217,7 +217,7 @@ public partial class CardStatus : BaseMenu
                 this.Owner.m_AfterEvolvedCardId = this.CardMaster.PeekEvolutionCardIdRaw();
                 this.Owner.m_BeforeEvolvedCardId = this.Owner.m_MstCardId;
 
-                this.Owner.m_EvolutionChangeBtn.SetActive(false);
+                this.Owner.m_EvolutionChangeBtn.SetActive(true);
                 this.Owner.EvolvedChangeBtnSet(true);
             }
             else

@@ -194,7 +194,7 @@ public partial class CardStatus : BaseMenu
         {
             m_AfterEvolvedCardId = CardMaster.GetEvolutionCardIdRaw();
             m_BeforeEvolvedCardId = m_MstCardId;
-            m_EvolutionChangeBtn.SetActive(false);
+            m_EvolutionChangeBtn.SetActive(true);
             EvolvedChangeBtnSet(true);
         }
         else

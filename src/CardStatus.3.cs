@@ -155,7 +155,7 @@ public partial class CardStatus : BaseMenu
 		{
 			m_AfterEvolvedCardId = CardMaster.ReadEvolutionCardId();
 			m_BeforeEvolvedCardId = m_MstCardId;
-			m_EvolutionChangeBtn.SetActive(false);
+			m_EvolutionChangeBtn.SetActive(true);
 			EvolvedChangeBtnSet(false);
 		}
 		else

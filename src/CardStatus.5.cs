@@ -205,7 +205,7 @@ public partial class CardStatus : BaseMenu
 			// パーソナルマップ表示
 			var personalMapNames = new List<string>();
 			personalMapNames = UserSession.GetPersonalMapNames(m_CardStatus.GetMasterCardId());
-			for(int cnt = 1; cnt < personalMapNames.Count; cnt++)
+			for(int cnt = 0; cnt < personalMapNames.Count; cnt++)
 			{
 				m_PersonalmapNameLbls[cnt].text = personalMapNames[cnt];
 			}
@@ -250,7 +250,7 @@ public partial class CardStatus : BaseMenu
 				m_AfterEvolvedCardId = cardMaster.EvolutionCardId;
 				m_BeforeEvolvedCardId = m_MstCardId;
 
-				m_EvolutionChangeBtn.SetActive(false);
+				m_EvolutionChangeBtn.SetActive(true);
 
 				// 最終形態変更フラグ/カードIDセット
 				EvolvedChangeBtnSet(false);
