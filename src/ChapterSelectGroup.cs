@@ -236,9 +236,9 @@ public class ChapterSelectGroup : MonoBehaviour {
 		m_OnSelectStory = _onSelectStory;
 
 		if (m_Items == null) {
-			// The pool is created only once, sized for the first page's chapter count. Later pages
-			// reuse it and hide any item past their own chapter count.
-			m_Items = new ComponentPool<ChapterSelectItem>(m_ChapterItemPrefab, mainStory.Chapters.Count, m_ScrollRect.content, false);
+			// The pool is created only once, sized for the largest chapter count of all pages. Each
+			// page reuses it and hides any item past its own chapter count.
+			m_Items = new ComponentPool<ChapterSelectItem>(m_ChapterItemPrefab, UserSession.instance.mainStories.Max(s => s.Chapters.Count), m_ScrollRect.content, false);
 
 			m_ButtonGroup.ResetChildReference();
 		}
