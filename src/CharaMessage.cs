@@ -208,7 +208,7 @@ public class CharaMessage : MasterTable<CharaMessage>
 
 	public uint ReadCardIdOther()
 	{
-		return messageId;
+		return cardId;
 	}
 
 	public uint ReadCharaIdValue()
