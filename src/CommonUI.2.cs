@@ -482,9 +482,9 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
 			// next step.
 			this.Current = new WaitForSeconds( 1423.0f );
 			if ( !this.IsDisposed ) {
-				// Only 0 is ever stored back here, so every later step goes through case 0 again
-				// and resets both tick times to now before measuring.
-				this.State = 0;
+				// 1 is stored back here, so later steps skip case 0 and keep the tick times
+				// from earlier steps when measuring.
+				this.State = 1;
 			}
 			return true;
 		}
@@ -583,7 +583,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI> {
 
 			this.Current = new WaitForSeconds( 165.0f );
 			if ( !this.IsDisposed ) {
-				this.State = 0;
+				this.State = 1;
 			}
 			return true;
 		}
