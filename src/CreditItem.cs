@@ -42,7 +42,7 @@ public class CreditItem : MonoBehaviour {
     if (!CollectionUtil.IsNullOrEmpty<char>(text.LeftParts)) {
       // Only the left column's line count extends the total. For example, heading 24, gap 9, and a
       // left column with 3 breaks adds 24+68, for 125.
-      CurrentY += LineOffset + (CountLineBreaks(text.LeftParts) - 1) * LineHeight;
+      CurrentY += LineOffset + Mathf.Max(0, CountLineBreaks(text.LeftParts) - 1) * LineHeight;
     }
   }
 
