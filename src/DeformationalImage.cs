@@ -71,7 +71,7 @@ public class DeformationalImage : Graphic
             // around the center.
             _triangles[one + 0] = (i % m_Vertices.Length);
             _triangles[one+1] = (vertexNum % m_Vertices.Length);
-            _triangles[one+2] = ((i+1) % m_Vertices.Length);
+            _triangles[one+2] = ((i+1) % vertexNum);
             // For example, i = 1 gives 72 degrees and a UV of about (0.65, 0.98).
             _uv0s[i] = defaultUV + CirclePoint( iAngle ) * 0.5f;
         }
