@@ -162,6 +162,13 @@ public class DelimitedTable
                 }  
             }  
         }  
+        if (  
+            cell.Length > 0 || fields.Count > 0  
+        )  
+        {  
+            fields.Add(cell);  
+            lines.Add(fields);  
+        }  
         // On a false return, rows is left as it was, so the table keeps the result of any earlier
         // successful parse.
         int lineCount = lines.Count;  
