@@ -25,9 +25,17 @@ public class DelimitedText
         // appended after one.
         if (array[0].IndexOf(separator) == -1)
         {
-            this.Remainder = array[0];
+            this.Remainder = this.Remainder == null ? array[0] : this.Remainder + '\n' + array[0];
             this.UnmatchedCount++;
             i++;
+        }
+        if (this.LeftParts != null)
+        {
+            this.LeftParts += '\n';
+        }
+        if (this.RightParts != null)
+        {
+            this.RightParts += '\n';
         }
         int num = array.Length;
         while (i < num)
