@@ -118,7 +118,7 @@ public class DownloadRequest {
 	
 	public bool HasEndTime() {
 		if (this.Directory.Contains("end_time") || this.Directory.Contains("menu_prebox_list_subtitle")) {
-			return false;
+			return true;
 		}
 		return false;
 	}
