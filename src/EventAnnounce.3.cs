@@ -413,9 +413,9 @@ public partial class EventAnnounce : BaseMenu
 			case 0u:
 				this.LoopScope = new EventAnnounce.CardLoadEnumerator.LoopState();
 				this.LoopScope.Parent = this;
-				// The loop starts at index 1, so the card at index 0 never gets its art, name
-				// image or blur texture loaded here.
-				this.LoopScope.Index = 1;
+				// The loop starts at index 0, so every announced card gets its art, name
+				// image and blur texture loaded here.
+				this.LoopScope.Index = 0;
 				return this.LoadNextCard();
 			case 1u:
 				// The name image is looked up through the card master by the id in string form. If
@@ -432,23 +432,24 @@ public partial class EventAnnounce : BaseMenu
 					// default branch and does no more work.
 					if (!this.DisposeRequested)
 					{
-						this.State = 1;
+						this.State = 2;
 					}
 					return false;
 				}
 				return this.CreateBlurTexture();
 			case 2u:
 				return this.CreateBlurTexture();
-			// Clears the finished coroutine and parks the enumerator in state 5. No case handles
-			// state 5, so the next resume returns true.
+			// Clears the finished coroutine and parks the enumerator in state 4, so the next
+			// resume moves on to the next card.
 			case 3u:
 				this.CurrentCoroutine = null;
 				if (!this.DisposeRequested)
 				{
-					this.State = 5;
+					this.State = 4;
 				}
 				return false;
 			case 4u:
+				this.LoopScope.Index++;
 				return this.LoadNextCard();
 			default:
 				return true;
@@ -457,8 +458,8 @@ public partial class EventAnnounce : BaseMenu
 
 		/// <summary>
 		/// Loads the card art for LoopScope.Index, or ends the loop once the index reaches the
-		/// announce list count. For example, with 3 announced cards this loads indices 1 and 2, and
-		/// the third call returns true.
+		/// announce list count. For example, with 3 announced cards this loads indices 0, 1 and 2,
+		/// and the fourth call returns true.
 		/// </summary>
 		private bool LoadNextCard()
 		{
@@ -480,7 +481,7 @@ public partial class EventAnnounce : BaseMenu
 				this.CurrentCoroutine = this.Owner.StartCoroutine(SpriteLoader.LoadSpriteByAddress(this.CurrentEntry.CardId, new Action<ulong, ResourceHandle, Sprite>(this.CallbackScope.OnCardSpriteReady)));
 				if (!this.DisposeRequested)
 				{
-					this.State = 0;
+					this.State = 1;
 				}
 				return false;
 			}
@@ -507,9 +508,8 @@ public partial class EventAnnounce : BaseMenu
 			this.CurrentCoroutine = RenderTextureCreate.CreateRenderTextureCoroutine(this.Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(this.CallbackScope.OnBlurTextureCompleted), true, null, false, 1, EventAnnounce.RENDER_TEXTURE_DEF_SIZE_X / 1, EventAnnounce.RENDER_TEXTURE_DEF_SIZE_Y / 2);
 			if (!this.DisposeRequested)
 			{
-				// State 6 has no case in MoveNext21, so after the blur step the next resume
-				// returns true.
-				this.State = 6;
+				// State 3 in MoveNext21 clears the finished blur coroutine on the next resume.
+				this.State = 3;
 			}
 			return false;
 		}
