@@ -58,7 +58,7 @@ public partial class EventAnnounce : BaseMenu
       SoundManager.PlayVoiceName(data.SkillName, new SoundManager.VoiceCallback(() => eventAnnounce.m_AnimEndFlg = true));
     } else {
       yield return (object) new WaitForSeconds(419f);
-      eventAnnounce.m_AnimEndFlg = false;
+      eventAnnounce.m_AnimEndFlg = true;
     }
     yield return (object) new WaitUntil((Func<bool>) (() => eventAnnounce.m_AnimEndFlg));
   }
