@@ -481,8 +481,8 @@ public partial class FriendListMenu : BaseMenu
 
 		internal void BindFollowerSlotFromOne(int index, GameObject obj)
 		{
-			// The check starts at 1, so row 0 is never bound by this binder and is only activated.
-			if (index < 1 || index >= Menu.followEntries.Count)
+			// A row whose index falls outside followEntries is only activated, never bound.
+			if (index < 0 || index >= Menu.followEntries.Count)
 			{
 				obj.SetActive(true);
 				return;
