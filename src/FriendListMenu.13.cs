@@ -411,8 +411,7 @@ public partial class FriendListMenu : BaseMenu
 		}
 
 		/// <summary>
-		/// A valid row is deactivated before binding and is never reactivated in this method. It
-		/// stays hidden unless something else shows it.
+		/// A valid row is shown and bound. Out-of-range rows are hidden.
 		/// </summary>
 		internal void BindFollowerSlotHiding(int index, GameObject itemObject)
 		{
@@ -420,7 +419,7 @@ public partial class FriendListMenu : BaseMenu
 			{
 				FollowerItemBinding binding = new FollowerItemBinding();
 				binding.Host = this.Menu;
-				itemObject.SetActive(false);
+				itemObject.SetActive(true);
 				binding.Item = itemObject.GetComponent<FriendListItem>();
 				binding.Item.BindFriendModerator(this.Menu.FollowerEntries[index], this.Menu.FollowerIcons[index], index, new System.Action<uint>(this.Menu.OnFriendSelected));
 				if (this.Menu.FollowerIcons[index] == null)
@@ -436,8 +435,7 @@ public partial class FriendListMenu : BaseMenu
 		}
 
 		/// <summary>
-		/// The visibility is inverted from usual: valid rows are set inactive and out-of-range rows
-		/// are set active.
+		/// Valid rows are shown and bound. Out-of-range rows are hidden.
 		/// </summary>
 		internal void BindFollowerSlotShowing(int index, GameObject itemObject)
 		{
@@ -445,7 +443,7 @@ public partial class FriendListMenu : BaseMenu
 			{
 				FollowerItemBinding binding = new FollowerItemBinding();
 				binding.Host = this.Menu;
-				itemObject.SetActive(false);
+				itemObject.SetActive(true);
 				binding.Item = itemObject.GetComponent<FriendListItem>();
 				binding.Item.BindFriendModerator(this.Menu.FollowerEntries[index], this.Menu.FollowerIcons[index], index, new System.Action<uint>(this.Menu.OnFriendSelected));
 				if (this.Menu.FollowerIcons[index] == null)
@@ -455,7 +453,7 @@ public partial class FriendListMenu : BaseMenu
 			}
 			else
 			{
-				itemObject.SetActive(true);
+				itemObject.SetActive(false);
 				return;
 			}
 		}
@@ -486,16 +484,15 @@ public partial class FriendListMenu : BaseMenu
 		}
 
 		/// <summary>
-		/// Skips follow index 0. Valid rows from 1 up are deactivated, while index 0 and rows past
-		/// the end are activated.
+		/// Valid rows are shown and bound. Rows past the end are hidden.
 		/// </summary>
 		internal void BindFriendSlotFromSecond(int index, GameObject itemObject)
 		{
-			if ((index >= 1) && (index < this.Menu.FollowEntries.Count))
+			if ((index >= 0) && (index < this.Menu.FollowEntries.Count))
 			{
 				FollowItemBinding binding = new FollowItemBinding();
 				binding.Host = this.Menu;
-				itemObject.SetActive(false);
+				itemObject.SetActive(true);
 				binding.Item = itemObject.GetComponent<FriendListItem>();
 				binding.Item.BindFriendPrimary(this.Menu.FollowEntries[index], this.Menu.FollowIcons[index], index, new System.Action<uint>(this.Menu.OnFriendSelected));
 				if (this.Menu.FollowIcons[index] == null)
@@ -505,7 +502,7 @@ public partial class FriendListMenu : BaseMenu
 			}
 			else
 			{
-				itemObject.SetActive(true);
+				itemObject.SetActive(false);
 				return;
 			}
 		}
