@@ -338,7 +338,7 @@ public partial class FriendListMenu : BaseMenu
 
         internal void HideFollowerItemSkipFirst(int i, GameObject target)
         {
-            if (i < 1 || i >= this.Menu.dicFollowList.Count)
+            if (i < 0 || i >= this.Menu.dicFollowList.Count)
             {
                 target.SetActive(false);
             }
@@ -346,7 +346,7 @@ public partial class FriendListMenu : BaseMenu
             {
                 FollowerItemBinding binding = new FollowerItemBinding();
                 binding.Host = this.Menu;
-                target.SetActive(false);
+                target.SetActive(true);
                 binding.Item = target.GetComponent<FriendListItem>();
                 binding.Item.BindFriendAway(this.Menu.dicFollowList[i], this.Menu.targetFollow[i], i, new Action<uint>(this.Menu.OnClickFriendList));
                 if (this.Menu.targetFollow[i] == null)
@@ -401,8 +401,8 @@ public partial class FriendListMenu : BaseMenu
         }
 
         /// <summary>
-        /// Same load sequence, but the friend rows are built from GetFriendRequestData while the
-        /// guard checks GetFriendData.
+        /// Same load sequence, with the friend rows built from GetFriendData, the same source the
+        /// guard checks.
         /// </summary>
         public bool LoadOptionEntries()
         {
@@ -411,11 +411,10 @@ public partial class FriendListMenu : BaseMenu
             if (num == 0)
             {
                 this.Menu.friendCountText = string.Format("option/updateOptionSetting", this.Menu.ctrlSocial.FriendData.Count, UserSession.FriendNumberMax);
-                // The list is skipped when the friend data is empty, even if friend requests
-                // exist.
+                // The list is skipped when the friend data is empty.
                 if (this.Menu.ctrlSocial.GetFriendData().Count != 0)
                 {
-                    this.Menu.dicFriendList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.GetFriendRequestData());
+                    this.Menu.dicFriendList = this.Menu.GetDictionaryValue(this.Menu.ctrlSocial.GetFriendData());
                     this.Menu.m_FollowList.Init(this.Menu.dicFriendList.Count, this.Menu.m_FriendListRectItem, new Action<int, GameObject>(this.SetFriendItem), null, true);
                 }
                 this.Menu.followerCountText = string.Format("option_menu_button_datatakeover", this.Menu.ctrlSocial.FollowerData.Count, UserSession.FollowNumberMax);
@@ -505,9 +504,9 @@ public partial class FriendListMenu : BaseMenu
 
         internal void SetFriendItemBuffered(int i, GameObject target)
         {
-            // Rows at index 0 or past the end are deactivated. Only indices 1..Count-1 are bound
+            // Rows past the end are deactivated. Only indices 0..Count-1 are bound
             // and shown.
-            if (i < 1 || i >= this.Menu.dicFriendList.Count)
+            if (i < 0 || i >= this.Menu.dicFriendList.Count)
             {
                 target.SetActive(false);
             }
