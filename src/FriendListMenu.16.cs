@@ -39,12 +39,12 @@ public partial class FriendListMenu : BaseMenu
 
     private void RenderFollowerItem(int index, GameObject item)
     {
-        if (index < 1 || index >= FollowerItems.Count)
+        if (index < 0 || index >= FollowerItems.Count)
         {
-            item.SetActive(true);
+            item.SetActive(false);
             return;
         }
-        item.SetActive(false);
+        item.SetActive(true);
         // FollowerThumbnails is indexed with the same index as FollowerItems, so the two must stay
         // the same length and order.
         FriendListItem friendListItem = (FriendListItem)item.GetComponent(typeof(FriendListItem));
@@ -104,7 +104,7 @@ public partial class FriendListMenu : BaseMenu
     {
         if (index < 0 || index >= FollowItems.Count)
         {
-            item.SetActive(true);
+            item.SetActive(false);
             return;
         }
         item.SetActive(true);
