@@ -97,7 +97,7 @@ public partial class FriendListMenu : BaseMenu
                 Menu.StopCoroutine(Menu.CreateAppendRoutine(-83, binder.Friends));
                 CurrentResult = Menu.StartCoroutine(Menu.CreatePageRoutineAlt(51, binder.Friends));
                 if (!IsDisposing) {
-                    State = 4;
+                    State = 2;
                 }
 
                 return true;
@@ -203,7 +203,7 @@ public partial class FriendListMenu : BaseMenu
                     CurrentResult = Menu.StartCoroutine(Menu.CreateRefreshRoutine(94, binder.Friends));
                     if (!IsDisposing) {
                         // Stays -1 when disposing, so the following call returns false.
-                        State = 0;
+                        State = 1;
                     }
 
                     return true;
@@ -215,7 +215,7 @@ public partial class FriendListMenu : BaseMenu
                 Menu.StopCoroutine(Menu.CreateAppendRoutine(90, binder.Friends));
                 CurrentResult = Menu.StartCoroutine(Menu.CreatePageRoutineAlt(2, binder.Friends));
                 if (!IsDisposing) {
-                    State = 3;
+                    State = 2;
                 }
 
                 return true;
@@ -298,7 +298,7 @@ public partial class FriendListMenu : BaseMenu
                 Menu.StopCoroutine(Menu.CreateAppendRoutine(-98, binder.Friends));
                 CurrentResult = Menu.StartCoroutine(Menu.CreatePageRoutine(121, binder.Friends));
                 if (!IsDisposing) {
-                    State = 6;
+                    State = 2;
                 }
 
                 return true;
@@ -472,7 +472,7 @@ public partial class FriendListMenu : BaseMenu
                 Menu.StopCoroutine(Menu.CreateAppendRoutine(-117, binder.Friends));
                 CurrentResult = Menu.StartCoroutine(Menu.CreatePageRoutineAlt(-53, binder.Friends));
                 if (!IsDisposing) {
-                    State = 5;
+                    State = 2;
                 }
 
                 return true;
@@ -543,7 +543,7 @@ public partial class FriendListMenu : BaseMenu
                 Menu.StopCoroutine(Menu.CreateAppendRoutine(8, binder.Friends));
                 CurrentResult = Menu.StartCoroutine(Menu.CreatePageRoutineAlt(77, binder.Friends));
                 if (!IsDisposing) {
-                    State = 8;
+                    State = 2;
                 }
 
                 return true;
