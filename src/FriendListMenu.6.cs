@@ -492,8 +492,8 @@ public partial class FriendListMenu : BaseMenu
             }
 
             /// <summary>
-            /// Counts from 0 and shows every row; the row is bound as busy but a null portrait is
-            /// filled later through the away handler.
+            /// Counts from 0 and shows every row; the row is bound as busy and a null portrait is
+            /// filled later through the busy handler.
             /// </summary>
             internal void BindPortraitRowFromZeroShowOutsideShowInside3(int index, GameObject item)
             {
@@ -510,7 +510,7 @@ public partial class FriendListMenu : BaseMenu
                     anon_obj.Row = item.GetComponent<FriendListItem>();
                     anon_obj.Row.BindFriendBusy(this.Friends[index], this.Populator.Menu.FriendPortraits[index], index, new System.Action<uint>(this.Populator.Menu.OnFriendSelected));
                     if (this.Populator.Menu.FriendPortraits[index] == null)
-                        this.Populator.Menu.PortraitsLoaded += new System.Action(anon_obj.ApplyPortraitAway);
+                        this.Populator.Menu.PortraitsLoaded += new System.Action(anon_obj.ApplyPortraitBusy);
                 }
             }
         }
