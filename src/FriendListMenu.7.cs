@@ -43,7 +43,7 @@ public partial class FriendListMenu : BaseMenu
 		{
 			if (index < 0 || index >= friends.Count)
 			{
-				item.SetActive(true);
+				item.SetActive(false);
 				return;
 			}
 			item.SetActive(true);
@@ -66,12 +66,12 @@ public partial class FriendListMenu : BaseMenu
 	{
 		KJOLOODGDJM(OAPPIEGFOKL, delegate(int index, GameObject item)
 		{
-			if (index < 1 || index >= friends.Count)
+			if (index < 0 || index >= friends.Count)
 			{
 				item.SetActive(false);
 				return;
 			}
-			item.SetActive(false);
+			item.SetActive(true);
 			FriendListItem component = item.GetComponent<FriendListItem>();
 			component.BindFriendModerator(friends[index], followerSprites[index], index, OpenUserProfile);
 			if (followerSprites[index] == null)
@@ -112,7 +112,7 @@ public partial class FriendListMenu : BaseMenu
 		{
 			if (index < 0 || index >= friends.Count)
 			{
-				item.SetActive(true);
+				item.SetActive(false);
 				return;
 			}
 			item.SetActive(true);
