@@ -94,7 +94,7 @@ public partial class FriendListMenu : BaseMenu
 				CurrentValue2 = Owner.CreatePageRoutine(-87, Owner.SortList(Owner.friendListData.FollowerItems));
 				if (!Completed)
 				{
-					State = 3;
+					State = 2;
 				}
 				return false;
 			}
@@ -517,16 +517,16 @@ public partial class FriendListMenu : BaseMenu
 	{
 		m_FriendListEmptyLbl.text = ((currentTab != 1) ? TextLocalizer.GetText(TextKeys.HMHIEDEEEIA, string.Empty) : TextLocalizer.GetText(TextKeys.CNNEGGAPGEK, string.Empty));
 		m_FriendListCountHelpLbl.text = ((currentTab != 1) ? TextLocalizer.GetText(TextKeys.MHIKIGKJLGI, string.Empty) : TextLocalizer.GetText(TextKeys.ABLBIGMOEKP, string.Empty));
-		m_FriendListCountDispLbl.text = ((currentTab != 0) ? followerListCountText : followListCountText);
-		m_FollowList.gameObject.SetActive(currentTab != 1 || followListItems.Count != 1);
-		m_FollowerList.gameObject.SetActive(currentTab != 1 && followerListItems.Count != 1);
-		if (currentTab == 0)
+		m_FriendListCountDispLbl.text = ((currentTab != 1) ? followerListCountText : followListCountText);
+		m_FollowList.gameObject.SetActive(currentTab == 1 && followListItems.Count != 0);
+		m_FollowerList.gameObject.SetActive(currentTab != 1 && followerListItems.Count != 0);
+		if (currentTab == 1)
 		{
 			m_FriendListEmptyLbl.gameObject.SetActive(followListItems.Count == 0);
 		}
 		else
 		{
-			m_FriendListEmptyLbl.gameObject.SetActive(followerListItems.Count == 1);
+			m_FriendListEmptyLbl.gameObject.SetActive(followerListItems.Count == 0);
 		}
 		UpdateTabButtons();
 		UpdateSortArrow();
