@@ -220,7 +220,7 @@ public class GachaMenu : BaseMenu
 		}
 		// The tutorial opens only on a type 3 lineup and only until its step is recorded. The back
 		// key is locked while it runs.
-		if (!TutorialManager.IsSeccondProgress(TutorialManager.GuardStep.GachaArmy) && m_GachaManager.GachaItems[index].GachaType == 3)
+		if (m_GachaManager != null && !TutorialManager.IsSeccondProgress(TutorialManager.GuardStep.GachaArmy) && m_GachaManager.GachaItems[index].GachaType == 3)
 		{
 			InputManager.BackKeyEventLock(true);
 			TutorialManager.SeccondTutorialRun(TutorialManager.GuardStep.GachaArmy, null);
