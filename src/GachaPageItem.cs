@@ -389,12 +389,12 @@ public class GachaPageItem : MonoBehaviour
 			{
 				if (m_UnionDisChargePopups[i] != null)
 				{
+					int index = i;
 					m_UnionDisChargePopups[i].DisChargeThumnailResource(delegate
 					{
-						// The lambda captures the loop variable i itself, and by the time a
-						// callback runs i may have moved on. Each callback then reads whatever
-						// slot i names at that moment, not the slot it was made for.
-						UnityEngine.Object.Destroy(m_UnionDisChargePopups[i].gameObject, 0.1f);
+						// The lambda captures a per-iteration copy of the index, so each callback
+						// reads the slot it was made for.
+						UnityEngine.Object.Destroy(m_UnionDisChargePopups[index].gameObject, 0.1f);
 					});
 				}
 			}
