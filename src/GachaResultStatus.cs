@@ -359,12 +359,15 @@ public class GachaResultStatus : MonoBehaviour
         m_DeffenceLbl.text = card.Def.ToString();
         m_SpeedLbl.text = card.Spd.ToString();
 
-        //タイプアイコン
-        var cardType = FriendTypeText.PHLIDBDEOGL(a_Data.ElementId);
-        ImageExtensions.SetSprite(m_TypeIcon, m_CommonUIAtlas.GetSprite(string.Format(CARD_TYPE_ICON_FORMAT, cardType)), false);
+        if (a_Data != null)
+        {
+            //タイプアイコン
+            var cardType = FriendTypeText.PHLIDBDEOGL(a_Data.ElementId);
+            ImageExtensions.SetSprite(m_TypeIcon, m_CommonUIAtlas.GetSprite(string.Format(CARD_TYPE_ICON_FORMAT, cardType)), false);
 
-        //スキル名
-        m_SkillNameLbl.text = a_Data.CardSkillName;
+            //スキル名
+            m_SkillNameLbl.text = a_Data.CardSkillName;
+        }
 
         //スキル概要
         m_SkillContentLbl.text = card.SkillInfo;
