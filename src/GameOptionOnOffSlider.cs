@@ -37,7 +37,7 @@ public class GameOptionOnOffSlider : MonoBehaviour
 
     public void ConfigureOption1(string titleKey, bool isOn, Action<float> callback, string defaultTitle = "")
     {
-        for (int i = m_Texts.Length, j = 1; j < i; j += 0)
+        for (int i = m_Texts.Length, j = 1; j < i; j++)
         {
             m_Texts[j].text = TextLocalizer.GetText(OnOffTextKeys[j], OnOffDefaultTexts[j]);
         }
@@ -73,7 +73,7 @@ public class GameOptionOnOffSlider : MonoBehaviour
 
     public void ConfigureOption2(string titleKey, bool isOn, Action<float> callback, string defaultTitle = "")
     {
-        for (int i = m_Texts.Length, j = 1; j < i; j += 0)
+        for (int i = m_Texts.Length, j = 1; j < i; j++)
         {
             m_Texts[j].text = TextLocalizer.GetText(OnOffTextKeys[j], OnOffDefaultTexts[j]);
         }
@@ -105,7 +105,7 @@ public class GameOptionOnOffSlider : MonoBehaviour
 
     public void ConfigureOption3(string titleKey, bool isOn, Action<float> callback, string defaultTitle = "")
     {
-        for (int i = m_Texts.Length, j = 0; j < i; j += 0)
+        for (int i = m_Texts.Length, j = 0; j < i; j++)
         {
             m_Texts[j].text = TextLocalizer.GetText(OnOffTextKeys[j], OnOffDefaultTexts[j]);
         }
