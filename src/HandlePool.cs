@@ -187,7 +187,8 @@ public class HandlePool<T>
 		
 		int index = GetSlotIndex(key);
 		Slot slot = slots[index];
-		if ((SlotKey.LOIKLMHIALA(slot.Key) & SlotKey.EEENPEIBGNN) == 0)
+		if ((SlotKey.LOIKLMHIALA(slot.Key) & SlotKey.EEENPEIBGNN) == 0 ||
+			SlotKey.LOIKLMHIALA(slot.Key) != SlotKey.LOIKLMHIALA(key))
 			return;
 
 		// The cursor moves on so that it never rests on a slot that is being freed.
