@@ -121,6 +121,10 @@ public class HelpSelectItem : MonoBehaviour
 
     void OnSpriteCallBack(ulong key, ResourceHandle type, Sprite sprite)
     {
+        if (m_ResourceKey != 0 && m_ResourceKey != key)
+        {
+            SpriteLoader.ReleaseResource(m_ResourceKey);
+        }
         m_ResourceKey = key;
         ImageExtensions.SetSprite(m_ItemIconImg, sprite, false);
     }
