@@ -69,9 +69,21 @@ public class LoginBonusGroup : MonoBehaviour
 
         for (int i = 0; i < this.m_ItemList.Count; ++i)
         {
+            if (BonusInfo.Letters[i] == null)
+            {
+                --Loadcnt;
+                continue;
+            }
             this.m_ItemList[i].LoadResource(() => --Loadcnt);
         }
-        this.m_LastItem.LoadResource(() => --Loadcnt);
+        if (BonusInfo.Letters[BonusInfo.Letters.Count - 1] == null)
+        {
+            --Loadcnt;
+        }
+        else
+        {
+            this.m_LastItem.LoadResource(() => --Loadcnt);
+        }
 
         yield return new WaitWhile(() => (Loadcnt > 0));
 

@@ -207,6 +207,22 @@ public class SocialTests : IDisposable
 		}
 	}
 
+	// A bonus sheet with days without a reward (null in its rewards) shows them as empty cells: the group's icon
+	// loads still end, so the login bonus screen goes on.
+	[Fact]
+	public void LoginBonusDaysWithoutARewardLetTheIconLoadsEnd()
+	{
+		using (var server = StartAtTitle())
+		{
+			var sheet = new Dictionary<string, object> { ["login_count"] = 1L, ["message"] = "Day 1", ["rewards"] = new List<object> { null, null } };
+			LoginBonusGroup group = UnityEngine.Object.Instantiate(Resources.Load<LoginBonusGroup>("LoginBonusGroup"));
+			group.Init(new BonusData(sheet), BonusContext.Normal);
+			bool loaded = false;
+			group.LoadResources(() => loaded = true);
+			Assert.True(EngineHost.RunUntil(() => loaded, 5));
+		}
+	}
+
 	// The main menu's mission button (beginner missions): LoadMenu(MissionBeginner) -> mission/beginnerMissionList
 	// with the states the server works out; a cleared mission's button -> mission/receiveBeginnerMissionReward.
 	[Fact]
