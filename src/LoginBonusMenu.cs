@@ -69,6 +69,7 @@ public partial class LoginBonusMenu : BaseMenu {
 	private void ReleaseCachedSprite() {
 		if (cachedSprite != null) {
 			SpriteLoader.ReleaseResource(cachedSpriteId);
+			cachedSprite = null;
 		}
 	}
 
