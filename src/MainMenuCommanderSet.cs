@@ -221,12 +221,14 @@ public class MainMenuCommanderSet : MonoBehaviour
 
 		if (null != m_StoryChara)
         {
-            // ran indexes charaMessages even when the text came from m_DefaultSerif, so this
-            // assumes charaMessages has at least as many entries as the list the index was drawn
-            // from.
-            m_StoryChara.SetForm(charaMessages[ran].Index, true);
+            // ran indexes charaMessages even when the text came from m_DefaultSerif, so the form
+            // and face are only set when charaMessages has an entry at that index.
+            if (ran < charaMessages.Count)
+            {
+                m_StoryChara.SetForm(charaMessages[ran].Index, true);
 
-			m_StoryChara.SetFace(charaMessages[ran].Variant);
+                m_StoryChara.SetFace(charaMessages[ran].Variant);
+            }
 			
 			m_StoryChara.StartEyeWink();
 		}
@@ -239,7 +241,7 @@ public class MainMenuCommanderSet : MonoBehaviour
 		}
 
 		//ボイスファイル名があれば
-		if (!string.IsNullOrEmpty(charaMessages[ran].SecondaryText))
+		if (ran < charaMessages.Count && !string.IsNullOrEmpty(charaMessages[ran].SecondaryText))
 		{
 			//音声全て停止
 			SoundManager.StopAllVoice();

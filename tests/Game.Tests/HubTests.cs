@@ -59,6 +59,22 @@ public class HubTests : IDisposable
 		}
 	}
 
+	// A leader with no lines of its own says one of the default lines when tapped.
+	[Fact]
+	public void LeaderWithoutLinesSaysADefaultLineWhenTapped()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()) { NewUserTutorialProgress = 999999 })
+		{
+			server.LeaderLines.Clear();
+			server.Start();
+			MainMenu menu = GameHost.BootToMainMenu(server.Port, "Aoi");
+			GameHost.ClosePopups();
+			MainMenuCommanderSet leader = Field<MainMenuCommanderSet>(menu, "m_CommanderSet");
+			leader.OnClickChara();
+			Assert.Contains(Field<Text>(leader, "m_CommanderSeriflbl").text, Field<string[]>(leader, "m_DefaultSerif"));
+		}
+	}
+
 	[Fact]
 	public void NewsItemReadLosesItsBadgeOnTheNextList()
 	{
