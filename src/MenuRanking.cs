@@ -213,10 +213,10 @@ public partial class MenuRanking : BaseMenu
 						{
 							 // Moving up requests a page of APIRANKINGNUM (150) records ending
 							 // just above the current top. Example: band Start 1, top RecordId 400
-							 // gives request 250. The subtraction is unsigned, so when top
-							 // RecordId is below 150 it wraps to a huge value, the comparison
-							 // fails and Start is used instead.
-							 recordID = m_UserDataList[0].RecordId - APIRANKINGNUM < GetNowSort().Start ? 
+							 // gives request 250. The check adds to Start instead of subtracting
+							 // from the unsigned RecordId, so nothing wraps; when fewer than 150
+							 // records lie above the top, Start is used instead.
+							 recordID = m_UserDataList[0].RecordId > GetNowSort().Start + APIRANKINGNUM ? 
 								m_UserDataList[0].RecordId - APIRANKINGNUM : GetNowSort().Start;
 						}
 						else
