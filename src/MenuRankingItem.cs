@@ -68,6 +68,9 @@ public class MenuRankingItem : MonoBehaviour
     /// <summary>素材リンク解除用のキー.</summary>
     private List<ulong> m_uKeyList = new List<ulong>();
 
+    /// <summary>生成済みのカードサムネ.</summary>
+    private BattleCardThum m_CreatedCard;
+
 	#endregion.
 
 	#region method.
@@ -120,16 +123,24 @@ public class MenuRankingItem : MonoBehaviour
 		m_Arrow.color = col;
 
 		// サムネ生成.
+		if( m_CreatedCard != null)
+		{
+			Destroy( m_CreatedCard.gameObject);
+		}
 		BattleCardThum card = Instantiate( m_Card);
+		m_CreatedCard = card;
 		NumberFormatter.SetParent( m_CardPare, card.gameObject);
 
 		// サムネ読込.
 		StartCoroutine( SpriteLoader.LoadSpriteByIdCached( data.MstCardId, ( uKey, handle, thumbSprite) =>
 		{
-			card.Init( thumbSprite, false, UserSession.GetCardSkillCount( data.MstCardId), data.MstCardId, data.UserId, 0, ( customId, userId) =>
+			if( card != null)
 			{
-				UserSession.OpenUserCardDetail( customId, userId, SceneId.MenuRanking, null, null);
-			}, 1, 0, null);
+				card.Init( thumbSprite, false, UserSession.GetCardSkillCount( data.MstCardId), data.MstCardId, data.UserId, 0, ( customId, userId) =>
+				{
+					UserSession.OpenUserCardDetail( customId, userId, SceneId.MenuRanking, null, null);
+				}, 1, 0, null);
+			}
 
             // The key is stored only after loading, so OnDestroy can release this sprite.
             m_uKeyList.Add(uKey);
