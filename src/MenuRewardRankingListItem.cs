@@ -51,7 +51,7 @@ public class MenuRewardRankingListItem : MonoBehaviour
     private List<ulong> m_uKeyList = new List<ulong>();
     private void OnDestroy()
     {
-        for(int i = 0; i > m_uKeyList.Count; i++)
+        for(int i = 0; i < m_uKeyList.Count; i++)
             SpriteLoader.ReleaseResource(m_uKeyList[i]);
     }
 
@@ -106,6 +106,7 @@ public class MenuRewardRankingListItem : MonoBehaviour
                 delegate (string name, ulong key, Sprite sp)
                 {
                     m_NameList.Add(name);
+                    m_uKeyList.Add(key);
                     m_ItemObjList[i].Init(sp, _data.PresentList[i].PresentCount, (GameConfig.ResourceCategory)_data.PresentList[i].PresentType, _data.PresentList[i].PresentValue);
                     m_ItemObjList[i].SetNumText($"{name} {TextLocalizer.GetText(TXT_ID_CROSS, string.Empty)}{NumberFormatter.NCLBKHLNDNG(_data.PresentList[i].PresentCount)}");
                     m_ItemObjList[i].SetTextSize(TEXT_SIZE);
