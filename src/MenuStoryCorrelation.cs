@@ -101,9 +101,8 @@ public partial class MenuStoryCorrelation : BaseMenu
 
 		// キャラ相関データのリストとしてData取得.
 		m_Data = _ret.ReadObjectList<MasterDataRecord3>( "deckName" );
-		// Index 0 gets no header icon; icons are created for entries 1 and up, each initialised
-		// with its data index.
-		for( int i = 1; i < m_Data.Count; i++ )
+		// Icons are created for every entry, each initialised with its data index.
+		for( int i = 0; i < m_Data.Count; i++ )
 		{
 			ArmyIcon purpose = Instantiate( m_Icon );
 			NumberFormatter.AddChild( m_HederArmyGroup.gameObject, purpose.gameObject );
@@ -152,9 +151,8 @@ public partial class MenuStoryCorrelation : BaseMenu
 			if( master == null )
 			{
 				XDebug.ChangeLevel( XDebug.Level.Exception, "ERROR! CorrelationTable not find id:" + charaID );
-				// This stops loading for every remaining entry too, so those ids never reach
-				// m_CharaDataDic.
-				yield break; // nullを返したくないからbreak
+				// Only this entry is skipped; its id never reaches m_CharaDataDic.
+				continue; // nullを返したくないからスキップ
 			}
 			CharaData charaData = new CharaData();
 			charaData.Master = master;
@@ -211,6 +209,7 @@ public partial class MenuStoryCorrelation : BaseMenu
 		if( op == null )
 		{
 			XDebug.OpenMessageBox( XDebug.Level.Critical, "Stand preview load error!" );
+			if( callback != null ) { callback( null ); }
 			yield break; // nullを返したくないからbreak
 		}
 		yield return XAssetBundleManager.WaitForOperation(op);
@@ -255,6 +254,7 @@ public partial class MenuStoryCorrelation : BaseMenu
 		if( op == null )
 		{
 			XDebug.ChangeLevel( XDebug.Level.Exception, "XAssetBundleLoadTextureOperationCache is null assetName:" + assetName );
+			if( callback != null ) { callback( null ); }
 			yield break; // nullを返したくないからbreak
 		}
 		yield return XAssetBundleManager.WaitForOperation(op);
