@@ -28,6 +28,12 @@ public class MissionMenuBeginner : MissionMenuBase
         //ミッション一覧情報取得（初期化前に情報取得）
         yield return ReqMissionList();
 
+        if (missionList == null)
+        {
+            ScreenManager.FadeIn(() => { });
+            yield break;
+        }
+
         if (m_BGImage.sprite == null)
             yield return Api.DLWebTexture(missionList.SubRecord.Label, (Texture2D tex) =>
             {
