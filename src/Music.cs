@@ -197,8 +197,8 @@ public class Music : MonoBehaviour
 			return;
 		}
 		// This uses a 0–1 scale, not bgmVolume.
-		bgmPlayer.SetVolume(1f - rate);
-		prevBgmPlayer.SetVolume(rate);
+		bgmPlayer.SetVolume(rate);
+		prevBgmPlayer.SetVolume(1f - rate);
 	}
 
 	public uint PlayVoice(string cueName, SoundManager.VoiceCallback callback, bool loop = false)
@@ -306,7 +306,10 @@ public class Music : MonoBehaviour
 		if (bindStatus == BindStatus.End)
 		{
 			CriFsBinder.Unbind(bindId);
-			binder.Dispose();
+			if (binder != null)
+			{
+				binder.Dispose();
+			}
 		}
 		if (!string.IsNullOrEmpty(cueSheetName))
 		{
