@@ -85,7 +85,7 @@ public class MusicPlayer : MonoBehaviour
             CriAtomExAcb Acb = CriAtom.GetAcb(source.cueSheet);
             CriAtomEx.CueInfo Info;
 
-            if (Acb.GetCueInfo(path, out Info))
+            if (null != Acb && Acb.GetCueInfo(path, out Info))
             {
                 return (long)(Info.length);
             }
