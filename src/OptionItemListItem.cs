@@ -59,7 +59,7 @@ public class OptionItemListItem : MonoBehaviour
 	{
 		if (m_RewardItemInst == null)
 		{
-			m_RewardItemInst = Object.Instantiate(m_RewardItem);
+			m_RewardItemInst = Object.Instantiate(m_RewardItem, m_rctItemIcon.parent, false);
 			NumberFormatter.SetGameobjectLayer(base.gameObject, m_RewardItemInst.gameObject);
 			m_RewardItemInst.transform.localPosition = m_rctItemIcon.localPosition;
 			RectTransform component = m_RewardItemInst.GetComponent<RectTransform>();
