@@ -58,6 +58,10 @@ public class PagingScroll :
         {
             StopCoroutine(centeringCoroutine);
         }
+        if (moveCoroutine != null)
+        {
+            StopCoroutine(moveCoroutine);
+        }
     }
 
     public void OnEndDrag(PointerEventData eventData)
@@ -67,7 +71,7 @@ public class PagingScroll :
 
     public void SetPage(int page)
     {
-        page = Mathf.Clamp(page, 0, PageCount - 1);
+        page = Mathf.Clamp(page, 0, Mathf.Max(PageCount - 1, 0));
         Content.anchoredPosition = GetPagePosition(page);
         CurrentPage = page;
         if (PageChanged != null)
