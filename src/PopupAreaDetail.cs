@@ -123,7 +123,7 @@ public class PopupAreaDetail : PopupBase
         {
             var list = m_AppearEnemyItem;
             for (int i = list.Count - 1; i >= 0; --i)
-                Object.Destroy(list[i]);
+                Object.Destroy(list[i].gameObject);
 
             if (onClosed != null)
             {
