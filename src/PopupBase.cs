@@ -161,8 +161,8 @@ public abstract partial class PopupBase : MonoBehaviour
 			{
 				m_TapGuard.SetActive(false);
 			}
-			// A reused popup keeps zero scale until the next OpenAnimation sets it again.
-			m_Root.localScale = Vector3.zero;
+			// A reused popup keeps zero width and height until the next OpenAnimation sets it again.
+			m_Root.localScale = new Vector3(0f, 0f, m_Root.localScale.z);
 			// Closed is raised here only on reuse; a destroyed popup raises it from OnDestroy
 			// instead.
 			if (Closed != null)
