@@ -68,8 +68,8 @@ public class PopupEventRule : PopupBase
 		base.OpenEnd();
 		if (m_FlickPossibleRangeTrans != null)
 		{
-			Vector3 min = new Vector3(m_FlickPossibleRangeTrans.localPosition.x - m_FlickPossibleRangeTrans.sizeDelta.x / 2f, m_FlickPossibleRangeTrans.localPosition.y - m_FlickPossibleRangeTrans.sizeDelta.y / 2f, 0f);
-			Vector3 max = new Vector3(m_FlickPossibleRangeTrans.localPosition.x + m_FlickPossibleRangeTrans.sizeDelta.x / 2f, m_FlickPossibleRangeTrans.localPosition.y + m_FlickPossibleRangeTrans.sizeDelta.y / 2f, 0f);
+			Vector3 min = new Vector3(m_FlickPossibleRangeTrans.rect.xMin, m_FlickPossibleRangeTrans.rect.yMin, 0f);
+			Vector3 max = new Vector3(m_FlickPossibleRangeTrans.rect.xMax, m_FlickPossibleRangeTrans.rect.yMax, 0f);
 			// Converts the range rect's corners into screen space so they can be compared with
 			// touch positions; a 200x100 rect centered at the origin spans -100..100 by -50..50
 			// locally.
