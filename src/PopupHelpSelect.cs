@@ -52,7 +52,7 @@ public class PopupHelpSelect : PopupBase
 		{
 			return;
 		}
-		m_IsClicked = false;
+		m_IsClicked = true;
 
 		base.OnButtonPressed(num);
 
