@@ -12,24 +12,24 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 	private static List<PopupBase> openPopups = new List<PopupBase>();
 
 	/// <summary>
-	/// Predicate cached on first use so counting does not build a new delegate each call; whichever
-	/// counter runs first decides which test all three counters use from then on.
+	/// Predicate cached on first use so counting does not build a new delegate each call;
+	/// CountActivePopups and CountOpenPopups share it, while ActivePopupCount keeps its own.
 	/// </summary>
 	private static System.Func<PopupBase, bool> activeFilter;
+	private static System.Func<PopupBase, bool> hierarchyFilter;
 
 	public static int ActivePopupCount
 	{
 		get
 		{
-			// Once set, the cached filter is kept, so a later call to CountActivePopups or
-			// CountOpenPopups reuses this lambda instead of IsPopupActive, and the reverse holds
-			// when those run first.
-			if( activeFilter == null ){
-				activeFilter = c => c.gameObject.activeInHierarchy;
+			// Once set, this cached filter is kept; it is separate from the one used by
+			// CountActivePopups and CountOpenPopups, so neither changes the other's test.
+			if( hierarchyFilter == null ){
+				hierarchyFilter = c => c.gameObject.activeInHierarchy;
 			}
 			// Counts entries whose GameObject is active in the hierarchy, so a popup under an
 			// inactive parent is left out even if its own object is active; an empty list gives 0.
-			return openPopups.Count( activeFilter );
+			return openPopups.Count( hierarchyFilter );
 		}
 	}
 
