@@ -92,10 +92,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 	/// </summary>
 	public static void ForceCloseAllPopupsSkipFirst() {
 		for (int index = 1; index < openPopups.Count; ) {
+			int count = openPopups.Count;
 			// Null slots are skipped rather than removed, so the list can hold destroyed or
 			// cleared entries.
 			if (null != openPopups[index]) {
 				openPopups[index].OnForcedClose();
+			}
+			if (openPopups.Count == count) {
+				index++;
 			}
 		}
 	}
@@ -203,8 +207,12 @@ public partial class PopupManager : CommonBehaviour<PopupManager> {
 	/// </summary>
 	public static void ForceCloseAllPopups() {
 		for (int index = 0; index < openPopups.Count; ) {
+			int count = openPopups.Count;
 			if (null != openPopups[index]) {
 				openPopups[index].OnForcedClose();
+			}
+			if (openPopups.Count == count) {
+				index++;
 			}
 		}
 	}
