@@ -505,14 +505,14 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		}
 
 		/// <summary>
-		/// The array holds one element. Its slot 0 is assigned twice, and the value written last is
-		/// the one passed on.
+		/// The array holds two elements. Slot 0 holds FirstOption and slot 1 holds SecondOption
+		/// when it is passed on.
 		/// </summary>
 		internal void ShowTextureOptionPopup(PopupManager p)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("_MainTex", p, true);
-			string[] labels = new string[1] { FirstOption };
-			labels[0] = SecondOption;
+			string[] labels = new string[2] { FirstOption, null };
+			labels[1] = SecondOption;
 			Popup.ShowFourButtonMenu(Title, Message, OnSelect, labels);
 			openPopups.Add(Popup);
 		}
@@ -532,13 +532,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		}
 
 		/// <summary>
-		/// In the three-slot array, only slot 1 is non-null when the popup opens. That slot ends up
-		/// with SecondOption.
+		/// In the three-slot array, slot 0 holds FirstOption and slot 1 holds SecondOption when the
+		/// popup opens.
 		/// </summary>
 		internal void ShowKindPopup(PopupManager p)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("kind", p, false);
-			string[] labels = new string[3] { null, FirstOption, null };
+			string[] labels = new string[3] { FirstOption, null, null };
 			labels[1] = SecondOption;
 			Popup.ShowFourButtonMenuAlt(Title, Message, OnSelect, labels);
 			openPopups.Add(Popup);
@@ -573,21 +573,21 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("voice_delete_complete", p, true);
 			string[] labels = new string[6] { FirstOption, null, null, null, null, null };
-			labels[0] = SecondOption;
+			labels[1] = SecondOption;
 			Popup.Open(Title, Message, OnSelect, labels);
 			openPopups.Add(Popup);
 		}
 
 		/// <summary>
-		/// The seven-slot array starts all null, and only slot 0 receives a value before it is
-		/// passed on.
+		/// The seven-slot array starts all null, and only slots 0 and 1 receive values before it
+		/// is passed on.
 		/// </summary>
 		internal void ShowOffPopup(PopupManager p)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("off", p, true);
 			string[] labels = new string[7];
 			labels[0] = FirstOption;
-			labels[0] = SecondOption;
+			labels[1] = SecondOption;
 			Popup.Open(Title, Message, OnSelect, labels);
 			openPopups.Add(Popup);
 		}
@@ -604,7 +604,7 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("userDeckDataList", p, false);
 			string[] labels = new string[2] { FirstOption, null };
-			labels[0] = SecondOption;
+			labels[1] = SecondOption;
 			Popup.Open(Title, Message, OnSelect, labels);
 			openPopups.Add(Popup);
 		}
@@ -655,8 +655,8 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 		internal void ShowFirstRewardsPopup(PopupManager p)
 		{
 			Popup = InstantiatePopup<PopupMultiSelect>("first_rewards", p, true);
-			string[] labels = new string[1] { FirstOption };
-			labels[0] = SecondOption;
+			string[] labels = new string[2] { FirstOption, null };
+			labels[1] = SecondOption;
 			Popup.ShowFourButtonMenu(Title, Message, OnSelect, labels);
 			openPopups.Add(Popup);
 		}
