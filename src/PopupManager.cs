@@ -70,9 +70,9 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
 
     public static void CloseAllPopups()
     {
-        // The index never advances, so this loop ends only once openPopups is empty. Each
-        // OnForcedClose call must therefore remove its own entry from the list.
-        for (int i = 0; i < openPopups.Count; i += 0)
+        // Walks the list from the end, so entries that OnForcedClose removes at once do not shift
+        // the ones still to visit. Null entries are skipped, not removed.
+        for (int i = openPopups.Count - 1; i >= 0; i = Math.Min(i, openPopups.Count) - 1)
         {
             if (null != openPopups[i])
             {

@@ -122,6 +122,19 @@ public class ShopTests : IDisposable
 		}
 	}
 
+	// The purchase flow's restore and retry close every popup (PopupManager.CloseAllPopups): with the list
+	// open the call returns and the list closes.
+	[Fact]
+	public void ClosingAllPopupsReturnsAndClosesTheOpenList()
+	{
+		using (var server = Server())
+		{
+			PopupShopList list = OpenShop(Boot(server), 3);
+			Assert.True(System.Threading.Tasks.Task.Run(PopupManager.CloseAllPopups).Wait(5000));
+			Assert.True(EngineHost.RunUntil(() => list == null, 10));
+		}
+	}
+
 	// Paid settlements this month at the 16-19 band's limit: shop/top's over flag, the limit popup, no list.
 	[Fact]
 	public void UserPastTheBandsMonthlyLimitGetsTheLimitPopupAndNoList()
