@@ -104,6 +104,10 @@ public class PopupOptionSns : PopupBase
 		{
 			OnLineAction();
 		};
+		buttonCallbackDic[PopupButton.OK] = delegate
+		{
+			Close();
+		};
 		// Status None means no reward is offered; otherwise the contents show whether it was
 		// already received.
 		if (data.Status == ShareRewardInfo.ShareRewardStatus.None)
