@@ -31,9 +31,9 @@ public class PopupRankingSort : PopupBase
     public void Open(RankingListPage info, int selectIndex, Action<int> callback)
     {
         this.m_OnClose = callback;
-        // Height is one row plus spacing for an odd option count and zero for an even one, e.g. 5
-        // options with cell 80 and spacing 10 give 90, 4 options give 0.
-        float y = (float)((info.Options.Count % 2) * (this.m_Grid.cellSize.y + this.m_Grid.spacing.y));
+        // Height is one row plus spacing per two options, rounded up, e.g. 5
+        // options with cell 80 and spacing 10 give 270, 4 options give 180.
+        float y = (float)((info.Options.Count / 2 + info.Options.Count % 2) * (this.m_Grid.cellSize.y + this.m_Grid.spacing.y));
         this.m_RectTra.sizeDelta = new Vector2(this.m_RectTra.sizeDelta.x, y);
         for (int i = 0; i < info.Options.Count; i++)
         {
