@@ -63,17 +63,17 @@ public class PopupShopList : PopupBase {
 		// Both legal buttons are hidden only while the server environment is InReview.
 		this.m_SettlementBtn.SetActive(UserSession.CurrentEnvironment != ServerEnvironment.InReview);
 		this.m_SpecifiedCommercialBtn.SetActive(UserSession.CurrentEnvironment != ServerEnvironment.InReview);
-		// With no items, neither callback is stored, so closing reports nothing, but the popup
+		// With no items, the buy callback is not stored, but the popup
 		// still opens empty.
+		this.onClose = onClosePopup;
 		if (items != null && items.Count != 0)
 		{
-			this.onClose = onClosePopup;
 			this.onBuy = onBuyItem;
 			this.itemSprites = new Sprite[items.Count];
 			yield return this.LoadItemSprites(items);
-			if (banners != null)
+			if (banners != null && banners.Count != 0)
 			{
-				// Only the first banner is shown. A non-null but empty list throws here.
+				// Only the first banner is shown. An empty list shows no banner.
 				yield return this.LoadBanner(banners[0]);
 			}
 			ComponentPool<ShopItem> pool = new ComponentPool<ShopItem>(this.m_ShopItem, items.Count, this.m_ItemRoot.transform, false);
