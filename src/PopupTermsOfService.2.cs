@@ -182,7 +182,7 @@ public partial class PopupTermsOfService : PopupBase
 	public void ToggleCheckAndYes()
 	{
 		SoundManager.PlaySE(0u, true);
-		m_CheckBox.IsOn = m_CheckBox.IsOn == true;
+		m_CheckBox.IsOn = !m_CheckBox.IsOn;
 		m_YesButtonSwitchObject.IsOn = !m_YesButtonSwitchObject.IsOn;
 	}
 
