@@ -52,6 +52,9 @@ public class PresentBoxListItem : MonoBehaviour {
     /// <summary>ボタンアクション</summary>
     private Action<uint> m_BtnAction = null;
 
+    /// <summary>アイコン設定コルーチン</summary>
+    private Coroutine m_IconCoroutine = null;
+
     //============================================================
     // MonoBehaviour methods
 
@@ -104,7 +107,9 @@ public class PresentBoxListItem : MonoBehaviour {
         m_ButtonText.text = TextLocalizer.GetText(TEXT_BTN, string.Empty);
 
         //アイコン設定
-        StartCoroutine(SetRewardIcon(data));
+        if (m_IconCoroutine != null)
+            StopCoroutine(m_IconCoroutine);
+        m_IconCoroutine = StartCoroutine(SetRewardIcon(data));
     }
 
     /// <summary>
@@ -118,7 +123,7 @@ public class PresentBoxListItem : MonoBehaviour {
             yield return null;
 
         // Runs only after the sprite is non-null; until then the coroutine polls every frame, and
-        // if Set is called again a second coroutine runs alongside the first.
+        // if Set is called again the earlier coroutine is stopped before a new one starts.
         m_PresentIcon.Init(data.sprIcon, 0, data.ePresentType, data.presetnId);
         // The localized format takes the name as {0} and the count as {1}.
         m_TxtName.text = string.Format(TextLocalizer.GetText(TEXT_NAME_FORMAT, string.Empty), data.txtName, data.txtCount);
