@@ -74,10 +74,9 @@ public partial class ProfilePageMenu : BaseMenu
 			flag = true;
 		}
 		ImageExtensions.SetSprite(m_UserProfileUI.m_UserNameChangeBtnImg, m_CommonUIAtlas.GetSprite(string.Format("gacha_consume_item_pt", flag ? "Etc" : "charaList")), false);
-		// A true flag gives the label the grey (80,80,80) colour and also leaves the button
-		// enabled.
+		// A true flag gives the label the grey (80,80,80) colour and also disables the button.
 		m_UserProfileUI.m_UserNameChangeBtnlbl.color = (flag ? DisabledColor : DisabledButtonColor);
-		m_UserProfileUI.m_UserNameChangeBtn.enabled = flag;
+		m_UserProfileUI.m_UserNameChangeBtn.enabled = !flag;
 	}
 
 	public void LeaveProfileMenu()
