@@ -63,6 +63,8 @@ public partial class ProfilePageMenu : BaseMenu
                 {
                     yield return StartCoroutine(SpriteLoader.LoadSpriteByAddress(sendData.CardId, (id, handle, sprite) =>
                     {
+                        m_CardStandTexture.sprite = sprite;
+                        LoadedCardIds.Add(id);
                     }));
 
                     // Rarity 2 uses HiddenOffset and every other rarity uses ShownOffset.
