@@ -89,6 +89,10 @@ public class RenderTextureCreate : SingletonMonoBehaviour<RenderTextureCreate>
             m_Blur.enabled = true;
             m_Blur.iterations = m_BlurEffectValue;
         }
+        else
+        {
+            m_Blur.enabled = false;
+        }
 
         // カメラの出力先をRenderTextureに変更
         m_DummyCam.targetTexture = _renderTex != null ? _renderTex : m_Tex;
@@ -201,7 +205,7 @@ public class RenderTextureCreate : SingletonMonoBehaviour<RenderTextureCreate>
         Instance.m_DummyCam.targetTexture = null;
         
 
-        // The list is not cleared, so a later call releases the same entries again.
+        // The list is cleared after release, so a later call releases only newer entries.
         for(int i = 0; i < Instance.m_RenderList.Count; i ++)
         {
             if(Instance.m_RenderList[i] != null)
@@ -209,6 +213,7 @@ public class RenderTextureCreate : SingletonMonoBehaviour<RenderTextureCreate>
                 RenderTexture.ReleaseTemporary(Instance.m_RenderList[i]);
             }
         }
+        Instance.m_RenderList.Clear();
     }
 
     /// <summary>
