@@ -679,9 +679,9 @@ public class ResourceDownloader
 				Dictionary<string, object> entry =
 					Json.Deserialize (lines [i]) as Dictionary<string, object>;
 
-				// The as-cast yields null for a line that is not a JSON object, so this check
-				// needs each non-empty line to be valid JSON.
-				if (entry.ContainsKey ("path")) {
+				// The as-cast yields null for a line that is not a JSON object, and such a line
+				// is skipped.
+				if (entry != null && entry.ContainsKey ("path")) {
 					string key = ParamReader.IOOLOPOFLPG<string> (entry, "path", null);
 					cachedEntries [key] = entry;
 				}
@@ -1277,7 +1277,7 @@ public class ResourceDownloader
 				Dictionary<string, object> entry =
 					Json.Deserialize (parts [i]) as Dictionary<string, object>;
 
-				if (entry.ContainsKey ("mstMainStoryID")) {
+				if (entry != null && entry.ContainsKey ("mstMainStoryID")) {
 					string key = ParamReader.IOOLOPOFLPG<string> (entry, "user_name", null);
 					cachedEntries [key] = entry;
 				}
@@ -1304,7 +1304,7 @@ public class ResourceDownloader
 				Dictionary<string, object> entry =
 					Json.Deserialize (parts [i]) as Dictionary<string, object>;
 
-				if (entry.ContainsKey ("result")) {
+				if (entry != null && entry.ContainsKey ("result")) {
 					string key = ParamReader.IOOLOPOFLPG<string> (entry, "MenuPrefabs/TroopItemMiniPvp", null);
 					cachedEntries [key] = entry;
 				}

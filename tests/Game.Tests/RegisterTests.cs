@@ -57,6 +57,24 @@ public class RegisterTests : IDisposable
 		}
 	}
 
+	// A record of downloaded files whose last line was cut off (the app killed mid-append) is read
+	// past that line, and the download runs to its end.
+	[Fact]
+	public void DownloadRunsPastACutOffLineInTheRecordOfDownloadedFiles()
+	{
+		using (var server = new StandInServer(StandInServer.FreePort()))
+		{
+			server.Start();
+			Assert.True(GameHost.RegisterNewUser(GameHost.BootToTitle(server.Port), "Mio", "Mio", 6, 1));
+			Directory.CreateDirectory(Path.GetDirectoryName(ResourceDownloader.SavePath));
+			File.WriteAllText(ResourceDownloader.SavePath, "{\"path\":\"text/Menu.json\",\"ver");
+			Assert.True(GameHost.PressPopupButton(UnityEngine.Object.FindObjectOfType<PopupMultiSelect>(), 0));
+			Assert.True(EngineHost.RunUntil(() => server.UserDownloadVersions.ContainsKey(UserSession.CurrentSession.ToString()), 30));
+			Assert.True(EngineHost.RunUntil(() => PlayerPrefsStore.GetIntPref(CacheDownloadKind.ShortDownloading, 0) == 1, 10));
+			Assert.True(EngineHost.RunUntil(TextLocalizer.IsTextLoadComplete, 10));
+		}
+	}
+
 	[Fact]
 	public void SavedUserLogsInToTheMainMenuWithItsHeader()
 	{
