@@ -148,14 +148,14 @@ public class ResourceHandle
   }
 
   /// <summary>
-  /// The kind comes from ReadTypeCode rather than ReadTypeField. The bundle is unloaded with false,
+  /// The kind comes from ReadTypeField, bits 4 to 7 of the key. The bundle is unloaded with false,
   /// so assets already taken from it stay alive.
   /// </summary>
   protected virtual void UnloadTypedAssetsSoft()
   {
     if (this.IsEmpty())
       return;
-    switch ((AssetKind) this.ReadTypeCode())
+    switch ((AssetKind) this.ReadTypeField())
     {
       case AssetKind.AssetBundle:
         AssetBundle assetBundle = this.GetAssetObjectBySlot(1) as AssetBundle;
