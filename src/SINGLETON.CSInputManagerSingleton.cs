@@ -39,12 +39,14 @@ public class InputManager : SingletonMonoBehaviour<InputManager>
 		// created.
 		var resultInfo = new KeyboardResult (){ Text = string.Empty };
 		TouchScreenKeyboard keyboard = null;
+		bool openedHere = false;
 
 		// キーボードを開けない時はキーボードを開かない(フリーズ対策)
 		if (SingletonMonoBehaviour<InputManager>.Instance.IsKeyboardOpen) {
 			resultInfo.Status = KeyboardResult.KeyboardStatus.CloseError_CalledDouble;
 		} else {
 			SingletonMonoBehaviour<InputManager>.Instance.IsKeyboardOpen = true;
+			openedHere = true;
 
 			if (callback != null) {
 				resultInfo.Status = KeyboardResult.KeyboardStatus.Start;
@@ -90,8 +92,10 @@ public class InputManager : SingletonMonoBehaviour<InputManager>
 			callback (resultInfo);
 		}
 
-		// Runs on every path that reaches the end, including the double-call branch.
-		SingletonMonoBehaviour<InputManager>.Instance.IsKeyboardOpen = false;
+		// Runs only for the call that opened the keyboard, not for the double-call branch.
+		if (openedHere) {
+			SingletonMonoBehaviour<InputManager>.Instance.IsKeyboardOpen = false;
+		}
 	}
 
 	public static bool IsTouch(int touchId = 0)
