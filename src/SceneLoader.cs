@@ -5,6 +5,8 @@ using UnityEngine.SceneManagement;
 
 public class SceneLoader {
 	private static MonoBehaviour runner;
+	private class RunnerBehaviour : MonoBehaviour {
+	}
 	/// <summary>
 	/// Loads by build index and replaces all current scenes. Unity applies the change on the
 	/// following frame, not during this call.
@@ -48,7 +50,7 @@ UnityEngine.Object.DontDestroyOnLoad(runnerObject);
 // first decides whether it is hidden. Later calls with other flags return the same instance
 // unchanged.
 runnerObject.hideFlags = hideFlags;
-SceneLoader.runner = runnerObject.AddComponent<MonoBehaviour>();}
+SceneLoader.runner = runnerObject.AddComponent<RunnerBehaviour>();}
 return SceneLoader.runner;
 }
 	public static void LoadSceneByName2(string sceneName){
