@@ -77,8 +77,8 @@ public class SkinShipEvolutionResult : BaseMenu
         m_AfterCardInfo = afterCardInfo;
 
         CardMaster charaData = MasterTable<CardMaster>.Find(m_UserCardParamData.CardId.ToString());
-        // charaData is dereferenced here before its null check below.
-        CharaMessage voiceData = UserSession.FindCharaMessage(charaData.CharaId, 2);
+        // charaData may be null here, so it is checked before being dereferenced.
+        CharaMessage voiceData = charaData != null ? UserSession.FindCharaMessage(charaData.CharaId, 2) : null;
         if (voiceData != null)
         {
             m_VoiceFileName = voiceData.VoiceFileName;
