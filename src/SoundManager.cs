@@ -344,8 +344,9 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 	// DLした音声がなければデフォルトの音声を流す
 	if( !FileUtility.ODBCJBMOJPM(Path.Combine(path, filename + ".acb")) ) {
 		filename = "ElnotecAV_00";
+		path = "sound";
 	}
-    // The ACF file is always taken from the download directory.
+    // The ACF file is taken from the same folder as the bank.
     _voice.Install(filename, path, "ElnotecToitu.acf", filename + ".acb", filename + ".awb", null, callback);
 }
 
