@@ -621,7 +621,7 @@ public static partial class SpriteLoader
                     {
                         state = 1;
                     }
-                    return false;
+                    return true;
                 case 1:
                     break;
                 case 2:
@@ -689,9 +689,9 @@ public static partial class SpriteLoader
                     // StartCoroutine.
                     if (!IsDisposed)
                     {
-                        state = 0;
+                        state = 1;
                     }
-                    return false;
+                    return true;
                 case 1:
                     break;
                 case 2:
@@ -727,7 +727,7 @@ public static partial class SpriteLoader
 
         /// <summary>
         /// Follows the same two-step pattern as the other Advance methods, but every return path
-        /// yields true. State is saved, then set to -1 before the switch.
+        /// except the default one yields true. State is saved, then set to -1 before the switch.
         /// </summary>
         public bool AdvanceGachaLoad()
         {
@@ -736,7 +736,7 @@ public static partial class SpriteLoader
             switch (a)
             {
                 default:
-                    return true;
+                    return false;
                 case 0:
                     Closure = new CallbackClosure();
                     Closure.owner = this;
