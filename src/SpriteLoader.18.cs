@@ -382,10 +382,9 @@ public static partial class SpriteLoader
                     if (Context.LoadedSprite == null)
                     {
                         AssetPath = "card_frame_name/s_card/ca_name_s_001012001";
-                        // The hash is packed from CardId again, exactly as for the first request.
-                        // Only the path switches to the default image, so both requests carry the
-                        // same key.
-                        AssetHash = ResourceHandle.PackKeyLayoutD(27u, 8u, CardId, 6u, 3u);
+                        // The hash is packed the same way as for the first request, but from the
+                        // default image's ID, so the key matches the default image's path.
+                        AssetHash = ResourceHandle.PackKeyLayoutD(27u, 8u, 1012001u, 6u, 3u);
                         // The fallback hands Context.OnLoaded straight to the loader instead of
                         // going through a relay. Whatever it delivers, including null, reaches the
                         // caller directly, and LoadedSprite is not updated.
