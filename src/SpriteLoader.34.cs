@@ -46,8 +46,8 @@ public static partial class SpriteLoader {
 			}
 			if (state == 1 && this.callbackHolder.LoadedSprite == null) {
 				this.LoadPath = "main_bg/mainbg_01";
-				// The fallback key is still built from ParsedId of the requested name, not from
-				// the default picture's number.
+				// The fallback key is built from the default picture's number, matching its path.
+				this.ParsedId = 1u;
 				this.AssetKey = ResourceHandle.PackKeyLayoutD(40u, 25u, this.ParsedId, 6u, 3u);
 				this.CoroutineHandle = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(this.LoadPath, this.AssetKey, this.callbackHolder.OnLoaded));
 				if (!this.IsDisposed) {
