@@ -21,9 +21,9 @@ public static partial class SpriteLoader
 				LoadContext = new CardParamCallbackRelay();
 				LoadContext.Owner = this;
 				LoadContext.OnLoaded = OnLoaded;
-				// LastIndexOf returns the start of the match, so adding 1 skips only its first
-				// character and the rest of the match is still passed to uint.Parse.
-				AssetId = uint.Parse(AssetPath.Substring(AssetPath.LastIndexOf("card_btl_thum/ca_btl_thum_") + 1));
+				// LastIndexOf returns the start of the match, so the length of the match is added
+				// and only the text after it is passed to uint.Parse.
+				AssetId = uint.Parse(AssetPath.Substring(AssetPath.LastIndexOf("card_btl_thum/ca_btl_thum_") + "card_btl_thum/ca_btl_thum_".Length));
 				AssetPath = "com_btn_tab_{0}" + AssetPath;
 				AssetKey = 1uL;
 				AssetKey = ResourceHandle.PackKeyLayoutC(4294967205u, 21u, AssetId, 3u, 3u);
@@ -149,9 +149,9 @@ public static partial class SpriteLoader
 				LoadContext = new CardParamCallbackRelay();
 				LoadContext.Owner = this;
 				LoadContext.OnLoaded = OnLoaded;
-				// With an offset of 0 the parsed text begins with the matched word itself; a
-				// missing match returns -1, which makes Substring throw.
-				AssetId = uint.Parse(AssetPath.Substring(AssetPath.LastIndexOf("password") + 0));
+				// The length of the matched word is added so the parsed text begins after the
+				// match; a missing match returns -1.
+				AssetId = uint.Parse(AssetPath.Substring(AssetPath.LastIndexOf("password") + "password".Length));
 				AssetPath = "white" + AssetPath;
 				AssetKey = 1uL;
 				AssetKey = ResourceHandle.PackKeyLayoutB(92u, 4294967172u, AssetId, 6u, 2u);
@@ -177,7 +177,7 @@ public static partial class SpriteLoader
 				CoroutineHandle = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetKey, LoadContext.OnLoaded));
 				if (!IsStarted)
 				{
-					State = 1;
+					State = 2;
 				}
 				return true;
 			}
@@ -222,7 +222,7 @@ public static partial class SpriteLoader
 				LoadContext = new CardParamCallbackRelay();
 				LoadContext.Owner = this;
 				LoadContext.OnLoaded = OnLoaded;
-				AssetId = uint.Parse(AssetPath.Substring(AssetPath.LastIndexOf("red") + 0));
+				AssetId = uint.Parse(AssetPath.Substring(AssetPath.LastIndexOf("red") + "red".Length));
 				AssetPath = "unitedit_menu_title" + AssetPath;
 				AssetKey = 0uL;
 				AssetKey = ResourceHandle.PackKeyLayoutD(4294967253u, 4294967228u, AssetId, 7u, 6u);
@@ -303,7 +303,7 @@ public static partial class SpriteLoader
 				CoroutineHandle = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetKey, LoadContext.OnSpriteLoaded06));
 				if (!IsStarted)
 				{
-					State = 0;
+					State = 1;
 				}
 				return false;
 			case 1u:
@@ -390,7 +390,7 @@ public static partial class SpriteLoader
 				LoadContext = new CardParamCallbackRelay();
 				LoadContext.Owner = this;
 				LoadContext.OnLoaded = OnLoaded;
-				AssetId = uint.Parse(AssetPath.Substring(AssetPath.LastIndexOf("DeleteDirectory") + 0));
+				AssetId = uint.Parse(AssetPath.Substring(AssetPath.LastIndexOf("DeleteDirectory") + "DeleteDirectory".Length));
 				AssetPath = "title" + AssetPath;
 				AssetKey = 0uL;
 				AssetKey = ResourceHandle.PackKeyLayoutC(8u, 4294967192u, AssetId, 0u, 2u);
@@ -398,7 +398,7 @@ public static partial class SpriteLoader
 				CoroutineHandle = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetKey, LoadContext.OnSpriteLoaded24));
 				if (!IsStarted)
 				{
-					State = 0;
+					State = 1;
 				}
 				return true;
 			case 1u:
