@@ -39,7 +39,7 @@ public static partial class SpriteLoader
 		{
 			id = 1u;
 			revision = ResourceHandle.PackKeyLayoutD(37u, 20u, id, 6u, 3u);
-			text = "chara_letter/chara_letter_" + id.ToString("00000");
+			text = "chara_letter/chara_letter_" + id.ToString("0000");
 			yield return ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(text, revision, onSuccess));
 		}
 	}
