@@ -870,7 +870,7 @@ public static partial class SpriteLoader
             // Every path that does not start another load ends here with the iterator marked
             // finished.
             State = -1;
-            return true;
+            return false;
         }
 
         public void UnsupportedStub11()
