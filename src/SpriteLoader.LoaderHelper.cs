@@ -428,9 +428,9 @@ public static partial class SpriteLoader
 				// character-specific plate arrived. The default plate is then loaded instead.
 				if (this.resultHandler.LoadedSprite == null)
 				{
-					// The fallback path is fixed, but the key below is still packed from CharaId.
+					// The fallback path is fixed, and the key below is packed from the default plate's id.
 					this.AssetPath = "chara_name/chara_name_0101";
-					this.AssetKey = ResourceHandle.PackKeyLayoutD(28u, 9u, this.CharaId, 6u, 3u);
+					this.AssetKey = ResourceHandle.PackKeyLayoutD(28u, 9u, 101u, 6u, 3u);
 					// The fallback passes OnLoaded directly, so its result reaches the caller
 					// without the holder's null filter. Nothing loads after this one.
 					this.CurrentValue = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(this.AssetPath, this.AssetKey, this.OnLoaded));
