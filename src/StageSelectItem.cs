@@ -86,6 +86,7 @@ public class StageSelectItem : MonoBehaviour
 		{
 			StopCoroutine(m_AnimCoroutine);
 		}
+		isShowingStory = enable;
 		float previous = m_LayoutElement.minHeight;
 		m_AnimCoroutine = StartCoroutine(TweenCoroutines.Tween(ANIM_TIME,
 			easing,
