@@ -83,7 +83,7 @@ public class StoryComBack : StoryComBase
 					{
 						m_uKeyList.Add(bg_uKey);
 						// Dictionary.Add throws on a repeated name, so every name must be unique
-						// across all InitBG and InitCG calls until the component is destroyed.
+						// across all InitBG and InitCG calls until the resources are released.
 						m_bg.Add(_charalist[len].Parameters["name"].ToString(), bg);
 						++loaded;
 					}));
@@ -325,9 +325,9 @@ public class StoryComBack : StoryComBase
 		{
 			SpriteLoader.ReleaseResource(m_uKeyList[i]);
 		}
-		// Keys are cleared, but the sprites stay in m_bg, so reloading the same names will fail on
-		// Add.
+		// Keys and loaded sprites are both cleared, so the same names can be loaded again.
 		m_uKeyList.Clear();
+		m_bg.Clear();
 	}
 
 	/// <summary>
