@@ -27,8 +27,8 @@ public partial class StoryScenario : MonoBehaviour
 	/// </summary>
 	private IEnumerator TapObjC(bool isFade)
 	{
-		// Taps are ignored once the text has ended.
-		if (m_TextState == TextState.Play || m_TextState == TextState.None)
+		// Taps are ignored while the text is still playing.
+		if (m_TextState == TextState.End || m_TextState == TextState.None)
 		{
 			m_isTouchPeekTime = true;
 			EndCommand();
