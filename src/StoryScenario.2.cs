@@ -58,7 +58,7 @@ public partial class StoryScenario : MonoBehaviour
             yield return null;
         }
         //もしListの取得がない場合終了する
-        if (m_scenario_list == null)
+        if (m_master.scenarioLists == null)
         {
             // The end callback receives true when there is no command list to play.
             m_callback(true);
@@ -82,6 +82,7 @@ public partial class StoryScenario : MonoBehaviour
     {
         if (m_nowCommand_cnt >= m_scenario_list.Count) {
             Debug.Log("終了判定"+m_nowCommand_cnt+","+ m_scenario_list.Count);
+            m_callback(false);
             return;
         }
 
@@ -234,6 +235,7 @@ public partial class StoryScenario : MonoBehaviour
                 number.num = 0;
                 if (m_nowCommand_cnt >= m_scenario_list.Count)
                 {
+                    m_callback(false);
                     return;
                 }
                 Run();
@@ -291,6 +293,9 @@ public partial class StoryScenario : MonoBehaviour
             }
             yield return null;
         }
+        number.num = 0;
+        m_nowCommand_cnt++;
+        Run();
     }
 
     /// <summary>
@@ -449,7 +454,7 @@ public partial class StoryScenario : MonoBehaviour
                                     }
                                     // Downloads finish in any order, so completion is judged by
                                     // the shared count rather than by the loop position.
-                                    if (count == arrText.Length)
+                                    if (count == cb.Length)
                                     {
                                         characterListLoaded = true;
                                     }
