@@ -72,10 +72,10 @@ public partial class StoryScenario : MonoBehaviour
                                 break;
                         }
                     }
-                    // The character component is only started when there are at least two
-                    // character entries. Otherwise the wait below depends only on the flag value
+                    // The character component is only started when there is at least one
+                    // character entry. Otherwise the wait below depends only on the flag value
                     // already set.
-                    if (CharaEntries.Count > 1)
+                    if (CharaEntries.Count > 0)
                     {
                         context.Flag = true;
                         // The back entries go to the character component together with the
@@ -103,9 +103,8 @@ public partial class StoryScenario : MonoBehaviour
                     Current3 = new WaitUntil(context.ReadFlag7);
                     if (!Disposed)
                     {
-                        // After the background step comes state 5, the items step, before the
-                        // voice step.
-                        State = 5;
+                        // After the background step comes state 2, the illustration step.
+                        State = 2;
                     }
 
                     return true;
@@ -174,9 +173,8 @@ public partial class StoryScenario : MonoBehaviour
                     Current3 = new WaitUntil(context.IsDone45);
                     if (!Disposed)
                     {
-                        // State 7 has no case, so the next call after the effect step does nothing
-                        // further.
-                        State = 7;
+                        // The items step, state 5, follows the effect step.
+                        State = 5;
                     }
 
                     return true;
@@ -190,8 +188,8 @@ public partial class StoryScenario : MonoBehaviour
                     Current3 = new WaitUntil(context.ReadFlag11);
                     if (!Disposed)
                     {
-                        // The item step hands over to state 3, the voice step.
-                        State = 3;
+                        // The item step hands over to state 6, which ends the sequence.
+                        State = 6;
                     }
 
                     return true;
@@ -200,7 +198,7 @@ public partial class StoryScenario : MonoBehaviour
                     State = -1;
                     break;
             }
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -232,7 +230,7 @@ public partial class StoryScenario : MonoBehaviour
                     CgEntries = new List<RequestParams>();
                     EffectEntries = new List<RequestParams>();
                     // The sort loop begins at index 1, so entry 0 is never sorted.
-                    for (int i = 1; i < Owner.m_scenario_list.Count; i += 0)
+                    for (int i = 1; i < Owner.m_scenario_list.Count; i++)
                     {
                         switch (Owner.m_scenario_list[i].Endpoint)
                         {
@@ -263,12 +261,12 @@ public partial class StoryScenario : MonoBehaviour
                         context.Flag = false;
                         Owner.m_ComChara.Init(CharaEntries, CharaBackEntries, context.ClearFlag7);
                     }
-                    // Storing state 0 after this step makes the next call start again from a fresh
-                    // sort.
+                    // Storing state 1 after this step moves the next call on to the background
+                    // step.
                     Current3 = new WaitUntil(context.ReadFlag21);
                     if (!Disposed)
                     {
-                        State = 0;
+                        State = 1;
                     }
 
                     return true;
@@ -538,7 +536,7 @@ public partial class StoryScenario : MonoBehaviour
                     ItemEntries = new List<RequestParams>();
                     CgEntries = new List<RequestParams>();
                     EffectEntries = new List<RequestParams>();
-                    for (int i = 1; i < Owner.m_scenario_list.Count; i += 0)
+                    for (int i = 1; i < Owner.m_scenario_list.Count; i++)
                     {
                         switch (Owner.m_scenario_list[i].Endpoint)
                         {
@@ -570,7 +568,7 @@ public partial class StoryScenario : MonoBehaviour
                     Current3 = new WaitUntil(context.ReadFlag2);
                     if (!Disposed)
                     {
-                        State = 0;
+                        State = 1;
                     }
 
                     return true;
