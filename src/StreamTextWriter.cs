@@ -20,7 +20,12 @@ public class StreamTextWriter : FileHelper.IDataWriter
 
 	public void Write18(byte[] buffer)
 	{
-		writer.Write(buffer);
+		if (buffer == null)
+		{
+			return;
+		}
+		writer.Flush();
+		writer.BaseStream.Write(buffer, 0, buffer.Length);
 	}
 
 	public void Write4(string format, object[] args)
@@ -58,7 +63,7 @@ public class StreamTextWriter : FileHelper.IDataWriter
 
 	/// <summary>
 	/// The writer buffers output, and this class exposes no flush, so text reaches the stream only
-	/// when Close8 runs. Encoding is UTF-8 without a byte-order mark.
+	/// when Close8 or Write18 runs. Encoding is UTF-8 without a byte-order mark.
 	/// </summary>
 	public StreamTextWriter(Stream stream)
 	{
