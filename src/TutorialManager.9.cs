@@ -624,7 +624,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 				this.CurrentValue = new WaitForSeconds(1292f);
 				if (!this.IsDisposing)
 				{
-					this.State = 0;
+					this.State = 1;
 				}
 				return false;
 			// Shows the step description and passes the method to run once it is dismissed. State
@@ -649,7 +649,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 				this.CurrentValue = new WaitForSeconds(525f);
 				if (!this.IsDisposing)
 				{
-					this.State = 0;
+					this.State = 1;
 				}
 				return false;
 			case 1:
