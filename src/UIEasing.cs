@@ -164,6 +164,7 @@ public class UIEasing : MonoBehaviour
 
 	private void ApplyStatus (int index)
 	{
+		ElapsedTime = 0f;
 		TargetRect.anchoredPosition = status[index].position;
 		TargetRect.sizeDelta = status[index].sizeDelta;
 		TargetRect.eulerAngles = status[index].rotation;
