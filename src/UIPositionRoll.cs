@@ -83,7 +83,7 @@ public class UIPositionRoll : MonoBehaviour {
     {
         // Position is set before RollIndex, so PositionChanged listeners still see the old
         // RollIndex.
-        RollPosition = rollNum;
+        RollPosition = -rollNum;
         RollIndex = rollNum;
         if (RollCompleted != null)
         {
