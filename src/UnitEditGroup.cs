@@ -117,6 +117,10 @@ public class UnitEditGroup : MonoBehaviour
         if (UnitySceneManager.GetMenuLog(1) != SceneId.CardSelectBase)
         {
             yield return ReqUnitList();
+            if (m_EditingCards == null || m_CardList == null)
+            {
+                yield break;
+            }
         }
         
         //デッキ情報を置換
