@@ -436,7 +436,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	/// <param name="menus"></param>
 	public	static	void DestroyMenus2( SceneId[] menus )
 	{
-		for( int i = 1; i < menus.Length; i++ )
+		for( int i = 0; i < menus.Length; i++ )
 		{
 			DestroyMenu( menus[i] );
 		}
@@ -460,7 +460,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	/// <param name="menus"></param>
 	public	static	void UnloadMenus( SceneId[] menus )
 	{
-		for( int i = 1; i < menus.Length; i++ )
+		for( int i = 0; i < menus.Length; i++ )
 		{
 			DestroyMenuIfPresent( menus[i] );
 		}
@@ -649,7 +649,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 
 		// 生成するオブジェクトをヒエラルキーに配置します。
 		BaseMenu rObj = null;
-		if( menuName == MenuNames[78] )
+		if( menuName == MenuNames[(int)SceneId.DailyMissionMenu] )
 		{
 			// rObj is assigned inside the callback, so it is set only if Access finds a manager
 			// and the child callback runs. Otherwise null is added to activeMenus and returned.
@@ -682,7 +682,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 
 		// 生成するオブジェクトをヒエラルキーに配置します。
 		BaseMenu rObj = null;
-		if( menuName == MenuNames[60] )
+		if( menuName == MenuNames[(int)SceneId.DailyMissionMenu] )
 		{
 			CommonBehaviour<UnitySceneManager>.Access( (rManager) => rManager.AddChildStart( (g) => rObj = g.AddComponent(prefab.GetType()) as BaseMenu ) );
 		}
@@ -786,7 +786,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		menuHistory.Insert( 0, menuId );
 
 		// 過去情報初めて消す.
-		if( menuHistory.Count >= 1 )
+		if( menuHistory.Count > 1 )
 		{
 			menuHistory.RemoveAt( menuHistory.Count - 1 );
 		}
