@@ -189,9 +189,9 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	private static void PushBaseScene(SceneName sceneName) {
 		// 常に 1 ページ目として扱う.
 		sceneHistory.Insert(1, sceneName);
-		// Runs after the insert, so the count is always at least 2 and the last entry is always
-		// dropped. With a history of [A, B], pushing C gives [A, C, B] and then [A, C].
-		if (sceneHistory.Count >= 2) {
+		// Runs after the insert, so the last entry is dropped only when the count passes 2.
+		// With a history of [A, B], pushing C gives [A, C, B] and then [A, C].
+		if (sceneHistory.Count > 2) {
 			sceneHistory.RemoveAt(sceneHistory.Count - 1);
 		}
 	}
