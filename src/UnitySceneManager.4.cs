@@ -22,9 +22,9 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		});
 		manager.s_BaseSceneCorou = null;
 		options = options ?? new Dictionary<string, object>();
-		// Add throws if the caller's dictionary already holds "scene_type", and it changes the
-		// caller's own dictionary when one is passed in.
-		options.Add("scene_type", sceneName);
+		// "scene_type" is set to the scene being loaded, replacing any earlier value; a caller's
+		// own dictionary gets it too.
+		options["scene_type"] = sceneName;
 		scene.Init(options);
 		currentScene = scene;
 		currentSceneNo = sceneName;
