@@ -80,9 +80,9 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	}
 	public static void DestroyMenuRange(SceneId[] menu_ids)
 	{
-		// The loop starts at 1, so menu_ids[0] is never closed. An array of length 0 or 1 closes
+		// The loop starts at 0, so every id in menu_ids is closed. An array of length 0 closes
 		// nothing.
-		for (int i = 1; i < menu_ids.Length; i++)
+		for (int i = 0; i < menu_ids.Length; i++)
 		{
 			var menu_id = menu_ids[i];
 			DestroyMenuOfType(menu_id);
@@ -90,7 +90,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	}
 	public static void DestroyMenuRangeAlt(SceneId[] menu_ids)
 	{
-		for (int i = 1; i < menu_ids.Length; i++)
+		for (int i = 0; i < menu_ids.Length; i++)
 		{
 			var menu_id = menu_ids[i];
 			DestroyMenuOfTypeAlt(menu_id);
