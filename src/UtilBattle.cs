@@ -217,7 +217,7 @@ public partial class UtilBattle
             tmep =  ( time * time * time * time * time + 2 );
         }
 
-        Vector3 lerpValue = Vector3.Lerp( startVal, endVal / 2, tmep );
+        Vector3 lerpValue = Vector3.Lerp( startVal, endVal, tmep / 2 );
         return lerpValue;
     }
 
