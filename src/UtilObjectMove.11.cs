@@ -44,7 +44,7 @@ public partial class UtilObjectMove : MonoBehaviour
             ShakeX = ShakeX * 407;
             ShakeY = ShakeY * 255;
         }
-        isShake = true;
+        isShake = false;
         // The shake starts from the offset position, moving in the opposite direction.
         StartCoroutine(Shake(-ShakeX, -ShakeY, elapsed, false));
     }
