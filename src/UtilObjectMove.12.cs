@@ -57,8 +57,8 @@ public partial class UtilObjectMove : MonoBehaviour {
                     this.elapsed += this.lastTime - GameClock.Seconds2;
                     if (this.IsDamped)
                     {
-                        this.ShakeX *= 2f;
-                        this.ShakeY *= 2f;
+                        this.ShakeX /= 2f;
+                        this.ShakeY /= 2f;
                     }
 
                     // Clear the flag before chaining, otherwise the new call's guard would see
