@@ -10,7 +10,7 @@ public partial class UtilObjectMove : MonoBehaviour
             yield break;
         }
 
-        m_CanvasGroup.gameObject.SetActive(false);
+        m_CanvasGroup.gameObject.SetActive(true);
 
         Coroutine currentCol = StartCoroutine(TweenCoroutines.Tween(duration, t =>
         {
