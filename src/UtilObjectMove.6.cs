@@ -186,7 +186,7 @@ public partial class UtilObjectMove : MonoBehaviour
         {
             _t -= Time.deltaTime;
             // The start and change arguments differ from EaseOut, so this direction comes only
-            // from the argument order; the same call appears in EaseIn.
+            // from the argument order.
             var posY = TweenCoroutines.Easing.EaseOutCirc(d - _t, 1f, 1f, 0);
             if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(posY);
 
@@ -208,7 +208,7 @@ public partial class UtilObjectMove : MonoBehaviour
         while (_t > -1)
         {
             _t -= Time.deltaTime;
-            var posY = TweenCoroutines.Easing.EaseOutCirc(d - _t, 1f, 1f, 0);
+            var posY = TweenCoroutines.Easing.EaseOutCirc(d - _t, 1f, 1f, d);
             if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(posY);
             yield return null;
 
@@ -226,14 +226,14 @@ public partial class UtilObjectMove : MonoBehaviour
         var _recTra = this.GetComponent<RectTransform>();
         float _t = _tt;
         float d = _t;
+        float startY = this.transform.localPosition.y;
 
         while (_t > -1)
         {
             _t -= Time.deltaTime;
-            // Unlike EaseDown, this passes the remaining time _t rather than the elapsed time, and
-            // reads the start value from localPosition.y each frame, so the start shifts as the
-            // panel moves.
-            var posY = TweenCoroutines.Easing.EaseOutCubic(_t, this.transform.localPosition.y, 300f, _tt);
+            // Like EaseDown, this passes the elapsed time and uses the start value read from
+            // localPosition.y once before the loop.
+            var posY = TweenCoroutines.Easing.EaseOutCubic(d - _t, startY, 300f, _tt);
             _recTra.anchoredPosition = new Vector2(_recTra.anchoredPosition.x, posY);
 
             if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(posY);
@@ -253,11 +253,12 @@ public partial class UtilObjectMove : MonoBehaviour
         var _recTra = this.GetComponent<RectTransform>();
         float _t = _tt;
         float d = _t;
+        float startY = this.transform.localPosition.y;
 
         while (_t > -1)
         {
             _t -= Time.deltaTime;
-            var posY = TweenCoroutines.Easing.EaseOutCubic(d - _t, this.transform.localPosition.y, -300f, _tt);
+            var posY = TweenCoroutines.Easing.EaseOutCubic(d - _t, startY, -300f, _tt);
             _recTra.anchoredPosition = new Vector2(_recTra.anchoredPosition.x, posY);
 
             if (!object.ReferenceEquals(fbegin, null)) fbegin.Invoke(posY);
