@@ -57,7 +57,7 @@ public class UtilPressButton : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 	{
 		// Falls back to the first UtilScrollRectEx in the scene when none was assigned. IsDrag
 		// also records this button as the one the list releases when a drag ends.
-		if((ScrollRect ?? (ScrollRect = FindObjectOfType<UtilScrollRectEx>())).IsDrag(this))
+		if((ScrollRect ?? (ScrollRect = FindObjectOfType<UtilScrollRectEx>())) != null && ScrollRect.IsDrag(this))
 		{
 			// A release during a list drag fires neither event and leaves the press state for the
 			// list to clear.
