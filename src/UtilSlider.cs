@@ -106,7 +106,7 @@ public class UtilSlider : MonoBehaviour
 		// onValueChanged synchronously. It also cuts short a running throttle: the flag ends true
 		// even if Co_SoundPlay is mid-wait.
 		m_EnableSeChange = false;
-		m_Slider.value = value;
+		CachedSlider.value = value;
 		m_EnableSeChange = true;
 	}
 
