@@ -165,9 +165,8 @@ public class UtilWebViewBase : MonoBehaviour
 	{
 		WebviewManager.webViewOpen = false;
 		
-		// This clears the open flag but passes false to Hide, so the view stays visible while
-		// marked closed.
-		WebMediator.Hide(false);
+		// This clears the open flag and hides the view, so it is not visible while marked closed.
+		WebMediator.Hide(true);
 	}
 
 	/// <summary>
@@ -177,7 +176,7 @@ public class UtilWebViewBase : MonoBehaviour
 	{
 		WebviewManager.webViewOpen = false;
 		
-		WebMediator.Hide(false);
+		WebMediator.Hide(true);
 	}
 
 	public virtual void OnJsMessage(string message)
@@ -427,7 +426,7 @@ public class UtilWebViewBase : MonoBehaviour
 	{
 		WebviewManager.webViewOpen = false;
 		
-		WebMediator.Hide(false);
+		WebMediator.Hide(true);
 	}
 
 	/// <summary>
@@ -520,7 +519,7 @@ public class UtilWebViewBase : MonoBehaviour
 	{
 		WebviewManager.webViewOpen = false;
 		
-		WebMediator.Hide(false);
+		WebMediator.Hide(true);
 	}
 
 	/// <summary>
