@@ -263,7 +263,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 	/// </summary>
 	protected override IEnumerator TimeLine()
 	{
-		// the whole copy of this timeline (BattleCutInHeal.3.cs); the lines below hold garbled waits
+		// the whole copy of this timeline (BattleCutInHeal.OpenProduction.cs); the lines below hold garbled waits
 		yield return StartCoroutine( OpenProduction() );
 		yield break;
 
