@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // Left out of the build (see Game.csproj): InitSetCardStatusCoroutine, moved out of CardStatus.cs. It repeats
-// the card status set-up that InitSetCardStatus (CardStatus.12.cs) and InitMenu (CardStatus.10.cs) do, written
+// the card status set-up that InitSetCardStatus (CardStatus.InitSetCardStatus.cs) and InitMenu (CardStatus.InitMenu.cs) do, written
 // against a card model that exists nowhere (CardData3.MMKHBILDJIO, FGDIBFPDNHF, FAAKBDEFJBC ..., CGFONALGLOI,
 // ALBDPODJFMK, ABHCGCGFCBI); nothing calls it.
 public partial class CardStatus : BaseMenu
