@@ -2,9 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Left out of the build (see Game.csproj): a garbled repeat of MakeParam (GachaResultAnimation.2.cs),
+// Left out of the build (see Game.csproj): a garbled repeat of MakeParam (GachaResultAnimation.MakeParam.cs),
 // which loads the stand, crest and blur images of every drawn card, and of SetBushoStandImages
-// (GachaResultAnimation.6.cs); it treats the image arrays as lists and calls types that exist nowhere.
+// (GachaResultAnimation.BushoImages.cs); it treats the image arrays as lists and calls types that exist nowhere.
 public partial class GachaResultAnimation : BaseMenu
 {
 	private IEnumerator ShowRareEffectRoutine(int index)
