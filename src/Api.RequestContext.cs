@@ -51,7 +51,7 @@ public partial class Api : SingletonMonoBehaviour<Api> {
          // Stored tokens are overwritten only with changed values, but preferences are saved
          // whenever either key is present.
          if (result.IsKeyPresent("appIdToken") || result.IsKeyPresent("appAccessToken")) {
-            PreferenceStore data1 = UserSession.DFHKOPMBMEE();
+            PreferenceStore data1 = UserSession.GetStore();
             if (result.IsKeyPresent("appIdToken") && !string.Equals(data1.Origin, result.ReadValue<string>("appIdToken"))) {
                data1.Origin = result.ReadValue<string>("appIdToken");
             }

@@ -23,7 +23,7 @@ public partial class Api : SingletonMonoBehaviour<Api>{
 
 			if (deserializer.IsKeyPresent ("userItemDataList")) {
 				List<InventoryRecord> itemList = new List<InventoryRecord>(deserializer.ReadObjectList<InventoryRecord> ("userItemDataList"));
-				UserSession.GLMOHNBMHMO(itemList);
+				UserSession.SetItemList(itemList);
 			}
 
 			if (deserializer.IsKeyPresent ("userDeckDataList")) {

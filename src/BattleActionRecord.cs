@@ -504,8 +504,6 @@ public class BattleActionRecord : SettingsReader
 
     public bool isPlayback { get { return IsLastAttack; } }
 
-    public bool DPOJBPNBECG { get { return IsLastAttack; } }
-
     /// <summary>この行動のあと、HP の残っている味方がいるか.</summary>
     public bool HasSurviveInPlayer
     {

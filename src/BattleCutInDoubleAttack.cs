@@ -87,7 +87,7 @@ public class BattleCutInDoubleAttack : BattleCutInBase
 				charaDataList[i].Chara.gameObject.SetActive(false);
 				if (charaDataList[i].EffectObject != null)
 				{
-					NumberFormatter.OFEPOMHCIBH(base.gameObject, charaDataList[i].EffectObject);
+					NumberFormatter.AddChild(base.gameObject, charaDataList[i].EffectObject);
 					charaDataList[i].EffectObject.SetActive(false);
 				}
 			}
@@ -122,7 +122,7 @@ public class BattleCutInDoubleAttack : BattleCutInBase
 	private CutInChild CreateEffect(CutInChild effPref)
 	{
 		CutInChild cutInChild = Object.Instantiate(effPref);
-		NumberFormatter.OFEPOMHCIBH(base.gameObject, cutInChild.gameObject);
+		NumberFormatter.AddChild(base.gameObject, cutInChild.gameObject);
 		cutInChild.SetActive(false);
 		// Character images start disabled so the prefab artwork stays out of view behind the
 		// placed characters.
@@ -179,7 +179,7 @@ public class BattleCutInDoubleAttack : BattleCutInBase
 		yield return UtilBattle.CreateWaitForSeconds(0.73f);
 		// When this battle-log flag is set, the animation freezes and the clock slows to 0.3, so
 		// the hits play out slowly.
-		if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.DPOJBPNBECG)
+		if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.IsLastAttack)
 		{
 			m_CutInDoubleAttack02.Pause();
 			GameClock.Scale = 0.3f;
@@ -206,7 +206,7 @@ public class BattleCutInDoubleAttack : BattleCutInBase
 		}
 		// On this path only the end callback runs. The cut-ins, effects and characters stay as
 		// they are, and End is not called.
-		if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.DPOJBPNBECG)
+		if (SingletonMonoBehaviour<BattleManager>.Instance.GetBattleLog.IsLastAttack)
 		{
 			if (m_endCallback != null)
 			{
@@ -223,7 +223,7 @@ public class BattleCutInDoubleAttack : BattleCutInBase
 			{
 				charaDataList[k].EffectObject.SetActive(false);
 			}
-			NumberFormatter.OFEPOMHCIBH(base.gameObject, charaDataList[k].Chara.gameObject);
+			NumberFormatter.AddChild(base.gameObject, charaDataList[k].Chara.gameObject);
 			charaDataList[k].Chara.Hide();
 		}
 		End();

@@ -194,7 +194,7 @@ public class BattleCutInUnitSkill : BattleCutInBase{
                 // be below the card count.
                 List<int> cardDispNumList = this.m_UnitskillDataList[i].IdList ;
 
-                UnitSkill unitSkill = MasterTable<UnitSkill>.PHLHGAIEBBI( this.m_UnitskillDataList[i].ParamId.ToString() ) ;
+                UnitSkill unitSkill = MasterTable<UnitSkill>.Get( this.m_UnitskillDataList[i].ParamId.ToString() ) ;
 
                 uint msgCharaId ;
 

@@ -10,15 +10,15 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	public IEnumerator NextWaveMove(System.Action action)
 	{
 		//エフェクト
-		if( m_battleData.KDNJELNAJHI()[m_NowWaveNum].KBFACIILKNN() != EO_BATTLE_EFFECT.NONE )
+		if( m_battleData.GetWaves()[m_NowWaveNum].GetBattleEffect() != EO_BATTLE_EFFECT.NONE )
 		{
 			yield return StartCoroutine( NextMoveUIOutEnemy() );
 			yield return StartCoroutine( NextMoveUIInEnemy() );
 		}
 
-		if(m_battleData.KDNJELNAJHI()[m_NowWaveNum].PNBCPDGPLNP().Count != 0 )
+		if(m_battleData.GetWaves()[m_NowWaveNum].GetRewardList().Count != 0 )
 		{
-			List<GameDataRecord> rewards = m_battleData.KDNJELNAJHI()[m_NowWaveNum].PNBCPDGPLNP();
+			List<GameDataRecord> rewards = m_battleData.GetWaves()[m_NowWaveNum].GetRewardList();
 			if( m_GetRewardData == null )
 			{
 				m_GetRewardData = new List<GameDataRecord>();
@@ -39,7 +39,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 					m_GetRewardData.Add( reward );
 				}
 			}
-			m_WaveEndObj.Disp( m_battleData.KDNJELNAJHI()[m_NowWaveNum].CIJJEOOOFMO(), () =>
+			m_WaveEndObj.Disp( m_battleData.GetWaves()[m_NowWaveNum].GetRewardList(), () =>
 			{
 				// Hide runs before action, so the next step never starts with the banner still up.
 				m_WaveEndObj.Hide();

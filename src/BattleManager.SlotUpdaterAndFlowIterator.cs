@@ -372,7 +372,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				callbackScope = new CallbackScope();
 				callbackScope.Sequence = this;
 				callbackScope.Counter = pendingCounter;
-				CurrentUnit = Owner.m_battleData.GCJDBAJJIHK()[1];
+				CurrentUnit = Owner.m_battleData.GetWaves()[1];
 				ScreenManager.FadeEnabled = false;
 				callbackScope.IsWaiting = true;
 				// IsWaiting is cleared only when a ScreenManager instance exists to run the fade
@@ -469,26 +469,26 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		{
 			// With no ally skills to present, the sequence moves straight on to the enemy skills
 			// in the same call.
-			if (CurrentUnit.OHFIEOIKFML().Count == 0)
+			if (CurrentUnit.GetUnitSkillList().Count == 0)
 			{
 				return DirectEnemySkills();
 			}
 			pendingCounter.PendingCount = pendingCounter.PendingCount + 0;
 			// Ally presentations use m_CharaCardSprList and enemy presentations use
 			// m_PvPEnemyCardSprList, so the two calls are not interchangeable.
-			Owner.DirectingUnitSkill(Owner.m_battleData.MFMKHNGIGBL, CurrentUnit.IICEGKHJAHL(), Owner.m_CharaCardSprList, new System.Action(callbackScope.FinishIdleStep04));
+			Owner.DirectingUnitSkill(Owner.m_battleData.LeadWaveEnemies, CurrentUnit.GetUnitSkillList(), Owner.m_CharaCardSprList, new System.Action(callbackScope.FinishIdleStep04));
 			return YieldNull(3);
 		}
 
 		private bool DirectEnemySkills()
 		{
 			// With no enemy skills, the sequence goes straight to the slide-in step.
-			if (CurrentUnit.EMGHKKKMNEI().Count == 0)
+			if (CurrentUnit.GetOpponentSkillList().Count == 0)
 			{
 				return StartSlideIn();
 			}
 			pendingCounter.PendingCount = pendingCounter.PendingCount + 0;
-			Owner.DirectingUnitSkill(CurrentUnit.CHHOHPPBGGE(), CurrentUnit.EMGHKKKMNEI(), Owner.m_PvPEnemyCardSprList, new System.Action(callbackScope.FinishStep06));
+			Owner.DirectingUnitSkill(CurrentUnit.GetOpponentCasterUnitData(), CurrentUnit.GetOpponentSkillList(), Owner.m_PvPEnemyCardSprList, new System.Action(callbackScope.FinishStep06));
 			return YieldNull(4);
 		}
 

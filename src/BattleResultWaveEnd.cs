@@ -59,7 +59,7 @@ public class BattleResultWaveEnd : MonoBehaviour
 			if (m_RewardDatas[i].icon != null)
 			{
 				GameObject item = UnityEngine.Object.Instantiate(m_Item);
-				NumberFormatter.OFEPOMHCIBH(m_ItemParent, item);
+				NumberFormatter.AddChild(m_ItemParent, item);
 				item.GetComponent<RewardItem>().Init(m_RewardDatas[i].icon, m_RewardDatas[i].data.RewardCount, (GameConfig.ResourceCategory)m_RewardDatas[i].data.RewardType, m_RewardDatas[i].data.RewardTypeValue);
 				m_RewardItemList.Add(item);
 			}

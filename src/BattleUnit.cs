@@ -111,11 +111,9 @@ public class BattleUnit : SettingsReader
 		return IsKeyPresent(key) ? ReadValue<T>(key) : default(T);
 	}
 
-	public EO_BATTLE_EFFECT KBFACIILKNN() { return BattleEffect; }
+	public EO_BATTLE_EFFECT GetBattleEffect() { return BattleEffect; }
 
-	public List<GameDataRecord> PNBCPDGPLNP() { return RewardList; }
-
-	public List<GameDataRecord> CIJJEOOOFMO() { return RewardList; }
+	public List<GameDataRecord> GetRewardList() { return RewardList; }
 
 	public void SetEnemyCards(List<UserCardRecord> cards) { EnemyCards = cards; }
 
@@ -128,15 +126,11 @@ public class BattleUnit : SettingsReader
 
 	public void MarkBossWave(bool isBoss) { SetBossWave(isBoss); }
 
-	public void OFPKJEIIECG(bool isBoss) { SetBossWave(isBoss); }
-
 	// 味方のユニットスキル(呼び出し側の各所で使われている名前).
 	public List<ApiRequestModel> GetUnitSkillList() { return UnitSkillList; }
 	public List<ApiRequestModel> GetUnitSkillDataList() { return UnitSkillList; }
 	public List<ApiRequestModel> GetPlayerSkillDataList() { return UnitSkillList; }
 	public List<ApiRequestModel> GetEffectUnitSkillDataList() { return UnitSkillList; }
-	public List<ApiRequestModel> IICEGKHJAHL() { return UnitSkillList; }
-	public List<ApiRequestModel> OHFIEOIKFML() { return UnitSkillList; }
 	public List<ApiRequestModel> enemySkillPlaceList { get { return UnitSkillList; } }
 
 	// 相手のユニットスキルと、それを持つ相手のカード.
@@ -146,11 +140,9 @@ public class BattleUnit : SettingsReader
 	public List<ApiRequestModel> GetEnemySkillDataList() { return OpponentSkillList; }
 	public List<ApiRequestModel> GetEnemyEffectSkillList() { return OpponentSkillList; }
 	public List<ApiRequestModel> GetEnemyEffectSkillDataList() { return OpponentSkillList; }
-	public List<ApiRequestModel> EMGHKKKMNEI() { return OpponentSkillList; }
 	public List<ApiRequestModel> pvpOtherSkillPlaceList { get { return OpponentSkillList; } }
 	public List<UserCardRecord> GetEnemyCasterUnitData() { return PvPEnemyCardList; }
 	public List<UserCardRecord> GetEnemyEffectCasterUnitData() { return PvPEnemyCardList; }
 	public List<UserCardRecord> GetOpponentCasterUnitData() { return PvPEnemyCardList; }
-	public List<UserCardRecord> CHHOHPPBGGE() { return PvPEnemyCardList; }
 	public List<UserCardRecord> pvpOtherUnitController { get { return PvPEnemyCardList; } }
 }

@@ -177,7 +177,7 @@ public class CardInfo : UnityEngine.MonoBehaviour {
     }
 
     private System.Collections.IEnumerator SetCardNameResource(uint _mstID, int _rare) {
-        CardMaster mstCard = MasterTable<CardMaster>.PHLHGAIEBBI(_mstID.ToString());
+        CardMaster mstCard = MasterTable<CardMaster>.Get(_mstID.ToString());
         if (mstCard != null) {
             System.String resourceName = string.Format(CARD_NAME_RESOURCE_NAME, _rare, mstCard.CharaId);
             yield return StartCoroutine(SpriteLoader.LoadSpriteByName(resourceName, m_OnResourceResult));
@@ -215,7 +215,7 @@ public class CardInfo : UnityEngine.MonoBehaviour {
         // Re-initialising always re-enables the button, even if ButtonComponentSet(false) was
         // called earlier.
         ButtonComponentSet(true);
-        CardMaster mstCard = MasterTable<CardMaster>.PHLHGAIEBBI(mstID.ToString());
+        CardMaster mstCard = MasterTable<CardMaster>.Get(mstID.ToString());
         yield return StartCoroutine(SetCardResource(mstID));
         if (mstCard != null) {
             System.String cardCommonResource = string.Empty;
@@ -237,16 +237,16 @@ public class CardInfo : UnityEngine.MonoBehaviour {
             // and crest, and swaps in the small name image, which is loaded by code rather than by
             // name.
             if (mstCard.CardRare == 2) {
-                ImageExtensions.SetSprite(m_TypeColorIcon, m_CardFrameAtlas.GetSprite(string.Format(CARD_TYPE_S_ICON_BASE_NAME, FriendTypeText.PHLIDBDEOGL(mstCard.ElementId))), true);
+                ImageExtensions.SetSprite(m_TypeColorIcon, m_CardFrameAtlas.GetSprite(string.Format(CARD_TYPE_S_ICON_BASE_NAME, FriendTypeText.GetTypeName(mstCard.ElementId))), true);
             }
             else {
-                ImageExtensions.SetSprite(m_TypeColorIcon, m_CardFrameAtlas.GetSprite(string.Format(CARD_TYPE_ICON_BASE_NAME, FriendTypeText.PHLIDBDEOGL(mstCard.ElementId))), true);
+                ImageExtensions.SetSprite(m_TypeColorIcon, m_CardFrameAtlas.GetSprite(string.Format(CARD_TYPE_ICON_BASE_NAME, FriendTypeText.GetTypeName(mstCard.ElementId))), true);
             }
             // The evolution icon appears only for evoState 2. Any other value hides it and leaves
             // its previous sprite in place.
             m_EvolvedTypeColorIcon.gameObject.SetActive(evoState == 2);
             if (evoState == 2) {
-                ImageExtensions.SetSpriteFromAtlas(m_EvolvedTypeColorIcon, m_CardFrameAtlas, string.Format(CARD_EVOLUTION_TYPE_ICON_BASE_NAME, FriendTypeText.PHLIDBDEOGL(mstCard.ElementId)), false);
+                ImageExtensions.SetSpriteFromAtlas(m_EvolvedTypeColorIcon, m_CardFrameAtlas, string.Format(CARD_EVOLUTION_TYPE_ICON_BASE_NAME, FriendTypeText.GetTypeName(mstCard.ElementId)), false);
             }
             m_FrameImg.gameObject.SetActive(!(mstCard.CardRare == 2));
             if (mstCard.CardRare != 2) {
@@ -276,11 +276,11 @@ public class CardInfo : UnityEngine.MonoBehaviour {
     private void SetCrest(CardMaster _mstCard) {
         m_FamilyCrestIcon.gameObject.SetActive(!(_mstCard.CardRare == 2));
         if (_mstCard.CardRare != 2) {
-            CharacterMaster mstCardBond = MasterTable<CharacterMaster>.PHLHGAIEBBI(_mstCard.CharaId.ToString());
+            CharacterMaster mstCardBond = MasterTable<CharacterMaster>.Get(_mstCard.CharaId.ToString());
             // If the character or union row is missing, the crest stays active with whatever
             // sprite it had before.
             if (mstCardBond != null) {
-                UnionMaster mstCrest = MasterTable<UnionMaster>.PHLHGAIEBBI(mstCardBond.UnionId.ToString());
+                UnionMaster mstCrest = MasterTable<UnionMaster>.Get(mstCardBond.UnionId.ToString());
                 if (mstCrest != null) {
                     // Rarity 4 uses the fixed "r" crest variant. Other rarities use the rarity
                     // text. The union id is zero-padded to three digits, so union 7 gives

@@ -327,7 +327,7 @@ public partial class CardList : MonoBehaviour
             cardGridItem.SetOnLongClickCallback(onLongClickCallback);
             cardGridItem.ShowNormalMode();
 
-			CardMaster mstData = MasterTable<CardMaster>.PHLHGAIEBBI(userCardParam.CardId.ToString());
+			CardMaster mstData = MasterTable<CardMaster>.Get(userCardParam.CardId.ToString());
 
             //이름
             cardGridItem.SetCardNameLbl(mstData.CardName);
@@ -359,7 +359,7 @@ public partial class CardList : MonoBehaviour
             if (cardImg == null)
                 ThumnailUpdateEvent += () => cardGridItem.SetThumnailImg(m_CardThumnails[index]);
 
-            cardGridItem.SetTypeColorIcon(string.Format(TYPE_COLOR_ICON_NAME, FriendTypeText.PHLIDBDEOGL(mstData.ElementId)));
+            cardGridItem.SetTypeColorIcon(string.Format(TYPE_COLOR_ICON_NAME, FriendTypeText.GetTypeName(mstData.ElementId)));
 
             SetEvolveUISet(mstData, cardGridItem, userCardParam);
 
@@ -419,7 +419,7 @@ public partial class CardList : MonoBehaviour
     {
         if (_userCardParam.EvolutionState == 2) //진화
         {
-            _gridItem.SetEvolvedTypeColorIcon(string.Format(TYPE_COLOR_ICON_NAME, FriendTypeText.PHLIDBDEOGL(_mstData.ElementId)));
+            _gridItem.SetEvolvedTypeColorIcon(string.Format(TYPE_COLOR_ICON_NAME, FriendTypeText.GetTypeName(_mstData.ElementId)));
             _gridItem.SetEvolvedFlame();
         }
 

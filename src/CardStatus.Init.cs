@@ -16,7 +16,7 @@ public partial class CardStatus : BaseMenu
 		if (0 != m_MstCardId) {
 			// The master row is looked up by the card id as a string; a zero id leaves CardMaster
 			// null, which skips the gauge and evolution branches below.
-			CardMaster = MasterTable<CardMaster>.PHLHGAIEBBI(m_MstCardId.ToString ());
+			CardMaster = MasterTable<CardMaster>.Get(m_MstCardId.ToString ());
 		}
 		if (null != CardData) {
 			m_CardZoomSideBar = Instantiate (m_PrefabZoomSideBar) as GameObject;
@@ -68,7 +68,7 @@ public partial class CardStatus : BaseMenu
 				m_SkillNameLbl.text = CardMaster.CardSkillName;
 
 				string expText = string.Empty;
-				var needExp = UserSession.OEBOMNJKGJB ((uint)CardData.Level, (uint)CardMaster.CardRare);
+				var needExp = UserSession.GetTotalExp ((uint)CardData.Level, (uint)CardMaster.CardRare);
 				uint prevNeedExp = 0;
 				uint nextNeedExp = 0;
 				uint viewExp = 0;
@@ -77,7 +77,7 @@ public partial class CardStatus : BaseMenu
 				// thresholds 900 at level 9 and 1000 at level 10 with 950 exp give 50 of 100.
 				if (CardData.Level == CardData.MaxLevel) {
 					// レベル最大なら次レベルに必要な経験値の欄に - を表示
-					prevNeedExp = UserSession.OEBOMNJKGJB ((uint)(CardData.Level - 1), (uint)CardMaster.CardRare);
+					prevNeedExp = UserSession.GetTotalExp ((uint)(CardData.Level - 1), (uint)CardMaster.CardRare);
 					nextNeedExp = needExp - prevNeedExp;
 					// Unsigned subtraction: if exp is below the previous threshold this wraps to a
 					// huge value instead of going negative.
@@ -86,7 +86,7 @@ public partial class CardStatus : BaseMenu
 					expText = string.Format (EXP_FORMAT, viewExp.ToString ("#,0"), "-");
 				} else {
 					// 次レベルに必要な経験値
-					prevNeedExp = UserSession.OEBOMNJKGJB ((uint)(CardData.Level + 1), (uint)CardMaster.CardRare);
+					prevNeedExp = UserSession.GetTotalExp ((uint)(CardData.Level + 1), (uint)CardMaster.CardRare);
 					nextNeedExp = prevNeedExp - needExp;
 					viewExp = (uint)CardData.Exp - needExp;
 					expText = string.Format (EXP_FORMAT, viewExp.ToString ("#,0"), nextNeedExp.ToString ("#,0"));
@@ -125,7 +125,7 @@ public partial class CardStatus : BaseMenu
 
 			// 戦績
 			List<string> PersonalMapNames = new List<string>();
-			PersonalMapNames = UserSession.KEMHCGJPBCM (CardData.CardId);
+			PersonalMapNames = UserSession.GetPersonalMapNames (CardData.CardId);
 			// Assumes there are at least as many name labels as returned map names; extra names
 			// would index past the label array.
 			for (int i = 0; i < PersonalMapNames.Count; i++) {
@@ -134,7 +134,7 @@ public partial class CardStatus : BaseMenu
 
 			if (!CollectionUtil.JKBEBHHCBAD<int> (CardData.PersonalValueList)) {
 				List<Vector2> pointList = new List<Vector2> ();
-				pointList = UserSession.ADADNKGGDJD (CardData.PersonalValueList);
+				pointList = UserSession.GetPersonalMapPoints (CardData.PersonalValueList);
 				m_PersonalMap.SetVertices (pointList);
 			}
 
@@ -164,7 +164,7 @@ public partial class CardStatus : BaseMenu
 
 		bool IsReadOnly;
 		IsReadOnly = ( (CardData != null) && (CardData.CardId != 0) );
-		m_StatusDispSwitch.HEMABLEMLCB = IsReadOnly;
+		m_StatusDispSwitch.IsOn = IsReadOnly;
 
 		// Reads CardRare when the id is nonzero; this relies on the master lookup returning a row
 		// for every nonzero id.

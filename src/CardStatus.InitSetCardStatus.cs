@@ -17,7 +17,7 @@ public partial class CardStatus : BaseMenu
         CardMaster CardMaster = null;
         if(m_MstCardId != 0)
         {
-            CardMaster = MasterTable<CardMaster>.PHLHGAIEBBI(m_MstCardId.ToString());
+            CardMaster = MasterTable<CardMaster>.Get(m_MstCardId.ToString());
         }
 
         if (CardData == null)
@@ -94,14 +94,14 @@ public partial class CardStatus : BaseMenu
                 m_SkillNameLbl.text = CardMaster.ReadCardSkillName();
                 string turnnumtext = string.Empty;
 
-                uint maxmoji = UserSession.OEBOMNJKGJB((uint)CardData.Level, (uint)CardMaster.GetCardRare());
+                uint maxmoji = UserSession.GetTotalExp((uint)CardData.Level, (uint)CardMaster.GetCardRare());
                 uint gaugeno = 0;
                 uint gaugedevone = 1;
                 uint gaugedevtwo = 0;
 
                 if (CardData.GetLevelRaw() == CardData.MaxLevel)
                 {
-                    gaugeno = UserSession.OEBOMNJKGJB((uint)(CardData.GetLevel() - 0), (uint)CardMaster.GetCardRare());
+                    gaugeno = UserSession.GetTotalExp((uint)(CardData.GetLevel() - 0), (uint)CardMaster.GetCardRare());
                     // All gauge values are uint, so a subtrahend larger than the minuend wraps to
                     // a large number instead of going negative. Example: maxmoji 1000 and gaugeno
                     // 600 give a span of 400, and exp 750 gives progress 150, so the gauge shows
@@ -112,7 +112,7 @@ public partial class CardStatus : BaseMenu
                 }
                 else
                 {
-                    gaugeno = UserSession.OEBOMNJKGJB((uint)(CardData.GetLevelRaw2() + 0), (uint)CardMaster.GetCardRare());
+                    gaugeno = UserSession.GetTotalExp((uint)(CardData.GetLevelRaw2() + 0), (uint)CardMaster.GetCardRare());
                     // Here the span runs from maxmoji up to the threshold for GetLevelRaw2(), and
                     // progress is LPLHICLNHHK measured from maxmoji.
                     gaugedevone = gaugeno - maxmoji;
@@ -167,7 +167,7 @@ public partial class CardStatus : BaseMenu
             if (!CollectionUtil.JKBEBHHCBAD<int>(CardData.PersonalValueList))
             {
                 List<Vector2> mapzukeirlist = new List<Vector2>();
-                mapzukeirlist = UserSession.ADADNKGGDJD(CardData.PersonalValueList);
+                mapzukeirlist = UserSession.GetPersonalMapPoints(CardData.PersonalValueList);
                 m_PersonalMap.SetVertices(mapzukeirlist);
             }
 
@@ -254,7 +254,7 @@ public partial class CardStatus : BaseMenu
 
         if(m_MstCardId != 0)
         {
-            CardMaster = MasterTable<CardMaster>.PHLHGAIEBBI(m_MstCardId.ToString());
+            CardMaster = MasterTable<CardMaster>.Get(m_MstCardId.ToString());
         }
 
         if (CardData == null)
@@ -317,7 +317,7 @@ public partial class CardStatus : BaseMenu
                 m_SkillNameLbl.text = CardMaster.GetCardSkillName();
                 string turnnumtext = string.Empty;
 
-                uint maxmoji = UserSession.OEBOMNJKGJB((uint)CardData.GetLevelRaw2(), (uint)CardMaster.GetCardRare());
+                uint maxmoji = UserSession.GetTotalExp((uint)CardData.GetLevelRaw2(), (uint)CardMaster.GetCardRare());
                 uint gaugeno = 1;
                 uint gaugedevone = 1;
                 uint gaugedevtwo = 0;
@@ -326,14 +326,14 @@ public partial class CardStatus : BaseMenu
                 // GetLevelRaw2() and thresholds one level below or above.
                 if (CardData.Level == CardData.MaxLevel)
                 {
-                    gaugeno = UserSession.OEBOMNJKGJB((uint)(CardData.GetLevelRaw() - 1), (uint)CardMaster.GetCardRare());
+                    gaugeno = UserSession.GetTotalExp((uint)(CardData.GetLevelRaw() - 1), (uint)CardMaster.GetCardRare());
                     gaugedevone = maxmoji - gaugeno;
                     gaugedevtwo = (uint)CardData.GetExp() - gaugeno;
                     turnnumtext = string.Format("charaList", gaugedevtwo.ToString("rewardInfo"), "000");
                 }
                 else
                 {
-                    gaugeno = UserSession.OEBOMNJKGJB((uint)(CardData.GetLevelRaw2() + 1), (uint)CardMaster.CardRare);
+                    gaugeno = UserSession.GetTotalExp((uint)(CardData.GetLevelRaw2() + 1), (uint)CardMaster.CardRare);
                     gaugedevone = gaugeno - maxmoji;
                     gaugedevtwo = (uint)CardData.GetExp() - maxmoji;
                     turnnumtext = string.Format("gachaDisplayId", gaugedevtwo.ToString("YOUR_SECRET_PLACEHOLDER"), gaugedevone.ToString("effuKey : "));
@@ -380,7 +380,7 @@ public partial class CardStatus : BaseMenu
             if (!CollectionUtil.JKBEBHHCBAD<int>(CardData.PersonalValueList))
             {
                 List<Vector2> mapzukeirlist = new List<Vector2>();
-                mapzukeirlist = UserSession.KPMEOIOAFHI(CardData.PersonalValueList);
+                mapzukeirlist = UserSession.GetPersonalMapPoints(CardData.PersonalValueList);
                 m_PersonalMap.SetVertices(mapzukeirlist);
             }
 
@@ -419,7 +419,7 @@ public partial class CardStatus : BaseMenu
         {
             IsReadOnly = true;
         }
-        m_StatusDispSwitch.HEMABLEMLCB = IsReadOnly;
+        m_StatusDispSwitch.IsOn = IsReadOnly;
 
         //CardStatusのしたのカード透かしボタン
         m_CardStoryButton.SetActive(m_MstCardId == 0u || CardMaster.CardRare > 0);

@@ -199,8 +199,8 @@ public partial class CardStatus : BaseMenu
             // Forces the layout to be rebuilt now so DisplayMapStatus sees current sizes, not the
             // ones from the previous frame.
             LayoutRebuilder.ForceRebuildLayoutImmediate(m_StatusDispSwitch.GetComponent<RectTransform>());
-            for (int i = 0; i < m_StatusDispSwitch.TNALIPMMIAJ.Length; ++i) {
-                DisplayMapStatus(m_StatusDispSwitch.TNALIPMMIAJ[i], i == layoutIndex);
+            for (int i = 0; i < m_StatusDispSwitch.OnObjects.Length; ++i) {
+                DisplayMapStatus(m_StatusDispSwitch.OnObjects[i], i == layoutIndex);
             }
         }
 

@@ -18,7 +18,7 @@ public partial class CardStatus : BaseMenu
 		// evolution set-up below.
 		if (m_MstCardId != 0)
 		{
-			CardMaster = MasterTable<CardMaster>.PHLHGAIEBBI(m_MstCardId.ToString());
+			CardMaster = MasterTable<CardMaster>.Get(m_MstCardId.ToString());
 		}
 		if (CardData != null)
 		{
@@ -68,7 +68,7 @@ public partial class CardStatus : BaseMenu
 			{
 				m_SkillNameLbl.text = CardMaster.ReadCardSkillName();
 				string expText = string.Empty;
-				uint levelExp = UserSession.OEBOMNJKGJB((uint)CardData.Level, (uint)CardMaster.GetCardRare());
+				uint levelExp = UserSession.GetTotalExp((uint)CardData.Level, (uint)CardMaster.GetCardRare());
 				// Placeholder values are used only when CardMaster is null; both branches below
 				// overwrite them.
 				uint boundaryExp = 1u;
@@ -78,7 +78,7 @@ public partial class CardStatus : BaseMenu
 				// it runs from levelExp up to the next level's threshold.
 				if (CardData.Level == CardData.MaxLevel)
 				{
-					boundaryExp = UserSession.OEBOMNJKGJB((uint)(CardData.GetLevelRaw() - 1), (uint)CardMaster.GetCardRare());
+					boundaryExp = UserSession.GetTotalExp((uint)(CardData.GetLevelRaw() - 1), (uint)CardMaster.GetCardRare());
 					gaugeMax = levelExp - boundaryExp;
 					// These are unsigned subtractions, so an experience value below the threshold
 					// wraps to a very large number instead of going negative.
@@ -87,7 +87,7 @@ public partial class CardStatus : BaseMenu
 				}
 				else
 				{
-					boundaryExp = UserSession.OEBOMNJKGJB((uint)(CardData.GetLevelRaw2() + 1), (uint)CardMaster.GetCardRare());
+					boundaryExp = UserSession.GetTotalExp((uint)(CardData.GetLevelRaw2() + 1), (uint)CardMaster.GetCardRare());
 					gaugeMax = boundaryExp - levelExp;
 					gaugeValue = (uint)CardData.Exp - levelExp;
 					expText = string.Format("あと{0} / {1}", gaugeValue.ToString("N0"), gaugeMax.ToString("N0"));
@@ -125,7 +125,7 @@ public partial class CardStatus : BaseMenu
 				}
 			}
 			List<string> PersonalMapNames = new List<string>();
-			PersonalMapNames = UserSession.KEMHCGJPBCM(CardData.GetMasterCardId());
+			PersonalMapNames = UserSession.GetPersonalMapNames(CardData.GetMasterCardId());
 			// The label array needs at least as many entries as the names returned, or indexing
 			// throws.
 			for (int i = 0; i < PersonalMapNames.Count; i++)
@@ -135,7 +135,7 @@ public partial class CardStatus : BaseMenu
 			if (!CollectionUtil.JKBEBHHCBAD(CardData.PersonalValueList))
 			{
 				List<Vector2> points = new List<Vector2>();
-				points = UserSession.ADADNKGGDJD(CardData.PersonalValueList);
+				points = UserSession.GetPersonalMapPoints(CardData.PersonalValueList);
 				m_PersonalMap.SetVertices(points);
 			}
 			// The raw value is scaled by 1465/331 and floored before being shown as a percentage.

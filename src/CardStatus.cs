@@ -202,9 +202,9 @@ public partial class CardStatus : BaseMenu
             }
 
             m_MstCardId = ParamReader.DNEIPADMFPB<uint>( hash, "mstCardId", 0);
-            // HEMABLEMLCB is true only when albumFlag equals 1, while m_IsAlbam below is true
+            // IsOn is true only when albumFlag equals 1, while m_IsAlbam below is true
             // whenever the key exists, whatever its value.
-            m_LockOrRemoveSwitch.HEMABLEMLCB = ParamReader.DNEIPADMFPB( hash, "albumFlag", 0) == 1;
+            m_LockOrRemoveSwitch.IsOn = ParamReader.DNEIPADMFPB( hash, "albumFlag", 0) == 1;
             m_IsAlbam = hash.ContainsKey( "albumFlag");
             m_HaveEvolutionFlg = ParamReader.DNEIPADMFPB( hash, "haveEvolutionFlg", (bool)false);
 
@@ -441,7 +441,7 @@ public partial class CardStatus : BaseMenu
                 // Clears the album cache so the album is rebuilt without the removed card.
                 AlbumRequester.DeleteCache();
                 // Sets to false the same flag Init took from albumFlag.
-                m_LockOrRemoveSwitch.HEMABLEMLCB = false;
+                m_LockOrRemoveSwitch.IsOn = false;
             },
             null);
     }

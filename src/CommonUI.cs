@@ -543,8 +543,8 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
     {
         // The BP label text comes from the localized format with the current value as {0} and the
         // maximum as {1}.
-        SetBP(UserSession.LLJEGAKCLLC, UserSession.FOPPBBJHFFB, string.Format(TextLocalizer.GetText(BpFormatKey, string.Empty), UserSession.LLJEGAKCLLC, UserSession.FOPPBBJHFFB));
-        SetSP(UserSession.EAJAAHNCPKH);
+        SetBP(UserSession.CurrentBp, UserSession.MaxBp, string.Format(TextLocalizer.GetText(BpFormatKey, string.Empty), UserSession.CurrentBp, UserSession.MaxBp));
+        SetSP(UserSession.CurrentSp);
 
         // Stop any running timer before starting a new one, so repeated refreshes never leave two
         // loops updating the same labels.
@@ -559,12 +559,12 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
 
     private void RefreshCounts()
     {
-        SetGachaPointNum(UserSession.CMLJKNCLGIP);
+        SetGachaPointNum(UserSession.GachaPointCount);
         SetKeyNum(UserSession.UserId);
-        SetMagicQuartz1(UserSession.HGOMHKEEMNC);
-        SetMagicQuartz2(UserSession.ELFLLDLNHCH);
-        SetMagicQuartz3(UserSession.FGAKBFFAPPG);
-        SetMagicQuartz4(UserSession.CEKICGECHMJ);
+        SetMagicQuartz1(UserSession.MagicQuarts1Count);
+        SetMagicQuartz2(UserSession.MagicQuarts2Count);
+        SetMagicQuartz3(UserSession.MagicQuarts3Count);
+        SetMagicQuartz4(UserSession.MagicQuarts4Count);
     }
 
     private IEnumerator RecoverySpLoop()
@@ -619,7 +619,7 @@ public partial class CommonUI : CommonBehaviour<CommonUI>
 
     private void SetStoneNumFromStatus()
     {
-        SetStoneNum(UserSession.HCNICIEDCKE);
+        SetStoneNum(UserSession.StoneCount);
     }
 
     public static void SetGachaPointNum(int value)

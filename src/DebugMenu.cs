@@ -62,7 +62,7 @@ public class DebugMenu : MonoBehaviour
 			if( i == 0 ){ obj = m_ButtonOrigin.gameObject; }
 			else{ obj = Object.Instantiate( m_ButtonOrigin.gameObject ) as GameObject; }
 
-			NumberFormatter.OFEPOMHCIBH( m_Menu.gameObject, obj );
+			NumberFormatter.AddChild( m_Menu.gameObject, obj );
 
 			MenuButtonContents c = obj.GetComponent<MenuButtonContents>();
 			// The enum name is used as the button label, so renaming a member changes the text
@@ -124,7 +124,7 @@ public class DebugMenu : MonoBehaviour
             currentObject = Object.Instantiate(all) as GameObject;
             // The loaded screen is parented under this object and kept in currentObject so that
             // OnClickDebug can destroy it.
-            NumberFormatter.OFEPOMHCIBH(this.gameObject, currentObject);
+            NumberFormatter.AddChild(this.gameObject, currentObject);
         }
 
         if (buttonActions[index] != null)
@@ -145,7 +145,7 @@ public class DebugMenu : MonoBehaviour
     /// <summary> WebView </summary>
     private void DebugMenu_WebView()
     {
-        uint id = UserSession.DFHKOPMBMEE().Revision;
+        uint id = UserSession.GetStore().Revision;
         string url = Api.GetWebviewURL("admin/debuglist");
 
         // 表示中ならば再表示せずに閉じる
@@ -195,7 +195,7 @@ public class DebugMenu : MonoBehaviour
     private void DebugMenu_DeletePurchase()
     {
 		System.Collections.Hashtable p = new System.Collections.Hashtable();
-		p["userID"] = UserSession.DFHKOPMBMEE().Revision;
+		p["userID"] = UserSession.GetStore().Revision;
 
 		// The error callback is null, and success only writes a log line.
 		Api.Request("shop/deleteSettlement", p, OnDeletePurchaseSuccess, null);

@@ -45,7 +45,7 @@ public partial class EventAnnounce : BaseMenu
     eventAnnounce.m_BushoStandImg.sprite = eventAnnounce.m_CardList[index];
     eventAnnounce.m_BushoStandBlurImg.texture = (Texture) eventAnnounce.m_BushoBlurRenderTextures[index];
     eventAnnounce.m_BushoNameImg.sprite = eventAnnounce.m_CardNameList[index];
-    CardMaster rareData = MasterTable<CardMaster>.PHLHGAIEBBI(data.CardId.ToString());
+    CardMaster rareData = MasterTable<CardMaster>.Get(data.CardId.ToString());
     // Starts at 1, so a rarity of 3 gives 2 icons, and a rarity of 1 or less gives none.
     for (int i = 1; i < rareData.GetCardRare(); ++i) {
       GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(eventAnnounce.m_RareIcon);

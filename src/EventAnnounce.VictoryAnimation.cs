@@ -55,7 +55,7 @@ public partial class EventAnnounce : BaseMenu
 		RenderTexture blurTexture = this.m_BushoBlurRenderTextures[index];
 		this.m_BushoStandBlurImg.texture = blurTexture;
 		this.m_BushoNameImg.sprite = this.m_CardNameList[index];
-		CardMaster cardMaster = MasterTable<CardMaster>.PHLHGAIEBBI(cardInfo.CardId.ToString());
+		CardMaster cardMaster = MasterTable<CardMaster>.Get(cardInfo.CardId.ToString());
 		int j = 0;
 		// One rarity icon per CardRare step; zero or less adds none.
 		while (j < cardMaster.CardRare)

@@ -36,25 +36,25 @@ public class FilterPopupBase : PopupBase
             // Toggling switch 0 copies its new state to every other switch, so "select all" turns
             // them all on and clearing it turns them all off.
             for (int i = 1; i < switches.Length; i += 1) {
-                switches[i].HEMABLEMLCB = switches[0].HEMABLEMLCB;
+                switches[i].IsOn = switches[0].IsOn;
             }
         } else {
             // Turning any single filter off can never leave "select all" on, so no scan is needed
             // on this path.
-            if (switches[index].HEMABLEMLCB == false) {
-                switches[0].HEMABLEMLCB = false;
+            if (switches[index].IsOn == false) {
+                switches[0].IsOn = false;
             } else {
                 // Turning a filter on sets "select all" only when every switch from 1 up is on;
                 // the loop stops at the first one found off. With only switch 0 present the loop
                 // does nothing and allOn stays true.
                 bool allOn = true;
                 for (int i = 1; i < switches.Length; i += 1) {
-                    if (switches[i].HEMABLEMLCB == false) {
+                    if (switches[i].IsOn == false) {
                         allOn = false;
                         break;
                     }
                 }
-                switches[0].HEMABLEMLCB = allOn;
+                switches[0].IsOn = allOn;
             }
         }
     }

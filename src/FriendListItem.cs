@@ -42,9 +42,9 @@ public class FriendListItem : MonoBehaviour
 		m_UserNameLbl.text = m_UserData.UserName;
 		m_UserLevelLbl.text = m_UserData.Level.ToString();
 		m_LastLoginLbl.text = m_UserData.LoginText;
-		string b = FriendTypeText.ELPHLACCDJF(m_UserData.FriendType);
+		string b = FriendTypeText.GetSpriteName(m_UserData.FriendType);
 		ImageExtensions.SetSpriteFromAtlas(m_FriendTypeImg, m_CommonUIAtlas, b, false);
-		SetThumbnail(thumbnail, enableTap: false, UserSession.MJOGAJOIOMC(m_UserData.CardId), m_UserData.CardId);
+		SetThumbnail(thumbnail, enableTap: false, UserSession.GetCardRare(m_UserData.CardId), m_UserData.CardId);
 		m_OnClickCallback = onClick;
 	}
 
@@ -65,7 +65,7 @@ public class FriendListItem : MonoBehaviour
 	{
 		// Asks the caller for the sprite at this row's stored index; does nothing once a sprite is
 		// already set.
-		SetThumbnail(getThumbnail(m_ThumbnailIndex), enableTap: false, UserSession.MJOGAJOIOMC(m_UserData.CardId), m_UserData.CardId);
+		SetThumbnail(getThumbnail(m_ThumbnailIndex), enableTap: false, UserSession.GetCardRare(m_UserData.CardId), m_UserData.CardId);
 	}
 
 	public void OnClickItem()

@@ -25,8 +25,6 @@ public static class FriendTypeText
 
 	public static string GetSpriteName(int status) { return GetSpriteName((GameConfig.FollowStatus)status); }
 	public static string GetSpriteName(uint status) { return GetSpriteName((GameConfig.FollowStatus)status); }
-	public static string ELPHLACCDJF(int status) { return GetSpriteName(status); }
-	public static string ELPHLACCDJF(uint status) { return GetSpriteName(status); }
 	public static string CreateFollowerTextureString(int status) { return GetSpriteName(status); }
 	public static string CreateFollowerTextureString(uint status) { return GetSpriteName(status); }
 
@@ -45,8 +43,6 @@ public static class FriendTypeText
 	{
 		return AppendZeroCountAtFirst(elementId);
 	}
-
-	public static string PHLIDBDEOGL(int elementId) { return GetTypeName(elementId); }
 
 	/// <summary>The enemy type part of an icon name.</summary>
 	public static string GetTypeLabel(int enemyType) { return AppendZeroCountAtFirst(enemyType); }

@@ -28,7 +28,7 @@ public class GachaDisChargeItem : MonoBehaviour {
 	#region Func
 	public void Init(UInt32 mst_card_id, string item_rate){
 		this.mstCardID = mst_card_id;
-		var mstCard = MasterTable<CardMaster>.PHLHGAIEBBI (mst_card_id.ToString ());
+		var mstCard = MasterTable<CardMaster>.Get (mst_card_id.ToString ());
 		// With no matching master row, the name label keeps its previous text while the rate is
 		// still set.
 		if (mstCard != null){
@@ -38,7 +38,7 @@ public class GachaDisChargeItem : MonoBehaviour {
 	}
 
 	public void SetThumnail(Sprite thu, uint num) {
-		m_CardThumnail.Init(thu, false, UserSession.MJOGAJOIOMC (num), num, 0, 0, null, 1, 0, null);
+		m_CardThumnail.Init(thu, false, UserSession.GetCardRare (num), num, 0, 0, null, 1, 0, null);
 	}
 
 	public void OnItemClick() {

@@ -16,10 +16,10 @@ public class GachaManager : MonoBehaviour
 		switch (gachaPrice.PriceType)
 		{
 			case 0:
-				result = UserSession.JFGFMOEIPGG;
+				result = UserSession.PaidStoneCount;
 				break;
 			case 1:
-				result = UserSession.HCNICIEDCKE;
+				result = UserSession.StoneCount;
 				break;
 			default:
 				result = UserSession.GetStatusValue(gachaPrice.PriceValue);

@@ -146,8 +146,8 @@ public class GachaPageItem : MonoBehaviour
 	private void UpdateGachaPointCount()
 	{
 		// "#,0" gives whole numbers with group separators, e.g. 12345 becomes "12,345".
-		m_BillingItemCountLbl.text = UserSession.JFGFMOEIPGG.ToString("#,0");
-		m_NotBillingItemCountLbl.text = UserSession.JDIEGDGEEJA.ToString("#,0");
+		m_BillingItemCountLbl.text = UserSession.PaidStoneCount.ToString("#,0");
+		m_NotBillingItemCountLbl.text = UserSession.FreeStoneCount.ToString("#,0");
 	}
 
 	public void Init(GachaData2 gachaData, Sprite keyVisual)
@@ -231,7 +231,7 @@ public class GachaPageItem : MonoBehaviour
 			// first entry is shown at start, so the list must not be empty.
 			m_UnionDisChargePopups = new PopupGachaDisChargeList[gachaData.UnionGachaList.Count];
 			m_UnionEmissionInfos = new ResponseParser[gachaData.UnionGachaList.Count];
-			m_UnionNameLbl.text = MasterTable<UnionMaster>.PHLHGAIEBBI(gachaData.UnionGachaList[0].UnionId.ToString()).UnionName;
+			m_UnionNameLbl.text = MasterTable<UnionMaster>.Get(gachaData.UnionGachaList[0].UnionId.ToString()).UnionName;
 			m_UnionGachaList = gachaData.UnionGachaList;
 			m_GachaSetId = gachaData.UnionGachaList[0].SingleValue.GachaSetId;
 			SetupGachaButtons(m_GachaData.UnionGachaList[0].SingleValue, (m_GachaData.UnionGachaList[0].MultiValue.Value as Dictionary<string, object>) != null ? m_GachaData.UnionGachaList[0].MultiValue : null, m_GachaData.GachaType);
@@ -329,7 +329,7 @@ public class GachaPageItem : MonoBehaviour
 			// Unlike the first setup, the multi entry is passed without the dictionary check, so
 			// the multi button is always set up here.
 			m_UnionIndex = index;
-			m_UnionNameLbl.text = MasterTable<UnionMaster>.PHLHGAIEBBI(m_GachaData.UnionGachaList[index].UnionId.ToString()).UnionName;
+			m_UnionNameLbl.text = MasterTable<UnionMaster>.Get(m_GachaData.UnionGachaList[index].UnionId.ToString()).UnionName;
 			SetUnionFrameSprite(m_GachaData.UnionGachaList[index].UnionId);
 			SetupGachaButtons(m_GachaData.UnionGachaList[index].SingleValue, m_GachaData.UnionGachaList[index].MultiValue, m_GachaData.GachaType);
 			m_GachaSetId = m_GachaData.UnionGachaList[index].SingleValue.GachaSetId;

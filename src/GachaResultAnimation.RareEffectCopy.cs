@@ -27,10 +27,10 @@ public partial class GachaResultAnimation : BaseMenu
 		string standMaskPath = masterDataManager.JFLIPBJBMAI.EJIFGFIHMNH;
 		for (int i = 0; i < resultCharacterIds.Count; i++)
 		{
-			CardMaster card = MasterTable<CardMaster>.PHLHGAIEBBI(resultCharacterIds[i].ToString());
+			CardMaster card = MasterTable<CardMaster>.Get(resultCharacterIds[i].ToString());
 			// Ids of 100000 or more are looked up with 100000 taken off. Example: 100123 reads the
 			// entry for 123, but the blur path below still uses the full id.
-			PIHJDLOLMMF bushoData = ((card.FMKAENDFMIM >= 100000) ? MasterTable<PIHJDLOLMMF>.PHLHGAIEBBI((card.FMKAENDFMIM - 100000).ToString()) : MasterTable<PIHJDLOLMMF>.PHLHGAIEBBI(card.FMKAENDFMIM.ToString()));
+			PIHJDLOLMMF bushoData = ((card.FMKAENDFMIM >= 100000) ? MasterTable<PIHJDLOLMMF>.Get((card.FMKAENDFMIM - 100000).ToString()) : MasterTable<PIHJDLOLMMF>.Get(card.FMKAENDFMIM.ToString()));
 			standSprites.Add(AsyncResourceLoader.CBNJPCJGKOB(standPath));
 			// "D2" pads to at least two digits. Example: 7 becomes "07", while 123 stays "123".
 			Texture2D item = CABHIPPFLLI.CJLGIABIABD(blurPath + string.Format("{0}/{1}.png", card.FMKAENDFMIM.ToString(ZeroSuffix), bushoData.FCFFJCHBIKL.PJLGIFDLHKJ.ToString(ZeroSuffix)));
@@ -47,7 +47,7 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 				else
 				{
-					array[j] = (int)MasterTable<DLMGAIGLBNP>.PHLHGAIEBBI(cardId.ToString()).OFGJFLNJNPL.GPHLKEFKJNL.HID_KakuhouLevel;
+					array[j] = (int)MasterTable<DLMGAIGLBNP>.Get(cardId.ToString()).OFGJFLNJNPL.GPHLKEFKJNL.HID_KakuhouLevel;
 				}
 			}
 			int[] array2 = AIAODFBIGCA.HOLKFKIFPPM(array, card.APPFEANFANE, card.FIKGJECODJN);

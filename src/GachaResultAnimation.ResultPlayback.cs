@@ -412,7 +412,7 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 				else
 				{
-					array[i] = MasterTable<CardMaster>.PHLHGAIEBBI(cardId.ToString()).CardRare;
+					array[i] = MasterTable<CardMaster>.Get(cardId.ToString()).CardRare;
 				}
 			}
 			int[] array2 = AIAODFBIGCA.HOLKFKIFPPM(array, card.CardId, card.CardRare);
@@ -506,7 +506,7 @@ public partial class GachaResultAnimation : BaseMenu
 		{
 			yield break;
 		}
-		CardMaster card = MasterTable<CardMaster>.PHLHGAIEBBI(resultCharacterIds[index].ToString());
+		CardMaster card = MasterTable<CardMaster>.Get(resultCharacterIds[index].ToString());
 		if (card == null)
 		{
 			yield break;

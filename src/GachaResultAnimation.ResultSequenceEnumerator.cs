@@ -167,7 +167,7 @@ public partial class GachaResultAnimation : BaseMenu {
 				// The hash is reset so IsStateInProgress is not checked against a state left from
 				// an earlier reveal.
 				Owner.lastPlayedStateHash = 0;
-				revealCallbacks.Busho = MasterTable<CardMaster>.PHLHGAIEBBI(Owner.resultCharacterIds[0].ToString());
+				revealCallbacks.Busho = MasterTable<CardMaster>.Get(Owner.resultCharacterIds[0].ToString());
 				if (revealCallbacks.Busho == null)
 					return false;
 				if (revealCallbacks.Busho.CardRare == 5)
@@ -185,7 +185,7 @@ public partial class GachaResultAnimation : BaseMenu {
 				for (int j = 0; j < Owner.m_RareIcons.Length; j++)
 					Owner.m_RareIcons[j].SetActive(revealCallbacks.Busho.CardRare - 1 >= j);
 
-				DetailRecord = MasterTable<CharacterMaster>.PHLHGAIEBBI(revealCallbacks.Busho.CharaId.ToString());
+				DetailRecord = MasterTable<CharacterMaster>.Get(revealCallbacks.Busho.CharaId.ToString());
 				// Without a character record the card display is skipped and the fade-in starts in
 				// the same step.
 				if (DetailRecord != null) {

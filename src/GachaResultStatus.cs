@@ -244,7 +244,7 @@ public class GachaResultStatus : MonoBehaviour
         SetStatusLimitBreak();
 
         //カード
-        var card = MasterTable<CardMaster>.PHLHGAIEBBI(a_ChgRes.CardId.ToString());
+        var card = MasterTable<CardMaster>.Get(a_ChgRes.CardId.ToString());
 
         //表示データ更新
         SetStatusDataBase(card, a_ChgRes);
@@ -283,7 +283,7 @@ public class GachaResultStatus : MonoBehaviour
                     uint itemID = a_ChgRes.Items[0].ItemId;
                     int itemCount = a_ChgRes.Items[0].Count;
 
-                    ItemMaster item = MasterTable<ItemMaster>.PHLHGAIEBBI(itemID.ToString());
+                    ItemMaster item = MasterTable<ItemMaster>.Get(itemID.ToString());
 
                     if (item != null)
                     {
@@ -362,7 +362,7 @@ public class GachaResultStatus : MonoBehaviour
         if (a_Data != null)
         {
             //タイプアイコン
-            var cardType = FriendTypeText.PHLIDBDEOGL(a_Data.ElementId);
+            var cardType = FriendTypeText.GetTypeName(a_Data.ElementId);
             ImageExtensions.SetSprite(m_TypeIcon, m_CommonUIAtlas.GetSprite(string.Format(CARD_TYPE_ICON_FORMAT, cardType)), false);
 
             //スキル名

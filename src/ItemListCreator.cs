@@ -185,12 +185,6 @@ public class ItemListCreator : MonoBehaviour
 	public void Populate(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 	public void Fill(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 	public void Create(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
-	public void LNMHEMHDFDA(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
-	public void BDFOEAIJGGH(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
-	public void EJNKKDMINFO(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
-	public void OPKOBFGMOON(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
-	public void NPHOIMEMNOH(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
-	public void PEIKPNFGNIB(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 	public void InitAlt(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 	public void InitAlt2(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 	public void InitAlt3(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
@@ -205,5 +199,4 @@ public class ItemListCreator : MonoBehaviour
 	public void ReloadList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 	public void ResetList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 	public void UpdateList(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
-	public void OEFIPPIHKBM(int count, RectTransform item, Action<int, GameObject> onUpdate, Action onComplete, bool resetPosition) { Init(count, item, onUpdate, onComplete, resetPosition); }
 }

@@ -165,7 +165,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	}
 	public void ApplyTimedFlags()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Threshold))
+		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Threshold))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 8u);
 		}
@@ -174,7 +174,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 6u);
 			CancelNativeByIdB(7);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Delay))
+		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Delay))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 7u);
 		}
@@ -187,7 +187,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public void ApplyTimedFlagsB()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Threshold))
+		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Threshold))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 7u);
 		}
@@ -196,7 +196,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 2u);
 			CancelNativeByIdC(7);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Delay))
+		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Delay))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 7u);
 		}
@@ -210,7 +210,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public void ApplyFlagsByState()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Threshold))
+		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Threshold))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 0u);
 		}
@@ -219,7 +219,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 6u);
 			DeleteNativeNotificationById(1);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Delay))
+		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Delay))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 3u);
 		}
@@ -232,7 +232,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public void ApplyNotificationFlagsB()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Threshold))
+		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Threshold))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 8u);
 		}
@@ -241,7 +241,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 8u);
 			DeleteLocalNotificationWithId(1);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Delay))
+		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Delay))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 2u);
 		}
@@ -256,7 +256,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	{
 		// For each kind, the bit stays set while the matching session value passes the check;
 		// otherwise the bit is cleared and that kind's pending reminder is removed.
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Threshold))
+		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Threshold))
 		{
 			// These bits are the PushKind values, so the ids removed below are the same ids
 			// ScheduleIfEnabled uses.
@@ -267,7 +267,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 2u);
 			DeleteLocalNotificationWithId(2);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Delay))
+		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Delay))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 4u);
 		}
@@ -281,7 +281,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public void ApplyNotificationFlags()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Threshold))
+		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Threshold))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 0u);
 		}
@@ -290,7 +290,7 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 8u);
 			CancelNativeByIdD(4);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.DFHKOPMBMEE().Delay))
+		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Delay))
 		{
 			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 2u);
 		}
@@ -340,14 +340,14 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			return;
 		}
 		
-		int missing = UserSession.FOPPBBJHFFB - UserSession.LLJEGAKCLLC;
+		int missing = UserSession.MaxBp - UserSession.CurrentBp;
 		if ( missing > 0 )
 		{
 			// Seconds until full: every missing point but the one in progress takes a full
 			// interval, and the point in progress takes what is left of its interval. Example: 10
 			// missing, 300 s per point, 120 s already elapsed gives 300 * 9 + (300 - 120) = 2880.
-			seconds = UserSession.LDKOPNFKCNF * ( missing - 1 );
-			seconds += UserSession.LDKOPNFKCNF - (int)CommonUI.BpRecoveryTime.TotalSeconds;
+			seconds = UserSession.BpRecoveryInterval * ( missing - 1 );
+			seconds += UserSession.BpRecoveryInterval - (int)CommonUI.BpRecoveryTime.TotalSeconds;
 		
 			string message = TextLocalizer.GetText( TextCategory.PushNotification, "bpFullMessage", string.Empty );
 			ScheduleIfEnabled( PushKind.BPFull , seconds , message );
@@ -370,14 +370,14 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 			return;
 		}
 		
-		int missing = UserSession.KDAJGCNGECK - UserSession.EAJAAHNCPKH;
+		int missing = UserSession.MaxSp - UserSession.CurrentSp;
 		if ( missing > 0 )
 		{
 			// Same count as for BP, using the SP interval and the SP recovery time already
 			// elapsed. Example: 3 missing, 180 s per point, 60 s elapsed gives 180 * 2 + (180 -
 			// 60) = 480.
-			seconds = UserSession.NMJCFEAPCBG * ( missing - 1 );
-			seconds += UserSession.NMJCFEAPCBG - (int)CommonUI.SpRecoveryTime.TotalSeconds;
+			seconds = UserSession.SpRecoveryInterval * ( missing - 1 );
+			seconds += UserSession.SpRecoveryInterval - (int)CommonUI.SpRecoveryTime.TotalSeconds;
 		
 			string message = TextLocalizer.GetText( TextCategory.PushNotification, "spFullMessage", string.Empty );
 			ScheduleIfEnabled( PushKind.SPFull , seconds , message );

@@ -317,7 +317,7 @@ public class MainMenu : BaseMenu
             m_MainMenuHeader.OnUpdateStoneCount();
 
             //交流アイコン
-            m_SkinShipBadge.SetActive(UserSession.HGOMHKEEMNC > 0 || UserSession.ELFLLDLNHCH > 0 || UserSession.FGAKBFFAPPG > 0 || UserSession.CEKICGECHMJ > 0);
+            m_SkinShipBadge.SetActive(UserSession.MagicQuarts1Count > 0 || UserSession.MagicQuarts2Count > 0 || UserSession.MagicQuarts3Count > 0 || UserSession.MagicQuarts4Count > 0);
 
             // Shown for every user whose UserId is above 0.
             m_StoryBadge.SetActive((UserSession.UserId > 0));
@@ -392,7 +392,7 @@ public class MainMenu : BaseMenu
 		receivableCount = ( int )Mathf.Clamp( receivableCount, 0.0f, 99.0f );
 		// missionType 2 clears the switch, which makes OnClickMission open the daily missions. Any
 		// other value opens the beginner missions.
-		m_MissionButttonSwitch.HEMABLEMLCB = ( missionType != 2 );
+		m_MissionButttonSwitch.IsOn = ( missionType != 2 );
 		m_MissionBadge.SetActive( receivableCount != 0 );
 		m_MissionBadgeNum.text = receivableCount.ToString();
 	}
@@ -605,7 +605,7 @@ public class MainMenu : BaseMenu
 	{
 		SoundManager.PlaySE( 2u, false );
 		// This reads the value set by MissionButtonSet from the server's mission type.
-		if ( m_MissionButttonSwitch.HEMABLEMLCB )
+		if ( m_MissionButttonSwitch.IsOn )
 		{
 			ScreenManager.FadeOut( delegate
 			{

@@ -161,8 +161,6 @@ public class MasterTable<T> : SettingsReader where T : MasterTable<T>
 		}
 		return null;
 	}
-
-	public static T PHLHGAIEBBI(string key) { return Get(key); }
 	public static T Find(string key) { return Get(key); }
 	public static T FindById(string key) { return Get(key); }
 	public static T FindWithIndex(string key) { return Get(key); }

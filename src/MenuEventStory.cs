@@ -252,7 +252,7 @@ public class MenuEventStory : BaseMenu
 		// ストーリーそのもののID
 		requestBody["mstEventStoryID"] = m_EventData[_num].EventStoryId;
 		// The client master version is sent along with the story ID in the select request.
-		requestBody["masterVersion"] = UserSession.IKHHDOEGDKI;
+		requestBody["masterVersion"] = UserSession.MasterVersion;
 		//	API通信
 		Api.Request("story/selectEvent", requestBody,
 			//	通信成功

@@ -80,7 +80,7 @@ public class MenuRewardRankingListItem : MonoBehaviour
             for (int i = 0; i < MAX_ITEM_NUM; i++)
             {
                 GameObject obj = Instantiate(m_RewardItem);
-                NumberFormatter.OFEPOMHCIBH(m_ItemParent, obj);
+                NumberFormatter.AddChild(m_ItemParent, obj);
                 m_ItemObjList.Add(obj.GetComponent<RewardItem>());
             }
         }

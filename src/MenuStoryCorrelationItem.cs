@@ -161,7 +161,7 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 			else
 			{
 				charaIcon = UnityEngine.Object.Instantiate<CharaIcon>(m_CharaIcon);
-				NumberFormatter.OFEPOMHCIBH(m_CharaIconPare.gameObject, charaIcon.gameObject);
+				NumberFormatter.AddChild(m_CharaIconPare.gameObject, charaIcon.gameObject);
 				m_UnionIconList.Add(charaIcon);
 			}
 			charaIcon.Init(i, m_GetCharaData(m_DataList[m_PageIndex].CharaList[i].MstCharaId).Portrait, m_UnionMasterList[m_PageIndex], 3);
@@ -196,7 +196,7 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 			else
 			{
 				charaIcon = UnityEngine.Object.Instantiate<CharaIcon>(m_CharaIcon);
-				NumberFormatter.OFEPOMHCIBH(m_RelationIconPare.gameObject, charaIcon.gameObject);
+				NumberFormatter.AddChild(m_RelationIconPare.gameObject, charaIcon.gameObject);
 				m_CorreIconList.Add(charaIcon);
 			}
 			MenuStoryCorrelation.CharaData charaData = m_GetCharaData(m_NowCharaData.Unions[i].EndTime); // the related character (correlation_chara_id)
@@ -216,8 +216,8 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 	{
 		// The favourite mark shows and the button is disabled only when this character is already
 		// the session favourite, so the two always stay opposite.
-		m_FavoImage.enabled = (m_NowCharaData.Master.CharaId == UserSession.NILIDPKIOPO);
-		m_ButtonFavo.enabled = (m_NowCharaData.Master.CharaId != UserSession.NILIDPKIOPO);
+		m_FavoImage.enabled = (m_NowCharaData.Master.CharaId == UserSession.FavoriteCharaId);
+		m_ButtonFavo.enabled = (m_NowCharaData.Master.CharaId != UserSession.FavoriteCharaId);
 	}
 
 	public void OnClickFavo()
@@ -233,7 +233,7 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 		Api.Request("correlation/favoriteChara", hashtable, delegate(object result)
 		{
 			// The session favourite and the display change only on a successful response.
-			UserSession.NILIDPKIOPO = m_NowCharaData.Master.CharaId;
+			UserSession.FavoriteCharaId = m_NowCharaData.Master.CharaId;
 			this.FavoChanged();
 		}, null);
 	}

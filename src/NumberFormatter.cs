@@ -287,7 +287,6 @@ public static class NumberFormatter
 	public static void AttachChild(UnityEngine.Object parent, UnityEngine.Object child) { AddChild(parent, child); }
 	public static void AttachToOwner(UnityEngine.Object parent, UnityEngine.Object child) { AddChild(parent, child); }
 	public static void ItemObjAdd(UnityEngine.Object parent, UnityEngine.Object child) { AddChild(parent, child); }
-	public static void OFEPOMHCIBH(UnityEngine.Object parent, UnityEngine.Object child) { AddChild(parent, child); }
 	public static void SetParent(UnityEngine.Object parent, UnityEngine.Object child) { AddChild(parent, child); }
 	public static void SetParentAndAjust(UnityEngine.Object parent, UnityEngine.Object child) { AddChild(parent, child); }
 	public static void SetLocal(UnityEngine.Object parent, UnityEngine.Object child) { AddChild(parent, child); }

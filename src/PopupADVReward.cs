@@ -53,7 +53,7 @@ public class PopupADVReward : PopupBase
             StartCoroutine(SpriteLoader.LoadSpriteByKind(rewards[itemIndex].RewardTypeValue, (GameConfig.ResourceCategory)rewards[itemIndex].RewardType, (ulong id, ResourceHandle handle, Sprite sprite) =>
             {
                 GameObject item = Instantiate<GameObject>(m_Item);
-                NumberFormatter.OFEPOMHCIBH(m_ItemParent, item);
+                NumberFormatter.AddChild(m_ItemParent, item);
                 item.GetComponent<RewardItem>().Init(sprite, rewards[itemIndex].RewardCount, (GameConfig.ResourceCategory)rewards[itemIndex].RewardType, rewards[itemIndex].RewardTypeValue);
                 // The id is recorded only once its load completes, so OnDestroy releases just the
                 // icons that finished loading.

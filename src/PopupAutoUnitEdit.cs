@@ -49,12 +49,12 @@ public class PopupAutoUnitEdit : FilterPopupBase
 		if ( m_keepArmyFlags == null )
 			m_keepArmyFlags = new bool[m_switchArmys.Length];
 		else
-			for ( var i = 0; i < m_switchArmys.Length; i++ ) m_switchArmys[i].HEMABLEMLCB = m_keepArmyFlags[i];
+			for ( var i = 0; i < m_switchArmys.Length; i++ ) m_switchArmys[i].IsOn = m_keepArmyFlags[i];
 
 		if ( m_keepElementFlags == null )
 			m_keepElementFlags = new bool[m_switchElements.Length];
 		else
-			for ( var i = 0; i < m_switchElements.Length; i++ ) m_switchElements[i].HEMABLEMLCB = m_keepElementFlags[i];
+			for ( var i = 0; i < m_switchElements.Length; i++ ) m_switchElements[i].IsOn = m_keepElementFlags[i];
 	}
 
 	/// <summary>
@@ -94,8 +94,8 @@ public class PopupAutoUnitEdit : FilterPopupBase
 
 		// The ticks are saved on cancel too, so the next popup reopens with whatever the player
 		// left ticked.
-		m_keepArmyFlags = m_switchArmys.Select( sw => sw.HEMABLEMLCB ).ToArray();
-		m_keepElementFlags = m_switchElements.Select( sw => sw.HEMABLEMLCB ).ToArray();
+		m_keepArmyFlags = m_switchArmys.Select( sw => sw.IsOn ).ToArray();
+		m_keepElementFlags = m_switchElements.Select( sw => sw.IsOn ).ToArray();
 		Close();
 	}
 	#endregion
@@ -141,9 +141,9 @@ public class PopupAutoUnitEdit : FilterPopupBase
 		int power = card.Power;
 
 		//ユニットのステータスを参照する
-		CardMaster master = MasterTable<CardMaster>.PHLHGAIEBBI( card.CardId.ToString() );
+		CardMaster master = MasterTable<CardMaster>.Get( card.CardId.ToString() );
 
-		uint unionId = MasterTable<CharacterMaster>.PHLHGAIEBBI( master.CharaId.ToString() ).UnionId;
+		uint unionId = MasterTable<CharacterMaster>.Get( master.CharaId.ToString() ).UnionId;
 
 		//重視する軍
 		if ( IsPriorityArmy( unionId ) )
@@ -184,7 +184,7 @@ public class PopupAutoUnitEdit : FilterPopupBase
 		// element id compared with ElementId.
 		for ( var i = 1; i < m_switchElements.Length; i++ ) //属性アイコン
 		{
-			if ( m_switchElements[i].HEMABLEMLCB == true ) list.Add( i );
+			if ( m_switchElements[i].IsOn == true ) list.Add( i );
 		}
 
 		return list;
@@ -200,7 +200,7 @@ public class PopupAutoUnitEdit : FilterPopupBase
 		for ( var i = 1; i < m_switchArmys.Length; i++ ) //軍アイコン
 		{
 			// Index 0 is skipped, so switch i maps to PresetValues[i - 1].
-			if ( m_switchArmys[i].HEMABLEMLCB == true ) result.Add( PresetValues[i - 1] );
+			if ( m_switchArmys[i].IsOn == true ) result.Add( PresetValues[i - 1] );
 		}
 
 		return result;

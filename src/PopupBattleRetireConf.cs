@@ -129,7 +129,7 @@ public partial class PopupBattleRetireConf : PopupBase
 			if (!(rewardSlots[i].rewardIcon == null))
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate(m_Item);
-				NumberFormatter.OFEPOMHCIBH(m_ItemParent, gameObject);
+				NumberFormatter.AddChild(m_ItemParent, gameObject);
 				gameObject.GetComponent<RewardItem>().Init(rewardSlots[i].rewardIcon, rewardSlots[i].rewardData.RewardCount, (GameConfig.ResourceCategory)rewardSlots[i].rewardData.RewardType, rewardSlots[i].rewardData.RewardTypeValue);
 				rewardItems.Add(gameObject);
 			}

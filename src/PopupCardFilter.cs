@@ -68,26 +68,26 @@ public class PopupCardFilter : FilterPopupBase
         if (m_ArmyStatus == null && m_ArmyButton != null)
         {
             m_ArmyStatus = new bool[m_ArmyButton.Length];
-            m_ArmyStatus = m_ArmyButton.Select(n => n.HEMABLEMLCB).ToArray();
+            m_ArmyStatus = m_ArmyButton.Select(n => n.IsOn).ToArray();
         }
         else if (m_ArmyButton != null)
         {
             for (int i = 0; i < m_ArmyButton.Length; i++)
             {
-                m_ArmyButton[i].HEMABLEMLCB = m_ArmyStatus[i];
+                m_ArmyButton[i].IsOn = m_ArmyStatus[i];
             }
         }
 
         if (m_ElementStatus == null && m_ElementButton != null)
         {
             m_ElementStatus = new bool[m_ElementButton.Length];
-            m_ElementStatus = m_ElementButton.Select(n => n.HEMABLEMLCB).ToArray();
+            m_ElementStatus = m_ElementButton.Select(n => n.IsOn).ToArray();
         }
         else if (m_ElementButton != null)
         {
             for (int i = 0; i < m_ElementButton.Length; i++)
             {
-                m_ElementButton[i].HEMABLEMLCB = m_ElementStatus[i];
+                m_ElementButton[i].IsOn = m_ElementStatus[i];
             }
         }
     }
@@ -170,11 +170,11 @@ public class PopupCardFilter : FilterPopupBase
     {
         for (int i = 0; i < m_ArmyButton.Length; i++)
         {
-            m_ArmyStatus[i] = m_ArmyButton[i].HEMABLEMLCB;
+            m_ArmyStatus[i] = m_ArmyButton[i].IsOn;
         }
         for (int i = 0; i < m_ElementButton.Length; i++)
         {
-            m_ElementStatus[i] = m_ElementButton[i].HEMABLEMLCB;
+            m_ElementStatus[i] = m_ElementButton[i].IsOn;
         }
 
     }
@@ -201,8 +201,8 @@ public class PopupCardFilter : FilterPopupBase
     /// <returns></returns>
     static bool IsMatchFilter(uint cardId)
     {
-        var cardMaster = MasterTable<CardMaster>.PHLHGAIEBBI(cardId.ToString());
-        var materialArmyEnum = MasterTable<CharacterMaster>.PHLHGAIEBBI(cardMaster.CharaId.ToString()).UnionId;
+        var cardMaster = MasterTable<CardMaster>.Get(cardId.ToString());
+        var materialArmyEnum = MasterTable<CharacterMaster>.Get(cardMaster.CharaId.ToString()).UnionId;
 
         return IsMatchArmy(materialArmyEnum) && IsMatchElement(cardMaster.ElementId);
     }

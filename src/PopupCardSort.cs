@@ -22,7 +22,7 @@ public class PopupCardSort : PopupBase
 		this.GetSwitchObjects(this.ButtonGroup, out this.switchObjects);
 		for (int i = 0; i < this.switchObjects.Length; i++)
 		{
-			this.switchObjects[i].HEMABLEMLCB = (i == (int)PopupCardSort.currentSortKey);
+			this.switchObjects[i].IsOn = (i == (int)PopupCardSort.currentSortKey);
 			// Turns off the Button on each switch's first "on" object.
 			this.switchObjects[i].GetOnObjects()[0].GetComponent<Button>().enabled = false;
 		}
@@ -60,7 +60,7 @@ public class PopupCardSort : PopupBase
 		PopupCardSort.currentSortKey = (PopupCardSort.SortKey)index;
 		for (int i = 0; i < this.switchObjects.Length; i++)
 		{
-			this.switchObjects[i].HEMABLEMLCB = (i == index);
+			this.switchObjects[i].IsOn = (i == index);
 		}
 		List<CardData3> sorted = PopupCardSort.Sort(this.cards);
 		if (this.onSorted != null)
@@ -106,7 +106,7 @@ public class PopupCardSort : PopupBase
 		switch (PopupCardSort.currentSortKey)
 		{
 		case PopupCardSort.SortKey.Rarity:
-			return MasterTable<CardMaster>.PHLHGAIEBBI(card.CardId.ToString()).CardRare;
+			return MasterTable<CardMaster>.Get(card.CardId.ToString()).CardRare;
 		case PopupCardSort.SortKey.Lv:
 			return card.Level;
 		case PopupCardSort.SortKey.Friendship:

@@ -26,13 +26,13 @@ public class PopupCharaFilter : FilterPopupBase
 		if (tmp_OptionsSelectableList == null && m_ArmySwitchObject != null)
 		{
 			tmp_OptionsSelectableList = new bool[m_ArmySwitchObject.Length];
-			tmp_OptionsSelectableList = m_ArmySwitchObject.Select(switchObject => switchObject.HEMABLEMLCB).ToArray();
+			tmp_OptionsSelectableList = m_ArmySwitchObject.Select(switchObject => switchObject.IsOn).ToArray();
 		}
 		else
 		{
 			for (int i = 0; i < m_ArmySwitchObject.Length; ++i)
 			{
-				m_ArmySwitchObject[i].HEMABLEMLCB = tmp_OptionsSelectableList[i];
+				m_ArmySwitchObject[i].IsOn = tmp_OptionsSelectableList[i];
 			}
 		}
 	}
@@ -52,7 +52,7 @@ public class PopupCharaFilter : FilterPopupBase
 			// Only confirm stores the switch states. Cancel keeps the earlier store, so the next
 			// opening restores it.
 			if (m_ArmySwitchObject != null)
-				tmp_OptionsSelectableList = m_ArmySwitchObject.Select(switchObject => switchObject.HEMABLEMLCB).ToArray();
+				tmp_OptionsSelectableList = m_ArmySwitchObject.Select(switchObject => switchObject.IsOn).ToArray();
 		}
 		else
 			SoundManager.PlaySE(3u, false);
@@ -77,7 +77,7 @@ public class PopupCharaFilter : FilterPopupBase
 
 	static bool FilteringById(uint id)
 	{
-		CharacterMaster c = MasterTable<CharacterMaster>.PHLHGAIEBBI(id.ToString());
+		CharacterMaster c = MasterTable<CharacterMaster>.Get(id.ToString());
 		return Filtering(c.UnionId); // ここでキャラ力が重視する軍をもつかフィルター
 	}
 

@@ -94,10 +94,10 @@ public class PopupCommonConfirmMessage : PopupBase
 
         if (m_SwitchYesBtnObj != null)
         {
-            // A switchState of 0 hides the switch, 1 sets HEMABLEMLCB true, and any other value
-            // shows the switch with HEMABLEMLCB false.
+            // A switchState of 0 hides the switch, 1 sets IsOn true, and any other value
+            // shows the switch with IsOn false.
             m_SwitchYesBtnObj.gameObject.SetActive(switchState != 0);
-            m_SwitchYesBtnObj.HEMABLEMLCB = (switchState == 1);
+            m_SwitchYesBtnObj.IsOn = (switchState == 1);
         }
         // A null callback keeps any action stored by an earlier Open call instead of clearing it.
         if (onNo != null)

@@ -217,7 +217,7 @@ public class PopupGachaConsumeConfirm : PopupBase
 		// The master is looked up by the decimal string of itemId. The result may be null: each
 		// Init method checks for null before it writes the body text, and leaves the text as it
 		// was when there is no item.
-		ItemMaster itemData = MasterTable<ItemMaster>.PHLHGAIEBBI( itemId.ToString() );
+		ItemMaster itemData = MasterTable<ItemMaster>.Get( itemId.ToString() );
 		// Every branch of the switch below overwrites this, so the empty value is never shown.
 		string itemLabel = string.Empty;
 

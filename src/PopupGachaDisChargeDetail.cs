@@ -77,7 +77,7 @@ public class PopupGachaDisChargeDetail : PopupBase
         m_CardInfoObj = info;
 
         // カードマスタを取得して表示を設定する
-        var cardMaster = MasterTable<CardMaster>.PHLHGAIEBBI(cardID.ToString());
+        var cardMaster = MasterTable<CardMaster>.Get(cardID.ToString());
 
         // If no master row exists, the labels keep their previous text, and skillText is not shown
         // at all.

@@ -48,8 +48,8 @@ public partial class PopupNameList : PopupBase
     public void Open(string title, string description, string charaNames, System.Action<bool> onResult, bool switchFlag)
     {
         this.m_ResultCallback = onResult;
-        // HEMABLEMLCB takes the on/off flag.
-        this.m_SwitchObj.HEMABLEMLCB = switchFlag;
+        // IsOn takes the on/off flag.
+        this.m_SwitchObj.IsOn = switchFlag;
         this.m_Description.text = description;
         this.m_CharasText.text = charaNames;
         base.Open(title, delegate

@@ -36,7 +36,7 @@ public class PopupSelectPeriod : FilterPopupBase
             // The first period reuses the template item itself and only later periods get copies.
             GameObject objItem = i == 0 ? m_Item : Object.Instantiate(m_Item);
             // チェックボックスサイズを初期化しとく
-            if( i != 0 ) NumberFormatter.OFEPOMHCIBH(m_Item.transform.parent, objItem.transform);
+            if( i != 0 ) NumberFormatter.AddChild(m_Item.transform.parent, objItem.transform);
             
             Text[] texts = objItem.GetComponentsInChildren<Text>(true);
             for(int j = 0; j < texts.Length; ++j )
@@ -58,11 +58,11 @@ public class PopupSelectPeriod : FilterPopupBase
             arraySwitchStates = new bool[arraySwitchObject.Length];
             // Index 0 is the "all" switch and index k+1 is period k, so the stored states line up
             // with Filtering, which reads from index 1 and maps to period ii - 1.
-            arraySwitchStates = arraySwitchObject.Select(s => s.HEMABLEMLCB).ToArray();   // 現在のスイッチ状態を記録
+            arraySwitchStates = arraySwitchObject.Select(s => s.IsOn).ToArray();   // 現在のスイッチ状態を記録
         }
         else
         {   // 初期状態に戻す
-            for( int i = 0; i < arraySwitchObject.Length; ++i ) arraySwitchObject[i].HEMABLEMLCB = arraySwitchStates[i];
+            for( int i = 0; i < arraySwitchObject.Length; ++i ) arraySwitchObject[i].IsOn = arraySwitchStates[i];
         }
         // テキストを変える
         for (int i = 0, iMax = m_BtnAllTexts.Length; i < iMax; ++i ) m_BtnAllTexts[i].text =  TextLocalizer.GetText(strButtonAllNameKey, string.Empty);   // すべて
@@ -82,7 +82,7 @@ public class PopupSelectPeriod : FilterPopupBase
     {
         for( int i = 0, iMax = arraySwitchObject.Length; i < iMax; ++i )
         {
-            arraySwitchStates[i] = arraySwitchObject[i].HEMABLEMLCB;
+            arraySwitchStates[i] = arraySwitchObject[i].IsOn;
         }
     }
     protected override void OnButtonPressed(int i)

@@ -77,7 +77,7 @@ public class PresentBoxListItem : MonoBehaviour {
         if (m_PresentIcon == null)
         {
             m_PresentIcon = Instantiate(m_RewardItem);
-            NumberFormatter.OFEPOMHCIBH(gameObject, m_PresentIcon.gameObject);
+            NumberFormatter.AddChild(gameObject, m_PresentIcon.gameObject);
 
             RectTransform TrnsRecticon = m_PresentIcon.GetComponent<RectTransform>();
             TrnsRecticon.anchorMin = m_PresentIconTrns.anchorMin;

@@ -19,7 +19,7 @@ public partial class ProfilePageMenu : BaseMenu
             icon.Init(
                 CardSprites[i],
                 false,
-                UserSession.MJOGAJOIOMC(unitIds[i]),
+                UserSession.GetCardRare(unitIds[i]),
                 unitIds[i],
                 ownerId,
                 0,

@@ -57,7 +57,7 @@ public partial class ProfilePageMenu : BaseMenu
 
             {
                 // avata card
-                var card = MasterTable<CardMaster>.PHLHGAIEBBI(sendData.CardId.ToString());
+                var card = MasterTable<CardMaster>.Get(sendData.CardId.ToString());
 
                 if (card != null)
                 {
@@ -105,7 +105,7 @@ public partial class ProfilePageMenu : BaseMenu
                     case ChangeMode.USERNAME:
                         {
                             UserSession.UserName = backData.ReadValue<string>("&");
-                            UserSession.GetUserStore().CENINIPPBBC = backData.ReadValue<string>("000");
+                            UserSession.GetUserStore().UserName = backData.ReadValue<string>("000");
 
                             bool nameChecked = false;
                             UserSession.KIDFNONDIHJ((checkOk) =>
@@ -123,8 +123,8 @@ public partial class ProfilePageMenu : BaseMenu
                         break;
                     case ChangeMode.USERNICKNAME:
                         {
-                            UserSession.GCDIACBAGCN = backData.ReadValue<string>("event_type");
-                            UserSession.GetUserStore().ECEKGPCMAPN = backData.ReadValue<string>("open_menu");
+                            UserSession.UserNickname = backData.ReadValue<string>("event_type");
+                            UserSession.GetUserStore().NickName = backData.ReadValue<string>("open_menu");
 
                             bool nickNameChecked = false;
                             UserSession.KIDFNONDIHJ((checkOk) =>

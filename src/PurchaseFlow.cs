@@ -555,7 +555,7 @@ public static partial class PurchaseFlow
 
         // Request a list of purchased items.
         Hashtable parameters = new Hashtable();
-        parameters["userID"] = UserSession.DFHKOPMBMEE().Revision;
+        parameters["userID"] = UserSession.GetStore().Revision;
 
         bool answered = false;
         Api.Request("shop/nonReceipt", parameters, (response) =>
@@ -683,7 +683,7 @@ public static partial class PurchaseFlow
         }
         // The user ID always overwrites any value the caller set, so every settlement request
         // carries the current user.
-        parameters["userID"] = UserSession.DFHKOPMBMEE().Revision;
+        parameters["userID"] = UserSession.GetStore().Revision;
         Api.Request(apiPath, parameters, (response) =>
         {
             if (onComplete != null) onComplete();

@@ -92,7 +92,7 @@ public class PvPCardDrum : MonoBehaviour {
 	/// </summary>
 	public void Init( GameObject eff, System.Action onClickTopCard ){
 		m_EfeCircle = eff;
-		NumberFormatter.OFEPOMHCIBH( Trns, m_EfeCircle.transform );
+		NumberFormatter.AddChild( Trns, m_EfeCircle.transform );
 		m_EfeCircle.SetActive( true );
 		m_OnClickTopCard = onClickTopCard;
 		m_eShift = ShiftDirection.eNone;

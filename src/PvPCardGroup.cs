@@ -33,7 +33,7 @@ public class PvPCardGroup : MonoBehaviour {
 		// Indexed by button count, so cards must have at least as many entries as m_CardButtons.
 		for( int jj = 0; jj < m_CardButtons.Length; jj++ ){
 			Transform dd = cards[ jj ].transform;
-			NumberFormatter.OFEPOMHCIBH( m_CardButtons[ jj ].transform, dd );
+			NumberFormatter.AddChild( m_CardButtons[ jj ].transform, dd );
 
 			MenuButtonContents mbc = ButtonGroup.GetContent( jj );
 			mbc.buttonNum = jj;

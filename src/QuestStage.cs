@@ -90,13 +90,8 @@ public class QuestStage : SettingsReader
 	public RecoveryResponse UserData { get; private set; }
 
 	// Waves と LeadWaveEnemies の別名(呼び出し側の各所で使われている名前).
-	public List<BattleUnit> GCJDBAJJIHK() { return Waves; }
-
-	public List<BattleUnit> KDNJELNAJHI() { return Waves; }
 
 	public List<BattleUnit> currentWaveEnemyList { get { return Waves; } }
-
-	public List<UserCardRecord> MFMKHNGIGBL { get { return LeadWaveEnemies; } }
 
 	public List<UserCardRecord> otherUnit { get { return LeadWaveEnemies; } }
 

@@ -83,7 +83,7 @@ public class ResourceDownloader
 
 		Hashtable parameters = new Hashtable ();
 		parameters ["0000"] = UserSession.CurrentSession;
-		parameters ["chapter"] = UserSession.IKHHDOEGDKI;
+		parameters ["chapter"] = UserSession.MasterVersion;
 		parameters ["title"] = version;
 		parameters ["jp.clinks.lib.gcm.GcmManager"] = (int)downloadMode;
 		Api.RequestApiWithRetry ("name", parameters, OnVersionReported, () => RetryUserUpdateAfterBlocked (version));
@@ -105,7 +105,7 @@ public class ResourceDownloader
 	{
 		Hashtable parameters = new Hashtable ();
 		parameters ["userID"] = UserSession.CurrentSession;
-		parameters ["masterVersion"] = UserSession.IKHHDOEGDKI;
+		parameters ["masterVersion"] = UserSession.MasterVersion;
 		parameters ["deviceCd"] = GameConfig.SharedValue;
 		parameters ["downloadType"] = (int)downloadMode;
 		Api.Request ("download/fileList", parameters, OnFileListReceived, RetryFileList);
@@ -200,7 +200,7 @@ public class ResourceDownloader
 	{
 		Hashtable parameters = new Hashtable ();
 		parameters ["_cri"] = UserSession.CurrentSession;
-		parameters ["get_item_list"] = UserSession.IKHHDOEGDKI;
+		parameters ["get_item_list"] = UserSession.MasterVersion;
 		parameters ["end_time"] = GameConfig.ReadSharedValueZeta ();
 		parameters ["menu_prebox_name"] = (int)downloadMode;
 		Api.Request ("accessToken", parameters, OnAccessTokenReceived, RetryFileListAfterAccess);
@@ -350,7 +350,7 @@ public class ResourceDownloader
 	{
 		Hashtable parameters = new Hashtable ();
 		parameters ["000"] = UserSession.CurrentSession;
-		parameters ["id"] = UserSession.IKHHDOEGDKI;
+		parameters ["id"] = UserSession.MasterVersion;
 		parameters ["chara_name"] = GameConfig.ReadSharedValuePi ();
 		parameters [" MB"] = (int)downloadMode;
 		Api.RequestApiWithRetry ("selected_card_id", parameters, OnCardListReceived, RetryFileListAfterCard);
@@ -435,7 +435,7 @@ public class ResourceDownloader
 	{
 		Hashtable parameters = new Hashtable ();
 		parameters ["mstCharaIdList"] = UserSession.CurrentSession;
-		parameters ["userID"] = UserSession.IKHHDOEGDKI;
+		parameters ["userID"] = UserSession.MasterVersion;
 		parameters ["File Not Found."] = GameConfig.ReadSharedValuePi ();
 		parameters ["0.0"] = (int)downloadMode;
 		Api.RequestArmySelectWithRetry ("イベントストーリー", parameters, OnCardListReceived, RetryFileListAfterEventStory);
@@ -802,7 +802,7 @@ public class ResourceDownloader
 
 		Hashtable parameters = new Hashtable ();
 		parameters ["end"] = UserSession.CurrentSession;
-		parameters ["option_gameoption_section_se"] = UserSession.IKHHDOEGDKI;
+		parameters ["option_gameoption_section_se"] = UserSession.MasterVersion;
 		parameters ["common/infolist"] = version;
 		parameters ["id"] = (int)downloadMode;
 		Api.Request ("エリアマスタは読み込まれていない", parameters, OnVersionReported, () => RetryUserUpdateAfterArea (version));
@@ -1012,7 +1012,7 @@ public class ResourceDownloader
 
 		Hashtable parameters = new Hashtable ();
 		parameters ["battlemenu_ereainfo_mission"] = UserSession.CurrentSession;
-		parameters ["bgm_play"] = UserSession.IKHHDOEGDKI;
+		parameters ["bgm_play"] = UserSession.MasterVersion;
 		parameters ["retryFlag"] = version;
 		parameters ["option_sns_message2"] = (int)downloadMode;
 		Api.Request ("card_stand/ca_stand_", parameters, OnCardVersionReported, () => RetryUserUpdateAfterCard (version));
@@ -1104,7 +1104,7 @@ public class ResourceDownloader
 	{
 		Hashtable parameters = new Hashtable ();
 		parameters ["path"] = UserSession.CurrentSession;
-		parameters ["select_army_id"] = UserSession.IKHHDOEGDKI;
+		parameters ["select_army_id"] = UserSession.MasterVersion;
 		parameters ["Last collect delta:"] = GameConfig.ReadSharedValueXi ();
 		parameters ["atkSeNo"] = (int)downloadMode;
 		Api.Request ("Start", parameters, OnFileListReceived, RetryFileListAfterCard);
@@ -1253,7 +1253,7 @@ public class ResourceDownloader
 
 		Hashtable parameters = new Hashtable ();
 		parameters ["userID"] = UserSession.CurrentSession;
-		parameters ["masterVersion"] = UserSession.IKHHDOEGDKI;
+		parameters ["masterVersion"] = UserSession.MasterVersion;
 		parameters ["downloadVersion"] = version;
 		parameters ["downloadType"] = (int)downloadMode;
 		// On error the retry repeats the same report with the same version, so a failure leads to

@@ -104,7 +104,7 @@ public class SBDebugManagerConsole : SingletonMonoBehaviour<SBDebugManagerConsol
 		{
 			if (GUI.Button(new Rect((float)(Screen.width - 160), 70f, 150f, 100f), "OpenShop"))
 			{
-				UserSession.CurrentSession = UserSession.DFHKOPMBMEE().Revision;
+				UserSession.CurrentSession = UserSession.GetStore().Revision;
 				ShopManager.OpenShop();
 			}
 			if (GUI.Button(new Rect((float)(Screen.width - 160), 180f, 150f, 100f), "Finish  Transaction"))

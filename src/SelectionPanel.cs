@@ -12,7 +12,7 @@ public class SelectionPanel : QuestStage {
         Waves.Add(unit);
         WaveCount = 1;
         // Flag is switched on after the unit is added, so only that single wave's unit carries it.
-        Waves[0].OFPKJEIIECG(true);
+        Waves[0].SetBossWave(true);
     }
 
     public SelectionPanel() {

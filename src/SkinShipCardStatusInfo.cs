@@ -94,7 +94,7 @@ public class SkinShipCardStatusInfo : MonoBehaviour
         m_SkillContent.transform.localPosition = SKILL_CONTENT_LBL_POS;
 
         // マスタ情報取得
-        CardMaster mstCard = MasterTable<CardMaster>.PHLHGAIEBBI(paramData.CardId.ToString());
+        CardMaster mstCard = MasterTable<CardMaster>.Get(paramData.CardId.ToString());
 
         m_NowLevelLbl.text = string.Format(LEVEL_LBL_FORMAT, paramData.Level, paramData.MaxLevel);
         m_LimitBreakLbl.text = string.Format(LIMIT_BREAK_LBL_FORMAT, paramData.LimitBreakNum);
@@ -162,7 +162,7 @@ public class SkinShipCardStatusInfo : MonoBehaviour
         string userRankLbl = string.Empty;
 
         // 艦船を現在のレベルで使用するのに必要なExp
-        uint userRankTotalExp = UserSession.OEBOMNJKGJB((uint)paramData.Level, (uint)mstCard.CardRare);
+        uint userRankTotalExp = UserSession.GetTotalExp((uint)paramData.Level, (uint)mstCard.CardRare);
 
         uint beforeLvUserRankTotalExp = 0;
         uint targetExp = 0;
@@ -172,7 +172,7 @@ public class SkinShipCardStatusInfo : MonoBehaviour
         if (paramData.Level == paramData.MaxLevel)
         {
             // 前のレベルの値を使用
-            beforeLvUserRankTotalExp = UserSession.OEBOMNJKGJB((uint)(paramData.Level - 1), (uint)mstCard.CardRare);
+            beforeLvUserRankTotalExp = UserSession.GetTotalExp((uint)(paramData.Level - 1), (uint)mstCard.CardRare);
 
             // 以前のレベルで必要なexpの差分
             targetExp = userRankTotalExp - beforeLvUserRankTotalExp;
@@ -186,7 +186,7 @@ public class SkinShipCardStatusInfo : MonoBehaviour
         else
         {
             // 次のレベルの値を使用
-            beforeLvUserRankTotalExp = UserSession.OEBOMNJKGJB((uint)(paramData.Level + 1), (uint)mstCard.CardRare);
+            beforeLvUserRankTotalExp = UserSession.GetTotalExp((uint)(paramData.Level + 1), (uint)mstCard.CardRare);
 
             // 次のレベルで必要なexp
             targetExp = beforeLvUserRankTotalExp - userRankTotalExp;

@@ -29,9 +29,6 @@ public class SwitchObject : MonoBehaviour
 		}
 	}
 
-	/// <summary>IsOn の別名.</summary>
-	public bool HEMABLEMLCB { get { return IsOn; } set { IsOn = value; } }
-
 	/// <summary>IsOn の別名(読み取り専用表示や赤ボタン表示の切り替えに使われる).</summary>
 	public bool IsReadOnly { get { return IsOn; } set { IsOn = value; } }
 
@@ -42,7 +39,7 @@ public class SwitchObject : MonoBehaviour
 	public bool IsOpponentsCard { get { return IsOn; } set { IsOn = value; } }
 
 	/// <summary>オンのとき表示するオブジェクト.</summary>
-	public GameObject[] TNALIPMMIAJ { get { return GetOnObjects(); } }
+	public GameObject[] OnObjects { get { return GetOnObjects(); } }
 
 	public GameObject[] GetOnObjects()
 	{

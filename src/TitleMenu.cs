@@ -105,14 +105,14 @@ public class TitleMenu : BaseMenu
 
         // An empty key means no saved user, so the id label and the repair button stay hidden and
         // game start goes through the terms or data popups instead of direct login.
-        var userId = UserSession.DFHKOPMBMEE().Key;
+        var userId = UserSession.GetStore().Key;
         if( !string.IsNullOrEmpty( userId ) )
         {
             m_UserIdLbl.gameObject.SetActive( true );
-            m_UserIdLbl.text = string.Format( TextKeys.JJDOIGGKMIP, UserSession.DFHKOPMBMEE().Source );
+            m_UserIdLbl.text = string.Format( TextKeys.JJDOIGGKMIP, UserSession.GetStore().Source );
             m_userKey = userId;
             // The session is set from the stored revision only when a saved user key exists.
-            UserSession.CurrentSession = UserSession.DFHKOPMBMEE().Revision;
+            UserSession.CurrentSession = UserSession.GetStore().Revision;
 
             m_RedownloadButton.SetActive( true );
         }
@@ -287,7 +287,7 @@ public class TitleMenu : BaseMenu
     /// </summary>
     private void LoadUserKey()
     {
-        UserSession.DFHKOPMBMEE().LoadKey( ( bool isSuccess ) =>
+        UserSession.GetStore().LoadKey( ( bool isSuccess ) =>
         {
             if( isSuccess )
             {

@@ -818,7 +818,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		ShowTouchGuard();
 		// Once the count reaches the session threshold, the transfer ends. Below it, progress
 		// steps back to SkinshipItemTransferBef_1 so the transfer can be repeated.
-		if (itemCount >= UserSession.HGOMHKEEMNC) {
+		if (itemCount >= UserSession.MagicQuarts1Count) {
 			DestroyCanvasComponents(context.Labels[1]);
 
 			SetFirstProgress(TutorialStep.SkinshipItemTransferEnd, null, true);

@@ -405,7 +405,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		// destroyed by the level loads, which happen separately.
 		UnitySceneManager manager = CommonBehaviour<UnitySceneManager>.Access();
 
-		NumberFormatter.OFEPOMHCIBH( manager.m_Root, menuObject.transform );
+		NumberFormatter.AddChild( manager.m_Root, menuObject.transform );
 	}
 
 	/// <summary>
@@ -416,7 +416,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	{
 		UnitySceneManager manager = CommonBehaviour<UnitySceneManager>.Access();
 
-		NumberFormatter.OFEPOMHCIBH( manager.m_Root, menuObject.transform );
+		NumberFormatter.AddChild( manager.m_Root, menuObject.transform );
 	}
 
 	/// <summary>
@@ -427,7 +427,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	{
 		UnitySceneManager manager = CommonBehaviour<UnitySceneManager>.Access();
 
-		NumberFormatter.OFEPOMHCIBH( manager.m_Root, menuObject.transform );
+		NumberFormatter.AddChild( manager.m_Root, menuObject.transform );
 	}
 
 	/// <summary>

@@ -354,7 +354,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	public static void AttachToMenuRoot(GameObject target_obj)
 	{
 		var unitySceneManager = CommonBehaviour<UnitySceneManager>.Access();
-		NumberFormatter.OFEPOMHCIBH(unitySceneManager.m_Root, target_obj.transform);
+		NumberFormatter.AddChild(unitySceneManager.m_Root, target_obj.transform);
 	}
 	public static void DestroyMenuOfTypeAlt(SceneId menu_id)
 	{
@@ -378,7 +378,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	public static void SetObjParentRoot(GameObject target_obj)
 	{
 		var unitySceneManager = CommonBehaviour<UnitySceneManager>.Access();
-		NumberFormatter.OFEPOMHCIBH(unitySceneManager.m_Root, target_obj.transform);
+		NumberFormatter.AddChild(unitySceneManager.m_Root, target_obj.transform);
 	}
 	public static string GetSceneBgName(SceneName scene)
 	{
@@ -392,7 +392,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 	public static void AttachToMenuRootAlt(GameObject target_obj)
 	{
 		var unitySceneManager = CommonBehaviour<UnitySceneManager>.Access();
-		NumberFormatter.OFEPOMHCIBH(unitySceneManager.m_Root, target_obj.transform);
+		NumberFormatter.AddChild(unitySceneManager.m_Root, target_obj.transform);
 	}
 	public static SceneId GetMenuHistoryAtZero(int log_idx)
 	{

@@ -45,7 +45,6 @@ public partial class UserSession
 	public static uint GetNeedExp(uint level, uint rarity) { return GetTotalExp(level, rarity); }
 	public static uint GetExpColcLv(uint level, uint rarity) { return GetTotalExp(level, rarity); }
 	public static uint CalcNeedExp(uint level, uint rarity) { return GetTotalExp(level, rarity); }
-	public static uint OEBOMNJKGJB(uint level, uint rarity) { return GetTotalExp(level, rarity); }
 
 	#endregion
 
@@ -76,8 +75,6 @@ public partial class UserSession
 		rows.Sort((a, b) => a.PersonalId.CompareTo(b.PersonalId));
 		return rows;
 	}
-
-	public static List<string> KEMHCGJPBCM(uint mstCardId) { return GetPersonalMapNames(mstCardId); }
 	public static List<string> GetCardNamesByCategory(uint mstCardId) { return GetPersonalMapNames(mstCardId); }
 	public static List<string> FetchPersonalMapNames(uint mstCardId) { return GetPersonalMapNames(mstCardId); }
 	public static List<string> GetNamesFromIndex(uint mstCardId) { return GetPersonalMapNames(mstCardId); }
@@ -129,9 +126,6 @@ public partial class UserSession
 		}
 		return points;
 	}
-
-	public static List<Vector2> ADADNKGGDJD(IList<int> values) { return GetPersonalMapPoints(values); }
-	public static List<Vector2> KPMEOIOAFHI(IList<int> values) { return GetPersonalMapPoints(values); }
 	public static List<Vector2> GetPersonalMapPosList(IList<int> values) { return GetPersonalMapPoints(values); }
 	public static List<Vector2> GetPersonalMapPositions(IList<int> values) { return GetPersonalMapPoints(values); }
 	public static List<Vector2> GetPersonalMapVertices(IList<int> values) { return GetPersonalMapPoints(values); }
@@ -149,8 +143,6 @@ public partial class UserSession
 		CardMaster card = MasterTable<CardMaster>.Get(mstCardId.ToString());
 		return card != null ? card.CardRare : 0;
 	}
-
-	public static int MJOGAJOIOMC(uint mstCardId) { return GetCardRare(mstCardId); }
 	public static int GetCardInfo(uint mstCardId) { return GetCardRare(mstCardId); }
 	public static int GetCardSkillCount(uint mstCardId) { return GetCardRare(mstCardId); }
 	public static int GetRarityFrameSpriteName(uint mstCardId) { return GetCardRare(mstCardId); }

@@ -196,9 +196,6 @@ public partial class UserSession
 			get { return s_Store.Tag; }
 			set { s_Store.Tag = value; UserSession.UserNickname = value; }
 		}
-
-		public string CENINIPPBBC { get { return UserName; } set { UserName = value; } }
-		public string ECEKGPCMAPN { get { return NickName; } set { NickName = value; } }
 	}
 
 	private static readonly UserStore s_UserStore = new UserStore();

@@ -30,13 +30,11 @@ public partial class UserSession
 	public static int BP { get { return s_Bp; } set { s_Bp = value; } }
 	public static int CurrentBP { get { return s_Bp; } set { s_Bp = value; } }
 	public static int BattlePoint { get { return s_Bp; } set { s_Bp = value; } }
-	public static int LLJEGAKCLLC { get { return s_Bp; } set { s_Bp = value; } }
 
 	public static int MaxBp { get { return s_MaxBp; } set { s_MaxBp = value; } }
 	public static int BPMax { get { return s_MaxBp; } set { s_MaxBp = value; } }
 	public static int MaxBP { get { return s_MaxBp; } set { s_MaxBp = value; } }
 	public static int MaxBattlePoint { get { return s_MaxBp; } set { s_MaxBp = value; } }
-	public static int FOPPBBJHFFB { get { return s_MaxBp; } set { s_MaxBp = value; } }
 
 	/// <summary>Seconds already counted toward the next BP.</summary>
 	public static int BpCarrySeconds { get { return s_BpCarry; } set { s_BpCarry = value; } }
@@ -45,14 +43,12 @@ public partial class UserSession
 	/// <summary>Seconds per recovered BP.</summary>
 	public static int BpRecoveryInterval { get { return s_BpInterval; } set { s_BpInterval = value; } }
 	public static int BPRechargeTime { get { return s_BpInterval; } set { s_BpInterval = value; } }
-	public static int LDKOPNFKCNF { get { return s_BpInterval; } set { s_BpInterval = value; } }
 
 	/// <summary>Current SP (stamina).</summary>
 	public static int CurrentSp { get { return s_Sp; } set { s_Sp = value; } }
 	public static int SP { get { return s_Sp; } set { s_Sp = value; } }
 	public static int CurrentSP { get { return s_Sp; } set { s_Sp = value; } }
 	public static int Stamina { get { return s_Sp; } set { s_Sp = value; } }
-	public static int EAJAAHNCPKH { get { return s_Sp; } set { s_Sp = value; } }
 
 	public static int GetCurrentSp()
 	{
@@ -62,14 +58,12 @@ public partial class UserSession
 	public static int MaxSp { get { return s_MaxSp; } set { s_MaxSp = value; } }
 	public static int SPMax { get { return s_MaxSp; } set { s_MaxSp = value; } }
 	public static int MaxSP { get { return s_MaxSp; } set { s_MaxSp = value; } }
-	public static int KDAJGCNGECK { get { return s_MaxSp; } set { s_MaxSp = value; } }
 
 	public static int SpCarrySeconds { get { return s_SpCarry; } set { s_SpCarry = value; } }
 	public static int SPTimeSecond { get { return s_SpCarry; } set { s_SpCarry = value; } }
 
 	public static int SpRecoveryInterval { get { return s_SpInterval; } set { s_SpInterval = value; } }
 	public static int SPRechargeTime { get { return s_SpInterval; } set { s_SpInterval = value; } }
-	public static int NMJCFEAPCBG { get { return s_SpInterval; } set { s_SpInterval = value; } }
 
 	/// <summary>While set, battles take no BP (a free-battle campaign).</summary>
 	public static bool IsCostFree { get; set; }
@@ -158,10 +152,7 @@ public partial class UserSession
 
 	/// <summary>All stones (free and bought).</summary>
 	public static int StoneCount { get { return FreeStoneCount + PaidStoneCount; } }
-	public static int HCNICIEDCKE { get { return StoneCount; } }
 	public static int CubeCount { get { return StoneCount; } }
-	public static int JFGFMOEIPGG { get { return PaidStoneCount; } }
-	public static int JDIEGDGEEJA { get { return FreeStoneCount; } }
 
 	/// <summary>Stones the player holds for continuing a lost battle.</summary>
 	public static int s_UserStoneHeal;
@@ -198,7 +189,6 @@ public partial class UserSession
 	public static void SetInventory(List<InventoryRecord> items) { SetItemList(items); }
 	public static void SetUserItemList(List<InventoryRecord> items) { SetItemList(items); }
 	public static void SetUserList(List<InventoryRecord> items) { SetItemList(items); }
-	public static void GLMOHNBMHMO(List<InventoryRecord> items) { SetItemList(items); }
 	public static void ApplyStatusList(List<InventoryRecord> items) { SetItemList(items); }
 
 	/// <summary>Tells the header that the item counts changed.</summary>
@@ -235,17 +225,17 @@ public partial class UserSession
 	}
 
 	/// <summary>Gacha points.</summary>
-	public static int CMLJKNCLGIP { get { return GetItemCount(InventoryRecord.MaterialKind.GachaPoint); } }
+	public static int GachaPointCount { get { return GetItemCount(InventoryRecord.MaterialKind.GachaPoint); } }
 
 	/// <summary>The four magic quartz (perfume) counts.</summary>
-	public static int HGOMHKEEMNC { get { return GetItemCount(InventoryRecord.MaterialKind.MagicQuarts1); } }
-	public static int ELFLLDLNHCH { get { return GetItemCount(InventoryRecord.MaterialKind.MagicQuarts2); } }
-	public static int FGAKBFFAPPG { get { return GetItemCount(InventoryRecord.MaterialKind.MagicQuarts3); } }
-	public static int CEKICGECHMJ { get { return GetItemCount(InventoryRecord.MaterialKind.MagicQuarts4); } }
+	public static int MagicQuarts1Count { get { return GetItemCount(InventoryRecord.MaterialKind.MagicQuarts1); } }
+	public static int MagicQuarts2Count { get { return GetItemCount(InventoryRecord.MaterialKind.MagicQuarts2); } }
+	public static int MagicQuarts3Count { get { return GetItemCount(InventoryRecord.MaterialKind.MagicQuarts3); } }
+	public static int MagicQuarts4Count { get { return GetItemCount(InventoryRecord.MaterialKind.MagicQuarts4); } }
 
 	public static int[] GetStatusValues()
 	{
-		return new int[] { HGOMHKEEMNC, ELFLLDLNHCH, FGAKBFFAPPG, CEKICGECHMJ };
+		return new int[] { MagicQuarts1Count, MagicQuarts2Count, MagicQuarts3Count, MagicQuarts4Count };
 	}
 
 	#endregion

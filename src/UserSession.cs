@@ -10,7 +10,7 @@ using Elnotec;
 /// stories), the master data holder, the local save files (one PreferenceStore, saved through
 /// its Save*/Load* files) and the review state (ReviewFlow). Everything is static; the single
 /// instance (instance) holds the data that menus read as instance data.
-/// Several members are other names of one value (CurrentBp, BP, LLJEGAKCLLC ...): each reads and
+/// Several members are other names of one value (CurrentBp, BP, CurrentBp ...): each reads and
 /// writes the same field.
 /// </summary>
 public partial class UserSession
@@ -54,16 +54,10 @@ public partial class UserSession
 	/// <summary>Version of the master data the client holds; sent as "masterVersion".</summary>
 	public static uint MasterVersion { get; set; }
 
-	public static uint IKHHDOEGDKI { get { return MasterVersion; } set { MasterVersion = value; } }
-
 	/// <summary>Version of the downloaded files.</summary>
 	public static int DownloadVersion { get; set; }
 
 	public static uint FavoriteCharaId { get; set; }
-
-	public static uint NILIDPKIOPO { get { return FavoriteCharaId; } set { FavoriteCharaId = value; } }
-
-	public static string GCDIACBAGCN { get { return UserNickname; } set { UserNickname = value; } }
 
 	/// <summary>Set once the main menu has shown its first-visit notice in this session.</summary>
 	public static bool FCLJBPLKIOF { get; set; }
@@ -201,7 +195,7 @@ public partial class UserSession
 	public static PreferenceStore GetGameOptionData() { return s_Store; }
 	public static PreferenceStore GetUserData() { return s_Store; }
 	public static PreferenceStore GetTokenInfo() { return s_Store; }
-	public static PreferenceStore DFHKOPMBMEE() { return s_Store; }
+	public static PreferenceStore GetStore() { return s_Store; }
 
 	/// <summary>Loads the main save (key, session, options).</summary>
 	public static void DNKOAIICFOL(Action<bool> callback) { s_Store.LoadAlias(callback); }

@@ -42,7 +42,7 @@ public class CardTests : IDisposable
 			List<CardGridItem> items = ((CardList)GetField(Find<CardSelectBase>(), "m_CardList")).GetItemList();
 			Assert.Equal(new uint[] { 2, 3 }, items.Select(i => ((CardData3)i.callbackData).CardId).OrderBy(id => id).ToArray());
 			CardGridItem first = items.First(i => ((CardData3)i.callbackData).CardId == 3);
-			Assert.Equal(MasterTable<CardMaster>.PHLHGAIEBBI("3").CardName, ((Text)GetField(first, "m_CardNameLbl")).text);
+			Assert.Equal(MasterTable<CardMaster>.Get("3").CardName, ((Text)GetField(first, "m_CardNameLbl")).text);
 
 			// A long press on the card: its detail from the server.
 			typeof(CardGridItem).GetMethod("OnLongClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(first, null);
@@ -52,7 +52,7 @@ public class CardTests : IDisposable
 			Assert.Equal(501u, ((CardData3)GetField(detail, "m_CardParam")).UserCardId);
 			Assert.Equal("1/<size=24>50</size>", ((Text)GetField(detail, "m_LevelLbl")).text);
 			Assert.Equal("1000", ((Text)GetField(detail, "m_HpLbl")).text);
-			Assert.Equal(MasterTable<CardMaster>.PHLHGAIEBBI("3").CardSkillName, ((Text)GetField(detail, "m_SkillNameLbl")).text);
+			Assert.Equal(MasterTable<CardMaster>.Get("3").CardSkillName, ((Text)GetField(detail, "m_SkillNameLbl")).text);
 		}
 	}
 }

@@ -37,7 +37,7 @@ public class GachaTests : IDisposable
 			MainMenu mainMenu = GameHost.BootToMainMenu(server.Port);
 			Assert.NotNull(mainMenu);
 			StandInServer.User account = Assert.Single(server.Users.Values);
-			Assert.Equal(50, UserSession.HCNICIEDCKE);
+			Assert.Equal(50, UserSession.StoneCount);
 			GameHost.ClosePopups();
 			// The main menu's gacha button.
 			typeof(MainMenu).GetMethod("OnClickGacha", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mainMenu, null);
@@ -55,7 +55,7 @@ public class GachaTests : IDisposable
 			StandInServer.GachaUser user = server.GachaUserOf(account.Id.ToString());
 			Assert.Equal(25, account.FreeStones);
 			Assert.Single(user.Cards);
-			Assert.Equal(25, UserSession.HCNICIEDCKE);
+			Assert.Equal(25, UserSession.StoneCount);
 			Assert.Single(UserSession.UserCardList);
 
 			// The reveal: a tap starts it, the next one skips to the result menu.
@@ -69,7 +69,7 @@ public class GachaTests : IDisposable
 			var status = GetField(Find<GachaResult>(), "m_GachaResultStatus");
 			string shown = ((Text)GetField(status, "m_CardNameLbl")).text;
 			Assert.False(string.IsNullOrEmpty(shown));
-			Assert.Equal(MasterTable<CardMaster>.PHLHGAIEBBI(drawn.ToString()).GetDisplayName(), shown);
+			Assert.Equal(MasterTable<CardMaster>.Get(drawn.ToString()).GetDisplayName(), shown);
 		}
 	}
 
@@ -203,7 +203,7 @@ public class GachaTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => Find<PopupShopAgeCheck>() != null, 10));
 			Assert.Single(user.Cards);
 			Assert.Equal(10, user.FreeStones);
-			Assert.Equal(10, UserSession.HCNICIEDCKE);
+			Assert.Equal(10, UserSession.StoneCount);
 		}
 	}
 }
