@@ -16,9 +16,9 @@ public class AchievementRecord : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		// Base loading runs first, before these keyed reads.
 		this.AchieveId = this.ReadValue<uint>("achieve_id");
 		this.BorderCount = this.ReadValue<int>("border_count");

@@ -284,9 +284,9 @@ public class AchievementRewardData : SettingsReader
 	/// key without changing the server side leaves that field at whatever ReadValue returns for a
 	/// missing entry.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		AchieveId = this.ReadValue<uint>("achieve_id");
 		StartRank = this.ReadValue<uint>("start_rank");
 		EndRank = this.ReadValue<uint>("end_rank");

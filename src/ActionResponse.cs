@@ -28,8 +28,8 @@ public class ActionResponse : SettingsReader {
     public ActionResponse() {
     }
     public ActionResponse.Phase CurrentPhase { get; set; }
-    public override void FAJPLCNAFAE(object data) {
-        base.FAJPLCNAFAE(data);
+    public override void Bind(object data) {
+        base.Bind(data);
         // The uint is cast to int then to the enum without a range check, so an unlisted code
         // yields an unnamed ResponseType value.
         Response = (ActionResponse.ResponseType)(int)this.ReadValue<uint>("responseType");

@@ -25,7 +25,7 @@ public class AlbumCharaSelect : BaseMenu {
 	public void OnClickChara () {
 		// m_LastList stays unset until the first fetch and filter finish, so taps before then are
 		// ignored.
-		if (CollectionUtil.JKBEBHHCBAD(m_LastList)) return;
+		if (CollectionUtil.IsNullOrEmpty(m_LastList)) return;
 		SoundManager.PlaySE(2u, false);
 		var hash = new System.Collections.Generic.Dictionary<string, object> ();
 		hash.Add ("albumListIndex", m_CharaRoll.GetNowCharaParam().Index);

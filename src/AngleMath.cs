@@ -9,7 +9,7 @@ public static class AngleMath
 	/// <summary>
 	/// Degrees to radians, for Mathf.Cos and Mathf.Sin.
 	/// </summary>
-	public static float JNPJBLKGIAP(float degrees)
+	public static float DegreesToRadians(float degrees)
 	{
 		return degrees * Mathf.Deg2Rad;
 	}
@@ -17,7 +17,7 @@ public static class AngleMath
 	/// <summary>
 	/// Distance from one point to another.
 	/// </summary>
-	public static float OJPIHFOJOBI(Vector2 from, Vector2 to)
+	public static float GetDistance(Vector2 from, Vector2 to)
 	{
 		return Vector2.Distance(from, to);
 	}
@@ -26,7 +26,7 @@ public static class AngleMath
 	/// Angle in degrees of the line from one point to another: 0 is right, 90 up, -90 down,
 	/// 180 or -180 left.
 	/// </summary>
-	public static float BBNPFNDAMEJ(Vector2 from, Vector2 to)
+	public static float GetAngle(Vector2 from, Vector2 to)
 	{
 		return Mathf.Atan2(to.y - from.y, to.x - from.x) * Mathf.Rad2Deg;
 	}
@@ -34,7 +34,7 @@ public static class AngleMath
 	/// <summary>
 	/// An on/off flag as a slider value: 1 for on, 0 for off.
 	/// </summary>
-	public static float MGLIIAGGJIL(bool isOn)
+	public static float ToSliderValue(bool isOn)
 	{
 		return isOn ? 1f : 0f;
 	}
@@ -48,11 +48,6 @@ public static class AngleMath
 	}
 
 	public static bool ParseBool(uint value)
-	{
-		return ToBool(value);
-	}
-
-	public static bool IIAHLBPAONN(uint value)
 	{
 		return ToBool(value);
 	}

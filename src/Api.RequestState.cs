@@ -31,7 +31,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 				case 0:
 					// When the key is non-empty, the failure message is shown and OnSuccess is
 					// skipped. OnSuccess runs only when the key is empty.
-					if (!CollectionUtil.JKBEBHHCBAD<char>(PrimaryKey))
+					if (!CollectionUtil.IsNullOrEmpty<char>(PrimaryKey))
 					{
 						ShouldNotify = false;
 						ApplicationLayerManager.CatchTransMessageSB(FailureMessage, null);
@@ -48,7 +48,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 					}
 					break;
 				case 1:
-					if (!CollectionUtil.JKBEBHHCBAD<char>(FallbackKey))
+					if (!CollectionUtil.IsNullOrEmpty<char>(FallbackKey))
 					{
 						ShouldNotify = true;
 						ApplicationLayerManager.CatchTransMessageSB(FailureMessage, null);
@@ -71,7 +71,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 				{
 					return;
 				}
-				if (!CollectionUtil.JKBEBHHCBAD<char>(PrimaryKey))
+				if (!CollectionUtil.IsNullOrEmpty<char>(PrimaryKey))
 				{
 					ShouldNotify = true;
 					ApplicationLayerManager.CatchTransMessageSB(FailureMessage, null);
@@ -93,7 +93,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 				{
 					return;
 				}
-				if (!CollectionUtil.JKBEBHHCBAD<char>(PrimaryKey))
+				if (!CollectionUtil.IsNullOrEmpty<char>(PrimaryKey))
 				{
 					ShouldNotify = true;
 					ApplicationLayerManager.CatchTransMessageSB(FailureMessage, null);
@@ -115,7 +115,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 				{
 					return;
 				}
-				if (!CollectionUtil.JKBEBHHCBAD<char>(PrimaryKey))
+				if (!CollectionUtil.IsNullOrEmpty<char>(PrimaryKey))
 				{
 					ShouldNotify = true;
 					ApplicationLayerManager.CatchTransMessageSB(FailureMessage, null);
@@ -137,7 +137,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 				switch (_)
 				{
 				case 0:
-					if (!CollectionUtil.JKBEBHHCBAD<char>(PrimaryKey))
+					if (!CollectionUtil.IsNullOrEmpty<char>(PrimaryKey))
 					{
 						ShouldNotify = true;
 						ApplicationLayerManager.CatchTransMessageSB(FailureMessage, null);
@@ -153,7 +153,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 					}
 					break;
 				case 1:
-					if (!CollectionUtil.JKBEBHHCBAD<char>(FallbackKey))
+					if (!CollectionUtil.IsNullOrEmpty<char>(FallbackKey))
 					{
 						ShouldNotify = false;
 						ApplicationLayerManager.CatchTransMessageSB(FailureMessage, null);
@@ -171,7 +171,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 				switch (_)
 				{
 				case 0:
-					if (!CollectionUtil.JKBEBHHCBAD<char>(PrimaryKey))
+					if (!CollectionUtil.IsNullOrEmpty<char>(PrimaryKey))
 					{
 						ShouldNotify = true;
 						ApplicationLayerManager.CatchTransMessageSB(FailureMessage, null);
@@ -188,7 +188,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 					}
 					break;
 				case 1:
-					if (!CollectionUtil.JKBEBHHCBAD<char>(FallbackKey))
+					if (!CollectionUtil.IsNullOrEmpty<char>(FallbackKey))
 					{
 						ShouldNotify = true;
 						ApplicationLayerManager.CatchTransMessageSB(FailureMessage, null);
@@ -206,7 +206,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 				switch (_)
 				{
 				case 0:
-					if (!CollectionUtil.JKBEBHHCBAD<char>(PrimaryKey))
+					if (!CollectionUtil.IsNullOrEmpty<char>(PrimaryKey))
 					{
 						ShouldNotify = false;
 						ApplicationLayerManager.CatchTransMessageSB(FailureMessage, null);
@@ -221,7 +221,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
 					}
 					break;
 				case 1:
-					if (!CollectionUtil.JKBEBHHCBAD<char>(FallbackKey))
+					if (!CollectionUtil.IsNullOrEmpty<char>(FallbackKey))
 					{
 						ShouldNotify = false;
 						ApplicationLayerManager.CatchTransMessageSB(FailureMessage, null);

@@ -84,7 +84,7 @@ public class ApiRequestModel : SettingsReader
 	/// </summary>
 	public virtual void ApplyFileListRequest(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		SetCardParamId(ReadValue<uint>("download/fileList"));
 		SetStoryIds(new List<int>());
 		List<object> list = ReadValue<List<object>>("user_sp");
@@ -304,9 +304,9 @@ public class ApiRequestModel : SettingsReader
 	/// This override runs the base load first, then fills both fields through the ParamId and
 	/// IdList properties. The properties write the same fields as the named setters.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		ParamId = ReadValue<uint>("mst_unit_skill_id");
 		// The list is replaced before parsing, for the same reason as in ApplyMainStoryRequest.
 		IdList = new List<int>();
@@ -469,7 +469,7 @@ public class ApiRequestModel : SettingsReader
 	/// </summary>
 	public virtual void ApplyOpenUrlRequest(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		SetDamageId(ReadValue<uint>("open_URL"));
 		SetPointIds(new List<int>());
 		List<object> list = ReadValue<List<object>>("presentList");
@@ -570,7 +570,7 @@ public class ApiRequestModel : SettingsReader
 
 	public virtual void ApplyUserCardRequest(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		SetUserId(ReadValue<uint>("user_id"));
 		SetPointIds(new List<int>());
 		List<object> list = ReadValue<List<object>>("card_no");

@@ -25,24 +25,24 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
     {
         // The reads below take only a column key and never the row, so this call on data has to
         // come first.
-        FAJPLCNAFAE(data);
+        Bind(data);
 
         // The key strings must match the JSON column names exactly. Both parameter names are read
         // as strings, and every id is read as uint.
-        AreaMissionId = MasterTable<AreaMissionMaster>.OHKLMINIGFA<uint>("mst_area_mission_id");
-        AreaId = MasterTable<AreaMissionMaster>.OHKLMINIGFA<uint>("mst_area_id");
-        MissionNo = MasterTable<AreaMissionMaster>.OHKLMINIGFA<int>("mission_no");
-        MissionRequirementId = MasterTable<AreaMissionMaster>.OHKLMINIGFA<uint>("mission_requirement_id");
-        Param1 = MasterTable<AreaMissionMaster>.OHKLMINIGFA<int>("param1");
-        Param1Name = MasterTable<AreaMissionMaster>.OHKLMINIGFA<string>("param1_name");
-        Param2 = MasterTable<AreaMissionMaster>.OHKLMINIGFA<int>("param2");
-        Param2Name = MasterTable<AreaMissionMaster>.OHKLMINIGFA<string>("param2_name");
-        RewardPackId = MasterTable<AreaMissionMaster>.OHKLMINIGFA<uint>("mst_reward_pack_id");
+        AreaMissionId = MasterTable<AreaMissionMaster>.ReadField<uint>("mst_area_mission_id");
+        AreaId = MasterTable<AreaMissionMaster>.ReadField<uint>("mst_area_id");
+        MissionNo = MasterTable<AreaMissionMaster>.ReadField<int>("mission_no");
+        MissionRequirementId = MasterTable<AreaMissionMaster>.ReadField<uint>("mission_requirement_id");
+        Param1 = MasterTable<AreaMissionMaster>.ReadField<int>("param1");
+        Param1Name = MasterTable<AreaMissionMaster>.ReadField<string>("param1_name");
+        Param2 = MasterTable<AreaMissionMaster>.ReadField<int>("param2");
+        Param2Name = MasterTable<AreaMissionMaster>.ReadField<string>("param2_name");
+        RewardPackId = MasterTable<AreaMissionMaster>.ReadField<uint>("mst_reward_pack_id");
 
     }
     public static List<AreaMissionMaster> FindByAreaIdSkipFirst(uint areaId)
     {
-        if (OENLOOLKOLA.GINDJFDGICB == null || OENLOOLKOLA.GINDJFDGICB.Count <= 1)
+        if (Table.RowsById == null || Table.RowsById.Count <= 1)
         {
             Debug.LogError("）");
             return null;
@@ -51,7 +51,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
         // The matches go into a new list, not the table itself, so adding to or removing from the
         // result leaves the table as it was. Rows come back in the order the table's Values
         // enumerate them.
-        List<AreaMissionMaster> members = new List<AreaMissionMaster>(OENLOOLKOLA.GINDJFDGICB.Values);
+        List<AreaMissionMaster> members = new List<AreaMissionMaster>(Table.RowsById.Values);
         List<AreaMissionMaster> fila = new List<AreaMissionMaster>();
 
         for (int i = 0; i < members.Count; i++)
@@ -69,13 +69,13 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
 
     public static List<AreaMissionMaster> FindByAreaIdForUser(uint areaId)
     {
-        if (OENLOOLKOLA.GINDJFDGICB == null || OENLOOLKOLA.GINDJFDGICB.Count <= 0)
+        if (Table.RowsById == null || Table.RowsById.Count <= 0)
         {
             Debug.LogError("userID");
             return null;
         }
 
-        List<AreaMissionMaster> members = new List<AreaMissionMaster>(OENLOOLKOLA.GINDJFDGICB.Values);
+        List<AreaMissionMaster> members = new List<AreaMissionMaster>(Table.RowsById.Values);
         List<AreaMissionMaster> fila = new List<AreaMissionMaster>();
 
         for (int i = 0; i < members.Count; i++)
@@ -90,13 +90,13 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
     }
     public static List<AreaMissionMaster> FindByAreaIdFrom1(uint areaId)
     {
-        if (OENLOOLKOLA.GINDJFDGICB == null || OENLOOLKOLA.GINDJFDGICB.Count <= 0)
+        if (Table.RowsById == null || Table.RowsById.Count <= 0)
         {
             Debug.LogError(".json");
             return null;
         }
 
-        List<AreaMissionMaster> members = new List<AreaMissionMaster>(OENLOOLKOLA.GINDJFDGICB.Values);
+        List<AreaMissionMaster> members = new List<AreaMissionMaster>(Table.RowsById.Values);
         List<AreaMissionMaster> fila = new List<AreaMissionMaster>();
 
         for (int i = 1; i < members.Count; i++)
@@ -112,13 +112,13 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
 
     public static List<AreaMissionMaster> FindByAreaIdCardCheck(uint areaId)
     {
-        if (OENLOOLKOLA.GINDJFDGICB == null || OENLOOLKOLA.GINDJFDGICB.Count <= 0)
+        if (Table.RowsById == null || Table.RowsById.Count <= 0)
         {
             Debug.LogError("mst_card_id");
             return null;
         }
 
-        List<AreaMissionMaster> members = new List<AreaMissionMaster>(OENLOOLKOLA.GINDJFDGICB.Values);
+        List<AreaMissionMaster> members = new List<AreaMissionMaster>(Table.RowsById.Values);
         List<AreaMissionMaster> fila = new List<AreaMissionMaster>();
 
         for (int i = 0; i < members.Count; i++)
@@ -133,13 +133,13 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
     }
     public static List<AreaMissionMaster> FindByStatusTotalPower(uint areaId)
     {
-        if (OENLOOLKOLA.GINDJFDGICB == null || OENLOOLKOLA.GINDJFDGICB.Count <= 1)
+        if (Table.RowsById == null || Table.RowsById.Count <= 1)
         {
             Debug.LogError("status_total_power");
             return null;
         }
 
-        List<AreaMissionMaster> members = new List<AreaMissionMaster>(OENLOOLKOLA.GINDJFDGICB.Values);
+        List<AreaMissionMaster> members = new List<AreaMissionMaster>(Table.RowsById.Values);
         List<AreaMissionMaster> fila = new List<AreaMissionMaster>();
 
         for (int i = 0; i < members.Count; i++)
@@ -159,13 +159,13 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
     /// </summary>
     public static List<AreaMissionMaster> FindByArea(uint areaId)
     {
-        if (OENLOOLKOLA.GINDJFDGICB == null || OENLOOLKOLA.GINDJFDGICB.Count <= 0)
+        if (Table.RowsById == null || Table.RowsById.Count <= 0)
         {
             Debug.LogError("エリアマスタは読み込まれていない");
             return null;
         }
 
-        List<AreaMissionMaster> members = new List<AreaMissionMaster>(OENLOOLKOLA.GINDJFDGICB.Values);
+        List<AreaMissionMaster> members = new List<AreaMissionMaster>(Table.RowsById.Values);
         List<AreaMissionMaster> fila = new List<AreaMissionMaster>();
 
         for (int i = 0; i < members.Count; i++)
@@ -198,7 +198,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
             // ReadAreaMissionIdCopy returns AreaMissionId, so the key is its decimal text: id 1203
             // is stored under "1203". Every import variant in this class uses the same key,
             // whichever accessor it calls.
-            GINDJFDGICB.Add(entry.ReadAreaMissionIdCopy().ToString(), entry);
+            RowsById.Add(entry.ReadAreaMissionIdCopy().ToString(), entry);
 
         }
 
@@ -217,7 +217,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
 
             AreaMissionMaster entry = new AreaMissionMaster(aTable_Array);
 
-            GINDJFDGICB.Add(entry.ReadAreaMissionIdCopy().ToString(), entry);
+            RowsById.Add(entry.ReadAreaMissionIdCopy().ToString(), entry);
 
         }
 
@@ -238,7 +238,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
 
             // ReadAreaMissionIdRaw also returns AreaMissionId, so rows land under the same keys as
             // in the other imports.
-            GINDJFDGICB.Add(entry.ReadAreaMissionIdRaw().ToString(), entry);
+            RowsById.Add(entry.ReadAreaMissionIdRaw().ToString(), entry);
 
         }
 
@@ -264,7 +264,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
         return "isLoginBonusFlg" + suffix;
 
     }
-    protected override string KEALOPIKNOJ(string suffix)
+    protected override string GetTablePath(string suffix)
     {
 
         // "stage1" gives "quest/stage1". An empty suffix leaves only the "quest/" prefix.
@@ -275,7 +275,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
     /// This override fills the same table with the same keys as ImportMissions. Every array element
     /// becomes one entry.
     /// </summary>
-    protected override bool CGFLPJMLKNC(string json)
+    protected override bool ParseRows(string json)
     {
 
         var aTable = Json.Deserialize(json) as List<object>;
@@ -286,7 +286,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
 
             AreaMissionMaster entry = new AreaMissionMaster(aTable_Array);
 
-            GINDJFDGICB.Add(entry.AreaMissionId.ToString(), entry);
+            RowsById.Add(entry.AreaMissionId.ToString(), entry);
         }
 
         return true;
@@ -302,7 +302,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
 
             AreaMissionMaster entry = new AreaMissionMaster(aTable_Array);
 
-            GINDJFDGICB.Add(entry.AreaMissionId.ToString(), entry);
+            RowsById.Add(entry.AreaMissionId.ToString(), entry);
         }
 
         return true;
@@ -318,7 +318,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
 
             AreaMissionMaster entry = new AreaMissionMaster(aTable_Array);
 
-            GINDJFDGICB.Add(entry.AreaMissionId.ToString(), entry);
+            RowsById.Add(entry.AreaMissionId.ToString(), entry);
         }
 
         return true;
@@ -334,7 +334,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
 
             AreaMissionMaster entry = new AreaMissionMaster(aTable_Array);
 
-            GINDJFDGICB.Add(entry.GetAreaMissionId().ToString(), entry);
+            RowsById.Add(entry.GetAreaMissionId().ToString(), entry);
         }
 
         return true;
@@ -350,7 +350,7 @@ public class AreaMissionMaster : MasterTable<AreaMissionMaster>
 
             AreaMissionMaster entry = new AreaMissionMaster(aTable_Array);
 
-            GINDJFDGICB.Add(entry.GetAreaMissionId().ToString(), entry);
+            RowsById.Add(entry.GetAreaMissionId().ToString(), entry);
         }
 
         return true;

@@ -129,10 +129,10 @@ public class Banner2 : SettingsReader
 		}
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
 		// The base reader is given the source first so that the key reads below work on it.
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		BannerId = ReadValue<uint>("mst_banner_id");
 		BannerType = ReadValue<int>("banner_type");
 		SortOrder = ReadValue<int>("sort_no");

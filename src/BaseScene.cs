@@ -26,7 +26,7 @@ public abstract class BaseScene : UnityEngine.MonoBehaviour
 	{
 		if (arguments != null)
 		{
-			CurrentSceneType = ParamReader.DNEIPADMFPB<SceneName>(arguments, "scene_type", SceneName.None);
+			CurrentSceneType = ParamReader.GetValue<SceneName>(arguments, "scene_type", SceneName.None);
 		}
 	}
 

@@ -150,9 +150,9 @@ public class BattleActionRecord : SettingsReader
     /// Base reading runs first so the key lookups below work on the supplied source; all arrays are
     /// replaced on every call, so earlier arrays handed out by the getters are no longer updated.
     /// </summary>
-    public override void FAJPLCNAFAE ( object source )
+    public override void Bind ( object source )
     {
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         BattleTurn = this.ReadValue<uint>("battleTurn");
         // The key is spelled "subButtleTurn" to match the incoming data; renaming it here would
         // make SubBattleTurn read a different key.

@@ -60,9 +60,9 @@ public class BattleOpponent : SettingsReader {
 	{
 	}
 
-	public override void FAJPLCNAFAE(object response)
+	public override void Bind(object response)
 	{
-		base.FAJPLCNAFAE(response);
+		base.Bind(response);
 		if (!IsKeyPresent("enemyUserID"))
 		{
 			return;

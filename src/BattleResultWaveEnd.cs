@@ -123,7 +123,7 @@ public class BattleResultWaveEnd : MonoBehaviour
 		// The slot is filled before loading so the record stays available even if no icon arrives;
 		// a slot with a null icon gets no entry.
 		m_RewardDatas[index] = new RewardSlot(0uL, string.Empty, null, reward_data);
-		yield return UserSession.OMCHEPICELG((GameConfig.ResourceCategory)reward_data.RewardType, reward_data.RewardTypeValue, delegate(string name, ulong value, Sprite sprite)
+		yield return UserSession.LoadRewardResource((GameConfig.ResourceCategory)reward_data.RewardType, reward_data.RewardTypeValue, delegate(string name, ulong value, Sprite sprite)
 		{
 			// Assigning through the array element mutates the stored struct in place; copying it
 			// to a local first would update only the copy.

@@ -10,7 +10,7 @@ public class BattleScene : BaseScene
 	public override void Init(Dictionary<string, object> args)
 	{
 		base.Init(args);
-		uint areaId = ParamReader.DNEIPADMFPB<uint>(args, "areaID", 0u);
+		uint areaId = ParamReader.GetValue<uint>(args, "areaID", 0u);
 		BattleManager manager = SingletonMonoBehaviour<BattleManager>.Instance;
 		if (args.ContainsKey("pvpBattleData"))
 		{
@@ -27,7 +27,7 @@ public class BattleScene : BaseScene
 		else
 		{
 			// A battle resumed after the login (DownloadManager) comes without areaID: its data names the area.
-			QuestStage data = new QuestStage(ParamReader.DNEIPADMFPB<object>(args, "battleData", null));
+			QuestStage data = new QuestStage(ParamReader.GetValue<object>(args, "battleData", null));
 			manager.InitBattleData(data, areaId != 0u ? areaId : data.AreaId, BattleManager.BattleType.StageBattle);
 		}
 	}

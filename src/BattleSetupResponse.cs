@@ -52,9 +52,9 @@ public class BattleSetupResponse : SettingsReader
 	/// メインストーリー
 	/// </summary>
 	/// <param name="json"></param>
-	public override void FAJPLCNAFAE(object json)
+	public override void Bind(object json)
 	{
-		base.FAJPLCNAFAE(json);
+		base.Bind(json);
 		// A missing "mainStory" key gives whatever ReadObjectList returns for the null default, so
 		// TroopEntries may be null.
 		TroopEntries = ReadObjectList<ChapterCatalog>("mainStory", null);

@@ -71,9 +71,9 @@ public class BattleUnit : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object data)
+	public override void Bind(object data)
 	{
-		base.FAJPLCNAFAE(data);
+		base.Bind(data);
 		Clear();
 		WaveId = ReadOptional<uint>("waveID");
 		WaveKind = ReadOptional<int>("waveKind");

@@ -21,9 +21,9 @@ public class BonusData : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		LoginCount = ReadValue<int>("login_count");
 		Message = ReadValue<string>("message");
 		Letters = ReadObjectList<LetterData>("rewards");

@@ -186,17 +186,17 @@ public class BonusEntry : SettingsReader
 	/// Only forwards to the base. No bonus field is read here, unlike RaidBossEntry's version of
 	/// this override.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 	}
 
 	/// <summary>
-	/// Same effect as FAJPLCNAFAE: forwards the source to the same base method and reads nothing.
+	/// Same effect as Bind: forwards the source to the same base method and reads nothing.
 	/// </summary>
 	public virtual void ApplyCommonFields(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 	}
 
 	/// <summary>

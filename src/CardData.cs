@@ -4,7 +4,7 @@ public class CardData : SettingsReader
 {
     public CardData(object source) : base(source)
     {
-        this.FAJPLCNAFAE(source);
+        this.Bind(source);
     }
 
     public CardData()
@@ -25,9 +25,9 @@ public class CardData : SettingsReader
 
     public string Nickname { get; private set; }
 
-    public override void FAJPLCNAFAE(object source)
+    public override void Bind(object source)
     {
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         SettingsReader reader = new SettingsReader(base.ReadValue<object>("cardData"));
         this.CardMasterId = reader.ReadValue<uint>("mst_card_id");
         this.CardNumber = reader.ReadValue<uint>("card_no");

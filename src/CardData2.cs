@@ -27,13 +27,13 @@ public class CardData2 : MasterTable<CardData2>
 	{
 		// Must run before the reads below, which look up fields by their JSON key in the entry
 		// passed in here.
-		FAJPLCNAFAE( IKBIJCEGAAI );
+		Bind( IKBIJCEGAAI );
 		// These JSON key names are the master data contract. Renaming a property does not change
 		// which key it is read from.
-		CardLevelId = OHKLMINIGFA<uint>( "mst_card_level_id" );
-		Level = OHKLMINIGFA<uint>( "card_lv" );
-		Rarity = OHKLMINIGFA<uint>( "card_rare" );
-		TotalExp = OHKLMINIGFA<uint>( "total_exp" );
+		CardLevelId = ReadField<uint>( "mst_card_level_id" );
+		Level = ReadField<uint>( "card_lv" );
+		Rarity = ReadField<uint>( "card_rare" );
+		TotalExp = ReadField<uint>( "total_exp" );
 	}
 	
 	public uint CardLevelId {
@@ -109,7 +109,7 @@ public class CardData2 : MasterTable<CardData2>
 		return level;
 	}
 	
-	protected override bool CGFLPJMLKNC(string FCJHKPMMEMB)
+	protected override bool ParseRows(string FCJHKPMMEMB)
 	{
 		// Expects the text to be a JSON array. Anything else makes the cast yield null, and the
 		// loop then throws on Count.
@@ -120,7 +120,7 @@ public class CardData2 : MasterTable<CardData2>
 			CardData2 EKBFJOPJMOG = new CardData2( IKBIJCEGAAI );
 			// The key is the level id's decimal string, so an id of 7 is stored under "7". If two
 			// entries share an id, Add throws on the second, assuming the lookup is a Dictionary.
-			GINDJFDGICB.Add( EKBFJOPJMOG.CardLevelId .ToString (), EKBFJOPJMOG );
+			RowsById.Add( EKBFJOPJMOG.CardLevelId .ToString (), EKBFJOPJMOG );
 		}
 		
 		return true;
@@ -175,7 +175,7 @@ public class CardData2 : MasterTable<CardData2>
 		return totalExp;
 	}
 	
-	protected override string KEALOPIKNOJ(string OMBIPHBFINP)
+	protected override string GetTablePath(string OMBIPHBFINP)
 	{
 		// The card's resource path is its name under "card/", so "abc" becomes "card/abc".
 		return "card/" + OMBIPHBFINP ;

@@ -289,9 +289,9 @@ public class CardData3 : SettingsReader
     }
     public CardData3(System.Object source) : base(source) { }
 
-    public override void FAJPLCNAFAE(object jsonObject)
+    public override void Bind(object jsonObject)
     {
-        base.FAJPLCNAFAE(jsonObject);
+        base.Bind(jsonObject);
         UserCardId = ReadValue<uint>("user_card_id");
         UserId = ReadValue<uint>("user_id");
         CardId = ReadValue<uint>("mst_card_id");

@@ -53,9 +53,9 @@ public class CardDetailScreen : SettingsReader
 	/// Each loader overwrites all three fields; nothing is merged with earlier values, so the last
 	/// loader called wins.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		MstCardId = ReadValue<uint>("mstCardID");
 		CardNo = ReadValue<uint>("cardNo");
 		// Only an exact 1 counts as in the album; 0, 2 or a missing value give false. Other
@@ -97,26 +97,26 @@ public class CardDetailScreen : SettingsReader
 		SetAlbumType(ReadValue<int>("type") == 0);
 	}
 	/// <summary>
-	/// This override feeds the base FAJPLCNAFAE, not base.ApplySource, so callers reaching
+	/// This override feeds the base Bind, not base.ApplySource, so callers reaching
 	/// ApplySource through the base type get these three keys instead.
 	/// </summary>
 	public override void ApplySource(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		SetCardIdRetire(ReadValue<uint>("battle_retire_message"));
 		SetCardNumberDisplay(ReadValue<uint>("rewardDataList"));
 		SetAlbumFilter(ReadValue<int>("common_filter") == 1);
 	}
 	public virtual void LoadSound(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		SetCardIdEvent(ReadValue<uint>("sound"));
 		SetCardNumberItem(ReadValue<uint>("Debug_AdvCheck"));
 		SetAlbumStory(ReadValue<int>("title") == 1);
 	}
 	public virtual void LoadUnionName(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		// The key is passed verbatim, including the markup; it is not formatted before the lookup.
 		SetCardIdUnion(ReadValue<uint>("{0}<size=30>軍</size>"));
 		SetCardNumberUnit(ReadValue<uint>("MenuUnionSelect"));
@@ -165,7 +165,7 @@ public class CardDetailScreen : SettingsReader
 	}
 	public virtual void LoadEventName(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		SetCardIdEvent(ReadValue<uint>("event_name"));
 		SetCardNumberTexture(ReadValue<uint>("_MainTex"));
 		SetAlbumFilter(ReadValue<int>("story_name") == 1);
@@ -191,11 +191,11 @@ public class CardDetailScreen : SettingsReader
 		return cardNo;
 	}
 	/// <summary>
-	/// Also overrides a base step and, like ApplySource, routes to base.FAJPLCNAFAE before reading.
+	/// Also overrides a base step and, like ApplySource, routes to base.Bind before reading.
 	/// </summary>
 	public override void UpdateSource(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		SetCardIdUnion(ReadValue<uint>("common_decision"));
 		SetCardNumberDisplay(ReadValue<uint>("Log Delete"));
 		SetAlbumChara(ReadValue<int>("battleComeBackID") == 0);

@@ -43,9 +43,9 @@ public class CardInfo2 : SettingsReader
 	/// <summary>
 	/// The base reader runs first, then the ID and voice name are read from snake_case keys.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		this.CardId = this.ReadValue<uint>("mst_card_id");
 		// SkillName is filled from the "voice_name" key, so it holds the card's voice file name.
 		this.SkillName = this.ReadValue<string>("voice_name");

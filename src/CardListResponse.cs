@@ -5,7 +5,7 @@ using WwwForm = UnityEngine.WWWForm;
 using UnityEngine;
 
 /// <summary>
-/// Server reply holding the player's card list and breakaway card IDs, filled in by the FAJPLCNAFAE
+/// Server reply holding the player's card list and breakaway card IDs, filled in by the Bind
 /// override from the raw source object.
 /// </summary>
 public class CardListResponse : SettingsReader{
@@ -82,9 +82,9 @@ public class CardListResponse : SettingsReader{
 		return null;
 	}
 
-	public  override  void FAJPLCNAFAE(System.Object source)
+	public  override  void Bind(System.Object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		
 		this.UserCards = this.ReadObjectList<CardData3>("userCardList", null);
 		// BreakawayCardIds stays null when the key is absent, but becomes an empty list when the

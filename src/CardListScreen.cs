@@ -69,7 +69,7 @@ public class CardListScreen : SettingsReader
 	/// </summary>
 	public void LoadCardInfo(object source, int index)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		Index = index;
 		Title = ReadValue<uint>("mstCharaID");
 		SubheadName = ReadValue<string>("subheadName");

@@ -98,35 +98,35 @@ public class CardMaster : MasterTable<CardMaster>
 	}
 
 	/// <summary>
-	/// FAJPLCNAFAE must run before any OHKLMINIGFA call, because every field below is read from
+	/// Bind must run before any ReadField call, because every field below is read from
 	/// the row it receives.
 	/// </summary>
 	public CardMaster( object data )
 	{
-		FAJPLCNAFAE( data );
-		CardId = OHKLMINIGFA<uint>( "mst_card_id" );
-		CardNo = OHKLMINIGFA<uint>( "card_no" );
-		CharaId = OHKLMINIGFA<uint>( "mst_chara_id" );
-		CardRare = OHKLMINIGFA<int>( "card_rare" );
-		EvolutionCardId = OHKLMINIGFA<uint>( "evolution_card_id" );
-		ElementId = OHKLMINIGFA<int>( "element_id" );
-		CardNickname = OHKLMINIGFA<string>( "card_nickname" );
-		CardName = OHKLMINIGFA<string>( "card_name" );
-		CardDescription = OHKLMINIGFA<string>( "card_description" );
-		CardSkillId = OHKLMINIGFA<uint>( "mst_card_skill_id" );
-		SelfSaleCount = OHKLMINIGFA<int>( "self_sale_count" );
+		Bind( data );
+		CardId = ReadField<uint>( "mst_card_id" );
+		CardNo = ReadField<uint>( "card_no" );
+		CharaId = ReadField<uint>( "mst_chara_id" );
+		CardRare = ReadField<int>( "card_rare" );
+		EvolutionCardId = ReadField<uint>( "evolution_card_id" );
+		ElementId = ReadField<int>( "element_id" );
+		CardNickname = ReadField<string>( "card_nickname" );
+		CardName = ReadField<string>( "card_name" );
+		CardDescription = ReadField<string>( "card_description" );
+		CardSkillId = ReadField<uint>( "mst_card_skill_id" );
+		SelfSaleCount = ReadField<int>( "self_sale_count" );
 		// sale_item_count is read as a string and split into ints at the commas, not read as a
 		// JSON array.
 		SaleItemCounts = ParseOffsetIntsComma( "sale_item_count" );
-		CardEyePos = OHKLMINIGFA<float>( "card_eye_pos" );
-		CardSkillName = OHKLMINIGFA<string>( "card_skill_name" );
-		SkillEffectId = OHKLMINIGFA<uint>( "mst_skill_effect_id" );
-		Hp = OHKLMINIGFA<int>( "hp" );
-		Speed = OHKLMINIGFA<int>( "spd" );
-		Attack = OHKLMINIGFA<int>( "atk" );
-		Defense = OHKLMINIGFA<int>( "def" );
-		AttackType = OHKLMINIGFA<uint>( "atk_type" );
-		EvolutionType = OHKLMINIGFA<int>( "evolution_type" );
+		CardEyePos = ReadField<float>( "card_eye_pos" );
+		CardSkillName = ReadField<string>( "card_skill_name" );
+		SkillEffectId = ReadField<uint>( "mst_skill_effect_id" );
+		Hp = ReadField<int>( "hp" );
+		Speed = ReadField<int>( "spd" );
+		Attack = ReadField<int>( "atk" );
+		Defense = ReadField<int>( "def" );
+		AttackType = ReadField<uint>( "atk_type" );
+		EvolutionType = ReadField<int>( "evolution_type" );
 
 		// These are the values of Slash01, Slash02, Slash03, Claw01 and Strike01 in AttackKind.
 		// Any other atk_type, including 0 for a missing field or 10 for Slash10, is replaced with
@@ -224,7 +224,7 @@ public class CardMaster : MasterTable<CardMaster>
 	{
 		List<CardMaster> result = new List<CardMaster>();
 		// Copies the table values into a list so they can be read by index.
-		List<CardMaster> all = new List<CardMaster>( OENLOOLKOLA.GINDJFDGICB.Values );
+		List<CardMaster> all = new List<CardMaster>( Table.RowsById.Values );
 
 		for( int i = 0; i < all.Count; ++i ) {
 
@@ -260,7 +260,7 @@ public class CardMaster : MasterTable<CardMaster>
 	public static List<CardMaster> FindByCharaIdAll( uint charaId )
 	{
 		List<CardMaster> result = new List<CardMaster>();
-		List<CardMaster> all = new List<CardMaster>( OENLOOLKOLA.GINDJFDGICB.Values );
+		List<CardMaster> all = new List<CardMaster>( Table.RowsById.Values );
 
 		for( int i = 0; i < all.Count; ++i ) {
 
@@ -380,7 +380,7 @@ public class CardMaster : MasterTable<CardMaster>
 			object entry = result[i];
 			CardMaster card = new CardMaster( entry );
 
-			GINDJFDGICB.Add( card.ReadCardId().ToString(), card );
+			RowsById.Add( card.ReadCardId().ToString(), card );
 		}
 
 		return true;
@@ -473,7 +473,7 @@ public class CardMaster : MasterTable<CardMaster>
 	/// Every row of the JSON array becomes one card, keyed by its card id as a decimal string, so
 	/// id 42 is stored under "42".
 	/// </summary>
-	protected override bool CGFLPJMLKNC( string json )
+	protected override bool ParseRows( string json )
 	{
 		List<object> result = Json.Deserialize( json ) as List<object>;
 
@@ -482,7 +482,7 @@ public class CardMaster : MasterTable<CardMaster>
 			object entry = result[i];
 			CardMaster card = new CardMaster( entry );
 
-			GINDJFDGICB.Add( card.CardId.ToString(), card );
+			RowsById.Add( card.CardId.ToString(), card );
 		}
 
 		return true;
@@ -491,7 +491,7 @@ public class CardMaster : MasterTable<CardMaster>
 	/// <summary>
 	/// A name of "list" gives the path "card/list".
 	/// </summary>
-	protected override string KEALOPIKNOJ( string name )
+	protected override string GetTablePath( string name )
 	{
 		return "card/" + name;
 	}
@@ -519,7 +519,7 @@ public class CardMaster : MasterTable<CardMaster>
 	public static List<CardMaster> FindByCharaIdSkipFirst( uint charaId )
 	{
 		List<CardMaster> result = new List<CardMaster>();
-		List<CardMaster> all = new List<CardMaster>( OENLOOLKOLA.GINDJFDGICB.Values );
+		List<CardMaster> all = new List<CardMaster>( Table.RowsById.Values );
 
 		// Starting at 1 leaves out whatever value the table yields first, whatever its character.
 		for( int i = 1; i < all.Count; ++i ) {
@@ -548,7 +548,7 @@ public class CardMaster : MasterTable<CardMaster>
 			object entry = result[i];
 			CardMaster card = new CardMaster( entry );
 
-			GINDJFDGICB.Add( card.GetCardIdRaw().ToString(), card );
+			RowsById.Add( card.GetCardIdRaw().ToString(), card );
 		}
 
 		return false;
@@ -578,7 +578,7 @@ public class CardMaster : MasterTable<CardMaster>
 			object entry = result[i];
 			CardMaster card = new CardMaster( entry );
 
-			GINDJFDGICB.Add( card.GetCardId().ToString(), card );
+			RowsById.Add( card.GetCardId().ToString(), card );
 		}
 
 		return true;
@@ -612,7 +612,7 @@ public class CardMaster : MasterTable<CardMaster>
 	public static List<CardMaster> FindByCharaIdSorted( uint charaId )
 	{
 		List<CardMaster> result = new List<CardMaster>();
-		List<CardMaster> all = new List<CardMaster>( OENLOOLKOLA.GINDJFDGICB.Values );
+		List<CardMaster> all = new List<CardMaster>( Table.RowsById.Values );
 
 		for( int i = 0; i < all.Count; ++i ) {
 	

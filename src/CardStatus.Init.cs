@@ -132,7 +132,7 @@ public partial class CardStatus : BaseMenu
 				m_PersonalmapNameLbls [i].text = PersonalMapNames [i];
 			}
 
-			if (!CollectionUtil.JKBEBHHCBAD<int> (CardData.PersonalValueList)) {
+			if (!CollectionUtil.IsNullOrEmpty<int> (CardData.PersonalValueList)) {
 				List<Vector2> pointList = new List<Vector2> ();
 				pointList = UserSession.GetPersonalMapPoints (CardData.PersonalValueList);
 				m_PersonalMap.SetVertices (pointList);

@@ -164,7 +164,7 @@ public partial class CardStatus : BaseMenu
             }
 
             //mapzukeir
-            if (!CollectionUtil.JKBEBHHCBAD<int>(CardData.PersonalValueList))
+            if (!CollectionUtil.IsNullOrEmpty<int>(CardData.PersonalValueList))
             {
                 List<Vector2> mapzukeirlist = new List<Vector2>();
                 mapzukeirlist = UserSession.GetPersonalMapPoints(CardData.PersonalValueList);
@@ -377,7 +377,7 @@ public partial class CardStatus : BaseMenu
             }
 
             //mapzukeir
-            if (!CollectionUtil.JKBEBHHCBAD<int>(CardData.PersonalValueList))
+            if (!CollectionUtil.IsNullOrEmpty<int>(CardData.PersonalValueList))
             {
                 List<Vector2> mapzukeirlist = new List<Vector2>();
                 mapzukeirlist = UserSession.GetPersonalMapPoints(CardData.PersonalValueList);

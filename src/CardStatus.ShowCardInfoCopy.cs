@@ -132,7 +132,7 @@ public partial class CardStatus : BaseMenu
 			{
 				m_PersonalmapNameLbls[i].text = PersonalMapNames[i];
 			}
-			if (!CollectionUtil.JKBEBHHCBAD(CardData.PersonalValueList))
+			if (!CollectionUtil.IsNullOrEmpty(CardData.PersonalValueList))
 			{
 				List<Vector2> points = new List<Vector2>();
 				points = UserSession.GetPersonalMapPoints(CardData.PersonalValueList);

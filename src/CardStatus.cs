@@ -194,19 +194,19 @@ public partial class CardStatus : BaseMenu
                 ));
             }
         }else{
-            m_BackMenu = (SceneId)ParamReader.DNEIPADMFPB( hash, "back_menu", 0);
+            m_BackMenu = (SceneId)ParamReader.GetValue( hash, "back_menu", 0);
             m_BackDataHash = new Dictionary<string, object>();
 
             if (hash.ContainsKey("backData")){
                 m_BackDataHash = (Dictionary<string, object>)hash["backData"];
             }
 
-            m_MstCardId = ParamReader.DNEIPADMFPB<uint>( hash, "mstCardId", 0);
+            m_MstCardId = ParamReader.GetValue<uint>( hash, "mstCardId", 0);
             // IsOn is true only when albumFlag equals 1, while m_IsAlbam below is true
             // whenever the key exists, whatever its value.
-            m_LockOrRemoveSwitch.IsOn = ParamReader.DNEIPADMFPB( hash, "albumFlag", 0) == 1;
+            m_LockOrRemoveSwitch.IsOn = ParamReader.GetValue( hash, "albumFlag", 0) == 1;
             m_IsAlbam = hash.ContainsKey( "albumFlag");
-            m_HaveEvolutionFlg = ParamReader.DNEIPADMFPB( hash, "haveEvolutionFlg", (bool)false);
+            m_HaveEvolutionFlg = ParamReader.GetValue( hash, "haveEvolutionFlg", (bool)false);
 
             if (hash.ContainsKey("cardParam")){
                 m_CardParam = (CardData3)hash["cardParam"];

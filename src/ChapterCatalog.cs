@@ -8,8 +8,8 @@ public class ChapterCatalog : SettingsReader {
     /// <summary>
     /// The base call runs before these reads, so ReadValue and ReadObjectList see the given source.
     /// </summary>
-    public override void FAJPLCNAFAE(object source) {
-        base.FAJPLCNAFAE(source);
+    public override void Bind(object source) {
+        base.Bind(source);
         UnionId = this.ReadValue<uint>("mstUnionID");
         Chapters = this.ReadObjectList<ChapterInfo>("chapter", null);
     }
@@ -20,8 +20,8 @@ public class ChapterCatalog : SettingsReader {
         }
         public uint ChapterId { get; private set; }
         public System.Collections.Generic.List<StageInfo> Stages { get; private set; }
-        public override void FAJPLCNAFAE(object source) {
-            base.FAJPLCNAFAE(source);
+        public override void Bind(object source) {
+            base.Bind(source);
             ChapterId = this.ReadValue<uint>("chapterID");
             Stages = this.ReadObjectList<StageInfo>("story", null);
         }
@@ -36,7 +36,7 @@ public class ChapterCatalog : SettingsReader {
         public LockState CurrentLock { get; private set; }
         public bool IsRead { get; private set; }
         /// <summary>
-        /// This changes only this object in memory. Calling FAJPLCNAFAE again restores the lock
+        /// This changes only this object in memory. Calling Bind again restores the lock
         /// from lockType.
         /// </summary>
         public void OpenStage() {
@@ -45,8 +45,8 @@ public class ChapterCatalog : SettingsReader {
         public void ResetLockD() {
             CurrentLock = LockState.None;
         }
-        public override void FAJPLCNAFAE(object source) {
-            base.FAJPLCNAFAE(source);
+        public override void Bind(object source) {
+            base.Bind(source);
             MainStoryId = this.ReadValue<uint>("mstMainStoryID");
             StoryId = this.ReadValue<uint>("storyID");
             // The cast does not check the range, so a lockType outside 0 to 3 becomes a LockState

@@ -210,11 +210,11 @@ public class CharaCorrelationData : SettingsReader {
     }
 
     /// <summary>
-    /// This loader calls the base FAJPLCNAFAE directly rather than the override below, so the
+    /// This loader calls the base Bind directly rather than the override below, so the
     /// override's keys are not read first and only this method's keys apply.
     /// </summary>
     public virtual void LoadSlashSection(object context) {
-        base.FAJPLCNAFAE(context);
+        base.Bind(context);
         this.MstCharaId = this.ReadValue<uint>("]");
         this.CorrelationList = this.ReadObjectList<CorrelationEntry>("/", null);
     }
@@ -232,12 +232,12 @@ public class CharaCorrelationData : SettingsReader {
     }
 
     /// <summary>
-    /// Override of the base FAJPLCNAFAE: the base call runs first, then the id comes from
-    /// "mst_chara_id" and the entries from "correlationList". Code that calls FAJPLCNAFAE on a
+    /// Override of the base Bind: the base call runs first, then the id comes from
+    /// "mst_chara_id" and the entries from "correlationList". Code that calls Bind on a
     /// CharaCorrelationData reference gets this version.
     /// </summary>
-    public override void FAJPLCNAFAE(object context) {
-        base.FAJPLCNAFAE(context);
+    public override void Bind(object context) {
+        base.Bind(context);
         this.MstCharaId = this.ReadValue<uint>("mst_chara_id");
         this.CorrelationList = this.ReadObjectList<CorrelationEntry>("correlationList", null);
     }

@@ -169,16 +169,16 @@ public class CharaMessage : MasterTable<CharaMessage>
 	{
 		// This must run before the reads below. They take only a key and no data argument, so they
 		// depend on the state this call sets up.
-		FAJPLCNAFAE(data);
-		MessageId = MasterTable<CharaMessage>.OHKLMINIGFA<uint>("mst_chara_message_id");
-		CharaId = MasterTable<CharaMessage>.OHKLMINIGFA<uint>("mst_chara_id");
-		CardId = MasterTable<CharaMessage>.OHKLMINIGFA<uint>("mst_card_id");
-		MessageType = MasterTable<CharaMessage>.OHKLMINIGFA<int>("chara_message_type");
-		Message = MasterTable<CharaMessage>.OHKLMINIGFA<string>("chara_message");
-		VoiceFileName = MasterTable<CharaMessage>.OHKLMINIGFA<string>("chara_voice_file_name");
-		Weight = MasterTable<CharaMessage>.OHKLMINIGFA<int>("chara_message_weight");
-		StartTime = MasterTable<CharaMessage>.OHKLMINIGFA<DateTime>("message_start_time");
-		EndTime = MasterTable<CharaMessage>.OHKLMINIGFA<DateTime>("message_end_time");
+		Bind(data);
+		MessageId = MasterTable<CharaMessage>.ReadField<uint>("mst_chara_message_id");
+		CharaId = MasterTable<CharaMessage>.ReadField<uint>("mst_chara_id");
+		CardId = MasterTable<CharaMessage>.ReadField<uint>("mst_card_id");
+		MessageType = MasterTable<CharaMessage>.ReadField<int>("chara_message_type");
+		Message = MasterTable<CharaMessage>.ReadField<string>("chara_message");
+		VoiceFileName = MasterTable<CharaMessage>.ReadField<string>("chara_voice_file_name");
+		Weight = MasterTable<CharaMessage>.ReadField<int>("chara_message_weight");
+		StartTime = MasterTable<CharaMessage>.ReadField<DateTime>("message_start_time");
+		EndTime = MasterTable<CharaMessage>.ReadField<DateTime>("message_end_time");
 	}
 
 	public uint ReadMessageIdValue()
@@ -406,13 +406,13 @@ public class CharaMessage : MasterTable<CharaMessage>
 		return endTime;
 	}
 
-	protected override string KEALOPIKNOJ(string key)
+	protected override string GetTablePath(string key)
 	{
 		// This only prefixes the key, so "abc" becomes "card/abc". A null key yields "card/".
 		return "card/" + key;
 	}
 
-	protected override bool CGFLPJMLKNC(string json)
+	protected override bool ParseRows(string json)
 	{
 		// The JSON must have a top-level array. Any other shape makes the cast give null, and
 		// list.Count then throws.
@@ -425,7 +425,7 @@ public class CharaMessage : MasterTable<CharaMessage>
 			CharaMessage value = new CharaMessage(data);
 			// Rows are keyed by the decimal text of their id, so id 1201 is stored under "1201".
 			// Lookups must pass that string, not the number.
-			GINDJFDGICB.Add(value.MessageId.ToString(), value);
+			RowsById.Add(value.MessageId.ToString(), value);
 		}
 		return true;
 	}

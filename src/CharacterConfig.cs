@@ -6,9 +6,9 @@ using UnityEngine;
 public class CharacterConfig : ParameterRecord
 {
     public uint MissionDetailId { get; private set; }
-    public override void FAJPLCNAFAE(object IKBIJCEGAAI)
+    public override void Bind(object IKBIJCEGAAI)
     {
-        base.FAJPLCNAFAE(IKBIJCEGAAI);
+        base.Bind(IKBIJCEGAAI);
         MissionDetailId = ReadValue<uint>("mst_beginner_mission_detail_id");
     }
     public CharacterConfig()

@@ -43,17 +43,17 @@ public class CharacterMaster : MasterTable<CharacterMaster>
 
 	public CharacterMaster (object record)
 	{
-		this.FAJPLCNAFAE (record);
-		this.CharaId = OHKLMINIGFA<uint> ("mst_chara_id");
-		this.UnionSort = OHKLMINIGFA<int> ("union_sort");
-		this.CharaName = OHKLMINIGFA<string> ("chara_name");
-		this.CharaType = OHKLMINIGFA<int> ("chara_type");
-		this.UnionId = OHKLMINIGFA<uint> ("mst_union_id");
-		this.CharaDescription = OHKLMINIGFA<string> ("chara_description");
-		this.CharaBirthday = OHKLMINIGFA<string> ("chara_birthday");
-		this.EyePosX = OHKLMINIGFA<int> ("chara_eye_pos_x");
-		this.EyePosY = OHKLMINIGFA<int> ("chara_eye_pos_y");
-		this.TalkIdBase = OHKLMINIGFA<uint> ("talk_id_base");
+		this.Bind (record);
+		this.CharaId = ReadField<uint> ("mst_chara_id");
+		this.UnionSort = ReadField<int> ("union_sort");
+		this.CharaName = ReadField<string> ("chara_name");
+		this.CharaType = ReadField<int> ("chara_type");
+		this.UnionId = ReadField<uint> ("mst_union_id");
+		this.CharaDescription = ReadField<string> ("chara_description");
+		this.CharaBirthday = ReadField<string> ("chara_birthday");
+		this.EyePosX = ReadField<int> ("chara_eye_pos_x");
+		this.EyePosY = ReadField<int> ("chara_eye_pos_y");
+		this.TalkIdBase = ReadField<uint> ("talk_id_base");
 	}
 	#endregion
 
@@ -61,33 +61,33 @@ public class CharacterMaster : MasterTable<CharacterMaster>
 	{
 		// Returns a new list, so callers may add or remove items without changing the table. The
 		// order follows the table's enumeration, not UnionSort.
-		return new List<CharacterMaster> (OENLOOLKOLA.GINDJFDGICB.Values);
+		return new List<CharacterMaster> (Table.RowsById.Values);
 	}
 
 	public static List<CharacterMaster> GetAllCharactersList ()
 	{
-		return new List<CharacterMaster> (OENLOOLKOLA.GINDJFDGICB.Values);
+		return new List<CharacterMaster> (Table.RowsById.Values);
 	}
 
 	public static List<CharacterMaster> GetAllCharactersCopy ()
 	{
-		return new List<CharacterMaster> (OENLOOLKOLA.GINDJFDGICB.Values);
+		return new List<CharacterMaster> (Table.RowsById.Values);
 	}
 
 	public static List<CharacterMaster> GetAllCharactersSnapshot ()
 	{
-		return new List<CharacterMaster> (OENLOOLKOLA.GINDJFDGICB.Values);
+		return new List<CharacterMaster> (Table.RowsById.Values);
 	}
 
 	public static List<CharacterMaster> GetAllCharactersClone ()
 	{
-		return new List<CharacterMaster> (OENLOOLKOLA.GINDJFDGICB.Values);
+		return new List<CharacterMaster> (Table.RowsById.Values);
 	}
 
 	public static List<CharacterMaster> FilterByUnionId (uint unionId)
 	{
 		List<CharacterMaster> result = new List<CharacterMaster> ();
-		List<CharacterMaster> all = new List<CharacterMaster> (OENLOOLKOLA.GINDJFDGICB.Values);
+		List<CharacterMaster> all = new List<CharacterMaster> (Table.RowsById.Values);
 		for (int i = 0; i < all.Count; i++) {
 			if (all [i].UnionId == unionId) {
 				result.Add (all [i]);
@@ -99,13 +99,13 @@ public class CharacterMaster : MasterTable<CharacterMaster>
 		return result;
 	}
 
-	protected override string KEALOPIKNOJ (string key)
+	protected override string GetTablePath (string key)
 	{
 		// The key gets a "card/" prefix, so "12" becomes "card/12".
 		return "card/" + key;
 	}
 
-	protected override bool CGFLPJMLKNC (string json)
+	protected override bool ParseRows (string json)
 	{
 		// The JSON must be a top-level array of records, one object per character.
 		List<object> records = Json.Deserialize (json) as List<object>;
@@ -116,7 +116,7 @@ public class CharacterMaster : MasterTable<CharacterMaster>
 			CharacterMaster chara = new CharacterMaster (record);
 			
 			// Records are keyed by the decimal text of CharaId, so id 12 is stored under "12".
-			base.GINDJFDGICB.Add (chara.CharaId.ToString (), chara);
+			base.RowsById.Add (chara.CharaId.ToString (), chara);
 		}
 		
 		return true;

@@ -19,13 +19,13 @@ internal class CircleRenderer : PatternRendererBase
 		{
 			Vector3 start = this.Origin;
 			// Only x and y are offset, so the circle lies in the XY plane at Origin's z.
-			start.x += Mathf.Cos(AngleMath.JNPJBLKGIAP(angle)) * this.Radius;
-			start.y += Mathf.Sin(AngleMath.JNPJBLKGIAP(angle)) * this.Radius;
+			start.x += Mathf.Cos(AngleMath.DegreesToRadians(angle)) * this.Radius;
+			start.y += Mathf.Sin(AngleMath.DegreesToRadians(angle)) * this.Radius;
 			GL.Vertex(start);
 			Vector3 end = this.Origin;
 			angle += step;
-			end.x += Mathf.Cos(AngleMath.JNPJBLKGIAP(angle)) * this.Radius;
-			end.y += Mathf.Sin(AngleMath.JNPJBLKGIAP(angle)) * this.Radius;
+			end.x += Mathf.Cos(AngleMath.DegreesToRadians(angle)) * this.Radius;
+			end.y += Mathf.Sin(AngleMath.DegreesToRadians(angle)) * this.Radius;
 			GL.Vertex(end);
 		}
 		GL.End();

@@ -26,24 +26,19 @@ public static class CollectionUtil
 		}
 	}
 
-	public static bool JKBEBHHCBAD<T>(IEnumerable<T> items)
-	{
-		return IsNullOrEmpty(items);
-	}
-
 	public static void SetLocalPosition(Transform target, Vector3 position)
 	{
 		target.localPosition = position;
 	}
 
-	/// <summary>Sets the local position; z carries the depth that KOGLCLPGCFE reads back.</summary>
-	public static void FPPMPMBJPLI(Transform target, float x, float y, float z)
+	/// <summary>Sets the local position; z carries the depth that GetLocalDepth reads back.</summary>
+	public static void SetLocalPosition(Transform target, float x, float y, float z)
 	{
 		target.localPosition = new Vector3(x, y, z);
 	}
 
 	/// <summary>The local depth (z) of the transform.</summary>
-	public static float KOGLCLPGCFE(Transform target)
+	public static float GetLocalDepth(Transform target)
 	{
 		return target.localPosition.z;
 	}
@@ -56,11 +51,6 @@ public static class CollectionUtil
 	public static void SetLocalScale(Transform target, float x, float y, float z)
 	{
 		target.localScale = new Vector3(x, y, z);
-	}
-
-	public static void HOBPHDIGCNB(Transform target, Vector3 scale)
-	{
-		SetLocalScale(target, scale);
 	}
 
 	/// <summary>
@@ -83,10 +73,5 @@ public static class CollectionUtil
 		Color color = graphic.color;
 		color.a = alpha;
 		graphic.color = color;
-	}
-
-	public static void CGNPPIEEEFM(Graphic graphic, float alpha)
-	{
-		SetAlpha(graphic, alpha);
 	}
 }

@@ -76,9 +76,9 @@ public class ConfigLoader : SettingsReader {
         }
     }
 
-    public override void FAJPLCNAFAE(object source) {
+    public override void Bind(object source) {
         // The base parse runs first, before the keys below are read from the same source.
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         this.Records = this.ReadObjectList<CardData3>("getCard", null);
         // When getCard is absent or null, Count keeps its previous value, which is 0 on a fresh
         // instance.

@@ -144,11 +144,11 @@ public class CorrelationEntry : SettingsReader {
     }
 
     /// <summary>
-    /// Override of the base FAJPLCNAFAE. Here the end time is read from the "correlation_chara_id"
+    /// Override of the base Bind. Here the end time is read from the "correlation_chara_id"
     /// key, not a time key, so EndTime holds whatever value that key carries.
     /// </summary>
-    public override void FAJPLCNAFAE(object context) {
-        base.FAJPLCNAFAE(context);
+    public override void Bind(object context) {
+        base.Bind(context);
         this.MstCorrelationId = this.ReadValue<uint>("mst_correlation_id");
         this.EndTime = this.ReadValue<uint>("correlation_chara_id");
         this.Status = this.ReadValue<int>("status");

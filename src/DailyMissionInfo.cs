@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Reads a daily mission's message, master ID and detail records from a server payload through the
-/// SettingsReader base; fields stay unset until FAJPLCNAFAE runs.
+/// SettingsReader base; fields stay unset until Bind runs.
 /// </summary>
 public class DailyMissionInfo : SettingsReader
 {
@@ -169,11 +169,11 @@ public class DailyMissionInfo : SettingsReader
 		return message;
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
 		// The base parse runs first so that ReadValue and ReadObjectList below read from the new
 		// source.
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		Message = ReadValue<string>("message");
 		// The master ID sits one level down, inside the "dailyMission" object, so a fresh
 		// SettingsReader is built over that object to read "mst_daily_mission_id".

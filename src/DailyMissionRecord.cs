@@ -16,11 +16,11 @@ public class DailyMissionRecord : ParameterRecord
     public DailyMissionRecord()
     {
     }
-    public override void FAJPLCNAFAE(object IKBIJCEGAAI)
+    public override void Bind(object IKBIJCEGAAI)
     {
         // The base call runs first so that the base class fields are filled before this type's
         // keys are read.
-        base.FAJPLCNAFAE(IKBIJCEGAAI);
+        base.Bind(IKBIJCEGAAI);
         DailyMissionDetailId = ReadValue<uint>("mst_daily_mission_detail_id");
         Count = ReadValue<int>("count");
         MaxCount = ReadValue<int>("maxCount");

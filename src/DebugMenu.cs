@@ -93,7 +93,7 @@ public class DebugMenu : MonoBehaviour
 			SoundManager.UninstallMusic();
             SoundManager.InstallMusic(false);
 			SoundManager.SetVolume();
-			UserSession.DNKOAIICFOL(null);
+			UserSession.LoadMainSave(null);
 
 			//オブジェを消す
 			if (currentObject != null)

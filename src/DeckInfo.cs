@@ -64,15 +64,15 @@ public class DeckInfo : SettingsReader
 	public DeckInfo(object source)
 		: base(source)
 	{
-		FAJPLCNAFAE(source);
+		Bind(source);
 	}
 
 	/// <summary>
 	/// Base parsing must run first, because ReadValue reads the source it stores.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		DeckName = ReadValue<string>("deckName");
 		TotalPower = ReadValue<uint>("totalPower");
 		// Null entries in "mstCardIDs" become 0, so CardIds keeps the same length and order as the

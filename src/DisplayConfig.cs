@@ -1,6 +1,6 @@
 /// <summary>
 /// Holds a mission's type code and how many rewards can be collected, for display; both stay 0
-/// until FAJPLCNAFAE runs.
+/// until Bind runs.
 /// </summary>
 public class DisplayConfig : SettingsReader
 {
@@ -113,10 +113,10 @@ public class DisplayConfig : SettingsReader
 		return countValue;
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
 		// The base parse must come first so that the two ReadValue calls below read this source.
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		TypeCode = ReadValue<int>("missionType");
 		// "receivableCount" is stored as given with no range check, so any sign or size the server
 		// sends reaches the screen unchanged.

@@ -20,9 +20,9 @@ public class DisplayRecord : SettingsReader
 	/// Calls the base first, then overwrites each property from its server key; the wire keys
 	/// differ from the property names.
 	/// </summary>
-	public override void FAJPLCNAFAE(object data)
+	public override void Bind(object data)
 	{
-		base.FAJPLCNAFAE(data);
+		base.Bind(data);
 		Title = this.ReadValue<string>("correlationTitle");
 		Text = this.ReadValue<string>("correlationTxt");
 		UnionId = this.ReadValue<uint>("mstUnionID");

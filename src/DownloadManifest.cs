@@ -29,9 +29,9 @@ public class DownloadManifest : SettingsReader
 	/// Runs the base reader before reading url, downloadVersion and downloadList into the
 	/// properties.
 	/// </summary>
-	public override void FAJPLCNAFAE(object data)
+	public override void Bind(object data)
 	{
-		base.FAJPLCNAFAE(data);
+		base.Bind(data);
 		Url = this.ReadValue<string>("url");
 		Version = this.ReadValue<int>("downloadVersion");
 		DownloadList = this.ReadValue<System.Collections.Generic.List<object>>("downloadList");

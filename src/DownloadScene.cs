@@ -22,19 +22,19 @@ public class DownloadScene : BaseScene
 		SoundManager.UninstallMusic();
 		SoundManager.InstallMusic(true);
 		SoundManager.PlayBGM(GameConfig.SceneId.MainMenu);
-		passHash = ParamReader.DNEIPADMFPB<Dictionary<string, object>>(args, "passHash", null);
-		nextScene = ParamReader.DNEIPADMFPB<SceneName>(args, "nextScene", SceneName.None);
-		nextMenu = ParamReader.DNEIPADMFPB<SceneId>(args, "nextMenu", SceneId.None);
+		passHash = ParamReader.GetValue<Dictionary<string, object>>(args, "passHash", null);
+		nextScene = ParamReader.GetValue<SceneName>(args, "nextScene", SceneName.None);
+		nextMenu = ParamReader.GetValue<SceneId>(args, "nextMenu", SceneId.None);
 		// A missing dlType reads as 0 and is cast to the mode enum.
-		modeDl = (ResourceDownloader.DownloadMode)ParamReader.DNEIPADMFPB<int>(args, "dlType", 0);
-		DownloadMenu.ContentMode recoveryTipsType = ParamReader.DNEIPADMFPB<DownloadMenu.ContentMode>(args, "tipsType", DownloadMenu.ContentMode.Random);
+		modeDl = (ResourceDownloader.DownloadMode)ParamReader.GetValue<int>(args, "dlType", 0);
+		DownloadMenu.ContentMode recoveryTipsType = ParamReader.GetValue<DownloadMenu.ContentMode>(args, "tipsType", DownloadMenu.ContentMode.Random);
 		// Only Full and Short4 downloads raise the in-progress flag; PlayStart clears it for the
 		// same two modes, so both checks must change together.
 		if (modeDl == ResourceDownloader.DownloadMode.Full || modeDl == ResourceDownloader.DownloadMode.Short4)
 		{
 			PlayerPrefsStore.SetIntPref(CacheDownloadKind.ResourcesDownloading, 1);
 		}
-		DownloadManifest downloadList = ParamReader.DNEIPADMFPB<DownloadManifest>(args, "downloadList", null);
+		DownloadManifest downloadList = ParamReader.GetValue<DownloadManifest>(args, "downloadList", null);
 		if (downloadList == null)
 		{
 			// The menu calls FadeInStart when ready and PlayStart when the download finishes.

@@ -72,9 +72,9 @@ public class EmissionTable : SettingsReader
 	/// Fills the fields after the base reader has taken the source, so the reads below see the new
 	/// data and not the old.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		Rare = ReadValue<int>("rare");
 		// The rate stays as a string; any parsing is left to the caller.
 		RareRate = ReadValue<string>("rare_rate");

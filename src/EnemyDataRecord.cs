@@ -1,5 +1,5 @@
 /// <summary>
-/// Enemy master-data row whose fields are filled only when FAJPLCNAFAE runs; until then the ids are
+/// Enemy master-data row whose fields are filled only when Bind runs; until then the ids are
 /// 0 and the name is null.
 /// </summary>
 public class EnemyDataRecord : SettingsReader {
@@ -8,9 +8,9 @@ public class EnemyDataRecord : SettingsReader {
 	public uint ElementId { get; private set; }
 	/// <summary>How many of this enemy appear in the area (PopupAreaDetail).</summary>
 	public int Count { get; private set; }
-	public override void FAJPLCNAFAE(object  joblist) {
+	public override void Bind(object  joblist) {
 		// The base call runs first so the record is loaded before the column reads below use it.
-		base.FAJPLCNAFAE(joblist);
+		base.Bind(joblist);
 		// The column keys must match the master-data column names exactly; each read's result is
 		// stored as returned.
 		EnemyId = ReadValue<uint>("mst_enemy_id");
@@ -100,7 +100,7 @@ public class EnemyDataRecord : SettingsReader {
 		return EnemyName;
 	}
 	/// <summary>
-	/// Leaves every field at its default until FAJPLCNAFAE is called.
+	/// Leaves every field at its default until Bind is called.
 	/// </summary>
 	public EnemyDataRecord() {
 	}

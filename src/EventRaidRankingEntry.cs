@@ -359,7 +359,7 @@ public class EventRaidRankingEntry : SettingsReader
 
 	public virtual void LoadFollowFields(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		WriteRankingId(ReadValue<uint>("result_followrequest_msg"));
 		WriteMstEventRaidId(ReadValue<uint>("userID"));
 		UserId = ReadValue<uint>("h");
@@ -371,9 +371,9 @@ public class EventRaidRankingEntry : SettingsReader
 		WriteRecordIdAlt(ReadValue<uint>("common_stamina_recovery_ask"));
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		TrnEventRaidRankingId = ReadValue<uint>("trn_event_raid_ranking_id");
 		MstEventRaidId = ReadValue<uint>("mst_event_raid_id");
 		UserId = ReadValue<uint>("user_id");

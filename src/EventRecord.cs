@@ -383,7 +383,7 @@ public class EventRecord : SettingsReader {
     /// </summary>
     public override void ReplaceSource(object source)
     {
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         this.SetId(this.ReadValue<uint>("%"));
         this.SetEventType(this.ReadValue<int>("waveID"));
         this.BannerImage = this.ReadValue<string>("back_cardStatusFlg");
@@ -398,9 +398,9 @@ public class EventRecord : SettingsReader {
     /// Each field is read in turn from the keyed source. A key that is absent leaves whatever
     /// ReadValue returns for it.
     /// </summary>
-    public override void FAJPLCNAFAE(object source)
+    public override void Bind(object source)
     {
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         // The numeric id is read from "mstEventID". The other load method reads eventName from
         // that same key.
         this.Id = this.ReadValue<uint>("mstEventID");

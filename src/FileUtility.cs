@@ -22,11 +22,6 @@ public static class FileUtility
 		return FileHelper.FileExists(path);
 	}
 
-	public static bool ODBCJBMOJPM(string path)
-	{
-		return FileHelper.FileExists(path);
-	}
-
 	public static bool DeleteFile(string path)
 	{
 		return FileHelper.DeleteFile(path);
@@ -48,11 +43,6 @@ public static class FileUtility
 		FileHelper.GetFiles(directory, pattern, ref files, recursive);
 	}
 
-	public static void BHNLCDJFNJH(string directory, string pattern, ref ArrayList files, bool recursive)
-	{
-		FileHelper.GetFiles(directory, pattern, ref files, recursive);
-	}
-
 	public static void ReadEntries(string directory, string pattern, ref ArrayList files, bool recursive)
 	{
 		FileHelper.GetFiles(directory, pattern, ref files, recursive);
@@ -69,25 +59,25 @@ public static class FileUtility
 	}
 
 	/// <summary>Writes an encrypted binary save file.</summary>
-	public static void KPDMGMKLFCK(string path, Action<FileHelper.IDataWriter> onWrite, Action<FileHelper.FileError> onError, Action onComplete, bool useThread)
+	public static void WriteSaveFile(string path, Action<FileHelper.IDataWriter> onWrite, Action<FileHelper.FileError> onError, Action onComplete, bool useThread)
 	{
 		FileHelper.WriteFile<PrimitiveWriter>(path, SaveKeyIndex, onWrite, onError, onComplete, useThread);
 	}
 
 	/// <summary>Reads an encrypted binary save file.</summary>
-	public static void MJECOEMKBBB(string path, Action<FileHelper.IDataReader> onRead, Action<FileHelper.FileError> onError, Action onComplete, bool useThread)
+	public static void ReadSaveFile(string path, Action<FileHelper.IDataReader> onRead, Action<FileHelper.FileError> onError, Action onComplete, bool useThread)
 	{
 		FileHelper.ReadFile<PrimitiveReader>(path, SaveKeyIndex, onRead, onError, onComplete, useThread);
 	}
 
 	/// <summary>Writes a cache list of the downloader (the same choices as WriteFile).</summary>
-	public static void BKFKGGLHMGK(string path, Action<FileHelper.IDataWriter> onWrite, Action<FileHelper.FileError> onError, Action onComplete, bool encrypt, bool binary, bool useThread)
+	public static void WriteListFile(string path, Action<FileHelper.IDataWriter> onWrite, Action<FileHelper.FileError> onError, Action onComplete, bool encrypt, bool binary, bool useThread)
 	{
 		WriteFile(path, onWrite, onError, onComplete, encrypt, binary, useThread);
 	}
 
 	/// <summary>Reads a plain text file.</summary>
-	public static void JLAOKLGIMIN(string path, Action<FileHelper.IDataReader> onRead, Action<FileHelper.FileError> onError, Action onComplete, bool useThread)
+	public static void ReadTextFile(string path, Action<FileHelper.IDataReader> onRead, Action<FileHelper.FileError> onError, Action onComplete, bool useThread)
 	{
 		FileHelper.ReadFile<TextStreamReader>(path, NoKey, onRead, onError, onComplete, useThread);
 	}

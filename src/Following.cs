@@ -91,10 +91,10 @@ public class ShopListData : SettingsReader {
     /// "shopDataList" and "shopBannerDataList". The base call runs first, so these reads see the
     /// source it was given.
     /// </summary>
-    public override void FAJPLCNAFAE(object source) {
+    public override void Bind(object source) {
         // Calling the base first matters because every ReadValue and ReadObjectList below reads
         // from whatever source the base method set.
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         // OverFlag is the only flag this class holds. GetOverFlag, GetOverFlagCheck,
         // GetOverFlagState, GetOverFlagValue and GetEndFlag all return this same field.
         OverFlag = this.ReadValue<bool>("overFlg");
@@ -329,8 +329,8 @@ public class ShopBanner : SettingsReader {
     /// default(DateTime), so a banner with no time bound has DateTime.MinValue there, and callers
     /// must treat that value as unset.
     /// </summary>
-    public override void FAJPLCNAFAE(object source) {
-        base.FAJPLCNAFAE(source);
+    public override void Bind(object source) {
+        base.Bind(source);
         BannerId = this.ReadValue<uint>("mst_shop_banner_id");
         ImageFileName = this.ReadValue<string>("image_file_name");
         // The presence check keeps ReadValue from running on an absent key. The else branch keeps
@@ -541,8 +541,8 @@ public class ShopItem2 : SettingsReader {
     /// Main reader. It reads the item id, names, price, store product id, ribbon text, sale flag
     /// and purchase status in a fixed order after the base sets the source.
     /// </summary>
-    public override void FAJPLCNAFAE(object source) {
-        base.FAJPLCNAFAE(source);
+    public override void Bind(object source) {
+        base.Bind(source);
         ItemId = this.ReadValue<uint>("mst_shop_id");
         ShopName = this.ReadValue<string>("shop_name");
         ShopSubName = this.ReadValue<string>("shop_sub_name");

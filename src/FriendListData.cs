@@ -29,9 +29,9 @@ public class FriendListData : SettingsReader
 	/// Override used by the base reader. The base call takes in the source first, and then both
 	/// lists are read from it.
 	/// </summary>
-	public override void FAJPLCNAFAE( System.Object source )
+	public override void Bind( System.Object source )
 	{
-		base.FAJPLCNAFAE( source );
+		base.Bind( source );
 		// The second argument, null, is passed through to ReadObjectList. The list stored here is
 		// exactly the reference that call returns, so callers should not assume it is non-null.
 		FollowItems = this.ReadObjectList<UserProfileRecord>( "followList", null );

@@ -26,9 +26,9 @@ public class FriendListEntry : SettingsReader
 
 	public string LastLoginText { get; private set; }
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		// Each guarded field is only set when its key is present, so a missing key leaves the
 		// earlier value, or zero on a fresh entry.
 		if (this.IsKeyPresent("followResultType"))

@@ -66,11 +66,11 @@ public class FriendUser : SettingsReader
     {
     }
 
-    public override void FAJPLCNAFAE(object source)
+    public override void Bind(object source)
     {
         // The base class runs first so its state from source is set before the keys below are
         // read.
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         UserId = ReadValue<uint>("userID");
         CardMasterId = ReadValue<uint>("mstCardID");
         UserName = ReadValue<string>("userName");

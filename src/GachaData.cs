@@ -1,5 +1,5 @@
 /// <summary>
-/// Gacha entry record filled from server data through FAJPLCNAFAE; each property keeps its last
+/// Gacha entry record filled from server data through Bind; each property keeps its last
 /// read value until the next fill.
 /// </summary>
 public class GachaData : SettingsReader
@@ -19,10 +19,10 @@ public class GachaData : SettingsReader
   public string LimitResultText { get; private set; }
 
   // Methods
-  public override void FAJPLCNAFAE(object source)
+  public override void Bind(object source)
   {
     // The base fill runs first so its own state is set before these fields are read.
-    base.FAJPLCNAFAE(source);
+    base.Bind(source);
     MstGachaId = this.ReadValue<uint>("mst_gacha_id");
     GachaSetId = this.ReadValue<uint>("gacha_set_id");
     GachaName = this.ReadValue<string>("gacha_name");

@@ -81,10 +81,10 @@ public class GachaData2 : SettingsReader
 		}
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
 		// Runs the base read first, before any of this banner's own keys are read.
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		this.GachaType = this.ReadValue<int>("gachaType");
 		this.GachaDisplayId = this.ReadValue<uint>("mstGachaDisplayID");
 		this.DisplayName = this.ReadValue<string>("gachaDisplayName");

@@ -75,9 +75,9 @@ public class GachaData3 : SettingsReader
 	/// Both lists are read after the base reader has taken the source, and each passes null as the
 	/// second argument.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		GachaItems = ReadObjectList<GachaData2>("gachaList", null);
 		ItemList = ReadObjectList<InventoryRecord>("itemList", null);
 	}

@@ -133,8 +133,8 @@ public class GachaPageItem : MonoBehaviour
 		// Note that a hidden row is never shown again here.
 		if (gachaData.StartTime.CompareTo(new DateTime()) != 0)
 		{
-			string arg = NumberFormatter.MNHHOBAHCOL(gachaData.StartTime);
-			string arg2 = NumberFormatter.MNHHOBAHCOL(gachaData.EndTime);
+			string arg = NumberFormatter.FormatDateTime(gachaData.StartTime);
+			string arg2 = NumberFormatter.FormatDateTime(gachaData.EndTime);
 			m_PeriodLbl.text = string.Format(PeriodFormat, arg, arg2);
 		}
 		else

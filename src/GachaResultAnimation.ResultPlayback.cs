@@ -192,7 +192,7 @@ public partial class GachaResultAnimation : BaseMenu
 				currentStateHash = ResultHash;
 				waitSeconds = 0.5f;
 				isReady = false;
-				if (UserSession.IBIBJPEIHHO(m_GachaResultAnimator, currentStateHash, waitSeconds))
+				if (UserSession.CheckAnimExit(m_GachaResultAnimator, currentStateHash, waitSeconds))
 				{
 					isReady = true;
 				}
@@ -471,7 +471,7 @@ public partial class GachaResultAnimation : BaseMenu
 		yield return new WaitForSeconds(0.2f);
 		m_GachaResultAnimator.SetTrigger(NextTrigger);
 		float startTime = 0f;
-		while (!UserSession.IBIBJPEIHHO(m_GachaResultAnimator, MultiStartTrigger, 0.5f + startTime))
+		while (!UserSession.CheckAnimExit(m_GachaResultAnimator, MultiStartTrigger, 0.5f + startTime))
 		{
 			yield return null;
 		}
@@ -580,7 +580,7 @@ public partial class GachaResultAnimation : BaseMenu
 		isReady = false;
 		do
 		{
-			if (UserSession.IBIBJPEIHHO(m_GachaResultAnimator, currentStateHash, waitSeconds))
+			if (UserSession.CheckAnimExit(m_GachaResultAnimator, currentStateHash, waitSeconds))
 			{
 				isReady = true;
 			}

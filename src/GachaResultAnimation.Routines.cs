@@ -166,7 +166,7 @@ public partial class GachaResultAnimation : BaseMenu
 		{
 			yield return null;
 		}
-		while (!UserSession.IBIBJPEIHHO(m_GachaResultAnimator, currentStateHash, waitSeconds));
+		while (!UserSession.CheckAnimExit(m_GachaResultAnimator, currentStateHash, waitSeconds));
 		isReady = true;
 	}
 

@@ -336,16 +336,16 @@ public partial class GameConfig
 
     /// <summary>
     /// This and every other ReadSharedValue method, plus SharedValue, return the same
-    /// NumberFormatter.NPKFCPMNKGJ call. The different names do not give different values.
+    /// NumberFormatter.GetDeviceCode call. The different names do not give different values.
     /// </summary>
     public static int ReadSharedValueAlpha()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     public static int ReadSharedValueBeta()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     /// <summary>
@@ -441,22 +441,22 @@ public partial class GameConfig
 
     public static int ReadSharedValueGamma()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     public static int ReadSharedValueDelta()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     public static int ReadSharedValueEpsilon()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     public static int ReadSharedValueZeta()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     public static string SelectItemDataMessage()
@@ -548,7 +548,7 @@ public partial class GameConfig
 
     public static int ReadSharedValueEta()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     public static string SelectAreaRewardKey()
@@ -581,12 +581,12 @@ public partial class GameConfig
 
     public static int ReadSharedValueTheta()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     public static int ReadSharedValueIota()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     /// <summary>
@@ -726,7 +726,7 @@ public partial class GameConfig
 
     public static int ReadSharedValueKappa()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     /// <summary>
@@ -756,12 +756,12 @@ public partial class GameConfig
 
     public static int ReadSharedValueLambda()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     public static int ReadSharedValueMu()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     /// <summary>
@@ -812,7 +812,7 @@ public partial class GameConfig
 
     public static int ReadSharedValueNu()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     public static string SelectBeginnerMissionKey()
@@ -848,7 +848,7 @@ public partial class GameConfig
 
     public static int ReadSharedValueXi()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     /// <summary>
@@ -858,13 +858,13 @@ public partial class GameConfig
     {
         get
         {
-            return NumberFormatter.NPKFCPMNKGJ();
+            return NumberFormatter.GetDeviceCode();
         }
     }
 
     public static int ReadSharedValueOmicron()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     public static string SelectBitemarkPath()
@@ -939,7 +939,7 @@ public partial class GameConfig
 
     public static int ReadSharedValuePi()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     /// <summary>
@@ -1003,16 +1003,16 @@ public partial class GameConfig
 
     public static int ReadSharedValueRho()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     public static int ReadSharedValueSigma()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 
     public static int ReadSharedValueTau()
     {
-        return NumberFormatter.NPKFCPMNKGJ();
+        return NumberFormatter.GetDeviceCode();
     }
 }

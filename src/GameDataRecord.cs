@@ -100,11 +100,11 @@ public class GameDataRecord : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
 		// Base reading runs first so the source is in place before the fields below are read by
 		// name.
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		RewardType = ReadValue<int>("reward_type");
 		RewardTypeValue = ReadValue<uint>("reward_type_value");
 		RewardCount = ReadValue<int>("reward_count");

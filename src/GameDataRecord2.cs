@@ -34,9 +34,9 @@ public class GameDataRecord2 : SettingsReader
 	/// Fills all fields from the source after the base class has read it, so the base state is
 	/// ready before any key is looked up here.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		// Each key is read on its own. Keys must match the source's spelling exactly, including
 		// "masterCardID" with its upper-case ID.
 		this.Exp = this.ReadValue<uint>("exp");

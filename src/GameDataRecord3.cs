@@ -1,5 +1,5 @@
 /// <summary>
-/// Holds one friend entry read from server data; each property is filled only by FAJPLCNAFAE under
+/// Holds one friend entry read from server data; each property is filled only by Bind under
 /// the key it names, so renaming a key string breaks reading that field.
 /// </summary>
 public class GameDataRecord3 : SettingsReader
@@ -27,10 +27,10 @@ public class GameDataRecord3 : SettingsReader
 
 	public uint FriendType { get; private set; }
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
 		// Base reading runs first, before the keyed reads below.
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		UserId = ReadValue<uint>("userID");
 		MstCardId = ReadValue<uint>("mstCardID");
 		UserLevel = ReadValue<uint>("userLevel");

@@ -26,9 +26,9 @@ public class GameDataRecord4 : SettingsReader {
 
 	public uint RaidBossId { get; set; }
 
-	public override void FAJPLCNAFAE(object source) {
+	public override void Bind(object source) {
 		// Base populates from source first, so key checks below see the loaded record.
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		// Enemy fields are read only when "mst_enemy_id" exists; otherwise they keep their prior
 		// values (default on a fresh instance).
 		if (IsKeyPresent("mst_enemy_id")) {

@@ -71,9 +71,9 @@ public class GameDataRecord5 : SettingsReader
 			Number = 1u;
 		}
 
-		public override void FAJPLCNAFAE(object source)
+		public override void Bind(object source)
 		{
-			base.FAJPLCNAFAE(source);
+			base.Bind(source);
 			Number = ReadValue<uint>("mst_beginner_mission_id");
 			// The received integer is cast straight to MissionStatus with no range check, so an
 			// unlisted value is kept as is.
@@ -134,9 +134,9 @@ public class GameDataRecord5 : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		Text = ReadValue<string>("message");
 		// The nested record is built from the "beginnerMission" object and fills itself through
 		// the base constructor with that object, so a missing key reaches RecordDetail's reader

@@ -42,7 +42,7 @@ public class GameOptionOnOffSlider : MonoBehaviour
             m_Texts[j].text = TextLocalizer.GetText(OnOffTextKeys[j], OnOffDefaultTexts[j]);
         }
         m_TextTitle.text = TextLocalizer.GetText(titleKey, defaultTitle);
-        m_Slider.CachedSlider.value = AngleMath.MGLIIAGGJIL(isOn);
+        m_Slider.CachedSlider.value = AngleMath.ToSliderValue(isOn);
         m_Slider.CachedSlider.onValueChanged.AddListener(delegate (float value)
         {
             callback(value);
@@ -78,7 +78,7 @@ public class GameOptionOnOffSlider : MonoBehaviour
             m_Texts[j].text = TextLocalizer.GetText(OnOffTextKeys[j], OnOffDefaultTexts[j]);
         }
         m_TextTitle.text = TextLocalizer.GetText(titleKey, defaultTitle);
-        m_Slider.CachedSlider.value = AngleMath.MGLIIAGGJIL(isOn);
+        m_Slider.CachedSlider.value = AngleMath.ToSliderValue(isOn);
         m_Slider.CachedSlider.onValueChanged.AddListener(delegate (float value)
         {
             callback(value);
@@ -110,7 +110,7 @@ public class GameOptionOnOffSlider : MonoBehaviour
             m_Texts[j].text = TextLocalizer.GetText(OnOffTextKeys[j], OnOffDefaultTexts[j]);
         }
         m_TextTitle.text = TextLocalizer.GetText(titleKey, defaultTitle);
-        m_Slider.CachedSlider.value = AngleMath.MGLIIAGGJIL(isOn);
+        m_Slider.CachedSlider.value = AngleMath.ToSliderValue(isOn);
         m_Slider.CachedSlider.onValueChanged.AddListener(delegate (float value)
         {
             callback(value);
@@ -125,7 +125,7 @@ public class GameOptionOnOffSlider : MonoBehaviour
             m_Texts[j].text = TextLocalizer.GetText(OnOffTextKeys[j], OnOffDefaultTexts[j]);
         }
         m_TextTitle.text = TextLocalizer.GetText(titleKey, defaultTitle);
-        m_Slider.CachedSlider.value = AngleMath.MGLIIAGGJIL(isOn);
+        m_Slider.CachedSlider.value = AngleMath.ToSliderValue(isOn);
         m_Slider.CachedSlider.onValueChanged.AddListener(delegate (float value)
         {
             callback(value);
@@ -152,7 +152,7 @@ public class GameOptionOnOffSlider : MonoBehaviour
         m_TextTitle.text = TextLocalizer.GetText(titleKey, defaultTitle);
         // Set before this call's listener is added, so the initial value does not reach this
         // callback.
-        m_Slider.CachedSlider.value = AngleMath.MGLIIAGGJIL(isOn);
+        m_Slider.CachedSlider.value = AngleMath.ToSliderValue(isOn);
         m_Slider.CachedSlider.onValueChanged.AddListener(delegate (float value)
         {
             callback(value);

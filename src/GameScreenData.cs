@@ -55,7 +55,7 @@ public class GameScreenData : SettingsReader
 	/// </summary>
 	public virtual void ApplyBattlePointParams( System.Object source )
 	{
-		base.FAJPLCNAFAE( source );
+		base.Bind( source );
 		SetPrimaryValueI( this.ReadValue<System.Int32>( "user_bp" ) );
 		SecondaryValue = this.ReadValue<System.Int32>( "00" );
 	}
@@ -106,9 +106,9 @@ public class GameScreenData : SettingsReader
 	/// Override used by the base reader. It reads the follow result and friend type under their own
 	/// keys, after the base method has taken in the source.
 	/// </summary>
-	public override void FAJPLCNAFAE( System.Object source )
+	public override void Bind( System.Object source )
 	{
-		base.FAJPLCNAFAE( source );
+		base.Bind( source );
 		// This value stays in primaryValue only until another Apply or override on this instance
 		// runs. Code reading it should do so before that.
 		PrimaryValue = this.ReadValue<System.Int32>( "followResultType" );
@@ -216,7 +216,7 @@ public class GameScreenData : SettingsReader
 	
 	public virtual void ApplyOptionIconParams( System.Object source )
 	{
-		base.FAJPLCNAFAE( source );
+		base.Bind( source );
 		SetPrimaryValueF( this.ReadValue<System.Int32>( "com_btn_m_off_white" ) );
 		SecondaryValue = this.ReadValue<System.Int32>( "PopupGachaUnionChange" );
 	}
@@ -237,7 +237,7 @@ public class GameScreenData : SettingsReader
 	
 	public virtual void ApplyDebugPrefabParams( System.Object source )
 	{
-		base.FAJPLCNAFAE( source );
+		base.Bind( source );
 		SetPrimaryValueF( this.ReadValue<System.Int32>( "APIHeal" ) );
 		SetSecondaryValueJ( this.ReadValue<System.Int32>( "DebugPrefabs/{0}" ) );
 	}

@@ -22,7 +22,7 @@ public class InfoListModel : SettingsReader
 
 	public virtual void LoadCharaAge(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		SetNumericItems(this.ReadObjectList<InfoRecord>("chara_age", null));
 	}
 
@@ -50,9 +50,9 @@ public class InfoListModel : SettingsReader
 		this.SetModeItems(this.ReadObjectList<InfoRecord>("mode", null));
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		Items = this.ReadObjectList<InfoRecord>("infoList", null);
 	}
 

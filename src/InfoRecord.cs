@@ -29,10 +29,10 @@ public class InfoRecord : SettingsReader
     /// </summary>
     public int Tier { get; protected set; }
 
-    public override void FAJPLCNAFAE(object IKBIJCEGAAI)
+    public override void Bind(object IKBIJCEGAAI)
     {
         // The base call runs first, then each property is overwritten from its own row key.
-        base.FAJPLCNAFAE(IKBIJCEGAAI);
+        base.Bind(IKBIJCEGAAI);
         InfoId = ReadValue<uint>("mst_info_id");
         InfoType = ReadValue<uint>("info_type");
         InfoIcon = ReadValue<uint>("info_icon");

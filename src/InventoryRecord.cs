@@ -49,11 +49,11 @@ public class InventoryRecord : SettingsReader
     /// </summary>
     public int Count { get; private set; }
 
-    public override void FAJPLCNAFAE(object IKBIJCEGAAI)
+    public override void Bind(object IKBIJCEGAAI)
     {
         // The base call runs first so the source object is in place before the fields below are
         // read from it.
-        base.FAJPLCNAFAE(IKBIJCEGAAI);
+        base.Bind(IKBIJCEGAAI);
         // ボックスID
         Id = this.ReadValue<uint>("id");
 

@@ -14,7 +14,7 @@ public class ItemMaster : MasterTable<ItemMaster>
 	public DateTime StartDate { get; private set; }   //start_date
 	public DateTime EndDate { get; private set; }   //end_date
 
-	protected override bool CGFLPJMLKNC(string json)
+	protected override bool ParseRows(string json)
 	{
 		List<object> dataList = Json.Deserialize(json) as List<object>;
 		if (dataList == null)
@@ -24,12 +24,12 @@ public class ItemMaster : MasterTable<ItemMaster>
 		for (int i = 0; i < dataList.Count; i++)
 		{
 			ItemMaster data = new ItemMaster(dataList[i]);
-			GINDJFDGICB[data.ItemId.ToString()] = data;
+			RowsById[data.ItemId.ToString()] = data;
 		}
 		return true;
 	}
 
-	protected override string KEALOPIKNOJ(string fileName)
+	protected override string GetTablePath(string fileName)
 	{
 		return "item/" + fileName;
 	}
@@ -44,15 +44,15 @@ public class ItemMaster : MasterTable<ItemMaster>
 
 	public ItemMaster(object record)
 	{
-		FAJPLCNAFAE(record);
-		ItemId = OHKLMINIGFA<uint>("mst_item_id");
-		ItemName = OHKLMINIGFA<string>("item_name");
-		Description = OHKLMINIGFA<string>("item_description");
-		ItemType = OHKLMINIGFA<int>("item_type");
-		IconId = OHKLMINIGFA<uint>("icon_id");
-		PlusValue = OHKLMINIGFA<int>("item_value");
+		Bind(record);
+		ItemId = ReadField<uint>("mst_item_id");
+		ItemName = ReadField<string>("item_name");
+		Description = ReadField<string>("item_description");
+		ItemType = ReadField<int>("item_type");
+		IconId = ReadField<uint>("icon_id");
+		PlusValue = ReadField<int>("item_value");
 		// An item without dates is always in its period.
-		StartDate = IsKeyPresent("start_date") ? OHKLMINIGFA<DateTime>("start_date") : DateTime.MinValue;
-		EndDate = IsKeyPresent("end_date") ? OHKLMINIGFA<DateTime>("end_date") : DateTime.MaxValue;
+		StartDate = IsKeyPresent("start_date") ? ReadField<DateTime>("start_date") : DateTime.MinValue;
+		EndDate = IsKeyPresent("end_date") ? ReadField<DateTime>("end_date") : DateTime.MaxValue;
 	}
 }

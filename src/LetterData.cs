@@ -16,9 +16,9 @@ public class LetterData : GameDataRecord
   /// <summary>
   /// Base fill runs first, then the two letter fields are read.
   /// </summary>
-  public override void FAJPLCNAFAE(object source)
+  public override void Bind(object source)
   {
-    base.FAJPLCNAFAE(source);
+    base.Bind(source);
     // These keys are camelCase, unlike the snake_case keys of the other records.
     EffectType = this.ReadValue<int>("effectType");
     LetterId = this.ReadValue<uint>("letterID");

@@ -141,10 +141,10 @@ public class LevelUpResult : SettingsReader {
     /// Fills every field from the source in one pass. All setters are private, so after this runs
     /// the values change only when this method is called again.
     /// </summary>
-    public override void FAJPLCNAFAE(object source) {
+    public override void Bind(object source) {
         // The base handling of the source runs before any key is read here, so the reads below see
         // whatever state the base type sets up.
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         // Experience values are read as uint, so a negative value in the source cannot be
         // represented in these fields.
         Exp = this.ReadValue<uint>("exp");

@@ -165,44 +165,44 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	}
 	public void ApplyTimedFlags()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Threshold))
+		if (AngleMath.ToBool(UserSession.GetStore().Threshold))
 		{
-			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 8u);
+			NumberFormatter.SetBits(ref m_Flag, 8u);
 		}
 		else
 		{
-			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 6u);
+			NumberFormatter.ClearBits(ref m_Flag, 6u);
 			CancelNativeByIdB(7);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Delay))
+		if (AngleMath.ToBool(UserSession.GetStore().Delay))
 		{
-			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 7u);
+			NumberFormatter.SetBits(ref m_Flag, 7u);
 		}
 		else
 		{
-			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 4u);
+			NumberFormatter.ClearBits(ref m_Flag, 4u);
 			DeleteNativeNotificationById(3);
 		}
 	}
 	
 	public void ApplyTimedFlagsB()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Threshold))
+		if (AngleMath.ToBool(UserSession.GetStore().Threshold))
 		{
-			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 7u);
+			NumberFormatter.SetBits(ref m_Flag, 7u);
 		}
 		else
 		{
-			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 2u);
+			NumberFormatter.ClearBits(ref m_Flag, 2u);
 			CancelNativeByIdC(7);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Delay))
+		if (AngleMath.ToBool(UserSession.GetStore().Delay))
 		{
-			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 7u);
+			NumberFormatter.SetBits(ref m_Flag, 7u);
 		}
 		else
 		{
-			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 5u);
+			NumberFormatter.ClearBits(ref m_Flag, 5u);
 			CancelNativeByIdD(6);
 		}
 	}
@@ -210,44 +210,44 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public void ApplyFlagsByState()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Threshold))
+		if (AngleMath.ToBool(UserSession.GetStore().Threshold))
 		{
-			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 0u);
+			NumberFormatter.SetBits(ref m_Flag, 0u);
 		}
 		else
 		{
-			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 6u);
+			NumberFormatter.ClearBits(ref m_Flag, 6u);
 			DeleteNativeNotificationById(1);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Delay))
+		if (AngleMath.ToBool(UserSession.GetStore().Delay))
 		{
-			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 3u);
+			NumberFormatter.SetBits(ref m_Flag, 3u);
 		}
 		else
 		{
-			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 8u);
+			NumberFormatter.ClearBits(ref m_Flag, 8u);
 			DeleteNativeNotificationById(0);
 		}
 	}
 	
 	public void ApplyNotificationFlagsB()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Threshold))
+		if (AngleMath.ToBool(UserSession.GetStore().Threshold))
 		{
-			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 8u);
+			NumberFormatter.SetBits(ref m_Flag, 8u);
 		}
 		else
 		{
-			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 8u);
+			NumberFormatter.ClearBits(ref m_Flag, 8u);
 			DeleteLocalNotificationWithId(1);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Delay))
+		if (AngleMath.ToBool(UserSession.GetStore().Delay))
 		{
-			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 2u);
+			NumberFormatter.SetBits(ref m_Flag, 2u);
 		}
 		else
 		{
-			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 1u);
+			NumberFormatter.ClearBits(ref m_Flag, 1u);
 			DeleteNativeNotificationById(0);
 		}
 	}
@@ -256,24 +256,24 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	{
 		// For each kind, the bit stays set while the matching session value passes the check;
 		// otherwise the bit is cleared and that kind's pending reminder is removed.
-		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Threshold))
+		if (AngleMath.ToBool(UserSession.GetStore().Threshold))
 		{
 			// These bits are the PushKind values, so the ids removed below are the same ids
 			// ScheduleIfEnabled uses.
-			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 2u);
+			NumberFormatter.SetBits(ref m_Flag, 2u);
 		}
 		else
 		{
-			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 2u);
+			NumberFormatter.ClearBits(ref m_Flag, 2u);
 			DeleteLocalNotificationWithId(2);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Delay))
+		if (AngleMath.ToBool(UserSession.GetStore().Delay))
 		{
-			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 4u);
+			NumberFormatter.SetBits(ref m_Flag, 4u);
 		}
 		else
 		{
-			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 4u);
+			NumberFormatter.ClearBits(ref m_Flag, 4u);
 			DeleteLocalNotificationWithId(4);
 		}
 	}
@@ -281,22 +281,22 @@ public class LocalPushManager : SingletonMonoBehaviour<LocalPushManager>
 	
 	public void ApplyNotificationFlags()
 	{
-		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Threshold))
+		if (AngleMath.ToBool(UserSession.GetStore().Threshold))
 		{
-			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 0u);
+			NumberFormatter.SetBits(ref m_Flag, 0u);
 		}
 		else
 		{
-			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 8u);
+			NumberFormatter.ClearBits(ref m_Flag, 8u);
 			CancelNativeByIdD(4);
 		}
-		if (AngleMath.IIAHLBPAONN(UserSession.GetStore().Delay))
+		if (AngleMath.ToBool(UserSession.GetStore().Delay))
 		{
-			NumberFormatter.GKKBNHMEEDM(ref m_Flag, 2u);
+			NumberFormatter.SetBits(ref m_Flag, 2u);
 		}
 		else
 		{
-			NumberFormatter.NJFCHKDJPEK(ref m_Flag, 4u);
+			NumberFormatter.ClearBits(ref m_Flag, 4u);
 			CancelNativeByIdC(0);
 		}
 	}

@@ -54,7 +54,7 @@ public class LoginBonusItem : MonoBehaviour
     {
         // The callback stores the resource id so OnDestroy can release the icon; LoadResource must
         // not be called when CurrentReward is null.
-        yield return UserSession.OMCHEPICELG((GameConfig.ResourceCategory)CurrentReward.RewardType, CurrentReward.RewardTypeValue, delegate(string name, ulong resourceId, Sprite sprite)
+        yield return UserSession.LoadRewardResource((GameConfig.ResourceCategory)CurrentReward.RewardType, CurrentReward.RewardTypeValue, delegate(string name, ulong resourceId, Sprite sprite)
         {
             ItemText = name;
             m_ItemImage.sprite = sprite;

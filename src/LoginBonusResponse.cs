@@ -20,9 +20,9 @@ public class LoginBonusResponse : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		NormalList = ReadObjectList<BonusData>("normal");
 		BeginnerList = ReadObjectList<BonusData>("beginner");
 		SpecialList = ReadObjectList<BonusData>("special");

@@ -9,69 +9,69 @@ public class MainManager : SingletonMonoBehaviour<MainManager>
 	{
 		// Every entry point only starts a coroutine on this object; returnFunc is passed through
 		// untouched, and the coroutine stops if this object is destroyed or disabled.
-		StartCoroutine (UserSession.BPCHLNCEADB (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveRegisteredStore (preferenceStore, returnFunc));
 	}
 
 	public void StartLoadRequestAlt (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.BPCHLNCEADB (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveRegisteredStore (preferenceStore, returnFunc));
 	}
 
 	public void StartResourceLoad (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.BPCHLNCEADB (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveRegisteredStore (preferenceStore, returnFunc));
 	}
 
 	public void StartAssetLoad (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.BPCHLNCEADB (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveRegisteredStore (preferenceStore, returnFunc));
 	}
 
 	public void StartPreloadRequest (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		// Uses UserSession.CPJAEJIABFL rather than BPCHLNCEADB, as do the other preload entry
+		// Uses UserSession.SaveConnectFiles rather than SaveRegisteredStore, as do the other preload entry
 		// points.
-		StartCoroutine (UserSession.CPJAEJIABFL (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveConnectFiles (preferenceStore, returnFunc));
 	}
 
 	public void StartLoadRequestThird (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.BPCHLNCEADB (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveRegisteredStore (preferenceStore, returnFunc));
 	}
 
 	public void StartCacheLoad (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.BPCHLNCEADB (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveRegisteredStore (preferenceStore, returnFunc));
 	}
 
 	public void StartPreloadAsset (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.CPJAEJIABFL (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveConnectFiles (preferenceStore, returnFunc));
 	}
 
 	public void StartPreloadCache (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.CPJAEJIABFL (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveConnectFiles (preferenceStore, returnFunc));
 	}
 
 	public void StartBatchLoad (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.BPCHLNCEADB (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveRegisteredStore (preferenceStore, returnFunc));
 	}
 
 	public void StartSequenceLoad (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.BPCHLNCEADB (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveRegisteredStore (preferenceStore, returnFunc));
 	}
 
 	public void StartStreamLoad (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.BPCHLNCEADB (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveRegisteredStore (preferenceStore, returnFunc));
 	}
 
 	public void StartPreloadStream (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.CPJAEJIABFL (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveConnectFiles (preferenceStore, returnFunc));
 	}
 
 	private void Awake ()
@@ -120,16 +120,16 @@ public class MainManager : SingletonMonoBehaviour<MainManager>
 
 	public void StartBundleLoad (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.BPCHLNCEADB (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveRegisteredStore (preferenceStore, returnFunc));
 	}
 
 	public void DataSaveCallback (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.BPCHLNCEADB (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveRegisteredStore (preferenceStore, returnFunc));
 	}
 
 	public void StartConfigLoad (PreferenceStore preferenceStore, System.Action returnFunc)
 	{
-		StartCoroutine (UserSession.BPCHLNCEADB (preferenceStore, returnFunc));
+		StartCoroutine (UserSession.SaveRegisteredStore (preferenceStore, returnFunc));
 	}
 }

@@ -10,8 +10,8 @@ public class MainMenuScene : BaseScene
     public override void Init(Dictionary<string, object> hash)
     {
         base.Init(hash);
-        var next = ParamReader.DNEIPADMFPB<SceneId>(hash, "open_menu", SceneId.MainMenu);
-        var bgm_play = ParamReader.DNEIPADMFPB<bool>(hash, "bgm_play", true);
+        var next = ParamReader.GetValue<SceneId>(hash, "open_menu", SceneId.MainMenu);
+        var bgm_play = ParamReader.GetValue<bool>(hash, "bgm_play", true);
         var postHash = new Hashtable();
         postHash["userID"] = UserSession.CurrentSession;
         // The menu opens only inside this callback, so nothing is shown until the user game data

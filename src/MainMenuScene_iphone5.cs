@@ -13,7 +13,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		// The fallback id is used when "deckID" is not in the data; negative fallbacks are cast
 		// straight to SceneId, so they need not match a named member.
-		SceneId ret = ParamReader.DNEIPADMFPB<SceneId>(data, "deckID", (SceneId)(-10));
+		SceneId ret = ParamReader.GetValue<SceneId>(data, "deckID", (SceneId)(-10));
 		// The screen is opened before the music starts, so the track is chosen after the menu
 		// request.
 		UnitySceneManager.LoadMenu(ret, null, true);
@@ -25,7 +25,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		// Only this handler, HandleBackCardStatus and a few others pass false as the third
 		// argument; keep the flag as it is when copying a handler.
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "friend_search_result_popup_myId", (SceneId)(-47));
+		SceneId result = ParamReader.GetValue<SceneId>(data, "friend_search_result_popup_myId", (SceneId)(-47));
 		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
@@ -33,7 +33,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleShopBanner(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "mst_shop_banner_id", (SceneId)121);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "mst_shop_banner_id", (SceneId)121);
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
@@ -43,7 +43,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		// The key here is "/" rather than a parameter name, and the fallback is the named
 		// MenuRanking id.
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "/", SceneId.MenuRanking);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "/", SceneId.MenuRanking);
 		UnitySceneManager.LoadMenu(result, null, true);
 		// This handler uses the Alt form of the delete-complete BGM call, not the plain one.
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
@@ -52,7 +52,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleOpenStoryCount(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "open_story_count", (SceneId)78);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "open_story_count", (SceneId)78);
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
@@ -62,7 +62,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		// The lookup key is a Japanese message string, used as it stands; any dictionary entry
 		// under exactly this text is read as the screen id.
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "未処理の戦刻石を購入しました", (SceneId)(-128));
+		SceneId result = ParamReader.GetValue<SceneId>(data, "未処理の戦刻石を購入しました", (SceneId)(-128));
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
@@ -72,7 +72,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		// HandleAreaDisplay reads the same "areaID" key with a different fallback (82 against -74)
 		// and opens a different loader.
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "areaID", (SceneId)(-74));
+		SceneId result = ParamReader.GetValue<SceneId>(data, "areaID", (SceneId)(-74));
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVToyotomi);
 	}
@@ -80,7 +80,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleFreeStoneCount(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "freeStoneCount", (SceneId)(-114));
+		SceneId result = ParamReader.GetValue<SceneId>(data, "freeStoneCount", (SceneId)(-114));
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
@@ -88,7 +88,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleBackCardStatus(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "back_cardStatusFlg", (SceneId)(-12));
+		SceneId result = ParamReader.GetValue<SceneId>(data, "back_cardStatusFlg", (SceneId)(-12));
 		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
@@ -96,7 +96,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleMaintenance(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "maintenance", (SceneId)(-19));
+		SceneId result = ParamReader.GetValue<SceneId>(data, "maintenance", (SceneId)(-19));
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
@@ -104,7 +104,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleRarityLabel(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "SR", (SceneId)(-109));
+		SceneId result = ParamReader.GetValue<SceneId>(data, "SR", (SceneId)(-109));
 		UnitySceneManager.LoadMenuWithScreen(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.Eventnotice);
 	}
@@ -112,7 +112,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleFirstRewards(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "first_rewards", (SceneId)107);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "first_rewards", (SceneId)107);
 		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
@@ -120,7 +120,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandlePreboxFilterStone(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "menu_prebox_btn_filter_stone", (SceneId)(-44));
+		SceneId result = ParamReader.GetValue<SceneId>(data, "menu_prebox_btn_filter_stone", (SceneId)(-44));
 		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
@@ -128,7 +128,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleTitle(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "title", (SceneId)55);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "title", (SceneId)55);
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
@@ -136,7 +136,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleAccessToken(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "access_token", (SceneId)54);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "access_token", (SceneId)54);
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVUesugi);
 	}
@@ -144,28 +144,28 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleSkinshipPoint(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "skinshipPoint4", (SceneId)98);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "skinshipPoint4", (SceneId)98);
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVUesugi);
 	}
 	public void HandleUserId(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "userID", (SceneId)67);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "userID", (SceneId)67);
 		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
 	public void HandleMultiNext(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "multi_next", (SceneId)70);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "multi_next", (SceneId)70);
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 	public void HandleCommonOk(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "common_ok", (SceneId)95);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "common_ok", (SceneId)95);
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.MainMenu);
 	}
@@ -173,7 +173,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleItemIdMenu(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "mst_item_id", SceneId.ProfilePageMenu);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "mst_item_id", SceneId.ProfilePageMenu);
 		UnitySceneManager.LoadMenuWithScreen(result, null, false);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
@@ -182,7 +182,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		// The key is a lone underscore.
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "_", (SceneId)(-72));
+		SceneId result = ParamReader.GetValue<SceneId>(data, "_", (SceneId)(-72));
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.Title);
 	}
@@ -190,7 +190,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleOutlineColor(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "_OutlineColor", (SceneId)(-16));
+		SceneId result = ParamReader.GetValue<SceneId>(data, "_OutlineColor", (SceneId)(-16));
 		UnitySceneManager.ShowMenuWithLoading(result, null, true);
 		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
@@ -198,7 +198,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleAppAccessToken(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "appAccessToken", (SceneId)94);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "appAccessToken", (SceneId)94);
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.Title);
 	}
@@ -206,7 +206,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleDeckIndexOutOfRange(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "deck index is out of range", (SceneId)86);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "deck index is out of range", (SceneId)86);
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVTakeda);
 	}
@@ -216,7 +216,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		// The key is a rich-text format string; it is matched literally, including the leading
 		// space.
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, " <color=#ff3c3cff><size=20>(+{0})</size></color>", (SceneId)(-50));
+		SceneId result = ParamReader.GetValue<SceneId>(data, " <color=#ff3c3cff><size=20>(+{0})</size></color>", (SceneId)(-50));
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.MainMenu);
 	}
@@ -224,7 +224,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleDownloadFlag(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "downloadFlg", SceneId.MenuEmpty);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "downloadFlg", SceneId.MenuEmpty);
 		UnitySceneManager.LoadMenuWithScreen(result, null, true);
 		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
@@ -232,7 +232,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleMainStorySelect(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "mst_personal", SceneId.MainStorySelect);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "mst_personal", SceneId.MainStorySelect);
 		UnitySceneManager.LoadMenu(result, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.Eventnotice);
 	}
@@ -240,7 +240,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleCharaFrameDark(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "com_chara_frame_dark", (SceneId)89);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "com_chara_frame_dark", (SceneId)89);
 		UnitySceneManager.LoadMenu(result, null, true);
 		// The track id is given as the raw number 3 rather than a named GameConfig.SceneId member.
 		SoundManager.PlayBGM((GameConfig.SceneId)3);
@@ -249,21 +249,21 @@ public class MainMenuScene_iphone5 : BaseScene
 	public void HandleVsCharaFace(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "vsChara_face", (SceneId)124);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "vsChara_face", (SceneId)124);
 		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayBGM(GameConfig.SceneId.ADVOda);
 	}
 	public void HandleSymbolLabel(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "com_symbol_{0}", (SceneId)123);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "com_symbol_{0}", (SceneId)123);
 		UnitySceneManager.LoadMenuWithScreen(result, null, false);
 		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
 	public void HandleLineText(Dictionary<string, object> data)
 	{
 		base.Init(data);
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "line_text", SceneId.GachaResultAnimation);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "line_text", SceneId.GachaResultAnimation);
 		UnitySceneManager.LoadMenu(result, null, false);
 		SoundManager.PlayBGM((GameConfig.SceneId)0);
 	}
@@ -272,7 +272,7 @@ public class MainMenuScene_iphone5 : BaseScene
 	{
 		base.Init(data);
 		// The key is shared with HandleAreaSelect, so one "areaID" entry feeds both handlers.
-		SceneId result = ParamReader.DNEIPADMFPB<SceneId>(data, "areaID", (SceneId)82);
+		SceneId result = ParamReader.GetValue<SceneId>(data, "areaID", (SceneId)82);
 		UnitySceneManager.LoadMenuWithScreen(result, null, false);
 		SoundManager.PlayBGM(GameConfig.SceneId.Title);
 	}
@@ -282,7 +282,7 @@ public class MainMenuScene_iphone5 : BaseScene
 		base.Init(data);
 		// Plain entry point: with no "open_menu" entry the scene falls back to TestIphone5MainMenu
 		// and plays the MainMenu track.
-		SceneId ret = ParamReader.DNEIPADMFPB<SceneId>(data, "open_menu", SceneId.TestIphone5MainMenu);
+		SceneId ret = ParamReader.GetValue<SceneId>(data, "open_menu", SceneId.TestIphone5MainMenu);
 		UnitySceneManager.LoadMenu(ret, null, true);
 		SoundManager.PlayBGM(GameConfig.SceneId.MainMenu);
 	}

@@ -16,9 +16,9 @@ public class MasterDataRecord : SettingsReader {
 	{
 	}
 
-	public override void FAJPLCNAFAE(object response)
+	public override void Bind(object response)
 	{
-		base.FAJPLCNAFAE(response);
+		base.Bind(response);
 		if (!IsKeyPresent("name"))
 		{
 			return;

@@ -170,9 +170,9 @@ public class MasterDataRecord2 : SettingsReader
 		return itemId;
 	}
 
-	public override void FAJPLCNAFAE(object IKBIJCEGAAI)
+	public override void Bind(object IKBIJCEGAAI)
 	{
-		base.FAJPLCNAFAE(IKBIJCEGAAI);
+		base.Bind(IKBIJCEGAAI);
 		// The base call runs first so ReadValue reads from the newly supplied source; reversing
 		// the order would read the previous source.
 		ItemId = ReadValue<uint>("mst_item_id");
@@ -191,7 +191,7 @@ public class MasterDataRecord2 : SettingsReader
 	public virtual void ReadDeviceData(object IKBIJCEGAAI)
 	{
 		base.SetSource(IKBIJCEGAAI);
-		// Unlike FAJPLCNAFAE, the read routines below take ItemId and Count from other keys, so
+		// Unlike Bind, the read routines below take ItemId and Count from other keys, so
 		// the same two fields can hold values that are not an item id and a quantity.
 		ItemId = ReadValue<uint>("mst_roulette_box_phase_id");
 		Count = ReadValue<int>("deviceCode");

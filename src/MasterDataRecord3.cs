@@ -7,11 +7,11 @@ public class MasterDataRecord3 : SettingsReader
 
     private System.Collections.Generic.List<CharaCorrelationData> charaList;
 
-    public override void FAJPLCNAFAE(object source)
+    public override void Bind(object source)
     {
         // The base reader runs first, so its own fields are filled before this record's keys are
         // read.
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         UnionId = this.ReadValue<uint>("mst_union_id");
         CharaList = this.ReadObjectList<CharaCorrelationData>("charaList", null);
     }

@@ -21,8 +21,8 @@ public class MasterDataRecord4 : SettingsReader {
         get;
         private set;
     }
-    public override void FAJPLCNAFAE(object source) {
-        base.FAJPLCNAFAE(source);
+    public override void Bind(object source) {
+        base.Bind(source);
         // uint.Parse throws if mst_item_id is missing, empty, negative or above uint range, so the
         // whole record load fails on a bad id.
         MstItemId = uint.Parse(this.ReadValue<string>("mst_item_id"));

@@ -5,10 +5,10 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the master tables (mst_*). A table is a JSON array of records; the row class T derives
-/// from MasterTable&lt;T&gt;, reads one record in its constructor (FAJPLCNAFAE binds the record,
-/// OHKLMINIGFA&lt;V&gt;(key) reads a field) and fills the table in CGFLPJMLKNC, keyed by its id as
-/// text. KEALOPIKNOJ gives the table file's path under the master folder ("card/" + name ...).
-/// One instance per row type (OENLOOLKOLA) holds the loaded rows (GINDJFDGICB); the static calls
+/// from MasterTable&lt;T&gt;, reads one record in its constructor (Bind binds the record,
+/// ReadField&lt;V&gt;(key) reads a field) and fills the table in ParseRows, keyed by its id as
+/// text. GetTablePath gives the table file's path under the master folder ("card/" + name ...).
+/// One instance per row type (Table) holds the loaded rows (RowsById); the static calls
 /// load, look up and release it.
 ///
 /// Files: the downloaded master folder (download/master/{path}.json) first, else the text asset
@@ -20,10 +20,10 @@ public class MasterTable<T> : SettingsReader where T : MasterTable<T>
 	private static bool s_Loaded;
 
 	/// <summary>The rows of the table, keyed by id text.</summary>
-	public Dictionary<string, T> GINDJFDGICB = new Dictionary<string, T>();
+	public Dictionary<string, T> RowsById = new Dictionary<string, T>();
 
 	/// <summary>The table's holder, created on first use.</summary>
-	public static T OENLOOLKOLA
+	public static T Table
 	{
 		get
 		{
@@ -35,43 +35,43 @@ public class MasterTable<T> : SettingsReader where T : MasterTable<T>
 		}
 	}
 
-	/// <summary>The row whose record FAJPLCNAFAE bound last (rows are read one at a time).</summary>
+	/// <summary>The row whose record Bind bound last (rows are read one at a time).</summary>
 	[ThreadStatic]
 	private static MasterTable<T> s_Reading;
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		s_Reading = this;
 	}
 
-	/// <summary>Reads one field of the record that FAJPLCNAFAE bound last.</summary>
-	protected static V OHKLMINIGFA<V>(string key)
+	/// <summary>Reads one field of the record that Bind bound last.</summary>
+	protected static V ReadField<V>(string key)
 	{
 		return s_Reading != null ? s_Reading.ReadValue<V>(key) : default(V);
 	}
 
-	/// <summary>Fills GINDJFDGICB from the table's JSON text; false when the text is no table.</summary>
-	protected virtual bool CGFLPJMLKNC(string json)
+	/// <summary>Fills RowsById from the table's JSON text; false when the text is no table.</summary>
+	protected virtual bool ParseRows(string json)
 	{
 		return false;
 	}
 
 	/// <summary>Path of the table file under the master folder.</summary>
-	protected virtual string KEALOPIKNOJ(string fileName)
+	protected virtual string GetTablePath(string fileName)
 	{
 		return fileName;
 	}
 
 	private static string GetFilePath(string fileName)
 	{
-		return Path.Combine(NumberFormatter.GetDownloadDirectory(), "master", OENLOOLKOLA.KEALOPIKNOJ(fileName) + ".json");
+		return Path.Combine(NumberFormatter.GetDownloadDirectory(), "master", Table.GetTablePath(fileName) + ".json");
 	}
 
 	public static bool IsFileExist(string fileName)
 	{
 		return FileUtility.FileExists(GetFilePath(fileName))
-			|| Resources.Load<TextAsset>("master/" + OENLOOLKOLA.KEALOPIKNOJ(fileName)) != null;
+			|| Resources.Load<TextAsset>("master/" + Table.GetTablePath(fileName)) != null;
 	}
 
 	/// <summary>
@@ -81,21 +81,21 @@ public class MasterTable<T> : SettingsReader where T : MasterTable<T>
 	/// </summary>
 	public static void Load(MasterLoadManager.MasterKind kind, string fileName, bool useThread, Action onLoaded)
 	{
-		T table = OENLOOLKOLA;
-		table.GINDJFDGICB.Clear();
+		T table = Table;
+		table.RowsById.Clear();
 		s_Loaded = false;
 		string path = GetFilePath(fileName);
 		if (FileUtility.FileExists(path))
 		{
 			string json = null;
-			FileUtility.JLAOKLGIMIN(path,
+			FileUtility.ReadTextFile(path,
 				reader => { json = reader.ReadAllText(); },
 				error => { Debug.LogError(kind + ": cannot read " + path + " (" + error + ")"); },
 				() => { Parse(kind, json, onLoaded); },
 				useThread);
 			return;
 		}
-		TextAsset asset = Resources.Load<TextAsset>("master/" + table.KEALOPIKNOJ(fileName));
+		TextAsset asset = Resources.Load<TextAsset>("master/" + table.GetTablePath(fileName));
 		if (asset == null)
 		{
 			Debug.LogError(kind + ": no master file " + fileName);
@@ -109,7 +109,7 @@ public class MasterTable<T> : SettingsReader where T : MasterTable<T>
 		{
 			try
 			{
-				if (!OENLOOLKOLA.CGFLPJMLKNC(json))
+				if (!Table.ParseRows(json))
 				{
 					Debug.LogError(kind + ": not a master table");
 				}
@@ -146,7 +146,7 @@ public class MasterTable<T> : SettingsReader where T : MasterTable<T>
 	{
 		if (s_Instance != null)
 		{
-			s_Instance.GINDJFDGICB.Clear();
+			s_Instance.RowsById.Clear();
 		}
 		s_Loaded = false;
 	}
@@ -155,7 +155,7 @@ public class MasterTable<T> : SettingsReader where T : MasterTable<T>
 	public static T Get(string key)
 	{
 		T row;
-		if (key != null && OENLOOLKOLA.GINDJFDGICB.TryGetValue(key, out row))
+		if (key != null && Table.RowsById.TryGetValue(key, out row))
 		{
 			return row;
 		}
@@ -172,10 +172,10 @@ public class MasterTable<T> : SettingsReader where T : MasterTable<T>
 	/// <summary>All rows, in the table's order.</summary>
 	public static List<T> GetList()
 	{
-		return new List<T>(OENLOOLKOLA.GINDJFDGICB.Values);
+		return new List<T>(Table.RowsById.Values);
 	}
 
-	public static T[] MKAGBBKBKHC()
+	public static T[] GetArray()
 	{
 		return GetList().ToArray();
 	}

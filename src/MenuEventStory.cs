@@ -105,8 +105,8 @@ public class MenuEventStory : BaseMenu
 
 		var param = new Hashtable();
 		// Both IDs default to 0 when the transition data does not contain them.
-		m_EventType = ParamReader.DNEIPADMFPB<uint>(hash, "event_type", 0u);
-		m_EventID = ParamReader.DNEIPADMFPB<uint>(hash, "mst_event_id", 0u);
+		m_EventType = ParamReader.GetValue<uint>(hash, "event_type", 0u);
+		m_EventID = ParamReader.GetValue<uint>(hash, "mst_event_id", 0u);
 		param["mstEventID"] = m_EventID;
 		param["eventType"] = m_EventType;
 		Api.Request("story/eventStoryList", param, result => { APISuccsess(result); }, () => { return Failed(); });

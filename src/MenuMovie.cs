@@ -10,9 +10,9 @@ public class MenuMovie : BaseMenu
     public override void Init(Dictionary<string, object> hash)
     {
         base.Init(hash);
-        SceneId nextMenu = ParamReader.DNEIPADMFPB<SceneId>(hash, "next_menu", SceneId.MainMenu);
+        SceneId nextMenu = ParamReader.GetValue<SceneId>(hash, "next_menu", SceneId.MainMenu);
         MoviePlayer player = gameObject.AddComponent<MoviePlayer>();
-        player.Initialize(ParamReader.DNEIPADMFPB<string>(hash, "file_name", string.Empty), () => UnitySceneManager.LoadMenu(nextMenu, null, true));
+        player.Initialize(ParamReader.GetValue<string>(hash, "file_name", string.Empty), () => UnitySceneManager.LoadMenu(nextMenu, null, true));
         player.MovieStart(false);
     }
 }

@@ -15,9 +15,9 @@ public class MenuPanelData : SettingsReader
   /// <summary>
   /// Fills ReceiveFlag from the receive_flg key after the base fill.
   /// </summary>
-  public override void FAJPLCNAFAE(object source)
+  public override void Bind(object source)
   {
-    base.FAJPLCNAFAE(source);
+    base.Bind(source);
     // Kept as the raw unsigned value, not turned into a bool.
     ReceiveFlag = this.ReadValue<uint>("receive_flg");
   }

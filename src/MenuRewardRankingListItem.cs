@@ -102,13 +102,13 @@ public class MenuRewardRankingListItem : MonoBehaviour
         
         for (int i = 0; i < _data.PresentList.Count; i++)
         {
-            m_LoadCoro = UserSession.OMCHEPICELG((GameConfig.ResourceCategory)_data.PresentList[i].PresentType, _data.PresentList[i].PresentValue,
+            m_LoadCoro = UserSession.LoadRewardResource((GameConfig.ResourceCategory)_data.PresentList[i].PresentType, _data.PresentList[i].PresentValue,
                 delegate (string name, ulong key, Sprite sp)
                 {
                     m_NameList.Add(name);
                     m_uKeyList.Add(key);
                     m_ItemObjList[i].Init(sp, _data.PresentList[i].PresentCount, (GameConfig.ResourceCategory)_data.PresentList[i].PresentType, _data.PresentList[i].PresentValue);
-                    m_ItemObjList[i].SetNumText($"{name} {TextLocalizer.GetText(TXT_ID_CROSS, string.Empty)}{NumberFormatter.NCLBKHLNDNG(_data.PresentList[i].PresentCount)}");
+                    m_ItemObjList[i].SetNumText($"{name} {TextLocalizer.GetText(TXT_ID_CROSS, string.Empty)}{NumberFormatter.Format(_data.PresentList[i].PresentCount)}");
                     m_ItemObjList[i].SetTextSize(TEXT_SIZE);
                 });
             yield return m_LoadCoro;

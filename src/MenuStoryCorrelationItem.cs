@@ -124,7 +124,7 @@ public class MenuStoryCorrelationItem : MonoBehaviour
 	{
 		// Nothing is shown while there are no factions; otherwise _pageIndex must index both
 		// m_UnionMasterList and m_DataList.
-		if (CollectionUtil.JKBEBHHCBAD<UnionMaster>(m_UnionMasterList))
+		if (CollectionUtil.IsNullOrEmpty<UnionMaster>(m_UnionMasterList))
 		{
 			return;
 		}

@@ -97,7 +97,7 @@ public class MessageBindingScreen : SettingsReader
 	/// </summary>
 	public virtual void BindMainTexture(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		if (!HasKeyOrUnset("_MainTex"))
 		{
 			return;
@@ -186,14 +186,14 @@ public class MessageBindingScreen : SettingsReader
 	}
 
 	/// <summary>
-	/// This override fills the list from the "userItemList" field. base.FAJPLCNAFAE must run first,
+	/// This override fills the list from the "userItemList" field. base.Bind must run first,
 	/// because the key test and the read below depend on the state it sets up from the source.
 	/// Moving this call after the read, or dropping it, would change what IsKeyPresent and
 	/// ReadObjectList see.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		// If the response has no "userItemList" key, the old list is kept rather than reset. A
 		// response without the field leaves the previous items visible through every getter.
 		if (!IsKeyPresent("userItemList"))
@@ -472,7 +472,7 @@ public class MessageBindingScreen : SettingsReader
 
 	public virtual void BindTutorialCharaId(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		if (!HasKeyStrict("tutorial/tul_bg_"))
 		{
 			return;
@@ -500,7 +500,7 @@ public class MessageBindingScreen : SettingsReader
 
 	/// <summary>
 	/// This passes the source straight to the base constructor. No item list is read here, so the
-	/// list starts null until FAJPLCNAFAE or a bind method assigns it.
+	/// list starts null until Bind or a bind method assigns it.
 	/// </summary>
 	public MessageBindingScreen(object source)
 		: base(source)
@@ -646,7 +646,7 @@ public class MessageBindingScreen : SettingsReader
 	}
 
 	/// <summary>
-	/// With the parameterless constructor the list stays null until a bind method or FAJPLCNAFAE
+	/// With the parameterless constructor the list stays null until a bind method or Bind
 	/// sets it. Callers of any getter must allow for null.
 	/// </summary>
 	public MessageBindingScreen()

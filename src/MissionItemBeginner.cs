@@ -83,7 +83,7 @@ public class MissionItemBeginner : MonoBehaviour
 		m_RewardNum.text = "×" + missionData.RewardData.RewardCount;
 		// Name, sprite and resource key are filled in by the callback, so the text and image can
 		// stay empty until it runs.
-		UserSession.OMCHEPICELG((GameConfig.ResourceCategory)missionData.RewardData.RewardType, missionData.RewardData.RewardTypeValue, delegate(string name, ulong key, Sprite sprite)
+		UserSession.LoadRewardResource((GameConfig.ResourceCategory)missionData.RewardData.RewardType, missionData.RewardData.RewardTypeValue, delegate(string name, ulong key, Sprite sprite)
 		{
 			m_RewardName.text = name;
 			m_RewardImage.sprite = sprite;

@@ -69,7 +69,7 @@ public class MissionItemDaily : MonoBehaviour
 		m_MissionDescription.text = missionData.MissionName;
 		UpdateShowState();
 		ResourceCategory rewardCategory = (ResourceCategory)missionData.RewardData.RewardType;
-		UserSession.OMCHEPICELG(rewardCategory, missionData.RewardData.RewardTypeValue, delegate (string rewardName, ulong resKey, Sprite sprite)
+		UserSession.LoadRewardResource(rewardCategory, missionData.RewardData.RewardTypeValue, delegate (string rewardName, ulong resKey, Sprite sprite)
 		{
 			itemName = rewardName;
 			m_RewardText.text = string.Format("{0}×{1}", itemName, missionData.RewardData.RewardCount);

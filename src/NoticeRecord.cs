@@ -88,9 +88,9 @@ public class NoticeRecord : SettingsReader
 		}
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		// Each field is read by its key from the source; the key names must match the server data
 		// exactly, so a renamed property is never a reason to rename its key.
 		this.EventNoticeId = this.ReadValue<uint>("mstEventNoticeID");

@@ -9,10 +9,10 @@ using UnityEngine;
 /// request encoding that Server.cs sends, bit flags, and attaching objects under a parent.
 ///
 /// Request protocol (Server.cs): the parameters are joined as key KeyValueSeparator value pairs
-/// separated by ParamSeparator, followed by the pair "h" = CJMGPMOHCHE(values + salt), where values
-/// is the concatenation of the parameter values in the same order. LKMMHBKCADK turns that text
+/// separated by ParamSeparator, followed by the pair "h" = ComputeRequestHash(values + salt), where values
+/// is the concatenation of the parameter values in the same order. EncodeParameters turns that text
 /// into the form field "p": the UTF-8 bytes of the text in Base64. The form field "h" is
-/// CJMGPMOHCHE over the same values with the form salt. CJMGPMOHCHE is the lower-case hex MD5 of
+/// ComputeRequestHash over the same values with the form salt. ComputeRequestHash is the lower-case hex MD5 of
 /// the UTF-8 bytes of its text. The server stand-in reads "p" and checks "h" the same way.
 /// </summary>
 public static class NumberFormatter
@@ -23,7 +23,7 @@ public static class NumberFormatter
 	#region request encoding
 
 	/// <summary>Hash of a request's values: lower-case hex MD5 of the UTF-8 text.</summary>
-	public static string CJMGPMOHCHE(string text)
+	public static string ComputeRequestHash(string text)
 	{
 		using (MD5 md5 = MD5.Create())
 		{
@@ -38,7 +38,7 @@ public static class NumberFormatter
 	}
 
 	/// <summary>The request's "p" field: the parameter text as Base64 of its UTF-8 bytes.</summary>
-	public static string LKMMHBKCADK(string parameters)
+	public static string EncodeParameters(string parameters)
 	{
 		return Convert.ToBase64String(Encoding.UTF8.GetBytes(parameters ?? string.Empty));
 	}
@@ -46,7 +46,7 @@ public static class NumberFormatter
 	/// <summary>
 	/// Code of the device's platform sent with the requests ("deviceCode"): 1 iOS, 2 Android, 0 other.
 	/// </summary>
-	public static int NPKFCPMNKGJ()
+	public static int GetDeviceCode()
 	{
 		switch (Application.platform)
 		{
@@ -57,11 +57,6 @@ public static class NumberFormatter
 			default:
 				return 0;
 		}
-	}
-
-	public static int GetDeviceCode()
-	{
-		return NPKFCPMNKGJ();
 	}
 
 	#endregion
@@ -75,13 +70,13 @@ public static class NumberFormatter
 	}
 
 	/// <summary>Folder of the downloader's own lists (the download folder).</summary>
-	public static string EAILKPIMPLM
+	public static string DownloadListDirectory
 	{
 		get { return GetDownloadDirectory(); }
 	}
 
 	/// <summary>The app's own data folder (billing records ...).</summary>
-	public static string HOHFIBPGGGK()
+	public static string GetAppDataDirectory()
 	{
 		return Application.persistentDataPath;
 	}
@@ -106,37 +101,27 @@ public static class NumberFormatter
 		return Path.Combine(GetSaveDirectory(), fileName);
 	}
 
-	public static string GPBECELELAL(string fileName)
-	{
-		return GetSaveFilePath(fileName);
-	}
-
 	public static string GetBackupFilePath(string fileName)
 	{
 		return Path.Combine(GetBackupDirectory(), fileName);
 	}
 
-	public static string GFPGFEGJDKA(string fileName)
-	{
-		return GetBackupFilePath(fileName);
-	}
-
 	/// <summary>Creates the save folder before a save is written.</summary>
-	public static void LFMDIIGJEOO()
+	public static void CreateSaveDirectory()
 	{
 		EnsureDirectory(GetSaveDirectory());
 	}
 
 	/// <summary>Creates the backup folder before the backup is written.</summary>
-	public static void OFMEDLLHAIM()
+	public static void CreateBackupDirectory()
 	{
 		EnsureDirectory(GetBackupDirectory());
 	}
 
 	/// <summary>Creates the downloader's list folder before the list named key is written.</summary>
-	public static void LCKANIMEICI(string key)
+	public static void CreateListDirectory(string key)
 	{
-		EnsureDirectory(EAILKPIMPLM);
+		EnsureDirectory(DownloadListDirectory);
 	}
 
 	/// <summary>A folder relative to the download folder, or the folder itself when rooted.</summary>
@@ -173,7 +158,7 @@ public static class NumberFormatter
 	}
 
 	/// <summary>The file name of a resource path or URL ("bg/bg_raid.png" gives "bg_raid.png").</summary>
-	public static string NPPEFMHIDIG(string path)
+	public static string GetResourceFileName(string path)
 	{
 		if (string.IsNullOrEmpty(path))
 		{
@@ -213,13 +198,8 @@ public static class NumberFormatter
 		return Format(value);
 	}
 
-	public static string NCLBKHLNDNG(long value)
-	{
-		return Format(value);
-	}
-
 	/// <summary>A date and time as the menus show it: "2024/01/31 18:00".</summary>
-	public static string MNHHOBAHCOL(DateTime time)
+	public static string FormatDateTime(DateTime time)
 	{
 		return time.ToString("yyyy/MM/dd HH:mm");
 	}
@@ -242,21 +222,6 @@ public static class NumberFormatter
 	public static bool HasBits(uint flags, uint bits)
 	{
 		return (flags & bits) != 0;
-	}
-
-	public static void GKKBNHMEEDM(ref uint flags, uint bits)
-	{
-		SetBits(ref flags, bits);
-	}
-
-	public static void NJFCHKDJPEK(ref uint flags, uint bits)
-	{
-		ClearBits(ref flags, bits);
-	}
-
-	public static bool OLHKDDMDOHH(uint flags, uint bits)
-	{
-		return HasBits(flags, bits);
 	}
 
 	#endregion

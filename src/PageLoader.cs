@@ -8,11 +8,11 @@ public class PageLoader : SettingsReader
 
 	public DateTime EndTime { get; private set; }
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
 		// Base loading runs first, so the base class's own fields are set before the title and
 		// times are read.
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		Title = this.ReadValue<string>("title");
 		// No check is made that the start time falls before the end time.
 		StartTime = this.ReadValue<DateTime>("start_time");

@@ -11,7 +11,7 @@ using System.Collections.Generic;
 /// </summary>
 public static class ParamReader
 {
-	public static T DNEIPADMFPB<T>(object source, string key, T defaultValue)
+	public static T GetValue<T>(object source, string key, T defaultValue)
 	{
 		IDictionary table = source as IDictionary;
 		if (table == null)
@@ -79,33 +79,23 @@ public static class ParamReader
 		return defaultValue;
 	}
 
-	public static T IOOLOPOFLPG<T>(object source, string key, T defaultValue)
-	{
-		return DNEIPADMFPB(source, key, defaultValue);
-	}
-
-	public static T GetValue<T>(object source, string key, T defaultValue)
-	{
-		return DNEIPADMFPB(source, key, defaultValue);
-	}
-
 	public static T GetValueOrDefault<T>(object source, string key, T defaultValue)
 	{
-		return DNEIPADMFPB(source, key, defaultValue);
+		return GetValue(source, key, defaultValue);
 	}
 
 	public static T GetOptionParam<T>(object source, string key, T defaultValue)
 	{
-		return DNEIPADMFPB(source, key, defaultValue);
+		return GetValue(source, key, defaultValue);
 	}
 
 	public static T Lookup<T>(object source, string key, T defaultValue)
 	{
-		return DNEIPADMFPB(source, key, defaultValue);
+		return GetValue(source, key, defaultValue);
 	}
 
 	public static T Value<T>(object source, string key, T defaultValue)
 	{
-		return DNEIPADMFPB(source, key, defaultValue);
+		return GetValue(source, key, defaultValue);
 	}
 }

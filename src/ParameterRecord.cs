@@ -14,10 +14,10 @@ public class ParameterRecord : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
 		// Base loading runs first.
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		// The raw "rewardData" value is wrapped in a fresh GameDataRecord on every load.
 		this.RewardData = new GameDataRecord(base.ReadValue<object>("rewardData"));
 		// The stored int is cast straight to MissionStatus, so an unlisted number yields an

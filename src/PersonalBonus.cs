@@ -9,7 +9,7 @@ public class PersonalBonus : MasterTable<PersonalBonus>
 	public int BonusValue { get; private set; }   //personal_bonus_value 
 	public uint StatusId { get; private set; }   //mst_personal_status_id 
 
-    protected override bool CGFLPJMLKNC(string json)
+    protected override bool ParseRows(string json)
     {
         // If the JSON root is not an array, dataList is null and the loop throws.
         List<object> dataList = Json.Deserialize(json) as List<object>;
@@ -19,12 +19,12 @@ public class PersonalBonus : MasterTable<PersonalBonus>
             object list = dataList[i];
             PersonalBonus data = new PersonalBonus(list);
             // Rows are keyed by the bonus id as a decimal string, so id 12 is stored under "12".
-            GINDJFDGICB.Add(data.BonusId.ToString(), data);	//$
+            RowsById.Add(data.BonusId.ToString(), data);	//$
         }
         return true;
     }
 
-    protected override string KEALOPIKNOJ(string fileName)
+    protected override string GetTablePath(string fileName)
     {
         // This shares the "skinship/" folder with PersonalInfo.
         return "skinship/" + fileName;
@@ -43,10 +43,10 @@ public class PersonalBonus : MasterTable<PersonalBonus>
     {
         // This must run first, because the reads below take only a field name and so depend on the
         // record passed here.
-        FAJPLCNAFAE(record);
-        this.BonusId = MasterTable<PersonalBonus>.OHKLMINIGFA<uint>("mst_personal_bonus_id");
-        this.PersonalId = MasterTable<PersonalBonus>.OHKLMINIGFA<uint>("mst_personal_id");
-        this.BonusValue = MasterTable<PersonalBonus>.OHKLMINIGFA<int>("personal_bonus_value");
-        this.StatusId = MasterTable<PersonalBonus>.OHKLMINIGFA<uint>("mst_personal_status_id");
+        Bind(record);
+        this.BonusId = MasterTable<PersonalBonus>.ReadField<uint>("mst_personal_bonus_id");
+        this.PersonalId = MasterTable<PersonalBonus>.ReadField<uint>("mst_personal_id");
+        this.BonusValue = MasterTable<PersonalBonus>.ReadField<int>("personal_bonus_value");
+        this.StatusId = MasterTable<PersonalBonus>.ReadField<uint>("mst_personal_status_id");
     }
 }

@@ -10,7 +10,7 @@ public class PersonalInfo : MasterTable<PersonalInfo>
 	public string PersonalName { get; private set; }   //personal_name 
 	public int MaxValue { get; private set; }   //personal_max_value 
 
-    protected override bool CGFLPJMLKNC(string json)
+    protected override bool ParseRows(string json)
     {
         // If the JSON root is not an array, dataList is null and the loop throws.
         List<object> dataList = Json.Deserialize(json) as List<object>;
@@ -21,12 +21,12 @@ public class PersonalInfo : MasterTable<PersonalInfo>
             PersonalInfo data = new PersonalInfo(list);
             // Rows are keyed by the personal id, and PersonalBonus rows refer back to it through
             // their own PersonalId.
-            GINDJFDGICB.Add(data.PersonalId.ToString(), data);	//$
+            RowsById.Add(data.PersonalId.ToString(), data);	//$
         }
         return true;
     }
 
-    protected override string KEALOPIKNOJ(string fileName)
+    protected override string GetTablePath(string fileName)
     {
         return "skinship/" + fileName;
     }
@@ -43,10 +43,10 @@ public class PersonalInfo : MasterTable<PersonalInfo>
     public PersonalInfo(object record)
     {
         // This must run before the field reads, which name only a key.
-        FAJPLCNAFAE(record);
-        this.PersonalId = MasterTable<PersonalInfo>.OHKLMINIGFA<uint>("mst_personal_id");
-        this.CardId = MasterTable<PersonalInfo>.OHKLMINIGFA<uint>("mst_card_id");
-        this.PersonalName = MasterTable<PersonalInfo>.OHKLMINIGFA<string>("personal_name");
-        this.MaxValue = MasterTable<PersonalInfo>.OHKLMINIGFA<int>("personal_max_value");
+        Bind(record);
+        this.PersonalId = MasterTable<PersonalInfo>.ReadField<uint>("mst_personal_id");
+        this.CardId = MasterTable<PersonalInfo>.ReadField<uint>("mst_card_id");
+        this.PersonalName = MasterTable<PersonalInfo>.ReadField<string>("personal_name");
+        this.MaxValue = MasterTable<PersonalInfo>.ReadField<int>("personal_max_value");
     }
 }

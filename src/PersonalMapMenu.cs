@@ -213,7 +213,7 @@ public class PersonalMapMenu : MonoBehaviour
 
         // カテゴリ名のセット
         m_categoryName = new List<string>();
-        PersonalInfo[] categoryTable = MasterTable<PersonalInfo>.MKAGBBKBKHC();
+        PersonalInfo[] categoryTable = MasterTable<PersonalInfo>.GetArray();
         for (int i = 0; i < categoryTable.Length; ++i)
         {
             // Names are collected in master table order, and that order becomes the category index
@@ -263,7 +263,7 @@ public class PersonalMapMenu : MonoBehaviour
         List<List<uint>> skinIDList = new List<List<uint>>();
         List<List<uint>> costumeIDList = new List<List<uint>>();
 
-        PersonalBonus[] basedeckTable = MasterTable<PersonalBonus>.MKAGBBKBKHC();
+        PersonalBonus[] basedeckTable = MasterTable<PersonalBonus>.GetArray();
         // パラメータ IDをもとに パラメータ追加値 、IDをリスト化
         for (int i = 0; i < baseParameterIDList.Count; ++i)
         {
@@ -312,7 +312,7 @@ public class PersonalMapMenu : MonoBehaviour
             m_isEqualParameter.Add(equals);
         }
 
-        PersonalStatusMaster[] skinTable = MasterTable<PersonalStatusMaster>.MKAGBBKBKHC();
+        PersonalStatusMaster[] skinTable = MasterTable<PersonalStatusMaster>.GetArray();
         //skinidよりスキン名を取得
         for (int k = 0; k < skinIDList.Count; ++k)
         {

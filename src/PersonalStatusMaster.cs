@@ -8,7 +8,7 @@ public class PersonalStatusMaster : MasterTable<PersonalStatusMaster>
 	public string FMLOJPGKLOK { get; private set; }   //personal_status_name
 	public string AlarmText { get; private set; }   //alarm_text
 
-	protected override bool CGFLPJMLKNC(string json)
+	protected override bool ParseRows(string json)
 	{
 		List<object> dataList = Json.Deserialize(json) as List<object>;
 		if (dataList == null)
@@ -19,12 +19,12 @@ public class PersonalStatusMaster : MasterTable<PersonalStatusMaster>
 		{
 			PersonalStatusMaster data = new PersonalStatusMaster(dataList[i]);
 			// Keyed by the status id, which PersonalBonus.StatusId refers to.
-			GINDJFDGICB.Add(data.FMEAFLIEFAJ.ToString(), data);
+			RowsById.Add(data.FMEAFLIEFAJ.ToString(), data);
 		}
 		return true;
 	}
 
-	protected override string KEALOPIKNOJ(string fileName)
+	protected override string GetTablePath(string fileName)
 	{
 		return "skinship/" + fileName;
 	}
@@ -37,9 +37,9 @@ public class PersonalStatusMaster : MasterTable<PersonalStatusMaster>
 
 	public PersonalStatusMaster(object record)
 	{
-		FAJPLCNAFAE(record);
-		FMEAFLIEFAJ = OHKLMINIGFA<uint>("mst_personal_status_id");
-		FMLOJPGKLOK = OHKLMINIGFA<string>("personal_status_name");
-		AlarmText = OHKLMINIGFA<string>("alarm_text");
+		Bind(record);
+		FMEAFLIEFAJ = ReadField<uint>("mst_personal_status_id");
+		FMLOJPGKLOK = ReadField<string>("personal_status_name");
+		AlarmText = ReadField<string>("alarm_text");
 	}
 }

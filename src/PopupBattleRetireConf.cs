@@ -111,7 +111,7 @@ public partial class PopupBattleRetireConf : PopupBase
 		// The slot is filled with the record before the load so that a reward whose load gives no
 		// icon still has its data, and is skipped later.
 		rewardSlots[slotIndex] = new RewardSlot(0ul, string.Empty, null, reward);
-		yield return UserSession.OMCHEPICELG((GameConfig.ResourceCategory)reward.RewardType, reward.RewardTypeValue, delegate(string label, ulong id, Sprite icon)
+		yield return UserSession.LoadRewardResource((GameConfig.ResourceCategory)reward.RewardType, reward.RewardTypeValue, delegate(string label, ulong id, Sprite icon)
 		{
 			// Writes through the array index because RewardSlot is a struct; assigning to a copy
 			// would leave the stored slot unchanged.

@@ -119,7 +119,7 @@ public class PopupSelectPeriod : FilterPopupBase
         // 開催期間フィルタ
         List<PageLoader> arrayPeriods = Filtering(writeableEvents.Filters);
         // With no periods selected, the result is empty instead of every record.
-        if( CollectionUtil.JKBEBHHCBAD<PageLoader>(arrayPeriods) ) return new List<EventRecord>();  // 期限切れ表示しない
+        if( CollectionUtil.IsNullOrEmpty<PageLoader>(arrayPeriods) ) return new List<EventRecord>();  // 期限切れ表示しない
 
         // Periods are half-open: an event starting exactly at EndTime falls outside that period.
         var arrayEvents = writeableEvents.Records.Where(e => arrayPeriods.Any(a => e.StartTime >= a.StartTime && e.StartTime < a.EndTime));

@@ -164,32 +164,32 @@ public partial class PreferenceStore
 
     public bool HasAlias()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.SaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.SaveFileName));
     }
 
     public bool HasPrefix()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.UserSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.UserSaveFileName));
     }
 
     public bool HasSource()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.DataConnectSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.DataConnectSaveFileName));
     }
 
     public bool HasQuery()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.TokenSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.TokenSaveFileName));
     }
 
     /// <summary>
-    /// The backup path is built with GFPGFEGJDKA, while the other four paths use GPBECELELAL.
+    /// The backup path is built with GetBackupFilePath, while the other four paths use GetSaveFilePath.
     /// LoadKey, LoadKeyFallback, SaveKey, ResetKey and ClearCachedKeys use the same builder, and
     /// all five must keep matching this check or they will look at a different file.
     /// </summary>
     public bool HasKey()
     {
-        return FileUtility.FileExists(NumberFormatter.GFPGFEGJDKA(GameConfig.BackupUserSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetBackupFilePath(GameConfig.BackupUserSaveFileName));
     }
 
     /// <summary>
@@ -198,31 +198,31 @@ public partial class PreferenceStore
     /// </summary>
     public void ClearCachedKeys()
     {
-        string aliasPath = NumberFormatter.GPBECELELAL(GameConfig.SaveFileName);
+        string aliasPath = NumberFormatter.GetSaveFilePath(GameConfig.SaveFileName);
         if (FileUtility.FileExists(aliasPath))
         {
             FileUtility.DeleteFile(aliasPath);
         }
 
-        string prefixPath = NumberFormatter.GPBECELELAL(GameConfig.UserSaveFileName);
+        string prefixPath = NumberFormatter.GetSaveFilePath(GameConfig.UserSaveFileName);
         if (FileUtility.FileExists(prefixPath))
         {
             FileUtility.DeleteFile(prefixPath);
         }
 
-        string keyPath = NumberFormatter.GFPGFEGJDKA(GameConfig.BackupUserSaveFileName);
+        string keyPath = NumberFormatter.GetBackupFilePath(GameConfig.BackupUserSaveFileName);
         if (FileUtility.FileExists(keyPath))
         {
             FileUtility.DeleteFile(keyPath);
         }
 
-        string queryPath = NumberFormatter.GPBECELELAL(GameConfig.TokenSaveFileName);
+        string queryPath = NumberFormatter.GetSaveFilePath(GameConfig.TokenSaveFileName);
         if (FileUtility.FileExists(queryPath))
         {
             FileUtility.DeleteFile(queryPath);
         }
 
-        string sourcePath = NumberFormatter.GPBECELELAL(GameConfig.DataConnectSaveFileName);
+        string sourcePath = NumberFormatter.GetSaveFilePath(GameConfig.DataConnectSaveFileName);
         if (FileUtility.FileExists(sourcePath))
         {
             FileUtility.DeleteFile(sourcePath);
@@ -239,10 +239,10 @@ public partial class PreferenceStore
         SourceLoadState state = new SourceLoadState();
         state.CBHMJPKCPFO = callback;
         state.AHMEGPJLBHK = this;
-        string path = NumberFormatter.GPBECELELAL(GameConfig.DataConnectSaveFileName);
+        string path = NumberFormatter.GetSaveFilePath(GameConfig.DataConnectSaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.MJECOEMKBBB(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+            FileUtility.ReadSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
         }
         else
         {
@@ -264,11 +264,11 @@ public partial class PreferenceStore
         state.owner = this;
         // Each save method calls this before building its path, and the order is the same in
         // SaveQuery, SaveSource, SavePrefix and SaveAlias.
-        NumberFormatter.LFMDIIGJEOO();
-        string path = NumberFormatter.GPBECELELAL(GameConfig.TokenSaveFileName);
+        NumberFormatter.CreateSaveDirectory();
+        string path = NumberFormatter.GetSaveFilePath(GameConfig.TokenSaveFileName);
         // The write is attempted whether or not the file exists. Success or failure comes back
         // through the state handlers, not through a return value.
-        FileUtility.KPDMGMKLFCK(path, state.WriteOriginFooter, state.OnFailure, state.OnSuccess, false);
+        FileUtility.WriteSaveFile(path, state.WriteOriginFooter, state.OnFailure, state.OnSuccess, false);
     }
 
     public void SaveSource(Action<bool> callback = null)
@@ -276,9 +276,9 @@ public partial class PreferenceStore
         SourceSaveState state = new SourceSaveState();
         state.CBHMJPKCPFO = callback;
         state.AHMEGPJLBHK = this;
-        NumberFormatter.LFMDIIGJEOO();
-        string path = NumberFormatter.GPBECELELAL(GameConfig.DataConnectSaveFileName);
-        FileUtility.KPDMGMKLFCK(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+        NumberFormatter.CreateSaveDirectory();
+        string path = NumberFormatter.GetSaveFilePath(GameConfig.DataConnectSaveFileName);
+        FileUtility.WriteSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
     }
 
     public void SavePrefix(Action<bool> callback = null)
@@ -286,9 +286,9 @@ public partial class PreferenceStore
         PrefixSaveState state = new PrefixSaveState();
         state.CBHMJPKCPFO = callback;
         state.AHMEGPJLBHK = this;
-        NumberFormatter.LFMDIIGJEOO();
-        string path = NumberFormatter.GPBECELELAL(GameConfig.UserSaveFileName);
-        FileUtility.KPDMGMKLFCK(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+        NumberFormatter.CreateSaveDirectory();
+        string path = NumberFormatter.GetSaveFilePath(GameConfig.UserSaveFileName);
+        FileUtility.WriteSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
     }
 
     public void SaveAlias(Action<bool> callback = null)
@@ -296,9 +296,9 @@ public partial class PreferenceStore
         AliasSaveState state = new AliasSaveState();
         state.CBHMJPKCPFO = callback;
         state.AHMEGPJLBHK = this;
-        NumberFormatter.LFMDIIGJEOO();
-        string path = NumberFormatter.GPBECELELAL(GameConfig.SaveFileName);
-        FileUtility.KPDMGMKLFCK(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+        NumberFormatter.CreateSaveDirectory();
+        string path = NumberFormatter.GetSaveFilePath(GameConfig.SaveFileName);
+        FileUtility.WriteSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
     }
 
     public void LoadKey(Action<bool> callback = null)
@@ -306,10 +306,10 @@ public partial class PreferenceStore
         KeyState state = new KeyState();
         state.CBHMJPKCPFO = callback;
         state.AHMEGPJLBHK = this;
-        string path = NumberFormatter.GFPGFEGJDKA(GameConfig.BackupUserSaveFileName);
+        string path = NumberFormatter.GetBackupFilePath(GameConfig.BackupUserSaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.MJECOEMKBBB(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+            FileUtility.ReadSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
         }
         else
         {
@@ -330,10 +330,10 @@ public partial class PreferenceStore
         KeyState state = new KeyState();
         state.CBHMJPKCPFO = callback;
         state.AHMEGPJLBHK = this;
-        string path = NumberFormatter.GFPGFEGJDKA(GameConfig.BackupUserSaveFileName);
+        string path = NumberFormatter.GetBackupFilePath(GameConfig.BackupUserSaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.MJECOEMKBBB(path, state.NIJDFFJGALO, state.ANGBJEJACGB, state.FDNLJOAFHII, true);
+            FileUtility.ReadSaveFile(path, state.NIJDFFJGALO, state.ANGBJEJACGB, state.FDNLJOAFHII, true);
         }
         else
         {
@@ -353,10 +353,10 @@ public partial class PreferenceStore
         KeyState state = new KeyState();
         state.CBHMJPKCPFO = callback;
         state.AHMEGPJLBHK = this;
-        string path = NumberFormatter.GFPGFEGJDKA(GameConfig.BackupUserSaveFileName);
+        string path = NumberFormatter.GetBackupFilePath(GameConfig.BackupUserSaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.MJECOEMKBBB(path, state.MJCCMGBPDLN, state.DNEBMDMNCJM, state.FMBDEPKOHML, true);
+            FileUtility.ReadSaveFile(path, state.MJCCMGBPDLN, state.DNEBMDMNCJM, state.FMBDEPKOHML, true);
         }
         else
         {
@@ -372,10 +372,10 @@ public partial class PreferenceStore
         QueryLoadState state = new QueryLoadState();
         state.CBHMJPKCPFO = callback;
         state.AHMEGPJLBHK = this;
-        string path = NumberFormatter.GPBECELELAL(GameConfig.TokenSaveFileName);
+        string path = NumberFormatter.GetSaveFilePath(GameConfig.TokenSaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.MJECOEMKBBB(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+            FileUtility.ReadSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
         }
         else
         {
@@ -387,7 +387,7 @@ public partial class PreferenceStore
     }
 
     /// <summary>
-    /// Calls OFMEDLLHAIM, where the other save methods call LFMDIIGJEOO. It writes the backup path
+    /// Calls CreateBackupDirectory, where the other save methods call CreateSaveDirectory. It writes the backup path
     /// without checking that the file exists, so it is the one method here that can create that
     /// file.
     /// </summary>
@@ -396,9 +396,9 @@ public partial class PreferenceStore
         KeyResetState state = new KeyResetState();
         state.CBHMJPKCPFO = callback;
         state.AHMEGPJLBHK = this;
-        NumberFormatter.OFMEDLLHAIM();
-        string path = NumberFormatter.GFPGFEGJDKA(GameConfig.BackupUserSaveFileName);
-        FileUtility.KPDMGMKLFCK(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+        NumberFormatter.CreateBackupDirectory();
+        string path = NumberFormatter.GetBackupFilePath(GameConfig.BackupUserSaveFileName);
+        FileUtility.WriteSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
     }
 
 
@@ -407,10 +407,10 @@ public partial class PreferenceStore
         AliasLoadState state = new AliasLoadState();
         state.CBHMJPKCPFO = callback;
         state.AHMEGPJLBHK = this;
-        string path = NumberFormatter.GPBECELELAL(GameConfig.SaveFileName);
+        string path = NumberFormatter.GetSaveFilePath(GameConfig.SaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.MJECOEMKBBB(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+            FileUtility.ReadSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
         }
         else
         {
@@ -426,10 +426,10 @@ public partial class PreferenceStore
         PrefixLoadState state = new PrefixLoadState();
         state.CBHMJPKCPFO = callback;
         state.AHMEGPJLBHK = this;
-        string path = NumberFormatter.GPBECELELAL(GameConfig.UserSaveFileName);
+        string path = NumberFormatter.GetSaveFilePath(GameConfig.UserSaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.MJECOEMKBBB(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+            FileUtility.ReadSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
         }
         else
         {

@@ -47,7 +47,7 @@ public class PresentBoxListItemData
 
 		// Name, sprite id and icon are set only once this lookup invokes the callback, so they
 		// stay at their defaults until the coroutine resumes.
-		yield return UserSession.OMCHEPICELG(ePresentType, data.RewardTypeValue, delegate(string name, ulong id, UnityEngine.Sprite spr)
+		yield return UserSession.LoadRewardResource(ePresentType, data.RewardTypeValue, delegate(string name, ulong id, UnityEngine.Sprite spr)
 		{
 			txtName = name;
 			m_ulSpriteId = id;

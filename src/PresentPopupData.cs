@@ -13,9 +13,9 @@ public class PresentPopupData : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		Text = ReadValue<string>("message");
 	}
 }

@@ -75,9 +75,9 @@ public class PresetParameters : SettingsReader {
     return _fieldB;
   }
   public virtual void LoadShopPopupParams(object source) {
-    // Calls the base FAJPLCNAFAE directly, so the quest reads in this class's own override do not
+    // Calls the base Bind directly, so the quest reads in this class's own override do not
     // run.
-    base.FAJPLCNAFAE(source);
+    base.Bind(source);
     SetShopNumber(this.ReadValue<uint>("shop_minor_popup_content1"));
     SetIconEntries(this.ReadObjectList<ScreenModel>("cad_icon_type_{0}", null));
     SetUnionText(this.ReadValue<string>("mstUnionID"));
@@ -109,9 +109,9 @@ public class PresetParameters : SettingsReader {
   /// Quest loader: reads questID, areaList and listImage after the base class has taken in the
   /// source.
   /// </summary>
-  public override void FAJPLCNAFAE(object source) {
+  public override void Bind(object source) {
     // The base call runs first so the reads below use the newly supplied source.
-    base.FAJPLCNAFAE(source);
+    base.Bind(source);
     CurrentQuestId = this.ReadValue<uint>("questID");
     // ReadObjectList is given null as its second argument here. When areaList is absent,
     // AreaEntries may therefore be null, so callers should check it before iterating.
@@ -157,9 +157,9 @@ public class PresetParameters : SettingsReader {
     return _fieldB;
   }
   public virtual void LoadMessageWeightParams(object source) {
-    // Calls the base FAJPLCNAFAE rather than this class's override, so questID, areaList and
+    // Calls the base Bind rather than this class's override, so questID, areaList and
     // listImage are not read here.
-    base.FAJPLCNAFAE(source);
+    base.Bind(source);
     SetLoopNumber(this.ReadValue<uint>("chara_message_weight"));
     SetRewardList(this.ReadObjectList<ScreenModel>("se_play", null));
     SetTitleText(this.ReadValue<string>("data_takeover_popup_title"));
@@ -322,9 +322,9 @@ public class PresetParameters : SettingsReader {
     return _fieldA;
   }
   public virtual void LoadAttackEffectParams(object source) {
-    // Calls the base FAJPLCNAFAE rather than this class's override, so the quest reads are
+    // Calls the base Bind rather than this class's override, so the quest reads are
     // skipped.
-    base.FAJPLCNAFAE(source);
+    base.Bind(source);
     SetNumberValue(this.ReadValue<uint>("="));
     SetEffectEntries(this.ReadObjectList<ScreenModel>("ef_battle_atk_en_{0}{1}", null));
     SetColorText(this.ReadValue<string>("use_ap"));

@@ -36,7 +36,7 @@ public static partial class PurchaseFlow
 				callbackState.suppressCallback = false;
 				Parameters = new Hashtable();
 				Parameters["result_lvup_get_num"] = UserSession.CurrentSession;
-				Parameters["skill"] = NumberFormatter.NPKFCPMNKGJ();
+				Parameters["skill"] = NumberFormatter.GetDeviceCode();
 				// OnGrayStatusReply clears the waiting flag and allows the callback when the reply
 				// arrives.
 				Api.RequestArmySelectWithRetry("SkinshipItemTransfer_Error", Parameters, callbackState.OnGrayStatusReply, NextRoutine);
@@ -165,7 +165,7 @@ public static partial class PurchaseFlow
 				callbackState.suppressCallback = true;
 				Parameters = new Hashtable();
 				Parameters["user_nickname"] = UserSession.CurrentSession;
-				Parameters["battlemenu_text"] = NumberFormatter.NPKFCPMNKGJ();
+				Parameters["battlemenu_text"] = NumberFormatter.GetDeviceCode();
 				Api.Request("skinship_evolution_confirm_popup_title", Parameters, callbackState.OnBackupReply, NextRoutine);
 				break;
 			case 1:
@@ -221,7 +221,7 @@ public static partial class PurchaseFlow
 				callbackState.suppressCallback = false;
 				Parameters = new Hashtable();
 				Parameters["unitSkillDataList"] = UserSession.CurrentSession;
-				Parameters["cardParam"] = NumberFormatter.NPKFCPMNKGJ();
+				Parameters["cardParam"] = NumberFormatter.GetDeviceCode();
 				Api.RequestArmySelectDefault("status_lvl2", Parameters, callbackState.OnPurchaseReply, NextRoutine);
 				break;
 			case 1:
@@ -353,7 +353,7 @@ public static partial class PurchaseFlow
 				callbackState.suppressCallback = true;
 				Parameters = new Hashtable();
 				Parameters["mst_chara_id"] = UserSession.CurrentSession;
-				Parameters["/"] = NumberFormatter.NPKFCPMNKGJ();
+				Parameters["/"] = NumberFormatter.GetDeviceCode();
 				Api.RequestArmySelectDefault("userDeckDataList", Parameters, callbackState.OnPopupTitleReply, NextRoutine);
 				break;
 			case 1:
@@ -405,7 +405,7 @@ public static partial class PurchaseFlow
 				callbackState.suppressCallback = true;
 				Parameters = new Hashtable();
 				Parameters["userID"] = UserSession.CurrentSession;
-				Parameters["deviceCd"] = NumberFormatter.NPKFCPMNKGJ();
+				Parameters["deviceCd"] = NumberFormatter.GetDeviceCode();
 				// OnBonusReply stores the response, clears the waiting flag and allows the
 				// callback. The next MoveNext after the reply therefore falls through to
 				// OnComplete.
@@ -476,7 +476,7 @@ public static partial class PurchaseFlow
 				callbackState.suppressCallback = false;
 				Parameters = new Hashtable();
 				Parameters["movie/"] = UserSession.CurrentSession;
-				Parameters["gachaDisplayId"] = NumberFormatter.NPKFCPMNKGJ();
+				Parameters["gachaDisplayId"] = NumberFormatter.GetDeviceCode();
 				Api.RequestApiWithRetry("gray", Parameters, callbackState.OnGrayStatusReply, NextRoutine);
 				break;
 			case 1:
@@ -564,7 +564,7 @@ public static partial class PurchaseFlow
 				callbackState.suppressCallback = false;
 				Parameters = new Hashtable();
 				Parameters["common_revieve_popup_msg"] = UserSession.CurrentSession;
-				Parameters["common_symbol_cross"] = NumberFormatter.NPKFCPMNKGJ();
+				Parameters["common_symbol_cross"] = NumberFormatter.GetDeviceCode();
 				Api.RequestArmySelectWithRetry("menu_gacha", Parameters, callbackState.OnMovieReply, NextRoutine);
 				break;
 			case 1:

@@ -79,7 +79,7 @@ public static partial class PurchaseFlow {
 				if (HasStoredPurchases())
 				{
 					matches = new ArrayList();
-					FileUtility.BHNLCDJFNJH(billingDirectory, "*", ref matches, false);
+					FileUtility.GetFiles(billingDirectory, "*", ref matches, false);
 					if (matches.Count > 0)
 					{
 						// The pending flag is cleared whenever any file is found, even if the

@@ -7,7 +7,7 @@ public static partial class PurchaseFlow {
 	/// </summary>
 	public static System.Collections.IEnumerator DeleteFirstStoredPurchase() {
 		System.Collections.ArrayList result = new System.Collections.ArrayList();
-		FileUtility.BHNLCDJFNJH ( billingDirectory, "*" , ref result, false);
+		FileUtility.GetFiles ( billingDirectory, "*" , ref result, false);
 		if (result.Count > 0) {
 			// Only the first match is deleted per call; any others stay for later runs.
 			string url = (string)result[0];

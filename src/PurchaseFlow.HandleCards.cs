@@ -22,7 +22,7 @@ public static partial class PurchaseFlow {
 
         byUrl = false;
 
-        FileUtility.BHNLCDJFNJH(billingDirectory, "card/", ref paths, false);
+        FileUtility.GetFiles(billingDirectory, "card/", ref paths, false);
 
         if (paths.Count > 0)
         {
@@ -33,7 +33,7 @@ public static partial class PurchaseFlow {
         }
 
         paths = new ArrayList();
-        FileUtility.BHNLCDJFNJH(billingDirectory, "back_menu", ref paths, false);
+        FileUtility.GetFiles(billingDirectory, "back_menu", ref paths, false);
 
         // Unlike the card scan, this needs at least two matches and removes the second one (index
         // 1), not the first.
@@ -47,7 +47,7 @@ public static partial class PurchaseFlow {
         }
 
         paths = new ArrayList();
-        FileUtility.BHNLCDJFNJH(billingDirectory, "name", ref paths, false);
+        FileUtility.GetFiles(billingDirectory, "name", ref paths, false);
 
         if (paths.Count > 1)
         {

@@ -37,7 +37,7 @@ public static partial class PurchaseFlow
                 // ends through onComplete instead.
                 if (HasStoredPurchases())
                 {
-                    FileUtility.BHNLCDJFNJH(billingDirectory, "time", ref this.loadedItems, true);
+                    FileUtility.GetFiles(billingDirectory, "time", ref this.loadedItems, true);
                 }
                 else
                 {
@@ -184,7 +184,7 @@ public static partial class PurchaseFlow
                 this.loadedItems = new ArrayList();
                 if (HasStoredPurchases())
                 {
-                    FileUtility.BHNLCDJFNJH(billingDirectory, "Failed to ID", ref this.loadedItems, true);
+                    FileUtility.GetFiles(billingDirectory, "Failed to ID", ref this.loadedItems, true);
                 }
                 else
                 {
@@ -301,7 +301,7 @@ public static partial class PurchaseFlow
                 // dialog and never with onComplete.
                 if (HasStoredPurchases())
                 {
-                    FileUtility.BHNLCDJFNJH(billingDirectory, "mst_event_id", ref this.loadedItems, true);
+                    FileUtility.GetFiles(billingDirectory, "mst_event_id", ref this.loadedItems, true);
                 }
                 else
                 {
@@ -435,7 +435,7 @@ public static partial class PurchaseFlow
                 {
                     // The final argument is false here, while the other routines pass true. This
                     // is the only load call that differs in that argument.
-                    FileUtility.BHNLCDJFNJH(billingDirectory, "tutorial/selectMainStory", ref this.loadedItems, false);
+                    FileUtility.GetFiles(billingDirectory, "tutorial/selectMainStory", ref this.loadedItems, false);
                 }
                 else
                 {

@@ -8,7 +8,7 @@ using System.IO;
 public static partial class PurchaseFlow
 {
 	// File path
-	static readonly string billingDirectory = Path.Combine(NumberFormatter.HOHFIBPGGGK(), "Billing");
+	static readonly string billingDirectory = Path.Combine(NumberFormatter.GetAppDataDirectory(), "Billing");
 
 	// File name
 	static readonly string fileBaseName = "billing";
@@ -347,7 +347,7 @@ public static partial class PurchaseFlow
         // For example, -1 gives "billing" and 2 gives "billing2".
         string suffix = fileIndex >= 0 ? fileIndex.ToString() : string.Empty;
 		// Write file
-		FileUtility.KPDMGMKLFCK(Path.Combine(billingDirectory, fileBaseName + suffix), (FileHelper.IDataWriter writer) =>
+		FileUtility.WriteSaveFile(Path.Combine(billingDirectory, fileBaseName + suffix), (FileHelper.IDataWriter writer) =>
 		{
 			// Temporarily save information
 			PurchaseWriter record = new PurchaseWriter();
@@ -368,7 +368,7 @@ public static partial class PurchaseFlow
         // The pending settlement is reset on each load, so a value from an earlier load never
         // carries over.
         pendingSettlementId = 0;
-        FileUtility.MJECOEMKBBB(key, (FileHelper.IDataReader reader) =>
+        FileUtility.ReadSaveFile(key, (FileHelper.IDataReader reader) =>
         {
             PurchaseCapture record = new PurchaseCapture();
             record.BuildPurchase14(reader);

@@ -166,7 +166,7 @@ public class PvPCardDrum : MonoBehaviour {
 			// drives the vertical offset.
 			float sca = 1.0f - Mathf.Cos( fMoveRad );
 			float my = sca * RADIUSY;
-			CollectionUtil.FPPMPMBJPLI( m_CardListTrns[ ee ], mx, my, sca );
+			CollectionUtil.SetLocalPosition( m_CardListTrns[ ee ], mx, my, sca );
 
 			if( m_eShift == ShiftDirection.eNone ){
 				if( ee == m_iPage ) {
@@ -191,7 +191,7 @@ public class PvPCardDrum : MonoBehaviour {
 			m_CardListTrns[ ee ].localScale = m_VecCache;
 		}
 
-		// Orders siblings by the value from KOGLCLPGCFE, descending, so the larger value is drawn
+		// Orders siblings by the value from GetLocalDepth, descending, so the larger value is drawn
 		// first.
 		m_ZSortCardList.Sort( delegate( Transform a, Transform b ) {
 				return ZSortCard( a, b );
@@ -204,7 +204,7 @@ public class PvPCardDrum : MonoBehaviour {
 	}
 
 	public int ZSortCard( Transform trnsA, Transform trnsB ){
-		float a = CollectionUtil.KOGLCLPGCFE( trnsA ) - CollectionUtil.KOGLCLPGCFE( trnsB );
+		float a = CollectionUtil.GetLocalDepth( trnsA ) - CollectionUtil.GetLocalDepth( trnsB );
 		int zsort = 0;
 		if( a < 0 ){
 			zsort = 1;

@@ -17,9 +17,9 @@ public class PvpBattleData : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object json)
+	public override void Bind(object json)
 	{
-            base.FAJPLCNAFAE(json);
+            base.Bind(json);
             // Without battleUserData, nothing is read: BattleUserData and EnemyUserDataList stay
             // null and MstPvpId stays zero, so callers must check for null.
             if (!IsKeyPresent("battleUserData"))

@@ -2,13 +2,13 @@ public class QuestAreaMaster : MasterTable<QuestAreaMaster> {
 	public static System.Collections.Generic.List<QuestAreaMaster> GetListByQuestId (uint questId) {
 		// Returns null (not an empty list) when the table is missing or empty, so callers must
 		// check for null; a loaded table with no match for questId returns an empty list.
-		if (MasterTable<QuestAreaMaster>.OENLOOLKOLA.GINDJFDGICB == null || MasterTable<QuestAreaMaster>.OENLOOLKOLA.GINDJFDGICB.Count <= 0) {
+		if (MasterTable<QuestAreaMaster>.Table.RowsById == null || MasterTable<QuestAreaMaster>.Table.RowsById.Count <= 0) {
 			UnityEngine.Debug.LogError ("エリアマスタは読み込まれていない");
 			return null;
 		}
 		// Copies the table's values so the scan does not iterate the dictionary itself; result
 		// order follows the dictionary, not SortNo or AreaNo.
-		System.Collections.Generic.List<QuestAreaMaster> all = new System.Collections.Generic.List<QuestAreaMaster> (MasterTable<QuestAreaMaster>.OENLOOLKOLA.GINDJFDGICB.Values);
+		System.Collections.Generic.List<QuestAreaMaster> all = new System.Collections.Generic.List<QuestAreaMaster> (MasterTable<QuestAreaMaster>.Table.RowsById.Values);
 		System.Collections.Generic.List<QuestAreaMaster> result = new System.Collections.Generic.List<QuestAreaMaster> ();
 		for (int i = 0; i < all.Count; i ++) {
 			if (all [i].QuestId == questId) {
@@ -24,24 +24,24 @@ public class QuestAreaMaster : MasterTable<QuestAreaMaster> {
 	public QuestAreaMaster (System.Collections.Generic.Dictionary<string, object> data) {
 		// Must run before the field reads below, which take their values from the row passed here
 		// rather than from data directly.
-		FAJPLCNAFAE (data);
-		AreaId = MasterTable<QuestAreaMaster>.OHKLMINIGFA<uint> ("mst_area_id");
-		SortNo = MasterTable<QuestAreaMaster>.OHKLMINIGFA<int> ("sort_no");
-		AreaName = MasterTable<QuestAreaMaster>.OHKLMINIGFA<string> ("area_name");
-		QuestId = MasterTable<QuestAreaMaster>.OHKLMINIGFA<uint> ("mst_quest_id");
-		AreaNo = MasterTable<QuestAreaMaster>.OHKLMINIGFA<int> ("area_no");
-		ApCost = MasterTable<QuestAreaMaster>.OHKLMINIGFA<int> ("use_ap");
-		WaveCount = MasterTable<QuestAreaMaster>.OHKLMINIGFA<int> ("wave_count");
-		AppearEnemyCount = MasterTable<QuestAreaMaster>.OHKLMINIGFA<int> ("appear_enemy_count");
+		Bind (data);
+		AreaId = MasterTable<QuestAreaMaster>.ReadField<uint> ("mst_area_id");
+		SortNo = MasterTable<QuestAreaMaster>.ReadField<int> ("sort_no");
+		AreaName = MasterTable<QuestAreaMaster>.ReadField<string> ("area_name");
+		QuestId = MasterTable<QuestAreaMaster>.ReadField<uint> ("mst_quest_id");
+		AreaNo = MasterTable<QuestAreaMaster>.ReadField<int> ("area_no");
+		ApCost = MasterTable<QuestAreaMaster>.ReadField<int> ("use_ap");
+		WaveCount = MasterTable<QuestAreaMaster>.ReadField<int> ("wave_count");
+		AppearEnemyCount = MasterTable<QuestAreaMaster>.ReadField<int> ("appear_enemy_count");
 		// Flags are kept as raw ints from the table, not converted to bool.
-		EnableContinueFlag = MasterTable<QuestAreaMaster>.OHKLMINIGFA<int> ("enable_continue_flg");
-		NoHelperFlag = MasterTable<QuestAreaMaster>.OHKLMINIGFA<int> ("no_helper_flg");
-		CardLimitId = MasterTable<QuestAreaMaster>.OHKLMINIGFA<uint> ("card_limit_id");
-		StartScenarioId = MasterTable<QuestAreaMaster>.OHKLMINIGFA<uint> ("start_scenario_id");
-		EndScenarioId = MasterTable<QuestAreaMaster>.OHKLMINIGFA<uint> ("end_scenario_id");
-		RewardPackId = MasterTable<QuestAreaMaster>.OHKLMINIGFA<uint> ("reward_pack_id");
-		FirstRewardPackId = MasterTable<QuestAreaMaster>.OHKLMINIGFA<uint> ("first_reward_pack_id");
-		Description = MasterTable<QuestAreaMaster>.OHKLMINIGFA<string> ("description");
+		EnableContinueFlag = MasterTable<QuestAreaMaster>.ReadField<int> ("enable_continue_flg");
+		NoHelperFlag = MasterTable<QuestAreaMaster>.ReadField<int> ("no_helper_flg");
+		CardLimitId = MasterTable<QuestAreaMaster>.ReadField<uint> ("card_limit_id");
+		StartScenarioId = MasterTable<QuestAreaMaster>.ReadField<uint> ("start_scenario_id");
+		EndScenarioId = MasterTable<QuestAreaMaster>.ReadField<uint> ("end_scenario_id");
+		RewardPackId = MasterTable<QuestAreaMaster>.ReadField<uint> ("reward_pack_id");
+		FirstRewardPackId = MasterTable<QuestAreaMaster>.ReadField<uint> ("first_reward_pack_id");
+		Description = MasterTable<QuestAreaMaster>.ReadField<string> ("description");
 	}
 
 	public uint AreaId { get; private set; }
@@ -76,7 +76,7 @@ public class QuestAreaMaster : MasterTable<QuestAreaMaster> {
 
 	public string Description { get; private set; }
 
-	protected override bool CGFLPJMLKNC (string json) {
+	protected override bool ParseRows (string json) {
 		System.Collections.Generic.List<object> rows = MiniJSON.Json.Deserialize (json) as System.Collections.Generic.List<object>;
 		// Every row becomes one area; a JSON root that is not an array leaves rows null and throws
 		// here.
@@ -85,12 +85,12 @@ public class QuestAreaMaster : MasterTable<QuestAreaMaster> {
 			QuestAreaMaster master = new QuestAreaMaster (row);
 			// Keyed by AreaId as a string, so a row repeating an area id makes Add throw and stops
 			// the load partway.
-			GINDJFDGICB.Add (master.AreaId.ToString (), master);
+			RowsById.Add (master.AreaId.ToString (), master);
 		}
 		return true;
 	}
 
-	protected override string KEALOPIKNOJ (string fileName) {
+	protected override string GetTablePath (string fileName) {
 		// Area tables are looked up under the "quest/" folder, e.g. "area" becomes "quest/area".
 		return "quest/" + fileName;
 	}

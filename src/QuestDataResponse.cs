@@ -145,7 +145,7 @@ public class QuestDataResponse : SettingsReader {
 
 	/// <summary>
 	/// The parameterless constructor does not reset AreaRewards or RaidBoss; they stay at their
-	/// default null until FAJPLCNAFAE runs.
+	/// default null until Bind runs.
 	/// </summary>
 	public QuestDataResponse()
 	{
@@ -156,9 +156,9 @@ public class QuestDataResponse : SettingsReader {
 		HelpUser = null;
 	}
 
-	public override void FAJPLCNAFAE(object data)
+	public override void Bind(object data)
 	{
-		base.FAJPLCNAFAE(data);
+		base.Bind(data);
 		UserInfo = null;
 		WaveRewards = null;
 		MissionData = null;

@@ -18,26 +18,26 @@ public class QuestMaster : MasterTable<QuestMaster>
 
 	public QuestMaster(Dictionary<string, object> data)
 	{
-		FAJPLCNAFAE(data);
-		QuestId = OHKLMINIGFA<uint>("mst_quest_id");
-		QuestName = OHKLMINIGFA<string>("quest_name");
-		SortNo = OHKLMINIGFA<int>("sort_no");
+		Bind(data);
+		QuestId = ReadField<uint>("mst_quest_id");
+		QuestName = ReadField<string>("quest_name");
+		SortNo = ReadField<int>("sort_no");
 	}
 
 	/// <summary>Fills the table from mst_quest (a JSON array of rows), keyed by QuestId as text.</summary>
-	protected override bool CGFLPJMLKNC(string json)
+	protected override bool ParseRows(string json)
 	{
 		List<object> rows = MiniJSON.Json.Deserialize(json) as List<object>;
 		for (int i = 0; i < rows.Count; i++)
 		{
 			QuestMaster master = new QuestMaster(rows[i] as Dictionary<string, object>);
-			GINDJFDGICB.Add(master.QuestId.ToString(), master);
+			RowsById.Add(master.QuestId.ToString(), master);
 		}
 		return true;
 	}
 
 	/// <summary>Quest tables are under the "quest/" folder, as the area tables.</summary>
-	protected override string KEALOPIKNOJ(string fileName)
+	protected override string GetTablePath(string fileName)
 	{
 		return "quest/" + fileName;
 	}

@@ -36,9 +36,9 @@ public class QuestStage : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		// These three keys are read without a presence check. The optional keys below fall back to
 		// defaults instead.
 		RecoveryPoint = ReadValue<uint>("recoveryPoint");

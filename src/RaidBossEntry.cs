@@ -395,9 +395,9 @@ public class RaidBossEntry : SettingsReader
     /// Fills every property from the standard raid boss keys. The base call comes first, as in each
     /// Apply method below, where the source is handed to the base before any value is read.
     /// </summary>
-    public override void FAJPLCNAFAE(object source)
+    public override void Bind(object source)
     {
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         // Each assignment is independent, so the order of these reads has no effect on the result.
         EventId = this.ReadValue<uint>("mst_event_raid_id");
         BossId = this.ReadValue<uint>("mst_raid_boss_id");
@@ -419,7 +419,7 @@ public class RaidBossEntry : SettingsReader
     }
 
     /// <summary>
-    /// Fills the same eleven properties as FAJPLCNAFAE, but from a different set of keys and after
+    /// Fills the same eleven properties as Bind, but from a different set of keys and after
     /// a different base call.
     /// </summary>
     public virtual void ApplyCardParams(object source)

@@ -72,7 +72,7 @@ public class RaidEventInfo
 		ViewEndTime = reader.ReadValue<DateTime>("view_end_time");
 		// The background name is converted by NumberFormatter before the extension is trimmed, so
 		// the trimming works on the converted text.
-		BackgroundImage = NumberFormatter.NPPEFMHIDIG(reader.ReadValue<string>("background_image"));
+		BackgroundImage = NumberFormatter.GetResourceFileName(reader.ReadValue<string>("background_image"));
 		// Everything from the first "." on is cut off, for example "bg_raid.png" becomes "bg_raid"
 		// and "a.b.c" becomes "a". A name with no "." is kept whole. A null result from the
 		// conversion would throw here.

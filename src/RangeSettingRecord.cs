@@ -21,8 +21,8 @@ public class RangeSettingRecord : SettingsReader {
 	[System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
 	public uint End { get; private set; }
 
-	public override void FAJPLCNAFAE(object source) {
-		base.FAJPLCNAFAE(source);
+	public override void Bind(object source) {
+		base.Bind(source);
 		// The base call runs first, so Start and End are assigned after the base has taken the
 		// source; no check is made that Start is at most End.
 		Start = this.ReadValue<uint>("start");

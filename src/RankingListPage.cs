@@ -75,11 +75,11 @@ public class RankingListPage : SettingsReader
 	}
 
 	/// <summary>
-	/// This load follows the same sequence as FAJPLCNAFAE and differs only in the keys it reads.
+	/// This load follows the same sequence as Bind and differs only in the keys it reads.
 	/// </summary>
 	public virtual void LoadTutorialScreen(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		RankingEntries = this.ReadObjectList<EventRaidRankingEntry>("tutorial/main", null);
 		SetLastUpdateTime(this.ReadValue<string>("battle_option_button"));
 		SetUserRecordId(this.ReadValue<uint>("loginBonusCount"));
@@ -107,9 +107,9 @@ public class RankingListPage : SettingsReader
 		return userRecordId;
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		RankingEntries = this.ReadObjectList<EventRaidRankingEntry>("rankingList", null);
 		LastUpdateTime = this.ReadValue<string>("lastUpdateTime");
 		UserRecordId = this.ReadValue<uint>("userRecordID");

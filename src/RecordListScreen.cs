@@ -4,9 +4,9 @@ public class RecordListScreen : SettingsReader
 {
 	public List<CardListScreen> Albums { get; private set; }
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		// Replaced on every load, so a missing albumList leaves an empty list rather than stale
 		// albums.
 		Albums = new List<CardListScreen>();

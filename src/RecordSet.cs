@@ -22,10 +22,10 @@ public class RecordSet : SettingsReader {
         this.Filters = this.ReadObjectList<PageLoader>("PopupAppExit", null);
     }
 
-    public override void FAJPLCNAFAE(object source)
+    public override void Bind(object source)
     {
         // The base reader takes the new source before the lists are read from it.
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         this.Records = this.ReadObjectList<EventRecord>("eventList", null);
         this.Filters = this.ReadObjectList<PageLoader>("filterList", null);
     }

@@ -15,9 +15,9 @@ public class RecoveryResponse : SettingsReader
 		{
 		}
 
-		public override void FAJPLCNAFAE(object source)
+		public override void Bind(object source)
 		{
-			base.FAJPLCNAFAE(source);
+			base.Bind(source);
 			m_StoneHeal = IsKeyPresent("stoneHeal") ? ReadValue<int>("stoneHeal") : 0;
 		}
 	}
@@ -32,13 +32,13 @@ public class RecoveryResponse : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		m_UserInfo = new UserInfo();
 		if (IsKeyPresent("userInfo"))
 		{
-			m_UserInfo.FAJPLCNAFAE(ReadValue<object>("userInfo"));
+			m_UserInfo.Bind(ReadValue<object>("userInfo"));
 		}
 	}
 }

@@ -52,10 +52,10 @@ public class RemoteDataRecord : SettingsReader
 		}
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
 		// Runs the base load first so the keyed reads below see this record's source.
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		UnionId = ReadValue<uint>("mst_union_id");
 		// Solo and group draw pools are each built from their own keyed sub-object of the source.
 		SingleValue = new GachaData(ReadValue<object>("single"));

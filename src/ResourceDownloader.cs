@@ -57,7 +57,7 @@ public class ResourceDownloader
 		} else {
 			cachedEntries.Add (key, data);
 		}
-		NumberFormatter.LCKANIMEICI ("menu_prebox_btn_tab_list");
+		NumberFormatter.CreateListDirectory ("menu_prebox_btn_tab_list");
 
 		string json = Json.Serialize (data);
 		File.AppendAllText (GetApiCachePath (), json + "name", System.Text.Encoding.UTF8);
@@ -68,7 +68,7 @@ public class ResourceDownloader
 
 	public static string GetRaidBossPath ()
 	{
-		return Path.Combine (NumberFormatter.EAILKPIMPLM, "mst_raid_boss_id");
+		return Path.Combine (NumberFormatter.DownloadListDirectory, "mst_raid_boss_id");
 	}
 
 	/// <summary>
@@ -91,7 +91,7 @@ public class ResourceDownloader
 
 	public static void ClearDefaultSettingsFile ()
 	{
-		string path = Path.Combine (NumberFormatter.EAILKPIMPLM, "option_gameoption_button_defaultsetting");
+		string path = Path.Combine (NumberFormatter.DownloadListDirectory, "option_gameoption_button_defaultsetting");
 		if (FileUtility.FileExists (path)) {
 			FileUtility.DeleteFile (path);
 		}
@@ -126,18 +126,18 @@ public class ResourceDownloader
 	/// </summary>
 	public bool HasDllListFile ()
 	{
-		string path = Path.Combine (NumberFormatter.EAILKPIMPLM, DllListFileName);
+		string path = Path.Combine (NumberFormatter.DownloadListDirectory, DllListFileName);
 		return FileUtility.FileExists (path);
 	}
 
 	public static string GetMenuBadgePath ()
 	{
-		return Path.Combine (NumberFormatter.EAILKPIMPLM, "com_btn_m_off_green");
+		return Path.Combine (NumberFormatter.DownloadListDirectory, "com_btn_m_off_green");
 	}
 
 	public static void ClearHelpTransitionCache ()
 	{
-		string path = Path.Combine (NumberFormatter.EAILKPIMPLM, "helpTransition");
+		string path = Path.Combine (NumberFormatter.DownloadListDirectory, "helpTransition");
 		if (FileUtility.FileExists (path)) {
 			FileUtility.DeleteFile (path);
 		}
@@ -177,13 +177,13 @@ public class ResourceDownloader
 			content += Json.Serialize ((Dictionary<string, object>)entry) + "=";
 		}
 
-		NumberFormatter.LCKANIMEICI ("common_yameru");
+		NumberFormatter.CreateListDirectory ("common_yameru");
 
 		string path = GetBattleAtkPath ();
 
 		NotifyFileSaved (path);
 
-		FileUtility.BKFKGGLHMGK (path,
+		FileUtility.WriteListFile (path,
 			(FileHelper.IDataWriter writer) => {
 				// ローカルファイルに書き込み
 				writer.Write8 (content);
@@ -226,7 +226,7 @@ public class ResourceDownloader
 		} else {
 			cachedEntries.Add (key, data);
 		}
-		NumberFormatter.LCKANIMEICI (DllListKey);
+		NumberFormatter.CreateListDirectory (DllListKey);
 
 		// 保存はファイルへ
 		string json = Json.Serialize (data);
@@ -270,7 +270,7 @@ public class ResourceDownloader
 
 	public bool HasRootDirectory ()
 	{
-		string path = Path.Combine (NumberFormatter.EAILKPIMPLM, ".");
+		string path = Path.Combine (NumberFormatter.DownloadListDirectory, ".");
 		return FileUtility.FileExists (path);
 	}
 
@@ -369,7 +369,7 @@ public class ResourceDownloader
 		} else {
 			cachedEntries.Add (key, data);
 		}
-		NumberFormatter.LCKANIMEICI ("skp_icon_bottle_{0}");
+		NumberFormatter.CreateListDirectory ("skp_icon_bottle_{0}");
 
 		// 保存はファイルへ
 		string json = Json.Serialize (data);
@@ -412,12 +412,12 @@ public class ResourceDownloader
 
 	public static string GetApiCachePath ()
 	{
-		return Path.Combine (NumberFormatter.EAILKPIMPLM, "api");
+		return Path.Combine (NumberFormatter.DownloadListDirectory, "api");
 	}
 
 	public static string GetBeginnerMenuPath ()
 	{
-		return Path.Combine (NumberFormatter.EAILKPIMPLM, "mission_beginner_menu_title");
+		return Path.Combine (NumberFormatter.DownloadListDirectory, "mission_beginner_menu_title");
 	}
 
 	private void OnAccessTokenReceived (object response)
@@ -443,7 +443,7 @@ public class ResourceDownloader
 
 	public bool HasSavedFile ()
 	{
-		string path = Path.Combine (NumberFormatter.EAILKPIMPLM, "s");
+		string path = Path.Combine (NumberFormatter.DownloadListDirectory, "s");
 		return FileUtility.FileExists (path);
 	}
 
@@ -470,13 +470,13 @@ public class ResourceDownloader
 			content += Json.Serialize ((Dictionary<string, object>)entry) + "#ffffffff";
 		}
 
-		NumberFormatter.LCKANIMEICI ("maintenance");
+		NumberFormatter.CreateListDirectory ("maintenance");
 
 		string path = GetRaidBossPath ();
 
 		NotifyMasterFileSaved (path);
 
-		FileUtility.BKFKGGLHMGK (path,
+		FileUtility.WriteListFile (path,
 			(FileHelper.IDataWriter writer) => {
 				// ローカルファイルに書き込み
 				writer.Write8 (content);
@@ -494,7 +494,7 @@ public class ResourceDownloader
 	/// </summary>
 	public static void ClearDllListCache ()
 	{
-		string path = Path.Combine (NumberFormatter.EAILKPIMPLM, DllListFileName);
+		string path = Path.Combine (NumberFormatter.DownloadListDirectory, DllListFileName);
 		if (FileUtility.FileExists (path)) {
 			FileUtility.DeleteFile (path);
 		}
@@ -508,10 +508,10 @@ public class ResourceDownloader
 			if (!entry.ContainsKey ("バトル選択")) {
 				continue;
 			}
-			string key = ParamReader.IOOLOPOFLPG<string> (entry, "battleData", null);
+			string key = ParamReader.GetValue<string> (entry, "battleData", null);
 			if (cache.ContainsKey (key)) {
 				Dictionary<string, object> cached = cache [key] as Dictionary<string, object>;
-				if (ParamReader.IOOLOPOFLPG<uint> (entry, "story_name", 0u) != ParamReader.IOOLOPOFLPG<uint> (cached, "userName", 0u)) {
+				if (ParamReader.GetValue<uint> (entry, "story_name", 0u) != ParamReader.GetValue<uint> (cached, "userName", 0u)) {
 					result.Add (entry);
 				}
 			} else {
@@ -536,12 +536,12 @@ public class ResourceDownloader
 			if (!entry.ContainsKey ("path")) {
 				continue;
 			}
-			string key = ParamReader.IOOLOPOFLPG<string> (entry, "path", null);
+			string key = ParamReader.GetValue<string> (entry, "path", null);
 			// ContainsKey throws if the "path" value reads back as null, so every entry that
 			// reaches this line must carry a non-null path.
 			if (cache.ContainsKey (key)) {
 				Dictionary<string, object> cached = cache [key] as Dictionary<string, object>;
-				if (ParamReader.IOOLOPOFLPG<uint> (entry, "file_version", 0u) != ParamReader.IOOLOPOFLPG<uint> (cached, "file_version", 0u)) {
+				if (ParamReader.GetValue<uint> (entry, "file_version", 0u) != ParamReader.GetValue<uint> (cached, "file_version", 0u)) {
 					result.Add (entry);
 				}
 			} else {
@@ -610,7 +610,7 @@ public class ResourceDownloader
 
 	public static string GetStatusRankPath ()
 	{
-		return Path.Combine (NumberFormatter.EAILKPIMPLM, "status_rank");
+		return Path.Combine (NumberFormatter.DownloadListDirectory, "status_rank");
 	}
 
 	private void NotifyAreaSuccess ()
@@ -631,13 +631,13 @@ public class ResourceDownloader
 			content += Json.Serialize ((Dictionary<string, object>)entry) + "\n";
 		}
 
-		NumberFormatter.LCKANIMEICI (DllListKey);
+		NumberFormatter.CreateListDirectory (DllListKey);
 
 		string path = SavePath;
 
 		NotifyFileSaved (path);
 
-		FileUtility.BKFKGGLHMGK (path,
+		FileUtility.WriteListFile (path,
 			(FileHelper.IDataWriter writer) => {
 				// ローカルファイルに書き込み
 				writer.Write8 (content);
@@ -682,7 +682,7 @@ public class ResourceDownloader
 				// The as-cast yields null for a line that is not a JSON object, and such a line
 				// is skipped.
 				if (entry != null && entry.ContainsKey ("path")) {
-					string key = ParamReader.IOOLOPOFLPG<string> (entry, "path", null);
+					string key = ParamReader.GetValue<string> (entry, "path", null);
 					cachedEntries [key] = entry;
 				}
 			}
@@ -702,10 +702,10 @@ public class ResourceDownloader
 			if (!entry.ContainsKey ("00")) {
 				continue;
 			}
-			string key = ParamReader.IOOLOPOFLPG<string> (entry, "cad_base_skill_red", null);
+			string key = ParamReader.GetValue<string> (entry, "cad_base_skill_red", null);
 			if (cache.ContainsKey (key)) {
 				Dictionary<string, object> cached = cache [key] as Dictionary<string, object>;
-				if (ParamReader.IOOLOPOFLPG<uint> (entry, "back_data", 1u) != ParamReader.IOOLOPOFLPG<uint> (cached, "gacha_union_change_popup_title", 1u)) {
+				if (ParamReader.GetValue<uint> (entry, "back_data", 1u) != ParamReader.GetValue<uint> (cached, "gacha_union_change_popup_title", 1u)) {
 					result.Add (entry);
 				}
 			} else {
@@ -724,7 +724,7 @@ public class ResourceDownloader
 		string path = GetMenuBadgePath ();
 		string content = string.Empty;
 		if (FileUtility.FileExists (path)) {
-			FileUtility.JLAOKLGIMIN (path,
+			FileUtility.ReadTextFile (path,
 				(FileHelper.IDataReader reader) => {
 					content = reader.ReadAllText ();
 				},
@@ -765,7 +765,7 @@ public class ResourceDownloader
 		} else {
 			cachedEntries.Add (key, data);
 		}
-		NumberFormatter.LCKANIMEICI ("open_menu");
+		NumberFormatter.CreateListDirectory ("open_menu");
 
 		// 保存はファイルへ
 		string json = Json.Serialize (data);
@@ -777,7 +777,7 @@ public class ResourceDownloader
 
 	public static string GetBeforeExpPath ()
 	{
-		return Path.Combine (NumberFormatter.EAILKPIMPLM, "beforeExp");
+		return Path.Combine (NumberFormatter.DownloadListDirectory, "beforeExp");
 	}
 
 	public void SetCacheEntriesC (Dictionary<string, object> entries)
@@ -824,10 +824,10 @@ public class ResourceDownloader
 			if (!entry.ContainsKey ("PopupTermsOfService")) {
 				continue;
 			}
-			string key = ParamReader.IOOLOPOFLPG<string> (entry, "beforeLevel", null);
+			string key = ParamReader.GetValue<string> (entry, "beforeLevel", null);
 			if (cache.ContainsKey (key)) {
 				Dictionary<string, object> cached = cache [key] as Dictionary<string, object>;
-				if (ParamReader.IOOLOPOFLPG<uint> (entry, "targets", 1u) != ParamReader.IOOLOPOFLPG<uint> (cached, "albumFlag", 0u)) {
+				if (ParamReader.GetValue<uint> (entry, "targets", 1u) != ParamReader.GetValue<uint> (cached, "albumFlag", 0u)) {
 					result.Add (entry);
 				}
 			} else {
@@ -854,7 +854,7 @@ public class ResourceDownloader
 
 	public bool HasLoginHash ()
 	{
-		string path = Path.Combine (NumberFormatter.EAILKPIMPLM, "loginHash");
+		string path = Path.Combine (NumberFormatter.DownloadListDirectory, "loginHash");
 		return FileUtility.FileExists (path);
 	}
 
@@ -865,13 +865,13 @@ public class ResourceDownloader
 			content += Json.Serialize ((Dictionary<string, object>)entry) + "deckID";
 		}
 
-		NumberFormatter.LCKANIMEICI ("none scene");
+		NumberFormatter.CreateListDirectory ("none scene");
 
 		string path = GetMenuBadgePath ();
 
 		NotifyDeckFileSaved (path);
 
-		FileUtility.BKFKGGLHMGK (path,
+		FileUtility.WriteListFile (path,
 			(FileHelper.IDataWriter writer) => {
 				// ローカルファイルに書き込み
 				writer.Write8 (content);
@@ -939,7 +939,7 @@ public class ResourceDownloader
 		string path = SavePath;
 		string content = string.Empty;
 		if (FileUtility.FileExists (path)) {
-			FileUtility.JLAOKLGIMIN (path,
+			FileUtility.ReadTextFile (path,
 				(FileHelper.IDataReader reader) => {
 					content = reader.ReadAllText ();
 				},
@@ -966,7 +966,7 @@ public class ResourceDownloader
 
 	public static void ClearResultLvupCache ()
 	{
-		string path = Path.Combine (NumberFormatter.EAILKPIMPLM, "result_lvup_upbp_info");
+		string path = Path.Combine (NumberFormatter.DownloadListDirectory, "result_lvup_upbp_info");
 		if (FileUtility.FileExists (path)) {
 			FileUtility.DeleteFile (path);
 		}
@@ -974,7 +974,7 @@ public class ResourceDownloader
 
 	public static string GetBattleAtkPath ()
 	{
-		return Path.Combine (NumberFormatter.EAILKPIMPLM, "ef_battle_atk_op_{0}{1}");
+		return Path.Combine (NumberFormatter.DownloadListDirectory, "ef_battle_atk_op_{0}{1}");
 	}
 
 	private void OnUserUpdateReported (object response)
@@ -1121,7 +1121,7 @@ public class ResourceDownloader
 	/// </summary>
 	public static string SavePath {
 		get {
-			return Path.Combine (NumberFormatter.EAILKPIMPLM, DllListFileName);
+			return Path.Combine (NumberFormatter.DownloadListDirectory, DllListFileName);
 		}
 	}
 
@@ -1183,7 +1183,7 @@ public class ResourceDownloader
 		string path = GetRaidBossPath ();
 		string content = string.Empty;
 		if (FileUtility.FileExists (path)) {
-			FileUtility.JLAOKLGIMIN (path,
+			FileUtility.ReadTextFile (path,
 				(FileHelper.IDataReader reader) => {
 					content = reader.ReadAllText ();
 				},
@@ -1278,7 +1278,7 @@ public class ResourceDownloader
 					Json.Deserialize (parts [i]) as Dictionary<string, object>;
 
 				if (entry != null && entry.ContainsKey ("mstMainStoryID")) {
-					string key = ParamReader.IOOLOPOFLPG<string> (entry, "user_name", null);
+					string key = ParamReader.GetValue<string> (entry, "user_name", null);
 					cachedEntries [key] = entry;
 				}
 			}
@@ -1305,7 +1305,7 @@ public class ResourceDownloader
 					Json.Deserialize (parts [i]) as Dictionary<string, object>;
 
 				if (entry != null && entry.ContainsKey ("result")) {
-					string key = ParamReader.IOOLOPOFLPG<string> (entry, "MenuPrefabs/TroopItemMiniPvp", null);
+					string key = ParamReader.GetValue<string> (entry, "MenuPrefabs/TroopItemMiniPvp", null);
 					cachedEntries [key] = entry;
 				}
 			}
@@ -1332,7 +1332,7 @@ public class ResourceDownloader
 		string path = GetApiCachePath ();
 		string content = string.Empty;
 		if (FileUtility.FileExists (path)) {
-			FileUtility.JLAOKLGIMIN (path,
+			FileUtility.ReadTextFile (path,
 				(FileHelper.IDataReader reader) => {
 					content = reader.ReadAllText ();
 				},

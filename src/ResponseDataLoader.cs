@@ -16,9 +16,9 @@ public class ResponseDataLoader : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object data)
+	public override void Bind(object data)
 	{
-		base.FAJPLCNAFAE(data);
+		base.Bind(data);
 		// Without a "presentList" key, EntryList keeps its previous value, which is null if never
 		// set.
 		if (!IsKeyPresent("presentList"))

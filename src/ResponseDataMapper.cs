@@ -14,10 +14,10 @@ public class ResponseDataMapper : SettingsReader
 
     public string BossImage { get; set; }
 
-    public override void FAJPLCNAFAE(object source)
+    public override void Bind(object source)
     {
         // Base fields are applied before the boss fields.
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         // A missing key leaves the property unchanged, so a partial response keeps the previously
         // applied value.
         if(this.IsKeyPresent("mst_raid_boss_id"))

@@ -17,10 +17,10 @@ public class ResponseParser : SettingsReader
     /// Overrides the base read so both emission lists are refreshed whenever new source data is
     /// applied.
     /// </summary>
-    public override void FAJPLCNAFAE(object source)
+    public override void Bind(object source)
     {
         // Base fields are read first, before the two lists are filled.
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         Emissions = this.ReadObjectList<EmissionTable>("emissions", null);
         DecisionEmissions = this.ReadObjectList<EmissionTable>("decisionEmissions", null);
     }

@@ -14,12 +14,12 @@ public class ReviewFlow
     /// </summary>
     public bool IsProfileCached()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     public bool IsSessionAlive()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     /// <summary>
@@ -38,12 +38,12 @@ public class ReviewFlow
 
     public bool IsTokenFresh()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     public bool HasPendingChanges()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     public void SubmitStatus(Action<bool> callback = null)
@@ -55,14 +55,14 @@ public class ReviewFlow
         storey = new LoadState();
         storey.Callback = callback;
         storey.Owner = this;
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         // The file is only opened when it exists. Otherwise the callback, if any, runs at once on
         // this thread instead of through the file handlers.
         if (FileUtility.FileExists(str))
         {
             // The reader handler only sets the status. The callback is reached only through the
             // error handler or the completion handler.
-            FileUtility.MJECOEMKBBB(str, new Action<FileHelper.IDataReader>(storey.ApplyStoredStatusCopy), new Action<FileHelper.FileError>(storey.AlertStarred), new Action(storey.AlertUnchanged), true);
+            FileUtility.ReadSaveFile(str, new Action<FileHelper.IDataReader>(storey.ApplyStoredStatusCopy), new Action<FileHelper.FileError>(storey.AlertStarred), new Action(storey.AlertUnchanged), true);
         }
         else if (storey.Callback != null)
         {
@@ -87,7 +87,7 @@ public class ReviewFlow
 
     public bool IsDraftStored()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     public ReviewState GetReviewedStatus()
@@ -107,16 +107,16 @@ public class ReviewFlow
         storey.Callback = callback;
         storey.Owner = this;
         // This call is kept before the path is built, as in every method that writes the file.
-        NumberFormatter.LFMDIIGJEOO();
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        NumberFormatter.CreateSaveDirectory();
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         // No existence check is made before writing, unlike the load methods. The writer handler
         // writes a single uint status value.
-        FileUtility.KPDMGMKLFCK(str, new Action<FileHelper.IDataWriter>(storey.WriteActiveStatus), new Action<FileHelper.FileError>(storey.NotifyFailure), new Action(storey.NotifyDone), false);
+        FileUtility.WriteSaveFile(str, new Action<FileHelper.IDataWriter>(storey.WriteActiveStatus), new Action<FileHelper.FileError>(storey.NotifyFailure), new Action(storey.NotifyDone), false);
     }
 
     public bool HasBackupCopy()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     /// <summary>
@@ -125,7 +125,7 @@ public class ReviewFlow
     /// </summary>
     public void ClearStoredKey()
     {
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         if (FileUtility.FileExists(str))
         {
             FileUtility.DeleteFile(str);
@@ -142,9 +142,9 @@ public class ReviewFlow
         storey = new RequestState();
         storey.Callback = callback;
         storey.Owner = this;
-        NumberFormatter.LFMDIIGJEOO();
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
-        FileUtility.KPDMGMKLFCK(str, new Action<FileHelper.IDataWriter>(storey.WriteRemoteStatusCopy), new Action<FileHelper.FileError>(storey.NotifyRestored), new Action(storey.NotifyClosed), true);
+        NumberFormatter.CreateSaveDirectory();
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
+        FileUtility.WriteSaveFile(str, new Action<FileHelper.IDataWriter>(storey.WriteRemoteStatusCopy), new Action<FileHelper.FileError>(storey.NotifyRestored), new Action(storey.NotifyClosed), true);
     }
 
     public ReviewState Status
@@ -166,7 +166,7 @@ public class ReviewFlow
 
     public void ClearSessionKey()
     {
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         if (FileUtility.FileExists(str))
         {
             FileUtility.DeleteFile(str);
@@ -183,12 +183,12 @@ public class ReviewFlow
         storey = new LoadState();
         storey.Callback = callback;
         storey.Owner = this;
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         // The status is replaced only after the reader handler runs. Until then, every getter
         // returns the value held before the call.
         if (FileUtility.FileExists(str))
         {
-            FileUtility.MJECOEMKBBB(str, new Action<FileHelper.IDataReader>(storey.AssignStatusAgain), new Action<FileHelper.FileError>(storey.AlertExpired), new Action(storey.AlertDeleted), false);
+            FileUtility.ReadSaveFile(str, new Action<FileHelper.IDataReader>(storey.AssignStatusAgain), new Action<FileHelper.FileError>(storey.AlertExpired), new Action(storey.AlertDeleted), false);
         }
         else if (storey.Callback != null)
         {
@@ -206,9 +206,9 @@ public class ReviewFlow
         storey = new RequestState();
         storey.Callback = callback;
         storey.Owner = this;
-        NumberFormatter.LFMDIIGJEOO();
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
-        FileUtility.KPDMGMKLFCK(str, new Action<FileHelper.IDataWriter>(storey.WriteRemoteStatusCopy), new Action<FileHelper.FileError>(storey.NotifyExpired), new Action(storey.NotifyRetracted), true);
+        NumberFormatter.CreateSaveDirectory();
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
+        FileUtility.WriteSaveFile(str, new Action<FileHelper.IDataWriter>(storey.WriteRemoteStatusCopy), new Action<FileHelper.FileError>(storey.NotifyExpired), new Action(storey.NotifyRetracted), true);
     }
 
     public ReviewState GetRemoteStatus()
@@ -218,7 +218,7 @@ public class ReviewFlow
 
     public bool IsOfflineReady()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     public ReviewState GetCachedStatus()
@@ -240,19 +240,19 @@ public class ReviewFlow
         storey = new RequestState();
         storey.Callback = callback;
         storey.Owner = this;
-        NumberFormatter.LFMDIIGJEOO();
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
-        FileUtility.KPDMGMKLFCK(str, new Action<FileHelper.IDataWriter>(storey.WriteRemoteStatusAlt), new Action<FileHelper.FileError>(storey.NotifyFailure), new Action(storey.NotifyRejected), false);
+        NumberFormatter.CreateSaveDirectory();
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
+        FileUtility.WriteSaveFile(str, new Action<FileHelper.IDataWriter>(storey.WriteRemoteStatusAlt), new Action<FileHelper.FileError>(storey.NotifyFailure), new Action(storey.NotifyRejected), false);
     }
 
     public bool HasPendingSync()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     public void ClearCachedKey()
     {
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         if (FileUtility.FileExists(str))
         {
             FileUtility.DeleteFile(str);
@@ -266,12 +266,12 @@ public class ReviewFlow
 
     public bool IsKeyRegistered()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     public void ClearTokenKey()
     {
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         if (FileUtility.FileExists(str))
         {
             FileUtility.DeleteFile(str);
@@ -280,7 +280,7 @@ public class ReviewFlow
 
     public void ClearProfileKey()
     {
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         if (FileUtility.FileExists(str))
         {
             FileUtility.DeleteFile(str);
@@ -294,7 +294,7 @@ public class ReviewFlow
 
     public bool HasLocalRecord()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     public ReviewState GetDefaultStatus()
@@ -304,7 +304,7 @@ public class ReviewFlow
 
     public bool IsStatusCached()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     /// <summary>
@@ -316,9 +316,9 @@ public class ReviewFlow
         storey = new RequestState();
         storey.Callback = callback;
         storey.Owner = this;
-        NumberFormatter.LFMDIIGJEOO();
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
-        FileUtility.KPDMGMKLFCK(str, new Action<FileHelper.IDataWriter>(storey.WriteActiveStatus), new Action<FileHelper.FileError>(storey.NotifyRevoked), new Action(storey.NotifyBlocked), false);
+        NumberFormatter.CreateSaveDirectory();
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
+        FileUtility.WriteSaveFile(str, new Action<FileHelper.IDataWriter>(storey.WriteActiveStatus), new Action<FileHelper.FileError>(storey.NotifyRevoked), new Action(storey.NotifyBlocked), false);
     }
 
     public ReviewState GetActiveStatus()
@@ -333,17 +333,17 @@ public class ReviewFlow
 
     public bool HasRemoteCopy()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     public bool IsCacheWarm()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     public bool HasStoredSettings()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     /// <summary>
@@ -357,7 +357,7 @@ public class ReviewFlow
 
     public void ClearPendingKey()
     {
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         if (FileUtility.FileExists(str))
         {
             FileUtility.DeleteFile(str);
@@ -378,9 +378,9 @@ public class ReviewFlow
         storey = new RequestState();
         storey.Callback = callback;
         storey.Owner = this;
-        NumberFormatter.LFMDIIGJEOO();
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
-        FileUtility.KPDMGMKLFCK(str, new Action<FileHelper.IDataWriter>(storey.WriteCurrentStatus), new Action<FileHelper.FileError>(storey.NotifyExpired), new Action(storey.NotifyFinished), false);
+        NumberFormatter.CreateSaveDirectory();
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
+        FileUtility.WriteSaveFile(str, new Action<FileHelper.IDataWriter>(storey.WriteCurrentStatus), new Action<FileHelper.FileError>(storey.NotifyExpired), new Action(storey.NotifyFinished), false);
     }
 
     /// <summary>
@@ -393,10 +393,10 @@ public class ReviewFlow
         storey = new LoadState();
         storey.Callback = callback;
         storey.Owner = this;
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         if (FileUtility.FileExists(str))
         {
-            FileUtility.MJECOEMKBBB(str, new Action<FileHelper.IDataReader>(storey.ApplyStoredStatus), new Action<FileHelper.FileError>(storey.AlertHidden), new Action(storey.AlertTagged), false);
+            FileUtility.ReadSaveFile(str, new Action<FileHelper.IDataReader>(storey.ApplyStoredStatus), new Action<FileHelper.FileError>(storey.AlertHidden), new Action(storey.AlertTagged), false);
         }
         else if (storey.Callback != null)
         {
@@ -406,7 +406,7 @@ public class ReviewFlow
 
     public void ClearBackupKey()
     {
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         if (FileUtility.FileExists(str))
         {
             FileUtility.DeleteFile(str);
@@ -422,9 +422,9 @@ public class ReviewFlow
         storey = new RequestState();
         storey.Callback = callback;
         storey.Owner = this;
-        NumberFormatter.LFMDIIGJEOO();
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
-        FileUtility.KPDMGMKLFCK(str, new Action<FileHelper.IDataWriter>(storey.WriteStoredStatusCopy), new Action<FileHelper.FileError>(storey.NotifyCompleted), new Action(storey.NotifyResumed), false);
+        NumberFormatter.CreateSaveDirectory();
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
+        FileUtility.WriteSaveFile(str, new Action<FileHelper.IDataWriter>(storey.WriteStoredStatusCopy), new Action<FileHelper.FileError>(storey.NotifyCompleted), new Action(storey.NotifyResumed), false);
     }
 
     /// <summary>
@@ -437,10 +437,10 @@ public class ReviewFlow
         storey = new LoadState();
         storey.Callback = callback;
         storey.Owner = this;
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         if (FileUtility.FileExists(str))
         {
-            FileUtility.MJECOEMKBBB(str, new Action<FileHelper.IDataReader>(storey.ApplyCurrentStatus), new Action<FileHelper.FileError>(storey.AlertSuspended), new Action(storey.AlertMuted), true);
+            FileUtility.ReadSaveFile(str, new Action<FileHelper.IDataReader>(storey.ApplyCurrentStatus), new Action<FileHelper.FileError>(storey.AlertSuspended), new Action(storey.AlertMuted), true);
         }
         else if (storey.Callback != null)
         {
@@ -450,12 +450,12 @@ public class ReviewFlow
 
     public bool IsSyncAllowed()
     {
-        return FileUtility.FileExists(NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName));
+        return FileUtility.FileExists(NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName));
     }
 
     public void ClearDraftKey()
     {
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         if (FileUtility.FileExists(str))
         {
             FileUtility.DeleteFile(str);
@@ -464,7 +464,7 @@ public class ReviewFlow
 
     public void ClearOfflineKey()
     {
-        string str = NumberFormatter.GPBECELELAL(GameConfig.ServerSaveFileName);
+        string str = NumberFormatter.GetSaveFilePath(GameConfig.ServerSaveFileName);
         if (FileUtility.FileExists(str))
         {
             FileUtility.DeleteFile(str);

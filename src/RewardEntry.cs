@@ -86,9 +86,9 @@ public class RewardEntry : SettingsReader
 	/// <summary>
 	/// Fills one reward from its server keys after the base reader has taken the source.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		RewardType = ReadValue<int>("reward_type");
 		// The server key is "reward_type_value", not "reward_value"; the value is read as uint,
 		// unlike the int type and count.

@@ -59,9 +59,9 @@ public class RewardRecord : SettingsReader
 		return ids;
 	}
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		Ids = new List<uint>();
 		SettingsReader reader = new SettingsReader(ReadValue<object>("achievement"));
 		Ids.Add(reader.ReadValue<uint>("1"));
@@ -119,7 +119,7 @@ public class RewardRecord : SettingsReader
 
 	public virtual void ReadEventType(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		Ids = new List<uint>();
 		SettingsReader reader = new SettingsReader(ReadValue<object>("eventType"));
 		GetDescriptionIds().Add(reader.ReadValue<uint>("mstCardID"));

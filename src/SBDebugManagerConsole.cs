@@ -98,7 +98,7 @@ public class SBDebugManagerConsole : SingletonMonoBehaviour<SBDebugManagerConsol
 		{
 			this.showShopMenu = !this.showShopMenu;
 			// This runs on every toggle of the shop menu, whether it opens or closes.
-			UserSession.KENDKCHPNGM(null);
+			UserSession.LoadUserFile(null);
 		}
 		if (this.showShopMenu)
 		{

@@ -49,7 +49,7 @@ public class ScreenDataLoader : SettingsReader
 
     public virtual void LoadRaidAppear(object source)
     {
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         SettingsReader reader = new SettingsReader(ReadValue<object>("raid_appear_02"));
         TextValue = reader.ReadValue<string>("");
         SetObjectValue09(new CardData3(reader.ReadValue<object>("skinship_breakaway_list_popup_title")));
@@ -57,7 +57,7 @@ public class ScreenDataLoader : SettingsReader
 
     public virtual void LoadComeBack(object source)
     {
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         SettingsReader reader = new SettingsReader(ReadValue<object>("battleComeBackID"));
         SetTextValue05(reader.ReadValue<string>("enable"));
         SetObjectValue13(new CardData3(reader.ReadValue<object>("friendType")));
@@ -110,7 +110,7 @@ public class ScreenDataLoader : SettingsReader
 
     public virtual void LoadRewardType(object source)
     {
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         SettingsReader reader = new SettingsReader(ReadValue<object>("bg_new"));
         SetTextValue03(reader.ReadValue<string>("rewardType"));
         SetObjectValue12(new CardData3(reader.ReadValue<object>("零")));
@@ -265,7 +265,7 @@ public class ScreenDataLoader : SettingsReader
 
     public virtual void LoadFriendSearchResult(object source)
     {
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         SettingsReader reader = new SettingsReader(ReadValue<object>("RenderRawImage"));
         SetTextValue16(reader.ReadValue<string>("friend_search_result_popup_title"));
         ObjectValue = new CardData3(reader.ReadValue<object>("status_lvl2"));
@@ -464,9 +464,9 @@ public class ScreenDataLoader : SettingsReader
         return objectValue;
     }
 
-    public override void FAJPLCNAFAE(object source)
+    public override void Bind(object source)
     {
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         SettingsReader reader = new SettingsReader(ReadValue<object>("evolutionDetail"));
         TextValue = reader.ReadValue<string>("evolution_script");
         ObjectValue = new CardData3(reader.ReadValue<object>("userCardData"));

@@ -198,11 +198,11 @@ public class ScreenModel : SettingsReader
 	/// Fills every field from the response object. Each setter is private, so this override is the
 	/// only place in the class that changes the values after construction.
 	/// </summary>
-	public override void FAJPLCNAFAE (object obj)
+	public override void Bind (object obj)
 	{
 		// The base reader runs first, so the keyed reads below see whatever state it sets up from
 		// obj.
-		base.FAJPLCNAFAE(obj);
+		base.Bind(obj);
 
 		// The key names must match the server response exactly, including case; areaID has a
 		// capital D, unlike the other keys.

@@ -192,7 +192,7 @@ public class ScreenRecord : SettingsReader
 
 	public virtual void LoadSkillFields(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		PrimaryText = this.ReadValue<string>("mst_skill");
 		SetListText(this.ReadValue<string>("userItemDataList"));
 		SetSkillVariant(this.ReadValue<int>("type"));
@@ -298,7 +298,7 @@ public class ScreenRecord : SettingsReader
 
 	public virtual void LoadBannerFields(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		PrimaryText = this.ReadValue<string>("banner_image");
 		SetBannerText(this.ReadValue<string>("name"));
 		SetBannerVariant(this.ReadValue<int>("border_count"));
@@ -358,9 +358,9 @@ public class ScreenRecord : SettingsReader
 	/// This override keeps the base work and then reads the character message, voice file name,
 	/// face and form keys into the four fields in one pass.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		PrimaryText = this.ReadValue<string>("charaMessage");
 		SecondaryText = this.ReadValue<string>("charaVoiceFileName");
 		Variant = this.ReadValue<int>("face");

@@ -1,6 +1,6 @@
 /// <summary>
 /// Read-only view of the home-screen reply; every property has a private setter, so values change
-/// only through FAJPLCNAFAE.
+/// only through Bind.
 /// </summary>
 public class ScreenResponse : SettingsReader {
 	private System.Collections.Generic.List<ScreenRecord> areaList;
@@ -62,8 +62,8 @@ public class ScreenResponse : SettingsReader {
 	/// <summary>
 	/// Calls the base first so the source is loaded before any key is read here.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source) {
-		base.FAJPLCNAFAE(source);
+	public override void Bind(object source) {
+		base.Bind(source);
 		// Only eventMovieData and bgName are checked for presence; if either is absent its
 		// property keeps its earlier value (null on a fresh object) instead of being overwritten.
 		if (IsKeyPresent("eventMovieData")) {

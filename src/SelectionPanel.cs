@@ -5,8 +5,8 @@ public class SelectionPanel : QuestStage {
     /// <summary>
     /// Builds a single-wave stage from the same data: one unit, one wave, count fixed at one.
     /// </summary>
-    public override void FAJPLCNAFAE(object data) {
-        base.FAJPLCNAFAE(data);
+    public override void Bind(object data) {
+        base.Bind(data);
         BattleUnit unit = new BattleUnit(data);
         Waves = new System.Collections.Generic.List<BattleUnit>();
         Waves.Add(unit);

@@ -124,8 +124,8 @@ public class Server : MonoBehaviour {
             isFirst = false;
         }
         // With an empty table the result is only the "h" entry, without a leading separator.
-        result += (isFirst ? string.Empty : NumberFormatter.ParamSeparator) + "h" + NumberFormatter.KeyValueSeparator + NumberFormatter.CJMGPMOHCHE(values + hashSalt);
-        return NumberFormatter.LKMMHBKCADK(result);
+        result += (isFirst ? string.Empty : NumberFormatter.ParamSeparator) + "h" + NumberFormatter.KeyValueSeparator + NumberFormatter.ComputeRequestHash(values + hashSalt);
+        return NumberFormatter.EncodeParameters(result);
     }
 
     /// <summary>
@@ -143,7 +143,7 @@ public class Server : MonoBehaviour {
             values += entry.Value.ToString();
             isFirst = false;
         }
-        result += (isFirst ? string.Empty : "&") + "h" + "=" + NumberFormatter.CJMGPMOHCHE(values + hashSalt);
+        result += (isFirst ? string.Empty : "&") + "h" + "=" + NumberFormatter.ComputeRequestHash(values + hashSalt);
 
         return baseUrl + result;
     }
@@ -270,7 +270,7 @@ public class Server : MonoBehaviour {
                         foreach (DictionaryEntry entry in request.Parameters) {
                             values += entry.Value.ToString();
                         }
-                        form.AddField("h", NumberFormatter.CJMGPMOHCHE(values + formHashSalt));
+                        form.AddField("h", NumberFormatter.ComputeRequestHash(values + formHashSalt));
 
                         www = new WWW(request.Url, form);
                     } else {

@@ -208,9 +208,9 @@ public class ServerDataRecord : SettingsReader
 	/// identifiers into UserSession. Keys other than the four guarded by IsKeyPresent are read
 	/// unconditionally.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		userId = ReadValue<uint>("user_id");
 		playerId = ReadValue<uint>("player_id");
 		userNickname = ReadValue<string>("user_nickname");

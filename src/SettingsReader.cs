@@ -186,9 +186,9 @@ public class SettingsReader
                     }
                     else
                     {
-                        // With no factory, each entry gets a fresh T bound through FAJPLCNAFAE.
+                        // With no factory, each entry gets a fresh T bound through Bind.
                         item = Activator.CreateInstance<T>();
-                        item.FAJPLCNAFAE(obj);
+                        item.Bind(obj);
                     }
                 }
                 list.Add(item);
@@ -199,7 +199,7 @@ public class SettingsReader
 
     public SettingsReader(object source)
     {
-        this.FAJPLCNAFAE(source);
+        this.Bind(source);
     }
 
 	public object GetBackingObject()
@@ -265,7 +265,7 @@ public class SettingsReader
     /// The constructor and ReadObjectList call this setter, so an override here changes how every
     /// nested record is bound.
     /// </summary>
-    public virtual void FAJPLCNAFAE(object source)
+    public virtual void Bind(object source)
     {
         this.source = source;
         if (this.source == null)
@@ -497,7 +497,7 @@ public class SettingsReader
 	{
         if (this.IsKeyPresent(key))
         {
-            return ParamReader.IOOLOPOFLPG<T>(this.data, key, default(T));
+            return ParamReader.GetValue<T>(this.data, key, default(T));
         }
         return default(T);
 	}

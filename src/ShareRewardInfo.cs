@@ -49,9 +49,9 @@ public class ShareRewardInfo : SettingsReader
 		private set;
 	}
 
-	public override void FAJPLCNAFAE(object json)
+	public override void Bind(object json)
 	{
-		base.FAJPLCNAFAE(json);
+		base.Bind(json);
 		// The value is read as uint and cast through int, so a number outside 0 to 2 yields an
 		// enum value with no name instead of failing.
 		Status = (ShareRewardStatus)(int)ReadValue<uint>("sns_reward_type");

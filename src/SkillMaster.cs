@@ -57,7 +57,7 @@ public class SkillMaster : MasterTable<SkillMaster>
 			this.bvf = value;
 		}
 	}
-	protected override bool CGFLPJMLKNC(string json)
+	protected override bool ParseRows(string json)
 	{
 		// A null list here, from JSON that is not a top-level array, makes the Count read throw.
 		List<object> list = Json.Deserialize(json) as List<object>;
@@ -69,7 +69,7 @@ public class SkillMaster : MasterTable<SkillMaster>
 			SkillMaster skill = new SkillMaster(obj);
 			// Records are keyed by the SkillId as decimal text, so a lookup must pass the id
 			// through ToString as well. The Dictionary Add throws when two records share an id.
-			GINDJFDGICB.Add(skill.SkillId.ToString(), skill);
+			RowsById.Add(skill.SkillId.ToString(), skill);
 		}
 		return true;
 	}
@@ -97,19 +97,19 @@ public class SkillMaster : MasterTable<SkillMaster>
 	}
 	public SkillMaster(object data)
 	{
-		// FAJPLCNAFAE must run before the field reads, because the OHKLMINIGFA calls take no
+		// Bind must run before the field reads, because the ReadField calls take no
 		// record argument and read whatever it loaded.
-		this.FAJPLCNAFAE(data);
-		this.SkillId = MasterTable<SkillMaster>.OHKLMINIGFA<uint>("mst_skill_id");
-		this.Info = MasterTable<SkillMaster>.OHKLMINIGFA<string>("skill_info");
-		this.ConditionType = MasterTable<SkillMaster>.OHKLMINIGFA<int>("skill_condition_type");
-		this.EffectType = MasterTable<SkillMaster>.OHKLMINIGFA<int>("skill_effect_type");
-		this.Rate = MasterTable<SkillMaster>.OHKLMINIGFA<int>("skill_rate");
-		this.Condition1 = MasterTable<SkillMaster>.OHKLMINIGFA<int>("skill_condition1");
-		this.Condition2 = MasterTable<SkillMaster>.OHKLMINIGFA<int>("skill_condition2");
-		this.Effect1 = MasterTable<SkillMaster>.OHKLMINIGFA<int>("skill_effect1");
-		this.Effect2 = MasterTable<SkillMaster>.OHKLMINIGFA<int>("skill_effect2");
-		this.IconId = MasterTable<SkillMaster>.OHKLMINIGFA<uint>("skill_icon_id");
+		this.Bind(data);
+		this.SkillId = MasterTable<SkillMaster>.ReadField<uint>("mst_skill_id");
+		this.Info = MasterTable<SkillMaster>.ReadField<string>("skill_info");
+		this.ConditionType = MasterTable<SkillMaster>.ReadField<int>("skill_condition_type");
+		this.EffectType = MasterTable<SkillMaster>.ReadField<int>("skill_effect_type");
+		this.Rate = MasterTable<SkillMaster>.ReadField<int>("skill_rate");
+		this.Condition1 = MasterTable<SkillMaster>.ReadField<int>("skill_condition1");
+		this.Condition2 = MasterTable<SkillMaster>.ReadField<int>("skill_condition2");
+		this.Effect1 = MasterTable<SkillMaster>.ReadField<int>("skill_effect1");
+		this.Effect2 = MasterTable<SkillMaster>.ReadField<int>("skill_effect2");
+		this.IconId = MasterTable<SkillMaster>.ReadField<uint>("skill_icon_id");
 	}
 	public int ConditionType
 	{
@@ -125,7 +125,7 @@ public class SkillMaster : MasterTable<SkillMaster>
 	/// <summary>
 	/// Asset names resolve under the card folder, so an icon named "12" loads from "card/12".
 	/// </summary>
-	protected override string KEALOPIKNOJ(string name)
+	protected override string GetTablePath(string name)
 	{
 		return "card/" + name;
 	}

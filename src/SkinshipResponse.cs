@@ -56,9 +56,9 @@ public class SkinshipResponse : SettingsReader
 		private set;
 	}
 
-	public override void FAJPLCNAFAE(object json)
+	public override void Bind(object json)
 	{
-		base.FAJPLCNAFAE(json);
+		base.Bind(json);
 		// Everything after the base read comes from the nested "skinshipResult" object, not from
 		// the top level of the reply.
 		SettingsReader reader = new SettingsReader(ReadValue<object>("skinshipResult"));

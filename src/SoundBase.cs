@@ -73,16 +73,16 @@ public class SoundBase : MonoBehaviour
 
         // While paused by the app or by Pause(true), the timer does not advance, so a timed stop
         // resumes from the same ratio afterwards.
-        if (NumberFormatter.OLHKDDMDOHH(m_state, (uint)(PlaybackFlags.APPLICATION_PAUSE | PlaybackFlags.CALL_PAUSE)))
+        if (NumberFormatter.HasBits(m_state, (uint)(PlaybackFlags.APPLICATION_PAUSE | PlaybackFlags.CALL_PAUSE)))
         {
             return;
         }
 
         // A non-looping clip that ends by itself is treated as an immediate stop, so the state
         // returns to idle instead of staying in the playing state.
-        if (NumberFormatter.OLHKDDMDOHH(m_state, (uint)PlaybackFlags.CALL_PLAY) && !m_audio_source.isPlaying)
+        if (NumberFormatter.HasBits(m_state, (uint)PlaybackFlags.CALL_PLAY) && !m_audio_source.isPlaying)
         {
-            Stop(0f, NumberFormatter.OLHKDDMDOHH(m_state, (uint)PlaybackFlags.STOP_END_AUDIO_CLIP_NULL));
+            Stop(0f, NumberFormatter.HasBits(m_state, (uint)PlaybackFlags.STOP_END_AUDIO_CLIP_NULL));
             return;
         }
 
@@ -107,11 +107,11 @@ public class SoundBase : MonoBehaviour
     {
         if (pause)
         {
-            NumberFormatter.GKKBNHMEEDM(ref m_state, (uint)PlaybackFlags.APPLICATION_PAUSE);
+            NumberFormatter.SetBits(ref m_state, (uint)PlaybackFlags.APPLICATION_PAUSE);
         }
         else
         {
-            NumberFormatter.NJFCHKDJPEK(ref m_state, (uint)PlaybackFlags.APPLICATION_PAUSE);
+            NumberFormatter.ClearBits(ref m_state, (uint)PlaybackFlags.APPLICATION_PAUSE);
         }
     }
 
@@ -128,18 +128,18 @@ public class SoundBase : MonoBehaviour
     {
         // A stop without a prior play is ignored, so the stop flags are never set on an idle
         // component.
-        if (!NumberFormatter.OLHKDDMDOHH(m_state, (uint)PlaybackFlags.CALL_PLAY))
+        if (!NumberFormatter.HasBits(m_state, (uint)PlaybackFlags.CALL_PLAY))
             return;
 
 
-        NumberFormatter.GKKBNHMEEDM(ref m_state, (uint)PlaybackFlags.CALL_STOP);   // 중지 요청
-        NumberFormatter.NJFCHKDJPEK(ref m_state, (uint)PlaybackFlags.CALL_PLAY);   // 플레이 아님
-        if (bforce) NumberFormatter.GKKBNHMEEDM(ref m_state, (uint)PlaybackFlags.STOP_END_AUDIO_CLIP_NULL);  // 중지 후 오디오 클립 NULL
+        NumberFormatter.SetBits(ref m_state, (uint)PlaybackFlags.CALL_STOP);   // 중지 요청
+        NumberFormatter.ClearBits(ref m_state, (uint)PlaybackFlags.CALL_PLAY);   // 플레이 아님
+        if (bforce) NumberFormatter.SetBits(ref m_state, (uint)PlaybackFlags.STOP_END_AUDIO_CLIP_NULL);  // 중지 후 오디오 클립 NULL
 
         // A zero time, or a stop while paused, uses 1/1, giving a ratio of exactly 1 so
         // UpdateVolume stops at once. An otherwise timed stop waits for Update to bring the ratio
         // up to 1.
-        if (time <= 0 || NumberFormatter.OLHKDDMDOHH(m_state, (uint)PlaybackFlags.CALL_PAUSE))      //! 중지 예약
+        if (time <= 0 || NumberFormatter.HasBits(m_state, (uint)PlaybackFlags.CALL_PAUSE))      //! 중지 예약
         {
             fUpdateTime = 1.0f;
             fTweenTime = 1.0f;
@@ -164,11 +164,11 @@ public class SoundBase : MonoBehaviour
         if (force)
         {
             //! 일시중지 명령
-            NumberFormatter.GKKBNHMEEDM(ref m_state, (uint)PlaybackFlags.CALL_PAUSE);
+            NumberFormatter.SetBits(ref m_state, (uint)PlaybackFlags.CALL_PAUSE);
 
             // The source is only touched when a play or stop is in progress; a pause while idle
             // just records the flag, and a later Play will not start the source.
-            if (NumberFormatter.OLHKDDMDOHH(m_state, (uint)(PlaybackFlags.CALL_PLAY | PlaybackFlags.CALL_STOP)))
+            if (NumberFormatter.HasBits(m_state, (uint)(PlaybackFlags.CALL_PLAY | PlaybackFlags.CALL_STOP)))
             {
                 m_audio_source.Pause();
             }
@@ -176,9 +176,9 @@ public class SoundBase : MonoBehaviour
         else
         {
             //! 일시중지 해제 명령
-            NumberFormatter.NJFCHKDJPEK(ref m_state, (uint)PlaybackFlags.CALL_PAUSE);
+            NumberFormatter.ClearBits(ref m_state, (uint)PlaybackFlags.CALL_PAUSE);
 
-            if (NumberFormatter.OLHKDDMDOHH(m_state, (uint)(PlaybackFlags.CALL_PLAY | PlaybackFlags.CALL_STOP)))
+            if (NumberFormatter.HasBits(m_state, (uint)(PlaybackFlags.CALL_PLAY | PlaybackFlags.CALL_STOP)))
             {
                 // Runs before Play so that a stop that completed while paused takes effect first.
                 UpdateVolume();
@@ -246,11 +246,11 @@ public class SoundBase : MonoBehaviour
         if (m_audio_source == null || clip == null)
             return;
 
-        NumberFormatter.GKKBNHMEEDM(ref m_state, (uint)PlaybackFlags.CALL_PLAY);
-        NumberFormatter.NJFCHKDJPEK(ref m_state, (uint)PlaybackFlags.CALL_STOP);
+        NumberFormatter.SetBits(ref m_state, (uint)PlaybackFlags.CALL_PLAY);
+        NumberFormatter.ClearBits(ref m_state, (uint)PlaybackFlags.CALL_STOP);
 
         if (bforce)
-            NumberFormatter.GKKBNHMEEDM(ref m_state, (uint)PlaybackFlags.STOP_END_AUDIO_CLIP_NULL);
+            NumberFormatter.SetBits(ref m_state, (uint)PlaybackFlags.STOP_END_AUDIO_CLIP_NULL);
 
         // Both times are set to 1 so the ratio starts at 1. For a fade time of 3, the ratio begins
         // at 0 and reaches 1 after 3 s.
@@ -273,7 +273,7 @@ public class SoundBase : MonoBehaviour
         m_audio_source.clip = clip;
         m_audio_source.loop = Loop;
 
-        if (!NumberFormatter.OLHKDDMDOHH(m_state, (uint)PlaybackFlags.CALL_PAUSE))
+        if (!NumberFormatter.HasBits(m_state, (uint)PlaybackFlags.CALL_PAUSE))
             m_audio_source.Play();
     }
 
@@ -301,18 +301,18 @@ public class SoundBase : MonoBehaviour
             // stop waits until this reaches 1.
             float Percent = (fUpdateTime / fTweenTime);  //! 현재 진행비율 
 
-            if (Percent >= 1f && NumberFormatter.OLHKDDMDOHH(m_state, (uint)PlaybackFlags.CALL_STOP))
+            if (Percent >= 1f && NumberFormatter.HasBits(m_state, (uint)PlaybackFlags.CALL_STOP))
             {
                 m_audio_source.Stop();
 
-                if (NumberFormatter.OLHKDDMDOHH(m_state, (uint)PlaybackFlags.STOP_END_AUDIO_CLIP_NULL))
+                if (NumberFormatter.HasBits(m_state, (uint)PlaybackFlags.STOP_END_AUDIO_CLIP_NULL))
                 {
                     m_audio_source.clip = null;
                 }
 
                 // Both bits are cleared together so that a later stop without bforce does not also
                 // clear the clip.
-                NumberFormatter.NJFCHKDJPEK(ref m_state, (uint)(PlaybackFlags.CALL_STOP | PlaybackFlags.STOP_END_AUDIO_CLIP_NULL));
+                NumberFormatter.ClearBits(ref m_state, (uint)(PlaybackFlags.CALL_STOP | PlaybackFlags.STOP_END_AUDIO_CLIP_NULL));
             }
         }
     }

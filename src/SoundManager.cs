@@ -52,9 +52,9 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     private static bool File_exists(string path) {
         // All three files are required. If only some of them were downloaded, the built-in set is
         // used.
-        return FileUtility.ODBCJBMOJPM(Path.Combine(path, "ElnotecToitu.acf"))
-        &&    FileUtility.ODBCJBMOJPM(Path.Combine(path, "ElnotecToitu.awb"))
-        &&    FileUtility.ODBCJBMOJPM(Path.Combine(path, "ElnotecToitu.acb"));
+        return FileUtility.FileExists(Path.Combine(path, "ElnotecToitu.acf"))
+        &&    FileUtility.FileExists(Path.Combine(path, "ElnotecToitu.awb"))
+        &&    FileUtility.FileExists(Path.Combine(path, "ElnotecToitu.acb"));
     }
 
     public enum VoiceCategory
@@ -342,7 +342,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 	// サーバーからDLしたサウンドを優先
 	string path = Path.Combine(NumberFormatter.GetDownloadDirectory(), "sound");
 	// DLした音声がなければデフォルトの音声を流す
-	if( !FileUtility.ODBCJBMOJPM(Path.Combine(path, filename + ".acb")) ) {
+	if( !FileUtility.FileExists(Path.Combine(path, filename + ".acb")) ) {
 		filename = "ElnotecAV_00";
 		path = "sound";
 	}

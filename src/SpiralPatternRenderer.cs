@@ -16,12 +16,12 @@ internal class SpiralPatternRenderer : PatternRendererBase
 		for (int i = 0; i < 12; i++)
 		{
 			Vector3 v = Offset;
-			v.x += Mathf.Cos(AngleMath.JNPJBLKGIAP(num)) * Radius;
-			v.y += Mathf.Sin(AngleMath.JNPJBLKGIAP(num)) * Radius;
+			v.x += Mathf.Cos(AngleMath.DegreesToRadians(num)) * Radius;
+			v.y += Mathf.Sin(AngleMath.DegreesToRadians(num)) * Radius;
 			Vector3 to = Offset;
 			num += num2;
-			to.x += Mathf.Cos(AngleMath.JNPJBLKGIAP(num)) * Radius;
-			to.y += Mathf.Sin(AngleMath.JNPJBLKGIAP(num)) * Radius;
+			to.x += Mathf.Cos(AngleMath.DegreesToRadians(num)) * Radius;
+			to.y += Mathf.Sin(AngleMath.DegreesToRadians(num)) * Radius;
 			// Order centre, next, previous sets each triangle's winding; swapping two vertices
 			// flips its facing.
 			GL.Vertex(Offset);

@@ -27,19 +27,19 @@ public class Splash : MonoBehaviour
         bool isLoaded = false;
         // Each step starts only after the previous callback has fired, and the result is ignored,
         // so a step that never calls back stalls the splash forever.
-        UserSession.DNKOAIICFOL((result) => { isLoaded = true; });
+        UserSession.LoadMainSave((result) => { isLoaded = true; });
         yield return new WaitUntil(() => isLoaded == true);
 
         bool isReady = false;
-        UserSession.KENDKCHPNGM((result) => { isReady = true; });
+        UserSession.LoadUserFile((result) => { isReady = true; });
         yield return new WaitUntil(() => isReady == true);
 
         bool isConfigured = false;
-        UserSession.EODDHBIKGKP((result) => { isConfigured = true; });
+        UserSession.LoadDataConnectFile((result) => { isConfigured = true; });
         yield return new WaitUntil(() => isConfigured == true);
 
         bool isPrepared = false;
-        UserSession.AGJGCHIKAIJ((result) => { isPrepared = true; });
+        UserSession.LoadTokenFile((result) => { isPrepared = true; });
         yield return new WaitUntil(() => isPrepared == true);
 
         // 必要データの読み込み

@@ -5,7 +5,7 @@ using UnityEngine.Events;
 
 /// <summary>
 /// Read-only record of one still image entry, filled from a key-value source; every setter is
-/// private, so only FAJPLCNAFAE and the base constructor path change it.
+/// private, so only Bind and the base constructor path change it.
 /// </summary>
 public class StillData : SettingsReader
 {
@@ -216,9 +216,9 @@ public class StillData : SettingsReader
     /// <summary>
     /// The base call runs first so the reader is ready before any ReadValue call below.
     /// </summary>
-    public override void FAJPLCNAFAE(object IKBIJCEGAAI)
+    public override void Bind(object IKBIJCEGAAI)
     {
-        base.FAJPLCNAFAE(IKBIJCEGAAI);
+        base.Bind(IKBIJCEGAAI);
         StillId = this.ReadValue<uint>("mst_still_id");
         FileName = this.ReadValue<string>("still_file_name");
         Title = this.ReadValue<string>("still_title");

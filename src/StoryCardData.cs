@@ -1,6 +1,6 @@
 /// <summary>
 /// Read-only story card entry; every property has a private setter, so values change only when
-/// FAJPLCNAFAE reloads them from a source record.
+/// Bind reloads them from a source record.
 /// </summary>
 public class StoryCardData : SettingsReader
 {
@@ -25,7 +25,7 @@ public class StoryCardData : SettingsReader
 	/// </summary>
 	public StoryCardData( object source ) : base( source )
 	{
-		FAJPLCNAFAE( source );
+		Bind( source );
 	}
 	#endregion
 
@@ -173,11 +173,11 @@ public class StoryCardData : SettingsReader
 	#endregion
 
 	#region Methods: Loading
-	public override void FAJPLCNAFAE( object source )
+	public override void Bind( object source )
 	{
 		// The base call must run first, because the ReadValue and IsHidden calls below read from
 		// the state it loads from source.
-		base.FAJPLCNAFAE( source );
+		base.Bind( source );
 		StoryId = this.ReadValue<uint>( "mst_card_story_id" );
 		Name = this.ReadValue<string>( "card_story_name" );
 		// IsOpen and IsNew both come from IsHidden on their flag keys, so changing what IsHidden

@@ -5,7 +5,7 @@ using MiniJSON;
 
 public class StoryChapter : MasterTable<StoryChapter>
 {
-    protected override bool CGFLPJMLKNC(string json)
+    protected override bool ParseRows(string json)
     {
         var dictList = Json.Deserialize(json) as List<object>;
         // A JSON payload whose top level is not an array makes dictList null, and Count then
@@ -18,13 +18,13 @@ public class StoryChapter : MasterTable<StoryChapter>
             var data = new StoryChapter(tmp);
             // Records are keyed by the main story id as a string. A duplicate id makes Add throw
             // and stops the load partway.
-            GINDJFDGICB.Add(data.MainStoryId.ToString(), data);
+            RowsById.Add(data.MainStoryId.ToString(), data);
         }
 
         return true;
     }
 
-    protected override string KEALOPIKNOJ(string fileName)
+    protected override string GetTablePath(string fileName)
     {
         // Story assets for this table are resolved under the "story" folder, for example
         // "story/chapter01".
@@ -66,21 +66,21 @@ public class StoryChapter : MasterTable<StoryChapter>
     public StoryChapter(Dictionary<string, object> record)
     {
         // This must run before the reads below, since each one reads a key from this record.
-        FAJPLCNAFAE(record);
+        Bind(record);
         // Keys are the JSON column names of the master data, so renaming one on either side breaks
         // loading that field.
-        this.MainStoryId = OHKLMINIGFA<uint>("mst_main_story_id");
-        this.UnionId = OHKLMINIGFA<uint>("mst_union_id");
-        this.ChapterId = OHKLMINIGFA<uint>("chapter_id");
-        this.ChapterTitle = OHKLMINIGFA<string>("chapter_title");
-        this.StoryId = OHKLMINIGFA<uint>("story_id");
-        this.StoryTitle = OHKLMINIGFA<string>("story_title");
-        this.OpenKeyCount = OHKLMINIGFA<int>("open_key_count");
-        this.OpenStoneCount = OHKLMINIGFA<int>("open_stone_count");
-        this.StoryScriptName = OHKLMINIGFA<string>("story_script_name");
-        this.ChapterDesc = OHKLMINIGFA<string>("chapter_desc");
-        this.ChapterBackgroundImage = OHKLMINIGFA<string>("chapter_background_image");
-        this.ChapterListImage = OHKLMINIGFA<string>("chapter_list_image");
+        this.MainStoryId = ReadField<uint>("mst_main_story_id");
+        this.UnionId = ReadField<uint>("mst_union_id");
+        this.ChapterId = ReadField<uint>("chapter_id");
+        this.ChapterTitle = ReadField<string>("chapter_title");
+        this.StoryId = ReadField<uint>("story_id");
+        this.StoryTitle = ReadField<string>("story_title");
+        this.OpenKeyCount = ReadField<int>("open_key_count");
+        this.OpenStoneCount = ReadField<int>("open_stone_count");
+        this.StoryScriptName = ReadField<string>("story_script_name");
+        this.ChapterDesc = ReadField<string>("chapter_desc");
+        this.ChapterBackgroundImage = ReadField<string>("chapter_background_image");
+        this.ChapterListImage = ReadField<string>("chapter_list_image");
     }
 
     public uint MainStoryId
@@ -246,8 +246,8 @@ public class StoryChapter : MasterTable<StoryChapter>
     {
         // An unloaded or empty table returns null instead of an empty list, so callers must check
         // for null.
-        if (MasterTable<StoryChapter>.OENLOOLKOLA.GINDJFDGICB == null ||
-            MasterTable<StoryChapter>.OENLOOLKOLA.GINDJFDGICB.Count <= 0)
+        if (MasterTable<StoryChapter>.Table.RowsById == null ||
+            MasterTable<StoryChapter>.Table.RowsById.Count <= 0)
         {
             Debug.LogError("メインストーリーマスタは読み込まれていない");
             return null;
@@ -255,7 +255,7 @@ public class StoryChapter : MasterTable<StoryChapter>
 
         // The records are copied into a list because the loop below indexes them by position. Each
         // outer step rescans the whole list, so the cost grows with chapters times records.
-        var datas = new List<StoryChapter>(MasterTable<StoryChapter>.OENLOOLKOLA.GINDJFDGICB.Values);
+        var datas = new List<StoryChapter>(MasterTable<StoryChapter>.Table.RowsById.Values);
         var tmp = new List<StoryChapter>();
 
         // Scans chapter ids upward from 0 and stops at the first id with no match for this group,

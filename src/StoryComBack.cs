@@ -116,10 +116,10 @@ public class StoryComBack : StoryComBase
 	{
 		m_callback = _callback;
 
-		var name = ParamReader.DNEIPADMFPB<string>(_param, "name", string.Empty);
-		var effect = ParamReader.DNEIPADMFPB<string>(_param, "effect", string.Empty);
-		var ep = ParamReader.DNEIPADMFPB<float>(_param, "effect_param", 0f);
-		var col = ParamReader.DNEIPADMFPB<Color>(_param, "color", Color.white);
+		var name = ParamReader.GetValue<string>(_param, "name", string.Empty);
+		var effect = ParamReader.GetValue<string>(_param, "effect", string.Empty);
+		var ep = ParamReader.GetValue<float>(_param, "effect_param", 0f);
+		var col = ParamReader.GetValue<Color>(_param, "color", Color.white);
 
 		if ((string.Empty != name) && (false == m_bg.ContainsKey(name)))
 		{

@@ -54,7 +54,7 @@ public class StoryComChara : StoryComBase
 		{
 			isReady = false;
 			// The emotion id is used directly as the sprite handle. Duplicate ids load only once.
-			EmotionKind emotionType = (EmotionKind)ParamReader.DNEIPADMFPB<int>(_emotion.Parameters, "name", 0);
+			EmotionKind emotionType = (EmotionKind)ParamReader.GetValue<int>(_emotion.Parameters, "name", 0);
 			if (!m_EmotionDic.ContainsKey(emotionType))
 			{
 				StartCoroutine(SpriteLoader.LoadSpriteByHandle((uint)emotionType, delegate(ulong h, ResourceHandle k, Sprite i)
@@ -121,7 +121,7 @@ public class StoryComChara : StoryComBase
 		{
 			if (m_CharaList[i].Chara_Name() == value)
 			{
-				m_CharaList[i].SetForm(ParamReader.DNEIPADMFPB<int>(_param, "form", 0), false);
+				m_CharaList[i].SetForm(ParamReader.GetValue<int>(_param, "form", 0), false);
 			}
 		}
 	}
@@ -133,7 +133,7 @@ public class StoryComChara : StoryComBase
 		{
 			if (m_CharaList[i].Chara_Name() == value)
 			{
-				m_CharaList[i].SetFace(ParamReader.DNEIPADMFPB<int>(_param, "face", 0));
+				m_CharaList[i].SetFace(ParamReader.GetValue<int>(_param, "face", 0));
 			}
 		}
 	}
@@ -348,7 +348,7 @@ public class StoryComChara : StoryComBase
 		{
 			m_EmotionDic = new Dictionary<EmotionKind, Sprite>();
 		}
-		EmotionKind kind = (EmotionKind)ParamReader.DNEIPADMFPB<int>(_param, "name", 0);
+		EmotionKind kind = (EmotionKind)ParamReader.GetValue<int>(_param, "name", 0);
 		if (m_EmotionDic.ContainsKey(kind))
 		{
 			return false;
@@ -362,8 +362,8 @@ public class StoryComChara : StoryComBase
 	/// </summary>
 	public void VoiceLoad(Dictionary<string, object> _param)
 	{
-		string chara = ParamReader.DNEIPADMFPB<string>(_param, "chara", string.Empty);
-		string cv = ParamReader.DNEIPADMFPB<string>(_param, "cv", string.Empty);
+		string chara = ParamReader.GetValue<string>(_param, "chara", string.Empty);
+		string cv = ParamReader.GetValue<string>(_param, "cv", string.Empty);
 		if (!string.IsNullOrEmpty(chara) && !string.IsNullOrEmpty(cv))
 		{
 			m_VoiceCV[chara] = cv;

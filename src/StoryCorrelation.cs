@@ -24,7 +24,7 @@ public class StoryCorrelation : MasterTable<StoryCorrelation>
 	{
 		List<StoryCorrelation> list = new List<StoryCorrelation>();
 		// The table's values are copied first, so matches are taken from a snapshot.
-		List<StoryCorrelation> list2 = new List<StoryCorrelation>(MasterTable<StoryCorrelation>.OENLOOLKOLA.GINDJFDGICB.Values);
+		List<StoryCorrelation> list2 = new List<StoryCorrelation>(MasterTable<StoryCorrelation>.Table.RowsById.Values);
 		checked
 		{
 			for (int i = 0; i < list2.Count; i++)
@@ -46,7 +46,7 @@ public class StoryCorrelation : MasterTable<StoryCorrelation>
 		}
 	}
 
-	protected override bool CGFLPJMLKNC(string json)
+	protected override bool ParseRows(string json)
 	{
 		// The JSON must be a top-level array, or list is null and the loop throws.
 		List<object> list = Json.Deserialize(json) as List<object>;
@@ -57,7 +57,7 @@ public class StoryCorrelation : MasterTable<StoryCorrelation>
 				object row = list[i];
 				StoryCorrelation value = new StoryCorrelation(row);
 				// Rows are keyed by the id as a string, and Add throws if two rows share one.
-				GINDJFDGICB.Add(value.CorrelationId.ToString(), value);
+				RowsById.Add(value.CorrelationId.ToString(), value);
 			}
 			return true;
 		}
@@ -122,7 +122,7 @@ public class StoryCorrelation : MasterTable<StoryCorrelation>
 		return checked(left.Sort - right.Sort);
 	}
 
-	protected override string KEALOPIKNOJ(string name)
+	protected override string GetTablePath(string name)
 	{
 		return "story/mst_correlation";
 	}
@@ -132,17 +132,17 @@ public class StoryCorrelation : MasterTable<StoryCorrelation>
 	/// </summary>
 	public StoryCorrelation(object data)
 	{
-		FAJPLCNAFAE(data);
-		CorrelationId = OHKLMINIGFA<uint>("mst_correlation_id");
-		CharaId = OHKLMINIGFA<uint>("mst_chara_id");
-		Sort = OHKLMINIGFA<int>("sort");
-		CorrelationCharaId = OHKLMINIGFA<uint>("correlation_chara_id");
+		Bind(data);
+		CorrelationId = ReadField<uint>("mst_correlation_id");
+		CharaId = ReadField<uint>("mst_chara_id");
+		Sort = ReadField<int>("sort");
+		CorrelationCharaId = ReadField<uint>("correlation_chara_id");
 	}
 
 	public static List<StoryCorrelation> FindByCharaIdPropertyTail(uint charaId)
 	{
 		List<StoryCorrelation> list = new List<StoryCorrelation>();
-		List<StoryCorrelation> list2 = new List<StoryCorrelation>(MasterTable<StoryCorrelation>.OENLOOLKOLA.GINDJFDGICB.Values);
+		List<StoryCorrelation> list2 = new List<StoryCorrelation>(MasterTable<StoryCorrelation>.Table.RowsById.Values);
 		checked
 		{
 			for (int i = 0; i < list2.Count; i++)

@@ -13,10 +13,10 @@ public class StoryEventRecord : SettingsReader
   public DateTime EndTime { get; private set; }
   public bool IsNew { get; private set; }
 
-  public override void FAJPLCNAFAE(object source)
+  public override void Bind(object source)
   {
     // The base class runs first so ReadValue reads from the source it was given.
-    base.FAJPLCNAFAE(source);
+    base.Bind(source);
 
     this.EventStoryId = this.ReadValue<uint>("mst_event_story_id");
     this.Description = this.ReadValue<string>("event_desc");

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using MiniJSON;
 /// <summary>
-/// One row of story master data, keyed in the shared lookup GINDJFDGICB by EventStoryId as a
+/// One row of story master data, keyed in the shared lookup RowsById by EventStoryId as a
 /// decimal string.
 /// </summary>
 public class StoryMasterRecord : MasterTable<StoryMasterRecord> {
@@ -24,28 +24,28 @@ public class StoryMasterRecord : MasterTable<StoryMasterRecord> {
 
 	public StoryMasterRecord(object json)
 	{
-		// FAJPLCNAFAE must run first; the OHKLMINIGFA reads below come after it.
-		FAJPLCNAFAE(json);
+		// Bind must run first; the ReadField reads below come after it.
+		Bind(json);
 		// The lists are created before the reads so a record never exposes null lists.
 		AppearArmys = new List<string>();
 		AppearPersons = new List<string>();
 
-		EventStoryId= (uint)OHKLMINIGFA<uint>("mst_event_story_id");
-		StoryTypeId=(int) OHKLMINIGFA<int>("mst_story_type_id");
-		EventId= (uint)OHKLMINIGFA<uint>("event_id");
-		EventName = OHKLMINIGFA<string>("event_name");
-		SceneId= (uint)OHKLMINIGFA<uint>("scene_id");
-		StoryTitle = OHKLMINIGFA<string>("story_title");
-		StartFlag = OHKLMINIGFA<bool>("start_flag");
-		EndFlag = OHKLMINIGFA<bool>("end_flag");
+		EventStoryId= (uint)ReadField<uint>("mst_event_story_id");
+		StoryTypeId=(int) ReadField<int>("mst_story_type_id");
+		EventId= (uint)ReadField<uint>("event_id");
+		EventName = ReadField<string>("event_name");
+		SceneId= (uint)ReadField<uint>("scene_id");
+		StoryTitle = ReadField<string>("story_title");
+		StartFlag = ReadField<bool>("start_flag");
+		EndFlag = ReadField<bool>("end_flag");
 		// Split(',') always yields at least one element, so an empty column gives a list holding
 		// one empty string, not an empty list. Spaces around commas are kept in the names.
-		AppearArmys.AddRange(OHKLMINIGFA<string>("Appear_armys").Split(','));
-		AppearPersons.AddRange(OHKLMINIGFA<string>("Appear_persons").Split(','));
-		StoryScriptName	= OHKLMINIGFA<string>("story_script_name");
+		AppearArmys.AddRange(ReadField<string>("Appear_armys").Split(','));
+		AppearPersons.AddRange(ReadField<string>("Appear_persons").Split(','));
+		StoryScriptName	= ReadField<string>("story_script_name");
 	}
 	
-	protected override bool CGFLPJMLKNC(string FCJHKPMMEMB)
+	protected override bool ParseRows(string FCJHKPMMEMB)
 	{
 		// Json.Deserialize returns null on malformed text; the cast then succeeds with null and
 		// json.Count throws. A top-level JSON object instead of an array makes the cast throw.
@@ -57,7 +57,7 @@ public class StoryMasterRecord : MasterTable<StoryMasterRecord> {
 			var obj = new StoryMasterRecord(record);
 			// Dictionary.Add throws on a repeated EventStoryId, so two rows with the same
 			// mst_event_story_id stop the load partway, with earlier rows already added.
-			GINDJFDGICB.Add(obj.EventStoryId.ToString(), obj);
+			RowsById.Add(obj.EventStoryId.ToString(), obj);
 		}
 		
 		return true;
@@ -71,7 +71,7 @@ public class StoryMasterRecord : MasterTable<StoryMasterRecord> {
 		{
 			object record = json[i];
 			var obj = new StoryMasterRecord(record);
-			GINDJFDGICB.Add(obj.EventStoryId.ToString(), obj);
+			RowsById.Add(obj.EventStoryId.ToString(), obj);
 		}
 		
 		// Returns false even after every row is added, unlike the other loaders, which return
@@ -89,7 +89,7 @@ public class StoryMasterRecord : MasterTable<StoryMasterRecord> {
 		{
 			object record = json[i];
 			var obj = new StoryMasterRecord(record);
-			GINDJFDGICB.Add(obj.ReadEventStoryId().ToString(), obj);
+			RowsById.Add(obj.ReadEventStoryId().ToString(), obj);
 		}
 		
 		return true;
@@ -103,12 +103,12 @@ public class StoryMasterRecord : MasterTable<StoryMasterRecord> {
 		{
 			object record = json[i];
 			var obj = new StoryMasterRecord(record);
-			GINDJFDGICB.Add(obj.ReadEventStoryId().ToString(), obj);
+			RowsById.Add(obj.ReadEventStoryId().ToString(), obj);
 		}
 		
 		return true;
 	}
-	protected override string KEALOPIKNOJ(string OMBIPHBFINP)
+	protected override string GetTablePath(string OMBIPHBFINP)
 	{
 		// "abc" gives "story/abc"; no separator or extension is added.
 		return "story/" + OMBIPHBFINP;

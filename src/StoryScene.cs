@@ -75,13 +75,13 @@ public class StoryScene : BaseScene
 		// Each value is taken from hash, with the static Hash's value as the fallback and the
 		// literal as the last default. An empty story name or a zero id is passed straight to the
 		// scenario.
-		story_Name = ParamReader.DNEIPADMFPB<string>(hash, KEY_STORYNAME, ParamReader.DNEIPADMFPB<string>(Hash, KEY_STORYNAME, string.Empty));
-		m_BackManu = ParamReader.DNEIPADMFPB<SceneId>(hash, KEY_BACKMENU, ParamReader.DNEIPADMFPB<SceneId>(Hash, KEY_BACKMENU, SceneId.MainMenu));
-		m_Reward = ParamReader.DNEIPADMFPB<List<GameDataRecord>>(hash, KEY_FIRSTREWARD, ParamReader.DNEIPADMFPB<List<GameDataRecord>>(Hash, KEY_FIRSTREWARD, null));
-		m_BackData = ParamReader.DNEIPADMFPB<Dictionary<string, object>>(hash, KEY_BACKDATA, ParamReader.DNEIPADMFPB<Dictionary<string, object>>(Hash, KEY_BACKDATA, null));
-		StoryType type = ParamReader.DNEIPADMFPB<StoryType>(hash, KEY_TYPE, ParamReader.DNEIPADMFPB<StoryType>(Hash, KEY_TYPE, StoryType.OTHER));
-		uint storyId = ParamReader.DNEIPADMFPB<uint>(hash, KEY_STORYID, ParamReader.DNEIPADMFPB<uint>(Hash, KEY_STORYID, 0u));
-		uint chId = ParamReader.DNEIPADMFPB<uint>(hash, KEY_VOICEID, ParamReader.DNEIPADMFPB<uint>(Hash, KEY_VOICEID, 0u));
+		story_Name = ParamReader.GetValue<string>(hash, KEY_STORYNAME, ParamReader.GetValue<string>(Hash, KEY_STORYNAME, string.Empty));
+		m_BackManu = ParamReader.GetValue<SceneId>(hash, KEY_BACKMENU, ParamReader.GetValue<SceneId>(Hash, KEY_BACKMENU, SceneId.MainMenu));
+		m_Reward = ParamReader.GetValue<List<GameDataRecord>>(hash, KEY_FIRSTREWARD, ParamReader.GetValue<List<GameDataRecord>>(Hash, KEY_FIRSTREWARD, null));
+		m_BackData = ParamReader.GetValue<Dictionary<string, object>>(hash, KEY_BACKDATA, ParamReader.GetValue<Dictionary<string, object>>(Hash, KEY_BACKDATA, null));
+		StoryType type = ParamReader.GetValue<StoryType>(hash, KEY_TYPE, ParamReader.GetValue<StoryType>(Hash, KEY_TYPE, StoryType.OTHER));
+		uint storyId = ParamReader.GetValue<uint>(hash, KEY_STORYID, ParamReader.GetValue<uint>(Hash, KEY_STORYID, 0u));
+		uint chId = ParamReader.GetValue<uint>(hash, KEY_VOICEID, ParamReader.GetValue<uint>(Hash, KEY_VOICEID, 0u));
 
 		m_Scenario.Init(story_Name, StoryEnd, type, storyId, chId);
 

@@ -28,11 +28,11 @@ public class StorySound : StoryComBase
     //SE
     public void PlaySE(Dictionary<string, object> _param, System.Action _endCall)
     {
-        uint id = ParamReader.DNEIPADMFPB<uint>(_param, KEY_STORAGE, (uint)0);
-        bool loop = ParamReader.DNEIPADMFPB<bool>(_param, KEY_LOOP, false);
-        float startTime = ParamReader.DNEIPADMFPB<float>(_param, KEY_STARTTIME, (float)0);
-        float loopTime = ParamReader.DNEIPADMFPB<float>(_param, KEY_LOOPTIME, (float)0);
-        bool wait = ParamReader.DNEIPADMFPB<bool>(_param, KEY_WAIT, false);
+        uint id = ParamReader.GetValue<uint>(_param, KEY_STORAGE, (uint)0);
+        bool loop = ParamReader.GetValue<bool>(_param, KEY_LOOP, false);
+        float startTime = ParamReader.GetValue<float>(_param, KEY_STARTTIME, (float)0);
+        float loopTime = ParamReader.GetValue<float>(_param, KEY_LOOPTIME, (float)0);
+        bool wait = ParamReader.GetValue<bool>(_param, KEY_WAIT, false);
 
         // An id of zero plays nothing and never calls the end callback.
         if (id == 0)
@@ -86,7 +86,7 @@ public class StorySound : StoryComBase
     //SE停止
     public void StopSE(Dictionary<string, object> _param)
     {
-        uint id = ParamReader.DNEIPADMFPB<uint>(_param, KEY_STORAGE, (uint)0);
+        uint id = ParamReader.GetValue<uint>(_param, KEY_STORAGE, (uint)0);
 
         // Id zero stops every effect with a 2 second fade instead of one group.
         if (id == 0)
@@ -102,7 +102,7 @@ public class StorySound : StoryComBase
     //BGM
     public void PlayBGM(Dictionary<string, object> _param)
     {
-        uint id = ParamReader.DNEIPADMFPB<uint>(_param, KEY_STORAGE, (uint)0);
+        uint id = ParamReader.GetValue<uint>(_param, KEY_STORAGE, (uint)0);
 
         if (id == 0)
         {

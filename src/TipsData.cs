@@ -126,34 +126,34 @@ public class TipsData : MasterTable<TipsData>
 
 	public TipsData(object data)
 	{
-		FAJPLCNAFAE(data);
-		TipsId = OHKLMINIGFA<uint>("mst_dl_txt_id");
-		JPLJLOKKPDG = OHKLMINIGFA<int>("dl_txt_type");
-		LLHMHEEPNAB = OHKLMINIGFA<uint>("mst_chara_id");
-		JNKKBJBMGON = OHKLMINIGFA<uint>("mst_union_id");
-		HGHIFECOFEB = OHKLMINIGFA<string>("chara_name");
-		ONIFBAAGLPF = OHKLMINIGFA<string>("title");
-		LIGHCIMJPMO = OHKLMINIGFA<string>("cv");
-		EBHDPECPFIK = OHKLMINIGFA<string>("illustrator");
-		CKPJHMIOFGM = OHKLMINIGFA<string>("age");
-		DMPHHNLMOOH = OHKLMINIGFA<string>("height");
-		JEJMKIHAENF = OHKLMINIGFA<string>("favorite_food");
-		POBKOPLMGNJ = OHKLMINIGFA<string>("introduction");
-		BFKMCJOEADH = OHKLMINIGFA<string>("text");
+		Bind(data);
+		TipsId = ReadField<uint>("mst_dl_txt_id");
+		JPLJLOKKPDG = ReadField<int>("dl_txt_type");
+		LLHMHEEPNAB = ReadField<uint>("mst_chara_id");
+		JNKKBJBMGON = ReadField<uint>("mst_union_id");
+		HGHIFECOFEB = ReadField<string>("chara_name");
+		ONIFBAAGLPF = ReadField<string>("title");
+		LIGHCIMJPMO = ReadField<string>("cv");
+		EBHDPECPFIK = ReadField<string>("illustrator");
+		CKPJHMIOFGM = ReadField<string>("age");
+		DMPHHNLMOOH = ReadField<string>("height");
+		JEJMKIHAENF = ReadField<string>("favorite_food");
+		POBKOPLMGNJ = ReadField<string>("introduction");
+		BFKMCJOEADH = ReadField<string>("text");
 	}
 
 	public TipsData()
 	{
 	}
 
-	protected override bool CGFLPJMLKNC(string json)
+	protected override bool ParseRows(string json)
 	{
 		// The JSON must be a top-level array of records.
 		List<object> list = Json.Deserialize(json) as List<object>;
 		for (int i = 0; i < list.Count; i++)
 		{
 			TipsData entity = new TipsData(list[i]);
-			GINDJFDGICB.Add(entity.TipsId.ToString(), entity);
+			RowsById.Add(entity.TipsId.ToString(), entity);
 		}
 		return true;
 	}
@@ -164,7 +164,7 @@ public class TipsData : MasterTable<TipsData>
 	public static List<TipsData> PAGOPAJBNNL(int type, bool ascending)
 	{
 		List<TipsData> list = new List<TipsData>();
-		foreach (TipsData data in OENLOOLKOLA.GINDJFDGICB.Values)
+		foreach (TipsData data in Table.RowsById.Values)
 		{
 			if (data.JPLJLOKKPDG == type)
 			{

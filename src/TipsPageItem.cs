@@ -83,7 +83,7 @@ public class TipsPageItem : MonoBehaviour
 		if ((UnityEngine.Object)m_FamilyCrest != (UnityEngine.Object)null)
 		{
 			UserSession.INOIEGGHDAH(m_CrestAtlas, m_FamilyCrest, data.JNKKBJBMGON, true);
-			CollectionUtil.CGNPPIEEEFM(m_FamilyCrest, 0.5f);
+			CollectionUtil.SetAlpha(m_FamilyCrest, 0.5f);
 		}
 	}
 

@@ -130,7 +130,7 @@ public class TitleMenu : BaseMenu
         var soundPath = Path.Combine( NumberFormatter.GetDownloadDirectory(), "sound" );
         // Only the first voice file is checked; its presence decides both the install here and
         // whether PlayTitleVoice plays a voice or a sound effect.
-        m_isVoiceFileExist = FileUtility.ODBCJBMOJPM( Path.Combine( soundPath, "ElnotecMV_00.acb" ) );
+        m_isVoiceFileExist = FileUtility.FileExists( Path.Combine( soundPath, "ElnotecMV_00.acb" ) );
         if( m_isVoiceFileExist )
         {
             // Any installed story voice is removed first so that only the title voice set is
@@ -140,7 +140,7 @@ public class TitleMenu : BaseMenu
 
             // ランダムボイス
             m_voiceName = GameConfig.StartupSceneId;
-            CharacterMaster[] charas = MasterTable<CharacterMaster>.MKAGBBKBKHC();
+            CharacterMaster[] charas = MasterTable<CharacterMaster>.GetArray();
             if( charas != null )
             {
                 // Range with int arguments excludes the upper bound, so index stays within 0 to
@@ -148,7 +148,7 @@ public class TitleMenu : BaseMenu
                 var index = UnityEngine.Random.Range( 0, charas.Length );
                 var charaId = charas[index].CharaId;
 
-                CharaMessage[] messages = MasterTable<CharaMessage>.MKAGBBKBKHC();
+                CharaMessage[] messages = MasterTable<CharaMessage>.GetArray();
                 if( messages != null )
                 {
                     for( int lcl = 0; lcl < messages.Length; lcl++ )
@@ -195,7 +195,7 @@ public class TitleMenu : BaseMenu
         {
             // Polled once per frame until the title state reports done for the 0.4 second
             // duration.
-            isEnd = UserSession.IBIBJPEIHHO( m_TitleAnim, m_TranslationAnim, PERFORMANCE_ANIME_DURATION );
+            isEnd = UserSession.CheckAnimExit( m_TitleAnim, m_TranslationAnim, PERFORMANCE_ANIME_DURATION );
             yield return null;
         }
 
@@ -242,7 +242,7 @@ public class TitleMenu : BaseMenu
         completed = false;
         store.SavePrefix( ( _ ) => { completed = true; } );
         yield return new WaitUntil( () => completed == true );
-        yield return UserSession.CPJAEJIABFL( store, onComplete );
+        yield return UserSession.SaveConnectFiles( store, onComplete );
     }
 
     /// <summary>
@@ -252,7 +252,7 @@ public class TitleMenu : BaseMenu
     {
         bool completed = false;
         // Login starts only after this call reports back, whatever its result.
-        UserSession.DNKOAIICFOL( ( _ ) => { completed = true; } );
+        UserSession.LoadMainSave( ( _ ) => { completed = true; } );
         yield return new WaitUntil( () => completed == true );
         DownloadManager.StartLoginFlow();
     }
@@ -266,13 +266,13 @@ public class TitleMenu : BaseMenu
         ScreenManager.FadeEnabled = true;
 
         // A saved key goes straight to login and blocks touches. Otherwise the popup to load a key
-        // is offered when HNCODANKPCN is true, else the terms of service come first.
+        // is offered when HasKeyBackup is true, else the terms of service come first.
         if( !string.IsNullOrEmpty( m_userKey ) )
         {
             DownloadManager.StartLoginFlow();
             m_TouchGuard.SetActive( true );
         }
-        else if( UserSession.HNCODANKPCN() )
+        else if( UserSession.HasKeyBackup() )
         {
             PopupManager.ShowPopupData( TextKeys.FEBJOGENCLJ, TextKeys.KEBJAJMIOBN, 1, 1, LoadUserKey, null );
         }

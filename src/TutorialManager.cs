@@ -180,7 +180,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		context.ExtraData = extraData;
 
 		//フェード開始
-		bool withFade = !CollectionUtil.JKBEBHHCBAD(args) && bool.Parse(args[0].ToString());
+		bool withFade = !CollectionUtil.IsNullOrEmpty(args) && bool.Parse(args[0].ToString());
 		if (null == context.ExtraData)
 		{
 			// An empty dictionary is put in so the scene-load step never receives null extra data.
@@ -430,7 +430,7 @@ public partial class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 	{
 		// This uses the same rule as ProceedToMenu: args[0] must parse as a bool, or an exception
 		// is thrown.
-		bool withFade = !CollectionUtil.JKBEBHHCBAD(args) && bool.Parse(args[0].ToString());
+		bool withFade = !CollectionUtil.IsNullOrEmpty(args) && bool.Parse(args[0].ToString());
 		if (withFade) {
 			PopupManager.PopupDLStart(() =>
 			{

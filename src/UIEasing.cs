@@ -104,7 +104,7 @@ public class UIEasing : MonoBehaviour
 		TargetRect.anchoredPosition = Vector2.Lerp (prevStatus.position, currentStatus.position, easing);
 		TargetRect.sizeDelta = Vector2.Lerp (prevStatus.sizeDelta, currentStatus.sizeDelta, easing);
 		TargetRect.eulerAngles = Vector3.Lerp (prevStatus.rotation, currentStatus.rotation, easing);
-		CollectionUtil.HOBPHDIGCNB (TargetRect, Vector3.Lerp (prevStatus.scale, currentStatus.scale, easing));
+		CollectionUtil.SetLocalScale (TargetRect, Vector3.Lerp (prevStatus.scale, currentStatus.scale, easing));
 		if (!m_NoGraphic)
 			TargetGraphic.color = Color.Lerp (prevStatus.color, currentStatus.color, easing);
 		if (ElapsedTime >= currentStatus.time)
@@ -168,7 +168,7 @@ public class UIEasing : MonoBehaviour
 		TargetRect.anchoredPosition = status[index].position;
 		TargetRect.sizeDelta = status[index].sizeDelta;
 		TargetRect.eulerAngles = status[index].rotation;
-		CollectionUtil.HOBPHDIGCNB (TargetRect, status[index].scale);
+		CollectionUtil.SetLocalScale (TargetRect, status[index].scale);
 		if (!m_NoGraphic)
 			TargetGraphic.color = status[index].color;
 	}

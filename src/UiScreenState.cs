@@ -7,14 +7,14 @@ public class UiScreenState : SettingsReader
     private string scriptName;
 
     /// <summary>
-    /// Fields stay at their defaults (null references, false flag) until FAJPLCNAFAE is called.
+    /// Fields stay at their defaults (null references, false flag) until Bind is called.
     /// </summary>
     public UiScreenState()
     {
     }
 
     /// <summary>
-    /// Passes the source to the base constructor; the fields here are filled when FAJPLCNAFAE runs,
+    /// Passes the source to the base constructor; the fields here are filled when Bind runs,
     /// not by this constructor itself.
     /// </summary>
     public UiScreenState(object source) : base(source)
@@ -22,7 +22,7 @@ public class UiScreenState : SettingsReader
     }
 
     /// <summary>
-    /// Setters are private, so these values change only through FAJPLCNAFAE.
+    /// Setters are private, so these values change only through Bind.
     /// </summary>
     public RaidEventInfo EventRaidValue
     {
@@ -56,12 +56,12 @@ public class UiScreenState : SettingsReader
     public string GetLabelNext() { return scriptName; } public string GetLabelLoaded() { return scriptName; } public string GetLabelCached() { return scriptName; } public string GetLabelStored() { return scriptName; } public string GetLabelCurrent() { return scriptName; } public string GetLabelPrevious() { return scriptName; } public string GetLabelOrigin() { return scriptName; } public string GetLabelAlt() { return scriptName; } public string GetLabelOther() { return scriptName; } public string GetLabelLocal() { return scriptName; }
 
     /// <summary>
-    /// Overrides the base load step; it runs base.FAJPLCNAFAE(source) first so this reader's data
+    /// Overrides the base load step; it runs base.Bind(source) first so this reader's data
     /// is in place before the keyed reads below.
     /// </summary>
-    public override void FAJPLCNAFAE(object source)
+    public override void Bind(object source)
     {
-        base.FAJPLCNAFAE(source);
+        base.Bind(source);
         // Each nested section is wrapped in its own SettingsReader, so the reward, event and
         // user-point types read their own keys the same way this class does.
         AllPointPath = new RewardProgress(new SettingsReader(this.ReadValue<object>("allPoint")));

@@ -37,14 +37,14 @@ public class UnionMaster : MasterTable<UnionMaster>
 
 	public static List<UnionMaster> GetAllBySortField()
 	{
-		List<UnionMaster> list = new List<UnionMaster>(OENLOOLKOLA.GINDJFDGICB.Values);
+		List<UnionMaster> list = new List<UnionMaster>(Table.RowsById.Values);
 		// Ascending by Sort. List.Sort is unstable, so factions with equal Sort values can come
 		// back in any order.
 		list.Sort(CompareBySort);
 		return list;
 	}
 
-	protected override bool CGFLPJMLKNC(string json)
+	protected override bool ParseRows(string json)
 	{
 		// The JSON must be a top-level array of records.
 		List<object> list = Json.Deserialize(json) as List<object>;
@@ -54,7 +54,7 @@ public class UnionMaster : MasterTable<UnionMaster>
 			UnionMaster entity = new UnionMaster(dataArray);
 			// Keyed by the id's decimal text, e.g. 3 becomes "3". Dictionary.Add throws if two
 			// records share an id.
-			GINDJFDGICB.Add(entity.UnionId.ToString(), entity);
+			RowsById.Add(entity.UnionId.ToString(), entity);
 		}
 		return true;
 	}
@@ -66,20 +66,20 @@ public class UnionMaster : MasterTable<UnionMaster>
 
 	public UnionMaster(object data)
 	{
-		FAJPLCNAFAE(data);
-		UnionId = MasterTable<UnionMaster>.OHKLMINIGFA<uint>("mst_union_id");
-		UnionName = MasterTable<UnionMaster>.OHKLMINIGFA<string>("union_name");
-		UnionDescription = MasterTable<UnionMaster>.OHKLMINIGFA<string>("union_description");
-		Sort = MasterTable<UnionMaster>.OHKLMINIGFA<int>("sort");
-		LeaderCharaId = MasterTable<UnionMaster>.OHKLMINIGFA<uint>("union_leader_chara");
+		Bind(data);
+		UnionId = MasterTable<UnionMaster>.ReadField<uint>("mst_union_id");
+		UnionName = MasterTable<UnionMaster>.ReadField<string>("union_name");
+		UnionDescription = MasterTable<UnionMaster>.ReadField<string>("union_description");
+		Sort = MasterTable<UnionMaster>.ReadField<int>("sort");
+		LeaderCharaId = MasterTable<UnionMaster>.ReadField<uint>("union_leader_chara");
 		Color result = Color.white;
 		// MainColor and SubColor are set only when parsing succeeds, so a missing or malformed
 		// colour string leaves the property at its default Color (all zero), not white.
-		if (ColorUtility.TryParseHtmlString(MasterTable<UnionMaster>.OHKLMINIGFA<string>("main_color"), out result))
+		if (ColorUtility.TryParseHtmlString(MasterTable<UnionMaster>.ReadField<string>("main_color"), out result))
 		{
 			MainColor = result;
 		}
-		if (ColorUtility.TryParseHtmlString(MasterTable<UnionMaster>.OHKLMINIGFA<string>("sub_color"), out result))
+		if (ColorUtility.TryParseHtmlString(MasterTable<UnionMaster>.ReadField<string>("sub_color"), out result))
 		{
 			SubColor = result;
 		}
@@ -94,7 +94,7 @@ public class UnionMaster : MasterTable<UnionMaster>
 	/// </summary>
 	public static List<UnionMaster> GetAllBySortOrder()
 	{
-		List<UnionMaster> list = new List<UnionMaster>(OENLOOLKOLA.GINDJFDGICB.Values);
+		List<UnionMaster> list = new List<UnionMaster>(Table.RowsById.Values);
 		list.Sort(CompareBySort);
 		return list;
 	}
@@ -135,7 +135,7 @@ public class UnionMaster : MasterTable<UnionMaster>
 		private set;
 	}
 
-	protected override string KEALOPIKNOJ(string key)
+	protected override string GetTablePath(string key)
 	{
 		// For example, key "12" becomes "card/12".
 		return "card/" + key;

@@ -65,13 +65,13 @@ public class UnitEdit : BaseMenu
 			&& !hasCardStatus)
 		{
 			// Back menu falls back to scene id 1 when "back_menu" is absent.
-			m_BackMenu = (SceneId)ParamReader.DNEIPADMFPB<int>(hash, "back_menu", 1);
+			m_BackMenu = (SceneId)ParamReader.GetValue<int>(hash, "back_menu", 1);
 		}
 	}
 
 	private IEnumerator InitCoroutine(Dictionary<string, object> hash)
 	{
-		CardData3 l_areaList = ParamReader.DNEIPADMFPB<CardData3>(hash, "selected_card", null);
+		CardData3 l_areaList = ParamReader.GetValue<CardData3>(hash, "selected_card", null);
 
 		yield return m_UnitGroup.Init(l_areaList);
 

@@ -10,11 +10,11 @@ public class UnitSkill : MasterTable<UnitSkill>
 	public UnitSkill(object data)
 	{
 		// The record is handed to the base before any field below is read from it by key.
-		base.FAJPLCNAFAE(data);
-		this.UnitSkillId = OHKLMINIGFA<uint>("mst_unit_skill_id");
-		this.UnitSkillName = OHKLMINIGFA<string>("unit_skill_name");
-		this.UnitSkillInfo = OHKLMINIGFA<string>("unit_skill_info");
-		this.UnitVoiceType = OHKLMINIGFA<uint>("unit_voice_type");
+		base.Bind(data);
+		this.UnitSkillId = ReadField<uint>("mst_unit_skill_id");
+		this.UnitSkillName = ReadField<string>("unit_skill_name");
+		this.UnitSkillInfo = ReadField<string>("unit_skill_info");
+		this.UnitVoiceType = ReadField<uint>("unit_voice_type");
 	}
 	/// <summary>
 	/// An empty skill holds zero ids and empty strings, never null text.
@@ -51,7 +51,7 @@ public class UnitSkill : MasterTable<UnitSkill>
 	/// </summary>
 	public uint UnitVoiceType { get; set; }
 
-	protected override bool CGFLPJMLKNC(string json)
+	protected override bool ParseRows(string json)
 	{
 		List<object> list = Json.Deserialize(json) as List<object>;
 		for (int i = 0; i < list.Count; i++)
@@ -59,7 +59,7 @@ public class UnitSkill : MasterTable<UnitSkill>
 			object obj = list[i];
 			UnitSkill item = new UnitSkill(obj);
 			// Entries are keyed by the id as decimal text, so id 1203 is stored under "1203".
-			GINDJFDGICB.Add(item.UnitSkillId.ToString(), item);
+			RowsById.Add(item.UnitSkillId.ToString(), item);
 		}
 
 		return true;
@@ -67,7 +67,7 @@ public class UnitSkill : MasterTable<UnitSkill>
 	/// <summary>
 	/// Skill data sits under a "card/" prefix, so "x" becomes "card/x".
 	/// </summary>
-	protected override string KEALOPIKNOJ(string data)
+	protected override string GetTablePath(string data)
 	{
 		return "card/" + data;
 	}

@@ -131,9 +131,9 @@ public class DataItem : SettingsReader
 	/// uint.Parse, so a missing, negative, non-numeric or over-range value throws here and later
 	/// fields are left unset.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		// uint.Parse accepts only 0 to 4294967295; "-1" or "4294967296" throws rather than
 		// wrapping.
 		Id = uint.Parse(this.ReadValue<string>("ID"));
@@ -427,9 +427,9 @@ public class User : SettingsReader
 	/// Base call comes first so the reads below use this source. Each "presentList" element is
 	/// built as a DataItem, so one malformed numeric field in any entry throws out of this method.
 	/// </summary>
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		Text = this.ReadValue<string>("presentMsg");
 		// The null argument is passed straight through to ReadObjectList; what comes back for a
 		// missing or empty list depends on that method.

@@ -27,11 +27,11 @@ public class UserCardRecord : SettingsReader
         }
     }
 
-    public override void FAJPLCNAFAE(object data)
+    public override void Bind(object data)
     {
         // The base reader runs first so that the key checks and reads below work against this
         // data.
-        base.FAJPLCNAFAE(data);
+        base.Bind(data);
         // user_card_id is optional in the data. When it is absent, UserCardId keeps its earlier
         // value, which is 0 on a fresh record.
         if (IsKeyPresent("user_card_id"))

@@ -1,6 +1,6 @@
 /// <summary>
 /// Read-only snapshot of the login response; every property has a private setter, so values change
-/// only when FAJPLCNAFAE reads a source.
+/// only when Bind reads a source.
 /// </summary>
 public class UserDataResponse : SettingsReader
 {
@@ -186,11 +186,11 @@ public class UserDataResponse : SettingsReader
 	private string password;
 	[System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
 	private string playerId;
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
 		// The base call runs first so anything it prepares from the source is in place before the
 		// keyed reads below.
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		// Key strings must match the server's field names exactly, including case, as in "userID"
 		// here and "playerID" at the end.
 		UserId = this.ReadValue<uint>("userID");
@@ -213,7 +213,7 @@ public class UserDataResponse : SettingsReader
 	}
 	/// <summary>
 	/// The parameterless constructor leaves every field at its default (zero or null) until
-	/// FAJPLCNAFAE is called.
+	/// Bind is called.
 	/// </summary>
 	public UserDataResponse()
 	{

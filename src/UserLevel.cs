@@ -10,10 +10,10 @@ public class UserLevel : MasterTable<UserLevel>
 	public UserLevel(object data)
 	{
 		// The record goes to the base first, then each field is read from it by key.
-		base.FAJPLCNAFAE(data);
-		this.UserLevelId = OHKLMINIGFA<uint>("mst_user_level_id");
-		this.UserLevel2 = OHKLMINIGFA<uint>("user_level");
-		this.TotalExp = OHKLMINIGFA<uint>("total_exp");
+		base.Bind(data);
+		this.UserLevelId = ReadField<uint>("mst_user_level_id");
+		this.UserLevel2 = ReadField<uint>("user_level");
+		this.TotalExp = ReadField<uint>("total_exp");
 	}
 
 	public UserLevel()
@@ -38,7 +38,7 @@ public class UserLevel : MasterTable<UserLevel>
 	/// </summary>
 	public uint TotalExp { get; private set; }
 
-    protected override bool CGFLPJMLKNC(string json)
+    protected override bool ParseRows(string json)
 	{
 		List<object> list = Json.Deserialize(json) as List<object>;
 		for (int i = 0; i < list.Count; i++)
@@ -47,14 +47,14 @@ public class UserLevel : MasterTable<UserLevel>
 			UserLevel item = new UserLevel(obj);
 			// Keyed by the master id as text, not by the level number, so lookups need
 			// UserLevelId.
-			GINDJFDGICB.Add(item.UserLevelId.ToString(), item);
+			RowsById.Add(item.UserLevelId.ToString(), item);
 		}
 		return true;
 	}
 	/// <summary>
 	/// Level data takes the name as given, with no prefix.
 	/// </summary>
-	protected override string KEALOPIKNOJ(string data)
+	protected override string GetTablePath(string data)
 	{
 		return data;
 	}

@@ -1,5 +1,5 @@
 /// <summary>
-/// Public profile of another player, filled from a server response by FAJPLCNAFAE; the base call
+/// Public profile of another player, filled from a server response by Bind; the base call
 /// runs first so the lookups below read the new source.
 /// </summary>
 public class UserProfile : SettingsReader
@@ -30,9 +30,9 @@ public class UserProfile : SettingsReader
 
 	public DeckInfo Deck { get; private set; }
 
-	public override void FAJPLCNAFAE(object source)
+	public override void Bind(object source)
 	{
-		base.FAJPLCNAFAE(source);
+		base.Bind(source);
 		this.FriendType = this.ReadValue<int>("friendType");
 		// Without simpleUserData, the id, name and other profile fields are not assigned and keep
 		// any values from an earlier read.

@@ -17,9 +17,9 @@ public class UserProfileData : SettingsReader
 	{
 	}
 
-	public override void FAJPLCNAFAE(object json)
+	public override void Bind(object json)
 	{
-        base.FAJPLCNAFAE(json);
+        base.Bind(json);
         // Key strings must match the server payload exactly, as snake_case names, so the record
         // id, user, item and count map correctly.
         Id = this.ReadValue<uint>("id");

@@ -103,7 +103,7 @@ public class UserProfileRecord : SettingsReader
     bool hasLoginTime = IsKeyPresent ("freeStoneCount");
     if (hasLoginTime) {
       long rawTime = this.ReadValue<long> ("coop_title");
-      LoginTime = UserSession.OBBGJFBMHGM (rawTime);
+      LoginTime = UserSession.FromUnixTime (rawTime);
     } else {
       SetLoginTime (new DateTime ());
     }
@@ -463,7 +463,7 @@ public class UserProfileRecord : SettingsReader
     bool hasLoginTime = HasKeyStrict ("deviceVersion");
     if (hasLoginTime) {
       long rawTime = this.ReadValue<long> ("settlementID");
-      SetLoginTimeValue (UserSession.OBBGJFBMHGM (rawTime));
+      SetLoginTimeValue (UserSession.FromUnixTime (rawTime));
     } else {
       SetLoginTimeRaw (new DateTime ());
     }
@@ -484,7 +484,7 @@ public class UserProfileRecord : SettingsReader
     bool hasLoginTime = HasKeyOrUnset ("userID");
     if (hasLoginTime) {
       long rawTime = this.ReadValue<long> ("common_army_name_4");
-      SetLoginTime (UserSession.OBBGJFBMHGM (rawTime));
+      SetLoginTime (UserSession.FromUnixTime (rawTime));
     } else {
       SetLoginTimeRaw (new DateTime ());
     }
@@ -505,9 +505,9 @@ public class UserProfileRecord : SettingsReader
   /// IsKeyPresent read from it, then copies each server field into the private-set properties. The
   /// setters are private, so a load method is the only way these values change from outside.
   /// </summary>
-  public override void FAJPLCNAFAE (object source)
+  public override void Bind (object source)
   {
-    base.FAJPLCNAFAE (source);
+    base.Bind (source);
     // Ids are read as uint, so server values above int.MaxValue still fit.
     UserId = this.ReadValue<uint> ("user_id");
     CardId = this.ReadValue<uint> ("mst_card_id");
@@ -518,10 +518,10 @@ public class UserProfileRecord : SettingsReader
     // holding a value from an earlier load.
     bool hasLoginTime = IsKeyPresent ("last_login_time");
     if (hasLoginTime) {
-      // The server sends the login time as a long. UserSession.OBBGJFBMHGM turns it into the
+      // The server sends the login time as a long. UserSession.FromUnixTime turns it into the
       // DateTime stored here, so the long's units are whatever that method expects.
       long rawTime = this.ReadValue<long> ("last_login_time");
-      LoginTime = UserSession.OBBGJFBMHGM (rawTime);
+      LoginTime = UserSession.FromUnixTime (rawTime);
     } else {
       // new DateTime() equals DateTime.MinValue. Code that shows or compares LoginTime should
       // treat that value as "no login time" and not as a real moment.
@@ -546,7 +546,7 @@ public class UserProfileRecord : SettingsReader
     bool hasLoginTime = HasKeyOrNull ("gacha_consume_confirm_popup_use_item");
     if (hasLoginTime) {
       long rawTime = this.ReadValue<long> ("purchaseToken");
-      SetLoginTimeValue (UserSession.OBBGJFBMHGM (rawTime));
+      SetLoginTimeValue (UserSession.FromUnixTime (rawTime));
     } else {
       SetLoginTimeCopy (new DateTime ());
     }
@@ -567,7 +567,7 @@ public class UserProfileRecord : SettingsReader
     bool hasLoginTime = PresentOrUnset ("<主人公>");
     if (hasLoginTime) {
       long rawTime = this.ReadValue<long> ("user_bp");
-      SetLoginTimeAlt (UserSession.OBBGJFBMHGM (rawTime));
+      SetLoginTimeAlt (UserSession.FromUnixTime (rawTime));
     } else {
       SetLoginTimeValue (new DateTime ());
     }

@@ -306,7 +306,7 @@ public partial class UserSession
 	}
 
 	/// <summary>A server time in seconds since 1970 (UTC) as local time.</summary>
-	public static DateTime OBBGJFBMHGM(long unixSeconds)
+	public static DateTime FromUnixTime(long unixSeconds)
 	{
 		return DateTimeOffset.FromUnixTimeSeconds(unixSeconds).LocalDateTime;
 	}
@@ -330,7 +330,7 @@ public partial class UserSession
 	/// True once the animator has played the state (full path hash) to normalizedTime, or has left
 	/// it; false while the state is still playing.
 	/// </summary>
-	public static bool IBIBJPEIHHO(Animator animator, int stateHash, float normalizedTime)
+	public static bool CheckAnimExit(Animator animator, int stateHash, float normalizedTime)
 	{
 		if (animator == null)
 		{
@@ -344,14 +344,9 @@ public partial class UserSession
 		return info.normalizedTime >= normalizedTime;
 	}
 
-	public static bool CheckAnimExit(Animator animator, int stateHash, float normalizedTime)
-	{
-		return IBIBJPEIHHO(animator, stateHash, normalizedTime);
-	}
-
 	public static bool IsAnimFinished(Animator animator, int stateHash, float normalizedTime)
 	{
-		return IBIBJPEIHHO(animator, stateHash, normalizedTime);
+		return CheckAnimExit(animator, stateHash, normalizedTime);
 	}
 
 	/// <summary>True when the screen was flicked while the player may touch it (no fade and no touch guard): the flick switches page on it.</summary>

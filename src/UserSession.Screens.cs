@@ -228,7 +228,7 @@ public partial class UserSession
 	/// Loads the icon of a reward (kind and id) and hands its name, resource key and sprite to
 	/// onLoaded.
 	/// </summary>
-	public static Coroutine OMCHEPICELG(GameConfig.ResourceCategory kind, uint id, Action<string, ulong, Sprite> onLoaded)
+	public static Coroutine LoadRewardResource(GameConfig.ResourceCategory kind, uint id, Action<string, ulong, Sprite> onLoaded)
 	{
 		return SingletonMonoBehaviour<Api>.Instance.StartCoroutine(LoadRewardRoutine(kind, id, onLoaded));
 	}
@@ -271,10 +271,8 @@ public partial class UserSession
 		}
 		return TextLocalizer.GetText(TextCategory.Menu, "reward_name_" + (int)kind + "_" + id, kind.ToString());
 	}
-
-	public static Coroutine LoadRewardResource(GameConfig.ResourceCategory kind, uint id, Action<string, ulong, Sprite> onLoaded) { return OMCHEPICELG(kind, id, onLoaded); }
-	public static Coroutine LoadRewardSprite(GameConfig.ResourceCategory kind, uint id, Action<string, ulong, Sprite> onLoaded) { return OMCHEPICELG(kind, id, onLoaded); }
-	public static Coroutine GetRewardInfo(GameConfig.ResourceCategory kind, uint id, Action<string, ulong, Sprite> onLoaded) { return OMCHEPICELG(kind, id, onLoaded); }
+	public static Coroutine LoadRewardSprite(GameConfig.ResourceCategory kind, uint id, Action<string, ulong, Sprite> onLoaded) { return LoadRewardResource(kind, id, onLoaded); }
+	public static Coroutine GetRewardInfo(GameConfig.ResourceCategory kind, uint id, Action<string, ulong, Sprite> onLoaded) { return LoadRewardResource(kind, id, onLoaded); }
 
 	#endregion
 }

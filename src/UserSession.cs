@@ -198,19 +198,19 @@ public partial class UserSession
 	public static PreferenceStore GetStore() { return s_Store; }
 
 	/// <summary>Loads the main save (key, session, options).</summary>
-	public static void DNKOAIICFOL(Action<bool> callback) { s_Store.LoadAlias(callback); }
+	public static void LoadMainSave(Action<bool> callback) { s_Store.LoadAlias(callback); }
 
 	/// <summary>Loads the user file (password, names).</summary>
-	public static void KENDKCHPNGM(Action<bool> callback) { s_Store.LoadPrefix(callback); }
+	public static void LoadUserFile(Action<bool> callback) { s_Store.LoadPrefix(callback); }
 
 	/// <summary>Loads the data-connect file.</summary>
-	public static void EODDHBIKGKP(Action<bool> callback) { s_Store.LoadSource(callback); }
+	public static void LoadDataConnectFile(Action<bool> callback) { s_Store.LoadSource(callback); }
 
 	/// <summary>Loads the token file.</summary>
-	public static void AGJGCHIKAIJ(Action<bool> callback) { s_Store.LoadQuery(callback); }
+	public static void LoadTokenFile(Action<bool> callback) { s_Store.LoadQuery(callback); }
 
 	/// <summary>True when a backup of the user's key exists on this device.</summary>
-	public static bool HNCODANKPCN()
+	public static bool HasKeyBackup()
 	{
 		return s_Store.HasKey();
 	}
@@ -229,7 +229,7 @@ public partial class UserSession
 	/// Saves a store after registration or a data takeover: the main save, the backup of the key,
 	/// the user file, then the data-connect and token files (the title's player ID), then calls onComplete.
 	/// </summary>
-	public static IEnumerator BPCHLNCEADB(PreferenceStore store, Action onComplete)
+	public static IEnumerator SaveRegisteredStore(PreferenceStore store, Action onComplete)
 	{
 		bool done = false;
 		store.SaveAlias(_ => { done = true; });
@@ -240,11 +240,11 @@ public partial class UserSession
 		done = false;
 		store.SavePrefix(_ => { done = true; });
 		yield return new WaitUntil(() => done);
-		yield return CPJAEJIABFL(store, onComplete);
+		yield return SaveConnectFiles(store, onComplete);
 	}
 
 	/// <summary>Saves the data-connect and token files of a store, then calls onComplete.</summary>
-	public static IEnumerator CPJAEJIABFL(PreferenceStore store, Action onComplete)
+	public static IEnumerator SaveConnectFiles(PreferenceStore store, Action onComplete)
 	{
 		bool done = false;
 		store.SaveSource(_ => { done = true; });

@@ -89,12 +89,12 @@ public class VirtualJoystick
 
 	public bool IsHeldDown()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 4u);
+		return NumberFormatter.HasBits(this.flags, 4u);
 	}
 
 	public bool IsReleasedNow()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 8u);
+		return NumberFormatter.HasBits(this.flags, 8u);
 	}
 
 	public Vector2 GetAxisVector()
@@ -134,12 +134,12 @@ public class VirtualJoystick
 
 	public bool IsReleaseFlagged()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 8u);
+		return NumberFormatter.HasBits(this.flags, 8u);
 	}
 
 	public bool IsDownFlagged()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 4u);
+		return NumberFormatter.HasBits(this.flags, 4u);
 	}
 
 	public bool IsCentered()
@@ -211,12 +211,12 @@ public class VirtualJoystick
 
 	public bool IsDoubleTapReady()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 16u);
+		return NumberFormatter.HasBits(this.flags, 16u);
 	}
 
 	public bool IsHoldActive()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 4u);
+		return NumberFormatter.HasBits(this.flags, 4u);
 	}
 
 	public float GetHoldThreshold()
@@ -231,7 +231,7 @@ public class VirtualJoystick
 
 	public bool HasFlag32()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 32u);
+		return NumberFormatter.HasBits(this.flags, 32u);
 	}
 
 	public VirtualJoystick.Direction GetOutputDirection()
@@ -312,7 +312,7 @@ public class VirtualJoystick
 
 	public bool IsDownHeld()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 4u);
+		return NumberFormatter.HasBits(this.flags, 4u);
 	}
 
 	public void SetTapLimit(float value)
@@ -390,10 +390,10 @@ public class VirtualJoystick
 		this.flags = 0u;
 		if (this.IsTouchBegan())
 		{
-			NumberFormatter.GKKBNHMEEDM(ref this.flags, 2u);
+			NumberFormatter.SetBits(ref this.flags, 2u);
 			if (this.doubleTapTimer > 0f)
 			{
-				NumberFormatter.GKKBNHMEEDM(ref this.flags, 16u);
+				NumberFormatter.SetBits(ref this.flags, 16u);
 			}
 			// Zeroing this makes the repeat flag (32) fire on the first held frame, then once
 			// every HoldTime. For example, with HoldTime 1 it fires at about 0s, 1s and 2s of
@@ -407,12 +407,12 @@ public class VirtualJoystick
 		}
 		if (this.IsTouchHeld())
 		{
-			NumberFormatter.GKKBNHMEEDM(ref this.flags, 4u);
+			NumberFormatter.SetBits(ref this.flags, 4u);
 			this.repeatTimer -= deltaTime;
 			if (this.repeatTimer <= 0f)
 			{
 				this.repeatTimer = this.HoldTime;
-				NumberFormatter.GKKBNHMEEDM(ref this.flags, 32u);
+				NumberFormatter.SetBits(ref this.flags, 32u);
 			}
 			// The swipe origin is re-sampled every 0.3s while held, so a release measures from a
 			// point at most about 0.3s old rather than from the original press. Subtracting
@@ -427,16 +427,16 @@ public class VirtualJoystick
 		}
 		else if (this.IsTouchEnded())
 		{
-			NumberFormatter.GKKBNHMEEDM(ref this.flags, 8u);
+			NumberFormatter.SetBits(ref this.flags, 8u);
 			// A Began phase within TapInterval seconds of this release sets flag 16 on the press
 			// frame.
 			this.doubleTapTimer = this.TapInterval;
 			// Only when this value is at least 80 does the release update the vector and
 			// direction. Otherwise the direction is cleared and the previous flickVector is kept.
-			if (AngleMath.OJPIHFOJOBI(this.startPosition, this.GetFirstTouchPosition()) >= 80f)
+			if (AngleMath.GetDistance(this.startPosition, this.GetFirstTouchPosition()) >= 80f)
 			{
 				this.flickVector = (this.GetFirstTouchPosition() - this.startPosition).normalized;
-				this.direction = this.AngleToDirection(AngleMath.BBNPFNDAMEJ(this.startPosition, this.GetFirstTouchPosition()));
+				this.direction = this.AngleToDirection(AngleMath.GetAngle(this.startPosition, this.GetFirstTouchPosition()));
 				return;
 			}
 			this.direction = VirtualJoystick.Direction.None;
@@ -501,7 +501,7 @@ public class VirtualJoystick
 
 	public bool HasFlag2()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 2u);
+		return NumberFormatter.HasBits(this.flags, 2u);
 	}
 
 	public void SetHoldDelay(float value)
@@ -551,7 +551,7 @@ public class VirtualJoystick
 
 	public bool IsReleaseActive()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 8u);
+		return NumberFormatter.HasBits(this.flags, 8u);
 	}
 
 	/// <summary>
@@ -609,7 +609,7 @@ public class VirtualJoystick
 
 	public bool IsReleaseCheck()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 8u);
+		return NumberFormatter.HasBits(this.flags, 8u);
 	}
 
 	public Vector2 GetActiveTouchPosition()
@@ -641,7 +641,7 @@ public class VirtualJoystick
 
 	public bool IsTriggered()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 2u);
+		return NumberFormatter.HasBits(this.flags, 2u);
 	}
 
 	public bool IsIdleStick()
@@ -661,7 +661,7 @@ public class VirtualJoystick
 
 	public bool HasFlag8()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 8u);
+		return NumberFormatter.HasBits(this.flags, 8u);
 	}
 
 	public bool IsCenteredCheck()
@@ -676,7 +676,7 @@ public class VirtualJoystick
 
 	public bool IsDoubleTapActive()
 	{
-		return NumberFormatter.OLHKDDMDOHH(this.flags, 16u);
+		return NumberFormatter.HasBits(this.flags, 16u);
 	}
 
 	public int GetFingerIndex()

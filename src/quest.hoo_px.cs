@@ -48,7 +48,7 @@ public class MissionRequirement : MasterTable<MissionRequirement>
 	public MissionRequirement()
 	{
 	}
-	protected override bool CGFLPJMLKNC(string json)
+	protected override bool ParseRows(string json)
 	{
 		// The JSON top level must be a list; any other shape leaves list null and Count throws.
 		List<object> list = MiniJSON.Json.Deserialize(json) as List<object>;
@@ -58,22 +58,22 @@ public class MissionRequirement : MasterTable<MissionRequirement>
 			MissionRequirement requirement = new MissionRequirement(data);
 			// Entries are keyed by the requirement number as a string; a repeated number throws
 			// from Dictionary.Add and stops the load partway.
-			GINDJFDGICB.Add(requirement.RequirementId.ToString(), requirement);
+			RowsById.Add(requirement.RequirementId.ToString(), requirement);
 		}
 		return true;
 	}
-	protected override string KEALOPIKNOJ(string fileName)
+	protected override string GetTablePath(string fileName)
 	{
 		return "quest/" + fileName;
 	}
 
 	public MissionRequirement(Dictionary<string, object> data)
 	{
-		// FAJPLCNAFAE must run first, since the OHKLMINIGFA reads below take their values from the
+		// Bind must run first, since the ReadField reads below take their values from the
 		// data it receives.
-		FAJPLCNAFAE(data);
-		RequirementId = MasterTable<MissionRequirement>.OHKLMINIGFA<uint>("mission_requirement_id");
-		Title = MasterTable<MissionRequirement>.OHKLMINIGFA<string>("quest_mission_title");
-		Detail = MasterTable<MissionRequirement>.OHKLMINIGFA<string>("quest_mission_detail");
+		Bind(data);
+		RequirementId = MasterTable<MissionRequirement>.ReadField<uint>("mission_requirement_id");
+		Title = MasterTable<MissionRequirement>.ReadField<string>("quest_mission_title");
+		Detail = MasterTable<MissionRequirement>.ReadField<string>("quest_mission_detail");
 	}
 }
