@@ -150,7 +150,7 @@ public static class GameHost
 		// the same bank is skipped and never calls back.
 		typeof(SoundManager).GetField("_story_voice_file_name", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		// So does the main menu's note that it has shown this run's news.
-		UserSession.FCLJBPLKIOF = false;
+		UserSession.IsFirstNoticeShown = false;
 		Configure("http://127.0.0.1:" + serverPort);
 		RegisterScenes();
 		RegisterMenuPrefabs();

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 読み込んだスプライトを表示する画像. 使い終わったら FNIFDIFGICL で表示中のスプライトを手放す.
+/// 読み込んだスプライトを表示する画像. 使い終わったら ReleaseSprite で表示中のスプライトを手放す.
 /// </summary>
 public class AsyncUIImage : Image
 {
@@ -18,7 +18,7 @@ public class AsyncUIImage : Image
 	}
 
 	/// <summary>表示中のスプライトを手放す.</summary>
-	public void FNIFDIFGICL()
+	public void ReleaseSprite()
 	{
 		sprite = null;
 	}

@@ -8,7 +8,7 @@ public abstract class BaseMenu : MonoBehaviour
     public SceneId MenuType { get; private set; }
 
     /// <summary>Seconds a menu waits before it starts its sequence; counted down by the menu.</summary>
-    protected float JFEHAIOLFKJ;
+    protected float StartDelay;
 
     /// <summary>Whether the menu holds off closing until it allows it again.</summary>
     protected bool NDJMBDJFHAG;
@@ -16,7 +16,7 @@ public abstract class BaseMenu : MonoBehaviour
     /// <summary>Resets the start wait and the close hold for a menu that starts without Init.</summary>
     protected void NPBEMPKEPMB()
     {
-        JFEHAIOLFKJ = 0f;
+        StartDelay = 0f;
         NDJMBDJFHAG = false;
     }
 

@@ -250,7 +250,7 @@ public class CardInfo : UnityEngine.MonoBehaviour {
             }
             m_FrameImg.gameObject.SetActive(!(mstCard.CardRare == 2));
             if (mstCard.CardRare != 2) {
-                ImageExtensions.SetSprite(m_FrameImg, m_CardFrameAtlas.GetSprite(string.Format(CARD_FRAME_BASE_NAME, FriendTypeText.ECNOFGBGMMJ(mstCard.CardRare))), false);
+                ImageExtensions.SetSprite(m_FrameImg, m_CardFrameAtlas.GetSprite(string.Format(CARD_FRAME_BASE_NAME, FriendTypeText.GetRarityName(mstCard.CardRare))), false);
             }
             m_SCardNameImg.gameObject.SetActive(mstCard.CardRare == 2);
             m_CardNameImg.gameObject.SetActive(!(mstCard.CardRare == 2));
@@ -289,7 +289,7 @@ public class CardInfo : UnityEngine.MonoBehaviour {
                         ImageExtensions.SetSprite(m_FamilyCrestIcon, m_CardFrameAtlas.GetSprite(string.Format(CARD_CREST_ICON_BASE_NAME, CARD_CREST_RARE_NAME, mstCrest.UnionId.ToString(THREE_DIGIT_FORMAT))), false);
                     }
                     else {
-                        ImageExtensions.SetSprite(m_FamilyCrestIcon, m_CardFrameAtlas.GetSprite(string.Format(CARD_CREST_ICON_BASE_NAME, FriendTypeText.ECNOFGBGMMJ(_mstCard.CardRare), mstCrest.UnionId.ToString(THREE_DIGIT_FORMAT))), false);
+                        ImageExtensions.SetSprite(m_FamilyCrestIcon, m_CardFrameAtlas.GetSprite(string.Format(CARD_CREST_ICON_BASE_NAME, FriendTypeText.GetRarityName(_mstCard.CardRare), mstCrest.UnionId.ToString(THREE_DIGIT_FORMAT))), false);
                     }
                 }
             }
@@ -300,7 +300,7 @@ public class CardInfo : UnityEngine.MonoBehaviour {
         // The curve overlay is shown only for rarities 4 and 5.
         m_CardCurve.gameObject.SetActive(_mstCard.CardRare == 4 || _mstCard.CardRare == 5);
         if (_mstCard.CardRare == 4 || _mstCard.CardRare == 5) {
-            ImageExtensions.SetSprite(m_CardCurve, m_CardFrameAtlas.GetSprite(string.Format(CARD_CURVE_FRAME_BASE_NAME, FriendTypeText.ECNOFGBGMMJ(_mstCard.CardRare))), false);
+            ImageExtensions.SetSprite(m_CardCurve, m_CardFrameAtlas.GetSprite(string.Format(CARD_CURVE_FRAME_BASE_NAME, FriendTypeText.GetRarityName(_mstCard.CardRare))), false);
         }
     }
 

@@ -7,5 +7,5 @@ using System.Collections.Generic;
 /// </summary>
 public static class DNNDLDLHMCC
 {
-	public static List<CardMaster> INCKNAMJOMC;
+	public static List<CardMaster> LastDrawCards;
 }

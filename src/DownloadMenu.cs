@@ -93,7 +93,7 @@ public class DownloadMenu : MonoBehaviour
 		item.Init(data);
 		if (m_ContentMode == ContentMode.Chara)
 		{
-			item.SetCharaImage(m_SpriteCache[data.LLHMHEEPNAB]);
+			item.SetCharaImage(m_SpriteCache[data.CharaId]);
 		}
 		else if (m_ContentMode == ContentMode.Hint)
 		{
@@ -211,10 +211,10 @@ public class DownloadMenu : MonoBehaviour
 			// Loads are batched so that at most two sprite loads run at once. Once two are
 			// outstanding, it waits for both, unloads unused assets, then pauses 0.2 s before
 			// starting more.
-			m_TipsDataList.OrderBy(data => data.LLHMHEEPNAB);
+			m_TipsDataList.OrderBy(data => data.CharaId);
 			for (int j = 0; j < m_TipsDataList.Count; j++)
 			{
-				uint spriteKey = m_TipsDataList[j].LLHMHEEPNAB;
+				uint spriteKey = m_TipsDataList[j].CharaId;
 				remaining++;
 				StartCoroutine(SpriteLoader.LoadSpriteFromSheet(spriteKey, (resourceId, handle, sprite) =>
 				{

@@ -48,7 +48,7 @@ public static class FriendTypeText
 	public static string GetTypeLabel(int enemyType) { return AppendZeroCountAtFirst(enemyType); }
 
 	/// <summary>The rarity part of a frame sprite name ("n", "s", "r", "sr", "ur").</summary>
-	public static string ECNOFGBGMMJ(int rarity)
+	public static string GetRarityName(int rarity)
 	{
 		switch ((GameConfig.Rarity2)rarity)
 		{
@@ -64,7 +64,7 @@ public static class FriendTypeText
 	/// <summary>The name of a rarity as the menus show it.</summary>
 	public static string BPKFDEHLGPL(int rarity)
 	{
-		return TextLocalizer.GetText(TextCategory.Menu, "rarity_" + ECNOFGBGMMJ(rarity), ECNOFGBGMMJ(rarity).ToUpperInvariant());
+		return TextLocalizer.GetText(TextCategory.Menu, "rarity_" + GetRarityName(rarity), GetRarityName(rarity).ToUpperInvariant());
 	}
 
 	#endregion

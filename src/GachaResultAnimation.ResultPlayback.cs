@@ -109,15 +109,15 @@ public partial class GachaResultAnimation : BaseMenu
 		JCCFLBBNAPH.CJLGIABIABD().IHEMNNJJKLP(true, false);
 		SoundManager.StopAllSE();
 		SoundManager.PlayBGM(19u);
-		if (DNNDLDLHMCC.INCKNAMJOMC != null && DNNDLDLHMCC.INCKNAMJOMC.Count > 0)
+		if (DNNDLDLHMCC.LastDrawCards != null && DNNDLDLHMCC.LastDrawCards.Count > 0)
 		{
-			CardMaster busho = DNNDLDLHMCC.INCKNAMJOMC[0];
+			CardMaster busho = DNNDLDLHMCC.LastDrawCards[0];
 			ScreenManager.FadeEnabled = false;
 			ScreenManager.FadeEnabled = false;
 			ScreenManager.FadeEnabled = false;
 			// Drawing six or more cards copies this material's main texture, offset and scale into
 			// the shared screen blur material.
-			if (DNNDLDLHMCC.INCKNAMJOMC.Count >= 6)
+			if (DNNDLDLHMCC.LastDrawCards.Count >= 6)
 			{
 				Material screenBurrMaterial = ScreenManager.GetScreenBurrMaterial();
 				screenBurrMaterial.SetTexture("_MainTex", m_ScreenBurrMaterial.GetTexture("_MainTex"));
@@ -151,7 +151,7 @@ public partial class GachaResultAnimation : BaseMenu
 				animationRoutine = ShowResultWaitRoutine(busho.CardRare);
 				SoundManager.PlaySE(89u, true);
 			}, 1.2f);
-			resultCards = DNNDLDLHMCC.INCKNAMJOMC;
+			resultCards = DNNDLDLHMCC.LastDrawCards;
 		}
 		else
 		{
@@ -173,9 +173,9 @@ public partial class GachaResultAnimation : BaseMenu
 		switch (playState)
 		{
 		case AnimationPhase.PLAYING:
-			if (base.JFEHAIOLFKJ != 0f)
+			if (base.StartDelay != 0f)
 			{
-				base.JFEHAIOLFKJ -= Time.deltaTime;
+				base.StartDelay -= Time.deltaTime;
 				break;
 			}
 			// Ids are sorted descending before the sequence starts, so the highest id is revealed
@@ -187,7 +187,7 @@ public partial class GachaResultAnimation : BaseMenu
 			break;
 		case AnimationPhase.PLAYING_ANIM:
 			// The result state is only checked once the screen's animation has stopped playing.
-			if (ScreenManager.OHOIBLJAIEK != null && !ScreenManager.OHOIBLJAIEK.isPlaying)
+			if (ScreenManager.ScreenAnimation != null && !ScreenManager.ScreenAnimation.isPlaying)
 			{
 				currentStateHash = ResultHash;
 				waitSeconds = 0.5f;
@@ -287,8 +287,8 @@ public partial class GachaResultAnimation : BaseMenu
 			return;
 		}
 		// Nothing is released while any screen animation is still playing.
-		m_BushoStandMaskImg.FNIFDIFGICL();
-		m_BushoStandImge.FNIFDIFGICL();
+		m_BushoStandMaskImg.ReleaseSprite();
+		m_BushoStandImge.ReleaseSprite();
 		if (blurTextures != null && blurTextures.Length > 0)
 		{
 			// The loaded blur textures are released before the raw images drop their references to
@@ -301,9 +301,9 @@ public partial class GachaResultAnimation : BaseMenu
 		m_BushoStandBlurRawImg1.texture = null;
 		m_BushoStandBlurRawImg2.texture = null;
 		m_BushoStandBlurRawImg3.texture = null;
-		m_BushoNameImg.FNIFDIFGICL();
-		m_BushoCrestImg.FNIFDIFGICL();
-		m_BushoCrestBlurImg.FNIFDIFGICL();
+		m_BushoNameImg.ReleaseSprite();
+		m_BushoCrestImg.ReleaseSprite();
+		m_BushoCrestBlurImg.ReleaseSprite();
 	}
 
 	/// <summary>

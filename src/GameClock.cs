@@ -13,7 +13,7 @@ public static class GameClock
 	}
 
 	/// <summary>Seconds since the last frame, not scaled (sound loops keep real time).</summary>
-	public static float IOGNGJJOANO
+	public static float UnscaledDeltaTime
 	{
 		get { return Time.unscaledDeltaTime; }
 	}

@@ -138,7 +138,7 @@ public class HandlePool<T>
 	public SlotKey GetKeyAt(int index)
 	{
 		if (index < 0 || index >= (long)Capacity)
-			return SlotKey.LOIKLMHIALA(SlotKey.GMLOALDIDBJ);
+			return SlotKey.LOIKLMHIALA(SlotKey.InvalidKey);
 
 		Slot slot = slots[index];
 		return slot.Key;
@@ -152,10 +152,10 @@ public class HandlePool<T>
 	public SlotKey Acquire(T item)
 	{
 	    if (item == null)
-            return SlotKey.LOIKLMHIALA(SlotKey.GMLOALDIDBJ);
+            return SlotKey.LOIKLMHIALA(SlotKey.InvalidKey);
 
 		if (Count >= Capacity)
-			return SlotKey.LOIKLMHIALA(SlotKey.GMLOALDIDBJ);
+			return SlotKey.LOIKLMHIALA(SlotKey.InvalidKey);
 
 		Count++;
 
@@ -169,7 +169,7 @@ public class HandlePool<T>
 		// Setting the in-use bit changes the key that the caller holds, so keys for the slot while
 		// it is free never match it.
 		slot.Key = SlotKey.LOIKLMHIALA(SlotKey.LOIKLMHIALA(slot.Key) |
-			SlotKey.EEENPEIBGNN);
+			SlotKey.InUseBit);
 
 		slot.Item = item;
 
@@ -182,12 +182,12 @@ public class HandlePool<T>
 	/// <param name="key"></param>
 	public void UnlinkSlot(SlotKey key)
 	{
-		if (SlotKey.LOIKLMHIALA(key) == SlotKey.GMLOALDIDBJ)
+		if (SlotKey.LOIKLMHIALA(key) == SlotKey.InvalidKey)
 			return;
 		
 		int index = GetSlotIndex(key);
 		Slot slot = slots[index];
-		if ((SlotKey.LOIKLMHIALA(slot.Key) & SlotKey.EEENPEIBGNN) == 0 ||
+		if ((SlotKey.LOIKLMHIALA(slot.Key) & SlotKey.InUseBit) == 0 ||
 			SlotKey.LOIKLMHIALA(slot.Key) != SlotKey.LOIKLMHIALA(key))
 			return;
 
@@ -196,15 +196,15 @@ public class HandlePool<T>
 			Cursor = slot.Next;
 
 		slot.Key = SlotKey.LOIKLMHIALA(SlotKey.LOIKLMHIALA(slot.Key) &
-			~SlotKey.EEENPEIBGNN);
+			~SlotKey.InUseBit);
 
 		// Adding Capacity bumps the version while leaving the index bits as they were; if the
 		// carry reaches the in-use bit, that bit is cleared again so the slot still reads as free.
 		slot.Key = SlotKey.LOIKLMHIALA(SlotKey.LOIKLMHIALA(slot.Key) +
 			Capacity);
-		if (0 != (SlotKey.LOIKLMHIALA(slot.Key) & SlotKey.EEENPEIBGNN))
+		if (0 != (SlotKey.LOIKLMHIALA(slot.Key) & SlotKey.InUseBit))
 			slot.Key = SlotKey.LOIKLMHIALA(SlotKey.LOIKLMHIALA(slot.Key) &
-				~SlotKey.EEENPEIBGNN);
+				~SlotKey.InUseBit);
 
 		// Freed slots are added at the tail, so a slot is reused as late as possible.
 		slot.Next = -1;
@@ -234,7 +234,7 @@ public class HandlePool<T>
 
 		Slot slot = slots[index];
 
-		if (0 != (SlotKey.LOIKLMHIALA(slot.Key) & SlotKey.EEENPEIBGNN))
+		if (0 != (SlotKey.LOIKLMHIALA(slot.Key) & SlotKey.InUseBit))
 			return slot.Item;
 
 		return null;
@@ -251,7 +251,7 @@ public class HandlePool<T>
 		Slot slot = slots[index];
 		// Both checks are needed: the slot must be in use and the key must match, version
 		// included, or a stale key could reach a newer item.
-		if (((SlotKey.LOIKLMHIALA(slot.Key) & SlotKey.EEENPEIBGNN) != 0) &&
+		if (((SlotKey.LOIKLMHIALA(slot.Key) & SlotKey.InUseBit) != 0) &&
 			(SlotKey.LOIKLMHIALA(slot.Key) == SlotKey.LOIKLMHIALA(key)))
 			return slot.Item;
 
@@ -270,7 +270,7 @@ public class HandlePool<T>
 
 		Slot slot = slots[index];
 
-		if (0 != (SlotKey.LOIKLMHIALA(slot.Key) & SlotKey.EEENPEIBGNN))
+		if (0 != (SlotKey.LOIKLMHIALA(slot.Key) & SlotKey.InUseBit))
 			return slot.Next;
 
 		return -1;

@@ -17,7 +17,7 @@ public class ImageBlink : MonoBehaviour {
 	// Update is called once per frame
 	private void Update () {
 		// Starts at 1.0, so PingPong begins at full alpha and fades first.
-		m_Time += GameClock.IOGNGJJOANO;
+		m_Time += GameClock.UnscaledDeltaTime;
 
 		float pVal = Mathf.PingPong(m_Time, 1.0f);
 		m_AlphaValue = UtilBattle.Ease_Cubic_Out(pVal, 0, 1, 1.0f);

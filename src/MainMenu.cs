@@ -332,9 +332,9 @@ public class MainMenu : BaseMenu
             }
 
             //初回のみニュースを出す
-            if (!UserSession.FCLJBPLKIOF && !TutorialManager.IsTutorialPending)
+            if (!UserSession.IsFirstNoticeShown && !TutorialManager.IsTutorialPending)
             {
-                UserSession.FCLJBPLKIOF = true;
+                UserSession.IsFirstNoticeShown = true;
                 m_NewsIcon.SetActive(false);
 
                 OpenNews(true);

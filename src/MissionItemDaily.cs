@@ -82,7 +82,7 @@ public class MissionItemDaily : MonoBehaviour
 			{
 				m_RewardItem.Init(sprite, missionData.RewardData.RewardCount, rewardCategory, missionData.RewardData.RewardTypeValue, 0u, delegate (uint id, uint subId)
 				{
-					UserSession.PFICNBHOINL(id, subId, SceneId.MissionDaily);
+					UserSession.OpenCardDetail(id, subId, SceneId.MissionDaily);
 				});
 			}
 			else

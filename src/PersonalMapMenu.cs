@@ -321,12 +321,12 @@ public class PersonalMapMenu : MonoBehaviour
             {
                 for (int j = 0; j < skinTable.Length; j++)
                 {
-                    if (skinIDList[k][i] == skinTable[j].FMEAFLIEFAJ)
+                    if (skinIDList[k][i] == skinTable[j].MstPersonalStatusId)
                     {
                         // Each matching row adds a name, so a status ID with no match adds none
                         // and one with several adds several. These lists then need not line up
                         // with the percent lists.
-                        lockNameList.Add(skinTable[j].FMLOJPGKLOK);
+                        lockNameList.Add(skinTable[j].PersonalStatusName);
                     }
                 }
             }

@@ -4,8 +4,8 @@ using MiniJSON;
 //相性ステータス表示用マスター (mst_personal_status)
 public class PersonalStatusMaster : MasterTable<PersonalStatusMaster>
 {
-	public uint FMEAFLIEFAJ { get; private set; }   //mst_personal_status_id
-	public string FMLOJPGKLOK { get; private set; }   //personal_status_name
+	public uint MstPersonalStatusId { get; private set; }   //mst_personal_status_id
+	public string PersonalStatusName { get; private set; }   //personal_status_name
 	public string AlarmText { get; private set; }   //alarm_text
 
 	protected override bool ParseRows(string json)
@@ -19,7 +19,7 @@ public class PersonalStatusMaster : MasterTable<PersonalStatusMaster>
 		{
 			PersonalStatusMaster data = new PersonalStatusMaster(dataList[i]);
 			// Keyed by the status id, which PersonalBonus.StatusId refers to.
-			RowsById.Add(data.FMEAFLIEFAJ.ToString(), data);
+			RowsById.Add(data.MstPersonalStatusId.ToString(), data);
 		}
 		return true;
 	}
@@ -31,15 +31,15 @@ public class PersonalStatusMaster : MasterTable<PersonalStatusMaster>
 
 	public PersonalStatusMaster()
 	{
-		FMLOJPGKLOK = string.Empty;
+		PersonalStatusName = string.Empty;
 		AlarmText = string.Empty;
 	}
 
 	public PersonalStatusMaster(object record)
 	{
 		Bind(record);
-		FMEAFLIEFAJ = ReadField<uint>("mst_personal_status_id");
-		FMLOJPGKLOK = ReadField<string>("personal_status_name");
+		MstPersonalStatusId = ReadField<uint>("mst_personal_status_id");
+		PersonalStatusName = ReadField<string>("personal_status_name");
 		AlarmText = ReadField<string>("alarm_text");
 	}
 }

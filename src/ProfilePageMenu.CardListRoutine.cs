@@ -24,7 +24,7 @@ public partial class ProfilePageMenu : BaseMenu
                 ownerId,
                 0,
                 (receptionNo, listNo) => {  // OpenProfilePage
-                    UserSession.PFICNBHOINL(
+                    UserSession.OpenCardDetail(
                         receptionNo,
                         listNo,
                         SceneId.ProfilePageMenu,

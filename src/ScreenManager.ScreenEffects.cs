@@ -12,7 +12,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 	[SerializeField] private GameObject[] m_BlurPlanes = new GameObject[0];
 
 	/// <summary>The screen animation, or null.</summary>
-	public static Animation OHOIBLJAIEK
+	public static Animation ScreenAnimation
 	{
 		get { ScreenManager m = Access(); return m != null ? m.m_ScreenAnimation : null; }
 	}
@@ -20,13 +20,13 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 	/// <summary>Whether the screen animation is playing.</summary>
 	public static bool AnyAnimationPlaying
 	{
-		get { Animation anim = OHOIBLJAIEK; return anim != null && anim.isPlaying; }
+		get { Animation anim = ScreenAnimation; return anim != null && anim.isPlaying; }
 	}
 
 	/// <summary>Stops the screen animation, so a screen that starts waits on its own animations only.</summary>
 	public static void MLHPBAJKFLH()
 	{
-		Animation anim = OHOIBLJAIEK;
+		Animation anim = ScreenAnimation;
 		if (anim != null) anim.Stop();
 	}
 

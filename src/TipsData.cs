@@ -19,7 +19,7 @@ public class TipsData : MasterTable<TipsData>
 	/// <summary>
 	/// 種類 (1: キャラ紹介, 2: ヒント)
 	/// </summary>
-	public int JPLJLOKKPDG
+	public int TipsKind
 	{
 		get;
 		private set;
@@ -28,7 +28,7 @@ public class TipsData : MasterTable<TipsData>
 	/// <summary>
 	/// キャラID: the key of the chara picture
 	/// </summary>
-	public uint LLHMHEEPNAB
+	public uint CharaId
 	{
 		get;
 		private set;
@@ -37,7 +37,7 @@ public class TipsData : MasterTable<TipsData>
 	/// <summary>
 	/// 勢力ID
 	/// </summary>
-	public uint JNKKBJBMGON
+	public uint UnionId
 	{
 		get;
 		private set;
@@ -109,7 +109,7 @@ public class TipsData : MasterTable<TipsData>
 	/// <summary>
 	/// キャラ紹介文
 	/// </summary>
-	public string POBKOPLMGNJ
+	public string CharaIntroduction
 	{
 		get;
 		private set;
@@ -128,9 +128,9 @@ public class TipsData : MasterTable<TipsData>
 	{
 		Bind(data);
 		TipsId = ReadField<uint>("mst_dl_txt_id");
-		JPLJLOKKPDG = ReadField<int>("dl_txt_type");
-		LLHMHEEPNAB = ReadField<uint>("mst_chara_id");
-		JNKKBJBMGON = ReadField<uint>("mst_union_id");
+		TipsKind = ReadField<int>("dl_txt_type");
+		CharaId = ReadField<uint>("mst_chara_id");
+		UnionId = ReadField<uint>("mst_union_id");
 		HGHIFECOFEB = ReadField<string>("chara_name");
 		ONIFBAAGLPF = ReadField<string>("title");
 		LIGHCIMJPMO = ReadField<string>("cv");
@@ -138,7 +138,7 @@ public class TipsData : MasterTable<TipsData>
 		CKPJHMIOFGM = ReadField<string>("age");
 		DMPHHNLMOOH = ReadField<string>("height");
 		JEJMKIHAENF = ReadField<string>("favorite_food");
-		POBKOPLMGNJ = ReadField<string>("introduction");
+		CharaIntroduction = ReadField<string>("introduction");
 		BFKMCJOEADH = ReadField<string>("text");
 	}
 
@@ -166,7 +166,7 @@ public class TipsData : MasterTable<TipsData>
 		List<TipsData> list = new List<TipsData>();
 		foreach (TipsData data in Table.RowsById.Values)
 		{
-			if (data.JPLJLOKKPDG == type)
+			if (data.TipsKind == type)
 			{
 				list.Add(data);
 			}

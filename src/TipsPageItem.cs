@@ -36,19 +36,19 @@ public class TipsPageItem : MonoBehaviour
 
 	private static readonly Color[] NameColorTable = new Color[6]
 	{
-		ColorUtil.AFIJAJIDDAD(8864928u),
-		ColorUtil.AFIJAJIDDAD(10644001u),
-		ColorUtil.AFIJAJIDDAD(28325u),
-		ColorUtil.AFIJAJIDDAD(11415632u),
-		ColorUtil.AFIJAJIDDAD(10637598u),
-		ColorUtil.AFIJAJIDDAD(4807587u)
+		ColorUtil.FromRgb(8864928u),
+		ColorUtil.FromRgb(10644001u),
+		ColorUtil.FromRgb(28325u),
+		ColorUtil.FromRgb(11415632u),
+		ColorUtil.FromRgb(10637598u),
+		ColorUtil.FromRgb(4807587u)
 	};
 
 	public void Init(TipsData data)
 	{
 		// m_TitleText and m_TipsText are required. The other text fields may be left unassigned
 		// and are skipped.
-		m_TitleText.text = data.JPLJLOKKPDG == 1 ? data.HGHIFECOFEB : data.ONIFBAAGLPF;
+		m_TitleText.text = data.TipsKind == 1 ? data.HGHIFECOFEB : data.ONIFBAAGLPF;
 		if ((UnityEngine.Object)m_CVText != (UnityEngine.Object)null)
 		{
 			m_CVText.text = data.LIGHCIMJPMO;
@@ -69,20 +69,20 @@ public class TipsPageItem : MonoBehaviour
 		{
 			m_FavoriteFoodText.text = data.JEJMKIHAENF;
 		}
-		m_TipsText.text = data.JPLJLOKKPDG == 1 ? data.POBKOPLMGNJ : data.BFKMCJOEADH;
-		// The name is tinted only when JPLJLOKKPDG is 1. Otherwise the title keeps whatever color
+		m_TipsText.text = data.TipsKind == 1 ? data.CharaIntroduction : data.BFKMCJOEADH;
+		// The name is tinted only when TipsKind is 1. Otherwise the title keeps whatever color
 		// it already had, including one set by an earlier Init on this instance.
-		if (data.JPLJLOKKPDG == 1)
+		if (data.TipsKind == 1)
 		{
 			// The subtraction is unsigned, so 0 wraps to 4294967295 and clamps to the last entry
 			// (index 5), not the first. Values 1 to 6 map to entries 0 to 5, and anything above 6
 			// also lands on 5.
-			int index = (int)Mathf.Clamp((float)(data.JNKKBJBMGON - 1u), 0f, (float)(NameColorTable.Length - 1));
+			int index = (int)Mathf.Clamp((float)(data.UnionId - 1u), 0f, (float)(NameColorTable.Length - 1));
 			m_TitleText.color = NameColorTable[index];
 		}
 		if ((UnityEngine.Object)m_FamilyCrest != (UnityEngine.Object)null)
 		{
-			UserSession.INOIEGGHDAH(m_CrestAtlas, m_FamilyCrest, data.JNKKBJBMGON, true);
+			UserSession.INOIEGGHDAH(m_CrestAtlas, m_FamilyCrest, data.UnionId, true);
 			CollectionUtil.SetAlpha(m_FamilyCrest, 0.5f);
 		}
 	}

@@ -328,7 +328,7 @@ public static class TweenCoroutines {
         return amplitude * Mathf.Pow( 2, -10 * ( t -= 1 ) ) * Mathf.Sin( ( t * duration - shift ) * ( 2 * Mathf.PI ) / period ) * .5f + 1;
     }
     /// <summary>
-    /// Each frame adds GameClock.IOGNGJJOANO to elapsed and reports progress capped at 1, so the
+    /// Each frame adds GameClock.UnscaledDeltaTime to elapsed and reports progress capped at 1, so the
     /// last onUpdate call always gets exactly 1. onComplete runs one frame after that, once the
     /// loop sees elapsed &gt;= duration. If duration is zero or negative, onUpdate is never called
     /// and onComplete fires on the first step. onUpdate must be non-null; only onComplete is
@@ -337,7 +337,7 @@ public static class TweenCoroutines {
     private static IEnumerator RunTween( float duration, System.Action<float> onUpdate, System.Action onComplete ) {
         float elapsed = 0f;
         while ( elapsed < duration ) {
-            elapsed += GameClock.IOGNGJJOANO;
+            elapsed += GameClock.UnscaledDeltaTime;
             onUpdate( Mathf.Min( elapsed / duration, 1f ) );
             yield return null;
         }

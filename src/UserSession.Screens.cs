@@ -61,11 +61,6 @@ public partial class UserSession
 		OpenCardDetail(mstCardId, userId, backMenu, backData, onOpen);
 	}
 
-	public static void PFICNBHOINL(uint mstCardId, uint userId, SceneId backMenu, Dictionary<string, object> backData = null, Action onOpen = null)
-	{
-		OpenCardDetail(mstCardId, userId, backMenu, backData, onOpen);
-	}
-
 	/// <summary>Opens the card at cardIndex of the user's deck deckIndex.</summary>
 	public static void ShowCardParameter(uint cardIndex, uint deckIndex, SceneId backMenu, Dictionary<string, object> backData = null, Action onOpen = null)
 	{

@@ -60,7 +60,7 @@ public partial class UserSession
 	public static uint FavoriteCharaId { get; set; }
 
 	/// <summary>Set once the main menu has shown its first-visit notice in this session.</summary>
-	public static bool FCLJBPLKIOF { get; set; }
+	public static bool IsFirstNoticeShown { get; set; }
 
 	/// <summary>
 	/// Index of the save folder: each server environment keeps its own save files.

@@ -41,7 +41,7 @@ public class UtilSoundRoop : MonoBehaviour {
 
     private void Update() {
         if (m_PlayFlg) {
-            m_RoopSoundStartTime += GameClock.IOGNGJJOANO;
+            m_RoopSoundStartTime += GameClock.UnscaledDeltaTime;
             // Plays only once the count strictly exceeds the interval; with the default 3.5 s and
             // a count starting at 0, a frame ending at exactly 3.5 s does not play.
             if (m_RoopSoundIntervalTime < m_RoopSoundStartTime) {
