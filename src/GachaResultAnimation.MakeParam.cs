@@ -59,7 +59,7 @@ public partial class GachaResultAnimation : BaseMenu
 			yield return null;
 		}
 		// The reveal reads the drawn cards from resultCards; Start only fills it from
-		// DNNDLDLHMCC, so the cards found above replace its placeholder.
+		// LastGachaDraw, so the cards found above replace its placeholder.
 		List<CardMaster> drawnCards = resultCharacterIds.ConvertAll((uint id) => MasterTable<CardMaster>.GetById(id.ToString())).FindAll((CardMaster c) => c != null);
 		if (drawnCards.Count > 0)
 		{

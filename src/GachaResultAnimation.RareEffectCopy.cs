@@ -11,7 +11,7 @@ public partial class GachaResultAnimation : BaseMenu
 	{
 		if (index == 0)
 		{
-			JCCFLBBNAPH.CJLGIABIABD().IHEMNNJJKLP(true, false);
+			GachaDrawSwitches.CJLGIABIABD().SetSwitches(true, false);
 		}
 		BGAEGMJGEFP.CJLGIABIABD(null, "GachaResultAnimation.ResultRequest");
 		LINMCJHBDMI.NGOPKJFPJKL(FGLCMHAIAPK.JPCINFMOHEI_FadeBlack, false, false);
@@ -50,7 +50,7 @@ public partial class GachaResultAnimation : BaseMenu
 					array[j] = (int)MasterTable<DLMGAIGLBNP>.Get(cardId.ToString()).OFGJFLNJNPL.GPHLKEFKJNL.HID_KakuhouLevel;
 				}
 			}
-			int[] array2 = AIAODFBIGCA.HOLKFKIFPPM(array, card.APPFEANFANE, card.FIKGJECODJN);
+			int[] array2 = StandVoiceCardPicker.PickCards(array, card.APPFEANFANE, card.FIKGJECODJN);
 			if (array2 == null)
 			{
 				break;

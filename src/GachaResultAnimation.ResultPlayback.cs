@@ -96,7 +96,7 @@ public partial class GachaResultAnimation : BaseMenu
 		blurTextures = new RenderTexture[0];
 		standSprites = new Sprite[0];
 		kamonSprites = new Sprite[0];
-		BGNNHEFMIPI.ABJEKLFIKNK(DMHONKDEFKK.FFGKNIONGKF);
+		ScreenModeKeeper.RequestMode(ScreenMode.FFGKNIONGKF);
 	}
 
 	public IEnumerator Start()
@@ -106,25 +106,25 @@ public partial class GachaResultAnimation : BaseMenu
 		MenuManager.CGGBELEPIBI = true;
 		Debug.Log("GachaResultAnimation.Start", null);
 		base.NPBEMPKEPMB();
-		JCCFLBBNAPH.CJLGIABIABD().IHEMNNJJKLP(true, false);
+		GachaDrawSwitches.CJLGIABIABD().SetSwitches(true, false);
 		SoundManager.StopAllSE();
 		SoundManager.PlayBGM(19u);
-		if (DNNDLDLHMCC.LastDrawCards != null && DNNDLDLHMCC.LastDrawCards.Count > 0)
+		if (LastGachaDraw.LastDrawCards != null && LastGachaDraw.LastDrawCards.Count > 0)
 		{
-			CardMaster busho = DNNDLDLHMCC.LastDrawCards[0];
+			CardMaster busho = LastGachaDraw.LastDrawCards[0];
 			ScreenManager.FadeEnabled = false;
 			ScreenManager.FadeEnabled = false;
 			ScreenManager.FadeEnabled = false;
 			// Drawing six or more cards copies this material's main texture, offset and scale into
 			// the shared screen blur material.
-			if (DNNDLDLHMCC.LastDrawCards.Count >= 6)
+			if (LastGachaDraw.LastDrawCards.Count >= 6)
 			{
 				Material screenBurrMaterial = ScreenManager.GetScreenBurrMaterial();
 				screenBurrMaterial.SetTexture("_MainTex", m_ScreenBurrMaterial.GetTexture("_MainTex"));
 				screenBurrMaterial.SetTextureOffset("_MainTex", m_ScreenBurrMaterial.GetTextureOffset("_MainTex"));
 				screenBurrMaterial.SetTextureScale("_MainTex", m_ScreenBurrMaterial.GetTextureScale("_MainTex"));
 			}
-			JOPDMJLANLK.CHFNFIAIBCI(delegate
+			DelayedAction.RunAfter(delegate
 			{
 				ScreenManager.FadeEnabled = true;
 				playState = AnimationPhase.PLAYING;
@@ -133,7 +133,7 @@ public partial class GachaResultAnimation : BaseMenu
 				animationRoutine = ShowResultWaitRoutine(busho.GetCardRare());
 				SoundManager.PlaySE(90u, true);
 			}, 0.8f);
-			JOPDMJLANLK.CHFNFIAIBCI(delegate
+			DelayedAction.RunAfter(delegate
 			{
 				ScreenManager.FadeEnabled = true;
 				playState = AnimationPhase.PLAYING;
@@ -142,7 +142,7 @@ public partial class GachaResultAnimation : BaseMenu
 				animationRoutine = ShowResultRoutine(busho.CardRare);
 				SoundManager.PlaySE(4294967198u, true);
 			}, 1f);
-			JOPDMJLANLK.CHFNFIAIBCI(delegate
+			DelayedAction.RunAfter(delegate
 			{
 				ScreenManager.FadeEnabled = true;
 				playState = AnimationPhase.PLAYING;
@@ -151,7 +151,7 @@ public partial class GachaResultAnimation : BaseMenu
 				animationRoutine = ShowResultWaitRoutine(busho.CardRare);
 				SoundManager.PlaySE(89u, true);
 			}, 1.2f);
-			resultCards = DNNDLDLHMCC.LastDrawCards;
+			resultCards = LastGachaDraw.LastDrawCards;
 		}
 		else
 		{
@@ -240,7 +240,7 @@ public partial class GachaResultAnimation : BaseMenu
 		// The call made in Awake is repeated for the first 30 frames.
 		if (lateUpdateCount < 30)
 		{
-			BGNNHEFMIPI.ABJEKLFIKNK(DMHONKDEFKK.FFGKNIONGKF);
+			ScreenModeKeeper.RequestMode(ScreenMode.FFGKNIONGKF);
 			lateUpdateCount++;
 		}
 	}
@@ -320,7 +320,7 @@ public partial class GachaResultAnimation : BaseMenu
 		// at index 0 of ShowRareEffectRoutine.
 		if (resultIds.Contains(5))
 		{
-			JCCFLBBNAPH.CJLGIABIABD().IHEMNNJJKLP(false, false);
+			GachaDrawSwitches.CJLGIABIABD().SetSwitches(false, false);
 		}
 		// Each rarity value is added at most once. Cards whose value is outside 0 to 6 add
 		// nothing.
@@ -415,7 +415,7 @@ public partial class GachaResultAnimation : BaseMenu
 					array[i] = MasterTable<CardMaster>.Get(cardId.ToString()).CardRare;
 				}
 			}
-			int[] array2 = AIAODFBIGCA.HOLKFKIFPPM(array, card.CardId, card.CardRare);
+			int[] array2 = StandVoiceCardPicker.PickCards(array, card.CardId, card.CardRare);
 			// A null result ends the voice setup, so no voice plays for this draw.
 			if (array2 == null)
 			{

@@ -119,20 +119,20 @@ public class PopupCommonConfirmMessage : PopupBase
     /// Opens with a button list: no button shows the tap-to-close layout, one button the centre
     /// button, two or more both buttons. A button's own action replaces onConfirm.
     /// </summary>
-    public void Open(string titleKey, string message, System.Collections.Generic.List<DBHFGHGKLDC> buttons, System.Action onConfirm)
+    public void Open(string titleKey, string message, System.Collections.Generic.List<ConfirmButtonData> buttons, System.Action onConfirm)
     {
         int count = 0;
         System.Action yes = onConfirm;
         for (int i = 0; buttons != null && i < buttons.Count; ++i)
         {
-            if (buttons[i] == null || !buttons[i].NFJMCNBKELC)
+            if (buttons[i] == null || !buttons[i].IsShown)
             {
                 continue;
             }
             ++count;
-            if (buttons[i].HIPDIJMJENA && buttons[i].KBLEOCNNKLH != null)
+            if (buttons[i].IsPositive && buttons[i].ButtonAction != null)
             {
-                yes = buttons[i].KBLEOCNNKLH;
+                yes = buttons[i].ButtonAction;
             }
         }
         ButtonLayout layout = count == 0 ? ButtonLayout.NONE : (count == 1 ? ButtonLayout.CENTER : ButtonLayout.BOTH);

@@ -20,13 +20,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             popup.SetNoAction(null);
             // A single button entry, so the dialog has exactly one button and onConfirm goes to
             // the dialog as a whole rather than to the button.
-            DBHFGHGKLDC list = new DBHFGHGKLDC
+            ConfirmButtonData list = new ConfirmButtonData
             {
                 CLAAEMFMFMN = "OK",
-                NFJMCNBKELC = true,
-                HIPDIJMJENA = true,
+                IsShown = true,
+                IsPositive = true,
             };
-            popup.Open(title, message, new List<DBHFGHGKLDC> { list }, onConfirm);
+            popup.Open(title, message, new List<ConfirmButtonData> { list }, onConfirm);
             // Runs after the fill call, so the dialog is listed as open with its content already
             // set.
             openPopups.Add(popup);
@@ -164,13 +164,13 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
                     }
                 }
             };
-            DBKFJBDHDCC cb = new DBKFJBDHDCC
+            SelectDialogData cb = new SelectDialogData
             {
-                HNKJAMIGBLO = "OK",
-                CLCJDJFBPCD = message,
+                PositiveLabel = "OK",
+                NegativeLabel = message,
                 CLAAEMFMFMN = "CANCEL",
-                FAIJAPAJIEN = onSelect,
-                JBCBAPJIBPO = confirmAction,
+                OnButtonSelected = onSelect,
+                ConfirmAction = confirmAction,
             };
             popup.Open(title, cb);
             openPopups.Add(popup);
@@ -554,23 +554,23 @@ public partial class PopupManager : CommonBehaviour<PopupManager>
             popup.SetNoAction(onCancel);
             // caption may be null by default, in which case the button label is left to the
             // dialog.
-            DBHFGHGKLDC list = new DBHFGHGKLDC
+            ConfirmButtonData list = new ConfirmButtonData
             {
                 CLAAEMFMFMN = caption,
-                NFJMCNBKELC = true
+                IsShown = true
             };
-            // Only this branch sets HIPDIJMJENA, so the two layouts differ in that flag as well as
+            // Only this branch sets IsPositive, so the two layouts differ in that flag as well as
             // in where onConfirm goes.
             if(layout > 1)
             {
-                list.HIPDIJMJENA = true;
-                list.KBLEOCNNKLH = onConfirm;
+                list.IsPositive = true;
+                list.ButtonAction = onConfirm;
                 // Null here keeps onConfirm from being invoked twice, once by the button and once
                 // by the dialog.
-                popup.Open(title, message, new List<DBHFGHGKLDC> { list }, null);
+                popup.Open(title, message, new List<ConfirmButtonData> { list }, null);
             } else
             {
-                popup.Open(title, message, new List<DBHFGHGKLDC> { list }, onConfirm);
+                popup.Open(title, message, new List<ConfirmButtonData> { list }, onConfirm);
             }
             openPopups.Add(popup);
         });

@@ -9,9 +9,9 @@ public partial class PopupMultiSelect : PopupBase {
 	public void ShowFourButtonMenu(string title, string message, System.Action<int, System.Action> onSelect, params string[] labels) { Open(title, message, onSelect, labels); }
 	public void ShowFourButtonMenuAlt(string title, string message, System.Action<int, System.Action> onSelect, params string[] labels) { Open(title, message, onSelect, labels); }
 	/// <summary>
-	/// Two-button select built from a DBKFJBDHDCC: the message, the negative and positive labels,
+	/// Two-button select built from a SelectDialogData: the message, the negative and positive labels,
 	/// and the handler of the chosen index.
 	/// </summary>
-	public void Open(string title, DBKFJBDHDCC content) { Open(title, content.CLCJDJFBPCD, content.FAIJAPAJIEN, content.CLAAEMFMFMN, content.HNKJAMIGBLO); }
+	public void Open(string title, SelectDialogData content) { Open(title, content.NegativeLabel, content.OnButtonSelected, content.CLAAEMFMFMN, content.PositiveLabel); }
 	public void ShowEightButtonMenu(string title, string message, System.Action<int, System.Action> onSelect, params string[] labels) { Open(title, message, onSelect, labels); }
 }

@@ -3,8 +3,8 @@ using System;
 public partial class PreferenceStore
 {
 	// The local save files of the store, one state class per file and direction. Each carries the
-	// caller's callback (CBHMJPKCPFO) and the store (AHMEGPJLBHK) into the FileUtility handlers:
-	// LJMOKEHGAHJ reads or writes the file's values, DMEEKNFBBDD notes a failure and FDNLJOAFHII,
+	// caller's callback (ResultCallback) and the store (Store) into the FileUtility handlers:
+	// TransferValues reads or writes the file's values, MarkFailed notes a failure and ReportResult,
 	// called when the file work ends, reports true unless it failed.
 	//
 	// What each file holds, in this order:
@@ -18,29 +18,29 @@ public partial class PreferenceStore
 
 	private abstract class FileState
 	{
-		internal Action<bool> CBHMJPKCPFO;
-		internal PreferenceStore AHMEGPJLBHK;
+		internal Action<bool> ResultCallback;
+		internal PreferenceStore Store;
 		private bool failed;
 
-		internal void DMEEKNFBBDD(FileHelper.FileError error)
+		internal void MarkFailed(FileHelper.FileError error)
 		{
 			failed = true;
 		}
 
-		internal void FDNLJOAFHII()
+		internal void ReportResult()
 		{
-			if (CBHMJPKCPFO != null)
+			if (ResultCallback != null)
 			{
-				CBHMJPKCPFO(!failed);
+				ResultCallback(!failed);
 			}
 		}
 	}
 
 	private sealed class AliasSaveState : FileState
 	{
-		internal void LJMOKEHGAHJ(FileHelper.IDataWriter writer)
+		internal void TransferValues(FileHelper.IDataWriter writer)
 		{
-			PreferenceStore s = AHMEGPJLBHK;
+			PreferenceStore s = Store;
 			writer.Write8(s.Alias);
 			writer.Write8(s.Key);
 			writer.Write3(s.Revision);
@@ -59,9 +59,9 @@ public partial class PreferenceStore
 
 	private sealed class AliasLoadState : FileState
 	{
-		internal void LJMOKEHGAHJ(FileHelper.IDataReader reader)
+		internal void TransferValues(FileHelper.IDataReader reader)
 		{
-			PreferenceStore s = AHMEGPJLBHK;
+			PreferenceStore s = Store;
 			s.Alias = reader.ReadString();
 			s.Key = reader.ReadString();
 			s.Revision = reader.ReadUInt32();
@@ -80,76 +80,70 @@ public partial class PreferenceStore
 
 	private sealed class PrefixSaveState : FileState
 	{
-		internal void LJMOKEHGAHJ(FileHelper.IDataWriter writer)
+		internal void TransferValues(FileHelper.IDataWriter writer)
 		{
-			writer.Write8(AHMEGPJLBHK.Prefix);
-			writer.Write8(AHMEGPJLBHK.Query);
-			writer.Write8(AHMEGPJLBHK.Tag);
+			writer.Write8(Store.Prefix);
+			writer.Write8(Store.Query);
+			writer.Write8(Store.Tag);
 		}
 	}
 
 	private sealed class PrefixLoadState : FileState
 	{
-		internal void LJMOKEHGAHJ(FileHelper.IDataReader reader)
+		internal void TransferValues(FileHelper.IDataReader reader)
 		{
-			AHMEGPJLBHK.Prefix = reader.ReadString();
-			AHMEGPJLBHK.Query = reader.ReadString();
-			AHMEGPJLBHK.Tag = reader.ReadString();
+			Store.Prefix = reader.ReadString();
+			Store.Query = reader.ReadString();
+			Store.Tag = reader.ReadString();
 		}
 	}
 
 	private sealed class SourceSaveState : FileState
 	{
-		internal void LJMOKEHGAHJ(FileHelper.IDataWriter writer)
+		internal void TransferValues(FileHelper.IDataWriter writer)
 		{
-			writer.Write8(AHMEGPJLBHK.Source);
-			writer.Write8(AHMEGPJLBHK.Label);
+			writer.Write8(Store.Source);
+			writer.Write8(Store.Label);
 		}
 	}
 
 	private sealed class SourceLoadState : FileState
 	{
-		internal void LJMOKEHGAHJ(FileHelper.IDataReader reader)
+		internal void TransferValues(FileHelper.IDataReader reader)
 		{
-			AHMEGPJLBHK.Source = reader.ReadString();
-			AHMEGPJLBHK.Label = reader.ReadString();
+			Store.Source = reader.ReadString();
+			Store.Label = reader.ReadString();
 		}
 	}
 
 	private sealed class QueryLoadState : FileState
 	{
-		internal void LJMOKEHGAHJ(FileHelper.IDataReader reader)
+		internal void TransferValues(FileHelper.IDataReader reader)
 		{
-			AHMEGPJLBHK.Origin = reader.ReadString();
-			AHMEGPJLBHK.Footer = reader.ReadString();
+			Store.Origin = reader.ReadString();
+			Store.Footer = reader.ReadString();
 		}
 	}
 
 	/// <summary>Writes the backup of the login identity.</summary>
 	private sealed class KeyResetState : FileState
 	{
-		internal void LJMOKEHGAHJ(FileHelper.IDataWriter writer)
+		internal void TransferValues(FileHelper.IDataWriter writer)
 		{
-			writer.Write8(AHMEGPJLBHK.Key);
-			writer.Write3(AHMEGPJLBHK.Revision);
-			writer.Write8(AHMEGPJLBHK.Source);
+			writer.Write8(Store.Key);
+			writer.Write3(Store.Revision);
+			writer.Write8(Store.Source);
 		}
 	}
 
 	/// <summary>Reads the backup of the login identity (LoadKey, LoadKeyFallback, SaveKey).</summary>
 	private sealed class KeyState : FileState
 	{
-		internal void LJMOKEHGAHJ(FileHelper.IDataReader reader)
+		internal void TransferValues(FileHelper.IDataReader reader)
 		{
-			AHMEGPJLBHK.Key = reader.ReadString();
-			AHMEGPJLBHK.Revision = reader.ReadUInt32();
-			AHMEGPJLBHK.Source = reader.ReadString();
+			Store.Key = reader.ReadString();
+			Store.Revision = reader.ReadUInt32();
+			Store.Source = reader.ReadString();
 		}
-
-		internal void NIJDFFJGALO(FileHelper.IDataReader reader) { LJMOKEHGAHJ(reader); }
-		internal void MJCCMGBPDLN(FileHelper.IDataReader reader) { LJMOKEHGAHJ(reader); }
-		internal void ANGBJEJACGB(FileHelper.FileError error) { DMEEKNFBBDD(error); }
-		internal void DNEBMDMNCJM(FileHelper.FileError error) { DMEEKNFBBDD(error); }
-		internal void FMBDEPKOHML() { FDNLJOAFHII(); }
 	}
 }

@@ -237,12 +237,12 @@ public partial class PreferenceStore
     public void LoadSource(Action<bool> callback = null)
     {
         SourceLoadState state = new SourceLoadState();
-        state.CBHMJPKCPFO = callback;
-        state.AHMEGPJLBHK = this;
+        state.ResultCallback = callback;
+        state.Store = this;
         string path = NumberFormatter.GetSaveFilePath(GameConfig.DataConnectSaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.ReadSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+            FileUtility.ReadSaveFile(path, state.TransferValues, state.MarkFailed, state.ReportResult, false);
         }
         else
         {
@@ -255,7 +255,7 @@ public partial class PreferenceStore
 
     /// <summary>
     /// SaveQuery is the only save that hands OnSuccess to the writer. The other saves pass
-    /// FDNLJOAFHII from their own state classes.
+    /// ReportResult from their own state classes.
     /// </summary>
     public void SaveQuery(Action<bool> callback = null)
     {
@@ -274,42 +274,42 @@ public partial class PreferenceStore
     public void SaveSource(Action<bool> callback = null)
     {
         SourceSaveState state = new SourceSaveState();
-        state.CBHMJPKCPFO = callback;
-        state.AHMEGPJLBHK = this;
+        state.ResultCallback = callback;
+        state.Store = this;
         NumberFormatter.CreateSaveDirectory();
         string path = NumberFormatter.GetSaveFilePath(GameConfig.DataConnectSaveFileName);
-        FileUtility.WriteSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+        FileUtility.WriteSaveFile(path, state.TransferValues, state.MarkFailed, state.ReportResult, false);
     }
 
     public void SavePrefix(Action<bool> callback = null)
     {
         PrefixSaveState state = new PrefixSaveState();
-        state.CBHMJPKCPFO = callback;
-        state.AHMEGPJLBHK = this;
+        state.ResultCallback = callback;
+        state.Store = this;
         NumberFormatter.CreateSaveDirectory();
         string path = NumberFormatter.GetSaveFilePath(GameConfig.UserSaveFileName);
-        FileUtility.WriteSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+        FileUtility.WriteSaveFile(path, state.TransferValues, state.MarkFailed, state.ReportResult, false);
     }
 
     public void SaveAlias(Action<bool> callback = null)
     {
         AliasSaveState state = new AliasSaveState();
-        state.CBHMJPKCPFO = callback;
-        state.AHMEGPJLBHK = this;
+        state.ResultCallback = callback;
+        state.Store = this;
         NumberFormatter.CreateSaveDirectory();
         string path = NumberFormatter.GetSaveFilePath(GameConfig.SaveFileName);
-        FileUtility.WriteSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+        FileUtility.WriteSaveFile(path, state.TransferValues, state.MarkFailed, state.ReportResult, false);
     }
 
     public void LoadKey(Action<bool> callback = null)
     {
         KeyState state = new KeyState();
-        state.CBHMJPKCPFO = callback;
-        state.AHMEGPJLBHK = this;
+        state.ResultCallback = callback;
+        state.Store = this;
         string path = NumberFormatter.GetBackupFilePath(GameConfig.BackupUserSaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.ReadSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+            FileUtility.ReadSaveFile(path, state.TransferValues, state.MarkFailed, state.ReportResult, false);
         }
         else
         {
@@ -328,12 +328,12 @@ public partial class PreferenceStore
     public void LoadKeyFallback(Action<bool> callback = null)
     {
         KeyState state = new KeyState();
-        state.CBHMJPKCPFO = callback;
-        state.AHMEGPJLBHK = this;
+        state.ResultCallback = callback;
+        state.Store = this;
         string path = NumberFormatter.GetBackupFilePath(GameConfig.BackupUserSaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.ReadSaveFile(path, state.NIJDFFJGALO, state.ANGBJEJACGB, state.FDNLJOAFHII, true);
+            FileUtility.ReadSaveFile(path, state.TransferValues, state.MarkFailed, state.ReportResult, true);
         }
         else
         {
@@ -351,12 +351,12 @@ public partial class PreferenceStore
     public void SaveKey(Action<bool> callback = null)
     {
         KeyState state = new KeyState();
-        state.CBHMJPKCPFO = callback;
-        state.AHMEGPJLBHK = this;
+        state.ResultCallback = callback;
+        state.Store = this;
         string path = NumberFormatter.GetBackupFilePath(GameConfig.BackupUserSaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.ReadSaveFile(path, state.MJCCMGBPDLN, state.DNEBMDMNCJM, state.FMBDEPKOHML, true);
+            FileUtility.ReadSaveFile(path, state.TransferValues, state.MarkFailed, state.ReportResult, true);
         }
         else
         {
@@ -370,12 +370,12 @@ public partial class PreferenceStore
     public void LoadQuery(Action<bool> callback = null)
     {
         QueryLoadState state = new QueryLoadState();
-        state.CBHMJPKCPFO = callback;
-        state.AHMEGPJLBHK = this;
+        state.ResultCallback = callback;
+        state.Store = this;
         string path = NumberFormatter.GetSaveFilePath(GameConfig.TokenSaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.ReadSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+            FileUtility.ReadSaveFile(path, state.TransferValues, state.MarkFailed, state.ReportResult, false);
         }
         else
         {
@@ -394,23 +394,23 @@ public partial class PreferenceStore
     public void ResetKey(Action<bool> callback = null)
     {
         KeyResetState state = new KeyResetState();
-        state.CBHMJPKCPFO = callback;
-        state.AHMEGPJLBHK = this;
+        state.ResultCallback = callback;
+        state.Store = this;
         NumberFormatter.CreateBackupDirectory();
         string path = NumberFormatter.GetBackupFilePath(GameConfig.BackupUserSaveFileName);
-        FileUtility.WriteSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+        FileUtility.WriteSaveFile(path, state.TransferValues, state.MarkFailed, state.ReportResult, false);
     }
 
 
     public void LoadAlias(Action<bool> callback = null)
     {
         AliasLoadState state = new AliasLoadState();
-        state.CBHMJPKCPFO = callback;
-        state.AHMEGPJLBHK = this;
+        state.ResultCallback = callback;
+        state.Store = this;
         string path = NumberFormatter.GetSaveFilePath(GameConfig.SaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.ReadSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+            FileUtility.ReadSaveFile(path, state.TransferValues, state.MarkFailed, state.ReportResult, false);
         }
         else
         {
@@ -424,12 +424,12 @@ public partial class PreferenceStore
     public void LoadPrefix(Action<bool> callback = null)
     {
         PrefixLoadState state = new PrefixLoadState();
-        state.CBHMJPKCPFO = callback;
-        state.AHMEGPJLBHK = this;
+        state.ResultCallback = callback;
+        state.Store = this;
         string path = NumberFormatter.GetSaveFilePath(GameConfig.UserSaveFileName);
         if (FileUtility.FileExists(path))
         {
-            FileUtility.ReadSaveFile(path, state.LJMOKEHGAHJ, state.DMEEKNFBBDD, state.FDNLJOAFHII, false);
+            FileUtility.ReadSaveFile(path, state.TransferValues, state.MarkFailed, state.ReportResult, false);
         }
         else
         {

@@ -3,9 +3,9 @@
 /// reveal starts and for its first card, off (false, false) when the draw holds a top rarity.
 /// CJLGIABIABD gives the one instance.
 /// </summary>
-public class JCCFLBBNAPH
+public class GachaDrawSwitches
 {
-	private static JCCFLBBNAPH s_Instance;
+	private static GachaDrawSwitches s_Instance;
 
 	/// <summary>First switch, as last set.</summary>
 	public bool First { get; private set; }
@@ -13,16 +13,16 @@ public class JCCFLBBNAPH
 	/// <summary>Second switch, as last set.</summary>
 	public bool Second { get; private set; }
 
-	public static JCCFLBBNAPH CJLGIABIABD()
+	public static GachaDrawSwitches CJLGIABIABD()
 	{
 		if (s_Instance == null)
 		{
-			s_Instance = new JCCFLBBNAPH();
+			s_Instance = new GachaDrawSwitches();
 		}
 		return s_Instance;
 	}
 
-	public void IHEMNNJJKLP(bool first, bool second)
+	public void SetSwitches(bool first, bool second)
 	{
 		First = first;
 		Second = second;

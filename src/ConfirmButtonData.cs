@@ -3,10 +3,10 @@
 /// ShowPopupCommonCustomeMessage): its label, whether it is shown, whether it is the positive
 /// button, and the action the button itself carries (null: the dialog's confirm action is used).
 /// </summary>
-public class DBHFGHGKLDC
+public class ConfirmButtonData
 {
 	public string CLAAEMFMFMN;
-	public bool NFJMCNBKELC;
-	public bool HIPDIJMJENA;
-	public System.Action KBLEOCNNKLH;
+	public bool IsShown;
+	public bool IsPositive;
+	public System.Action ButtonAction;
 }

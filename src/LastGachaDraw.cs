@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// jingle and the wait, and the list becomes the animation's resultCards. Null or empty when no
 /// draw is held; Start then uses a placeholder card.
 /// </summary>
-public static class DNNDLDLHMCC
+public static class LastGachaDraw
 {
 	public static List<CardMaster> LastDrawCards;
 }

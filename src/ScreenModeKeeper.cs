@@ -3,12 +3,12 @@
 /// Awake and again in its first 30 LateUpdates, so that a mode set by the menu it replaced does
 /// not stay.
 /// </summary>
-public static class BGNNHEFMIPI
+public static class ScreenModeKeeper
 {
 	/// <summary>The mode asked for last.</summary>
-	public static DMHONKDEFKK Current { get; private set; }
+	public static ScreenMode Current { get; private set; }
 
-	public static void ABJEKLFIKNK(DMHONKDEFKK mode)
+	public static void RequestMode(ScreenMode mode)
 	{
 		Current = mode;
 	}

@@ -3,11 +3,11 @@
 /// positive and negative labels, the message, the handler of a chosen button index (with the
 /// dialog's continuation) and the confirm action.
 /// </summary>
-public class DBKFJBDHDCC
+public class SelectDialogData
 {
-	public string HNKJAMIGBLO;
-	public string CLCJDJFBPCD;
+	public string PositiveLabel;
+	public string NegativeLabel;
 	public string CLAAEMFMFMN;
-	public System.Action<int, System.Action> FAIJAPAJIEN;
-	public System.Action JBCBAPJIBPO;
+	public System.Action<int, System.Action> OnButtonSelected;
+	public System.Action ConfirmAction;
 }

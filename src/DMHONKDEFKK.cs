@@ -1,6 +1,0 @@
-/// <summary>Screen modes that BGNNHEFMIPI keeps.</summary>
-public enum DMHONKDEFKK
-{
-	None,
-	FFGKNIONGKF
-}

@@ -1,0 +1,6 @@
+/// <summary>Screen modes that ScreenModeKeeper keeps.</summary>
+public enum ScreenMode
+{
+	None,
+	FFGKNIONGKF
+}
