@@ -307,7 +307,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
         {
             SettingsReader reader = new SettingsReader(Api.LastResponse);
             if (reader.ReadValue<int>("gachaListParam") == 1) {
-                Owner.SendArmySelectRequest(Endpoint, RequestParams, OnSuccess, RetryRoutine, ShowLoading, ForceReload2, ForceReload, RetryCount);
+                Owner.SendArmySelectRequest(Endpoint, RequestParams, OnSuccess, RetryRoutine, ShowLoading, ForceReload2, ForceReload, RetryCount - 1);
             }
         }
 
@@ -331,7 +331,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
         {
             SettingsReader reader = new SettingsReader(Api.LastResponse);
             if (reader.ReadValue<int>("friend") == 0) {
-                Owner.SendGachaRequest(Endpoint, RequestParams, OnSuccess, RetryRoutine, ShowLoading, ForceReload2, ForceReload, RetryCount);
+                Owner.SendGachaRequest(Endpoint, RequestParams, OnSuccess, RetryRoutine, ShowLoading, ForceReload2, ForceReload, RetryCount - 1);
             }
         }
 
@@ -510,7 +510,7 @@ public partial class Api : SingletonMonoBehaviour<Api>
         {
             SettingsReader reader = new SettingsReader(Api.LastResponse);
             if (reader.ReadValue<int>("download/") == 1) {
-                Owner.SendArmySelectRequest(Endpoint, RequestParams, OnSuccess, RetryRoutine, ShowLoading, ForceReload2, ForceReload, RetryCount);
+                Owner.SendArmySelectRequest(Endpoint, RequestParams, OnSuccess, RetryRoutine, ShowLoading, ForceReload2, ForceReload, RetryCount - 1);
             }
         }
 
