@@ -230,9 +230,7 @@ public partial class CardList : MonoBehaviour
 				// The loop waits for each load to finish, so i still holds this card's index when
 				// the callback runs.
 				m_CardThumnails[i] = sprite;
-				// Sets the index to the last slot after any successful load, so
-				// CheckCompleteThumanilLoad treats the list as fully loaded from then on.
-				m_ThumanilIndex = m_CardThumnails.Length - 1;
+				m_ThumanilIndex = i;
 			}));
 		}
     }
@@ -250,7 +248,7 @@ public partial class CardList : MonoBehaviour
                 return;
             }
             m_CardThumnails[count + 1] = sprite;
-            m_ThumanilIndex = m_CardThumnails.Length - 1;
+            m_ThumanilIndex = count + 1;
             // Increments only the local copy inside the callback; nothing loops on it, so one call
             // loads one card.
             ++count;
