@@ -252,8 +252,7 @@ public partial class CardStatus : BaseMenu {
 			this.State = -1;
 		}
 		/// <summary>
-		/// Same two-pass layout as MoveNext4. Here the suspend stores state 1 and returns false, so
-		/// resuming depends on how the caller handles that return value.
+		/// Same two-pass layout as MoveNext4.
 		/// </summary>
 		public bool MoveNextAlternate3() {
 			uint state = (uint)this.State;
@@ -296,7 +295,7 @@ public partial class CardStatus : BaseMenu {
 						if (!this.IsDisposed) {
 							this.State = 1;
 						}
-						return false;
+						return true;
 					}
 				}
 				this.Owner.m_CardInfo.SetClickCallback(new Action<CardInfo>(this.ForwardZoomClickC));

@@ -66,9 +66,9 @@ public partial class CardStatus : BaseMenu
                         this.Coroutine = this.Owner.m_CardInfo.InitSetCoroutine(this.Owner.m_MstCardId, this.CardData.GetEvolutionState());
                         if (!this.IsDisposed)
                         {
-                            this.State = 0;
+                            this.State = 1;
                         }
-                        return false;
+                        return true;
                     }
                 }
             }
@@ -295,8 +295,8 @@ public partial class CardStatus : BaseMenu
                         this.Coroutine = this.Owner.m_CardInfo.InitSetCoroutine(this.Owner.m_MstCardId, this.CardData.GetEvolutionState());
                         if (!this.IsDisposed)
                         {
-                            // The resume state here is 1, which differs from MoveNextAlternate, so
-                            // the next call skips straight to filling the fields.
+                            // The resume state 1 makes the next call skip straight to filling the
+                            // fields.
                             this.State = 1;
                         }
                         return true;
