@@ -82,7 +82,7 @@ public partial class CardStatus : BaseMenu {
 						// After Dispose the state stays -1, so a later call does not come back to
 						// finish the layout.
 						if (!this.IsDisposed) {
-							this.State = 0;
+							this.State = 1;
 						}
 						return true;
 					}
