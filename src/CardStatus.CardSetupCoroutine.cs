@@ -162,7 +162,7 @@ public partial class CardStatus : BaseMenu
             // The pre-evolution id is taken from the characters after the first six of the evolved
             // id, so that id must have more than six digits.
             m_BeforeEvolvedCardId = uint.Parse(m_MstCardId.ToString().Substring(6));
-            m_EvolutionChangeBtn.SetActive(false);
+            m_EvolutionChangeBtn.SetActive(true);
             EvolvedChangeBtnSet(true);
             
         }

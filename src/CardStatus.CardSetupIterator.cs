@@ -378,7 +378,7 @@ public partial class CardStatus : BaseMenu {
 			if (this.CardMaster != null && this.CardMaster.GetEvolutionType() == 1) {
 				this.Owner.m_AfterEvolvedCardId = this.Owner.m_MstCardId;
 				this.Owner.m_BeforeEvolvedCardId = uint.Parse(this.Owner.m_MstCardId.ToString().Substring(3));
-				this.Owner.m_EvolutionChangeBtn.SetActive(false);
+				this.Owner.m_EvolutionChangeBtn.SetActive(true);
 				this.Owner.EvolvedChangeBtnSet(true);
 			} else if (this.CardMaster != null && this.Owner.m_HaveEvolutionFlg) {
 				this.Owner.m_AfterEvolvedCardId = this.CardMaster.FetchEvolutionCardId();

@@ -172,7 +172,7 @@ public partial class CardStatus : BaseMenu
         {
             m_AfterEvolvedCardId = m_MstCardId;
             m_BeforeEvolvedCardId = uint.Parse(m_MstCardId.ToString().Substring(5));
-            m_EvolutionChangeBtn.SetActive(false);
+            m_EvolutionChangeBtn.SetActive(true);
             EvolvedChangeBtnSet(false);
         }
         else if (CardMaster != null && m_HaveEvolutionFlg)

@@ -240,7 +240,7 @@ public partial class CardStatus : BaseMenu
 				m_BeforeEvolvedCardId = uint.Parse(m_MstCardId.ToString().Substring(1));
 
 				// 「最終進化」ボタン
-				m_EvolutionChangeBtn.SetActive(false);
+				m_EvolutionChangeBtn.SetActive(true);
 
 				// 最終形態変更フラグ/カードIDセット
 				EvolvedChangeBtnSet(true);
