@@ -11,7 +11,7 @@ public partial class FriendListMenu : BaseMenu {
         if (entries.Count > batchSize) {
             endIndex = batchSize;
         } else {
-            endIndex = this.friendListData.FollowerItems.Count;
+            endIndex = entries.Count;
         }
 
         for (int index = 0; index < endIndex; index++) {

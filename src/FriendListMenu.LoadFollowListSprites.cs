@@ -14,7 +14,7 @@ public partial class FriendListMenu : BaseMenu
         }
         else
         {
-            endIndex = friendListData.FollowItems.Count;
+            endIndex = entries.Count;
         }
 
         for (var index = 0; index < endIndex; index++)
