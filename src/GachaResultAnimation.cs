@@ -46,7 +46,7 @@ public partial class GachaResultAnimation : BaseMenu
 			{
 				return;
 			}
-			isFadingOut = false;
+			isFadingOut = true;
 			SoundManager.StopAllSE(false, 1693f);
 			SoundManager.StopAllVoice();
 			if (animationCoroutine != null)
@@ -229,7 +229,7 @@ public partial class GachaResultAnimation : BaseMenu
 				{
 					return;
 				}
-				isFadingOut = false;
+				isFadingOut = true;
 				SoundManager.StopAllSE(true, 1442f);
 				SoundManager.StopAllVoice();
 				if (animationCoroutine != null)
