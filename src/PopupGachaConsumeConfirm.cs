@@ -218,7 +218,8 @@ public class PopupGachaConsumeConfirm : PopupBase
 		// Init method checks for null before it writes the body text, and leaves the text as it
 		// was when there is no item.
 		ItemMaster itemData = MasterTable<ItemMaster>.Get( itemId.ToString() );
-		// Every branch of the switch below overwrites this, so the empty value is never shown.
+		// The switch below overwrites this; it stays empty only when the item is missing, and is
+		// then not shown.
 		string itemLabel = string.Empty;
 
 		// kindCode decides where the item name comes from. Kinds 1 and 4 share one localized
@@ -244,12 +245,12 @@ public class PopupGachaConsumeConfirm : PopupBase
 				break;
 			}
 
-			// Only this path reads a field of itemData, so it depends on the master lookup above
-			// returning an entry.
+			// Only this path reads a field of itemData; an id the master lacks keeps the empty
+			// label, which the Init methods do not show.
 			default:
 			{
 				// The master's own name field is used as the item name in the body text.
-				itemLabel = itemData.ItemName;
+				itemLabel = ( itemData != null ) ? itemData.ItemName : string.Empty;
                 // The chosen label is passed to the Init method for the current mode and becomes
                 // the item name in the body text.
                 break;

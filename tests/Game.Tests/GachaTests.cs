@@ -164,6 +164,21 @@ public class GachaTests : IDisposable
 		}
 	}
 
+	// A lineup priced in an item that the item master lacks (kind 2, names from the master) still opens its
+	// confirmation, and its yes runs the draw.
+	[Fact]
+	public void AConfirmForAnItemTheMasterLacksOpens()
+	{
+		using (var server = StartLoggedIn(9))
+		{
+			bool decided = false;
+			PopupManager.ShowPopupGachaConsumeConfirm("Gacha", PopupGachaConsumeConfirm.ConfirmMode.Consume, 99, 10, 20, 10, "pt", 2, () => decided = true);
+			Assert.True(EngineHost.RunUntil(() => Find<PopupGachaConsumeConfirm>() != null && Find<PopupGachaConsumeConfirm>().IsVisible && !Find<PopupGachaConsumeConfirm>().IsInteractive && !ScreenManager.FadeEnabled, 10));
+			Find<PopupGachaConsumeConfirm>().OnClickYes();
+			Assert.True(EngineHost.RunUntil(() => decided, 10));
+		}
+	}
+
 	static ComponentPool<GachaPageItem> OpenGachaMenu()
 	{
 		UnitySceneManager.LoadMenu(SceneId.GachaMenu, null, false);
