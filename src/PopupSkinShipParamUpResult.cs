@@ -144,42 +144,49 @@ public class PopupSkinShipParamUpResult : PopupBase {
 
     /// <summary>
     /// Every close path below does the same two things: it runs base.OnDestroy, then invokes the
-    /// stored callback if one is set. The kind of close, such as cancel, timeout or touch, does not
-    /// change the result.
+    /// stored callback if one is set and clears it, so the destroy that follows does not notify the
+    /// caller again. The kind of close, such as cancel, timeout or touch, does not change the result.
     /// </summary>
     protected virtual void OnCancelClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnOutsideClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnHideClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnTimeoutClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnRetryClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnFadeOutClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnBackClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     /// <summary>
@@ -188,51 +195,61 @@ public class PopupSkinShipParamUpResult : PopupBase {
     protected virtual void OnCloseRequested() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnSubmitClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnResetClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnDeactivateClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnEscapeClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnConfirmClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnDismissClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnTouchClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnAnimEndClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     protected virtual void OnExitClose() {
         base.OnDestroy();
         if(null != onClose) onClose();
+        onClose = null;
         
     }
     /// <summary>
