@@ -89,9 +89,9 @@ public static partial class SpriteLoader {
                 // banner did not load, so the default background is tried.
                 if (Forwarder.ForwardedSprite == null) {
                     Path = "gacha/gch_bg_1";
-                    // The fallback reuses the banner key, so the caller sees the same key
-                    // whichever picture loads.
-                    Key = ResourceHandle.PackKeyLayoutD(29u, 10u, ParsedId, 6u, 3u);
+                    // The fallback is loaded under its own key (id 1), so the caller gets the key of
+                    // the picture that actually loaded.
+                    Key = ResourceHandle.PackKeyLayoutD(29u, 10u, 1u, 6u, 3u);
                     CurrentValue = SpriteLoader.ResourceManagerInstance.StartCoroutine(
                         SpriteLoader.LoadSpriteByHandleKey(Path, Key, Forwarder.Callback));
                     if (!IsDisposed) {
