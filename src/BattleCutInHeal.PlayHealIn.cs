@@ -302,7 +302,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 		}
 		
 		this.m_TapButton.interactable = true;
-		this.m_TapEnd = true;
+		this.m_TapEnd = false;
 		
 		// フリックかタップするまで待つ
 		while (true)
