@@ -12,7 +12,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	/// </summary>
 	public IEnumerator RunSkillPhase(Action OnComplete)
 	{
-		int PendingCount = 1;
+		int PendingCount = 0;
 		// Only the first wave (index 0) plays the intro. Later waves skip straight to OnComplete.
 		if (m_NowWaveNum == 0)
 		{
@@ -324,7 +324,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 	/// </summary>
 	public IEnumerator RunWavePhase(Action OnComplete)
 	{
-		int PendingCount = 1;
+		int PendingCount = 0;
 		if (m_NowWaveNum == 0)
 		{
 			BattleUnit CurrentUnit = m_battleData.GetTurnData()[0];
