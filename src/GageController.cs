@@ -53,6 +53,8 @@ public class GageController : MonoBehaviour {
 		}
 	}	public void Initialize(long value, long maxValue, string dispValue)
 	{
+		// A tween still running would add the rest of its delta on top of the value set here.
+		StopAllCoroutines();
 		m_Value = value;		m_MaxValue = maxValue;
 		// A max of zero makes this Infinity or NaN; with 250 of 1000 the gauge gets 0.25.
 		float gage = m_Value / (float)m_MaxValue;
@@ -76,15 +78,17 @@ public class GageController : MonoBehaviour {
 		}
 
 		long _value = value;
-		long startValue = m_Value;
+		long added = 0;
 		StartCoroutine(TweenCoroutines.Tween
 		(
 			time,
 			(eTime) =>
 			{
-				// Clamped at zero; if eTime runs 0 to 1, startValue 800 and delta -300 end at 500.
-				float v = Mathf.Max(0f, startValue + (eTime * (float)_value));
+				// Builds on m_Value less what this tween has added so far, so a tween that overlaps it
+				// keeps its own delta. Clamped at zero; if eTime runs 0 to 1, 800 and delta -300 end at 500.
+				float v = Mathf.Max(0f, m_Value - added + (eTime * (float)_value));
 				m_GuageValue = v / m_MaxValue;
+				added += (long)v - m_Value;
 				m_Value = (long)v;
 				valueText(m_Value, m_MaxValue);
 			}, null

@@ -135,6 +135,19 @@ public class HubTests : IDisposable
 		}
 	}
 
+	// The header's BP gauge given a second change while the first one's tween still runs: both changes land.
+	[Fact]
+	public void BpGaugeKeepsBothChangesWhenTheSecondStartsDuringTheFirst()
+	{
+		GageController gauge = UnityEngine.Object.Instantiate(Resources.Load<GageController>("GageController"));
+		gauge.Initialize(1, 5, "1/5");
+		gauge.SetValue(2, 0.5f);
+		EngineHost.RunUntil(() => false, 0.2f);
+		gauge.SetValue(1, 0.5f);
+		EngineHost.RunUntil(() => false, 1f);
+		Assert.Equal(4, gauge.m_Value);
+	}
+
 	[Fact]
 	public void BpRecoveryByStonesWithNoStonesShowsTheLackAndSendsNothing()
 	{
