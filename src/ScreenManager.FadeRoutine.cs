@@ -30,6 +30,7 @@ public partial class ScreenManager: CommonBehaviour<ScreenManager>
         m_FadeImage.enabled = true;
         yield return StartCoroutine (TweenCoroutines.Tween (duration, (value) => {
             m_FadeImage.enabled = true;
+            m_FadeImage.color = new Color (m_FadeImage.color.r, m_FadeImage.color.g, m_FadeImage.color.b, fadeIn ? 1f - value : value);
         }, null));
         // After a fade-in the overlay is hidden and fading disabled; after a fade-out both stay
         // on.

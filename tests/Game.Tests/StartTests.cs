@@ -69,4 +69,20 @@ public class StartTests : IDisposable
 			Assert.Equal(ServerEnvironment.Release, UserSession.CurrentEnvironment);
 		}
 	}
+
+	// FadeRoutine's fade-out takes the overlay from clear to opaque along its tween.
+	[Fact]
+	public void FadeRoutineOutRaisesTheOverlaysAlphaAlongItsTween()
+	{
+		EngineHost.Reset();
+		ScreenManager manager = UnityEngine.Object.Instantiate(Resources.Load<ScreenManager>("ScreenManager"));
+		Image overlay = GameHost.Field<Image>(manager, "m_FadeImage");
+		overlay.color = new Color(0, 0, 0, 0);
+		bool done = false;
+		manager.StartCoroutine(manager.FadeRoutine(1f, () => done = true, false));
+		EngineHost.RunUntil(() => done, 0.5f);
+		Assert.InRange(overlay.color.a, 0.2f, 0.8f);
+		Assert.True(EngineHost.RunUntil(() => done, 5));
+		Assert.Equal(1f, overlay.color.a);
+	}
 }
