@@ -103,9 +103,11 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 			DispFadeBoad( true );
 			Color fade = m_FadeImage.color;
 			// Alpha follows the accumulator as a fraction of interval. With interval 0.5 and
-			// accumIn 0.2 this gives 0.4, and Clamp01 keeps an overshoot at 1. A zero interval is
-			// the fade's end at once (opaque), not 0/0, whose NaN alpha would stall the next fade.
-			fade.a = interval > 0 ? Mathf.Clamp01( Mathf.Lerp( 0, 1, ( isFadeIn ? accumIn : accumOut ) / interval ) ) : 1f;
+			// accumIn 0.2 this gives 0.4, and Clamp01 keeps an overshoot at 1. accumOut is the time
+			// a fade-out has left, so it starts at the overlay's own alpha and darkens to opaque. A
+			// zero interval is the fade's end at once (opaque), not 0/0, whose NaN alpha would stall
+			// the next fade.
+			fade.a = interval > 0 ? Mathf.Clamp01( Mathf.Lerp( 0, 1, ( isFadeIn ? accumIn : interval - accumOut ) / interval ) ) : 1f;
 			m_FadeImage.color = fade;
 			// Each step waits GameManager.FRAME seconds and moves the accumulator by the same
 			// amount. The fade therefore takes about interval divided by FRAME steps.
@@ -122,7 +124,7 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 			{
 				accumOut += subOut;
 				// Fade out stops only after the accumulator drops below 0. A step that lands
-				// exactly on 0 still draws one frame at alpha 0.
+				// exactly on 0 still draws one frame at alpha 1.
 				if ( accumOut < 0 ) break;
 			}
 		} while ( true );

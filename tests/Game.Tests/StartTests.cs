@@ -70,6 +70,22 @@ public class StartTests : IDisposable
 		}
 	}
 
+	// A fade-out from the clear screen darkens the overlay from clear to opaque, with no flash of black first.
+	[Fact]
+	public void FadeOutDarkensTheClearOverlayWithoutAFlash()
+	{
+		EngineHost.Reset();
+		ScreenManager manager = UnityEngine.Object.Instantiate(Resources.Load<ScreenManager>("ScreenManager"));
+		Image overlay = GameHost.Field<Image>(manager, "m_FadeImage");
+		ScreenManager.DispFadeBoad(false, new Color(0, 0, 0, 0));
+		bool done = false;
+		ScreenManager.FadeOut(() => done = true);
+		EngineHost.RunUntil(() => done, 0.1f);
+		Assert.InRange(overlay.color.a, 0f, 0.5f);
+		Assert.True(EngineHost.RunUntil(() => done, 5));
+		Assert.True(overlay.color.a > 0.9f);
+	}
+
 	// FadeRoutine's fade-out takes the overlay from clear to opaque along its tween.
 	[Fact]
 	public void FadeRoutineOutRaisesTheOverlaysAlphaAlongItsTween()
