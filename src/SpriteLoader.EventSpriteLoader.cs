@@ -340,10 +340,11 @@ public static partial class SpriteLoader
 				Holder = new SpriteLoader.EventSpriteLoader.LoadStateHolder();
 				Holder.ForwardCallback = Callback;
 				AssetHandle = 1uL;
-				// LastIndexOf returns -1 when the marker is absent, so with +1 the whole key is
-				// parsed. UInt32.Parse throws on empty input, non-digit text or values above
+				// The digits after the last marker are parsed, or the whole key when the marker is
+				// absent. UInt32.Parse throws on empty input, non-digit text or values above
 				// 4294967295.
-				Index = UInt32.Parse(LookupKey.Substring(LookupKey.LastIndexOf("mst_correlation_id") + 1));
+				int markerAt = LookupKey.LastIndexOf("mst_correlation_id");
+				Index = UInt32.Parse(markerAt < 0 ? LookupKey : LookupKey.Substring(markerAt + "mst_correlation_id".Length));
 				AssetHandle = ResourceHandle.PackKeyLayoutC(4294967212u, 53u, Index, 2u, 2u);
 				AssetPath = "name" + LookupKey;
 				// This is cleared before the load starts, so the null check after resuming
