@@ -187,7 +187,7 @@ public static partial class SpriteLoader
 					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
-						State = 0;
+						State = 1;
 					}
 					return true;
 				}
@@ -284,7 +284,7 @@ public static partial class SpriteLoader
 					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
-						State = 0;
+						State = 1;
 					}
 					return true;
 				}
@@ -392,7 +392,7 @@ public static partial class SpriteLoader
 					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
-						State = 0;
+						State = 1;
 					}
 					return true;
 				}
@@ -735,7 +735,7 @@ public static partial class SpriteLoader
 					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
-						State = 0;
+						State = 1;
 					}
 					return true;
 				}
