@@ -491,7 +491,6 @@ public static partial class SpriteLoader
 		if (res != null)
 		{
 			res.ReleaseDirect();
-			res.ReleaseDirect();
 		}
 	}
 

@@ -53,6 +53,13 @@ public class CardTests : IDisposable
 			Assert.Equal("1/<size=24>50</size>", ((Text)GetField(detail, "m_LevelLbl")).text);
 			Assert.Equal("1000", ((Text)GetField(detail, "m_HpLbl")).text);
 			Assert.Equal(MasterTable<CardMaster>.Get("3").CardSkillName, ((Text)GetField(detail, "m_SkillNameLbl")).text);
+			// Card 3's thumbnail loaded by two screens stays loaded when one of them releases it.
+			List<ulong> keys = new List<ulong>();
+			detail.StartCoroutine(SpriteLoader.LoadSpriteByToken(3, (key, handle, sprite) => keys.Add(key)));
+			detail.StartCoroutine(SpriteLoader.LoadSpriteByToken(3, (key, handle, sprite) => keys.Add(key)));
+			Assert.True(EngineHost.RunUntil(() => keys.Count == 2, 10));
+			SpriteLoader.ReleaseResource(keys[0]);
+			Assert.NotNull(ResourceManager.GetRes(keys[1]));
 		}
 	}
 }
