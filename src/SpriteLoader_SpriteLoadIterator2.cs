@@ -227,9 +227,6 @@ public static partial class SpriteLoader {
                 if (!this.IsDisposed) {
                     this.State = 1;
                 }
-                // Unlike most loaders here, every path in this method returns true, including the
-                // default branch, so a caller looping until false never stops on this method
-                // alone.
                 break;
             case 1u:
                 if (!(this.Context.LoadedSprite == null)) {
@@ -245,8 +242,8 @@ public static partial class SpriteLoader {
             case 2u:
                 break;
             default:
-                // Even an unknown or finished state (-1 read as uint.MaxValue) returns true here.
-                return true;
+                // An unknown or finished state (-1 read as uint.MaxValue) ends the load.
+                return false;
             }
             return true;
         }
