@@ -156,9 +156,9 @@ public class StoryComChara : StoryComBase
 		{
 			return false;
 		}
-		// An empty name keeps the old speakers for comparison. The list is still replaced by the
-		// new match, which is empty in that case.
-		if (!string.IsNullOrEmpty(_name))
+		// A non-empty name keeps the old speakers for comparison. The list is still replaced by
+		// the new match.
+		if (string.IsNullOrEmpty(_name))
 		{
 			m_SpeakChara.Clear();
 		}
