@@ -665,7 +665,7 @@ public partial class StoryScenario : MonoBehaviour
 
 		m_FlashImage.color = start;
 
-		_col.a = 0f;
+		_col.a = 1f;
 		var end = _col;
 
 		for (float _amount = 0; _amount <= _inTime; _amount += Time.deltaTime)
