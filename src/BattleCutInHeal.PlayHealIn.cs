@@ -513,8 +513,8 @@ public partial class BattleCutInHeal : BattleCutInBase
 			yield return null;
 		}
 		
-		this.m_CharaLongButton.interactabale = false;
-		this.SetActiveHealHelp(false);
+		this.m_CharaLongButton.interactabale = true;
+		this.SetActiveHealHelp(true);
 		
 		// 長押しボタンを仕掛けて返り値を待つ
 		bool isHealApiEnd = false;
