@@ -23,10 +23,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			bool IsWaiting = false;
 			if (ScreenManager.IsFade())
 			{
-				IsWaiting = false;
+				IsWaiting = true;
 				ScreenManager.FadeOut(new Action(delegate
 				{
-					IsWaiting = true;
+					IsWaiting = false;
 				}));
 			}
 			// Checks the flag once per frame. The fade callback is the only thing that changes it
@@ -110,7 +110,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			bool IsWaiting = false;
 			if (ScreenManager.IsFade())
 			{
-				IsWaiting = false;
+				IsWaiting = true;
 				ScreenManager.FadeIn(new Action(delegate
 				{
 					IsWaiting = false;
@@ -181,10 +181,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			// Throws if GetReinforcementTurnData() is empty.
 			BattleUnit CurrentUnit = m_battleData.GetReinforcementTurnData()[0];
 			ScreenManager.FadeEnabled = false;
-			bool IsWaiting = true;
+			bool IsWaiting = false;
 			if (ScreenManager.IsFade())
 			{
-				IsWaiting = false;
+				IsWaiting = true;
 				ScreenManager.FadeIn(new Action(delegate
 				{
 					IsWaiting = false;
@@ -329,15 +329,14 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 		{
 			BattleUnit CurrentUnit = m_battleData.GetTurnData()[0];
 			ScreenManager.FadeEnabled = false;
-			bool IsWaiting = true;
-			// When no ScreenManager instance exists, IsWaiting keeps its initial true value and no
-			// fade is started.
+			bool IsWaiting = false;
+			// When no ScreenManager instance exists, no fade is started and nothing is awaited.
 			if (ScreenManager.IsHaveInstance())
 			{
-				IsWaiting = false;
+				IsWaiting = true;
 				ScreenManager.FadeOut(new Action(delegate
 				{
-					IsWaiting = true;
+					IsWaiting = false;
 				}));
 			}
 			while (IsWaiting)
