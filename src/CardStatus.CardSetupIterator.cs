@@ -143,7 +143,7 @@ public partial class CardStatus : BaseMenu {
 				}
 				this.Owner.m_SkillContentLbl.text = this.CardData.GetSkillInfo();
 				if (string.IsNullOrEmpty(this.CardData.GetSpecialSkillInfo())) {
-					this.Owner.m_SpecialSkillObj.SetActive(true);
+					this.Owner.m_SpecialSkillObj.SetActive(false);
 					// The skill block moves down from SKILL_OBJ_POS, which was reset on the first
 					// pass. Without that reset the offsets would pile up if the view is set up
 					// again.
@@ -342,7 +342,7 @@ public partial class CardStatus : BaseMenu {
 				}
 				this.Owner.m_SkillContentLbl.text = this.CardData.GetSkillInfoRaw();
 				if (string.IsNullOrEmpty(this.CardData.SpecialSkillInfo)) {
-					this.Owner.m_SpecialSkillObj.SetActive(true);
+					this.Owner.m_SpecialSkillObj.SetActive(false);
 					Vector3 skillPos = this.Owner.m_SkillObj.transform.localPosition;
 					if (this.Owner.m_SkillContentLbl.preferredHeight > this.Owner.m_SkillContentLbl.rectTransform.sizeDelta.y) {
 						skillPos.y -= 1194f;
@@ -351,7 +351,7 @@ public partial class CardStatus : BaseMenu {
 					}
 					this.Owner.m_SkillObj.transform.localPosition = skillPos;
 				} else {
-					this.Owner.m_SpecialSkillObj.SetActive(false);
+					this.Owner.m_SpecialSkillObj.SetActive(true);
 					this.Owner.m_SpecialSkillContentLbl.text = this.CardData.GetSpecialSkillInfo();
 					if (this.Owner.m_SkillContentLbl.preferredHeight < this.Owner.m_SkillContentLbl.rectTransform.sizeDelta.y) {
 						Vector3 shiftedPos = this.Owner.m_SkillObj.transform.localPosition;

@@ -128,7 +128,7 @@ public partial class CardStatus : BaseMenu
 
             if(string.IsNullOrEmpty(CardData.SpecialSkillInfo))
             {
-                m_SpecialSkillObj.SetActive(true);
+                m_SpecialSkillObj.SetActive(false);
                 Vector3 skilllocalpos = m_SkillObj.transform.localPosition;
                 // The shift is relative to the position set above: 1754 units down when the skill
                 // text is taller than its label rect, 1174 otherwise.
@@ -144,7 +144,7 @@ public partial class CardStatus : BaseMenu
             }
             else
             {
-                m_SpecialSkillObj.SetActive(false);
+                m_SpecialSkillObj.SetActive(true);
                 m_SpecialSkillContentLbl.text = CardData.GetSpecialSkillInfo();
                 if (m_SkillContentLbl.preferredHeight < m_SkillContentLbl.rectTransform.sizeDelta.y)
                 {
@@ -346,7 +346,7 @@ public partial class CardStatus : BaseMenu
 
             if (string.IsNullOrEmpty(CardData.SpecialSkillInfo))
             {
-                m_SpecialSkillObj.SetActive(true);
+                m_SpecialSkillObj.SetActive(false);
                 Vector3 skilllocalpos = m_SkillObj.transform.localPosition;
                 if (m_SkillContentLbl.preferredHeight > m_SkillContentLbl.rectTransform.sizeDelta.y)
                 {
