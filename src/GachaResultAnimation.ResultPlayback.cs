@@ -173,7 +173,7 @@ public partial class GachaResultAnimation : BaseMenu
 		switch (playState)
 		{
 		case AnimationPhase.PLAYING:
-			if (base.StartDelay != 0f)
+			if (base.StartDelay > 0f)
 			{
 				base.StartDelay -= Time.deltaTime;
 				break;
