@@ -264,8 +264,8 @@ public class MenuEventSelect : BaseMenu
                     }
                 }
             }
-            t.Sort(Compare);
         }
+        t.Sort(Compare);
         m_ShowDataList = t;
         PageUpdate();
     }

@@ -52,8 +52,8 @@ public class PopupUnlockStory : PopupBase
 		Open(TextLocalizer.GetText(TextCategory.Menu, "mainstory_unlock_title", string.Empty), TutorialManager.IsTutorialPending ? null : new Action(Close));
 		m_DecideAction = onDecide;
 		m_CancelAction = onCancel;
-		m_HaveStoneText.text = string.Format(UnlockTitleText, UserSession.StoneCount);
-		m_HaveKeyText.text = string.Format(UnlockTitleText, UserSession.UserId);
+		m_HaveStoneText.text = string.Format(UnlockUseText, UserSession.StoneCount);
+		m_HaveKeyText.text = string.Format(UnlockUseText, UserSession.UserId);
 		m_UseStoneText.text = string.Format(UnlockUseText, useStoneCount);
 		m_UseKeyText.text = string.Format(UnlockUseText, useKeyCount);
 	}

@@ -127,7 +127,9 @@ public class StoryTests : IDisposable
 			Text keys = GameHost.Field<Text>(Find<CommonUI>(), "m_KeyNumText");
 			Assert.Equal("1", keys.text);
 			Call(items[1], "OnClick");
-			Assert.True(GameHost.PressPopupButton(Shown<PopupUnlockStory>(), 1));
+			PopupUnlockStory unlock = Shown<PopupUnlockStory>();
+			Assert.Equal("×1", GameHost.Field<Text>(unlock, "m_HaveKeyText").text);
+			Assert.True(GameHost.PressPopupButton(unlock, 1));
 			Assert.True(EngineHost.RunUntil(() => items[1].isUnlocked && keys.text == "0", 20));
 			Assert.Equal(new HashSet<uint> { 2 }, server.StoriesOpened[user]);
 			Assert.Equal(0, server.GachaUserOf(user).Items[StandInServer.StoryKeyItem]);
@@ -217,6 +219,11 @@ public class StoryTests : IDisposable
 			OpenStoryMenu(main, 2);
 			MenuEventSelect events = Shown<MenuEventSelect>();
 			Assert.True(EngineHost.RunUntil(() => GameHost.Field<List<EventRecord>>(events, "m_ShowDataList").Count == 2, 10));
+			// With every period selected the sort button orders the list one way, then the other.
+			events.OnClickSort();
+			uint firstShown = GameHost.Field<List<EventRecord>>(events, "m_ShowDataList")[0].Id;
+			events.OnClickSort();
+			Assert.NotEqual(firstShown, GameHost.Field<List<EventRecord>>(events, "m_ShowDataList")[0].Id);
 
 			// The period filter with 2025 alone keeps the second event, sorted either way; its banner is the first.
 			events.OnClickFilter();
