@@ -38,7 +38,7 @@ public partial class PopupGachaDisChargeList : PopupBase
 				firstCursor.Y = item;
 				yield return StartCoroutine(SpriteLoader.LoadSpriteByIdCached(groups[group].Emissions[item].RewardValue, (id, handle, sprite) =>
 				{
-					rightItems[slotIndex].SetThumnail(sprite, groups[group].Emissions[item].RewardValue);
+					firstColumnItems[slotIndex].SetThumnail(sprite, groups[group].Emissions[item].RewardValue);
 					thumbnailIds.Add(id);
 					slotIndex++;
 				}));
