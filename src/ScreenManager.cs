@@ -97,10 +97,9 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 
 		do
 		{
-			// This runs every frame and re-enables the image with a black colour. It also sets
-			// FadeState to FinishFadeOut. The alpha written just below then replaces the opaque
-			// alpha it set.
-			DispFadeBoad( true );
+			// This runs every frame and re-enables the image in its own colour. It also sets
+			// FadeState to FinishFadeOut. The alpha written just below then replaces the alpha.
+			DispFadeBoad( true, m_FadeImage.color );
 			Color fade = m_FadeImage.color;
 			// Alpha follows the accumulator as a fraction of interval. With interval 0.5 and
 			// accumIn 0.2 this gives 0.4, and Clamp01 keeps an overshoot at 1. accumOut is the time

@@ -70,9 +70,9 @@ public class StartTests : IDisposable
 		}
 	}
 
-	// A fade-out from the clear screen darkens the overlay from clear to opaque, with no flash of black first.
+	// A fade-out from the clear screen takes the overlay from clear to opaque, with no flash of black first, in the colour asked for.
 	[Fact]
-	public void FadeOutDarkensTheClearOverlayWithoutAFlash()
+	public void FadeOutCoversTheClearOverlayInItsColourWithoutAFlash()
 	{
 		EngineHost.Reset();
 		ScreenManager manager = UnityEngine.Object.Instantiate(Resources.Load<ScreenManager>("ScreenManager"));
@@ -84,6 +84,13 @@ public class StartTests : IDisposable
 		Assert.InRange(overlay.color.a, 0f, 0.5f);
 		Assert.True(EngineHost.RunUntil(() => done, 5));
 		Assert.True(overlay.color.a > 0.9f);
+
+		// A fade in another colour keeps that colour on the overlay while its alpha moves.
+		ScreenManager.DispFadeBoad(false, new Color(0, 0, 0, 0));
+		done = false;
+		ScreenManager.FadeOut(0.5f, Color.white, () => done = true);
+		EngineHost.RunUntil(() => done, 0.2f);
+		Assert.Equal(Color.white.r, overlay.color.r);
 	}
 
 	// FadeRoutine's fade-out takes the overlay from clear to opaque along its tween.
