@@ -837,15 +837,15 @@ public static partial class SpriteLoader
                 break;
             case 2:
                 break;
-            // Unknown steps, including -1 after completion or disposal, return at once without
-            // touching State.
+            // Unknown steps, including -1 after completion or disposal, end the routine at once
+            // without touching State.
             default:
-                return true;
+                return false;
             }
 
             // Steps that fall through end here with State at -1.
             State = -1;
-            return true;
+            return false;
         }
 
         public void RejectResetB()
