@@ -397,8 +397,9 @@ public static partial class SpriteLoader
 				Holder = new SpriteLoader.EventSpriteLoader.LoadStateHolder();
 				Holder.ForwardCallback = Callback;
 				AssetHandle = 0uL;
-				// With +0 the substring starts at the marker itself rather than after it.
-				Index = UInt32.Parse(LookupKey.Substring(LookupKey.LastIndexOf("休日だというのに、今朝は随分お早いお目覚めですね") + 0));
+				// The digits after the last marker are parsed, or the whole key when the marker is absent.
+				int markerAt = LookupKey.LastIndexOf("休日だというのに、今朝は随分お早いお目覚めですね");
+				Index = UInt32.Parse(markerAt < 0 ? LookupKey : LookupKey.Substring(markerAt + "休日だというのに、今朝は随分お早いお目覚めですね".Length));
 				AssetHandle = ResourceHandle.PackKeyLayoutB(4294967191u, 45u, Index, 1u, 0u);
 				AssetPath = "leftBtnName" + LookupKey;
 				Holder.LoadedSprite = null;
@@ -472,7 +473,8 @@ public static partial class SpriteLoader
 				Holder = new SpriteLoader.EventSpriteLoader.LoadStateHolder();
 				Holder.ForwardCallback = Callback;
 				AssetHandle = 1uL;
-				Index = UInt32.Parse(LookupKey.Substring(LookupKey.LastIndexOf("common_item_count_ko") + 1));
+				int markerAt = LookupKey.LastIndexOf("common_item_count_ko");
+				Index = UInt32.Parse(markerAt < 0 ? LookupKey : LookupKey.Substring(markerAt + "common_item_count_ko".Length));
 				AssetHandle = ResourceHandle.PackKeyLayoutC(29u, 29u, Index, 2u, 4u);
 				AssetPath = "not applicable" + LookupKey;
 				Holder.LoadedSprite = null;
@@ -572,7 +574,8 @@ public static partial class SpriteLoader
 				Holder = new SpriteLoader.EventSpriteLoader.LoadStateHolder();
 				Holder.ForwardCallback = Callback;
 				AssetHandle = 1uL;
-				Index = UInt32.Parse(LookupKey.Substring(LookupKey.LastIndexOf("battlemenu_helpselect_title") + 0));
+				int markerAt = LookupKey.LastIndexOf("battlemenu_helpselect_title");
+				Index = UInt32.Parse(markerAt < 0 ? LookupKey : LookupKey.Substring(markerAt + "battlemenu_helpselect_title".Length));
 				AssetHandle = ResourceHandle.PackKeyLayoutD(94u, 2u, Index, 2u, 3u);
 				AssetPath = "def" + LookupKey;
 				Holder.LoadedSprite = null;
