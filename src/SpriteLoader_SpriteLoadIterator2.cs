@@ -197,10 +197,8 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutD(121u, 6u, this.CardId, 6u, 0u);
                 this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, this.Context.OnLoaded));
                 if (!this.IsDisposed) {
-                    // Setting State to 0 sends the next call back to the first step, which
-                    // rebuilds the context and clears LoadedSprite, so the whole two-step sequence
-                    // runs again.
-                    this.State = 0;
+                    // State 2 ends the load on the next call, once the fallback has been waited on.
+                    this.State = 2;
                 }
                 return true;
             case 2u:
@@ -309,8 +307,6 @@ public static partial class SpriteLoader {
                 if (!this.IsDisposed) {
                     this.State = 1;
                 }
-                // Every branch ends at the final return true, so this method never reports
-                // completion by returning false.
                 break;
             case 1u:
                 if (!(this.Context.LoadedSprite == null)) {
@@ -326,7 +322,8 @@ public static partial class SpriteLoader {
             case 2u:
                 break;
             default:
-                return true;
+                // A finished or unknown state (-1 read as uint.MaxValue) ends the load.
+                return false;
             }
             return true;
         }
