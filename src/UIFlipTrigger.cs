@@ -42,19 +42,19 @@ public class UIFlipTrigger : MonoBehaviour,
                 //縦
                 if(delta.y > 0){
                     //上フリップ
-                    FlipDownEvent.Invoke();
+                    FlipUpEvent.Invoke();
                 }else{
                     //下フリップ
-                    FlipUpEvent.Invoke();
+                    FlipDownEvent.Invoke();
                 }
             }else{
                 //横
                 if(delta.x < 0){
                     //左フリップ
-                    FlipRightEvent.Invoke();
+                    FlipLeftEvent.Invoke();
                 }else{
                     //右フリップ
-                    FlipLeftEvent.Invoke();
+                    FlipRightEvent.Invoke();
                 }
             }
         }
