@@ -397,7 +397,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 			yield return null;
 		}
 		
-		this.m_TapButton.interactable = false;
+		this.m_TapButton.interactable = true;
 		this.m_TapEnd = false;
 		
 		// タップ待ち
@@ -582,7 +582,7 @@ public partial class BattleCutInHeal : BattleCutInBase
 			yield return null;
 		}
 		
-		this.m_TapButton.interactable = false;
+		this.m_TapButton.interactable = true;
 		this.m_TapEnd = false;
 		
 		// タップ待ち
