@@ -36,7 +36,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				yield return null;
 			}
 			// Fixed pause between the fade and the first cut-in.
-			yield return UtilBattle.CreateWaitForSeconds(580f);
+			yield return UtilBattle.CreateWaitForSeconds(0.5f);
 			if (CurrentUnit.GetUnitSkillDataList().Count > 0)
 			{
 				PendingCount = PendingCount + 1;
@@ -120,7 +120,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			{
 				yield return null;
 			}
-			yield return UtilBattle.CreateWaitForSeconds(826f);
+			yield return UtilBattle.CreateWaitForSeconds(0.5f);
 			if (CurrentUnit.GetUnitSkillList().Count > 0)
 			{
 				PendingCount = PendingCount + 1;
@@ -194,7 +194,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			{
 				yield return null;
 			}
-			yield return UtilBattle.CreateWaitForSeconds(1423f);
+			yield return UtilBattle.CreateWaitForSeconds(0.5f);
 			if (CurrentUnit.UnitSkillList.Count > 0)
 			{
 				PendingCount = PendingCount + 1;
@@ -269,7 +269,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			{
 				yield return null;
 			}
-			yield return UtilBattle.CreateWaitForSeconds(1046f);
+			yield return UtilBattle.CreateWaitForSeconds(0.5f);
 			if (CurrentUnit.GetUnitSkillDataList().Count > 0)
 			{
 				PendingCount = PendingCount + 1;
@@ -343,7 +343,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			{
 				yield return null;
 			}
-			yield return UtilBattle.CreateWaitForSeconds(1852f);
+			yield return UtilBattle.CreateWaitForSeconds(0.5f);
 			if (CurrentUnit.GetUnitSkillDataList().Count > 0)
 			{
 				PendingCount = PendingCount + 1;

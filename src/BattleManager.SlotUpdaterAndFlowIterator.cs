@@ -386,7 +386,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			case 1:
 				if (callbackScope.IsWaiting)
 				{
-					CurrentValue = UtilBattle.CreateWaitForSeconds(1995f);
+					CurrentValue = UtilBattle.CreateWaitForSeconds(0.5f);
 					if (!IsDisposed)
 					{
 						State = 2;
