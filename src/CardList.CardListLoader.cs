@@ -104,7 +104,7 @@ public partial class CardList : MonoBehaviour
             case 2:
                 // Ongoing thumbnail updates start only after the first InitThumnailLoad batch has
                 // finished.
-                Owner.StartCoroutine(Owner.UpdateThumnailLoad(InitThumnailLoadCount));
+                Owner.StartCoroutine(Owner.UpdateThumnailLoad(InitThumnailLoadCount - 1));
                 Owner.m_ItemListCreator.Init(Context.Cards.Count, Owner.m_CardGridItemRect, new Action<int, GameObject>(Context.BindItemVariant11), null, true);
                 Owner.OnDispChange(false);
                 if (CompletedCallback != null)

@@ -18,7 +18,7 @@ public partial class CardList : MonoBehaviour {
 		
 		// Started without yield, so the loop below runs at once and later thumbnail updates
 		// continue in the background.
-		StartCoroutine(UpdateThumnailLoad(disableNum));
+		StartCoroutine(UpdateThumnailLoad(disableNum - 1));
 		// 要素を可視化する.
 		var listItem = GetItemList();
 		

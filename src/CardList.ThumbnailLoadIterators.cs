@@ -29,7 +29,7 @@ public partial class CardList : MonoBehaviour
             }
             if (state == 1)
             {
-                Owner.StartCoroutine(Owner.UpdateThumnailLoad(InitCount));
+                Owner.StartCoroutine(Owner.UpdateThumnailLoad(InitCount - 1));
             }
             return false;
         }

@@ -154,7 +154,7 @@ public partial class CardList : MonoBehaviour
 
         // Not awaited: this starts one more load for the next card and lets the grid build go on
         // at the same time.
-        StartCoroutine(UpdateThumnailLoad(initThumnailLoadCount));
+        StartCoroutine(UpdateThumnailLoad(initThumnailLoadCount - 1));
 
         m_ItemListCreator.CreateInstant(userCardParamList.Count, m_CardGridItemRect,
 			(index, gameObject) =>

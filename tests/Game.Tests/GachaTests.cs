@@ -153,6 +153,8 @@ public class GachaTests : IDisposable
 			EngineHost.RunFrames(60);
 			CardGridItem[] items = Under<CardGridItem>(Find<GachaResult>(), "m_CardList");
 			Assert.Equal(10, items.Length);
+			// The list loads the first eight thumbnails, then the ninth.
+			Assert.NotNull(((Sprite[])GetField(GetField(Find<GachaResult>(), "m_CardList"), "m_CardThumnails"))[8]);
 			// A limit break's status: its display on, the card's new limit break.
 			CardGridItem again = Array.Find(items, i => ((CardData3)i.callbackData).ObtainType == 2);
 			typeof(CardGridItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(again, null);
