@@ -203,7 +203,7 @@ public partial class CardStatus : BaseMenu
         }
         else
         {
-            m_LockOrRemoveSwitch.gameObject.SetActive(true);
+            m_LockOrRemoveSwitch.gameObject.SetActive(false);
         }
 
         if(onCompleted != null)

@@ -35,7 +35,7 @@ public partial class CardStatus : BaseMenu {
 		}
 		/// <summary>
 		/// Hand-written coroutine step. State 0 runs the first pass and state 1 resumes after the
-		/// card picture coroutine. Any other state ends the step with true and does nothing more.
+		/// card picture coroutine. Any other state ends the step with false and does nothing more.
 		/// </summary>
 		public bool MoveNext4() {
 			uint state = (uint)this.State;
@@ -51,7 +51,7 @@ public partial class CardStatus : BaseMenu {
 				resumed = true;
 				break;
 			default:
-				return true;
+				return false;
 			}
 			if (!resumed) {
 				this.CardMaster = null;
@@ -218,14 +218,14 @@ public partial class CardStatus : BaseMenu {
 					this.Owner.m_LockOrRemoveSwitch.gameObject.SetActive(this.Owner.m_TargetUserId == UserSession.CurrentSession);
 				}
 			} else {
-				this.Owner.m_LockOrRemoveSwitch.gameObject.SetActive(true);
+				this.Owner.m_LockOrRemoveSwitch.gameObject.SetActive(false);
 			}
 			// The completion callback runs once at the end of the final step, after every label
 			// and control is set.
 			if (this.OnCompleted != null) {
 				this.OnCompleted();
 			}
-			return true;
+			return false;
 		}
 		public void ResetUnsupported() {
 			throw new NotSupportedException();
@@ -266,7 +266,7 @@ public partial class CardStatus : BaseMenu {
 				resumed = true;
 				break;
 			default:
-				return true;
+				return false;
 			}
 			if (!resumed) {
 				this.CardMaster = null;
@@ -392,7 +392,7 @@ public partial class CardStatus : BaseMenu {
 			this.IsReadOnly = (this.CardData == null || this.CardData.GetMasterCardIdRaw() == 0u);
 			this.Owner.m_StatusDispSwitch.SetIsOn(this.IsReadOnly);
 			// CardMaster is read when m_MstCardId is non-zero. A null lookup result throws here.
-			this.Owner.m_CardStoryButton.SetActive(this.Owner.m_MstCardId == 0u || this.CardMaster.CardRare > 1);
+			this.Owner.m_CardStoryButton.SetActive(this.Owner.m_MstCardId != 0u && this.CardMaster.CardRare > 1);
 			if (this.IsReadOnly) {
 				if (this.Owner.m_IsAlbam) {
 					this.Owner.m_LockOrRemoveSwitch.gameObject.SetActive(false);
@@ -405,13 +405,13 @@ public partial class CardStatus : BaseMenu {
 			if (this.OnCompleted != null) {
 				this.OnCompleted();
 			}
-			return true;
+			return false;
 		}
 		public void ResetLegacy() {
 			throw new NotSupportedException();
 		}
 		/// <summary>
-		/// Clears the disposed flag and leaves the state at -1, so MoveNext returns true without
+		/// Clears the disposed flag and leaves the state at -1, so MoveNext returns false without
 		/// doing anything until a state is stored.
 		/// </summary>
 		public void Reset5() {

@@ -228,18 +228,18 @@ public partial class CardStatus : BaseMenu
             // A missing card, or one whose master card id is 1, is shown as read-only.
             this.IsReadOnly = this.CardData == null || (this.CardData.GetMasterCardId() == 1);
             this.Owner.m_StatusDispSwitch.SetOpponentsCard(this.IsReadOnly);
-            this.Owner.m_CardStoryButton.SetActive(this.Owner.m_MstCardId == 0 || this.CardMaster.GetCardRare() > 1);
+            this.Owner.m_CardStoryButton.SetActive(this.Owner.m_MstCardId != 0 && this.CardMaster.GetCardRare() > 1);
 
             // Each else binds to the nearest if. A read-only card hides the switch in the album,
             // and otherwise shows it only when the target user is the current session. An editable
-            // card always shows it.
+            // card hides it.
             if (this.IsReadOnly)
                 if (this.Owner.m_IsAlbam)
                     this.Owner.m_LockOrRemoveSwitch.gameObject.SetActive(false);
                 else
                     this.Owner.m_LockOrRemoveSwitch.gameObject.SetActive(this.Owner.m_TargetUserId == UserSession.CurrentSession);
             else
-                this.Owner.m_LockOrRemoveSwitch.gameObject.SetActive(true);
+                this.Owner.m_LockOrRemoveSwitch.gameObject.SetActive(false);
 
             // The callback is optional. It runs once, after every field is filled.
             if (this.OnCompleted != null)
@@ -257,8 +257,8 @@ public partial class CardStatus : BaseMenu
             this.State = -1;
             if (state != 0 && state != 1)
             {
-                // Unlike MoveNextAlternate, this variant returns true for states it cannot resume.
-                return true;
+                // As in MoveNextAlternate, a state it cannot resume ends the iterator.
+                return false;
             }
 
             if (state == 0)
@@ -451,14 +451,14 @@ public partial class CardStatus : BaseMenu
                 else
                     this.Owner.m_LockOrRemoveSwitch.gameObject.SetActive(this.Owner.m_TargetUserId == UserSession.CurrentSession);
             else
-                this.Owner.m_LockOrRemoveSwitch.gameObject.SetActive(true);
+                this.Owner.m_LockOrRemoveSwitch.gameObject.SetActive(false);
 
             if (this.OnCompleted != null)
             {
                 this.OnCompleted();
             }
 
-            return true;
+            return false;
         }
 
         public void Pause()

@@ -194,7 +194,7 @@ public partial class CardStatus : BaseMenu
 
         // CardMaster is null when m_MstCardId is 0, and the first check stops the second from
         // being read in that case.
-        m_CardStoryButton.SetActive(m_MstCardId == 0 || CardMaster.CardRare > 1);
+        m_CardStoryButton.SetActive(m_MstCardId != 0 && CardMaster.CardRare > 1);
 
         if (IsReadOnly)
         {

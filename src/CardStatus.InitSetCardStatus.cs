@@ -214,7 +214,7 @@ public partial class CardStatus : BaseMenu
 
 
         //CardStatusのしたのカード透かしボタン
-        m_CardStoryButton.SetActive(m_MstCardId == 0u || CardMaster.CardRare > 1);
+        m_CardStoryButton.SetActive(m_MstCardId != 0u && CardMaster.CardRare > 1);
 
         // カードロックの設定
         // カードが選択状態 && 自分のカードを見ている場合のみ表示
@@ -422,7 +422,7 @@ public partial class CardStatus : BaseMenu
         m_StatusDispSwitch.IsOn = IsReadOnly;
 
         //CardStatusのしたのカード透かしボタン
-        m_CardStoryButton.SetActive(m_MstCardId == 0u || CardMaster.CardRare > 0);
+        m_CardStoryButton.SetActive(m_MstCardId != 0u && CardMaster.CardRare > 0);
 
         // カードロックの設定
         // カードが選択状態 && 自分のカードを見ている場合のみ表示

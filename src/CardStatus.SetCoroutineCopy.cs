@@ -208,7 +208,7 @@ public partial class CardStatus : BaseMenu
 
         // Short-circuit matters: when the id is zero CardMaster is null and is never dereferenced.
         // A nonzero id relies on Find having returned a row.
-        m_CardStoryButton.SetActive(0u == m_MstCardId || 0 < CardMaster.CardRare);
+        m_CardStoryButton.SetActive(0u != m_MstCardId && 0 < CardMaster.CardRare);
 
         if (IsReadOnly)
         {

@@ -268,7 +268,7 @@ public partial class CardStatus : BaseMenu
 		m_StatusDispSwitch.IsReadOnly = (isReadOnly);
 
 		// カードのストーリーボタンの調整
-		m_CardStoryButton.SetActive( m_MstCardId == 0 || cardMaster.GetCardRare() > 1);
+		m_CardStoryButton.SetActive( m_MstCardId != 0 && cardMaster.GetCardRare() > 1);
 
 		// カードのロックと削除の切り替えボタン
 		if (isReadOnly)
