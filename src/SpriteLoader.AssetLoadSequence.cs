@@ -896,7 +896,7 @@ public static partial class SpriteLoader
                 Current = ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetId, captureContext.RelaySprite9));
                 if (!IsDisposed)
                 {
-                    State = 0;
+                    State = 1;
                 }
 
                 return true;
