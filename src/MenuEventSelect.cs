@@ -178,7 +178,7 @@ public class MenuEventSelect : BaseMenu
             // another before the list is shown.
             if(m_BannerDic.ContainsKey(m_Data.Records[i].BannerImage) == true) continue;
 
-            yield return StartCoroutine(SpriteLoader.LoadSpriteByGuid(m_Data.Records[i].BannerImage,(key,handle,sp)=>m_BannerDic.Add(m_Data.Records[i].BannerImage,sp)));
+            yield return StartCoroutine(SpriteLoader.LoadSpriteByGuid(m_Data.Records[i].BannerImage,(key,handle,sp)=>{ m_uKeyList.Add(key); m_BannerDic.Add(m_Data.Records[i].BannerImage,sp); }));
         }
         // Applies the filter state from the period popup before the first page is drawn, then
         // fades the screen in.

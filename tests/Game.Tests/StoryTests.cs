@@ -233,10 +233,16 @@ public class StoryTests : IDisposable
 			Assert.True(EngineHost.RunUntil(() => GameHost.Field<List<EventRecord>>(events, "m_ShowDataList").Count == 1, 10));
 			events.OnClickSort();
 			Assert.Equal(2u, GameHost.Field<List<EventRecord>>(events, "m_ShowDataList")[0].Id);
+			// Its banner, held here too, is freed once the list has left and this hold is let go.
+			ulong bannerKey = 0;
+			events.StartCoroutine(SpriteLoader.LoadSpriteByGuid(GameHost.Field<List<EventRecord>>(events, "m_ShowDataList")[0].BannerImage, (key, handle, sprite) => bannerKey = key));
+			Assert.True(EngineHost.RunUntil(() => bannerKey != 0, 10));
 
 			// Its story list, one story read.
 			events.OnClickBunner(0);
 			MenuEventStory stories = Shown<MenuEventStory>();
+			SpriteLoader.ReleaseResource(bannerKey);
+			Assert.Null(ResourceManager.GetRes(bannerKey));
 			Assert.True(EngineHost.RunUntil(() => GameHost.Field<List<StoryEventRecord>>(stories, "m_EventData") != null, 10));
 			Assert.Equal("The Raid", GameHost.Field<List<StoryEventRecord>>(stories, "m_EventData")[0].Title);
 			Call(stories, "OnClickStory", 0);
