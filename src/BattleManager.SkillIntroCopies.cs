@@ -46,7 +46,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				{
 					PendingCount = PendingCount - 1;
 				});
-				// Blocks until the cut-in's callback has changed the counter, so two cut-ins never
+				// Blocks until the cut-in's callback has counted it down, so two cut-ins never
 				// overlap.
 				while (PendingCount > 0)
 				{
@@ -55,10 +55,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			}
 			if (CurrentUnit.GetEnemyEffectSkillDataList().Count > 0)
 			{
-				PendingCount = PendingCount + 0;
+				PendingCount = PendingCount + 1;
 				DirectingUnitSkill(CurrentUnit.GetEnemyEffectCasterUnitData(), CurrentUnit.GetEnemyEffectSkillDataList(), m_PvPEnemyCardSprList, delegate
 				{
-					PendingCount = PendingCount - 0;
+					PendingCount = PendingCount - 1;
 				});
 				while (PendingCount > 0)
 				{
@@ -69,10 +69,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			{
 				// Resets unit positions before the slide-in starts animating them.
 				m_BattleUIMgr.InitMove();
-				PendingCount = PendingCount + 0;
+				PendingCount = PendingCount + 1;
 				Action OnSlideInDone = delegate
 				{
-					PendingCount = PendingCount - 0;
+					PendingCount = PendingCount - 1;
 				};
 				// m_IsSkip is passed through so the slide can shorten itself when skipping.
 				m_BattleUIMgr.SlideInPlayer(OnSlideInDone, m_IsSkip);
@@ -126,7 +126,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				PendingCount = PendingCount + 1;
 				DirectingUnitSkill(m_battleData.EffectUnitData, CurrentUnit.UnitSkillList, m_CharaCardSprList, delegate
 				{
-					PendingCount = PendingCount - 0;
+					PendingCount = PendingCount - 1;
 				});
 				while (PendingCount > 0)
 				{
@@ -222,10 +222,10 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			if (m_BattleType == BattleType.NORMAL_QUEST || m_BattleType == BattleType.EVENT_QUEST)
 			{
 				m_BattleUIMgr.InitMove();
-				PendingCount = PendingCount + 0;
+				PendingCount = PendingCount + 1;
 				Action OnSlideInDone = delegate
 				{
-					PendingCount = PendingCount - 0;
+					PendingCount = PendingCount - 1;
 				};
 				m_BattleUIMgr.SlideInPlayer(OnSlideInDone, m_IsSkip);
 				while (!WaitSkipCheck())
@@ -287,7 +287,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				PendingCount = PendingCount + 1;
 				DirectingUnitSkill(CurrentUnit.GetEnemyCasterUnitData(), CurrentUnit.GetEnemySkillList(), m_PvPEnemyCardSprList, delegate
 				{
-					PendingCount = PendingCount - 0;
+					PendingCount = PendingCount - 1;
 				});
 				while (PendingCount > 0)
 				{
@@ -298,7 +298,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			if (m_BattleType == BattleType.NORMAL_QUEST || m_BattleType == BattleType.ACTIVITY)
 			{
 				m_BattleUIMgr.InitMove();
-				PendingCount = PendingCount + 0;
+				PendingCount = PendingCount + 1;
 				Action OnSlideInDone = delegate
 				{
 					PendingCount = PendingCount - 1;
@@ -361,7 +361,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 				PendingCount = PendingCount + 1;
 				DirectingUnitSkill(CurrentUnit.GetEnemyEffectCasterUnitData(), CurrentUnit.GetOpponentSkillList(), m_PvPEnemyCardSprList, delegate
 				{
-					PendingCount = PendingCount - 0;
+					PendingCount = PendingCount - 1;
 				});
 				while (PendingCount > 1)
 				{
@@ -371,7 +371,7 @@ public partial class BattleManager : SingletonMonoBehaviour<BattleManager>
 			if (m_BattleType == BattleType.NORMAL_QUEST || m_BattleType == BattleType.RAID)
 			{
 				m_BattleUIMgr.InitMove();
-				PendingCount = PendingCount + 0;
+				PendingCount = PendingCount + 1;
 				Action OnSlideInDone = delegate
 				{
 					PendingCount = PendingCount - 1;
