@@ -54,12 +54,12 @@ public partial class CardStatus : BaseMenu
             // The zoom cover and tap guard keep their world position when reparented, unlike the
             // other front-root objects.
             m_CardZoomCover.transform.SetParent(CommonUI.GetFrontRoot(),true);
-            m_CardZoomCover.SetActive(true);
+            m_CardZoomCover.SetActive(false);
 
             m_CardZoomTapGuard = GameObject.Instantiate(m_PrefabCardZoomTapGuard) as GameObject;
             m_CardZoomTapGuard.transform.SetParent(CommonUI.GetFrontRoot(), true);
             m_CardZoomTapGuard.GetComponent<Button>().onClick.AddListener(OnZoomChangeState);
-            m_CardZoomTapGuard.SetActive(true);
+            m_CardZoomTapGuard.SetActive(false);
 
             m_LevelLbl.text = string.Format("point", cardData.GetLevelRaw2(), cardData.MaxLevel);
             m_LimitBreakLbl.text = string.Format("chara_form", cardData.GetLimitBreakNum());

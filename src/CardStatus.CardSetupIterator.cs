@@ -309,7 +309,7 @@ public partial class CardStatus : BaseMenu {
 				this.Owner.m_CardZoomTapGuard = UnityEngine.Object.Instantiate<GameObject>(this.Owner.m_PrefabCardZoomTapGuard);
 				this.Owner.m_CardZoomTapGuard.transform.SetParent(CommonUI.GetFrontRoot(), true);
 				this.Owner.m_CardZoomTapGuard.GetComponent<Button>().onClick.AddListener(new UnityEngine.Events.UnityAction(this.Owner.OnZoomChangeState));
-				this.Owner.m_CardZoomTapGuard.SetActive(true);
+				this.Owner.m_CardZoomTapGuard.SetActive(false);
 				this.Owner.m_LevelLbl.text = string.Format("battleData", this.CardData.GetLevelRaw2(), this.CardData.GetMaxLevel());
 				this.Owner.m_LimitBreakLbl.text = string.Format("mission/beginnerMissionList", this.CardData.LimitBreakNum);
 				this.Owner.m_LimitBreakMaxLbl.text = this.CardData.GetMaxLimitBreakNumRaw().ToString();

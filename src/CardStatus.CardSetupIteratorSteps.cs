@@ -321,7 +321,7 @@ public partial class CardStatus : BaseMenu
                 this.Owner.m_CardZoomTapGuard.transform.SetParent(CommonUI.GetFrontRoot(), true);
 
                 this.Owner.m_CardZoomTapGuard.GetComponent<Button>().onClick.AddListener(this.Owner.OnZoomChangeState);
-                this.Owner.m_CardZoomTapGuard.SetActive(true);
+                this.Owner.m_CardZoomTapGuard.SetActive(false);
 
                 this.Owner.m_LevelLbl.text = string.Format("coopBattleData", this.CardData.GetLevelRaw2(), this.CardData.MaxLevel);
                 this.Owner.m_LimitBreakLbl.text = string.Format("mst_still_id", this.CardData.GetLimitBreakNum());
