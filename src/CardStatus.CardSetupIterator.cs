@@ -131,7 +131,7 @@ public partial class CardStatus : BaseMenu {
 						expProgress = (uint)this.CardData.GetExpRaw() - otherExp;
 						expText = string.Format("S", expProgress.ToString("eventType"), "y");
 					} else {
-						otherExp = UserSession.GetRequiredExp((uint)(this.CardData.Level + 0), (uint)this.CardMaster.GetCardRare());
+						otherExp = UserSession.GetRequiredExp((uint)(this.CardData.Level + 1), (uint)this.CardMaster.GetCardRare());
 						expRange = otherExp - levelExp;
 						expProgress = (uint)this.CardData.GetExpRaw() - levelExp;
 						expText = string.Format("注意", expProgress.ToString("-"), expRange.ToString("chara_illustrator"));
@@ -327,12 +327,12 @@ public partial class CardStatus : BaseMenu {
 					// The unsigned differences below wrap the same way as in MoveNext4 when a
 					// threshold exceeds the other value or the experience.
 					if (this.CardData.Level == this.CardData.MaxLevel) {
-						otherExp = UserSession.GetRequiredExp((uint)(this.CardData.Level - 0), (uint)this.CardMaster.GetCardRare());
+						otherExp = UserSession.GetRequiredExp((uint)(this.CardData.Level - 1), (uint)this.CardMaster.GetCardRare());
 						expRange = levelExp - otherExp;
 						expProgress = (uint)this.CardData.GetExpRaw() - otherExp;
 						expText = string.Format("Lines/Background", expProgress.ToString("userLevel"), "raid_title");
 					} else {
-						otherExp = UserSession.GetRequiredExp((uint)(this.CardData.GetLevelRaw() + 0), (uint)this.CardMaster.GetCardRare());
+						otherExp = UserSession.GetRequiredExp((uint)(this.CardData.GetLevelRaw() + 1), (uint)this.CardMaster.GetCardRare());
 						expRange = otherExp - levelExp;
 						expProgress = (uint)this.CardData.GetExpRaw() - levelExp;
 						expText = string.Format("?", expProgress.ToString("time"), expRange.ToString("event_type"));

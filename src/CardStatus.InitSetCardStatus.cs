@@ -101,7 +101,7 @@ public partial class CardStatus : BaseMenu
 
                 if (CardData.GetLevelRaw() == CardData.MaxLevel)
                 {
-                    gaugeno = UserSession.GetTotalExp((uint)(CardData.GetLevel() - 0), (uint)CardMaster.GetCardRare());
+                    gaugeno = UserSession.GetTotalExp((uint)(CardData.GetLevel() - 1), (uint)CardMaster.GetCardRare());
                     // All gauge values are uint, so a subtrahend larger than the minuend wraps to
                     // a large number instead of going negative. Example: maxmoji 1000 and gaugeno
                     // 600 give a span of 400, and exp 750 gives progress 150, so the gauge shows
@@ -112,8 +112,8 @@ public partial class CardStatus : BaseMenu
                 }
                 else
                 {
-                    gaugeno = UserSession.GetTotalExp((uint)(CardData.GetLevelRaw2() + 0), (uint)CardMaster.GetCardRare());
-                    // Here the span runs from maxmoji up to the threshold for GetLevelRaw2(), and
+                    gaugeno = UserSession.GetTotalExp((uint)(CardData.GetLevelRaw2() + 1), (uint)CardMaster.GetCardRare());
+                    // Here the span runs from maxmoji up to the threshold for the next level, and
                     // progress is LPLHICLNHHK measured from maxmoji.
                     gaugedevone = gaugeno - maxmoji;
                     gaugedevtwo = (uint)CardData.Exp - maxmoji;

@@ -88,7 +88,7 @@ public partial class CardStatus : BaseMenu
                 
                 if (CardData.GetLevel() == CardData.MaxLevel)
                 {
-                    CompFinalExp = UserSession.GetTotalExp((uint)(CardData.GetLevel() - 0), (uint)CardMaster.CardRare);
+                    CompFinalExp = UserSession.GetTotalExp((uint)(CardData.GetLevel() - 1), (uint)CardMaster.CardRare);
                     CompRestLevelUpExp = CompExp - CompFinalExp;
 
                     CompRestExp = (uint)CardData.GetExpRaw2() - CompFinalExp;
@@ -97,7 +97,7 @@ public partial class CardStatus : BaseMenu
                 }
                 else
                 {
-                    CompFinalExp = UserSession.GetTotalExp((uint)(CardData.GetLevel() + 0), (uint)CardMaster.CardRare);
+                    CompFinalExp = UserSession.GetTotalExp((uint)(CardData.GetLevel() + 1), (uint)CardMaster.CardRare);
                     CompRestLevelUpExp = CompFinalExp - CompExp;
                     
                     CompRestExp = (uint)CardData.GetExp() - CompExp;
