@@ -130,7 +130,7 @@ public partial class GachaResultAnimation : BaseMenu
 				playState = AnimationPhase.PLAYING;
 				canClose = true;
 				SoundManager.PlayJingle(0u);
-				animationRoutine = ShowResultWaitRoutine(busho.GetCardRare());
+				animationRoutine = ShowResultWaitRoutine(0);
 				SoundManager.PlaySE(90u, true);
 			}, 0.8f);
 			DelayedAction.RunAfter(delegate
@@ -148,7 +148,7 @@ public partial class GachaResultAnimation : BaseMenu
 				playState = AnimationPhase.PLAYING;
 				canClose = true;
 				SoundManager.PlayBGM(1u);
-				animationRoutine = ShowResultWaitRoutine(busho.CardRare);
+				animationRoutine = ShowResultWaitRoutine(0);
 				SoundManager.PlaySE(89u, true);
 			}, 1.2f);
 			resultCards = LastGachaDraw.LastDrawCards;
