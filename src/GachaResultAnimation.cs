@@ -487,6 +487,7 @@ public partial class GachaResultAnimation : BaseMenu
 				}
 				return true;
 			case 4U:
+				blurClosure.SlotIndex++;
 				loadBlur = true;
 				break;
 			default:
@@ -520,8 +521,8 @@ public partial class GachaResultAnimation : BaseMenu
 					SlotIndex = 0
 				};
 			}
-			// The blur pass walks standSprites by blurClosure.index. The closure callback is
-			// expected to advance that index, because nothing in this method does.
+			// The blur pass walks standSprites by blurClosure.SlotIndex. State 4 resumes after
+			// each render and advances that index.
 			if (blurClosure.SlotIndex < Owner.standSprites.Length)
 			{
 				// The blur source is a shared Image. Its sprite is replaced before every render,
@@ -531,7 +532,7 @@ public partial class GachaResultAnimation : BaseMenu
 				current = RenderTextureCreate.CreateRenderTextureCoroutine(Owner.m_BushoStandBlurBaseImg.gameObject, new Action<RenderTexture, GameObject, Vector2>(blurClosure.OnTextureLoaded01), true, null, true, 0, 77, -111);
 				if (!disposed)
 				{
-					State = 7;
+					State = 4;
 				}
 				return true;
 			}
