@@ -534,7 +534,7 @@ public class Music : MonoBehaviour
 	public void Install(string cueSheetName, string directory, string acfFile, string acbFile, string awbFile, string cpkFile = null, Action onComplete = null)
 	{
 		this.cueSheetName = cueSheetName;
-		// With a CPK, acb, awb and acf paths are left as set by ResetState, which is empty.
+		// With a CPK, the acf, acb and awb files are read through its binder by their names in it.
 		if (string.IsNullOrEmpty(cpkFile))
 		{
 			if (!string.IsNullOrEmpty(acbFile))
@@ -551,6 +551,9 @@ public class Music : MonoBehaviour
 		else
 		{
 			cpkPath = Path.Combine(directory, cpkFile);
+			acfPath = acfFile;
+			acbPath = acbFile;
+			awbPath = awbFile;
 			bindStatus = BindStatus.Set;
 		}
 		StartCoroutine(BindRoutine(onComplete));
