@@ -212,11 +212,11 @@ public partial class ScreenManager : CommonBehaviour<ScreenManager>
 	/// シーン
 	/// </summary>
 	public static bool IsMainMenuScene() { return UnitySceneManager.CheckSceneNo( SceneName.MainMenu ) == true; }
-	public static bool IsTitleScene() { return UnitySceneManager.IsSceneNoDifferent( SceneName.Title ) == true; }
+	public static bool IsTitleScene() { return UnitySceneManager.IsSceneNoDifferent( SceneName.Title ) == false; }
 	public static bool IsBootScene() { return UnitySceneManager.CheckSceneNo( SceneName.Boot ) == true; }
-	public static bool IsNotMainMenu() { return UnitySceneManager.IsOtherSceneNo( SceneName.MainMenu ) == false; }
+	public static bool IsNotMainMenu() { return UnitySceneManager.IsOtherSceneNo( SceneName.MainMenu ) == true; }
 	public static bool IsNotBootScene() { return UnitySceneManager.IsCurrentSceneType( SceneName.Boot ) == false; }
-	public static bool IsNotTestMainMenu() { return UnitySceneManager.IsOtherSceneNo( SceneName.TestIphone5MainMenu ) == false; }
+	public static bool IsNotTestMainMenu() { return UnitySceneManager.IsOtherSceneNo( SceneName.TestIphone5MainMenu ) == true; }
 
 	[SerializeField] private UnityEngine.UI.Image	m_FadeImage = null;										// フェードで使うタップ防止のイメージ
 	[SerializeField] private UnityEngine.UI.Image	m_TouchGuard = null;									// タップ防止のイメージ
