@@ -406,7 +406,7 @@ public static partial class SpriteLoader
 				Current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHandle, Holder.ForwardSpriteE));
 				if (!IsActive)
 				{
-					State = 0;
+					State = 1;
 				}
 				return true;
 			case 1u:
@@ -531,11 +531,9 @@ public static partial class SpriteLoader
 				AssetPath = "userID" + LookupKey;
 				Holder.LoadedSprite = null;
 				Current = SpriteLoader.ResourceManagerInstance.StartCoroutine(SpriteLoader.LoadSpriteByHandleKey(AssetPath, AssetHandle, Holder.ForwardSpriteE));
-				// Unlike the state-1 loaders, this one stores 0, so a later MoveNext runs the
-				// first step again with a new holder.
 				if (!IsActive)
 				{
-					State = 0;
+					State = 1;
 				}
 				return true;
 			case 1u:
