@@ -138,13 +138,9 @@ public static partial class SpriteLoader
 					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
-						// State 0 makes the next call run the load branch again, which builds a
-						// new closure and starts another download.
-						State = 0;
+						State = 1;
 					}
-					// Returning false reports the iterator as finished right away. The download
-					// keeps running on ResourceManagerInstance and still calls the closure.
-					return false;
+					return true;
 				}
 				if (closure.OnComplete != null)
 				{
@@ -158,9 +154,7 @@ public static partial class SpriteLoader
 				State = -1;
 				break;
 			}
-			// After the missing-file or release path this returns true. A caller that loops on the
-			// result calls again, finds State -1 and gets true back without any work.
-			return true;
+			return false;
 		}
 
 		private object CurrentValueD()
@@ -262,9 +256,6 @@ public static partial class SpriteLoader
 			return Current;
 		}
 
-		/// <summary>
-		/// This variant returns true on every path, including after the release.
-		/// </summary>
 		public bool MoveNextLoadSkip()
 		{
 			int state = State;
@@ -300,7 +291,7 @@ public static partial class SpriteLoader
 				State = -1;
 				break;
 			}
-			return true;
+			return false;
 		}
 
 		private object CurrentValueK()
@@ -350,7 +341,7 @@ public static partial class SpriteLoader
 				State = -1;
 				break;
 			}
-			return true;
+			return false;
 		}
 
 		private object CurrentValueM()
@@ -408,7 +399,7 @@ public static partial class SpriteLoader
 				State = -1;
 				break;
 			}
-			return true;
+			return false;
 		}
 
 		public void ClearPausedFlagB()
@@ -441,9 +432,9 @@ public static partial class SpriteLoader
 					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
-						State = 0;
+						State = 1;
 					}
-					return false;
+					return true;
 				}
 				if (closure.OnComplete != null)
 				{
@@ -495,7 +486,7 @@ public static partial class SpriteLoader
 				State = -1;
 				break;
 			}
-			return true;
+			return false;
 		}
 
 		public bool MoveNextLoadHold()
@@ -517,9 +508,9 @@ public static partial class SpriteLoader
 					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
-						State = 0;
+						State = 1;
 					}
-					return false;
+					return true;
 				}
 				if (closure.OnComplete != null)
 				{
@@ -555,11 +546,9 @@ public static partial class SpriteLoader
 					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
-						// State 1 is set, but the call returns false. A caller that stops on false
-						// never runs the release step.
 						State = 1;
 					}
-					return false;
+					return true;
 				}
 				if (closure.OnComplete != null)
 				{
@@ -573,9 +562,7 @@ public static partial class SpriteLoader
 				State = -1;
 				break;
 			}
-			// This is reached only after the missing-file or release path, and it returns true
-			// there.
-			return true;
+			return false;
 		}
 
 		public void UnsupportedCallC()
@@ -623,7 +610,7 @@ public static partial class SpriteLoader
 				State = -1;
 				break;
 			}
-			return true;
+			return false;
 		}
 
 		public bool MoveNextLoadRepeat()
@@ -661,7 +648,7 @@ public static partial class SpriteLoader
 				State = -1;
 				break;
 			}
-			return true;
+			return false;
 		}
 
 		private object CurrentValueP()
@@ -823,11 +810,9 @@ public static partial class SpriteLoader
 					Current = ResourceManagerInstance.StartCoroutine(ResourceManager.LoadFormWWW(ResolvedPath, CacheKey, Query, closure.OnFormReceived29));
 					if (!IsCancelled)
 					{
-						// State 0 is set even though the call returns false. Calling again would
-						// start another download.
-						State = 0;
+						State = 1;
 					}
-					return false;
+					return true;
 				}
 				if (closure.OnComplete != null)
 				{
