@@ -683,8 +683,8 @@ public static partial class SpriteLoader {
                 this.AssetHash = ResourceHandle.PackKeyLayoutC(113u, 5u, this.CardId, 7u, 0u);
                 this.CoroutineHandle = ResourceManagerInstance.StartCoroutine(LoadSpriteByHandleKey(this.AssetPath, this.AssetHash, this.Context.OnLoaded));
                 if (!this.IsDisposed) {
-                    // State 0 restarts the whole sequence, with a new context, on the next call.
-                    this.State = 0;
+                    // State 2 ends the load on the next call, once the fallback has been waited on.
+                    this.State = 2;
                 }
                 return true;
             case 2u:
