@@ -770,17 +770,19 @@ public partial class StoryScenario : MonoBehaviour
 
 	void effect_show(object obj)
 	{
+		var tempCnt = m_nowCommand_cnt;
 		m_ComEffect.ShowEffect(obj as Dictionary<string, object>, () =>
 		{
-			CommandEnd(m_nowCommand_cnt);
+			CommandEnd(tempCnt);
 		});
 	}
 
 	void effect_hide(object obj)
 	{
+		var tempCnt = m_nowCommand_cnt;
 		m_ComEffect.HideEffect(obj as Dictionary<string, object>, () =>
 		{
-			CommandEnd(m_nowCommand_cnt);
+			CommandEnd(tempCnt);
 		});
 	}
 
