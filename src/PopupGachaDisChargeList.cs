@@ -65,12 +65,11 @@ public partial class PopupGachaDisChargeList : PopupBase
 			{
 				SpriteLoader.ReleaseResource(thumbnailIds[i]);
 			}
-			// The callback runs once per entry, zero ids included, so a caller counting calls sees
-			// thumbnailIds.Count calls. An empty list means it never runs.
-			if (action != null)
-			{
-				action();
-			}
+		}
+		// The callback runs once, after every thumbnail has been released.
+		if (action != null)
+		{
+			action();
 		}
 	}
 
