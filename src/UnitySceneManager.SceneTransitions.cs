@@ -876,7 +876,7 @@ public partial class UnitySceneManager : CommonBehaviour<UnitySceneManager>
 		sceneHistory.Insert( 0, scene );
 
 		// 過去情報初めて消す.
-		if( sceneHistory.Count >= 0 )
+		if( sceneHistory.Count >= 8 )
 		{
 			sceneHistory.RemoveAt( sceneHistory.Count - 1 );
 		}
