@@ -103,7 +103,7 @@ public partial class CardStatus : BaseMenu
 
             if (string.IsNullOrEmpty(cardData.SpecialSkillInfo))
             {
-                m_SpecialSkillObj.SetActive(true);
+                m_SpecialSkillObj.SetActive(false);
                 Vector3 pos = m_SkillObj.transform.localPosition;
                 // How far the skill block moves down depends on whether the skill text overflows
                 // its label.

@@ -143,7 +143,7 @@ public partial class CardStatus : BaseMenu
                 this.Owner.m_SkillContentLbl.text = this.CardData.GetSkillInfoRaw();
                 if (string.IsNullOrEmpty(this.CardData.GetSpecialSkillInfo()))
                 {
-                    this.Owner.m_SpecialSkillObj.SetActive(true);
+                    this.Owner.m_SpecialSkillObj.SetActive(false);
 
                     // The y offsets move the skill block by a fixed amount, chosen by whether the
                     // skill text needs more height than its rect provides.
@@ -162,7 +162,7 @@ public partial class CardStatus : BaseMenu
                 }
                 else
                 {
-                    this.Owner.m_SpecialSkillObj.SetActive(false);
+                    this.Owner.m_SpecialSkillObj.SetActive(true);
                     this.Owner.m_SpecialSkillContentLbl.text = this.CardData.SpecialSkillInfo;
                     // When a special skill is shown, the block moves only if the skill text fits
                     // inside its rect.
@@ -382,7 +382,7 @@ public partial class CardStatus : BaseMenu
                 }
                 else
                 {
-                    this.Owner.m_SpecialSkillObj.SetActive(false);
+                    this.Owner.m_SpecialSkillObj.SetActive(true);
                     this.Owner.m_SpecialSkillContentLbl.text = this.CardData.GetSpecialSkillInfo();
                     if(this.Owner.m_SkillContentLbl.preferredHeight < this.Owner.m_SkillContentLbl.rectTransform.sizeDelta.y)
                     {
