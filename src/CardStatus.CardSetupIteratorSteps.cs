@@ -414,7 +414,7 @@ public partial class CardStatus : BaseMenu
                 this.Owner.CardLockSet(this.CardData.GetIsLockedRaw3());
             }
 
-            if (this.CardMaster != null && this.CardMaster.EvolutionType == 0)
+            if (this.CardMaster != null && this.CardMaster.EvolutionType == 1)
             {
                 // 進化前カードからの呼び出しなら基礎になっているカードをセット
                 this.Owner.m_AfterEvolvedCardId = this.Owner.m_MstCardId;
@@ -423,7 +423,7 @@ public partial class CardStatus : BaseMenu
                 // string, which makes Parse throw FormatException.
                 this.Owner.m_BeforeEvolvedCardId = UInt32.Parse(this.Owner.m_MstCardId.ToString().Substring(5));
 
-                this.Owner.m_EvolutionChangeBtn.SetActive(false);
+                this.Owner.m_EvolutionChangeBtn.SetActive(true);
                 this.Owner.EvolvedChangeBtnSet(false);
             }
             else if (this.CardMaster != null && this.Owner.m_HaveEvolutionFlg == true)

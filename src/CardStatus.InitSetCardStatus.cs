@@ -180,14 +180,14 @@ public partial class CardStatus : BaseMenu
 
         // The evolution ids are set only when a master record was found. When there is none, only
         // the change button is hidden.
-        if (CardMaster != null && CardMaster.ReadEvolutionType() == 0)
+        if (CardMaster != null && CardMaster.ReadEvolutionType() == 1)
         {
             m_AfterEvolvedCardId = m_MstCardId;
             // Substring(4) drops the first four digits of the id, so 12345678 becomes 5678. An id
             // shorter than four digits throws, and one of exactly four digits leaves an empty
             // string that uint.Parse rejects.
             m_BeforeEvolvedCardId = uint.Parse(m_MstCardId.ToString().Substring(4));
-            m_EvolutionChangeBtn.SetActive(false);
+            m_EvolutionChangeBtn.SetActive(true);
             EvolvedChangeBtnSet(false);
         }
         else if (CardMaster != null && m_HaveEvolutionFlg)
