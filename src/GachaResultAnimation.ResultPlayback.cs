@@ -748,7 +748,7 @@ public partial class GachaResultAnimation : BaseMenu
 		// Animator state hashes use full "Layer.State" paths, so renaming a state in the
 		// controller breaks these waits.
 		TenRenTransitionHash = Animator.StringToHash("Base Layer.grp_gachaResult_brozen_03");
-		MultiStartTrigger = Animator.StringToHash("Base Layer.Base Layer.Look");
+		MultiStartTrigger = Animator.StringToHash("Base Layer.Look");
 		ResultHash = Animator.StringToHash("Base Layer.grp_gachaResult_brozen_04");
 		KamonImageFormat = "ccBustup_{0}";
 		// A standard numeric format string, "D2", that pads ids to two digits.
